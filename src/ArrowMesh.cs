@@ -1,0 +1,135 @@
+using System;
+using Elements.Assets;
+using Elements.Core;
+using FenrefenEngine.UIX;
+
+namespace FenrefenEngine;
+
+[Category("Assets/Procedural Meshes")]
+public class ArrowMesh : ProceduralMesh
+{
+    public readonly Sync<float3> Vector;
+
+    public readonly Sync<int> Sides;
+
+    public readonly Sync<float> BodyRadius;
+
+    public readonly Sync<float> HeadRadius;
+
+    public readonly Sync<float> HeadLength;
+
+    public readonly Sync<float> MinimalBodyLength;
+
+    public readonly Sync<bool> SphereOnZero;
+
+    public readonly Sync<float2> BodyUVScale;
+
+    public readonly Sync<float2> BodyUVOffset;
+
+    public readonly Sync<float2> HeadUVScale;
+
+    public readonly Sync<float2> HeadUVOffset;
+
+    public readonly Sync<colorX> BaseColor;
+
+    public readonly Sync<colorX> TopColor;
+
+    public readonly Sync<colorX> HeadColor;
+
+    public const float DEFAULT_RADIUS = 0.0025f;
+
+    public const float DEFAULT_HEADRADIUS = 0.0075f;
+
+    public const float DEFAULT_HEADLENGTH = 0.022499999f;
+
+    private Arrow arrow;
+
+    private IcoSphere sphere;
+
+    private float3 _vector;
+
+    private int _sides;
+
+    private float _bodyRadius;
+
+    private float _headRadius;
+
+    private float _headLength;
+
+    private float _minimalBodyLength;
+
+    private float2 _bodyUVscale;
+
+    private float2 _bodyUVoffset;
+
+    private float2 _headUVscale;
+
+    private float2 _headUVoffset;
+
+    private colorX _baseColor;
+
+    private colorX _topColor;
+
+    private colorX _headColor;
+
+    /// <summary>
+    /// Rescales head and minimal body sizes with the body radius, keeping their ratios; e.g. going
+    /// from 0.0025 to 0.005 doubles a 0.0075 head radius to 0.015. A zero current body radius makes
+    /// the ratios non-finite.
+    /// </summary>
+    public void AdjustBodyRadius(float bodyRadius)
+    {
+        float value = HeadRadius / BodyRadius;
+        float value2 = HeadLength / BodyRadius;
+        float value3 = MinimalBodyLength / BodyRadius;
+        BodyRadius.Value = bodyRadius;
+        HeadRadius.Value = bodyRadius * value;
+        HeadLength.Value = bodyRadius * value2;
+        MinimalBodyLength.Value = bodyRadius * value3;
+    }
+
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+        Sides.Value = 8;
+        Vector.Value = float3.Up;
+        BodyRadius.Value = 0.0025f;
+        HeadRadius.Value = 0.0075f;
+        // Head length doubles as the default minimal body length.
+        HeadLength.Value = DEFAULT_HEADLENGTH;
+        MinimalBodyLength.Value = DEFAULT_HEADLENGTH;
+        SphereOnZero.Value = true;
+        HeadUVScale.Value = float2.One;
+        BodyUVScale.Value = float2.One;
+        BaseColor.Value = colorX.White;
+        TopColor.Value = colorX.White;
+        HeadColor.Value = colorX.White;
+    }
+
+    /// <summary>
+    /// Synced values are copied here so mesh generation reads a stable snapshot.
+    /// </summary>
+    protected override void PrepareAssetUpdateData()
+    {
+        _vector = Vector.Value;
+        // Fewer than three sides cannot form a closed cross-section.
+        _sides = Math.Max(3, Sides.Value);
+        _bodyRadius = BodyRadius;
+        _headRadius = HeadRadius;
+        _headLength = HeadLength;
+        _minimalBodyLength = MinimalBodyLength;
+        _bodyUVscale = BodyUVScale;
+        _bodyUVoffset = BodyUVOffset;
+        _headUVscale = HeadUVScale;
+        _headUVoffset = HeadUVOffset;
+        _baseColor = BaseColor;
+        _topColor = TopColor;
+        _headColor = HeadColor;
+    }
+
+    protected override void ClearMeshData()
+    {
+        arrow = null;
+        sphere = null;
+    }
+}

@@ -1,0 +1,13 @@
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Transform/Point Generators" })]
+public partial class BoxPointGenerator : Component, IPointGenerator
+{
+	// Synced setting, returned at index 3 by GetSyncMember.
+	public readonly Sync<float3> Size;
+
+	// Synced setting, returned at index 4 by GetSyncMember.
+	public readonly Sync<bool> Shell;
+}

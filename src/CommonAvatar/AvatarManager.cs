@@ -1,0 +1,674 @@
+namespace FenrefenEngine.CommonAvatar;
+
+[Category(new string[] { "Users/Common Avatar System" })]
+public class AvatarManager : UserRootComponent
+{
+	// One equipped AvatarGroup together with the objects from it, so dequipping any member can
+	// release the whole group.
+	public class EquippedGroup : SyncObject
+	{
+		public readonly SyncRef<AvatarGroup> Group;
+
+		public readonly SyncRefList<IAvatarObject> Objects;
+	}
+
+	private struct EquipPair
+	{
+		public AvatarObjectSlot objectSlot;
+
+		public IAvatarObject avatarObject;
+
+		public EquipPair(AvatarObjectSlot objectSlot, IAvatarObject avatarObject)
+		{
+			this.objectSlot = objectSlot;
+			this.avatarObject = avatarObject;
+		}
+	}
+
+	protected readonly SyncList<EquippedGroup> _objectGroups;
+
+	protected readonly LinkRef<AvatarAnchor> _currentAnchor;
+
+	public readonly Sync<bool> AutoAddNameBadge;
+
+	public readonly Sync<bool> AutoAddIconBadge;
+
+	public readonly Sync<bool> AutoAddLiveIndicator;
+
+	public readonly SyncRef<IEmptyAvatarSlotHandler> EmptySlotHandler;
+
+	public readonly Sync<float> DefaultScale;
+
+	public readonly Sync<string> NameTagText;
+
+	public readonly Sync<string> NameTagPronouns;
+
+	public readonly Sync<colorX> NameTagColor;
+
+	public readonly Sync<colorX> NameTagOutline;
+
+	public readonly Sync<colorX> NameTagBackground;
+
+	protected readonly SyncRef<Slot> _badgeTemplates;
+
+	protected readonly SyncRef<Slot> _autoNameBadge;
+
+	protected readonly SyncRef<Slot> _autoIconBadge;
+
+	protected readonly SyncRef<Slot> _autoLiveIndicator;
+
+	protected readonly Sync<int> _updateVersion;
+
+	private CancellationTokenSource _fillSlotCancellationSource;
+
+	private bool _lastPresent;
+
+	private bool _updateBadgeScheduled;
+
+	private bool _isFillingEmptySlots;
+
+	public Slot BadgeTemplates => _badgeTemplates.Target;
+
+	public Slot AutomaticNameBadge => _autoNameBadge.Target;
+
+	public Slot AutomaticIconBadge => _autoIconBadge.Target;
+
+	public Slot AutomaticLiveBadge => _autoLiveIndicator.Target;
+
+	public int UpdateVersion => _updateVersion;
+
+	public bool IsEquippingManually { get; private set; }
+
+	// Adds the automatic badges, the local nameplate and every nameplate driven by
+	// AvatarNameplateVisibilityDriver to the collection, in the same order as the overload below.
+	public static void CollectAllBadgeRoots(IEnumerable<User> users, ICollection<Slot> roots)
+	{
+		CollectAllBadgeRoots(users, delegate(Slot root)
+		{
+			roots.Add(root);
+		});
+	}
+
+	// Nameplate-driven slots are reported for every user with a root, even when that root has no
+	// AvatarManager.
+	public static void CollectAllBadgeRoots(IEnumerable<User> users, Action<Slot> onRootFound)
+	{
+		foreach (User user in users)
+		{
+			if (user.Root != null)
+			{
+				AvatarManager registeredComponent = user.Root.GetRegisteredComponent<AvatarManager>();
+				if (registeredComponent != null)
+				{
+					Slot slot = registeredComponent?.AutomaticNameBadge;
+					Slot slot2 = registeredComponent?.AutomaticIconBadge;
+					Slot slot3 = registeredComponent?.AutomaticLiveBadge;
+					if (slot != null)
+					{
+						onRootFound(slot);
+					}
+					if (slot2 != null)
+					{
+						onRootFound(slot2);
+					}
+					if (slot3 != null)
+					{
+						onRootFound(slot3);
+					}
+					Slot localNameplate = user.Root?.LocalNameplate;
+					if (localNameplate != null && !localNameplate.IsRemoved)
+					{
+						onRootFound(localNameplate);
+					}
+				}
+				user.Root.Slot.ForeachComponentInChildren(delegate(AvatarNameplateVisibilityDriver d)
+				{
+					// The nearest slot above the visibility target is treated as the badge root.
+					Slot slot4 = d.Visible.Target?.FindNearestParent<Slot>();
+					if (slot4 != null)
+					{
+						onRootFound(slot4);
+					}
+				}, true);
+			}
+		}
+	}
+
+	public void UpdateNameTags()
+	{
+		Slot.ForeachComponentInChildren(delegate(AvatarNameTagAssigner a)
+		{
+			a.UpdateTags(this);
+		});
+		// The version bump tells observers the tags changed, even when no assigner exists.
+		_updateVersion.Value++;
+	}
+
+	// The icon is loaded at no more than 128 pixels by default and clamped at the edges so it
+	// doesn't tile on the quad.
+	public AttachedModel<QuadMesh, UnlitMaterial> AddIconBadge(Uri icon, string name = null, BlendMode? blendMode = null, colorX? tint = null, TextureFilterMode filterMode = TextureFilterMode.Bilinear, int? maxSize = 128)
+	{
+		Slot slot = Slot.AddSlot(name ?? "Icon");
+		AttachedModel<QuadMesh, UnlitMaterial> attachedModel = slot.AttachMesh<QuadMesh, UnlitMaterial>(false);
+		StaticTexture2D staticTexture2D = slot.AttachTexture(icon, true, false, false, false, TextureWrapMode.Repeat);
+		staticTexture2D.WrapMode = TextureWrapMode.Clamp;
+		staticTexture2D.FilterMode.Value = filterMode;
+		staticTexture2D.MaxSize.Value = maxSize;
+		attachedModel.material.Texture.Target = staticTexture2D;
+		attachedModel.material.BlendMode.Value = blendMode ?? BlendMode.Alpha;
+		attachedModel.material.TintColor.Value = tint ?? colorX.White;
+		AddBadgeTemplate(slot);
+		return attachedModel;
+	}
+
+	public void AddSpacingBadge(string name)
+	{
+		Slot slot = Slot.AddSlot(name ?? "Spacing");
+		AddBadgeTemplate(slot);
+	}
+
+	public void AddModelBadge(Uri uri, string name = null)
+	{
+		StartTask(async delegate
+		{
+			Slot slot = Slot.AddSlot(name ?? "Model");
+			HiddenLayer layer = slot.AttachComponent<HiddenLayer>();
+			Slot modelParent = slot.AddSlot("Model");
+			// Only the types below survive, so a loaded model badge can render and animate but
+			// carries no other behavior.
+			if (await modelParent.LoadObjectAsync(uri))
+			{
+				Predicate<Type> isAllowedType = delegate(Type type)
+				{
+					if (type == typeof(StaticTexture2D) || type == typeof(StaticMesh) || type == typeof(StaticShader) || type == typeof(MeshRenderer))
+					{
+						return true;
+					}
+					if (type == typeof(Spinner) || type == typeof(Wiggler))
+					{
+						return true;
+					}
+					if (type == typeof(Panner1D) || type == typeof(Panner2D) || type == typeof(Panner3D) || type == typeof(Panner4D))
+					{
+						return true;
+					}
+					return typeof(MaterialProvider).IsAssignableFrom(type);
+				};
+				HashSet<IDestroyable> toDestroy = new HashSet<IDestroyable>();
+				foreach (Component component in modelParent.GetComponentsInChildren<Component>())
+				{
+					if (!isAllowedType(component.GetType()))
+					{
+						toDestroy.Add(component);
+						continue;
+					}
+					component.ForeachRegisteredSyncMember(delegate(ISyncRef r)
+					{
+						if (r.Target is StaticTexture2D staticTexture2D)
+						{
+							// Textures on kept components are capped at 128, the same limit as
+							// icon badges.
+							staticTexture2D.MaxSize.Value = 128;
+						}
+						else if (r.Target is ProceduralTexture item)
+						{
+							toDestroy.Add(item);
+						}
+					});
+				}
+				List<IBounded> list = modelParent.GetComponentsInChildren<IBounded>().Where((IBounded b) => b.HasBoundingBox && b.IsBoundingBoxAvailable)
+					.ToList();
+				// A model with nothing that has bounds cannot be sized, so the badge is dropped.
+				if (list.Count == 0)
+				{
+					slot.Destroy();
+					return;
+				}
+				float3 min = list[0].BoundingBoxMin.xyz;
+				float3 max = list[0].BoundingBoxMax.xyz;
+				foreach (IBounded bounded in list)
+				{
+					min = MathX.Min(min, bounded.BoundingBoxMin.xyz);
+					max = MathX.Max(max, bounded.BoundingBoxMax.xyz);
+				}
+				// Centers the model and scales its longest side to 1. Bounds from (0,0,0) to
+				// (2,4,1) give a shift of (-1,-2,-0.5) and a scale of 0.25.
+				float3 @float = (min + max) / 2f;
+				modelParent.LocalPosition = -@float;
+				modelParent.LocalScale = 1f / (max - min).MaxAxisValue;
+				AddBadgeTemplate(slot);
+				// Destruction waits one update, after the badge is registered.
+				await default(NextUpdate);
+				foreach (IDestroyable item in toDestroy)
+				{
+					item.Destroy();
+				}
+			}
+		});
+	}
+
+	public void AddBadgeTemplate(Slot template)
+	{
+		string name = template.Name;
+		// Duplicate names get a suffix starting at (2). A second "Icon" becomes "Icon(2)" and a
+		// third becomes "Icon(3)".
+		int num = 2;
+		while (_badgeTemplates.Target.FindChild(template.Name) != null)
+		{
+			int num2 = num++;
+			template.Name = name + "(" + num2.ToString() + ")";
+		}
+		template.Parent = _badgeTemplates.Target;
+		// Templates stay inactive and are only copied by the badge managers.
+		template.ActiveSelf = false;
+		// Batches several templates added in one update into a single UpdateBadges pass.
+		if (!_updateBadgeScheduled)
+		{
+			_updateBadgeScheduled = true;
+			RunSynchronously(UpdateBadges);
+		}
+	}
+
+	public void UpdateBadges()
+	{
+		// Cleared first so templates added during the update schedule a new pass.
+		_updateBadgeScheduled = false;
+		Slot.GetComponentsInChildren<AvatarBadgeManager>().ForEach(delegate(AvatarBadgeManager b)
+		{
+			b.UpdateBadges(this);
+		});
+		_updateVersion.Value++;
+	}
+
+	public string TouchActionName => "Equip Avatar";
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		DefaultScale.Value = 1f;
+		AutoAddNameBadge.Value = true;
+		AutoAddIconBadge.Value = true;
+		AutoAddLiveIndicator.Value = true;
+		NameTagColor.Value = colorX.White;
+		NameTagOutline.Value = colorX.Black;
+	}
+
+	protected override void OnAttach()
+	{
+		Slot.AttachComponent<AvatarObjectSlot>().Node.Value = BodyNode.Root;
+		_badgeTemplates.Target = Slot.AddSlot("Badge Templates");
+	}
+
+	// True if this object is equipped, or if every object in its enclosing AvatarGroup is
+	// equipped.
+	public bool IsGroupEquipped(IAvatarObject avatarObject)
+	{
+		if (avatarObject.IsEquipped)
+		{
+			return true;
+		}
+		AvatarGroup componentInParents = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
+		if (componentInParents != null)
+		{
+			return !componentInParents.Slot.ForeachComponentInChildren<IAvatarObject>((IAvatarObject o) => !o.IsEquipped);
+		}
+		return false;
+	}
+
+	public bool CanEquip(IAvatarObject avatarObject)
+	{
+		if (IsGroupEquipped(avatarObject))
+		{
+			return false;
+		}
+		// Objects already under an active user root, whether this user's or another's, cannot be
+		// taken.
+		if (avatarObject.Slot.ActiveUserRoot != null)
+		{
+			return false;
+		}
+		if (Slot.ActiveUserRoot == null)
+		{
+			return false;
+		}
+		if (!Permissions.Check(avatarObject, (AvatarObjectPermissions p) => p.CanEquip(avatarObject, Slot.ActiveUserRoot.ActiveUser)))
+		{
+			return false;
+		}
+		return true;
+	}
+
+	public void Execute(Slot touchedSlot, Slot touchingSlot)
+	{
+		Slot objectRoot = touchedSlot.GetObjectRoot();
+		Equip(objectRoot, isManualEquip: true);
+	}
+
+	public void ClearEquipped()
+	{
+		List<Slot> list = new List<Slot>();
+		foreach (AvatarObjectSlot registeredComponent in Slot.ActiveUserRoot.GetRegisteredComponents<AvatarObjectSlot>())
+		{
+			if (registeredComponent.HasEquipped)
+			{
+				list.Add(registeredComponent.Equipped.Target.Slot);
+				registeredComponent.Dequip();
+			}
+		}
+		foreach (EquippedGroup objectGroup in _objectGroups)
+		{
+			objectGroup.Group.Target?.Slot.Destroy();
+		}
+		_objectGroups.Clear();
+		foreach (Slot item in list)
+		{
+			item.Destroy();
+		}
+	}
+
+	private void TryRemoveGroup(IAvatarObject obj, HashSet<IAvatarObject> dequippedObjects)
+	{
+		if (obj == null)
+		{
+			return;
+		}
+		foreach (EquippedGroup objectGroup in _objectGroups)
+		{
+			if (!objectGroup.Objects.Contains(obj))
+			{
+				continue;
+			}
+			foreach (IAvatarObject @object in objectGroup.Objects)
+			{
+				if (@object != obj)
+				{
+					AvatarObjectSlot equippingSlot = @object.EquippingSlot;
+					if (equippingSlot != null)
+					{
+						equippingSlot.Dequip(dequippedObjects);
+					}
+				}
+			}
+			if (objectGroup.Group.Target.Slot.IsChildOf(Slot))
+			{
+				objectGroup.Group.Target.Slot.Parent = objectGroup.Group.Target.OriginalParent.Target;
+			}
+			_objectGroups.Remove(objectGroup);
+			break;
+		}
+	}
+
+	public bool Equip(Slot target, bool isManualEquip = false, bool forceDestroyOld = false, bool isFillingEmptySlot = false)
+	{
+		// Any enabled AvatarEquipBlock anywhere in the target stops the entire equip.
+		if (target.GetComponentInChildren<AvatarEquipBlock>((AvatarEquipBlock b) => b.Enabled) != null)
+		{
+			return false;
+		}
+		if (Slot.ActiveUserRoot == null)
+		{
+			UniLog.Warning("Trying to equip avatar on an AvatarManager that's not under user root.\n" + this.ParentHierarchyToString());
+			return false;
+		}
+		// Every SimpleAvatarProtection in the target must allow this user.
+		if (!target.ForeachComponentInChildren((SimpleAvatarProtection p) => p.CanUse(Slot.ActiveUser)))
+		{
+			return false;
+		}
+		// A manual equip cancels pending empty-slot fills, so they don't overwrite the new parts.
+		// Fills started from here pass true and leave themselves running.
+		if (!isFillingEmptySlot && _fillSlotCancellationSource != null)
+		{
+			_fillSlotCancellationSource.Cancel();
+			_fillSlotCancellationSource.Dispose();
+			_fillSlotCancellationSource = null;
+		}
+		IsEquippingManually = isManualEquip;
+		HashSet<BodyNode> bodyNodes = new HashSet<BodyNode>();
+		List<IAvatarObject> list = target.GetComponentsInChildren<IAvatarObject>((IAvatarObject o) => CanEquip(o));
+		// Only the first object slot per body node is a candidate, because HashSet.Add rejects
+		// duplicates.
+		List<AvatarObjectSlot> list2 = Slot.ActiveUserRoot.GetRegisteredComponents((AvatarObjectSlot s) => bodyNodes.Add(s.Node.Value));
+		Dictionary<AvatarGroup, List<IAvatarObject>> dictionary = new Dictionary<AvatarGroup, List<IAvatarObject>>();
+		List<IAvatarObject> list3 = new List<IAvatarObject>();
+		List<EquipPair> list4 = new List<EquipPair>();
+		HashSet<IAvatarObject> hashSet = new HashSet<IAvatarObject>();
+		// Highest EquipOrderPriority first, so those objects get the first pick of the free slots.
+		list.Sort((IAvatarObject a, IAvatarObject b) => -a.EquipOrderPriority.CompareTo(b.EquipOrderPriority));
+		foreach (IAvatarObject obj in list)
+		{
+			foreach (AvatarObjectSlot item in list2)
+			{
+				IAvatarObject value = item.Equipped.Target;
+				AvatarGroup componentInParents = obj.Slot.GetComponentInParents<AvatarGroup>();
+				if (item.PreEquip(obj, hashSet))
+				{
+					list4.Add(new EquipPair(item, obj));
+					// Replacing a grouped object pulls out the rest of its group as well.
+					TryRemoveGroup(value, hashSet);
+					// The slot is taken out so that no other object can claim it. The loop breaks
+					// right away, so the running enumeration never sees the changed list.
+					list2.Remove(item);
+					if (componentInParents != null)
+					{
+						if (!dictionary.TryGetValue(componentInParents, out var value2))
+						{
+							value2 = new List<IAvatarObject>();
+							dictionary.Add(componentInParents, value2);
+						}
+						value2.Add(obj);
+					}
+					else
+					{
+						list3.Add(obj);
+					}
+					break;
+				}
+			}
+		}
+		HashSet<BodyNode> hashSet2 = new HashSet<BodyNode>();
+		foreach (EquipPair item2 in list4)
+		{
+			foreach (BodyNode mutuallyExclusiveNode in item2.avatarObject.MutuallyExclusiveNodes)
+			{
+				hashSet2.Add(mutuallyExclusiveNode);
+			}
+		}
+		// Slots whose nodes are mutually exclusive with a new object are dequipped, but only if
+		// they weren't just filled.
+		foreach (BodyNode node in hashSet2)
+		{
+			list2.FirstOrDefault((AvatarObjectSlot s) => s.Node.Value == node)?.Dequip(hashSet);
+		}
+		foreach (IAvatarObject item3 in hashSet)
+		{
+			// Dequipped objects are detached from the avatar before any new parent is set.
+			if (item3.Slot.IsChildOf(Slot))
+			{
+				item3.Slot.Parent = null;
+			}
+		}
+		if (forceDestroyOld)
+		{
+			foreach (IAvatarObject item4 in hashSet)
+			{
+				item4?.Slot?.Destroy();
+			}
+		}
+		// The real Equip calls run only after all the dequips, so the old and new parts never hold
+		// a slot together.
+		foreach (EquipPair item5 in list4)
+		{
+			item5.objectSlot.Equip(item5.avatarObject);
+		}
+		foreach (KeyValuePair<AvatarGroup, List<IAvatarObject>> item6 in dictionary)
+		{
+			EquippedGroup equippedGroup = _objectGroups.Add();
+			equippedGroup.Group.Target = item6.Key;
+			foreach (IAvatarObject item7 in list)
+			{
+				if (item7.Slot.GetComponentInParents<AvatarGroup>() == item6.Key)
+				{
+					equippedGroup.Objects.Add(item7);
+				}
+			}
+			// The group's previous parent is remembered so TryRemoveGroup can put the group back
+			// there.
+			if (!item6.Key.Slot.IsChildOf(Slot))
+			{
+				item6.Key.OriginalParent.Target = item6.Key.Slot.Parent;
+				item6.Key.Slot.Parent = Slot;
+			}
+		}
+		foreach (IAvatarObject item8 in list3)
+		{
+			if (!item8.Slot.IsChildOf(Slot))
+			{
+				item8.Slot.Parent = Slot;
+			}
+		}
+		// Slots still left in the list got nothing this round and are handed to the empty-slot
+		// handler.
+		if (!isFillingEmptySlot)
+		{
+			FillEmptySlots(list2);
+		}
+		User activeUser = Slot.ActiveUserRoot.ActiveUser;
+		if (AutoAddNameBadge.Value)
+		{
+			// A user-supplied nametag outside the view node replaces the automatic badge. Without
+			// one, the default badge is created only once.
+			bool num = Slot.GetComponentInChildren<AvatarNameTagAssigner>((AvatarNameTagAssigner a) => a.Slot != _autoNameBadge.Target && !IsUnderView(a.Slot)) != null;
+			if (!num && _autoNameBadge.Target == null)
+			{
+				_autoNameBadge.Target = Slot.SetupDefaultNameBadge(activeUser);
+				UpdateNameTags();
+			}
+			if (num)
+			{
+				_autoNameBadge.Target?.Destroy();
+			}
+		}
+		if (AutoAddIconBadge.Value)
+		{
+			bool num2 = Slot.GetComponentInChildren<AvatarBadgeManager>((AvatarBadgeManager b) => b.Slot != _autoIconBadge.Target && !IsUnderView(b.Slot)) != null;
+			if (!num2 && _autoIconBadge.Target == null)
+			{
+				_autoIconBadge.Target = Slot.SetupDefaultIconBadge(activeUser);
+				UpdateBadges();
+			}
+			if (num2)
+			{
+				_autoIconBadge.Target?.Destroy();
+			}
+		}
+		if (AutoAddLiveIndicator.Value)
+		{
+			bool num3 = Slot.GetComponentInChildren<AvatarLiveIndicator>((AvatarLiveIndicator b) => b.Slot != _autoLiveIndicator.Target && !IsUnderView(b.Slot)) != null;
+			if (!num3 && _autoLiveIndicator.Target == null)
+			{
+				_autoLiveIndicator.Target = Slot.SetupDefaultLiveIndicator(activeUser);
+			}
+			if (num3)
+			{
+				_autoLiveIndicator.Target?.Destroy();
+			}
+		}
+		return true;
+	}
+
+	public void FillEmptySlots(List<AvatarObjectSlot> slots = null)
+	{
+		// Stops re-entry when a handler equips on its own thread while the fills are being
+		// started.
+		if (_isFillingEmptySlots)
+		{
+			return;
+		}
+		if (_fillSlotCancellationSource != null)
+		{
+			_fillSlotCancellationSource.Cancel();
+			_fillSlotCancellationSource.Dispose();
+			_fillSlotCancellationSource = null;
+		}
+		// Every fill shares one token, so the next fill or manual equip cancels the ones still
+		// pending.
+		_fillSlotCancellationSource = new CancellationTokenSource();
+		try
+		{
+			CancellationToken token = _fillSlotCancellationSource.Token;
+			_isFillingEmptySlots = true;
+			if (slots == null)
+			{
+				slots = Slot.ActiveUserRoot.GetRegisteredComponents<AvatarObjectSlot>();
+			}
+			// With no handler, nothing is filled. The finally block still resets the flag.
+			if (EmptySlotHandler.Target == null)
+			{
+				return;
+			}
+			foreach (AvatarObjectSlot slot in slots)
+			{
+				if (slot.Equipped.Target == null)
+				{
+					StartTask(async delegate
+					{
+						await EmptySlotHandler.Target.FillEmptySlot(slot.Node.Value, this, token);
+					});
+				}
+			}
+		}
+		finally
+		{
+			_isFillingEmptySlots = false;
+		}
+	}
+
+	protected override void OnCommonUpdate()
+	{
+		base.OnCommonUpdate();
+		// Name tags are refreshed only when the local user's presence changes, not every update.
+		if (IsUnderLocalUser && LocalUserRoot != null && LocalUser.IsPresent != _lastPresent)
+		{
+			UpdateNameTags();
+			_lastPresent = LocalUser.IsPresent;
+		}
+	}
+
+	// Objects under the View pose node are not counted as replacing the automatic badges.
+	private bool IsUnderView(Slot slot)
+	{
+		return slot.GetComponentInParents<AvatarPoseNode>((AvatarPoseNode p) => p.Node.Value == BodyNode.View) != null;
+	}
+
+	public AvatarAnchor CurrentAnchor => _currentAnchor.Target;
+
+	// Only one anchor can be active at a time. Setting a second one throws until the first is
+	// cleared.
+	internal void SetAnchor(AvatarAnchor anchor)
+	{
+		if (_currentAnchor.Target != null)
+		{
+			throw new Exception("There's an existing active anchor. Please release it first!");
+		}
+		_currentAnchor.Target = anchor;
+	}
+
+	// Only the active anchor can clear itself.
+	internal void ClearAnchor(AvatarAnchor anchor)
+	{
+		if (_currentAnchor.Target != anchor)
+		{
+			throw new Exception("Given anchor isn't currently active, cannot released");
+		}
+		_currentAnchor.Target = null;
+	}
+
+	internal void NotifyObjectSlotNodeChanged(BodyNode node, AvatarObjectSlot objectSlot)
+	{
+		Slot.GetComponentsInChildren<IAvatarBodyNodeEventReceiver>().ForEach(delegate(IAvatarBodyNodeEventReceiver r)
+		{
+			r.OnBodyNodeAdded(node, objectSlot);
+		});
+	}
+}

@@ -1,0 +1,51 @@
+using Elements.Core;
+using FenrefenEngine.UIX;
+
+namespace FenrefenEngine;
+
+public static class ConfirmationHandlerHelper
+{
+	/// <summary>
+	/// First press attaches a handler and returns false; a press while it exists destroys it,
+	/// reverting the button, and returns true. Default timeout is 2 seconds.
+	/// </summary>
+	public static bool Confirm(this IButton button, string confirmLabel, float time = 2f, colorX? confirmColor = null)
+	{
+		bool isNew;
+		ConfirmationHandler componentOrAttach = button.Slot.GetComponentOrAttach<ConfirmationHandler>(out isNew);
+		if (!isNew)
+		{
+			componentOrAttach.Destroy();
+			return true;
+		}
+		FenrefenEngine.UIX.Button button2 = button as FenrefenEngine.UIX.Button;
+		if (button2 != null)
+		{
+			componentOrAttach.OriginalColor.Value = button2.BaseColor.Value;
+		}
+		// A localized label is changed through the driver's Format, so the driver does not
+		// overwrite the confirm text.
+		if (button.LabelTextField?.FindNearestParent<Component>() is LocaleStringDriver localeStringDriver)
+		{
+			componentOrAttach.OriginalLabel.Value = (string)localeStringDriver.Format;
+			componentOrAttach.Label.Target = localeStringDriver.Format;
+			localeStringDriver.Format.Value = confirmLabel;
+		}
+		else
+		{
+			componentOrAttach.OriginalLabel.Value = button.LabelText;
+			componentOrAttach.Label.Target = button.LabelTextField;
+			button.LabelText = confirmLabel;
+		}
+		// Without confirmColor or a UIX Button, Color stays unset and Revert leaves the colour
+		// alone.
+		if (confirmColor.HasValue && button2 != null)
+		{
+			componentOrAttach.Color.Target = button2.BaseColor;
+			button2.BaseColor.Value = confirmColor.Value;
+		}
+		// For example, time 2 gives -2.0.
+		componentOrAttach.RevertTime.CurrentTime = 0.0 - (double)time;
+		return false;
+	}
+}

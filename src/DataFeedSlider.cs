@@ -1,0 +1,18 @@
+using System;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Clamped slider. InitSlider does not set HasReferenceValue, so the flag stays false.
+/// </summary>
+public class DataFeedSlider<T> : DataFeedClampedValueField<T>
+{
+	public bool HasReferenceValue { get; private set; }
+
+	public Action<IField<T>> SetupReferenceValue { get; private set; }
+
+	public void InitSlider(Action<IField<T>> setupReferenceValue)
+	{
+		SetupReferenceValue = setupReferenceValue;
+	}
+}

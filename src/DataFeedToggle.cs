@@ -1,0 +1,8 @@
+namespace FenrefenEngine;
+
+/// <summary>
+/// Value element for a boolean.
+/// </summary>
+public class DataFeedToggle : DataFeedValueElement<bool>
+{
+}

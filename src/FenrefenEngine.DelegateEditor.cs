@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Elements.Core;
+using FenrefenEngine.UIX;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Editor row for one sync delegate with open-inspector, value and clear buttons. It can be grabbed
+/// as a proxy and takes dropped proxies.
+/// </summary>
+[Category(new string[] { "Hidden" })]
+public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IUIGrabbable
+{
+	protected readonly RelayRef<ISyncDelegate> _targetDelegate;
+
+	protected readonly FieldDrive<string> _textDrive;
+
+	protected readonly SyncRef<Button> _button;
+
+	public void Setup(ISyncDelegate target)
+	{
+		UIBuilder uIBuilder = new UIBuilder(Slot, (Slot)null);
+		RadiantUI_Constants.SetupEditorStyle(uIBuilder, false);
+		uIBuilder.HorizontalLayout(4f, 0f, default(Alignment?));
+		uIBuilder.Style.FlexibleWidth = -1f;
+		uIBuilder.Style.MinWidth = 24f;
+		uIBuilder.Button("⤴").Pressed.Target = new ButtonEventHandler(OpenInspectorButton);
+		uIBuilder.Style.FlexibleWidth = 100f;
+		Button button = uIBuilder.Button();
+		_button.Target = button;
+		uIBuilder.Style.FlexibleWidth = -1f;
+		uIBuilder.Style.MinWidth = 24f;
+		uIBuilder.Button("∅").Pressed.Target = new ButtonEventHandler(RemovePressed);
+		// The value button's text is driven by OnChanges.
+		Text componentInChildren = button.Slot.GetComponentInChildren<Text>((Predicate<Text>)null, false, false);
+		_textDrive.Target = componentInChildren.Content;
+		_targetDelegate.Target = target;
+	}
+
+	// Returns null when no method is set. Otherwise it wraps the delegate in a new
+	// DelegateProxy<T>, with T taken from the target's first generic argument by reflection.
+	public IGrabbable TryGrab(Component grabber, Canvas.InteractionData eventData, in float3 point)
+	{
+		Delegate @delegate = _targetDelegate.Target?.Method;
+		if (@delegate == null)
+		{
+			return null;
+		}
+		Type[] genericArguments = _targetDelegate.Target.GetType().GetGenericArguments();
+		return typeof(DelegateProxy<>).MakeGenericType(genericArguments[0]).GetMethod("Construct", BindingFlags.Static | BindingFlags.Public).Invoke(null, new object[2] { World, @delegate }) as IGrabbable;
+	}
+
+	public bool TryReceive(IEnumerable<IGrabbable> items, Component grabber, Canvas.InteractionData eventData, in float3 point)
+	{
+		if (_targetDelegate.Target == null)
+		{
+			return false;
+		}
+		// An element marked direct-access only accepts drops only while the local user is directly
+		// interacting.
+		if (_targetDelegate.Target is ConflictingSyncElement conflictingSyncElement && conflictingSyncElement.DirectAccessOnly && !LocalUser.IsDirectlyInteracting())
+		{
+			return false;
+		}
+		foreach (IGrabbable item in items)
+		{
+			// The first proxy whose delegate the target accepts wins, and the remaining items are
+			// ignored.
+			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>((Predicate<IDelegateProxy>)null, false, false, (Predicate<Slot>)null))
+			{
+				if (componentsInChild.UntypedDelegate != null && _targetDelegate.Target.TrySet(componentsInChild.UntypedDelegate))
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	// The text shows "invalid" with no target, "null" with no method, "(static)" with no target
+	// object, and otherwise method, type, slot name and reference ID.
+	protected override void OnChanges()
+	{
+		if (_textDrive.IsLinkValid)
+		{
+			if (_targetDelegate.Target == null)
+			{
+				_textDrive.Target.Value = "<i>invalid</i>";
+			}
+			else
+			{
+				ISyncDelegate target = _targetDelegate.Target;
+				if (target.Method == null)
+				{
+					_textDrive.Target.Value = "<i>null</i>";
+				}
+				else if (target.Target == null)
+				{
+					_textDrive.Target.Value = $"{target.Method} (static)";
+				}
+				else
+				{
+					Slot slot = target.FindNearestParent<Slot>(null);
+					IField<string> obj = _textDrive.Target;
+					obj.Value = $"{target.MethodName} on {target.GetType().Name} on {slot?.Name} ({target.ReferenceID})";
+				}
+			}
+		}
+		if (_button.Target != null)
+		{
+			Button target2 = _button.Target;
+			colorX fieldColor = MemberEditor.GetFieldColor(_targetDelegate.Target as ISyncElement);
+			target2.SetColors(in fieldColor);
+		}
+	}
+
+	[SyncMethod(typeof(Delegate), null)]
+	private void RemovePressed(IButton button, ButtonEventData eventData)
+	{
+		if (_targetDelegate.Target is ConflictingSyncElement conflictingSyncElement && conflictingSyncElement.DirectAccessOnly && !LocalUser.IsDirectlyInteracting())
+		{
+			return;
+		}
+		// Writes only when something is set, so clearing an empty delegate changes nothing.
+		if (_targetDelegate.Target?.Target != null || _targetDelegate.Target?.Method != null)
+		{
+			_targetDelegate.Target.Method = null;
+			_targetDelegate.Target.Target = null;
+		}
+	}
+
+	[SyncMethod(typeof(Delegate), null)]
+	private void OpenInspectorButton(IButton button, ButtonEventData eventData)
+	{
+		InspectorHelper.OpenInspectorForTargetReference(_targetDelegate, false);
+	}
+
+	protected override void InitializeSyncMembers()
+	{
+		base.InitializeSyncMembers();
+		_targetDelegate = new RelayRef<ISyncDelegate>();
+		_textDrive = new FieldDrive<string>();
+		_button = new SyncRef<Button>();
+	}
+
+	public override ISyncMember GetSyncMember(int index)
+	{
+		switch (index)
+		{
+		case 0:
+			return persistent;
+		case 1:
+			return updateOrder;
+		case 2:
+			return EnabledField;
+		case 3:
+			return _targetDelegate;
+		case 4:
+			return _textDrive;
+		case 5:
+			return _button;
+		default:
+			throw new ArgumentOutOfRangeException();
+		}
+	}
+
+	public static DelegateEditor __New()
+	{
+		return new DelegateEditor();
+	}
+}

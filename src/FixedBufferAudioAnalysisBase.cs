@@ -1,0 +1,56 @@
+using Elements.Assets;
+using Elements.Core;
+using System;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Collects audio frames into a block of BufferSize samples and calls Process once per full block;
+/// a partial block carries over.
+/// </summary>
+public abstract class FixedBufferAudioAnalysisBase : AudioAnalysisBase
+{
+    private int _written;
+
+    private float[]? _buffer;
+
+    protected abstract int BufferSize { get; }
+
+    protected abstract void Process(Engine engine, ReadOnlySpan<float> buffer);
+
+    protected override void Process(Engine engine, IWorldAudioDataSource source)
+    {
+        int bufferSize = BufferSize;
+        // A size of 0 or less clears results and skips reading.
+        if (bufferSize <= 0)
+        {
+            Clear();
+            return;
+        }
+        // Existing samples are kept on resize. _written is then clamped, since a smaller buffer
+        // cannot hold the old count.
+        _buffer = _buffer.EnsureExactSize(bufferSize, keepData: true);
+        if (_written > _buffer.Length)
+        {
+            _written = _buffer.Length;
+        }
+        Span<MonoSample> span = stackalloc MonoSample[engine.AudioSystem.SimulationFrameSize];
+        source.Read(span, engine.AudioSystem.Simulator);
+        Span<MonoSample> span2 = SampleHelper.AsMonoBuffer(_buffer.AsSpan());
+        // One frame can fill several blocks or finish one and start the next; the loop handles
+        // both.
+        while (span.Length > 0)
+        {
+            int num = _buffer.Length - _written;
+            num = MathX.Min(num, span.Length);
+            span[..num].CopyTo(span2.Slice(_written, num));
+            _written += num;
+            span = span[num..];
+            if (_written == _buffer.Length)
+            {
+                Process(engine, _buffer);
+                _written = 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using Elements.Core;
+namespace FenrefenEngine;
+
+/// <summary>
+/// Keeps a color field driven from a float3 source, with each index choosing which source part
+/// feeds that channel.
+/// </summary>
+[Category("Relations/Swizzle Drivers")]
+public class Float3ToColorSwizzleDriver : Component
+{
+    public readonly RelayRef<IField<float3>> Source;
+
+    public readonly FieldDrive<color> Target;
+
+    public readonly Sync<int> X;
+
+    public readonly Sync<int> Y;
+
+    public readonly Sync<int> Z;
+
+    public readonly Sync<int> W;
+
+    protected override void OnAwake()
+    {
+        X.Value = 0;
+        Y.Value = 1;
+        Z.Value = 2;
+        W.Value = -1;
+    }
+
+    protected override void OnChanges()
+    {
+        // Without a valid drive link there is no field to write, so nothing is computed.
+        if (!Target.IsLinkValid)
+        {
+            return;
+        }
+        // A missing source counts as all zeros, so the target stays driven.
+        float3 value = Source.Target?.Value ?? default(float3);
+        // Example: with X=2 and Z=0, a source of (1,2,3) sets red to 3 and blue to 1.
+        color value3 = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = value3;
+    }
+
+    public static Float3ToColorSwizzleDriver __New()
+    {
+        return new Float3ToColorSwizzleDriver();
+    }
+}

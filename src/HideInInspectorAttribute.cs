@@ -1,0 +1,9 @@
+namespace FenrefenEngine
+{
+	/// <summary>
+	/// Marker attribute with no data; its presence alone is the signal.
+	/// </summary>
+	public class HideInInspectorAttribute : System.Attribute
+	{
+	}
+}

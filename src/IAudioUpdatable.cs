@@ -1,0 +1,8 @@
+namespace FenrefenEngine;
+
+public interface IAudioUpdatable
+{
+	void InternalRunAudioUpdate();
+
+	void InternalRunAudioConfigurationChanged();
+}

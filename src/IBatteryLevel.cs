@@ -1,0 +1,8 @@
+namespace FenrefenEngine;
+
+public interface IBatteryLevel
+{
+	Analog BatteryLevel { get; }
+
+	Digital BatteryCharging { get; }
+}

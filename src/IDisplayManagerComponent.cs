@@ -1,0 +1,10 @@
+namespace FenrefenEngine;
+
+public interface IDisplayManagerComponent
+{
+	int DisplayIndex
+	{
+		get;
+		set;
+	}
+}

@@ -1,0 +1,22 @@
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Assets/Utility" })]
+public class ITexture2DAssetMetadata: Component
+{
+	public readonly AssetRef<ITexture2D> Texture;
+
+	public readonly RawOutput<int2> Size;
+
+	public readonly RawOutput<int> Width;
+
+	public readonly RawOutput<int> Height;
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		// Listen to asset updates so texture changes reach this component.
+		Texture.ListenToAssetUpdates = true;
+	}
+}

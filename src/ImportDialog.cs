@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using Elements.Core;
+using FenrefenEngine.UIX;
+
+namespace FenrefenEngine;
+
+public abstract class ImportDialog : WizardForm
+{
+	public const float ItemHeight = 64f;
+
+	public const float ItemSpacing = 4f;
+
+	private User _importingUser;
+
+	public List<ImportItem> Paths = new List<ImportItem>();
+
+	protected override float2 CanvasSize => new float2(500f, 1000f);
+
+	/// <summary>
+	/// Until SetLocalUserAsImporting runs, this is false for any non-null local user.
+	/// </summary>
+	protected bool CanInteract => _importingUser == LocalUser;
+
+	internal void SetLocalUserAsImporting()
+	{
+		if (_importingUser != null)
+		{
+			throw new System.InvalidOperationException("Importing user is already set!");
+		}
+		_importingUser = base.LocalUser;
+	}
+
+	protected UIBuilder SetupSection(UIBuilder ui, LocaleString title, bool backButton = true)
+	{
+		// A 128-unit header holds the title, and the rest of the area holds the section content.
+		ui.HorizontalHeader(128f, out var header, out var footer);
+		ui.ForceNext = header;
+		ui.Text(in title).Color.Value = RadiantUI_Constants.HEADING_COLOR;
+		ui.NestInto(footer);
+		ui.Style.ButtonTextAlignment = Alignment.MiddleLeft;
+		if (backButton)
+		{
+			// The 64-unit Back button row is split off the bottom, and content nests into the area
+			// above it.
+			ui.HorizontalFooter(64f, out var footer2, out footer);
+			ui.ForceNext = footer2;
+			LocaleString buttonText = "General.Back".AsLocaleKey();
+			colorX? backgroundColor = RadiantUI_Constants.Sub.RED;
+			ButtonEventHandler onPress = Return;
+			ui.Button(in buttonText, in backgroundColor, onPress);
+			ui.NestInto(footer);
+		}
+		return ui;
+	}
+
+	protected void SetupVertical(UIBuilder ui)
+	{
+		ui.ScrollArea(Alignment.TopCenter);
+		ui.VerticalLayout(4f, 0f, Alignment.TopCenter, null, null);
+		ui.FitContent(SizeFit.Disabled, SizeFit.MinSize);
+		// The 64 minimum height and the 4 layout spacing match ItemHeight and ItemSpacing.
+		ui.Style.MinHeight = 64f;
+	}
+
+	protected void SetupCheckbox(UIBuilder ui, IField<bool> field, LocaleString label)
+	{
+		ui.HorizontalLayout(4f, 0f, null);
+		UIBuilderEditors.BooleanMemberEditor(ui, field);
+		ui.Style.FlexibleWidth = 100f;
+		ui.Text(in label);
+		// Resetting to -1 keeps the 100 flexible width from carrying over to later elements.
+		ui.Style.FlexibleWidth = -1f;
+		ui.NestOut();
+	}
+}

@@ -1,0 +1,107 @@
+using Elements.Core;
+using Renderite.Shared;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Sends LOD groups as three flat buffers: group states, LOD states, and packed mesh renderer IDs.
+/// </summary>
+public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGroup, LODGroupRenderablesUpdate, LODGroupState, LODGroupUpdateData>
+{
+	public LODGroupManager(RenderManager manager)
+		: base(manager)
+	{
+	}
+
+	protected override void AssignIndex(ref LODGroupState state, int index)
+	{
+		state.renderableIndex = index;
+	}
+
+	/// <summary>
+	/// Counts non-null renderers per LOD and caches the count in lastValidRenderers. LODs with none
+	/// are left out of lodCount and the totals, and FinalizeUpdate relies on this cache.
+	/// </summary>
+	protected override void FillState(ref LODGroupState state, LODGroup renderable, ref LODGroupUpdateData updateData)
+	{
+		state.crossFade = renderable.CrossFade;
+		state.animateCrossFading = renderable.AnimateCrossFading;
+		int num = 0;
+		int num2 = 0;
+		foreach (LODGroup.LOD lOD in renderable.LODs)
+		{
+			int num3 = 0;
+			foreach (MeshRenderer renderer in lOD.Renderers)
+			{
+				if (renderer != null)
+				{
+					num3++;
+				}
+			}
+			lOD.lastValidRenderers = num3;
+			if (num3 > 0)
+			{
+				num++;
+				num2 += num3;
+			}
+		}
+		state.lodCount = num;
+		// Totals size the shared buffers. For example, two LODs with 3 and 0 renderers add 1 LOD
+		// and 3 IDs.
+		updateData.totalLodCount += state.lodCount;
+		updateData.totalMeshRendererCount += num2;
+	}
+
+	protected override void FinalizeUpdate(LODGroupRenderablesUpdate update, System.Span<LODGroupState> statesData, ref LODGroupUpdateData updateData)
+	{
+		int num = 0;
+		int num2 = 0;
+		SharedMemoryBlockLease<LODState> sharedMemoryBlockLease = base.RenderSystem.AllocateBlock<LODState>(updateData.totalLodCount, headerContent: true, this);
+		System.Span<LODState> span = sharedMemoryBlockLease.AccessData();
+		SharedMemoryBlockLease<int> sharedMemoryBlockLease2 = base.RenderSystem.AllocateBlock<int>(updateData.totalMeshRendererCount, headerContent: true, this);
+		System.Span<int> span2 = sharedMemoryBlockLease2.AccessData();
+		// Walks the packed states in order until the -1 end marker. A group's LOD states and
+		// renderer IDs are laid out in that order, and each LOD state owns the next rendererCount
+		// IDs.
+		for (int i = 0; i < statesData.Length; i++)
+		{
+			ref LODGroupState reference = ref statesData[i];
+			if (reference.renderableIndex < 0)
+			{
+				break;
+			}
+			if (reference.lodCount == 0)
+			{
+				continue;
+			}
+			// Looks the group up again by its index to reach its LODs. The same non-null filter as
+			// FillState must be used here, or the buffers would overflow or fall short.
+			LODGroup lODGroup = this[reference.renderableIndex];
+			foreach (LODGroup.LOD lOD in lODGroup.LODs)
+			{
+				if (lOD.lastValidRenderers == 0)
+				{
+					continue;
+				}
+				ref LODState reference2 = ref span[num++];
+				reference2.screenRelativeTransitionHeight = lOD.ScreenRelativeTransitionHeight;
+				reference2.fadeTransitionWidth = lOD.FadeTransitionWidth;
+				reference2.rendererCount = lOD.lastValidRenderers;
+				foreach (MeshRenderer renderer in lOD.Renderers)
+				{
+					if (renderer != null)
+					{
+						span2[num2++] = RenderableHelper.PackRenderableId(renderer);
+					}
+				}
+			}
+		}
+		update.lodStates = sharedMemoryBlockLease?.Descriptor ?? default(SharedMemoryBufferDescriptor<LODState>);
+		update.packedMeshRendererIds = sharedMemoryBlockLease2?.Descriptor ?? default(SharedMemoryBufferDescriptor<int>);
+	}
+
+	protected override LODGroupUpdateData InitUpdateData(LODGroupRenderablesUpdate update)
+	{
+		return default(LODGroupUpdateData);
+	}
+}

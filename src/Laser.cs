@@ -1,0 +1,70 @@
+using Elements.Core;
+using Renderite.Shared;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Utility" })]
+public class Laser : Component
+{
+	public const float DEFAULT_RADIUS = 0.0025f;
+
+	protected readonly SyncRef<PBS_RimMetallic> _material;
+
+	protected readonly SyncRef<RayDriver> _rayDriver;
+
+	protected readonly SyncRef<MeshRenderer> _meshRenderer;
+
+	public PBS_RimMetallic Material => _material.Target;
+
+	public RayDriver RayDriver => _rayDriver.Target;
+
+	public RaycastHit LastLocalHit => RayDriver.LastLocalHit;
+
+	public float MaxDistance
+	{
+		get
+		{
+			// Needs RayDriver to be set, which OnAttach does.
+			return (float)RayDriver.MaxDistance;
+		}
+		set
+		{
+			RayDriver.MaxDistance.Value = value;
+		}
+	}
+
+	public bool Visible
+	{
+		get
+		{
+			return _meshRenderer.Target.Enabled;
+		}
+		set
+		{
+			_meshRenderer.Target.Enabled = value;
+		}
+	}
+
+	protected override void OnAttach()
+	{
+		AttachedModel<SegmentMesh, PBS_RimMetallic> obj = Slot.AttachMesh<SegmentMesh, PBS_RimMetallic>();
+		// The ray driver sits on the laser's own slot, next to the mesh.
+		RayDriver componentInChildren = Slot.AttachComponent<RayDriver>();
+		obj.mesh.HighPriorityIntegration.Value = true;
+		// A thin beam needs no shadow.
+		obj.renderer.ShadowCastMode.Value = ShadowCastMode.Off;
+		_material.Target = obj.material;
+		_rayDriver.Target = componentInChildren;
+		_meshRenderer.Target = obj.renderer;
+		// Same value as DEFAULT_RADIUS.
+		obj.mesh.Radius.Value = 0.0025f;
+		SetColor(new colorX(1f, 0.1f, 0.1f));
+		obj.material.Transparent.Value = true;
+		obj.material.Metallic.Value = 0.6f;
+		obj.material.Smoothness.Value = 0.8f;
+		obj.material.RimPower.Value = 1f;
+		// The ray driver writes the segment's endpoints, so the drawn beam follows the ray.
+		componentInChildren.PointA.Target = obj.mesh.PointA;
+		componentInChildren.PointB.Target = obj.mesh.PointB;
+	}
+}

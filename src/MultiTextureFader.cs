@@ -1,0 +1,59 @@
+using System;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[GenericTypes(new Type[]
+{
+	typeof(ITexture2D),
+	typeof(Texture2D),
+	typeof(VideoTexture),
+	typeof(Texture3D)
+})]
+[Category("Utility")]
+public class MultiTextureFader<A> : Component where A : class, ITexture
+{
+	public readonly DriveRef<AssetRef<A>> FirstTexture;
+
+	public readonly DriveRef<AssetRef<A>> SecondTexture;
+
+	public readonly FieldDrive<float> Lerp;
+
+	public readonly Sync<float> Position;
+
+	public readonly SyncAssetList<A> Textures;
+
+	protected override void OnChanges()
+	{
+		IAssetProvider<A> target = null;
+		IAssetProvider<A> target2 = null;
+		float num;
+		if (Textures.Count > 0)
+		{
+			// The whole part of Position picks the first texture and the next one wraps around.
+			// For example, Position 4.25 with 3 textures gives indices 1 and 2, blended at 0.25.
+			int num2 = (int)(Position.Value % (float)Textures.Count);
+			target = Textures[num2 % Textures.Count];
+			target2 = Textures[(num2 + 1) % Textures.Count];
+		}
+		num = Position.Value.Frac();
+		// Near-whole positions show only the first texture, with no blend.
+		if (num.Approximately(0f, 1E-06f))
+		{
+			num = 0f;
+			target2 = null;
+		}
+		if (FirstTexture.IsLinkValid)
+		{
+			FirstTexture.Target.Target = target;
+		}
+		if (SecondTexture.IsLinkValid)
+		{
+			SecondTexture.Target.Target = target2;
+		}
+		if (Lerp.IsLinkValid)
+		{
+			Lerp.Target.Value = num;
+		}
+	}
+}

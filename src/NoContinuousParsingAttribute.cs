@@ -1,0 +1,12 @@
+namespace FenrefenEngine
+{
+    /// <summary>
+    /// Marker attribute with no data; its presence alone is the signal.
+    /// </summary>
+    public class NoContinuousParsingAttribute : System.Attribute
+    {
+        public NoContinuousParsingAttribute()
+        {
+        }
+    }
+}

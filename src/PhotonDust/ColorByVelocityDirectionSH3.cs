@@ -1,0 +1,21 @@
+using Elements.Core;
+using Elements.Data;
+using Native = PhotonDust;
+using Renderite.Shared;
+
+namespace FenrefenEngine.PhotonDust;
+
+/// <summary>
+/// OldTypeName maps data saved under that type name onto this class.
+/// </summary>
+[OldTypeName("ColorByVelocityDirectionSH3", null)]
+public class ColorByVelocityDirectionSH3 : ParticleSystemModule<Native.ColorByVelocityDirectionSH3>
+{
+	public readonly Sync<SphericalHarmonicsL3<colorX>> SH;
+
+	public override void UpdateParameters(ParticleModuleBindingManager<Native.ColorByVelocityDirectionSH3> manager)
+	{
+		// Each coefficient is converted to the linear profile before it reaches native.
+		manager.NativeModule.SH = SH.Value.Convert((colorX c) => c.ToProfile(ColorProfile.Linear));
+	}
+}

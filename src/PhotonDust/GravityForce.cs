@@ -1,0 +1,25 @@
+using PhotonDust;
+using Elements.Core;
+
+namespace FenrefenEngine.PhotonDust;
+
+public class GravityForce : ParticleSystemModule<global::PhotonDust.LinearForce>
+{
+	public const float EARTH_GRAVITY = 9.807f;
+
+	[Range(-20f, 20f, "0.00")]
+	public readonly Sync<float> Gravity;
+
+	public readonly RootSpace OverrideForceSpace;
+
+	public override bool RequiresContinuousUpdates => true;
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		// Same as EARTH_GRAVITY. Force space defaults to the world root, while LinearForce has no
+		// override by default.
+		Gravity.Value = 9.807f;
+		OverrideForceSpace.Default.Value = RootSpace.DefaultSpace.WorldRoot;
+	}
+}

@@ -1,0 +1,18 @@
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Transform/Drivers" })]
+public partial class PositionDeltaDriver : Component
+{
+	public readonly TransformRelayRef Origin;
+
+	public readonly TransformRelayRef Target;
+
+	public readonly RootSpace VectorSpace;
+
+	public readonly Sync<bool> Normalized;
+
+	// The field this component drives with the offset between Origin and Target.
+	public readonly FieldDrive<float3> Vector;
+}

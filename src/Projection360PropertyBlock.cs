@@ -1,0 +1,63 @@
+using System;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Assets/Material Property Blocks" })]
+public class Projection360PropertyBlock : MaterialPropertyBlockProvider
+{
+	public readonly AssetRef<ITexture2D> Texture;
+
+	public readonly Sync<float2> PerspectiveFieldOfView;
+
+	public readonly Sync<float2> PerspectiveAngleOffset;
+
+	private static MaterialProperty _MainTex = new MaterialProperty("_MainTex");
+
+	private static MaterialProperty _PerspectiveFOV = new MaterialProperty("_PerspectiveFOV");
+
+	// Static, so every instance of this block shares one initialized flag.
+	private static bool _propertyInitializationState;
+
+	public override bool PropertiesInitialized
+	{
+		get
+		{
+			return _propertyInitializationState;
+		}
+		protected set
+		{
+			_propertyInitializationState = value;
+		}
+	}
+
+	protected override void InitializeSyncMembers()
+	{
+		base.InitializeSyncMembers();
+		Texture = new AssetRef<ITexture2D>();
+		PerspectiveFieldOfView = new Sync<float2>();
+		PerspectiveAngleOffset = new Sync<float2>();
+	}
+
+	// Indices 0-3 are the base members and 4-6 follow this class's field order; reordering either
+	// side changes which member an index returns. Any other index throws.
+	public override ISyncMember GetSyncMember(int index)
+	{
+		return index switch
+		{
+			0 => persistent, 
+			1 => updateOrder, 
+			2 => EnabledField, 
+			3 => HighPriorityIntegration, 
+			4 => Texture, 
+			5 => PerspectiveFieldOfView, 
+			6 => PerspectiveAngleOffset, 
+			_ => throw new ArgumentOutOfRangeException(), 
+		};
+	}
+
+	public static Projection360PropertyBlock __New()
+	{
+		return new Projection360PropertyBlock();
+	}
+}

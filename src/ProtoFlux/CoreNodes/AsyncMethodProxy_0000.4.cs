@@ -1,0 +1,50 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous counterpart of the method proxy. The wrapped method returns a Task, and this node
+/// awaits it.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0000<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// All inputs are read synchronously, before the first await. The values therefore come
+		// from the context as it stands when the node starts.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		// Execute completes only when the returned Task does, and any exception from that Task is
+		// propagated to the caller.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Proxy for an asynchronous function or action, calling it with the provided arguments.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0001<T0, T1> : DataModelAsyncMethodProxy<Func<T0, T1, Task>> where T1 : unmanaged {
+	/// <summary>
+	/// Object first argument with a plain-value second argument; there is no output.
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	/// <summary>
+	/// Inputs are fixed before the await.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, Task> method, FenrefenEngineContext context) {
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		// A fault in the task propagates out of this Execute.
+		await method(arg, arg2);
+	}
+}

@@ -1,0 +1,47 @@
+#pragma warning disable CS1591, CS1573, CS0419, CS1574
+
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.Store;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async action node. T0 and T2 come from ObjectInputs, and there is no result to write.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0005<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+    public ObjectInput<T0> Arg0;
+
+    public ValueInput<T1> Arg1;
+
+    public ObjectInput<T2> Arg2;
+
+    public ValueInput<T3> Arg3;
+
+    public ValueInput<T4> Arg4;
+
+    public ValueInput<T5> Arg5;
+
+    public ValueInput<T6> Arg6;
+
+    /// <summary>
+    /// Every input is evaluated before the call, so values are taken at start time rather than
+    /// after the await. A faulted task propagates out through the await.
+    /// </summary>
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+    {
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async method with four unconstrained arguments read from object inputs and no result.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_000F<T0, T1, T2, T3> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, Task>>
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
+	{
+		// Arguments are captured before the call, so they are fixed for the whole await.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// Completion and faults of the task pass straight through to the caller.
+		await method(arg, arg2, arg3, arg4);
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.CoreNodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node that awaits a bound seven-argument method returning Task, with no output port. Arg0 and
+/// Arg4 are object ports because T0 and T4 carry no unmanaged constraint.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0011<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	/// <summary>
+	/// All arguments are read before the await. A null from an unconnected Arg0 or Arg4 is passed
+	/// as is.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// A faulted task rethrows here and propagates out of Execute.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

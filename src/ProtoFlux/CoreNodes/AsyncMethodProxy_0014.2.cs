@@ -1,0 +1,45 @@
+#pragma warning disable CS0169
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async counterpart of the plain method proxy: the wrapped delegate returns a non-generic Task and
+/// the node has no output.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0014<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+	{
+		// Inputs are read once, before the await, so later changes to connected values do not
+		// reach this call.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// Awaiting lets a fault in the returned task surface from Execute instead of being
+		// dropped.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

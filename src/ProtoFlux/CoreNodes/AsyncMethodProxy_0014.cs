@@ -1,0 +1,35 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async action node with no output; execution finishes only after the returned Task completes.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0014<T0, T1, T2, T3, T4> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, Task>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
+	{
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		// Awaiting rethrows any fault from the task, so completion is never reported for a failed
+		// call.
+		await method(arg0, arg1, arg2, arg3, arg4);
+	}
+}

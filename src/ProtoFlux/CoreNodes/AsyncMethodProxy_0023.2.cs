@@ -1,0 +1,44 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async method node with the 0023 input pattern: T0, T1 and T5 are object inputs.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0023<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		// Execute completes only when the returned task completes.
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

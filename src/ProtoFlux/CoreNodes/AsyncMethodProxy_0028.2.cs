@@ -1,0 +1,41 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async action with no result. Completion of this node's Execute waits on the returned task, so
+/// anything chained after it sees the method's side effects.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0028<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+	{
+		T0 value = Arg0.Evaluate(context, default(T0));
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context, default(T2));
+		T3 value4 = Arg3.Evaluate(context, default(T3));
+		T4 value5 = Arg4.Evaluate(context, default(T4));
+		T5 value6 = Arg5.Evaluate(context, default(T5));
+		T6 value7 = Arg6.Evaluate(context, default(T6));
+		// If the method returns a null task, awaiting it throws a NullReferenceException.
+		await method(value, value2, value3, value4, value5, value6, value7);
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async method with no result: the object, value, value, object, value, object, value input order
+/// and the matching unmanaged constraints on T1, T2, T4 and T6 must stay in step.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0029<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T1 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+	{
+		// Inputs are read before the first await, so they reflect the graph state at the moment
+		// the node starts.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

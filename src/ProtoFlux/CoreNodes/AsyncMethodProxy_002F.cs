@@ -1,0 +1,48 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Variant of the async method proxy where input 0 is a reference rather than a plain value; only
+/// inputs 4, 6 and 7 need to be unmanaged.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_002F<T0, T1, T2, T3, T4, T5, T6, T7>
+    : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T4 : unmanaged
+    where T6 : unmanaged
+    where T7 : unmanaged
+{
+    public ObjectInput<T0> Arg0;
+
+    public ObjectInput<T1> Arg1;
+
+    public ObjectInput<T2> Arg2;
+
+    public ObjectInput<T3> Arg3;
+
+    public ValueInput<T4> Arg4;
+
+    public ObjectInput<T5> Arg5;
+
+    public ValueInput<T6> Arg6;
+
+    public ValueInput<T7> Arg7;
+
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+    {
+        // All inputs are read before the call, in order; an unconnected input gives default, which
+        // is null for the reference inputs.
+        T0 val = Arg0.Evaluate(context, default(T0));
+        T1 val2 = Arg1.Evaluate(context, default(T1));
+        T2 val3 = Arg2.Evaluate(context, default(T2));
+        T3 val4 = Arg3.Evaluate(context, default(T3));
+        T4 val5 = Arg4.Evaluate(context, default(T4));
+        T5 val6 = Arg5.Evaluate(context, default(T5));
+        T6 val7 = Arg6.Evaluate(context, default(T6));
+        T7 val8 = Arg7.Evaluate(context, default(T7));
+        await method(val, val2, val3, val4, val5, val6, val7, val8);
+    }
+}

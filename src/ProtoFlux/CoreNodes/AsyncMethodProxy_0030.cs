@@ -1,0 +1,39 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async action with no result. Completion of the node follows the returned task, and the first
+/// four arguments are unmanaged values.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0030<T0, T1, T2, T3, T4, T5> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged
+{
+    public ValueInput<T0> Arg0;
+
+    public ValueInput<T1> Arg1;
+
+    public ValueInput<T2> Arg2;
+
+    public ValueInput<T3> Arg3;
+
+    public ObjectInput<T4> Arg4;
+
+    public ObjectInput<T5> Arg5;
+
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
+    {
+        // All inputs are read before the task is started, and default replaces any that yield
+        // nothing.
+        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        // Awaiting lets failures of the task surface through Execute rather than being lost.
+        await method(arg, arg2, arg3, arg4, arg5, arg6);
+    }
+}

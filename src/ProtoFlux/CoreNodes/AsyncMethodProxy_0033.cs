@@ -1,0 +1,42 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async node for a six-argument method returning a plain Task. Only Arg2 and Arg3 use value ports.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0033<T0, T1, T2, T3, T4, T5> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>> where T2 : unmanaged where T3 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in order, Arg0 to Arg5, before the call starts.
+		T0 val = Arg0.Evaluate(context);
+		T1 val2 = Arg1.Evaluate(context);
+		T2 val3 = Arg2.Evaluate(context);
+		T3 val4 = Arg3.Evaluate(context);
+		T4 val5 = Arg4.Evaluate(context);
+		T5 val6 = Arg5.Evaluate(context);
+		// The node's task completes only when the method's task completes, and there is no output
+		// to write.
+		await method(val, val2, val3, val4, val5, val6);
+	}
+}

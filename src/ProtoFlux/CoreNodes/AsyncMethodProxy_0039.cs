@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous method proxy. The bound method returns a Task that is awaited, and nothing is
+/// written to an output. Value inputs are T1, T2, T6 and T7.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0039<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T1 : unmanaged where T2 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// All inputs are read before the first await, so their values come from the moment
+		// execution starts.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		// Awaiting means an exception from the task reaches the caller of Execute.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,37 @@
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaits a Task-returning method with eight inputs; T1, T3 and T6 are references, the rest
+/// unmanaged values. Nothing is passed on as output.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy", default(bool))]
+public class AsyncMethodProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task>> where T0: unmanaged where T2: unmanaged where T4: unmanaged where T5: unmanaged where T7: unmanaged
+{
+    public global::ProtoFlux.Core.ValueInput<T0> Arg0;
+    public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
+    public global::ProtoFlux.Core.ValueInput<T4> Arg4;
+    public global::ProtoFlux.Core.ValueInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+    {
+        // All inputs are read before the call, in order; unconnected inputs pass default(T), null
+        // for the reference ones.
+        var arg0 = Arg0.Evaluate(context, default(T0)!);
+        var arg1 = Arg1.Evaluate(context, default(T1)!);
+        var arg2 = Arg2.Evaluate(context, default(T2)!);
+        var arg3 = Arg3.Evaluate(context, default(T3)!);
+        var arg4 = Arg4.Evaluate(context, default(T4)!);
+        var arg5 = Arg5.Evaluate(context, default(T5)!);
+        var arg6 = Arg6.Evaluate(context, default(T6)!);
+        var arg7 = Arg7.Evaluate(context, default(T7)!);
+        // Execute does not finish until the Task completes, and a fault in the Task is rethrown
+        // here.
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+    }
+}

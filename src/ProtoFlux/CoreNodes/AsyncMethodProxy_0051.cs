@@ -1,0 +1,49 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is the awaiting version of the 0051 method proxy. The bound delegate returns a Task, and
+/// the node finishes only when that task completes.
+/// </summary>
+[NodeName("Async Method Proxy", false)]
+public class AsyncMethodProxy_0051<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// All eight inputs are evaluated before the method is started, so input evaluation never
+		// overlaps the pending task.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		// A faulted or cancelled task rethrows here when it is awaited, and that propagates out of
+		// Execute.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes {
+	/// <summary>
+	/// Node for an eight-argument method returning Task. T1–T4 and T7 must be unmanaged and bind to
+	/// ValueInput; T0, T5 and T6 bind to ObjectInput, so input kinds follow these constraints.
+	/// </summary>
+	[NodeName("Async Method Proxy")]
+	public class AsyncMethodProxy_0061<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T7 : unmanaged {
+        public ObjectInput<T0> Arg0;
+        public ValueInput<T1> Arg1;
+        public ValueInput<T2> Arg2;
+        public ValueInput<T3> Arg3;
+        public ValueInput<T4> Arg4;
+        public ObjectInput<T5> Arg5;
+        public ObjectInput<T6> Arg6;
+        public ValueInput<T7> Arg7;
+		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context) {
+			// All eight inputs are read before the call, in argument order; an unconnected input
+			// yields default of its type.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			// Awaited so Execute's task completes only after the wrapped method does.
+			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		}
+
+		public AsyncMethodProxy_0061() {
+		}
+	}
+}

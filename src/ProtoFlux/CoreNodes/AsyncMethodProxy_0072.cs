@@ -1,0 +1,37 @@
+using System;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async counterpart of the method proxy; the wrapped function returns a Task that the node awaits
+/// before finishing.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy", false)]
+public class AsyncMethodProxy_0072<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task>> where T0 : unmanaged where T2 : unmanaged where T3 : unmanaged where T7 : unmanaged
+{
+    public global::ProtoFlux.Core.ValueInput<T0> Arg0;
+    public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+    public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+    public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+
+    protected override async System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
+    {
+        // All inputs are read before the first await, so they reflect the graph state at the
+        // moment execution starts.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        // Awaiting means an exception or cancellation from the task propagates out of Execute.
+        await method(value, value2, value3, value4, value5, value6, value7, value8);
+    }
+}

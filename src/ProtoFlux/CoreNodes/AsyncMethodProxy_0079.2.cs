@@ -1,0 +1,45 @@
+#pragma warning disable CS0109
+
+using System;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Wraps an eight-argument method returning Task. Inputs 1, 2 and 7 are value inputs because their
+/// types are constrained to unmanaged; the other five use object inputs, so the input kinds must
+/// track the where-clauses.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0079<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T1 : unmanaged where T2 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ObjectInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ValueInput<T7> Arg7;
+
+	/// <summary>
+	/// Every input is read before the call, so the method sees one snapshot of the graph. An
+	/// unconnected input passes default, which is null for object inputs.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T4 val5 = Arg4.Evaluate(context, default(T4));
+		T5 val6 = Arg5.Evaluate(context, default(T5));
+		T6 val7 = Arg6.Evaluate(context, default(T6));
+		T7 value = Arg7.Evaluate(context, default(T7));
+		await method(val, val2, val3, val4, val5, val6, val7, value);
+	}
+}

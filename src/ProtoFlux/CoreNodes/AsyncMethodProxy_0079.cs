@@ -1,0 +1,42 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node that awaits a seven-argument task-returning method with no output; Arg1 and Arg2 are
+/// unmanaged value inputs.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_0079<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task>> where T1 : unmanaged where T2 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		// If the returned task faults, the exception surfaces from this await into the base class.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaits an attached method taking eight inputs. Inputs 0, 1 and 7 carry unmanaged values, the
+/// rest carry references.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_007C<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T0 : unmanaged where T1 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	/// <summary>
+	/// Every input is read before the call, so the method always sees one consistent snapshot of
+	/// this context. Unconnected inputs give default.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		T0 value = Arg0.Evaluate(context, default(T0));
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context, default(T2));
+		T3 value4 = Arg3.Evaluate(context, default(T3));
+		T4 value5 = Arg4.Evaluate(context, default(T4));
+		T5 value6 = Arg5.Evaluate(context, default(T5));
+		T6 value7 = Arg6.Evaluate(context, default(T6));
+		T7 value8 = Arg7.Evaluate(context, default(T7));
+		// The node's Execute task completes only after the method's task completes.
+		await method(value, value2, value3, value4, value5, value6, value7, value8);
+	}
+}

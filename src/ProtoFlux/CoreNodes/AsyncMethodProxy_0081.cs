@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Asynchronous form of the Action proxy. The wrapped function returns a Task that the node
+	/// awaits, and the argument layout matches the synchronous form: object slots 0 and 7, value
+	/// slots 1 to 6.
+	/// </summary>
+	[NodeName("Async Method Proxy")]
+	public class AsyncMethodProxy_0081<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>>
+		where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged
+	{
+		public ObjectInput<T0> Arg0;
+
+		public ValueInput<T1> Arg1;
+
+		public ValueInput<T2> Arg2;
+
+		public ValueInput<T3> Arg3;
+
+		public ValueInput<T4> Arg4;
+
+		public ValueInput<T5> Arg5;
+
+		public ValueInput<T6> Arg6;
+
+		public ObjectInput<T7> Arg7;
+
+		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+		{
+			// Every argument is captured before the first await, so later input changes cannot
+			// reach this call.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			// Awaiting passes on a faulted task's exception to the caller of Execute.
+			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async method node with value inputs at the even positions and no output.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_00AA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// Inputs are read before the await, so values that change while the task runs do not reach
+		// the method.
+		T0 arg = Arg0.Evaluate((ExecutionContext)context);
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+		T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+		// Execute completes only after the task does, and exceptions propagate to the async
+		// runtime.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,70 @@
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Async counterpart of the method proxy: the bound method returns a Task, and the node
+	/// finishes only when that task completes.
+	/// </summary>
+	[NodeName("Async Method Proxy", false)]
+	public class AsyncMethodProxy_00AB<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task>> where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+	{
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the first argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T0> Arg0;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the second argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T1> Arg1;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the third argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T2> Arg2;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the fourth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T3> Arg3;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the fifth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T4> Arg4;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the sixth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T5> Arg5;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the seventh argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T6> Arg6;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the eighth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T7> Arg7;
+
+		/// <inheritdoc />
+		protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
+		{
+			// Every input is read synchronously, before the first await, so arguments reflect the
+			// state at the moment execution starts rather than after the task resumes.
+			T0 arg = Arg0.Evaluate((ExecutionContext)context);
+			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			// Awaiting makes a fault or cancellation of the returned task propagate out of
+			// Execute; if the method returns null instead of a task, the await throws.
+			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous action in the 00C2 layout: slot 1 is an object input and slots 0 and 2 to 5 are
+/// unmanaged values.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_00C2<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task>> where T0 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// Arguments are captured before the call, so later changes to inputs do not reach a call
+		// already in flight.
+		T0 t = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)(context), default(T0));
+		T1 t2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)(context), default(T1));
+		T2 t3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)(context), default(T2));
+		T3 t4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)(context), default(T3));
+		T4 t5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)(context), default(T4));
+		T5 t6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)(context), default(T5));
+		T6 t7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)(context), default(T6));
+		T7 t8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)(context), default(T7));
+		// Awaiting ties the node's completion and any exception to the wrapped task.
+		await method(t, t2, t3, t4, t5, t6, t7, t8);
+	}
+}

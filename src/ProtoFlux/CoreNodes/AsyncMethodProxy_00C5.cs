@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous method proxy with T0 read through an object input. Only T1, T3, T4 and T5 need to
+/// be unmanaged.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_00C5<T0, T1, T2, T3, T4, T5, T6, T7> : 
+	DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>>
+where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ObjectInput<T2> Arg2;
+	public ValueInput<T3> Arg3;
+	public ValueInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ObjectInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// All arguments are captured before the await, so values changed later are not seen.
+		T0 result = Arg0.Evaluate(context);
+		T1 result2 = Arg1.Evaluate(context);
+		T2 result3 = Arg2.Evaluate(context);
+		T3 result4 = Arg3.Evaluate(context);
+		T4 result5 = Arg4.Evaluate(context);
+		T5 result6 = Arg5.Evaluate(context);
+		T6 result7 = Arg6.Evaluate(context);
+		T7 result8 = Arg7.Evaluate(context);
+		// Execute completes only when the task does, and faults propagate.
+		await method(result, result2, result3, result4, result5, result6, result7, result8);
+	}
+}

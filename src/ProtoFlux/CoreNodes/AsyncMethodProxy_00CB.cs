@@ -1,0 +1,84 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is a machine-generated wrapper/proxy for the specified type for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncMethodProxy_00CB`8" />
+/// </summary>
+/// <typeparam name="T0" />
+/// <typeparam name="T1" />
+/// <typeparam name="T2" />
+/// <typeparam name="T3" />
+/// <typeparam name="T4" />
+/// <typeparam name="T5" />
+/// <typeparam name="T6" />
+/// <typeparam name="T7" />
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	/// <summary>
+	/// Async method argument at index 0 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	/// <summary>
+	/// Async method argument at index 1 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ObjectInput<T1> Arg1;
+
+	/// <summary>
+	/// Async method argument at index 2 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ValueInput<T2> Arg2;
+
+	/// <summary>
+	/// Async method argument at index 3 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ObjectInput<T3> Arg3;
+
+	/// <summary>
+	/// Async method argument at index 4 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ValueInput<T4> Arg4;
+
+	/// <summary>
+	/// Async method argument at index 5 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ValueInput<T5> Arg5;
+
+	/// <summary>
+	/// Async method argument at index 6 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ObjectInput<T6> Arg6;
+
+	/// <summary>
+	/// Async method argument at index 7 <see cref="T:System.Action`8" />
+	/// </summary>
+	public ObjectInput<T7> Arg7;
+
+	/// <summary>
+	/// This is a machine-generated invoker protected override method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncMethodProxy_00CB`8" />
+	/// </summary>
+	/// <param name="method">The method to perform</param>
+	/// <param name="context">The context of the execution</param>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// T0 is an object input here, unlike AsyncMethodProxy_00CA. The value inputs T2, T4 and T5
+		// fall back to default(T) when unconnected. All are read before the await.
+		T0 v = Arg0.Evaluate(context);
+		T1 v2 = Arg1.Evaluate(context);
+		T2 v3 = Arg2.Evaluate(context, default(T2));
+		T3 v4 = Arg3.Evaluate(context);
+		T4 v5 = Arg4.Evaluate(context, default(T4));
+		T5 v6 = Arg5.Evaluate(context, default(T5));
+		T6 v7 = Arg6.Evaluate(context);
+		T7 v8 = Arg7.Evaluate(context);
+		// The arguments are captured before awaiting, so input changes during the wait are not
+		// seen. A faulted task rethrows here.
+		await method(v, v2, v3, v4, v5, v6, v7, v8);
+	}
+}

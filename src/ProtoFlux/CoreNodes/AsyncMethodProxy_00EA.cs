@@ -1,0 +1,46 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async proxy for a method returning a plain Task; slots 0, 2 and 4 are value inputs, so their
+/// types must be unmanaged.
+/// </summary>
+[NodeName("Async Method Proxy")]
+public class AsyncMethodProxy_00EA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
+	{
+		// Inputs are read synchronously before the await, so they reflect the state when the node
+		// starts, not when the task completes.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		// Awaiting passes any fault or cancellation of the task on to the caller of Execute.
+		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous function node for results of any type, which are exposed through an ObjectOutput.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0000<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated up front, before the await. Unconnected inputs give default values.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The awaited result is written as is, and it may be null for reference types.
+		Result.Write(value, context);
+	}
+
+	public AsyncObjectFunctionProxy_0000()
+	{
+		// The readonly ObjectOutput is created and tied to this node here.
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

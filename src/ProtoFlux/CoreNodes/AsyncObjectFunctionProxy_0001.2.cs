@@ -1,0 +1,42 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronously evaluates an asynchronous delegate
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0001<T0, T1, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, Task<TResult>>> where T1 : unmanaged {
+	/// <summary>
+	/// Object input; the result is also an object.
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	/// <summary>
+	/// The result of the function
+	/// </summary>
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// Inputs are evaluated before suspending.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, Task<TResult>> method, FenrefenEngineContext context) {
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		TResult value = await method(arg, arg2);
+		// A faulted task prevents the write.
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// The output is bound at construction.
+	/// </summary>
+	public AsyncObjectFunctionProxy_0001() {
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

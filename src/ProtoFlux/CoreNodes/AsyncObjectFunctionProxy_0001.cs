@@ -1,0 +1,30 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0001<T0, TResult> : DataModelAsyncMethodProxy<Func<T0, Task<TResult>>>
+{
+	public ObjectInput<T0> Arg0;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Arg0 is captured before awaiting. If the task faults, Result keeps its previous
+		// reference.
+		T0 p = Arg0.Evaluate(context);
+		ObjectOutput<TResult> result = Result;
+		TResult value = await method(p);
+		result.Write(value, context);
+	}
+
+	public AsyncObjectFunctionProxy_0001()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function where Arg0 and Arg1 are plain values and the awaited result is an object
+/// reference.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_000C<T0, T1, T2, T3, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are captured before the await, with default used for any input that is not
+		// connected.
+		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
+		TResult value = await method(arg, arg2, arg3, arg4);
+		// This write runs only after the task succeeds, so a faulted or cancelled task writes
+		// nothing.
+		Result.Write(value, (ExecutionContext)(object)context);
+	}
+
+	public AsyncObjectFunctionProxy_000C()
+	{
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+}

@@ -1,0 +1,50 @@
+#pragma warning disable CS0169
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Like the async value variant, but TResult is unconstrained and written through an ObjectOutput.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are captured before awaiting; unconnected slots yield default, so T2 and T4 may
+		// arrive as null.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// A faulted task rethrows here, so Result is written only on success.
+		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+	}
+
+	public AsyncObjectFunctionProxy_0014()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

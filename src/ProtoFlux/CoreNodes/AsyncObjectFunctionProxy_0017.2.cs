@@ -1,0 +1,51 @@
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is the awaited object-result form, and TResult carries no unmanaged constraint.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0017<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public AsyncObjectFunctionProxy_0017()
+	{
+		// The output is bound to this node at construction and is never reassigned.
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+
+	protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Arguments are captured in order before the call, and object inputs default to null when
+		// unset.
+		T0 val = Arg0.Evaluate((context), (T0)(default(T0)));
+		T1 val2 = Arg1.Evaluate((context), (T1)(default(T1)));
+		T2 val3 = Arg2.Evaluate((context), (T2)(default(T2)));
+		T3 val4 = Arg3.Evaluate((context), (T3)(default(T3)));
+		T4 val5 = Arg4.Evaluate((context), (T4)(default(T4)));
+		T5 val6 = Arg5.Evaluate((context), (T5)(default(T5)));
+		T6 val7 = Arg6.Evaluate((context), (T6)(default(T6)));
+		TResult value = await method(val, val2, val3, val4, val5, val6, val7);
+		// The write follows the awaited result, so a faulted or cancelled task skips it.
+		Result.Write(value, (context));
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Any result type goes to an object output; only T3 is read from a value input.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0017<T0, T1, T2, T3, T4, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, Task<TResult>>> where T3 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Each argument is evaluated once, in order, before the call; unconnected inputs give
+		// default.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		// Written only after the task completes, null included; an exception skips the write.
+		Result.Write(val, context);
+	}
+
+	public AsyncObjectFunctionProxy_0017()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

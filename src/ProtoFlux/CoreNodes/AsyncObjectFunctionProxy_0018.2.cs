@@ -1,0 +1,56 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same as the async value variant, but TResult is unconstrained and uses an object output.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, [Implicit] FenrefenEngineContext context)
+	{
+		// All arguments are read before the await and are not re-read afterwards.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		// A faulted or cancelled task rethrows here and skips the write.
+		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Written after the awaited task completes, not when execution starts.
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// The readonly object output is created once here, owned by this node.
+	/// </summary>
+	public AsyncObjectFunctionProxy_0018()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,55 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function whose result may be a reference type, so it is written through an object output.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T2: unmanaged where T5: unmanaged where T6: unmanaged where T7: unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are taken before the await, so what the method receives is fixed at start.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// A null result is written as is, and only after the task completes without fault.
+		Result.Write(val, context);
+	}
+
+	/// <summary>
+	/// The readonly output is created here, bound to this node.
+	/// </summary>
+	public AsyncObjectFunctionProxy_001B()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

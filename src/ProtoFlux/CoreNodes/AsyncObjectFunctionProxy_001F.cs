@@ -1,0 +1,49 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous function node whose result has no unmanaged constraint, so it goes through an
+/// object output. Arguments 0 to 4 are object inputs; 5 and 6 are value inputs.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_001F<T0, T1, T2, T3, T4, T5, T6, TResult> : CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>>
+where T5 : unmanaged
+where T6 : unmanaged
+{
+	public readonly ObjectOutput<TResult> Result;
+
+	public ObjectInput<T0> Arg0;
+	public ObjectInput<T1> Arg1;
+	public ObjectInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ValueInput<T6> Arg6;
+
+	public AsyncObjectFunctionProxy_001F()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are captured before the await, so later changes do not reach this call.
+		T0 value = Arg0.Evaluate(context, default(T0));
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context, default(T2));
+		T3 value4 = Arg3.Evaluate(context, default(T3));
+		T4 value5 = Arg4.Evaluate(context, default(T4));
+		T5 value6 = Arg5.Evaluate(context, default(T5));
+		T6 value7 = Arg6.Evaluate(context, default(T6));
+
+		// The result is written only once the awaited task finishes; an exception skips the write.
+		TResult res = await method(value, value2, value3, value4, value5, value6, value7);
+		Result.Write(res, context);
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+#pragma warning disable CS1591
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function wrapper with an unconstrained result, so the result uses an object output. Only
+/// T1 and T5 are object inputs.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0022<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>>
+    where T0: unmanaged
+    where T2: unmanaged
+    where T3: unmanaged
+    where T4: unmanaged
+    where T6: unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ValueInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ValueInput<T4> Arg4;
+    public ObjectInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public readonly ObjectOutput<TResult> Result;
+
+    /// <summary>
+    /// All arguments are read before awaiting, so they are fixed at the moment the call starts.
+    /// </summary>
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        T0 arg = Arg0.Evaluate(context);
+        T1 arg2 = Arg1.Evaluate(context);
+        T2 arg3 = Arg2.Evaluate(context);
+        T3 arg4 = Arg3.Evaluate(context);
+        T4 arg5 = Arg4.Evaluate(context);
+        T5 arg6 = Arg5.Evaluate(context);
+        T6 arg7 = Arg6.Evaluate(context);
+        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        // Written after the await completes, with no null check on the returned value.
+        Result.Write(val, context);
+    }
+
+    public AsyncObjectFunctionProxy_0022()
+    {
+        // ObjectOutput is used because TResult may be a reference type.
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

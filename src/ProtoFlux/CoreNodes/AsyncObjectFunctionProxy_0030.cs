@@ -1,0 +1,48 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function node whose first four arguments are plain values. Their unmanaged constraints are
+/// what ValueInput requires, while the last two arguments stay object inputs.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0030<T0, T1, T2, T3, T4, T5, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged
+{
+    public readonly ObjectOutput<TResult> Result;
+
+    public ValueInput<T0> Arg0;
+
+    public ValueInput<T1> Arg1;
+
+    public ValueInput<T2> Arg2;
+
+    public ValueInput<T3> Arg3;
+
+    public ObjectInput<T4> Arg4;
+
+    public ObjectInput<T5> Arg5;
+
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // Every argument is evaluated before the method is invoked, so the call sees one snapshot
+        // of the inputs, with default standing in for each one that yields nothing.
+        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        // The output is written after the awaited task finishes, never before, and a faulted task
+        // skips the write.
+        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+        ExecutionContextExtensions.Write(Result, val, context);
+    }
+
+    public AsyncObjectFunctionProxy_0030()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async seven-argument function with an unconstrained TResult, so its result uses an object
+/// output. Arguments follow the AsyncMethodProxy_0032 pattern.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0032<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>>
+    where T0 : unmanaged where T2 : unmanaged where T3 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	public ObjectInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ValueInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ObjectInput<T5> Arg5;
+	public ValueInput<T6> Arg6;
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // All seven inputs are evaluated first, Arg0 to Arg6, then passed together.
+        T0 argValue0 = Arg0.Evaluate(context);
+        T1 argValue1 = Arg1.Evaluate(context);
+        T2 argValue2 = Arg2.Evaluate(context);
+        T3 argValue3 = Arg3.Evaluate(context);
+        T4 argValue4 = Arg4.Evaluate(context);
+        T5 argValue5 = Arg5.Evaluate(context);
+        T6 argValue6 = Arg6.Evaluate(context);
+        // The write waits for task completion. A faulted task propagates and leaves Result
+        // unwritten.
+        TResult val = await method(argValue0, argValue1, argValue2, argValue3, argValue4, argValue5, argValue6);
+        Result.Write(val, context);
+    }
+
+	public AsyncObjectFunctionProxy_0032()
+    {
+        // Result is readonly, so it is assigned here with this node as owner.
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,54 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function whose result may be a reference type; it goes to an object output after
+/// completion.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0033<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T2 : unmanaged where T3 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Arguments are captured before the await so the call uses values from the moment
+		// execution starts.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Skipped if the awaited task faults or is cancelled, since the await rethrows.
+		Result.Write(value, context);
+	}
+
+	public AsyncObjectFunctionProxy_0033()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,46 @@
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same shape as the value form, but TResult has no unmanaged constraint, so the result goes to an
+/// ObjectOutput and may be a reference.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", default(bool))]
+public class AsyncObjectFunctionProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T1: unmanaged where T2: unmanaged where T4: unmanaged where T5: unmanaged where T7: unmanaged
+{
+    public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+    public global::ProtoFlux.Core.ValueInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
+    public global::ProtoFlux.Core.ValueInput<T4> Arg4;
+    public global::ProtoFlux.Core.ValueInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+    public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
+
+    public AsyncObjectFunctionProxy_0049()
+    {
+        // Result is readonly and created with this node as owner, so it is set once per instance,
+        // before Execute.
+        Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
+    }
+
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+    {
+        // Inputs are read in order Arg0 to Arg7; an unconnected reference input yields null, which
+        // is passed on to the method.
+        var arg0 = Arg0.Evaluate(context, default(T0)!);
+        var arg1 = Arg1.Evaluate(context, default(T1)!);
+        var arg2 = Arg2.Evaluate(context, default(T2)!);
+        var arg3 = Arg3.Evaluate(context, default(T3)!);
+        var arg4 = Arg4.Evaluate(context, default(T4)!);
+        var arg5 = Arg5.Evaluate(context, default(T5)!);
+        var arg6 = Arg6.Evaluate(context, default(T6)!);
+        var arg7 = Arg7.Evaluate(context, default(T7)!);
+        var output = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        // Written only once the awaited Task completes; if it faults, the write never happens and
+        // the exception propagates.
+        Result.Write(output, context);
+    }
+}

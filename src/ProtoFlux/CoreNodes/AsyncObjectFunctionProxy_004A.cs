@@ -1,0 +1,54 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux.CoreNodes;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaited seven-argument function whose result may be any type, so it goes to an object output.
+/// Slots 0, 2, 4 and 5 are unmanaged value inputs; the rest are object inputs.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_004A<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All seven inputs are evaluated before the call; missing connections fall back to
+		// default.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// Result is written after the await, so an exception from the task skips the write.
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(val, context);
+	}
+
+	public AsyncObjectFunctionProxy_004A()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

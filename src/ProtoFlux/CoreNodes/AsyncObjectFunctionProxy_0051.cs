@@ -1,0 +1,57 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is the awaiting version of the 0051 object function proxy. TResult has no constraint
+/// because the result goes to an ObjectOutput.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0051<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All inputs are evaluated up front, so their values reflect the moment before the method
+		// started, not when it completes.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The result is written only once the awaited task succeeds. A faulted or cancelled task
+		// leaves the output unwritten.
+		Result.Write(in value, context);
+	}
+
+	public AsyncObjectFunctionProxy_0051()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

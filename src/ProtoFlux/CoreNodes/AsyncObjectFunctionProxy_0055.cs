@@ -1,0 +1,56 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using global::ProtoFlux.Core;
+using global::ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same argument layout as the async value function proxy, but TResult has no unmanaged constraint,
+/// so the result goes through an object output.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0055<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T1 : unmanaged where T3 : unmanaged where T5 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public AsyncObjectFunctionProxy_0055()
+	{
+		// Bound to this node at construction so it is available before the first execution.
+		Result = new ObjectOutput<TResult>((Node)this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All eight inputs are read in argument order before the call, so none are read after the
+		// await.
+		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+		T7 arg8 = Arg7.Evaluate((ExecutionContext)(object)context);
+		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Written only after the task completes successfully; a faulted task skips the write.
+		Result.Write<TResult>(result, (ExecutionContext)(object)context);
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes {
+	/// <summary>
+	/// Asynchronous function node for any TResult, written through an ObjectOutput. Arguments
+	/// follow the 0062 layout.
+	/// </summary>
+	[NodeName("Async Function Proxy")]
+	public class AsyncObjectFunctionProxy_0062<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T7 : unmanaged {
+		public ValueInput<T0> Arg0;
+        public ObjectInput<T1> Arg1;
+        public ValueInput<T2> Arg2;
+        public ValueInput<T3> Arg3;
+        public ValueInput<T4> Arg4;
+        public ObjectInput<T5> Arg5;
+        public ObjectInput<T6> Arg6;
+        public ValueInput<T7> Arg7;
+        public readonly ObjectOutput<TResult> Result;
+        protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context) {
+			// All arguments are captured before the await; object inputs default to null when
+			// unconnected.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+            // If the task faults, the exception leaves Execute and Result is not written.
+            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			Result.Write(value, context);
+		}
+
+        /// <summary>
+        /// The output is bound to this node here because the field is readonly.
+        /// </summary>
+        public AsyncObjectFunctionProxy_0062() {
+            Result = new ObjectOutput<TResult>(this);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+using FenrefenEngine;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function proxy whose TResult is unconstrained, so the awaited result goes to an
+/// ObjectOutput. T2, T3, T4 and T7 stay unmanaged value inputs.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0063<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T7 : unmanaged
+{
+	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+	public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+	public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+	public global::ProtoFlux.Core.ValueInput<T4> Arg4;
+	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
+	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+	public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All eight arguments are captured before the call, each with default(T) as its fallback.
+		T0 a = Arg0.Evaluate(context, default(T0));
+		T1 b = Arg1.Evaluate(context, default(T1));
+		T2 c = Arg2.Evaluate(context, default(T2));
+		T3 d = Arg3.Evaluate(context, default(T3));
+		T4 e = Arg4.Evaluate(context, default(T4));
+		T5 f = Arg5.Evaluate(context, default(T5));
+		T6 g = Arg6.Evaluate(context, default(T6));
+		T7 h = Arg7.Evaluate(context, default(T7));
+		TResult val = await method(a, b, c, d, e, f, g, h);
+		// Written only once the task completes without fault. An exception propagates from the
+		// await.
+		Result.Write(val, context);
+	}
+
+	public AsyncObjectFunctionProxy_0063()
+	{
+		// Result is readonly, so it is constructed here with this node as owner.
+		Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
+	}
+}

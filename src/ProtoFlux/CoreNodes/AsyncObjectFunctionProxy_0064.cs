@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node wrapping an async seven-argument function whose unconstrained result is exposed through an
+/// object output.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncObjectFunctionProxy_0064<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Every input is read before the await, so later changes to an input do not affect this
+		// call.
+		T0 a = Arg0.Evaluate((ExecutionContext)context, default(T0));
+		T1 b = Arg1.Evaluate((ExecutionContext)context, default(T1));
+		T2 c = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T3 d = Arg3.Evaluate((ExecutionContext)context, default(T3));
+		T4 e = Arg4.Evaluate((ExecutionContext)context, default(T4));
+		T5 f = Arg5.Evaluate((ExecutionContext)context, default(T5));
+		T6 g = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		// The write happens only after a successful await; if the task faults, the exception
+		// propagates and no value is written.
+		TResult val = await method(a, b, c, d, e, f, g);
+		Result.Write(val, (ExecutionContext)context);
+	}
+
+	public AsyncObjectFunctionProxy_0064()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaited function with a reference first input. Its unconstrained result may be null and goes to
+/// an object output.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_007D<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T1 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// Inputs are evaluated once, before awaiting. The function is not re-read for each input.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 value = Arg0.Evaluate(context);
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context);
+		T3 value4 = Arg3.Evaluate(context);
+		T4 value5 = Arg4.Evaluate(context);
+		T5 value6 = Arg5.Evaluate(context);
+		T6 value7 = Arg6.Evaluate(context);
+		T7 value8 = Arg7.Evaluate(context, default(T7));
+		TResult result = await method(value, value2, value3, value4, value5, value6, value7, value8);
+		// Skipped if the awaited task throws, so Result keeps whatever it held before.
+		Result.Write(result, context);
+	}
+
+	/// <summary>
+	/// The readonly output is created with this node as owner.
+	/// </summary>
+	public AsyncObjectFunctionProxy_007D()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

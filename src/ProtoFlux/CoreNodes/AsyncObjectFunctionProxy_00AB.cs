@@ -1,0 +1,86 @@
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Async function node for a result type with no unmanaged constraint, so the awaited value
+	/// goes through an object output.
+	/// </summary>
+	[NodeName("Async Function Proxy", false)]
+	public class AsyncObjectFunctionProxy_00AB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+	{
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the first argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T0> Arg0;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the second argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T1> Arg1;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the third argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T2> Arg2;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the fourth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T3> Arg3;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the fifth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T4> Arg4;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the sixth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T5> Arg5;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the seventh argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T6> Arg6;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the eighth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T7> Arg7;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectOutput`1" /> containing the result returned by the referenced method once it has been invoked.
+		/// </summary>
+		public readonly ObjectOutput<TResult> Result;
+
+		/// <inheritdoc />
+		protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
+		{
+			// All inputs are evaluated before the await, in argument order, fixing the arguments
+			// at the start of execution.
+			T0 arg = Arg0.Evaluate((ExecutionContext)context);
+			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			// If the task faults or is cancelled, the exception propagates and Result keeps its
+			// previous value.
+			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			// Written only after the task completes; a null result is passed through as it is.
+			Result.Write(val, context);
+		}
+
+		/// <summary>
+		/// The readonly object output is bound to this node in the constructor, because a field
+		/// initializer cannot reference this.
+		/// </summary>
+		public AsyncObjectFunctionProxy_00AB()
+		{
+			Result = new ObjectOutput<TResult>(this);
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same 00C1 input layout as the value form, but TResult is unconstrained, so the result may be a
+/// reference type or null and uses ObjectOutput.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_00C1<T0, T1, T2, T3, T4, T5, T6, T7, TResult> 
+	: DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Missing inputs fall back to default(T): zero for value slots T1 to T5 and null for
+		// reference types in the object slots.
+		T0 t = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)(context), default(T0));
+		T1 t2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)(context), default(T1));
+		T2 t3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)(context), default(T2));
+		T3 t4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)(context), default(T3));
+		T4 t5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)(context), default(T4));
+		T5 t6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)(context), default(T5));
+		T6 t7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)(context), default(T6));
+		T7 t8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)(context), default(T7));
+		TResult t9 = await method(t, t2, t3, t4, t5, t6, t7, t8);
+		// Reached only when the awaited call completes without throwing; a null result is written
+		// as is.
+		ExecutionContextExtensions.Write<TResult>(Result, t9, (ExecutionContext)(context));
+	}
+
+	/// <summary>
+	/// Binds the readonly Result output to this node; it cannot be reassigned later.
+	/// </summary>
+	public AsyncObjectFunctionProxy_00C1()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// TResult has no constraint because ObjectOutput carries it. Otherwise this matches the value
+/// function proxy with the same argument layout.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_00C4<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : 
+	DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ObjectInput<T2> Arg2;
+	public ValueInput<T3> Arg3;
+	public ValueInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ObjectInput<T7> Arg7;
+	public readonly ObjectOutput<TResult> Result;
+
+	public AsyncObjectFunctionProxy_00C4()
+	{
+		// Result is readonly and is bound to this node at construction.
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Every argument is read up front, in order, before the delegate runs.
+		T0 result = Arg0.Evaluate(context);
+		T1 result2 = Arg1.Evaluate(context);
+		T2 result3 = Arg2.Evaluate(context);
+		T3 result4 = Arg3.Evaluate(context);
+		T4 result5 = Arg4.Evaluate(context);
+		T5 result6 = Arg5.Evaluate(context);
+		T6 result7 = Arg6.Evaluate(context);
+		T7 result8 = Arg7.Evaluate(context);
+		// The write happens after the await, so the output stays unchanged until the task
+		// succeeds.
+		Result.Write(await method(result, result2, result3, result4, result5, result6, result7, result8), context);
+	}
+}

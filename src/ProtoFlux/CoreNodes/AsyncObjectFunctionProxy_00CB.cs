@@ -1,0 +1,102 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is a machine-generated wrapper/proxy for the specified type for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9" />
+/// </summary>
+/// <typeparam name="T0" />
+/// <typeparam name="T1" />
+/// <typeparam name="T2" />
+/// <typeparam name="T3" />
+/// <typeparam name="T4" />
+/// <typeparam name="T5" />
+/// <typeparam name="T6" />
+/// <typeparam name="T7" />
+/// <typeparam name="TResult" />
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	/// <summary>
+	/// Async method argument at index 0 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	/// <summary>
+	/// Async method argument at index 1 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T1> Arg1;
+
+	/// <summary>
+	/// Async method argument at index 2 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T2> Arg2;
+
+	/// <summary>
+	/// Async method argument at index 3 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T3> Arg3;
+
+	/// <summary>
+	/// Async method argument at index 4 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T4> Arg4;
+
+	/// <summary>
+	/// Async method argument at index 5 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T5> Arg5;
+
+	/// <summary>
+	/// Async method argument at index 6 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T6> Arg6;
+
+	/// <summary>
+	/// Async method argument at index 7 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T7> Arg7;
+
+	/// <summary>
+	/// The return value <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// This is a machine-generated invoker protected override method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9" />
+	/// </summary>
+	/// <param name="method">The method to perform</param>
+	/// <param name="context">The context of the execution</param>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Only T2, T4 and T5 are value inputs with a default(T) fallback. The object inputs have
+		// none. All eight are captured in index order before the await.
+		T0 v = Arg0.Evaluate(context);
+		T1 v2 = Arg1.Evaluate(context);
+		T2 v3 = Arg2.Evaluate(context, default(T2));
+		T3 v4 = Arg3.Evaluate(context);
+		T4 v5 = Arg4.Evaluate(context, default(T4));
+		T5 v6 = Arg5.Evaluate(context, default(T5));
+		T6 v7 = Arg6.Evaluate(context);
+		T7 v8 = Arg7.Evaluate(context);
+		// A faulted or cancelled task throws here and skips the write. Input changes during the
+		// wait are not seen.
+		TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+		// TResult is unconstrained and goes through an object output. A null result from the
+		// method is written as is, after the task completes.
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// This is a machine-generated constructor method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncObjectFunctionProxy_00CB`9" />
+	/// </summary>
+	public AsyncObjectFunctionProxy_00CB()
+	{
+		// The readonly Result must be bound to this node here, before Execute can write to it.
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

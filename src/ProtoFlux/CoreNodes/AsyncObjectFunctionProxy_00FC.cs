@@ -1,0 +1,58 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function node with an unconstrained result type, written to an object output once the
+/// awaited Task completes.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_00FC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// The readonly Result output is assigned here and bound to this node.
+	/// </summary>
+	public AsyncObjectFunctionProxy_00FC()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All inputs are read before the await, so their values come from the moment the call
+		// starts.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// This runs after the await, so the write happens in the continuation, and only on
+		// success.
+		Result.Write(val, context);
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0000<T0, T1, T2, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public readonly ValueOutput<TResult> Result;
+
+	public AsyncValueFunctionProxy_0000()
+	{
+		// Result is readonly, so it must be assigned in the constructor.
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		// The await comes before the write, so Result is assigned only after the task completes
+		// successfully. If the task faults or is cancelled, Result is not written.
+		TResult val4 = await method(val, val2, val3);
+		Result.Write(val4, context);
+	}
+}

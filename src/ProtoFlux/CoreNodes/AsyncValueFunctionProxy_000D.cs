@@ -1,0 +1,58 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Wraps a four-argument async function; only the second argument is a value input, the rest are
+/// object inputs, and the result goes to a value output because TResult is unmanaged.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_000D<T0, T1, T2, T3, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, Task<TResult>>> where T1 : unmanaged where TResult : unmanaged
+{
+	public readonly ValueOutput<TResult> Result;
+
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated in argument order before the call, so every argument reflects the
+		// graph state at that moment.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// The output is written only after the task finishes; if it faults, no result is written.
+		TResult value = await method(arg, arg2, arg3, arg4);
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// The output is created here so it is bound to this node before any execution writes to it.
+	/// </summary>
+	public AsyncValueFunctionProxy_000D()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async four-argument function with an unmanaged first argument and result, both using value
+/// kinds.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, Task<TResult>>> where T0 : unmanaged where TResult : unmanaged
+{
+	public readonly ValueOutput<TResult> Result;
+
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All inputs are read before the call and the await, so they reflect the graph at
+		// invocation time.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// The value is written after the await completes; a faulted task writes nothing.
+		TResult value = await method(arg, arg2, arg3, arg4);
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// Binds the value output to this node.
+	/// </summary>
+	public AsyncValueFunctionProxy_000E()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

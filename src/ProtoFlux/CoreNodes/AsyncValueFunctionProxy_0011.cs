@@ -1,0 +1,55 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.CoreNodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node that awaits a bound seven-argument function and writes an unmanaged result to a value port.
+/// Arg0 and Arg4 are object ports since their types are unconstrained.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncValueFunctionProxy_0011<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged where TResult : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	/// <summary>
+	/// Inputs are captured before awaiting, so changes during the await do not reach this call.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		// Runs only after successful completion; a faulted task leaves Result unwritten.
+		Result.Write(val, context);
+	}
+
+	public AsyncValueFunctionProxy_0011()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

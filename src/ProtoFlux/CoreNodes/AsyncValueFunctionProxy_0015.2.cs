@@ -1,0 +1,66 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Call a method on the specified data model object and write its output, allowing you to "proxy" calls to the method through the radiant dash.
+/// </summary>
+/// <typeparam name="T0">Argument 0 Type</typeparam>
+/// <typeparam name="T1">Argument 1 Type</typeparam>
+/// <typeparam name="T2">Argument 2 Type</typeparam>
+/// <typeparam name="T3">Argument 3 Type</typeparam>
+/// <typeparam name="T4">Argument 4 Type</typeparam>
+/// <typeparam name="T5">Argument 5 Type</typeparam>
+/// <typeparam name="T6">Argument 6 Type</typeparam>
+/// <typeparam name="TResult">Output Type</typeparam>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0015<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T1 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged where TResult : unmanaged
+{
+	/// <summary>
+	/// Here TResult is also constrained to unmanaged, which is why this variant uses a ValueOutput,
+	/// unlike the object-result variant.
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	/// <summary>
+	/// All seven inputs are read synchronously before the await, so values that change while the
+	/// call is pending have no effect.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		// The write happens only after the task finishes successfully; a faulted task throws
+		// before anything is written.
+		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+	}
+
+	public AsyncValueFunctionProxy_0015()
+	{
+		// The output is created in the constructor because the field is readonly and the node
+		// itself is passed as its owner.
+		Result = new ValueOutput<TResult>(this);
+	}
+}

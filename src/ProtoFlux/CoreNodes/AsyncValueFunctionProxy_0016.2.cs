@@ -1,0 +1,67 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Call a method on the specified data model object and write its output, allowing you to "proxy" calls to the method through the radiant dash.
+/// </summary>
+/// <typeparam name="T0">Argument 0 Type</typeparam>
+/// <typeparam name="T1">Argument 1 Type</typeparam>
+/// <typeparam name="T2">Argument 2 Type</typeparam>
+/// <typeparam name="T3">Argument 3 Type</typeparam>
+/// <typeparam name="T4">Argument 4 Type</typeparam>
+/// <typeparam name="T5">Argument 5 Type</typeparam>
+/// <typeparam name="T6">Argument 6 Type</typeparam>
+/// <typeparam name="TResult">Output Type</typeparam>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T0 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged where TResult : unmanaged
+{
+	/// <summary>
+	/// TResult is constrained to unmanaged here, which is why the awaited result goes to a
+	/// ValueOutput.
+	/// </summary>
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	/// <summary>
+	/// All seven inputs are read synchronously before the await, while the context is still the
+	/// starting one.
+	/// </summary>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		// The write is done only after the task completes successfully; a fault throws first and
+		// nothing is written.
+		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+	}
+
+	/// <summary>
+	/// The readonly output is created here with this node as its owner.
+	/// </summary>
+	public AsyncValueFunctionProxy_0016()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// An unmanaged result uses a value output; unmanaged T0 and T3 are read from value inputs.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, Task<TResult>>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All inputs are taken before the await, so changes to the graph while the task runs do
+		// not reach the call.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		// The write runs only once the task completes; a faulted task leaves the output unchanged.
+		Result.Write(val, context);
+	}
+
+	public AsyncValueFunctionProxy_0016()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Assets;
+using Elements.Data;
+using Elements.Core;
+using Elements.Quantity;
+using SkyFrost.Base;
+using ProtoFlux.Core;
+using ProtoFlux.Nodes.FenrefenEngine;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Runtimes.Execution.Nodes;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.CoreNodes;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function proxy with T0, T3 and T5 as object inputs and an unmanaged TResult for the
+/// ValueOutput.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0029<T0, T1, T2, T3, T4, T5, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>> where T1 : unmanaged where T2 : unmanaged where T4 : unmanaged where TResult : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public readonly ValueOutput<TResult> Result;
+
+	public AsyncValueFunctionProxy_0029()
+	{
+		// The output is created in the constructor so the readonly field is bound to this node.
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are read before the await, so later changes to them do not affect this call.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		// The output is written only after the task completes. A fault leaves it unwritten.
+		Result.Write(val, context);
+	}
+}

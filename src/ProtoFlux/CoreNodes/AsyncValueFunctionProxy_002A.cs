@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Async function with an unmanaged result, hence a ValueOutput. Inputs alternate value, object,
+/// value, object, value, object, value, matching the unmanaged constraints on T0, T2, T4 and T6.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_002A<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// All inputs are evaluated synchronously before the await, so later graph changes do not
+		// affect this call.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		// Written only after the task completes successfully; a fault or cancellation leaves the
+		// output untouched.
+		Result.Write(val, context);
+	}
+
+	public AsyncValueFunctionProxy_002A()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Like the async method proxy, but the bound method's task carries a result, which is passed on
+/// through Result. The result must be unmanaged because it goes out through a value output rather
+/// than an object output.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncValueFunctionProxy_002E<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T4 : unmanaged where T6 : unmanaged where T7 : unmanaged where TResult : unmanaged
+{
+	public readonly ValueOutput<TResult> Result;
+
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public AsyncValueFunctionProxy_002E()
+	{
+		// Result is readonly, so it can only be created here; the output has to exist before the
+		// node is wired or executed.
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T4 val5 = Arg4.Evaluate(context, default(T4));
+		T5 val6 = Arg5.Evaluate(context, default(T5));
+		T6 val7 = Arg6.Evaluate(context, default(T6));
+		T7 val8 = Arg7.Evaluate(context, default(T7));
+		// Result is written only after the task completes; if the method throws or the task
+		// faults, nothing is written and the output keeps its earlier value.
+		Result.Write(await method(val, val2, val3, val4, val5, val6, val7, val8), context);
+	}
+}

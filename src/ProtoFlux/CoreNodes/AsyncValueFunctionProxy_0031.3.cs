@@ -1,0 +1,62 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using SkyFrost.Base;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFluxBindings = FenrefenEngine.ProtoFlux.CoreNodes;
+
+#pragma warning disable 1591
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+/// <summary>
+/// Awaits a method taking eight inputs and puts its result on a value output. TResult must be
+/// unmanaged because a value output only carries unmanaged types. The object-result twin lacks that
+/// rule.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0031<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+    where T1 : unmanaged
+    where T2 : unmanaged
+    where T3 : unmanaged
+    where T6 : unmanaged
+    where T7 : unmanaged
+    where TResult : unmanaged
+{
+    public ObjectInput<T0> Arg0;
+    public ValueInput<T1> Arg1;
+    public ValueInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ObjectInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ValueInput<T7> Arg7;
+    public readonly ValueOutput<TResult> Result;
+    protected  async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // All eight inputs are read before the call, in argument order, with the type's default
+        // used when an input gives nothing.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        // Result is written only once the task completes. If the task faults or is cancelled, the
+        // await throws and the output is never written.
+        TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// Result is readonly, so it can only be made here, and it has to exist before Execute runs.
+    /// </summary>
+    public AsyncValueFunctionProxy_0031()
+    {
+        Result = new ValueOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using SkyFrost.Base;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFluxBindings = FenrefenEngine.ProtoFlux.CoreNodes;
+
+#pragma warning disable 1591
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+/// <summary>
+/// Awaits a method taking eight inputs and writes its result to a value output, so TResult must be
+/// unmanaged. Argument 0 uses a value input, and arguments 1, 4 and 5 use object inputs.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0032<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+    where T0 : unmanaged
+    where T2 : unmanaged
+    where T3 : unmanaged
+    where T6 : unmanaged
+    where T7 : unmanaged
+    where TResult : unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ValueInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ObjectInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ValueInput<T7> Arg7;
+    public readonly ValueOutput<TResult> Result;
+    protected  async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // Inputs are read in argument order before the call, each falling back to its type's
+        // default.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        // The output is written only once the task completes. A faulted or cancelled task throws
+        // at the await and leaves Result unwritten.
+        TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// The readonly output can only be created in the constructor, and it must exist before Execute
+    /// runs.
+    /// </summary>
+    public AsyncValueFunctionProxy_0032()
+    {
+        Result = new ValueOutput<TResult>(this);
+    }
+}

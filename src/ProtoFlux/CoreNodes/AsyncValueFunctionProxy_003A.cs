@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Like AsyncValueFunctionProxy_003B, but Arg0 is an unmanaged value input. Arguments 0, 2, 6 and 7
+/// and the result are all unmanaged.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_003A<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+    where T0 : unmanaged
+    where T2 : unmanaged
+    where T6 : unmanaged
+    where T7 : unmanaged
+    where TResult : unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ValueInput<T2> Arg2;
+    public ObjectInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ObjectInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ValueInput<T7> Arg7;
+
+    public readonly ValueOutput<TResult> Result;
+
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // Every argument is evaluated before suspending, so all eight come from the same moment.
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        var result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        // The result is written only after the task completes successfully.
+        Result.Write(result, context);
+    }
+
+    public AsyncValueFunctionProxy_003A()
+    {
+        // This constructor assigns the readonly output, with this node as its owner.
+        this.Result = new ValueOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,60 @@
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Arg0 is unmanaged and read through a value input, while Arg1 and Arg4 to Arg6 are object inputs;
+/// TResult must be unmanaged because the result goes to a value output.
+/// </summary>
+[NodeName("Async Function Proxy", false)]
+public class AsyncValueFunctionProxy_0072<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelAsyncMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>>>
+	where T0 : unmanaged
+	where T2 : unmanaged
+	where T3 : unmanaged
+	where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override async Task Execute(
+		System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
+		FenrefenEngineContext context
+	)
+	{
+		// Inputs are evaluated in order Arg0 to Arg6 before the call, and an unconnected input
+		// yields default, so zero or null.
+		T0 arg0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
+		T1 arg1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
+		T2 arg2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T3 arg3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
+		T4 arg4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+		T5 arg5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
+		T6 arg6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		// Result is written only after the task completes; if it faults, the await rethrows and
+		// nothing is written.
+		TResult value2 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
+		Result.Write(value2, (ExecutionContext)context);
+	}
+
+	public AsyncValueFunctionProxy_0072()
+	{
+		// The output is created in the constructor because the field is readonly and the node must
+		// own it.
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Asynchronous function with an unmanaged result, written to a value output after the task
+	/// completes.
+	/// </summary>
+	[NodeName("Async Function Proxy")]
+	public class AsyncValueFunctionProxy_0081<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+		where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where TResult : unmanaged
+	{
+		public ObjectInput<T0> Arg0;
+
+		public ValueInput<T1> Arg1;
+
+		public ValueInput<T2> Arg2;
+
+		public ValueInput<T3> Arg3;
+
+		public ValueInput<T4> Arg4;
+
+		public ValueInput<T5> Arg5;
+
+		public ValueInput<T6> Arg6;
+
+		public ObjectInput<T7> Arg7;
+
+		/// <summary>
+		/// Readonly and assigned once in the constructor.
+		/// </summary>
+		public readonly ValueOutput<TResult> Result;
+
+		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+		{
+			// Inputs are evaluated before the await, in slot order, and an absent input gives
+			// default.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			// The write waits for the task to finish; if the task faults or is cancelled, the
+			// output is never written.
+			Result.Write(in value, context);
+		}
+
+		public AsyncValueFunctionProxy_0081()
+		{
+			Result = new ValueOutput<TResult>(this);
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Async function node with an unmanaged result, delivered through a value output after the
+	/// returned task completes.
+	/// </summary>
+	[NodeName("Async Function Proxy", false)]
+	public class AsyncValueFunctionProxy_00AB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged where TResult : unmanaged
+	{
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the first argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T0> Arg0;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the second argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T1> Arg1;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the third argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T2> Arg2;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the fourth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T3> Arg3;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the fifth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T4> Arg4;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the sixth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T5> Arg5;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the seventh argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T6> Arg6;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the eighth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T7> Arg7;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueOutput`1" /> containing the result returned by the referenced method once it has been invoked.
+		/// </summary>
+		public readonly ValueOutput<TResult> Result;
+
+		/// <inheritdoc />
+		protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
+		{
+			// Arguments are captured before any await, in order Arg0 to Arg7, so later changes
+			// upstream during the wait do not affect this call.
+			T0 arg = Arg0.Evaluate((ExecutionContext)context);
+			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			// Execution pauses here until the task finishes; a faulted task rethrows and the
+			// result is never written.
+			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			// The write happens after resuming, so the output changes only once the awaited value
+			// is available, not when the call starts.
+			Result.Write(val, context);
+		}
+
+		/// <summary>
+		/// The readonly value output is created here so that it is owned by this node instance.
+		/// </summary>
+		public AsyncValueFunctionProxy_00AB()
+		{
+			Result = new ValueOutput<TResult>(this);
+		}
+	}
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is a machine-generated wrapper/proxy for the specified type for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9" />
+/// </summary>
+/// <typeparam name="T0" />
+/// <typeparam name="T1" />
+/// <typeparam name="T2" />
+/// <typeparam name="T3" />
+/// <typeparam name="T4" />
+/// <typeparam name="T5" />
+/// <typeparam name="T6" />
+/// <typeparam name="T7" />
+/// <typeparam name="TResult" />
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_00CA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged where TResult : unmanaged
+{
+	/// <summary>
+	/// Async method argument at index 0 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ValueInput<T0> Arg0;
+
+	/// <summary>
+	/// Async method argument at index 1 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ObjectInput<T1> Arg1;
+
+	/// <summary>
+	/// Async method argument at index 2 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ValueInput<T2> Arg2;
+
+	/// <summary>
+	/// Async method argument at index 3 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ObjectInput<T3> Arg3;
+
+	/// <summary>
+	/// Async method argument at index 4 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ValueInput<T4> Arg4;
+
+	/// <summary>
+	/// Async method argument at index 5 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ValueInput<T5> Arg5;
+
+	/// <summary>
+	/// Async method argument at index 6 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ObjectInput<T6> Arg6;
+
+	/// <summary>
+	/// Async method argument at index 7 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public ObjectInput<T7> Arg7;
+
+	/// <summary>
+	/// The return value <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9.Result" />
+	/// </summary>
+	public readonly ValueOutput<TResult> Result;
+
+	/// <summary>
+	/// This is a machine-generated invoker protected override method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9" />
+	/// </summary>
+	/// <param name="method">The method to perform</param>
+	/// <param name="context">The context of the execution</param>
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in index order before the call. Value inputs fall back to default(T)
+		// when unconnected, so T0, T2, T4 and T5 arrive as zero-initialized values rather than
+		// failing. Object inputs are read without a fallback.
+		T0 v = Arg0.Evaluate(context, default(T0));
+		T1 v2 = Arg1.Evaluate(context);
+		T2 v3 = Arg2.Evaluate(context, default(T2));
+		T3 v4 = Arg3.Evaluate(context);
+		T4 v5 = Arg4.Evaluate(context, default(T4));
+		T5 v6 = Arg5.Evaluate(context, default(T5));
+		T6 v7 = Arg6.Evaluate(context);
+		T7 v8 = Arg7.Evaluate(context);
+		// The arguments are fixed before awaiting, so input changes during the wait are not seen.
+		// If the task faults or is cancelled, the exception leaves Execute before Result is
+		// written.
+		TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+		// The write happens only after the awaited task completes, so downstream reads of Result
+		// see the previous value until then. TResult is unmanaged, so it goes through a value
+		// output.
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// This is a machine-generated constructor method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.AsyncValueFunctionProxy_00CA`9" />
+	/// </summary>
+	public AsyncValueFunctionProxy_00CA()
+	{
+		// Result is readonly and must be created here, bound to this node, before any Execute
+		// writes to it.
+		Result = new ValueOutput<TResult>(this);
+	}
+}

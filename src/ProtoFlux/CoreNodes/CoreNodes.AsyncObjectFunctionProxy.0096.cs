@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaited function for a result type with no unmanaged constraint, published through an
+/// ObjectOutput.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_0096<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+where T0 : unmanaged
+where T3 : unmanaged
+where T5 : unmanaged
+where T6 : unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ObjectInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ValueInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ObjectInput<T7> Arg7;
+    public readonly ObjectOutput<TResult> Result;
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // Arguments are read once, before awaiting. An unconnected input yields default, which is
+        // null for reference types.
+        T0 arg = Arg0.Evaluate(context, default(T0));
+        T1 arg2 = Arg1.Evaluate(context, default(T1));
+        T2 arg3 = Arg2.Evaluate(context, default(T2));
+        T3 arg4 = Arg3.Evaluate(context, default(T3));
+        T4 arg5 = Arg4.Evaluate(context, default(T4));
+        T5 arg6 = Arg5.Evaluate(context, default(T5));
+        T6 arg7 = Arg6.Evaluate(context, default(T6));
+        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        // Written only once the Task has produced a result.
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// Binds the readonly ObjectOutput to this node at construction time.
+    /// </summary>
+    public AsyncObjectFunctionProxy_0096()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Awaited function with an unmanaged result. The value is published only after the Task finishes.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncValueFunctionProxy_0096<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>>
+where T0 : unmanaged
+where T3 : unmanaged
+where T5 : unmanaged
+where T6 : unmanaged
+where TResult : unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ObjectInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ValueInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ObjectInput<T7> Arg7;
+    public readonly ValueOutput<TResult> Result;
+    protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+    {
+        // Inputs are read in full before the await, so the call uses the values as they were when
+        // Execute started.
+        T0 arg = Arg0.Evaluate(context, default(T0));
+        T1 arg2 = Arg1.Evaluate(context, default(T1));
+        T2 arg3 = Arg2.Evaluate(context, default(T2));
+        T3 arg4 = Arg3.Evaluate(context, default(T3));
+        T4 arg5 = Arg4.Evaluate(context, default(T4));
+        T5 arg6 = Arg5.Evaluate(context, default(T5));
+        T6 arg7 = Arg6.Evaluate(context, default(T6));
+        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        // This runs after the await resumes. If the Task faults, the output is not written.
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// Binds the readonly ValueOutput to this node at construction time.
+    /// </summary>
+    public AsyncValueFunctionProxy_0096()
+    {
+        Result = new ValueOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Object-result function variant of 0097, where TResult has no constraint and is published through
+/// an ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0097<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>>
+where T3 : unmanaged
+where T5 : unmanaged
+where T6 : unmanaged
+{
+    public ObjectInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ObjectInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ValueInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ObjectInput<T7> Arg7;
+    public readonly ObjectOutput<TResult> Result;
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+    {
+        T0 arg = Arg0.Evaluate(context, default(T0));
+        T1 arg2 = Arg1.Evaluate(context, default(T1));
+        T2 arg3 = Arg2.Evaluate(context, default(T2));
+        T3 arg4 = Arg3.Evaluate(context, default(T3));
+        T4 arg5 = Arg4.Evaluate(context, default(T4));
+        T5 arg6 = Arg5.Evaluate(context, default(T5));
+        T6 arg7 = Arg6.Evaluate(context, default(T6));
+        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        // If the method throws, Execute leaves before Result.Write and the output is not written.
+        TResult val = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// The readonly ObjectOutput is bound to this node once, in the constructor.
+    /// </summary>
+    public SyncObjectFunctionProxy_0097()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

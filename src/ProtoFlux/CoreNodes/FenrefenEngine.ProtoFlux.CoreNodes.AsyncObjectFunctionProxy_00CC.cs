@@ -1,0 +1,56 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Asynchronous function node whose result may be any type, so it goes through an object output.
+/// </summary>
+[NodeName("Async Function Proxy")]
+public class AsyncObjectFunctionProxy_00CC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public AsyncObjectFunctionProxy_00CC()
+	{
+		// The readonly output is bound to this node at construction.
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
+	{
+		// Arguments are captured before the method starts, so later input changes do not affect
+		// this call.
+		T0 val = Arg0.Evaluate(context);
+		T1 val2 = Arg1.Evaluate(context);
+		T2 val3 = Arg2.Evaluate(context);
+		T3 val4 = Arg3.Evaluate(context);
+		T4 val5 = Arg4.Evaluate(context);
+		T5 val6 = Arg5.Evaluate(context);
+		T6 val7 = Arg6.Evaluate(context);
+		T7 val8 = Arg7.Evaluate(context);
+		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		// Written only when the task completes successfully; a null result is written as null.
+		Result.Write(val9, context);
+	}
+}

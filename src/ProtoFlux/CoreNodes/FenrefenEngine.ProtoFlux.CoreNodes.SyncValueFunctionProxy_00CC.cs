@@ -1,0 +1,56 @@
+using System;
+using System.Runtime.CompilerServices;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function node whose result is unmanaged, so it is exposed through a value output. The argument
+/// layout matches the method node: value inputs at 0, 1, 4 and 5, object inputs at 2, 3, 6 and 7.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_00CC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where T5 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	public readonly ValueOutput<TResult> Result;
+
+	public SyncValueFunctionProxy_00CC()
+	{
+		// The output is created in the constructor and bound to this node, because the readonly
+		// field cannot be assigned later.
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The result is written only after the call returns normally, so if the call throws, the
+		// output keeps its previous value.
+		Result.Write(val, context);
+	}
+}

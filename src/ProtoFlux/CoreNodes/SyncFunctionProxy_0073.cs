@@ -1,0 +1,85 @@
+using System;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function proxy with Arg0 as an object input and an unmanaged result written through a value
+/// output.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
+public class SyncValueFunctionProxy_0073<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2 : unmanaged where T3 : unmanaged where T7 : unmanaged where TResult : unmanaged
+{
+    public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+    public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+    public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+    public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+    /// <summary>
+    /// Readonly and bound to this node in the constructor before any execution.
+    /// </summary>
+    public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
+
+    public SyncValueFunctionProxy_0073()
+    {
+        Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
+    }
+
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+    {
+        // Unconnected inputs fall back to default, so the function receives null or zero for them.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+        // Written only after the call returns normally; an exception leaves this output unwritten.
+        Result.Write(val, context);
+    }
+}
+
+/// <summary>
+/// Object-result counterpart of the _0073 value function proxy; TResult has no constraint.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0073<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2 : unmanaged where T3 : unmanaged where T7 : unmanaged
+{
+    public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+    public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+    public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+    public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+    public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
+
+    public SyncObjectFunctionProxy_0073()
+    {
+        Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
+    }
+
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+    {
+        // Same evaluation order as the other proxies, so side effects of input evaluation happen
+        // in argument order.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+        // A null result is written to the output unchanged.
+        Result.Write(val, context);
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous five-argument method with every argument read through ObjectInput, since no type
+/// parameter is constrained to unmanaged.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy<T0, T1, T2, T3, T4> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4>>
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
+	{
+		// Arguments are read in order Arg0 to Arg4 and default when unconnected; the method must
+		// accept null or default values.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		method(arg, arg2, arg3, arg4, arg5);
+	}
+}

@@ -1,0 +1,44 @@
+#pragma warning disable
+using ProtoFlux.Core;
+using System;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Proxy for an eight-argument void method; the input kinds follow the constraints, so T0, T1, T2
+/// and T5 are unmanaged value inputs and the rest are object inputs.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_00D8<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ObjectInput<T7> Arg7;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated in argument order before the call, so every argument reflects the
+		// same context state.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+
+	public SyncMethodProxy_00D8()
+	{
+	}
+}

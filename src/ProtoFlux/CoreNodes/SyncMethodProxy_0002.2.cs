@@ -1,0 +1,24 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_0002<T0, T1, T2> : DataModelMethodProxy<Action<T0, T1, T2>> where T0 : unmanaged where T2 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	protected override void Execute(Action<T0, T1, T2> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		// T1 is unconstrained, so the default(T1) fallback may be null.
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		method(val, val2, val3);
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Sync method node where only argument 2 is an object input; the others are unmanaged values.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_0004<T0, T1, T2, T3, T4> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in order 0 to 4, with default values where nothing is connected.
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
+	}
+}

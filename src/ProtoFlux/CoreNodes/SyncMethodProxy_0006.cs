@@ -1,0 +1,46 @@
+#pragma warning disable CS1591, CS1573, CS0419, CS1574
+
+using System;
+using FenrefenEngine;
+using FenrefenEngine.Store;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous action node. T1 and T2 have no unmanaged constraint, so they use ObjectInput, while
+/// T0 and T3 to T6 use ValueInput.
+/// </summary>
+[NodeName("Method Proxy", false)]
+public class SyncMethodProxy_0006<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6>> where T0 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+    public ValueInput<T0> Arg0;
+
+    public ObjectInput<T1> Arg1;
+
+    public ObjectInput<T2> Arg2;
+
+    public ValueInput<T3> Arg3;
+
+    public ValueInput<T4> Arg4;
+
+    public ValueInput<T5> Arg5;
+
+    public ValueInput<T6> Arg6;
+
+    /// <summary>
+    /// There is no output. Inputs are evaluated once each, in argument order, before the call.
+    /// </summary>
+    protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
+    {
+        T0 arg = Arg0.Evaluate(context);
+        T1 arg2 = Arg1.Evaluate(context);
+        T2 arg3 = Arg2.Evaluate(context);
+        T3 arg4 = Arg3.Evaluate(context);
+        T4 arg5 = Arg4.Evaluate(context);
+        T5 arg6 = Arg5.Evaluate(context);
+        T6 arg7 = Arg6.Evaluate(context);
+        method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+    }
+}

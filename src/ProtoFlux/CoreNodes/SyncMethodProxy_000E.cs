@@ -1,0 +1,46 @@
+using System;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous four-argument method with no result; only the first argument is unmanaged and read
+/// as a value input.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_000E<T0, T1, T2, T3> : DataModelMethodProxy<Action<T0, T1, T2, T3>> where T0 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
+	{
+		// Arguments are evaluated left to right before the call, so side effects in upstream nodes
+		// happen in that order.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// No output is written; any exception from the method propagates to the caller of Execute.
+		method(arg, arg2, arg3, arg4);
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous four-argument method where every argument is unconstrained, so all four use object
+/// inputs.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_000F<T0, T1, T2, T3> : DataModelMethodProxy<Action<T0, T1, T2, T3>>
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
+	{
+		// Arguments are evaluated in order before the call; nothing is written afterward.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		method(arg, arg2, arg3, arg4);
+	}
+}

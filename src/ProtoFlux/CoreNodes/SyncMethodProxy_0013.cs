@@ -1,0 +1,45 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable CS1591
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This differs from the 0012 action only in slot 0, which is an object input here, so T0 is
+/// unconstrained. Slots 0, 1 and 4 take any type.
+/// </summary>
+[NodeName("Method Proxy", false)]
+public class SyncMethodProxy_0013<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<System.Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+
+	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+
+	public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+
+	public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+
+	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+
+	public global::ProtoFlux.Core.ValueInput<T5> Arg5;
+
+	public global::ProtoFlux.Core.ValueInput<T6> Arg6;
+
+	public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+
+	protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated in slot order, from 0 to 7, before the action is called.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		// The action returns nothing, and its exceptions propagate to the caller.
+		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous action node; only arguments 1 and 3 are unmanaged value inputs, and arguments 0, 2
+/// and 4 are object inputs.
+/// </summary>
+[global::ProtoFlux.Core.NodeName("Method Proxy", false)]
+public class SyncMethodProxy_0015<T0, T1, T2, T3, T4> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4>> where T1 : unmanaged where T3 : unmanaged
+{
+	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+
+	public global::ProtoFlux.Core.ValueInput<T1> Arg1;
+
+	public global::ProtoFlux.Core.ObjectInput<T2> Arg2;
+
+	public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+
+	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
+	{
+		// Each argument falls back to default(T) when its input has no value, so object arguments
+		// may be null.
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Call a method on the specified data model object, allowing you to "proxy" calls to the method through the radiant dash.
+/// </summary>
+/// <typeparam name="T0">Argument 0 Type</typeparam>
+/// <typeparam name="T1">Argument 1 Type</typeparam>
+/// <typeparam name="T2">Argument 2 Type</typeparam>
+/// <typeparam name="T3">Argument 3 Type</typeparam>
+/// <typeparam name="T4">Argument 4 Type</typeparam>
+/// <typeparam name="T5">Argument 5 Type</typeparam>
+/// <typeparam name="T6">Argument 6 Type</typeparam>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_0016<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6>> where T0 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	/// <summary>
+	/// This shape puts a value first: value, object, object, value, object, value, value. Each
+	/// value input needs an unmanaged type.
+	/// </summary>
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	/// <summary>
+	/// There is no output, so the only effect of this node is whatever the invoked method does
+	/// itself.
+	/// </summary>
+	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
+	{
+		// All inputs are read before the call in argument order, so evaluation side effects run
+		// from Arg0 to Arg6.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

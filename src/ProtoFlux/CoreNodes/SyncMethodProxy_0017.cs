@@ -1,0 +1,34 @@
+using System;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Only T3 is unmanaged and read from a value input; the other four come from object inputs.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_0017<T0, T1, T2, T3, T4> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4>> where T3 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
+	{
+		// All five are read in order before the call, each defaulting when unconnected.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		method(arg, arg2, arg3, arg4, arg5);
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using Elements.Core;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable CS8618
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous action with no output. Here T0 has no constraint, so Arg0 is an object input, unlike
+/// the _0042 set.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_0043<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6>>
+where T2 : unmanaged
+where T3 : unmanaged
+where T4 : unmanaged
+where T5 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+	public ObjectInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ValueInput<T3> Arg3;
+	public ValueInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
+	{
+		// Every input is evaluated, in order, before the method runs, even if the method ignores
+		// some of them.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// Any exception from the method propagates out of Execute unchanged.
+		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+	}
+}

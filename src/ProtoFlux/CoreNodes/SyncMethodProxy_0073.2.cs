@@ -1,0 +1,36 @@
+using System;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Like the _0072 layout except Arg0 is an object input, so T0 has no unmanaged constraint.
+/// </summary>
+[global::ProtoFlux.Core.NodeNameAttribute("Method Proxy", false)]
+public class SyncMethodProxy_0073<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T2 : unmanaged where T3 : unmanaged where T7 : unmanaged
+{
+    public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
+    public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+    public global::ProtoFlux.Core.ValueInput<T2> Arg2;
+    public global::ProtoFlux.Core.ValueInput<T3> Arg3;
+    public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
+    public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
+    public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
+    public global::ProtoFlux.Core.ValueInput<T7> Arg7;
+
+    protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+    {
+        // Evaluated in order; an unconnected Arg0 or Arg1 gives null, and an unconnected value
+        // input gives zero.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        // The action is invoked only after all eight arguments have been gathered.
+        method(value, value2, value3, value4, value5, value6, value7, value8);
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous method node. Its layout is the reverse of 00A9: value inputs sit at positions 0, 2,
+/// 4 and 6, and object inputs at the odd positions.
+/// </summary>
+[NodeName("Method Proxy")]
+public class SyncMethodProxy_00AA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+	{
+		// Every input is evaluated before the method runs, so an exception in one input means the
+		// method is never called.
+		T0 arg = Arg0.Evaluate((ExecutionContext)context);
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+		T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+		// The method runs inline on the caller's thread, and no result is written.
+		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+	}
+}

@@ -1,0 +1,69 @@
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Variant of the method proxy with a different value and object layout: T0, T1, T4 and T6 are
+	/// unmanaged and use value inputs, while T2, T3, T5 and T7 use object inputs.
+	/// </summary>
+	[NodeName("Method Proxy", false)]
+	public class SyncMethodProxy_00AC<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<System.Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where T6 : unmanaged
+	{
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the first argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T0> Arg0;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the second argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T1> Arg1;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the third argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T2> Arg2;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the fourth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T3> Arg3;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the fifth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T4> Arg4;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the sixth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T5> Arg5;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the seventh argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T6> Arg6;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the eighth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T7> Arg7;
+
+		/// <inheritdoc />
+		protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+		{
+			// Inputs are evaluated one by one from Arg0 to Arg7 before the call, so upstream side
+			// effects occur in argument order.
+			T0 arg = Arg0.Evaluate((ExecutionContext)context);
+			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			// Synchronous call with nothing to write; exceptions propagate out of Execute.
+			method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Node that calls an eight-argument action delegate. Arguments three and four (T3, T4) must be
+	/// unmanaged and are read through value inputs; the rest come from object inputs.
+	/// </summary>
+	[NodeName("Method Proxy")]
+	
+	public class SyncMethodProxy_00E7<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5, T6, T7>> 
+    where T3 : unmanaged where T4 : unmanaged 
+	{
+
+    /// <summary>
+    ///  This input is used to set the first argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T0> Arg0;
+
+    /// <summary>
+    ///  This input is used to set the second argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T1> Arg1;
+
+    /// <summary>
+    ///  This input is used to set the third argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T2> Arg2;
+
+    /// <summary>
+    ///  This input is used to set the fourth argument of the invoked value/async method proxy.
+    /// </summary>
+    public ValueInput<T3> Arg3;
+
+    /// <summary>
+    ///  This input is used to set the fifth argument of the invoked value/async method proxy.
+    /// </summary>
+    public ValueInput<T4> Arg4;
+
+    /// <summary>
+    ///  This input is used to set the sixth argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T5> Arg5;
+
+    /// <summary>
+    ///  This input is used to set the seventh argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T6> Arg6;
+
+    /// <summary>
+    ///  This input is used to set the eighth argument of the invoked value/async method proxy.
+    /// </summary>
+    public ObjectInput<T7> Arg7;
+
+    
+    /// <summary>
+    /// Every input is evaluated before the delegate runs, in order Arg0 to Arg7, so any side
+    /// effects of upstream nodes happen in that order.
+    /// </summary>
+    protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
+    {
+        // Evaluating into locals first means the delegate never starts with only some of its
+        // arguments resolved.
+        var arg0 = this.Arg0.Evaluate(context);
+        var arg1 = this.Arg1.Evaluate(context);
+        var arg2 = this.Arg2.Evaluate(context);
+        var arg3 = this.Arg3.Evaluate(context);
+        var arg4 = this.Arg4.Evaluate(context);
+        var arg5 = this.Arg5.Evaluate(context);
+        var arg6 = this.Arg6.Evaluate(context);
+        var arg7 = this.Arg7.Evaluate(context);
+    
+        // Nothing is written afterwards, so this node has no output; an exception from the
+        // delegate propagates to the caller.
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+    }
+}
+}

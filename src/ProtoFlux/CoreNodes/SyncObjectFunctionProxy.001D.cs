@@ -1,0 +1,37 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable CS1591
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function node with object inputs at arguments 0, 2, 3 and 4. The result is unconstrained, so it
+/// goes to an object output.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_001D<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T1 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ObjectInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ValueInput<T6> Arg6;
+	public readonly ObjectOutput<TResult> Result;
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Unset object inputs pass null, and unset value inputs pass the default of their type.
+		TResult val = method((Arg0.Evaluate(context, default(T0))), (Arg1.Evaluate(context, default(T1))), (Arg2.Evaluate(context, default(T2))), (Arg3.Evaluate(context, default(T3))), (Arg4.Evaluate(context, default(T4))), (Arg5.Evaluate(context, default(T5))), (Arg6.Evaluate(context, default(T6))));
+		// The output is not written if the method throws.
+		Result.Write(val, context);
+	}
+	/// <summary>
+	/// Result is readonly, so the constructor is its only binding point.
+	/// </summary>
+	public SyncObjectFunctionProxy_001D()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

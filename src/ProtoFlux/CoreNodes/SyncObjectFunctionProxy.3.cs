@@ -1,0 +1,43 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous five-argument function with object inputs and an unconstrained TResult written
+/// through ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy<T0, T1, T2, T3, T4, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, TResult>>
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
+	{
+		// Every input defaults when unconnected, so null or default values can reach the method.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		TResult value = method(arg, arg2, arg3, arg4, arg5);
+		// A null return is written through as is.
+		Result.Write(value, context);
+	}
+}

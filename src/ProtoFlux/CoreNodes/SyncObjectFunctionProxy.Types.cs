@@ -1,0 +1,47 @@
+#pragma warning disable
+using ProtoFlux.Core;
+using System;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Object-result variant: TResult has no unmanaged constraint, so the return value goes to an
+/// object output, which may receive null.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_00D8<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ValueInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ObjectInput<T7> Arg7;
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		// A null return is passed to Result.Write as is; no check is made here.
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		Result.Write(val, context);
+	}
+
+	public SyncObjectFunctionProxy_00D8()
+	{
+		// Result is readonly and must be bound to this node in the constructor.
+		Result = new(this);
+	}
+}

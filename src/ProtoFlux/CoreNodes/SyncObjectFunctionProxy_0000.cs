@@ -1,0 +1,27 @@
+using System;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0000<T0, TResult> : DataModelMethodProxy<Func<T0, TResult>> where T0 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, TResult> method, FenrefenEngineContext context)
+	{
+		// Arg0 is evaluated once; a throwing call leaves Result unwritten.
+		T0 p = Arg0.Evaluate(context);
+		TResult value = method(p);
+		Result.Write(value, context);
+	}
+
+	public SyncObjectFunctionProxy_0000()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

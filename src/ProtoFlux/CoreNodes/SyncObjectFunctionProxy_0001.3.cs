@@ -1,0 +1,32 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0001<T0, T1, T2, TResult> : DataModelMethodProxy<Func<T0, T1, T2, TResult>> where T1 : unmanaged where T2 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy_0001()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		// The returned value, which may be null, is passed straight to the ObjectOutput.
+		TResult val4 = method(val, val2, val3);
+		Result.Write(val4, context);
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Variant _0001 with an unconstrained result. Arg0 is an object input and the result goes to an
+/// ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0001<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// When Arg0 is unconnected it gives default(T0), which is null for reference types.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The result is passed straight to the output and may be null.
+		Result.Write(value, context);
+	}
+
+	public SyncObjectFunctionProxy_0001()
+	{
+		// The ObjectOutput is tied to this node at construction.
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Runtime.CompilerServices;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable CS0660, CS0661
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function node whose result may be any type, so it uses an object output. Arg3 is the
+/// only reference-capable input.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	
+	public ValueInput<T1> Arg1;
+	
+	public ValueInput<T2> Arg2;
+	
+	public ObjectInput<T3> Arg3;
+	
+	public ValueInput<T4> Arg4;
+	
+	public ValueInput<T5> Arg5;
+	
+	public ValueInput<T6> Arg6;
+	
+	public ValueInput<T7> Arg7;
+	
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy_0008()
+	{
+		// Readonly output owned by this node; it can only be assigned here.
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// The inputs are fully evaluated before the call, in argument order.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Skipped if the method throws, so the previous output value stays in place.
+		Result.Write(value, context);
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Only Arg1 is a plain value, and the function's returned reference is written to an ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_000D<T0, T1, T2, T3, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, TResult>> where T1 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated before the call, and any input that is not connected becomes
+		// default.
+		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
+		TResult value = method(arg, arg2, arg3, arg4);
+		Result.Write(value, (ExecutionContext)(object)context);
+	}
+
+	public SyncObjectFunctionProxy_000D()
+	{
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+}

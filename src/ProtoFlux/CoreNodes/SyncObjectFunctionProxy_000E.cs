@@ -1,0 +1,56 @@
+using System;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same shape as the value function variant, but TResult is unconstrained, so it goes to an object
+/// output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, TResult>> where T0 : unmanaged
+{
+	public readonly ObjectOutput<TResult> Result;
+
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in argument order before the method runs.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// If the method throws, the object output keeps whatever it held before.
+		TResult value = method(arg, arg2, arg3, arg4);
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// Creates the object output owned by this node.
+	/// </summary>
+	public SyncObjectFunctionProxy_000E()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

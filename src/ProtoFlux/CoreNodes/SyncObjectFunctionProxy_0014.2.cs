@@ -1,0 +1,50 @@
+#pragma warning disable CS0169
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Object-result variant: TResult is unconstrained, so the result goes through an ObjectOutput and
+/// can be a reference type or null.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Arguments are read in slot order; unconnected object slots T2 and T4 arrive as null, so
+		// the wrapped method must handle that.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// If the method throws, nothing is written, and Result keeps its earlier value.
+		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+	}
+
+	public SyncObjectFunctionProxy_0014()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

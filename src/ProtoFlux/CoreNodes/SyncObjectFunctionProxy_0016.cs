@@ -1,0 +1,45 @@
+using System;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// The result has no unmanaged constraint, so it goes to an object output; only T0 and T3 are read
+/// as values.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0016<T0, T1, T2, T3, T4, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, TResult>> where T0 : unmanaged where T3 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
+	{
+		// Every argument is evaluated before the call, with default standing in for an unconnected
+		// input.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		// The returned object is written as is, null included, for later nodes to read.
+		Result.Write(val, context);
+	}
+
+	public SyncObjectFunctionProxy_0016()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.CompilerServices;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is the object-result form of the function proxy, used when TResult is not constrained to
+/// unmanaged and so cannot go through a value output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0017<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T3 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy_0017()
+	{
+		// The output is bound to this node once, at construction.
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated in order before the call, and each unset input yields default,
+		// which is null for reference types.
+		T0 obj = Arg0.Evaluate((context), (T0)(default(T0)));
+		T1 val = Arg1.Evaluate((context), (T1)(default(T1)));
+		T2 val2 = Arg2.Evaluate((context), (T2)(default(T2)));
+		T3 val3 = Arg3.Evaluate((context), (T3)(default(T3)));
+		T4 val4 = Arg4.Evaluate((context), (T4)(default(T4)));
+		T5 val5 = Arg5.Evaluate((context), (T5)(default(T5)));
+		T6 val6 = Arg6.Evaluate((context), (T6)(default(T6)));
+		TResult value = method(obj, val, val2, val3, val4, val5, val6);
+		// The write happens only after the method has returned normally.
+		Result.Write(value, (context));
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.CompilerServices;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is the object-result variant of the 0018 shape, and it places no constraint on TResult.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T5 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy_0018()
+	{
+		// The output is bound to this node once, at construction.
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Arguments are evaluated in order, and the object inputs for T3 and T4 default to null
+		// when unset.
+		T0 val = Arg0.Evaluate((context), (T0)(default(T0)));
+		T1 val2 = Arg1.Evaluate((context), (T1)(default(T1)));
+		T2 val3 = Arg2.Evaluate((context), (T2)(default(T2)));
+		T3 val4 = Arg3.Evaluate((context), (T3)(default(T3)));
+		T4 val5 = Arg4.Evaluate((context), (T4)(default(T4)));
+		T5 val6 = Arg5.Evaluate((context), (T5)(default(T5)));
+		T6 val7 = Arg6.Evaluate((context), (T6)(default(T6)));
+		TResult value = method(val, val2, val3, val4, val5, val6, val7);
+		// The write occurs only after the method returns without throwing.
+		Result.Write(value, (context));
+	}
+}

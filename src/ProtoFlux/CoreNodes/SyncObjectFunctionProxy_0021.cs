@@ -1,0 +1,54 @@
+using System;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Object-result variant: TResult has no unmanaged constraint, so the result goes to an object
+/// output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0021<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// The output is created here because it is readonly and needs this node as its owner.
+	/// </summary>
+	public SyncObjectFunctionProxy_0021()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Each argument falls back to its type's default when the input is not connected, so T0
+		// and T5 may be null.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// A null result is passed on to the output unchanged.
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(val, context);
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function whose result is an object, so TResult has no constraint and goes through an
+/// ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0030<T0, T1, T2, T3, T4, T5, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged
+{
+    public readonly ObjectOutput<TResult> Result;
+
+    public ValueInput<T0> Arg0;
+
+    public ValueInput<T1> Arg1;
+
+    public ValueInput<T2> Arg2;
+
+    public ValueInput<T3> Arg3;
+
+    public ObjectInput<T4> Arg4;
+
+    public ObjectInput<T5> Arg5;
+
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
+    {
+        // Inputs are evaluated before the call, and a missing one becomes default, which means
+        // null for object arguments and zero for value arguments.
+        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+        // A null result is written as is, and an exception from the method prevents the write.
+        ExecutionContextExtensions.Write(Result, val, context);
+    }
+
+    public SyncObjectFunctionProxy_0030()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using SkyFrost.Base;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFluxBindings = FenrefenEngine.ProtoFlux.CoreNodes;
+
+#pragma warning disable 1591
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Calls a method taking eight inputs synchronously and writes its result to an object output, so
+/// TResult is not constrained. Arguments 1, 4 and 5 use object inputs.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0032<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>>
+    where T0 : unmanaged
+    where T2 : unmanaged
+    where T3 : unmanaged
+    where T6 : unmanaged
+    where T7 : unmanaged
+{
+    public ValueInput<T0> Arg0;
+    public ObjectInput<T1> Arg1;
+    public ValueInput<T2> Arg2;
+    public ValueInput<T3> Arg3;
+    public ObjectInput<T4> Arg4;
+    public ObjectInput<T5> Arg5;
+    public ValueInput<T6> Arg6;
+    public ValueInput<T7> Arg7;
+    public readonly ObjectOutput<TResult> Result;
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+    {
+        // All eight inputs are read first, in argument order, with a type default for any input
+        // that gives nothing.
+        T0 value = Arg0.Evaluate(context, default(T0));
+        T1 value2 = Arg1.Evaluate(context, default(T1));
+        T2 value3 = Arg2.Evaluate(context, default(T2));
+        T3 value4 = Arg3.Evaluate(context, default(T3));
+        T4 value5 = Arg4.Evaluate(context, default(T4));
+        T5 value6 = Arg5.Evaluate(context, default(T5));
+        T6 value7 = Arg6.Evaluate(context, default(T6));
+        T7 value8 = Arg7.Evaluate(context, default(T7));
+        TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+        // This runs only if the call returns normally, so an exception leaves the output
+        // unwritten.
+        Result.Write(val, context);
+    }
+    /// <summary>
+    /// Result is readonly, so the output has to be created here.
+    /// </summary>
+    public SyncObjectFunctionProxy_0032()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+}

@@ -1,0 +1,56 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Object-result counterpart of the value function proxy; TResult has no unmanaged constraint, so
+/// reference types are allowed.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0033<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2 : unmanaged where T3 : unmanaged where T6 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	/// <summary>
+	/// An object output, so TResult may be a reference type and may be null.
+	/// </summary>
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// Evaluated in argument order before the call; values 2, 3, 6 and 7 come from value
+		// inputs.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Reached only when the method returns normally; an exception skips the write.
+		Result.Write(value, context);
+	}
+
+	public SyncObjectFunctionProxy_0033()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+#pragma warning disable
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function whose result has no constraint, so it uses an object output. Only Arg2 and
+/// Arg3 use value ports.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0033<T0, T1, T2, T3, T4, T5, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>> where T2 : unmanaged where T3 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
+	{
+		// All inputs are read in order before the function is called.
+		T0 val = Arg0.Evaluate(context);
+		T1 val2 = Arg1.Evaluate(context);
+		T2 val3 = Arg2.Evaluate(context);
+		T3 val4 = Arg3.Evaluate(context);
+		T4 val5 = Arg4.Evaluate(context);
+		T5 val6 = Arg5.Evaluate(context);
+		TResult val7 = method(val, val2, val3, val4, val5, val6);
+		// If the function throws, nothing is written.
+		Result.Write(val7, context);
+	}
+
+	/// <summary>
+	/// The readonly output must be created here.
+	/// </summary>
+	public SyncObjectFunctionProxy_0033()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function whose result may be any type, including a reference, because it is written
+/// through an ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy", false, null)]
+public class SyncObjectFunctionProxy_0036<T0, T1, T2, T3, T4, T5, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>> where T0 : unmanaged where T3 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+    public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
+	{
+		// Arguments are evaluated in declaration order before the call.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		// This write is reached only if the method returns without throwing.
+		Result.Write(val, context);
+	}
+
+	public SyncObjectFunctionProxy_0036()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

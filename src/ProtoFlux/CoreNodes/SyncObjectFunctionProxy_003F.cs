@@ -1,0 +1,54 @@
+using System;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function node with six object arguments and one value argument. TResult has no constraint
+/// because it goes to an object output, so it may hold a reference.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_003F<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T6 : unmanaged
+{
+    public ObjectInput<T0> Arg0;
+
+    public ObjectInput<T1> Arg1;
+
+    public ObjectInput<T2> Arg2;
+
+    public ObjectInput<T3> Arg3;
+
+    public ObjectInput<T4> Arg4;
+
+    public ObjectInput<T5> Arg5;
+
+    public ValueInput<T6> Arg6;
+
+    public readonly ObjectOutput<TResult> Result;
+
+    /// <summary>
+    /// The output is bound to this node when the node is constructed. Execute writes through it and
+    /// never replaces it.
+    /// </summary>
+    public SyncObjectFunctionProxy_003F()
+    {
+        Result = new ObjectOutput<TResult>(this);
+    }
+
+    protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+    {
+        T0 arg = Arg0.Evaluate(context);
+        T1 arg2 = Arg1.Evaluate(context);
+        T2 arg3 = Arg2.Evaluate(context);
+        T3 arg4 = Arg3.Evaluate(context);
+        T4 arg5 = Arg4.Evaluate(context);
+        T5 arg6 = Arg5.Evaluate(context);
+        T6 arg7 = Arg6.Evaluate(context);
+        // The returned value is passed to the output unchanged, and a null reference is written as
+        // it is.
+        TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        Result.Write(val, context);
+    }
+}

@@ -1,0 +1,58 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This has the same inputs as the 0043 value variant, but TResult is unconstrained and uses an
+/// object output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0043<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T7 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// The output is created here and never reassigned, since the field is readonly.
+	/// </summary>
+	public SyncObjectFunctionProxy_0043()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+
+	/// <summary>
+	/// The inputs are evaluated Arg0 to Arg7, then the function runs, and its result, possibly
+	/// null, is written.
+	/// </summary>
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// This is skipped if the function throws.
+		Result.Write(val, context);
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Runtime.CompilerServices;
+using global::ProtoFlux.Core;
+using global::ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Same 0056 argument layout as the value function proxy, but TResult has no unmanaged constraint,
+/// so the result goes through an object output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0056<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T3 : unmanaged where T5 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	public SyncObjectFunctionProxy_0056()
+	{
+		// Bound to this node at construction so it exists before the first execution.
+		Result = new ObjectOutput<TResult>((Node)this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in argument order before the call.
+		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+		T7 arg8 = Arg7.Evaluate((ExecutionContext)(object)context);
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Written only when the function returns normally; an exception skips the write.
+		Result.Write<TResult>(val, (ExecutionContext)(object)context);
+	}
+}

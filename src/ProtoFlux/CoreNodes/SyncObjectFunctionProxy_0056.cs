@@ -1,0 +1,50 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node that calls a seven-argument function on the caller's thread; arguments 0, 3 and 5 must be
+/// unmanaged and are read as value inputs, the rest as object inputs.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0056<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T3 : unmanaged where T5 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are evaluated in order 0 to 6 before the call, so every input is read once per
+		// execution.
+		T0 val = Arg0.Evaluate(context);
+		T1 val2 = Arg1.Evaluate(context);
+		T2 val3 = Arg2.Evaluate(context);
+		T3 val4 = Arg3.Evaluate(context);
+		T4 val5 = Arg4.Evaluate(context);
+		T5 val6 = Arg5.Evaluate(context);
+		T6 val7 = Arg6.Evaluate(context);
+		TResult val8 = method(val, val2, val3, val4, val5, val6, val7);
+		// The result goes through an object output, so TResult needs no unmanaged constraint here.
+		Result.Write(val8, context);
+	}
+
+	public SyncObjectFunctionProxy_0056()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,43 @@
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+    /// <summary>
+    /// Same shape as the value variant, but TResult has no constraint, so the result is carried by
+    /// an ObjectOutput.
+    /// </summary>
+    [NodeName("Function Proxy", false)]
+    public class SyncObjectFunctionProxy_0062<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+        where T0 : unmanaged
+        where T2 : unmanaged
+        where T3 : unmanaged
+        where T4 : unmanaged
+    {
+        public ValueInput<T0> Arg0;
+        public ObjectInput<T1> Arg1;
+        public ValueInput<T2> Arg2;
+        public ValueInput<T3> Arg3;
+        public ValueInput<T4> Arg4;
+        public ObjectInput<T5> Arg5;
+        public ObjectInput<T6> Arg6;
+        public readonly ObjectOutput<TResult> Result;
+
+        public SyncObjectFunctionProxy_0062()
+        {
+            // The output is created once per node instance and kept for its lifetime because the
+            // field is readonly.
+            Result = new ObjectOutput<TResult>(this);
+        }
+
+        protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+        {
+            var result = method(Arg0.Evaluate(context), Arg1.Evaluate(context), Arg2.Evaluate(context), Arg3.Evaluate(context), Arg4.Evaluate(context), Arg5.Evaluate(context), Arg6.Evaluate(context));
+            // A thrown exception skips this write, and a null result from a reference TResult is
+            // written as it stands.
+            Result.Write(result, context);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.CompilerServices;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node wrapping a synchronous seven-argument function whose result is unconstrained and therefore
+/// exposed through an object output.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0064<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in argument order before the call, and an unconnected input passes its
+		// type's default.
+		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		// Result is written only after a normal return; an exception from the call leaves it
+		// unwritten.
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(val, (ExecutionContext)context);
+	}
+
+	public SyncObjectFunctionProxy_0064()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

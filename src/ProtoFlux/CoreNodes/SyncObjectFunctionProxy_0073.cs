@@ -1,0 +1,52 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// TResult has no constraint because the result is written to an object output, so references and
+/// null both pass through.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncObjectFunctionProxy_0073<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+	where T2 : unmanaged
+	where T3 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// The seven inputs are evaluated in order before the call, and an unconnected input gives
+		// default, so zero or null.
+		T0 arg0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
+		T1 arg1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
+		T2 arg2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T3 arg3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
+		T4 arg4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+		T5 arg5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
+		T6 arg6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		TResult value2 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
+		// A null return from the method is written as is.
+		Result.Write(value2, (ExecutionContext)context);
+	}
+
+	public SyncObjectFunctionProxy_0073()
+	{
+		// The readonly output is created in the constructor with this node as its owner.
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

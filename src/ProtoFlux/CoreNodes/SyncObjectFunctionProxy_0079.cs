@@ -1,0 +1,54 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using System.Runtime.CompilerServices;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node that calls a seven-argument function and writes its result; Arg1 and Arg2 are unmanaged
+/// value inputs, the rest and the result are object references.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_0079<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T1 : unmanaged where T2 : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// All seven inputs are evaluated in order before the call, so the target never sees a
+		// partly read argument set.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(in value, context);
+	}
+
+	/// <summary>
+	/// The output is bound to this node here because a readonly field can only be set in the
+	/// constructor.
+	/// </summary>
+	public SyncObjectFunctionProxy_0079()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

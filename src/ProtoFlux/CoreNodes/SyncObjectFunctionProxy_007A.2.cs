@@ -1,0 +1,55 @@
+#pragma warning disable CS0109
+
+using System;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine;
+using Elements.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function with an unconstrained result, written to an object output, so reference
+/// results are allowed.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_007A<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T2 : unmanaged where T7 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+	public ObjectInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ObjectInput<T3> Arg3;
+	public ObjectInput<T4> Arg4;
+	public ObjectInput<T5> Arg5;
+	public ObjectInput<T6> Arg6;
+	public ValueInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	/// <summary>
+	/// Inputs are read in order first, and a missing object input gives null.
+	/// </summary>
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// Written only when the method returns without throwing.
+		Result.Write(val, context);
+	}
+
+	/// <summary>
+	/// Creates the readonly object output, owned by this node.
+	/// </summary>
+	public SyncObjectFunctionProxy_007A()
+	{
+		Result = new ObjectOutput<TResult>(this);
+	}
+}

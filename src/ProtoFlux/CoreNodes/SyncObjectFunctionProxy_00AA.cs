@@ -1,0 +1,54 @@
+using System;
+using FenrefenEngine;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function with an unconstrained result, so it uses an object output. Value inputs sit
+/// at the even positions.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncObjectFunctionProxy_00AA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ObjectInput<T7> Arg7;
+
+	public readonly ObjectOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// All eight arguments are gathered before the call, and none are evaluated lazily.
+		T0 arg = Arg0.Evaluate((ExecutionContext)context);
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+		T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// If the method throws, Result is not written and keeps its previous value.
+		Result.Write(val, (ExecutionContext)context);
+	}
+
+	public SyncObjectFunctionProxy_00AA()
+	{
+		// The output is bound to this node at construction because the field is readonly.
+		Result = new ObjectOutput<TResult>((Node)(object)this);
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function node whose result is an unmanaged type. Because of that, the result is exposed through
+/// a ValueOutput rather than an ObjectOutput.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncValueFunctionProxy_0000<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where T7 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// All eight inputs are read before the call. An unconnected input falls back to
+		// default(T).
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The output only changes after the call returns. If the method throws, the previous value
+		// stays in place.
+		Result.Write(value, context);
+	}
+
+	public SyncValueFunctionProxy_0000()
+	{
+		// The output is bound to this node in the constructor, since the readonly field cannot be
+		// assigned later.
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_0002<T0, T1, T2, TResult> : DataModelMethodProxy<Func<T0, T1, T2, TResult>> where T0 : unmanaged where T2 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public readonly ValueOutput<TResult> Result;
+
+	public SyncValueFunctionProxy_0002()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
+	{
+		T0 val = Arg0.Evaluate(context, default(T0));
+		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T2 val3 = Arg2.Evaluate(context, default(T2));
+		// If the call throws, Result keeps whatever value it had before.
+		TResult val4 = method(val, val2, val3);
+		Result.Write(val4, context);
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// A function variant in the arrangement where inputs 0 and 4 are value ports. The unmanaged result
+/// goes out on a value output.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncValueFunctionProxy_000E<T0, T1, T2, T3, T4, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, TResult>> where T0 : unmanaged where T4 : unmanaged where TResult : unmanaged {
+
+public global::ProtoFlux.Core.ValueInput<T0> Arg0;
+public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
+public global::ProtoFlux.Core.ObjectInput<T2> Arg2;
+public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
+public global::ProtoFlux.Core.ValueInput<T4> Arg4;
+
+public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
+
+protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
+{
+    // Inputs are read in argument order 0 to 4. The order matters if reading an input has side
+    // effects.
+    T0 arg = Arg0.Evaluate(context, default(T0));
+    T1 arg2 = Arg1.Evaluate(context, default(T1));
+    T2 arg3 = Arg2.Evaluate(context, default(T2));
+    T3 arg4 = Arg3.Evaluate(context, default(T3));
+    T4 arg5 = Arg4.Evaluate(context, default(T4));
+    TResult value = method(arg, arg2, arg3, arg4, arg5);
+    Result.Write(value, context);
+}
+
+public SyncValueFunctionProxy_000E()
+{
+    Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
+}
+}

@@ -1,0 +1,56 @@
+using System;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using Elements.Core;
+using ProtoFlux.Nodes.FenrefenEngine.Assets;
+using FenrefenEngine;
+using ProtoFlux.Nodes.FenrefenEngine.Users;
+using ProtoFlux.Nodes.Core;
+using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Nodes.FenrefenEngine.Avatar;
+using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
+using ProtoFlux.Nodes.FenrefenEngine.General;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous four-argument function; the first argument and the result are unmanaged, so both use
+/// value kinds and the others use object inputs.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, TResult>> where T0 : unmanaged where TResult : unmanaged
+{
+	public readonly ValueOutput<TResult> Result;
+
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
+	{
+		// Every input is read before the call so the method sees one consistent set of arguments.
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		// The result is written right after the call; if the method throws, the write is skipped.
+		TResult value = method(arg, arg2, arg3, arg4);
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// The output must belong to this node before Execute can write to it.
+	/// </summary>
+	public SyncValueFunctionProxy_000E()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using FenrefenEngine.Undo;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// The result is unmanaged, so it goes to a value output; T0 and T3 are also read as values.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, TResult>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are read in argument order, each defaulting when unconnected, before the function
+		// runs.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		// Later nodes see the result only after this write; an exception in the function skips it.
+		Result.Write(val, context);
+	}
+
+	public SyncValueFunctionProxy_0016()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

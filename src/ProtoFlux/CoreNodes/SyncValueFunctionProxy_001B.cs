@@ -1,0 +1,58 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Like the method proxy, but returns a result. TResult is also constrained unmanaged, so the
+/// result goes out through a value output.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2: unmanaged where T5: unmanaged where T6: unmanaged where T7: unmanaged where TResult: unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ObjectInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// All eight inputs are read before the call, so the method sees one consistent snapshot.
+		// Missing inputs fall back to default.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The result is written into this context only, so other running contexts keep their own
+		// value.
+		Result.Write(val, context);
+	}
+
+	/// <summary>
+	/// The output is created in the constructor because it is readonly and needs this node as its
+	/// owner.
+	/// </summary>
+	public SyncValueFunctionProxy_001B()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Synchronous function node with an unmanaged result written to a value output. Arguments 0 to 4
+/// and 6 are value inputs; argument 5 is the only object input.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_0020<T0, T1, T2, T3, T4, T5, T6, TResult> : CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+where T0 : unmanaged
+where T1 : unmanaged
+where T2 : unmanaged
+where T3 : unmanaged
+where T4 : unmanaged
+where T6 : unmanaged
+where TResult : unmanaged
+{
+	public readonly ValueOutput<TResult> Result;
+
+	public ValueInput<T0> Arg0;
+	public ValueInput<T1> Arg1;
+	public ValueInput<T2> Arg2;
+	public ValueInput<T3> Arg3;
+	public ValueInput<T4> Arg4;
+	public ObjectInput<T5> Arg5;
+	public ValueInput<T6> Arg6;
+
+	public SyncValueFunctionProxy_0020()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// All inputs are read before the call, each falling back to its type's default.
+		T0 value = Arg0.Evaluate(context, default(T0));
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context, default(T2));
+		T3 value4 = Arg3.Evaluate(context, default(T3));
+		T4 value5 = Arg4.Evaluate(context, default(T4));
+		T5 value6 = Arg5.Evaluate(context, default(T5));
+		T6 value7 = Arg6.Evaluate(context, default(T6));
+
+		// The output is written only after the method returns; an exception leaves it unwritten.
+		TResult res = method(value, value2, value3, value4, value5, value6, value7);
+		Result.Write(res, context);
+	}
+}

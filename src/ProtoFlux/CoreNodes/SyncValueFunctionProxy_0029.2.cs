@@ -1,0 +1,46 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Function proxy with object input Arg0 and an unmanaged result written to a ValueOutput.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_0029<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T1 : unmanaged where T2 : unmanaged where T4 : unmanaged where T6 : unmanaged where TResult : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ValueInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		T0 value = Arg0.Evaluate(context, default(T0));
+		T1 value2 = Arg1.Evaluate(context, default(T1));
+		T2 value3 = Arg2.Evaluate(context, default(T2));
+		T3 value4 = Arg3.Evaluate(context, default(T3));
+		T4 value5 = Arg4.Evaluate(context, default(T4));
+		T5 value6 = Arg5.Evaluate(context, default(T5));
+		T6 value7 = Arg6.Evaluate(context, default(T6));
+		// If the method throws, the exception leaves Execute and Result keeps its previous value.
+		Result.Write(method(value, value2, value3, value4, value5, value6, value7), context);
+	}
+
+	public SyncValueFunctionProxy_0029()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

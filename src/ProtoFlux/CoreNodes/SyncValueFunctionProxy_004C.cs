@@ -1,0 +1,52 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using System;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux.CoreNodes;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Immediate seven-argument function with an unmanaged result written to a value output. Slots 0,
+/// 1, 4 and 5 are value inputs; 2, 3 and 6 are object inputs.
+/// </summary>
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where T5 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ObjectInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Each input is read before the call, using default when nothing is supplied.
+		T0 arg = Arg0.Evaluate(context, default(T0));
+		T1 arg2 = Arg1.Evaluate(context, default(T1));
+		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T3 arg4 = Arg3.Evaluate(context, default(T3));
+		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		// If the method throws, the write to Result is skipped.
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(val, context);
+	}
+
+	public SyncValueFunctionProxy_004C()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

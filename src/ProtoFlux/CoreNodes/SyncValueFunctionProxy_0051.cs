@@ -1,0 +1,58 @@
+using System;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This matches the 0051 method proxy's input layout, plus a Result output. TResult must be
+/// unmanaged because it is written through a ValueOutput.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncValueFunctionProxy_0051<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T5 : unmanaged where T7 : unmanaged where TResult : unmanaged
+{
+	public ObjectInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ValueInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ObjectInput<T4> Arg4;
+
+	public ValueInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public ValueInput<T7> Arg7;
+
+	/// <summary>
+	/// This is readonly and assigned only in the constructor, so the output exists for the node's
+	/// whole life.
+	/// </summary>
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		T0 arg = Arg0.Evaluate(context);
+		T1 arg2 = Arg1.Evaluate(context);
+		T2 arg3 = Arg2.Evaluate(context);
+		T3 arg4 = Arg3.Evaluate(context);
+		T4 arg5 = Arg4.Evaluate(context);
+		T5 arg6 = Arg5.Evaluate(context);
+		T6 arg7 = Arg6.Evaluate(context);
+		T7 arg8 = Arg7.Evaluate(context);
+		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		// The result is written only after the call returns, so it is never written if the method
+		// throws.
+		Result.Write(in value, context);
+	}
+
+	public SyncValueFunctionProxy_0051()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

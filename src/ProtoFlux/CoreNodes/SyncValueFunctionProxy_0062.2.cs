@@ -1,0 +1,45 @@
+using System;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes {
+	/// <summary>
+	/// Synchronous function node whose unmanaged TResult goes to a ValueOutput. Argument kinds
+	/// follow the 0062 layout with T0 as a value and T1 as an object.
+	/// </summary>
+	[NodeName("Function Proxy")]
+	public class SyncValueFunctionProxy_0062<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T7 : unmanaged where TResult : unmanaged {
+		public ValueInput<T0> Arg0;
+        public ObjectInput<T1> Arg1;
+        public ValueInput<T2> Arg2;
+        public ValueInput<T3> Arg3;
+        public ValueInput<T4> Arg4;
+        public ObjectInput<T5> Arg5;
+        public ObjectInput<T6> Arg6;
+        public ValueInput<T7> Arg7;
+        public readonly ValueOutput<TResult> Result;
+        protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context) {
+			// All arguments come from the same context and default when unconnected, for example 0
+			// for a numeric input.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+            // Result is written only if the method returns; an exception skips the write.
+            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			Result.Write(value, context);
+		}
+
+        /// <summary>
+        /// Result is readonly, so it is created and bound to this node here.
+        /// </summary>
+        public SyncValueFunctionProxy_0062() {
+            Result = new ValueOutput<TResult>(this);
+        }
+    }
+}

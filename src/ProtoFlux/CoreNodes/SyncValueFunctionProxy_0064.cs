@@ -1,0 +1,52 @@
+using System;
+using System.Runtime.CompilerServices;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// Node wrapping a synchronous seven-argument function whose unmanaged result is exposed through a
+/// value output.
+/// </summary>
+[NodeName("Function Proxy", false)]
+public class SyncValueFunctionProxy_0064<T0, T1, T2, T3, T4, T5, T6, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged where TResult : unmanaged
+{
+	public ValueInput<T0> Arg0;
+
+	public ValueInput<T1> Arg1;
+
+	public ObjectInput<T2> Arg2;
+
+	public ValueInput<T3> Arg3;
+
+	public ValueInput<T4> Arg4;
+
+	public ObjectInput<T5> Arg5;
+
+	public ObjectInput<T6> Arg6;
+
+	public readonly ValueOutput<TResult> Result;
+
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
+	{
+		// Inputs are read once each and in order, before the call; unconnected inputs pass the
+		// default of their type.
+		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
+		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
+		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
+		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
+		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		// The output is written only if the call returns; if it throws, Result keeps its previous
+		// state.
+		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		Result.Write(val, (ExecutionContext)context);
+	}
+
+	public SyncValueFunctionProxy_0064()
+	{
+		Result = new ValueOutput<TResult>(this);
+	}
+}

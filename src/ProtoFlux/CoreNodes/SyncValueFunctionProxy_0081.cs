@@ -1,0 +1,63 @@
+using System;
+using System.Runtime.CompilerServices;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using Elements.Core;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Function variant whose result is unmanaged, so TResult carries the same constraint as the
+	/// value output that holds it.
+	/// </summary>
+	[NodeName("Function Proxy")]
+	public class SyncValueFunctionProxy_0081<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>>
+		where T1 : unmanaged where T2 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmanaged where T6 : unmanaged where TResult : unmanaged
+	{
+		public ObjectInput<T0> Arg0;
+
+		public ValueInput<T1> Arg1;
+
+		public ValueInput<T2> Arg2;
+
+		public ValueInput<T3> Arg3;
+
+		public ValueInput<T4> Arg4;
+
+		public ValueInput<T5> Arg5;
+
+		public ValueInput<T6> Arg6;
+
+		public ObjectInput<T7> Arg7;
+
+		/// <summary>
+		/// Readonly and set in the constructor, so the output is created once for each node.
+		/// </summary>
+		public readonly ValueOutput<TResult> Result;
+
+		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+		{
+			// Arguments are read in slot order and an absent input becomes default, so object
+			// slots 0 and 7 may pass null.
+			T0 arg = Arg0.Evaluate(context, default(T0));
+			T1 arg2 = Arg1.Evaluate(context, default(T1));
+			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T3 arg4 = Arg3.Evaluate(context, default(T3));
+			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			// Written only after the call returns, so a throwing method leaves the output
+			// untouched.
+			Result.Write(in value, context);
+		}
+
+		public SyncValueFunctionProxy_0081()
+		{
+			Result = new ValueOutput<TResult>(this);
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using ProtoFlux.Runtimes.Execution;
+using ProtoFlux.Core;
+namespace FenrefenEngine.ProtoFlux.CoreNodes
+{
+	/// <summary>
+	/// Function node with the second layout, where T0, T1, T4 and T6 are value inputs; the
+	/// unmanaged result is sent through a value output.
+	/// </summary>
+	[NodeName("Function Proxy", false)]
+	public class SyncValueFunctionProxy_00AC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where T6 : unmanaged where TResult : unmanaged
+	{
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the first argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T0> Arg0;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the second argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T1> Arg1;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the third argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T2> Arg2;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the fourth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T3> Arg3;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the fifth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T4> Arg4;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the sixth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T5> Arg5;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueInput`1" /> containing the seventh argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ValueInput<T6> Arg6;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ObjectInput`1" /> containing the eighth argument for the referenced method when it is evaluated.
+		/// </summary>
+		public ObjectInput<T7> Arg7;
+
+		/// <summary>
+		/// A <see cref="T:ProtoFlux.Core.ValueOutput`1" /> containing the result returned by the referenced method once it has been invoked.
+		/// </summary>
+		public readonly ValueOutput<TResult> Result;
+
+		/// <inheritdoc />
+		protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+		{
+			// Arguments are read in order and all before the invocation, each exactly once per
+			// execution.
+			T0 arg = Arg0.Evaluate((ExecutionContext)context);
+			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
+			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
+			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
+			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
+			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
+			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			// A throw here skips the write, leaving Result unchanged from the previous execution.
+			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			// The result becomes visible in this context only after the method has returned.
+			Result.Write(val, context);
+		}
+
+		/// <summary>
+		/// The readonly result output must be constructed here with this node as owner.
+		/// </summary>
+		public SyncValueFunctionProxy_00AC()
+		{
+			Result = new ValueOutput<TResult>(this);
+		}
+	}
+}

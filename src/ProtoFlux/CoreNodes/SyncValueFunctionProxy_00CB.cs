@@ -1,0 +1,101 @@
+using System;
+using Elements.Core;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux.CoreNodes;
+
+/// <summary>
+/// This is a machine-generated wrapper/proxy for the specified type for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9" />
+/// </summary>
+/// <typeparam name="T0" />
+/// <typeparam name="T1" />
+/// <typeparam name="T2" />
+/// <typeparam name="T3" />
+/// <typeparam name="T4" />
+/// <typeparam name="T5" />
+/// <typeparam name="T6" />
+/// <typeparam name="T7" />
+/// <typeparam name="TResult" />
+[NodeName("Function Proxy")]
+public class SyncValueFunctionProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T2 : unmanaged where T4 : unmanaged where T5 : unmanaged where TResult : unmanaged
+{
+	/// <summary>
+	/// Method argument at index 0 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T0> Arg0;
+
+	/// <summary>
+	/// Method argument at index 1 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T1> Arg1;
+
+	/// <summary>
+	/// Method argument at index 2 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T2> Arg2;
+
+	/// <summary>
+	/// Method argument at index 3 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T3> Arg3;
+
+	/// <summary>
+	/// Method argument at index 4 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T4> Arg4;
+
+	/// <summary>
+	/// Method argument at index 5 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ValueInput<T5> Arg5;
+
+	/// <summary>
+	/// Method argument at index 6 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T6> Arg6;
+
+	/// <summary>
+	/// Method argument at index 7 <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public ObjectInput<T7> Arg7;
+
+	/// <summary>
+	/// The return value <see cref="P:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9.Result" />
+	/// </summary>
+	public readonly ValueOutput<TResult> Result;
+
+	/// <summary>
+	/// This is a machine-generated invoker protected override method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9" />
+	/// </summary>
+	/// <param name="method">The method to perform</param>
+	/// <param name="context">The context of the execution</param>
+	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
+	{
+		// Only T2, T4 and T5 are value inputs with a default(T) fallback. T0, T1, T3, T6 and T7
+		// are object inputs read without a fallback. Reads happen in index order before the call.
+		T0 obj = Arg0.Evaluate(context);
+		T1 obj2 = Arg1.Evaluate(context);
+		T2 arg = Arg2.Evaluate(context, default(T2));
+		T3 obj3 = Arg3.Evaluate(context);
+		T4 arg2 = Arg4.Evaluate(context, default(T4));
+		T5 arg3 = Arg5.Evaluate(context, default(T5));
+		T6 obj4 = Arg6.Evaluate(context);
+		T7 obj5 = Arg7.Evaluate(context);
+		// The method runs synchronously. If it throws, Result keeps its previous value because the
+		// write below is skipped.
+		TResult value = method(obj, obj2, arg, obj3, arg2, arg3, obj4, obj5);
+		// TResult is constrained to unmanaged, so the result goes through a value output. It is
+		// written in the same step as the call.
+		Result.Write(value, context);
+	}
+
+	/// <summary>
+	/// This is a machine-generated constructor method for the node <see cref="T:FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_00CB`9" />
+	/// </summary>
+	public SyncValueFunctionProxy_00CB()
+	{
+		// The readonly Result must be bound to this node here, before Execute can write to it.
+		Result = new ValueOutput<TResult>(this);
+	}
+}

@@ -1,0 +1,59 @@
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+
+namespace FenrefenEngine.ProtoFlux;
+
+public abstract class ProxyActionNode<C, P> : ActionNode<C>, IScopeEventListener<FenrefenEngineContext>, IProtoFluxEngineProxyNode where C : FenrefenEngineContext where P : ProtoFluxEngineProxy, new()
+{
+	private ObjectStore<P> _proxy;
+
+	protected P GetProxy(C context)
+	{
+		P val = _proxy.Read(context);
+		// A removed proxy can still sit in the store. It is treated as missing so callers get
+		// null.
+		if (val != null && ((Worker)val).IsRemoved)
+		{
+			val = null;
+		}
+		return val;
+	}
+
+	public void AddedToScope(FenrefenEngineContext context)
+	{
+		P proxy = this.GetProxy<P>(context, createIfNotExists: true);
+		proxy.AssociatedInstance = this;
+		_proxy.Write(proxy, context);
+		ProxyAdded(proxy, context);
+	}
+
+	public void RemovedFromScope(FenrefenEngineContext context)
+	{
+		P val = _proxy.Read(context);
+		if (val != null)
+		{
+			if (!((Worker)val).IsRemoved)
+			{
+				// Another instance with the same node and path may have claimed this proxy since.
+				bool inUseByAnotherInstance = val.AssociatedInstance != this;
+				ProxyRemoved(val, context, inUseByAnotherInstance);
+				if (!inUseByAnotherInstance)
+				{
+					// Destruction is deferred. The controller skips proxies that a new instance
+					// claims in the meantime.
+					context.Controller.RegisterProxyToCleanup(val);
+				}
+			}
+			// Clears the store whether or not the proxy was still alive.
+			StoreHelpers.Clear(_proxy, context);
+		}
+	}
+
+	protected virtual void ProxyAdded(P proxy, FenrefenEngineContext context)
+	{
+	}
+
+	protected virtual void ProxyRemoved(P proxy, FenrefenEngineContext context, bool inUseByAnotherInstance)
+	{
+	}
+}

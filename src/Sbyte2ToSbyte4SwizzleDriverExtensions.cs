@@ -1,0 +1,23 @@
+using System.Runtime.CompilerServices;
+using Elements.Core;
+using System.CodeDom.Compiler;
+
+namespace FenrefenEngine;
+
+public static class Sbyte2ToSbyte4SwizzleDriverExtensions
+{
+    public static Sbyte2ToSbyte4SwizzleDriver DriveFromXY(this IField<sbyte4> field, IField<sbyte2> source, int x = 0, int y = 1, int z = -1, int w = -1)
+    {
+        // The driver goes on the field's nearest parent slot, so it lives beside the target it
+        // drives.
+        Sbyte2ToSbyte4SwizzleDriver obj = field.FindNearestParent<Slot>().AttachComponent<Sbyte2ToSbyte4SwizzleDriver>();
+        obj.Source.Target = source;
+        obj.Target.Target = field;
+        // These indices replace the ones set on awake.
+        obj.X.Value = x;
+        obj.Y.Value = y;
+        obj.Z.Value = z;
+        obj.W.Value = w;
+        return obj;
+    }
+}

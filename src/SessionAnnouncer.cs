@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Elements.Core;
+using SkyFrost.Base;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Keeps one SessionData per running world. Public-list adds and removals are batched into one
+/// UpdateSessions call per Update.
+/// </summary>
+public class SessionAnnouncer
+{
+	public Engine Engine { get; private set; }
+
+	public EngineSkyFrostInterface Cloud => Engine.Cloud;
+
+	internal LAN_SessionAnnouncer LAN_Announcer { get; private set; }
+
+	private Dictionary<World, SessionData> worldData = new Dictionary<World, SessionData>();
+
+	private List<SessionInfo> sessionsToPublicAnnounce = new List<SessionInfo>();
+
+	private List<string> sessionsToPublicRemove = new List<string>();
+
+	public SessionAnnouncer(Engine engine)
+	{
+		Engine = engine;
+		LAN_Announcer = new LAN_SessionAnnouncer(this);
+		engine.Cloud.HubStatusController.OnUserStatusRequested += UserStatusRequested;
+		engine.Cloud.HubStatusController.OnKeyListenerAdded += OnKeyListenerAdded;
+		engine.OnShutdown += OnEngineShutdown;
+	}
+
+	private void OnKeyListenerAdded(string broadcastKey, string connectionId)
+	{
+		foreach (var item in worldData)
+		{
+			if (item.Value?.Info?.BroadcastKey == broadcastKey)
+			{
+				UniLog.Log($"Sending info matching broadcast key {broadcastKey} to {connectionId}");
+				item.Value.SendInfoToConnectionId(connectionId);
+				// Only the first world whose key matches is sent to the new listener.
+				break;
+			}
+		}
+	}
+
+	private void OnEngineShutdown()
+	{
+		Engine.RegisterShutdownTask(Exit());
+	}
+
+	private void UserStatusRequested(string userId)
+	{
+		foreach (KeyValuePair<World, SessionData> kvp in worldData)
+		{
+			kvp.Value.SendInfoToUser(userId);
+		}
+	}
+
+	public SessionInfo GetSessionInfo(World world)
+	{
+		if (worldData.TryGetValue(world, out var value))
+		{
+			return value.Info;
+		}
+
+		return null;
+	}
+
+	internal void Update()
+	{
+		List<World> list = Pool.BorrowList<World>();
+		HashSet<World> hashSet = Pool.BorrowHashSet<World>();
+		foreach (KeyValuePair<World, SessionData> datum in worldData)
+		{
+			hashSet.Add(datum.Key);
+		}
+
+		Engine.WorldManager.GetWorlds(list);
+		foreach (World item in list)
+		{
+			// Worlds that are not running are left in hashSet, so they are withdrawn below as if
+			// closed.
+			if (item.IsDestroyed || item.IsDisposed || item.State != World.WorldState.Running)
+			{
+				continue;
+			}
+
+			hashSet.Remove(item);
+			if (!worldData.TryGetValue(item, out var value))
+			{
+				value = new SessionData(this, item);
+				worldData.Add(item, value);
+			}
+
+			value.Update();
+		}
+
+		Pool.Return(ref list);
+		foreach (World item2 in hashSet)
+		{
+			// Worlds still in the set were closed or stopped running. Their announcements are
+			// withdrawn and their data dropped.
+			worldData[item2].Remove();
+			worldData.Remove(item2);
+		}
+
+		Pool.Return(ref hashSet);
+		ProcessPublicAnnoucements();
+	}
+
+	private async Task ProcessPublicAnnoucements()
+	{
+		if (sessionsToPublicAnnounce.Count <= 0 && sessionsToPublicRemove.Count <= 0)
+		{
+			return;
+		}
+
+		// A removal cancels pending announces of the same id, so a session closed within the batch
+		// is not re-listed.
+		foreach (var removedId in sessionsToPublicRemove)
+		{
+			sessionsToPublicAnnounce.RemoveAll(s => s.SessionId == removedId);
+		}
+
+		SessionUpdate update = new SessionUpdate();
+		update.HostedSessions = new List<SessionInfo>(sessionsToPublicAnnounce);
+		update.RemovedSessions = new List<string>(sessionsToPublicRemove);
+
+		// Cleared before the await, so anything scheduled during the upload goes into the next
+		// batch.
+		sessionsToPublicAnnounce.Clear();
+		sessionsToPublicRemove.Clear();
+
+		await Task.Run(async () =>
+		{
+			try
+			{
+				await Cloud.Sessions.UpdateSessions(update).ConfigureAwait(continueOnCapturedContext: false);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Exception updating cloud sessions:\n{ex}");
+			}
+		}).ConfigureAwait(continueOnCapturedContext: false);
+	}
+
+	internal async Task Exit()
+	{
+		List<Task> list = new List<Task>();
+		foreach (KeyValuePair<World, SessionData> datum in worldData)
+		{
+			list.Add(datum.Value.Remove());
+		}
+
+		// Each Remove queues its public removal before its first await, so this batch already
+		// contains those removals.
+		list.Add(ProcessPublicAnnoucements());
+		await Task.WhenAll(list).ConfigureAwait(continueOnCapturedContext: false);
+	}
+
+	internal void SchedulePublicAnnoucement(SessionInfo info)
+	{
+		sessionsToPublicAnnounce.Add(info);
+	}
+
+	internal void SchedulePublicAnnoucementRemoval(string sessionId)
+	{
+		sessionsToPublicRemove.Add(sessionId);
+	}
+
+	internal void Dispose()
+	{
+		LAN_Announcer.Dispose();
+	}
+}

@@ -1,0 +1,41 @@
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category("Relations/Swizzle Drivers")]
+public class Short2ToShort4SwizzleDriver : Component
+{
+    public readonly RelayRef<IField<short2>> Source;
+
+    public readonly FieldDrive<short4> Target;
+
+    public readonly Sync<int> X;
+
+    public readonly Sync<int> Y;
+
+    public readonly Sync<int> Z;
+
+    public readonly Sync<int> W;
+
+    protected override void OnAwake()
+    {
+        // Only X and Y point at source parts by default. Z and W start at -1, which is outside the
+        // two parts a short2 has.
+        X.Value = 0;
+        Y.Value = 1;
+        Z.Value = -1;
+        W.Value = -1;
+    }
+
+    protected override void OnChanges()
+    {
+        // The target is written only while the drive link to it holds.
+        if (Target.IsLinkValid)
+        {
+            // A missing source reads as all zeros, so the target is still driven.
+            short2 value = Source.Target?.Value ?? default(short2);
+            short4 value2 = new short4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = value2;
+        }
+    }
+}

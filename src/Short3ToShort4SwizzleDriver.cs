@@ -1,0 +1,41 @@
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category("Relations/Swizzle Drivers")]
+public class Short3ToShort4SwizzleDriver : Component
+{
+    public readonly RelayRef<IField<short3>> Source;
+
+    public readonly FieldDrive<short4> Target;
+
+    public readonly Sync<int> X;
+
+    public readonly Sync<int> Y;
+
+    public readonly Sync<int> Z;
+
+    public readonly Sync<int> W;
+
+    protected override void OnAwake()
+    {
+        // By default the three source parts map in order. W starts at -1, which has no matching
+        // part in a short3.
+        X.Value = 0;
+        Y.Value = 1;
+        Z.Value = 2;
+        W.Value = -1;
+    }
+
+    protected override void OnChanges()
+    {
+        // The target is written only while the drive link to it holds.
+        if (Target.IsLinkValid)
+        {
+            // A missing source reads as all zeros, so the target is still driven.
+            short3 value = Source.Target?.Value ?? default(short3);
+            short4 value2 = new short4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = value2;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.CompilerServices;
+using Elements.Core;
+using System.CodeDom.Compiler;
+
+namespace FenrefenEngine;
+
+public static class Short4ToShort4SwizzleDriverExtensions
+{
+    public static Short4ToShort4SwizzleDriver DriveFromXYZW(this IField<short4> field, IField<short4> source, int x = 0, int y = 1, int z = 2, int w = 3)
+    {
+        // The driver goes on the field's nearest parent slot, so it lives beside the target it
+        // drives.
+        Short4ToShort4SwizzleDriver obj = field.FindNearestParent<Slot>().AttachComponent<Short4ToShort4SwizzleDriver>();
+        obj.Source.Target = source;
+        obj.Target.Target = field;
+        // These indices replace the ones set on awake.
+        obj.X.Value = x;
+        obj.Y.Value = y;
+        obj.Z.Value = z;
+        obj.W.Value = w;
+        return obj;
+    }
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+public static class SlotPositioning
+{
+	public static Slot CreatePivotAtCenter(this Slot slot, bool includeInactive = false)
+	{
+		return slot.CreatePivotAtCenter(out var _, includeInactive);
+	}
+
+	/// <summary>
+	/// Wraps the slot in a new pivot slot placed at its bounds center and returns the pivot. It
+	/// returns the slot itself when the bounds are invalid or the center already lies within 1e-6
+	/// of the slot.
+	/// </summary>
+	public static Slot CreatePivotAtCenter(this Slot slot, out BoundingBox box, bool includeInactive = false)
+	{
+		box = BoundsHelper.ComputeBoundingBox(slot, includeInactive);
+		if (box.IsValid && !box.Center.Approximately(slot.GlobalPosition, 1E-06f))
+		{
+			Slot pivot = slot.Parent.AddSlot(slot.Name + " - Pivot");
+			pivot.GlobalPosition = box.Center;
+			pivot.GlobalRotation = slot.GlobalRotation;
+			// Preserving the global transform keeps the slot where it was in the world while it
+			// moves under the pivot.
+			slot.SetParent(pivot, preserveGlobalTransform: true);
+			return pivot;
+		}
+		return slot;
+	}
+
+	public static void SetPivotAtCenter(this Slot slot)
+	{
+		BoundingBox boundingBox = BoundsHelper.ComputeBoundingBox(slot, false);
+		if (boundingBox.IsValid && !boundingBox.Center.Approximately(slot.GlobalPosition, 1E-06f))
+		{
+			slot.SetPivot(boundingBox.Center);
+		}
+	}
+
+	/// <summary>
+	/// Moves the slot without carrying its children: they are taken off before the move and put
+	/// back after.
+	/// </summary>
+	public static void SetPivot(this Slot slot, float3 pivotPosition)
+	{
+		// Copied first because reparenting changes Children while it is being enumerated.
+		List<Slot> list = slot.Children.ToList();
+		foreach (Slot child in list)
+		{
+			child.Parent = null;
+		}
+		slot.GlobalPosition = pivotPosition;
+		foreach (Slot child in list)
+		{
+			child.Parent = slot;
+		}
+	}
+
+	public static RelativePositioner CenterAt(this Slot slot, Slot reference, bool destroyAfterDone = true)
+	{
+		return slot.PositionTo(reference, float3.Zero, float3.Zero, null, destroyAfterDone);
+	}
+
+	public static RelativePositioner PositionAbove(this Slot slot, Slot reference, float offset, bool destroyAfterDone = true)
+	{
+		return slot.PositionTo(reference, float3.Up, new float3(0f, offset, 0f), null, destroyAfterDone);
+	}
+
+	public static RelativePositioner PositionBelow(this Slot slot, Slot reference, float offset, bool destroyAfterDone = true)
+	{
+		return slot.PositionTo(reference, float3.Down, new float3(0f, 0f - offset, 0f), null, destroyAfterDone);
+	}
+
+	public static RelativePositioner PositionTo(this Slot slot, Slot reference, float3 anchor, float3 offset, Slot space = null, bool destroyAfterDone = true)
+	{
+		RelativePositioner relativePositioner = slot.AttachComponent<RelativePositioner>();
+		relativePositioner.Reference.Target = reference;
+		relativePositioner.ReferenceAnchor.Value = anchor;
+		relativePositioner.ReferenceOffset.Value = offset;
+		if (space != null)
+		{
+			relativePositioner.ReferenceBoundsSpace.UseLocalSpaceOf(space);
+		}
+		relativePositioner.DestroyAfterDone.Value = destroyAfterDone;
+		return relativePositioner;
+	}
+
+	public static void SetGlobalTransform(this Slot slot, Transform transform)
+	{
+		slot.GlobalPosition = transform.position;
+		slot.GlobalRotation = transform.rotation;
+		slot.GlobalScale = transform.scale;
+	}
+
+	public static void SetLocalTransform(this Slot slot, Transform localTransform)
+	{
+		slot.LocalPosition = localTransform.position;
+		slot.LocalRotation = localTransform.rotation;
+		slot.LocalScale = localTransform.scale;
+	}
+
+	/// <summary>
+	/// Throws on an empty list. Bounds are measured in the local space of space when it is given,
+	/// so the center fits the group's LocalPosition there.
+	/// </summary>
+	public static Slot GroupAtCenter(this IList<Slot> slots, string name = "Group", Slot space = null)
+	{
+		if (slots.Count == 0)
+		{
+			throw new Exception("No slots to group!");
+		}
+		BoundingBox bounds = BoundingBox.Empty();
+		foreach (Slot slot in slots)
+		{
+			bounds.Encapsulate(BoundsHelper.ComputeBoundingBox(slot, false, space));
+		}
+		Slot group = ((space == null) ? slots[0].World.AddSlot(name) : space.AddSlot(name));
+		group.LocalPosition = bounds.Center;
+		foreach (Slot child in slots)
+		{
+			child.Parent = group;
+		}
+		return group;
+	}
+
+	public static float DistanceFromUserHead(this Slot slot, float3? localOffset = null, User user = null)
+	{
+		user = user ?? slot.World.LocalUser;
+		float3 offset = localOffset ?? float3.Zero;
+		float3 point = slot.LocalPointToGlobal(in offset);
+		float3 head = user.Root.HeadPosition;
+		return MathX.Distance(in point, in head);
+	}
+
+	public static void ScaleToUser(this Slot slot, User user = null)
+	{
+		user = user ?? slot.World.LocalUser;
+		UserRoot root = user.Root;
+		Slot space = root.Slot;
+		float3 localScale = slot.LocalScale;
+		// Converts the scale from the user root's local space into the parent's space, so the slot
+		// scales with the user's size.
+		slot.LocalScale = space.LocalScaleToSpace(in localScale, slot.Parent);
+	}
+
+	private static bool PlaceFlatFilter(IBounded bounded)
+	{
+		return (!(bounded is ICollider collider) || (collider.ColliderType != ColliderType.Trigger && collider.ColliderType != ColliderType.HapticTrigger)) ? true : false;
+	}
+
+	public static float3 GetClosestAxis(this Slot slot, in float3 direction)
+	{
+		float3 result = float3.Zero;
+		float best = float.NegativeInfinity;
+		// Indices 0-2 try +X, +Y and +Z; indices 3-5 try -X, -Y and -Z. A tie keeps the earlier
+		// axis because the comparison is strict. For example, (0.2, -0.9, 0.1) gives (0, -1, 0).
+		for (int i = 0; i < 6; i++)
+		{
+			float3 axis = float3.Zero.SetComponent(((i < 3) ? 1f : -1f), i % 3);
+			float dot = MathX.Dot(in direction, in axis);
+			if (dot > best)
+			{
+				best = dot;
+				result = axis;
+			}
+		}
+		return result;
+	}
+}

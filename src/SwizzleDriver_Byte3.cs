@@ -1,0 +1,51 @@
+using System.ComponentModel;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new[] { "Relations/Swizzle Drivers" })]
+public class Byte3ToByte2SwizzleDriver : Component
+{
+	// Takes two of the three byte components by index into the two outputs.
+	public readonly RelayRef<IField<byte3>> Source;
+
+	public readonly FieldDrive<byte2> Target;
+
+	public readonly Sync<int> X;
+
+	public readonly Sync<int> Y;
+
+	protected override void OnAwake()
+	{
+		// Defaults take components 0 and 1; the third is dropped.
+		X.Value = 0;
+		Y.Value = 1;
+	}
+	protected override void OnChanges()
+	{
+		if (!Target.IsLinkValid)
+			return;
+		
+		// With no source set, both outputs become zero.
+		byte3 sourceValue = Source.Target?.Value ?? default;
+		byte2 targetValue = new byte2(sourceValue[X], sourceValue[Y]);
+		Target.Target.Value = targetValue;
+	}
+}
+
+public static class Byte3ToByte2SwizzleDriverExtensions
+{
+	/// <summary>
+	/// Adds the driver to the nearest parent slot of the target field and wires the source and
+	/// indices.
+	/// </summary>
+	public static Byte3ToByte2SwizzleDriver DriveFromXYZ(this IField<byte2> field, IField<byte3> source, int x = 0, int y = 1)
+	{
+		var driver = field.FindNearestParent<Slot>().AttachComponent<Byte3ToByte2SwizzleDriver>();
+		driver.Source.Target = source;
+		driver.Target.Target = field;
+		driver.X.Value = x;
+		driver.Y.Value = y;
+		return driver;
+	}
+}

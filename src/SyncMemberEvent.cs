@@ -1,0 +1,7 @@
+namespace FenrefenEngine
+{
+	/// <summary>
+	/// Callback receiving the ISyncMember the event concerns.
+	/// </summary>
+	public delegate void SyncMemberEvent(ISyncMember member);
+}

@@ -1,0 +1,9 @@
+namespace FenrefenEngine;
+
+/// <summary>
+/// Marker component with no behaviour; its presence is the tag.
+/// </summary>
+[Category("Transform/Tagging")]
+public class TeleportPassthrough : Component
+{
+}

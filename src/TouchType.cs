@@ -1,0 +1,14 @@
+using Elements.Data;
+
+namespace FenrefenEngine
+{
+	/// <summary>
+	/// Physical is zero and therefore the default for unset values.
+	/// </summary>
+	[DataModelType]
+	public enum TouchType
+	{
+		Physical,
+		Remote
+	}
+}

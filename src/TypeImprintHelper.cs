@@ -1,0 +1,52 @@
+using Elements.Core;
+using System;
+using System.IO;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Writes a binary description of a type. Enums write their name, member names and values;
+/// primitives write their alias; other value types and reference types write nothing.
+/// </summary>
+public static class TypeImprintHelper
+{
+	private static void Imprint(Type type, BinaryWriter writer)
+	{
+		if (type.IsEnum)
+		{
+			ImprintEnum(type, writer);
+		}
+		else if (type.IsValueType)
+		{
+			if (type.IsPrimitive || Coder.IsEnginePrimitive(type))
+			{
+				string value = Elements.Core.TypeHelper.TryGetAlias(type);
+				// A primitive without an alias throws rather than writing a gap into the output.
+				if (value == null)
+				{
+					throw new NotImplementedException("PrimitiveType: " + type.FullName + " has no alias!");
+				}
+				writer.Write(value);
+			}
+		}
+	}
+
+	private static void ImprintEnum(Type type, BinaryWriter writer)
+	{
+		writer.Write(type.Name);
+		string[] names = Enum.GetNames(type);
+		foreach (string text in names)
+		{
+			writer.Write(text);
+		}
+		// Values are cast to int, so every enum passed here must unbox as int.
+		foreach (object value in Enum.GetValues(type))
+		{
+			writer.Write((int)value);
+		}
+	}
+
+	private static void ImprintStruct(Type type)
+	{
+	}
+}

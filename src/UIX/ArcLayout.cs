@@ -1,0 +1,215 @@
+using System;
+using Elements.Core;
+
+namespace FenrefenEngine.UIX;
+
+[Category("UIX/Layout")]
+public class ArcLayout : LayoutController
+{
+	public enum Direction
+	{
+		Clockwise,
+		CounterClockwise
+	}
+
+	public readonly Sync<float> Arc;
+
+	public readonly Sync<float> Offset;
+
+	public readonly Sync<float> Separation;
+
+	public readonly Sync<bool> CenterAtSeparation;
+
+	public readonly Sync<bool> ProportionalSize;
+
+	public readonly Sync<Direction> ItemDirection;
+
+	private float _arc;
+
+	private float _offset;
+
+	private float _separation;
+
+	private bool _centerAtSeparation;
+
+	private bool _proportionalSize;
+
+	private Direction _direction;
+
+	public override bool AlwaysRecalculateVertical => true;
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		Arc.Value = 360f;
+		Separation.Value = 2f;
+		CenterAtSeparation.Value = true;
+		ProportionalSize.Value = true;
+		ItemDirection.Value = Direction.Clockwise;
+	}
+
+	public override void ChildMetricsInvalidated(LayoutDirection metrics)
+	{
+		if (metrics == LayoutDirection.Vertical)
+		{
+			RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+		}
+	}
+
+	public override void EnsureValidMetrics(LayoutDirection direction)
+	{
+		foreach (RectTransform layoutChild in RectTransform.LayoutChildren)
+		{
+			layoutChild.GetMetrics(direction);
+		}
+	}
+
+	public override void LayoutRectHeightChanged()
+	{
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+	}
+
+	public override void LayoutRectWidthChanged()
+	{
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+	}
+
+	public override void PrepareCompute()
+	{
+		// Angles are entered in degrees and converted to radians here, before any layout
+		// arithmetic uses them.
+		PrepareValue(ref _arc, Arc.Value * ((float)Math.PI / 180f));
+		PrepareValue(ref _offset, Offset.Value * ((float)Math.PI / 180f));
+		PrepareValue(ref _separation, Separation.Value * ((float)Math.PI / 180f));
+		PrepareValue(ref _proportionalSize, ProportionalSize.Value);
+		PrepareValue(ref _centerAtSeparation, CenterAtSeparation.Value);
+		PrepareValue(ref _direction, ItemDirection.Value);
+	}
+
+	protected override void FlagChanges(RectTransform rect)
+	{
+		if (Arc.WasChanged || Separation.WasChanged || Offset.WasChanged || ProportionalSize.WasChanged || CenterAtSeparation.WasChanged || ItemDirection.WasChanged)
+		{
+			Arc.WasChanged = false;
+			Offset.WasChanged = false;
+			Separation.WasChanged = false;
+			CenterAtSeparation.WasChanged = false;
+			ProportionalSize.WasChanged = false;
+			ItemDirection.WasChanged = false;
+			rect.MarkChangeDirty();
+		}
+	}
+
+	internal override void ComputeLayout(LayoutDirection direction, int depth, int pass)
+	{
+		// The horizontal pass only refreshes child metrics; all placement happens in the vertical
+		// pass, which is always recalculated.
+		if (direction == LayoutDirection.Horizontal)
+		{
+			foreach (RectTransform layoutChild2 in RectTransform.LayoutChildren)
+			{
+				layoutChild2.GetMetrics(LayoutDirection.Horizontal);
+			}
+			return;
+		}
+		int num = RectTransform.LayoutChildrenCount;
+		if (num == 0)
+		{
+			return;
+		}
+		Rect localComputeRect = RectTransform.LocalComputeRect;
+		float num2 = _arc;
+		float num3 = _offset;
+		if (num > 1)
+		{
+			// One gap per item, because the ring wraps around. For example, 360° with 4 items and
+			// 2° separation leaves 352°, or 88° per segment.
+			num2 -= _separation * (float)num;
+			if (_centerAtSeparation)
+			{
+				// Shifts the start by half a gap so the gaps sit on either side of each segment
+				// boundary rather than after it.
+				num3 += _separation * 0.5f;
+			}
+		}
+		// Clamped so that separations larger than the arc give zero-size segments instead of
+		// negative ones.
+		num2 = MathX.Max(num2, 0f);
+		float num4 = num2 / (float)num;
+		float num5 = 0f;
+		if (_proportionalSize)
+		{
+			int num6 = 0;
+			foreach (RectTransform layoutChild3 in RectTransform.LayoutChildren)
+			{
+				if (layoutChild3.Graphic is OutlinedArc outlinedArc)
+				{
+					num5 += outlinedArc.ReadArc;
+					num6++;
+				}
+			}
+			// Becomes count divided by the summed ReadArc, so each segment's scale averages to 1.
+			// ReadArc values 1 and 3 give 0.5, so the scales are 0.5 and 1.5.
+			num5 = 1f / num5 * (float)num6;
+		}
+		int num7 = ((_direction == Direction.Clockwise) ? 1 : (-1));
+		float num8 = 0f;
+		float num9 = num3;
+		int num10 = 0;
+		foreach (RectTransform layoutChild4 in RectTransform.LayoutChildren)
+		{
+			layoutChild4.GetMetrics(LayoutDirection.Vertical);
+			layoutChild4.SetHorizontalLayoutRect(localComputeRect.x, localComputeRect.width);
+			layoutChild4.SetVerticalLayoutRect(localComputeRect.y, localComputeRect.height);
+			// Children that are not arcs get the full rect but no arc values.
+			if (!(layoutChild4.Graphic is OutlinedArc outlinedArc2))
+			{
+				continue;
+			}
+			float num11 = num4;
+			if (_proportionalSize)
+			{
+				float num12 = num4 + _separation;
+				float num13 = outlinedArc2.ReadArc * num5;
+				num11 *= num13;
+				float num14 = num9 + num4 * 0.5f * (float)num7;
+				// The gap between this proportional segment's centre and its equal-size slot
+				// centre is accumulated, then averaged and applied to every arc below.
+				float num15 = num3 + num11 * 0.5f * (float)num7 - num14;
+				num8 -= num15;
+				num10++;
+				num9 += num12 * (float)num7;
+			}
+			float num16 = num11 + _separation;
+			// Counter-clockwise steps back before assigning, so the offset is each segment's start
+			// in decreasing angle.
+			if (_direction == Direction.CounterClockwise)
+			{
+				num3 -= num16;
+			}
+			outlinedArc2.ComputeArc = num11;
+			outlinedArc2.ComputeOffset = num3;
+			if (_direction == Direction.Clockwise)
+			{
+				num3 += num16;
+			}
+		}
+		if (num10 <= 0)
+		{
+			return;
+		}
+		num8 /= (float)num10;
+		foreach (RectTransform layoutChild5 in RectTransform.LayoutChildren)
+		{
+			if (layoutChild5.Graphic is OutlinedArc outlinedArc3)
+			{
+				outlinedArc3.ComputeOffset += num8;
+			}
+		}
+	}
+
+	public override bool ShouldDrive(RectTransform child)
+	{
+		return child.Graphic is OutlinedArc;
+	}
+}

@@ -1,0 +1,256 @@
+using Elements.Core;
+
+namespace FenrefenEngine.UIX
+{
+    /// <summary>
+    /// Shared sizing and placement helpers for the layout controllers. Sizes follow three tiers:
+    /// every element gets its min, then grows toward preferred, then takes a share of what is left
+    /// by its flexible weight.
+    /// </summary>
+    public static class LayoutHelper
+    {
+        public enum MetricsMode
+        {
+            Total,
+            Largest
+        }
+
+        public enum ElementAlign
+        {
+            Start,
+            Middle,
+            End,
+            Justify
+        }
+
+        public struct Element
+        {
+            /// <summary>
+            /// Grow is how far preferred lies above min, never negative. For example, min 20 and
+            /// preferred 50 give grow 30, and preferred below min gives 0.
+            /// </summary>
+            public Element(LayoutMetrics metrics)
+            {
+                size = 0f;
+                offset = 0f;
+                min = metrics.min;
+                grow = MathX.Max(0f, metrics.preferred - min);
+                flexible = MathX.Max(0f, metrics.flexible);
+            }
+
+            public float size;
+            public float offset;
+            public float min;
+            public float grow;
+            public float flexible;
+        }
+
+
+        /// <summary>
+        /// Total adds the children along the stacking axis. Largest takes the biggest child, for
+        /// children laid across each other.
+        /// </summary>
+        public static void ComputeCombinedMetrics(MetricsMode mode, LayoutDirection direction, RectTransform rootRect, float padding, float spacing, ref float minSize, ref float prefSize, ref float flexibleSize)
+        {
+            minSize = 0f;
+            prefSize = 0f;
+            flexibleSize = 0f;
+            var enumerator = rootRect.LayoutChildren.GetEnumerator();
+            var count = 0;
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    var layoutMetrics = enumerator.Current.GetMetrics(direction);
+                    switch (mode)
+                    {
+                        case MetricsMode.Total:
+                            minSize = minSize + layoutMetrics.min;
+                            prefSize = prefSize + layoutMetrics.preferred;
+                            flexibleSize = flexibleSize + layoutMetrics.flexible;
+                            break;
+                        // Flexible is summed here and averaged below, so Largest reports the mean
+                        // flexible weight, not the largest.
+                        case MetricsMode.Largest:
+                            minSize = MathX.Max(minSize, layoutMetrics.min);
+                            prefSize = MathX.Max(prefSize, layoutMetrics.preferred);
+                            flexibleSize = flexibleSize + layoutMetrics.flexible;
+                            break;
+                    }
+                    count++;
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+            // Checking count keeps an empty child list from dividing by zero; flexible then stays
+            // 0.
+            if (mode == MetricsMode.Largest && count > 0)
+                flexibleSize /= (float)count;
+            // Padding and the gaps count toward min and preferred but never toward flexible. For
+            // example, 3 children with spacing 4 and padding 10 add 18.
+            var num2 = padding + spacing * (float)MathX.Max(0, count - 1);
+            minSize += num2;
+            prefSize += num2;
+        }
+
+        public static void DistributeElements(float totalSize, float spacing, float offset, ElementAlign align, RawValueList<Element> elements, bool forceExpand)
+        {
+            // Leftover space after each stage. It can go negative when the mins do not fit, and
+            // then every element stays at its min and overflows.
+            var num = totalSize;
+            num -= spacing * (float)(MathX.Max(elements.Count - 1, 0));
+            for (var i = 0; i < elements.Count; i++)
+            {
+                ref var ptr = ref elements.Elements[i];
+                ptr.size = ptr.min;
+                num -= ptr.min;
+            }
+            if (num > 0f)
+            {
+                var num2 = 0f;
+                for (var j = 0; j < elements.Count; j++)
+                    num2 += elements.Elements[j].grow;
+                if (num2 > 0f)
+                {
+                    // Capping the ratio at 1 stops this stage from pushing anyone past preferred.
+                    // For example, 60 left against a total grow of 40 gives ratio 1, leaving 20
+                    // for the flexible stage.
+                    var num3 = MathX.Min(1f, num / num2);
+                    for (var k = 0; k < elements.Count; k++)
+                    {
+                        ref var ptr2 = ref elements.Elements[k];
+                        ptr2.size += ptr2.grow * num3;
+                    }
+                    num -= num2 * num3;
+                }
+            }
+            if (num > 0f)
+            {
+                var num4 = 0f;
+                for (var l = 0; l < elements.Count; l++)
+                    num4 += elements.Elements[l].flexible;
+                if (num4 > 0f)
+                {
+                    var num5 = 1f / num4;
+                    for (var m = 0; m < elements.Count; m++)
+                    {
+                        ref var ptr3 = ref elements.Elements[m];
+                        // Flexible elements take all that remains, split by weight, so
+                        // force-expand and alignment then see no leftover.
+                        ptr3.size += num * num5 * ptr3.flexible;
+                    }
+                    num = 0f;
+                }
+            }
+            // Even split only happens when no element is flexible.
+            if (num > 0f & forceExpand && elements.Count > 0)
+            {
+                var num6 = num / elements.Count;
+                for (var n = 0; n < elements.Count; n++)
+                    elements.Elements[n].size += num6;
+                num = 0f;
+            }
+            var num7 = offset;
+            switch (align)
+            {
+                case ElementAlign.Middle:
+                    // A negative leftover moves Middle and End starts before the offset, so
+                    // overflow is shared or pushed to the start side.
+                    num7 += num * 0.5f;
+                    break;
+                case ElementAlign.End:
+                    num7 += num;
+                    break;
+                case ElementAlign.Justify:
+                    // With fewer than two elements there is no gap to widen, so the leftover stays
+                    // at the end.
+                    if (elements.Count >= 2)
+                        spacing += num / (elements.Count - 1);
+                    break;
+            }
+            for (var num8 = 0; num8 < elements.Count; num8++)
+            {
+                ref var ptr4 = ref elements.Elements[num8];
+                ptr4.offset = num7;
+                num7 += ptr4.size + spacing;
+            }
+        }
+
+        public static void ComputeOverlappingHorizontalLayout(this EnumerableWrapper<RectTransform, RectTransform.LayoutChildEnumerator> children, float x, float availableWidth, bool forceExpand, LayoutHorizontalAlignment align)
+        {
+            if (forceExpand)
+            {
+                foreach (var canvasControl in children)
+                    canvasControl.SetHorizontalLayoutRect(x, availableWidth);
+            }
+            else
+            {
+                foreach (var canvasControl2 in children)
+                {
+                    var metrics = canvasControl2.GetMetrics(LayoutDirection.Horizontal);
+                    // A flexible child always fills the whole extent. Otherwise preferred is
+                    // clipped to the space but never below min, so min wins and may overflow.
+                    float num;
+                    if (metrics.flexible > 0.0f)
+                        num = availableWidth;
+                    else
+                        num = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableWidth));
+                    var num2 = availableWidth - num;
+                    var num3 = x;
+                    switch (align)
+                    {
+                        case LayoutHorizontalAlignment.Center:
+                        // Justify has no gaps to spread across overlapping children, so it
+                        // centres.
+                        case LayoutHorizontalAlignment.Justify:
+                            num3 = x + num2 * 0.5f;
+                            break;
+                        case LayoutHorizontalAlignment.Right:
+                            num3 = x + num2;
+                            break;
+                    }
+                    canvasControl2.SetHorizontalLayoutRect(num3, num);
+                }
+            }
+        }
+
+        public static void ComputeOverlappingVerticalLayout(this EnumerableWrapper<RectTransform, RectTransform.LayoutChildEnumerator> children, float y, float availableHeight, bool forceExpand, LayoutVerticalAlignment align)
+        {
+            if (forceExpand)
+            {
+                foreach (var canvasControl in children)
+                    canvasControl.SetVerticalLayoutRect(y, availableHeight);
+            }
+            else
+            {
+                foreach (var canvasControl2 in children)
+                {
+                    // Positions run upward from y, which is the bottom edge.
+                    var metrics = canvasControl2.GetMetrics(LayoutDirection.Vertical);
+                    float num;
+                    if (metrics.flexible > 0.0f)
+                        num = availableHeight;
+                    else
+                        num = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableHeight));
+                    var num2 = availableHeight - num;
+                    var num3 = y;
+                    switch (align)
+                    {
+                        case LayoutVerticalAlignment.Middle:
+                        case LayoutVerticalAlignment.Justify:
+                            num3 = y + num2 * 0.5f;
+                            break;
+                        // Offsetting by all the spare space lays the child's top against the top
+                        // of the area.
+                        case LayoutVerticalAlignment.Top:
+                            num3 = y + num2;
+                            break;
+                    }
+                    canvasControl2.SetVerticalLayoutRect(num3, num);
+                }
+            }
+        }
+    }
+}

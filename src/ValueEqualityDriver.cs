@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+[Category(new string[] { "Transform/Drivers" })]
+[GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]
+public class ValueEqualityDriver<T> : Component
+{
+	public readonly RelayRef<IField<T>> TargetValue;
+
+	public readonly Sync<T> Reference;
+
+	public readonly FieldDrive<bool> Target;
+
+	public readonly Sync<bool> Invert;
+
+	public readonly Sync<bool> UseApproximateComparison;
+
+	public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		// Approximate comparison is on by default.
+		UseApproximateComparison.Value = true;
+	}
+
+	protected override void OnChanges()
+	{
+		if (!Target.IsLinkValid)
+		{
+			return;
+		}
+		// A missing TargetValue compares default(T) against Reference.
+		T val = default(T);
+		if (TargetValue.Target != null)
+		{
+			val = TargetValue.Target.Value;
+		}
+		bool flag = false;
+		// Approximate only when enabled and the type supports it; otherwise exact equality via
+		// EqualityComparer.
+		flag = ((!UseApproximateComparison.Value || !Coder<T>.SupportsApproximateComparison) ? EqualityComparer<T>.Default.Equals(val, Reference.Value) : Coder<T>.Approximately(val, Reference.Value));
+		Target.Target.Value = (Invert.Value ? (!flag) : flag);
+	}
+}
+public static class ValueEqualityDriverHelper
+{
+	/// <summary>
+	/// Attaches a new driver each call, on the slot nearest to the bool field.
+	/// </summary>
+	public static ValueEqualityDriver<T> DriveByEquality<T>(this IField<bool> field, IField<T> value, T reference, bool invert = false)
+	{
+		ValueEqualityDriver<T> valueEqualityDriver = field.FindNearestParent<Slot>().AttachComponent<ValueEqualityDriver<T>>();
+		valueEqualityDriver.Target.Target = field;
+		valueEqualityDriver.TargetValue.Target = value;
+		valueEqualityDriver.Reference.Value = reference;
+		valueEqualityDriver.Invert.Value = invert;
+		return valueEqualityDriver;
+	}
+}

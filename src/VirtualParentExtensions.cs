@@ -1,0 +1,32 @@
+using Elements.Core;
+
+namespace FenrefenEngine
+{
+    public static class VirtualParentExtensions
+    {
+        /// <summary>
+        /// The offsets are reset after linking, so the slot ends up exactly on source's transform
+        /// whatever keepGlobalPosition was.
+        /// </summary>
+        public static VirtualParent SetupCopyTransform(this Slot slot, Slot source, bool keepGlobalPosition = true)
+        {
+            VirtualParent obj = slot.SetVirtualParent(source, keepGlobalPosition);
+            obj.LocalPosition.Value = float3.Zero;
+            obj.LocalRotation.Value = floatQ.Identity;
+            obj.LocalScale.Value = Elements.Core.float3.One;
+            return obj;
+        }
+
+        /// <summary>
+        /// The component goes on the slot itself and drives that slot's own transform. Each call
+        /// attaches another VirtualParent.
+        /// </summary>
+        public static VirtualParent SetVirtualParent(this Slot slot, Slot parent, bool keepGlobalPosition = true)
+        {
+            VirtualParent virtualParent = slot.AttachComponent<VirtualParent>();
+            virtualParent.OverrideParent.Target = parent;
+            virtualParent.SetVirtualChild(slot, keepGlobalPosition);
+            return virtualParent;
+        }
+    }
+}
