@@ -1,0 +1,70 @@
+// Replacement for the external link library's array members: one Array_ type per element type.
+// Generated; every type follows the same pattern.
+using System;
+
+namespace ResoniteLink;
+
+public class Array_byte : SyncArray<byte> { }
+public class Array_ushort : SyncArray<ushort> { }
+public class Array_uint : SyncArray<uint> { }
+public class Array_ulong : SyncArray<ulong> { }
+public class Array_sbyte : SyncArray<sbyte> { }
+public class Array_short : SyncArray<short> { }
+public class Array_int : SyncArray<int> { }
+public class Array_long : SyncArray<long> { }
+public class Array_float : SyncArray<float> { }
+public class Array_double : SyncArray<double> { }
+public class Array_decimal : SyncArray<decimal> { }
+public class Array_bool : SyncArray<bool> { }
+public class Array_char : SyncArray<char> { }
+public class Array_string : SyncArray<string> { }
+public class Array_Uri : SyncArray<Uri> { }
+public class Array_DateTime : SyncArray<DateTime> { }
+public class Array_TimeSpan : SyncArray<TimeSpan> { }
+public class Array_color : SyncArray<color> { }
+public class Array_colorX : SyncArray<colorX> { }
+public class Array_color32 : SyncArray<color32> { }
+public class Array_Rect : SyncArray<Rect> { }
+public class Array_IntRect : SyncArray<IntRect> { }
+public class Array_BoundingBox : SyncArray<BoundingBox> { }
+public class Array_float2 : SyncArray<float2> { }
+public class Array_double2 : SyncArray<double2> { }
+public class Array_byte2 : SyncArray<byte2> { }
+public class Array_ushort2 : SyncArray<ushort2> { }
+public class Array_uint2 : SyncArray<uint2> { }
+public class Array_ulong2 : SyncArray<ulong2> { }
+public class Array_sbyte2 : SyncArray<sbyte2> { }
+public class Array_short2 : SyncArray<short2> { }
+public class Array_int2 : SyncArray<int2> { }
+public class Array_long2 : SyncArray<long2> { }
+public class Array_bool2 : SyncArray<bool2> { }
+public class Array_float3 : SyncArray<float3> { }
+public class Array_double3 : SyncArray<double3> { }
+public class Array_byte3 : SyncArray<byte3> { }
+public class Array_ushort3 : SyncArray<ushort3> { }
+public class Array_uint3 : SyncArray<uint3> { }
+public class Array_ulong3 : SyncArray<ulong3> { }
+public class Array_sbyte3 : SyncArray<sbyte3> { }
+public class Array_short3 : SyncArray<short3> { }
+public class Array_int3 : SyncArray<int3> { }
+public class Array_long3 : SyncArray<long3> { }
+public class Array_bool3 : SyncArray<bool3> { }
+public class Array_float4 : SyncArray<float4> { }
+public class Array_double4 : SyncArray<double4> { }
+public class Array_byte4 : SyncArray<byte4> { }
+public class Array_ushort4 : SyncArray<ushort4> { }
+public class Array_uint4 : SyncArray<uint4> { }
+public class Array_ulong4 : SyncArray<ulong4> { }
+public class Array_sbyte4 : SyncArray<sbyte4> { }
+public class Array_short4 : SyncArray<short4> { }
+public class Array_int4 : SyncArray<int4> { }
+public class Array_long4 : SyncArray<long4> { }
+public class Array_bool4 : SyncArray<bool4> { }
+public class Array_floatQ : SyncArray<floatQ> { }
+public class Array_doubleQ : SyncArray<doubleQ> { }
+public class Array_float2x2 : SyncArray<float2x2> { }
+public class Array_double2x2 : SyncArray<double2x2> { }
+public class Array_float3x3 : SyncArray<float3x3> { }
+public class Array_double3x3 : SyncArray<double3x3> { }
+public class Array_float4x4 : SyncArray<float4x4> { }
+public class Array_double4x4 : SyncArray<double4x4> { }

@@ -1,0 +1,70 @@
+// Replacement for the external link library's dictionary members: one SyncDictionary_ type per key type.
+// Generated; every type follows the same pattern.
+using System;
+
+namespace ResoniteLink;
+
+public class SyncDictionary_byte : SyncDictionary<byte> { }
+public class SyncDictionary_ushort : SyncDictionary<ushort> { }
+public class SyncDictionary_uint : SyncDictionary<uint> { }
+public class SyncDictionary_ulong : SyncDictionary<ulong> { }
+public class SyncDictionary_sbyte : SyncDictionary<sbyte> { }
+public class SyncDictionary_short : SyncDictionary<short> { }
+public class SyncDictionary_int : SyncDictionary<int> { }
+public class SyncDictionary_long : SyncDictionary<long> { }
+public class SyncDictionary_float : SyncDictionary<float> { }
+public class SyncDictionary_double : SyncDictionary<double> { }
+public class SyncDictionary_decimal : SyncDictionary<decimal> { }
+public class SyncDictionary_bool : SyncDictionary<bool> { }
+public class SyncDictionary_char : SyncDictionary<char> { }
+public class SyncDictionary_string : SyncDictionary<string> { }
+public class SyncDictionary_Uri : SyncDictionary<Uri> { }
+public class SyncDictionary_DateTime : SyncDictionary<DateTime> { }
+public class SyncDictionary_TimeSpan : SyncDictionary<TimeSpan> { }
+public class SyncDictionary_color : SyncDictionary<color> { }
+public class SyncDictionary_colorX : SyncDictionary<colorX> { }
+public class SyncDictionary_color32 : SyncDictionary<color32> { }
+public class SyncDictionary_Rect : SyncDictionary<Rect> { }
+public class SyncDictionary_IntRect : SyncDictionary<IntRect> { }
+public class SyncDictionary_BoundingBox : SyncDictionary<BoundingBox> { }
+public class SyncDictionary_float2 : SyncDictionary<float2> { }
+public class SyncDictionary_double2 : SyncDictionary<double2> { }
+public class SyncDictionary_byte2 : SyncDictionary<byte2> { }
+public class SyncDictionary_ushort2 : SyncDictionary<ushort2> { }
+public class SyncDictionary_uint2 : SyncDictionary<uint2> { }
+public class SyncDictionary_ulong2 : SyncDictionary<ulong2> { }
+public class SyncDictionary_sbyte2 : SyncDictionary<sbyte2> { }
+public class SyncDictionary_short2 : SyncDictionary<short2> { }
+public class SyncDictionary_int2 : SyncDictionary<int2> { }
+public class SyncDictionary_long2 : SyncDictionary<long2> { }
+public class SyncDictionary_bool2 : SyncDictionary<bool2> { }
+public class SyncDictionary_float3 : SyncDictionary<float3> { }
+public class SyncDictionary_double3 : SyncDictionary<double3> { }
+public class SyncDictionary_byte3 : SyncDictionary<byte3> { }
+public class SyncDictionary_ushort3 : SyncDictionary<ushort3> { }
+public class SyncDictionary_uint3 : SyncDictionary<uint3> { }
+public class SyncDictionary_ulong3 : SyncDictionary<ulong3> { }
+public class SyncDictionary_sbyte3 : SyncDictionary<sbyte3> { }
+public class SyncDictionary_short3 : SyncDictionary<short3> { }
+public class SyncDictionary_int3 : SyncDictionary<int3> { }
+public class SyncDictionary_long3 : SyncDictionary<long3> { }
+public class SyncDictionary_bool3 : SyncDictionary<bool3> { }
+public class SyncDictionary_float4 : SyncDictionary<float4> { }
+public class SyncDictionary_double4 : SyncDictionary<double4> { }
+public class SyncDictionary_byte4 : SyncDictionary<byte4> { }
+public class SyncDictionary_ushort4 : SyncDictionary<ushort4> { }
+public class SyncDictionary_uint4 : SyncDictionary<uint4> { }
+public class SyncDictionary_ulong4 : SyncDictionary<ulong4> { }
+public class SyncDictionary_sbyte4 : SyncDictionary<sbyte4> { }
+public class SyncDictionary_short4 : SyncDictionary<short4> { }
+public class SyncDictionary_int4 : SyncDictionary<int4> { }
+public class SyncDictionary_long4 : SyncDictionary<long4> { }
+public class SyncDictionary_bool4 : SyncDictionary<bool4> { }
+public class SyncDictionary_floatQ : SyncDictionary<floatQ> { }
+public class SyncDictionary_doubleQ : SyncDictionary<doubleQ> { }
+public class SyncDictionary_float2x2 : SyncDictionary<float2x2> { }
+public class SyncDictionary_double2x2 : SyncDictionary<double2x2> { }
+public class SyncDictionary_float3x3 : SyncDictionary<float3x3> { }
+public class SyncDictionary_double3x3 : SyncDictionary<double3x3> { }
+public class SyncDictionary_float4x4 : SyncDictionary<float4x4> { }
+public class SyncDictionary_double4x4 : SyncDictionary<double4x4> { }
