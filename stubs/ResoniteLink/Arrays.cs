@@ -1,5 +1,5 @@
 // Replacement for the external link library's array members: one Array_ type per element type.
-// Generated; every type follows the same pattern.
+// Generated: every type follows the same pattern.
 using System;
 
 namespace ResoniteLink;

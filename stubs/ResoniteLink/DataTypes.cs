@@ -1,6 +1,6 @@
-// Replacement for the external link library's standalone values (sync method arguments and results): one Data_ type per value type,
-// its nullable form, and the spherical harmonics.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's standalone values (sync method arguments and
+// results): one Data_ type per value type, its nullable form, and the spherical harmonics.
+// Generated: every type follows the same pattern.
 using System;
 using System.Text.Json.Serialization;
 

@@ -1,5 +1,5 @@
-// Replacement for the external link library's single-value members: one Field_ type per value type and its nullable form.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's single-value members: one Field_ type per value type
+// and its nullable form. Generated: every type follows the same pattern.
 using System;
 
 namespace ResoniteLink;

@@ -1,5 +1,5 @@
-// Replacement for the external link library's member type list: every member subtype and its "$type" discriminator.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's member type list: every member subtype and its
+// "$type" discriminator. Generated: every type follows the same pattern.
 using System.Text.Json.Serialization;
 
 namespace ResoniteLink;

@@ -1,6 +1,6 @@
-// Replacement for the external link library's spherical harmonics values: the coefficients of order L, each a typed value of the
-// same coefficient type.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's spherical harmonics values: the coefficients of order
+// L, each a typed value of the same coefficient type. Generated: every type follows the same
+// pattern.
 using System.Text.Json.Serialization;
 
 namespace ResoniteLink;

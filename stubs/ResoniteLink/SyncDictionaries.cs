@@ -1,5 +1,5 @@
-// Replacement for the external link library's dictionary members: one SyncDictionary_ type per key type.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's dictionary members: one SyncDictionary_ type per key
+// type. Generated: every type follows the same pattern.
 using System;
 
 namespace ResoniteLink;

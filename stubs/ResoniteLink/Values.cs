@@ -1,6 +1,6 @@
-// Replacement for the external link library's plain value structs (vectors, quaternions, matrices, colors, rectangles). Each has the
-// field layout of the engine's struct of the same name, which the engine reinterprets in place.
-// Generated; every type follows the same pattern.
+// Replacement for the external link library's plain value structs (vectors, quaternions, matrices,
+// colors, rectangles). Each has the field layout of the engine's struct of the same name, which the
+// engine reinterprets in place. Generated: every type follows the same pattern.
 
 namespace ResoniteLink;
 
