@@ -1,5 +1,5 @@
-// Replacement for the external link library's single-value members: one Field_ type per value type
-// and its nullable form. Generated: every type follows the same pattern.
+// Replacement for the external link library's single-value members: one Field_ type per value type,
+// its nullable form, and the spherical harmonics. Generated: every type follows the same pattern.
 using System;
 
 namespace ResoniteLink;
@@ -130,3 +130,7 @@ public class Field_float4x4 : Field<float4x4> { }
 public class Field_Nullable_float4x4 : Field<float4x4?> { }
 public class Field_double4x4 : Field<double4x4> { }
 public class Field_Nullable_double4x4 : Field<double4x4?> { }
+public class Field_SphericalHarmonicsL1 : Field<SphericalHarmonicsL1> { }
+public class Field_SphericalHarmonicsL2 : Field<SphericalHarmonicsL2> { }
+public class Field_SphericalHarmonicsL3 : Field<SphericalHarmonicsL3> { }
+public class Field_SphericalHarmonicsL4 : Field<SphericalHarmonicsL4> { }
