@@ -199,9 +199,9 @@ public class ExecutionChangesDispatcher<C> where C : ExtendedExecutionContext<C>
 			return false;
 		}
 		bool continuous = owner.Metadata.IsContinuouslyChanging;
-		for (int i = 0; i < owner.InputCount; i++)
+		foreach (var source in owner.AllInputSources())
 		{
-			continuous |= Collect(owner.GetInputSource(i), visited);
+			continuous |= Collect(source, visited);
 		}
 		return continuous;
 	}

@@ -1,5 +1,6 @@
 // Replacement for ProtoFlux.Core: the node base class and its wiring by member index.
 using System;
+using System.Collections.Generic;
 
 namespace ProtoFlux.Core;
 
@@ -112,6 +113,51 @@ public abstract class Node : INode
 	public Type GetGlobalRefType(int index)
 	{
 		return ((IGlobalRefElement)Metadata.GlobalRefs[index].GetValue(this)).ValueType;
+	}
+
+	public INode GetReference(int index)
+	{
+		return ((INodeReference)Metadata.References[index].GetValue(this)).Target;
+	}
+
+	public void SetReference(int index, INode target)
+	{
+		var field = Metadata.References[index];
+		var reference = (INodeReference)field.GetValue(this);
+		reference.Target = target;
+		field.SetValue(this, reference);
+	}
+
+	public IInputList GetInputList(int index)
+	{
+		return (IInputList)Metadata.InputLists[index].GetValue(this);
+	}
+
+	public IOutputList GetOutputList(int index)
+	{
+		return (IOutputList)Metadata.OutputLists[index].GetValue(this);
+	}
+
+	public IImpulseList GetImpulseList(int index)
+	{
+		return (IImpulseList)Metadata.ImpulseLists[index].GetValue(this);
+	}
+
+	/// <summary>The outputs every input and input list element reads from.</summary>
+	public IEnumerable<IOutput> AllInputSources()
+	{
+		for (int i = 0; i < InputCount; i++)
+		{
+			yield return GetInputSource(i);
+		}
+		for (int i = 0; i < Metadata.InputLists.Count; i++)
+		{
+			var list = GetInputList(i);
+			for (int j = 0; j < list.Count; j++)
+			{
+				yield return list.GetSource(j);
+			}
+		}
 	}
 
 	public override string ToString()

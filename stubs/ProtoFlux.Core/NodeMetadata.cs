@@ -29,6 +29,14 @@ public sealed class NodeMetadata
 
 	public IReadOnlyList<FieldInfo> GlobalRefs { get; }
 
+	public IReadOnlyList<FieldInfo> References { get; }
+
+	public IReadOnlyList<FieldInfo> InputLists { get; }
+
+	public IReadOnlyList<FieldInfo> OutputLists { get; }
+
+	public IReadOnlyList<FieldInfo> ImpulseLists { get; }
+
 	public IReadOnlyList<FieldInfo> Stores { get; }
 
 	/// <summary>Indices of the inputs whose changes a change listener reacts to.</summary>
@@ -58,6 +66,10 @@ public sealed class NodeMetadata
 		Operations = Of(typeof(IOperation));
 		GlobalRefs = Of(typeof(IGlobalRefElement));
 		Stores = Of(typeof(IStoreElement));
+		References = Of(typeof(INodeReference));
+		InputLists = Of(typeof(IInputList));
+		OutputLists = Of(typeof(IOutputList));
+		ImpulseLists = Of(typeof(IImpulseList));
 		var marked = Enumerable.Range(0, Inputs.Count).Where(i => Inputs[i].IsDefined(typeof(ChangeListenerAttribute), true)).ToList();
 		ListenedInputs = marked.Count > 0 ? marked : Enumerable.Range(0, Inputs.Count).ToList();
 		IsChangeSource = type.IsDefined(typeof(ChangeSourceAttribute), true);

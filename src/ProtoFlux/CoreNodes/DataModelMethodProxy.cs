@@ -21,6 +21,12 @@ public abstract class DataModelMethodProxy<D> : ActionBreakableFlowNode<Fenrefen
 	{
 	}
 
+	protected override bool Do(FenrefenEngineContext context)
+	{
+		Execute(Method.Target, context);
+		return true;
+	}
+
 	protected DataModelMethodProxy()
 	{
 		Method = new GlobalRef<D>(this, 0);
