@@ -7,7 +7,7 @@ using ProtoFlux.Runtimes.Execution;
 namespace FenrefenEngine.ProtoFlux;
 
 [Category("ProtoFlux")]
-public class GlobalValue<T> : Component, IGlobalValueProxy<T>
+public class GlobalValue<T> : Component, IGlobalValueProxy<T>, IGlobalValue<T>
 {
     public readonly Sync<T> Value;
 
@@ -75,7 +75,7 @@ public class GlobalValue<T> : Component, IGlobalValueProxy<T>
 }
 
 [Category("ProtoFlux")]
-public class GlobalReference<T> : Component, IGlobalValueProxy<T>
+public class GlobalReference<T> : Component, IGlobalValueProxy<T>, IGlobalValue<T>
     where T : class, IWorldElement
 {
     public readonly SyncRef<T> Reference;
