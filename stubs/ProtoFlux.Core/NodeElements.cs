@@ -56,7 +56,7 @@ public interface IOutput
 }
 
 /// <summary>An output that gives values of its type without boxing.</summary>
-public interface ITypedOutput<T> : IOutput
+public interface ITypedOutput<out T> : IOutput
 {
 	T Evaluate(ExecutionContext context);
 }
