@@ -1,6 +1,5 @@
 // Replacement for ProtoFlux.Runtimes.Execution: the interfaces nodes implement to take part in
 // execution, the paths of nested nodes, and the value holders behind globals.
-using System;
 using ProtoFlux.Core;
 
 namespace ProtoFlux.Runtimes.Execution;
@@ -64,11 +63,7 @@ public interface IExecutionChangeListener<C> : INode where C : ExecutionContext
 /// <summary>The holder of a global's value outside the runtime.</summary>
 public interface IGlobalValue
 {
-	Type ValueType { get; }
-
 	bool IsWriteable { get; }
-
-	object BoxedValue { get; }
 }
 
 public interface IGlobalValue<T> : IGlobalValue

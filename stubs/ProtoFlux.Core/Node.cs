@@ -25,11 +25,7 @@ public abstract class Node : INode
 
 	public int OutputCount => Metadata.OutputCount;
 
-	public int ImpulseCount => Metadata.Impulses.Count;
-
 	public int OperationCount => Metadata.OperationCount;
-
-	public int GlobalRefCount => Metadata.GlobalRefs.Count;
 
 	public IOutput GetInputSource(int index)
 	{

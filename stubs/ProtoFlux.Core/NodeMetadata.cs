@@ -42,8 +42,6 @@ public sealed class NodeMetadata
 	/// <summary>Indices of the inputs whose changes a change listener reacts to.</summary>
 	public IReadOnlyList<int> ListenedInputs { get; }
 
-	public bool IsChangeSource { get; }
-
 	public bool IsContinuouslyChanging { get; }
 
 	public int OutputCount => Outputs.Count + (typeof(IOutput).IsAssignableFrom(NodeType) ? 1 : 0);
@@ -72,7 +70,6 @@ public sealed class NodeMetadata
 		ImpulseLists = Of(typeof(IImpulseList));
 		var marked = Enumerable.Range(0, Inputs.Count).Where(i => Inputs[i].IsDefined(typeof(ChangeListenerAttribute), true)).ToList();
 		ListenedInputs = marked.Count > 0 ? marked : Enumerable.Range(0, Inputs.Count).ToList();
-		IsChangeSource = type.IsDefined(typeof(ChangeSourceAttribute), true);
 		IsContinuouslyChanging = type.IsDefined(typeof(ContinuouslyChangingAttribute), true);
 	}
 
