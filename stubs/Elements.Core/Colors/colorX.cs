@@ -54,6 +54,12 @@ namespace Elements.Core
 			this.profile = profile;
 		}
 
+		/// <summary>The numbers of another colorX, labelled with the given profile (no conversion).</summary>
+		public colorX(in colorX c, ColorProfile profile)
+			: this(c.baseColor, profile)
+		{
+		}
+
 		public float r => baseColor.r;
 		public float g => baseColor.g;
 		public float b => baseColor.b;
@@ -66,6 +72,15 @@ namespace Elements.Core
 		public float3 rgb => baseColor.rgb;
 
 		public float4 rgba => baseColor.rgba;
+
+		/// <summary>The same color with alpha 0.</summary>
+		public colorX rgb_ => SetA(0f);
+
+		/// <summary>The numbers converted to linear light.</summary>
+		public color LinearColor => ToLinear(baseColor, profile);
+
+		/// <summary>Raises the red, green and blue values to the power (sign kept, so HDR values above 1 work too).</summary>
+		public colorX ApplyHDRGamma(float gamma) => new colorX(MathF.CopySign(MathF.Pow(MathF.Abs(r), gamma), r), MathF.CopySign(MathF.Pow(MathF.Abs(g), gamma), g), MathF.CopySign(MathF.Pow(MathF.Abs(b), gamma), b), a, profile);
 
 		public colorX SetR(float value) => new colorX(baseColor.SetR(value), profile);
 

@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: doubleQ, a rotation quaternion of double values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -63,6 +64,22 @@ namespace Elements.Core
 				return new doubleQ(x / length, y / length, z / length, w / length);
 			}
 		}
+
+		/// <summary>Normalized without the checks for a zero or invalid length.</summary>
+		public doubleQ FastNormalized
+		{
+			get
+			{
+				double inv = 1 / Math.Sqrt(x * x + y * y + z * z + w * w);
+				return new doubleQ(x * inv, y * inv, z * inv, w * inv);
+			}
+		}
+
+		/// <summary>No component is NaN or infinite.</summary>
+		public bool IsValid => double.IsFinite(x) && double.IsFinite(y) && double.IsFinite(z) && double.IsFinite(w);
+
+		/// <summary>C# source that makes this value, e.g. new doubleQ(0f, 0f, 0f, 1f).</summary>
+		public string ToStringConstructor() => $"new doubleQ({x.ToString("R", CultureInfo.InvariantCulture)}d, {y.ToString("R", CultureInfo.InvariantCulture)}d, {z.ToString("R", CultureInfo.InvariantCulture)}d, {w.ToString("R", CultureInfo.InvariantCulture)}d)";
 
 		/// <summary>
 		/// The Euler angles in degrees that Euler() turns back into this rotation, each in (-180, 180].

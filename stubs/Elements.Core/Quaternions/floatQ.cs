@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: floatQ, a rotation quaternion of float values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -63,6 +64,22 @@ namespace Elements.Core
 				return new floatQ(x / length, y / length, z / length, w / length);
 			}
 		}
+
+		/// <summary>Normalized without the checks for a zero or invalid length.</summary>
+		public floatQ FastNormalized
+		{
+			get
+			{
+				float inv = 1 / MathF.Sqrt(x * x + y * y + z * z + w * w);
+				return new floatQ(x * inv, y * inv, z * inv, w * inv);
+			}
+		}
+
+		/// <summary>No component is NaN or infinite.</summary>
+		public bool IsValid => float.IsFinite(x) && float.IsFinite(y) && float.IsFinite(z) && float.IsFinite(w);
+
+		/// <summary>C# source that makes this value, e.g. new floatQ(0f, 0f, 0f, 1f).</summary>
+		public string ToStringConstructor() => $"new floatQ({x.ToString("R", CultureInfo.InvariantCulture)}f, {y.ToString("R", CultureInfo.InvariantCulture)}f, {z.ToString("R", CultureInfo.InvariantCulture)}f, {w.ToString("R", CultureInfo.InvariantCulture)}f)";
 
 		/// <summary>
 		/// The Euler angles in degrees that Euler() turns back into this rotation, each in (-180, 180].

@@ -23,6 +23,12 @@ namespace Elements.Core
 			this.max = max;
 		}
 
+		/// <summary>A box holding only the point.</summary>
+		public BoundingBox(in float3 point)
+			: this(point, point)
+		{
+		}
+
 		public static BoundingBox CenterSize(in float3 center, in float3 size) => new BoundingBox(center - size * 0.5f, center + size * 0.5f);
 
 		public static BoundingBox CenterRadius(in float3 center, float radius) => new BoundingBox(center - radius, center + radius);

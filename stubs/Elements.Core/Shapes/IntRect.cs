@@ -32,6 +32,8 @@ namespace Elements.Core
 
 		public int2 size => new int2(width, height);
 
+		public int2 Size => size;
+
 		public int2 ExtentMin => new int2(x, y);
 
 		public int2 ExtentMax => new int2(x + width, y + height);

@@ -42,7 +42,10 @@ namespace Elements.Core
 		/// <summary>Where the point lies within the rectangle, 0..1 inside it.</summary>
 		public float2 GetNormalizedPoint(in float2 point) => (point - position) / size;
 
-		public bool Contains(in float2 point) => point.x >= x && point.y >= y && point.x <= x + width && point.y <= y + height;
+		public bool IsPointInside(in float2 point) => point.x >= x && point.y >= y && point.x <= x + width && point.y <= y + height;
+
+		/// <summary>How far the point is from the rectangle; 0 inside it.</summary>
+		public float Distance(ref float2 point) => MathX.Distance(point, MathX.Clamp(point, ExtentMin, ExtentMax));
 
 		public bool Intersects(in Rect other) => x < other.x + other.width && other.x < x + width && y < other.y + other.height && other.y < y + height;
 

@@ -46,9 +46,8 @@ namespace Elements.Core
 		public static bool2 operator ^(in bool2 a, in bool2 b) => new bool2(a.x ^ b.x, a.y ^ b.y);
 		public static bool2 operator !(in bool2 a) => new bool2(!a.x, !a.y);
 
-		public bool Any => x || y;
-		public bool All => x && y;
-		public bool None => !Any;
+		public bool Any() => x || y;
+		public bool All() => x && y;
 
 		public static bool operator ==(in bool2 a, in bool2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in bool2 a, in bool2 b) => !(a == b);

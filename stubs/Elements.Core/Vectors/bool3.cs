@@ -61,9 +61,8 @@ namespace Elements.Core
 		public static bool3 operator ^(in bool3 a, in bool3 b) => new bool3(a.x ^ b.x, a.y ^ b.y, a.z ^ b.z);
 		public static bool3 operator !(in bool3 a) => new bool3(!a.x, !a.y, !a.z);
 
-		public bool Any => x || y || z;
-		public bool All => x && y && z;
-		public bool None => !Any;
+		public bool Any() => x || y || z;
+		public bool All() => x && y && z;
 
 		public static bool operator ==(in bool3 a, in bool3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in bool3 a, in bool3 b) => !(a == b);

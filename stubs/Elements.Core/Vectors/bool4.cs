@@ -74,9 +74,8 @@ namespace Elements.Core
 		public static bool4 operator ^(in bool4 a, in bool4 b) => new bool4(a.x ^ b.x, a.y ^ b.y, a.z ^ b.z, a.w ^ b.w);
 		public static bool4 operator !(in bool4 a) => new bool4(!a.x, !a.y, !a.z, !a.w);
 
-		public bool Any => x || y || z || w;
-		public bool All => x && y && z && w;
-		public bool None => !Any;
+		public bool Any() => x || y || z || w;
+		public bool All() => x && y && z && w;
 
 		public static bool operator ==(in bool4 a, in bool4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in bool4 a, in bool4 b) => !(a == b);

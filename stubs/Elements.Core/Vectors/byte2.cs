@@ -67,9 +67,13 @@ namespace Elements.Core
 		public static byte2 operator >>(in byte2 a, int b) => new byte2((byte)(a.x >> b), (byte)(a.y >> b));
 
 		public static bool2 operator <(in byte2 a, in byte2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in byte2 a, byte b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in byte2 a, in byte2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in byte2 a, byte b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in byte2 a, in byte2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in byte2 a, byte b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in byte2 a, in byte2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in byte2 a, byte b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in byte2 a, in byte2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in byte2 a, in byte2 b) => !(a == b);

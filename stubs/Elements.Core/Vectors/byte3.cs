@@ -82,9 +82,13 @@ namespace Elements.Core
 		public static byte3 operator >>(in byte3 a, int b) => new byte3((byte)(a.x >> b), (byte)(a.y >> b), (byte)(a.z >> b));
 
 		public static bool3 operator <(in byte3 a, in byte3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in byte3 a, byte b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in byte3 a, in byte3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in byte3 a, byte b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in byte3 a, in byte3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in byte3 a, byte b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in byte3 a, in byte3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in byte3 a, byte b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in byte3 a, in byte3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in byte3 a, in byte3 b) => !(a == b);

@@ -95,9 +95,13 @@ namespace Elements.Core
 		public static byte4 operator >>(in byte4 a, int b) => new byte4((byte)(a.x >> b), (byte)(a.y >> b), (byte)(a.z >> b), (byte)(a.w >> b));
 
 		public static bool4 operator <(in byte4 a, in byte4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in byte4 a, byte b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in byte4 a, in byte4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in byte4 a, byte b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in byte4 a, in byte4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in byte4 a, byte b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in byte4 a, in byte4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in byte4 a, byte b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in byte4 a, in byte4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in byte4 a, in byte4 b) => !(a == b);

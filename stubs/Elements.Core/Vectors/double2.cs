@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: double2, a vector of two double values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -60,6 +61,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public double2 SetComponent(double value, int index) => new double2(index == 0 ? value : x, index == 1 ? value : y);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new double2({x.ToString("R", CultureInfo.InvariantCulture)}d, {y.ToString("R", CultureInfo.InvariantCulture)}d)";
+
 		public bool IsNaN => double.IsNaN(x) || double.IsNaN(y);
 		public bool IsInfinity => double.IsInfinity(x) || double.IsInfinity(y);
 
@@ -81,9 +88,13 @@ namespace Elements.Core
 		public static double2 operator -(in double2 a) => new double2(-a.x, -a.y);
 
 		public static bool2 operator <(in double2 a, in double2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in double2 a, double b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in double2 a, in double2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in double2 a, double b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in double2 a, in double2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in double2 a, double b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in double2 a, in double2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in double2 a, double b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in double2 a, in double2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in double2 a, in double2 b) => !(a == b);

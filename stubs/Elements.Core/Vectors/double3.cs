@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: double3, a vector of three double values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -83,6 +84,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public double3 SetComponent(double value, int index) => new double3(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new double3({x.ToString("R", CultureInfo.InvariantCulture)}d, {y.ToString("R", CultureInfo.InvariantCulture)}d, {z.ToString("R", CultureInfo.InvariantCulture)}d)";
+
 		public bool IsNaN => double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(z);
 		public bool IsInfinity => double.IsInfinity(x) || double.IsInfinity(y) || double.IsInfinity(z);
 
@@ -104,9 +111,13 @@ namespace Elements.Core
 		public static double3 operator -(in double3 a) => new double3(-a.x, -a.y, -a.z);
 
 		public static bool3 operator <(in double3 a, in double3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in double3 a, double b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in double3 a, in double3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in double3 a, double b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in double3 a, in double3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in double3 a, double b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in double3 a, in double3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in double3 a, double b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in double3 a, in double3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in double3 a, in double3 b) => !(a == b);

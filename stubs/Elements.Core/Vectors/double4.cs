@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: double4, a vector of four double values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -88,6 +89,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public double4 SetComponent(double value, int index) => new double4(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z, index == 3 ? value : w);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new double4({x.ToString("R", CultureInfo.InvariantCulture)}d, {y.ToString("R", CultureInfo.InvariantCulture)}d, {z.ToString("R", CultureInfo.InvariantCulture)}d, {w.ToString("R", CultureInfo.InvariantCulture)}d)";
+
 		public bool IsNaN => double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(z) || double.IsNaN(w);
 		public bool IsInfinity => double.IsInfinity(x) || double.IsInfinity(y) || double.IsInfinity(z) || double.IsInfinity(w);
 
@@ -109,9 +116,13 @@ namespace Elements.Core
 		public static double4 operator -(in double4 a) => new double4(-a.x, -a.y, -a.z, -a.w);
 
 		public static bool4 operator <(in double4 a, in double4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in double4 a, double b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in double4 a, in double4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in double4 a, double b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in double4 a, in double4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in double4 a, double b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in double4 a, in double4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in double4 a, double b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in double4 a, in double4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in double4 a, in double4 b) => !(a == b);

@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: float2, a vector of two float values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -60,6 +61,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public float2 SetComponent(float value, int index) => new float2(index == 0 ? value : x, index == 1 ? value : y);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new float2({x.ToString("R", CultureInfo.InvariantCulture)}f, {y.ToString("R", CultureInfo.InvariantCulture)}f)";
+
 		public bool IsNaN => float.IsNaN(x) || float.IsNaN(y);
 		public bool IsInfinity => float.IsInfinity(x) || float.IsInfinity(y);
 
@@ -81,9 +88,13 @@ namespace Elements.Core
 		public static float2 operator -(in float2 a) => new float2(-a.x, -a.y);
 
 		public static bool2 operator <(in float2 a, in float2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in float2 a, float b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in float2 a, in float2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in float2 a, float b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in float2 a, in float2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in float2 a, float b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in float2 a, in float2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in float2 a, float b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in float2 a, in float2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in float2 a, in float2 b) => !(a == b);

@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: float3, a vector of three float values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -83,6 +84,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public float3 SetComponent(float value, int index) => new float3(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new float3({x.ToString("R", CultureInfo.InvariantCulture)}f, {y.ToString("R", CultureInfo.InvariantCulture)}f, {z.ToString("R", CultureInfo.InvariantCulture)}f)";
+
 		public bool IsNaN => float.IsNaN(x) || float.IsNaN(y) || float.IsNaN(z);
 		public bool IsInfinity => float.IsInfinity(x) || float.IsInfinity(y) || float.IsInfinity(z);
 
@@ -104,9 +111,13 @@ namespace Elements.Core
 		public static float3 operator -(in float3 a) => new float3(-a.x, -a.y, -a.z);
 
 		public static bool3 operator <(in float3 a, in float3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in float3 a, float b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in float3 a, in float3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in float3 a, float b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in float3 a, in float3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in float3 a, float b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in float3 a, in float3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in float3 a, float b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in float3 a, in float3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in float3 a, in float3 b) => !(a == b);

@@ -1,5 +1,6 @@
 // Replacement for Elements.Core: float4, a vector of four float values.
 using System;
+using System.Globalization;
 
 namespace Elements.Core
 {
@@ -88,6 +89,12 @@ namespace Elements.Core
 			}
 		}
 
+		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
+		public float4 SetComponent(float value, int index) => new float4(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z, index == 3 ? value : w);
+
+		/// <summary>C# source that makes this value, e.g. new float3(1f, 2f, 3f).</summary>
+		public string ToStringConstructor() => $"new float4({x.ToString("R", CultureInfo.InvariantCulture)}f, {y.ToString("R", CultureInfo.InvariantCulture)}f, {z.ToString("R", CultureInfo.InvariantCulture)}f, {w.ToString("R", CultureInfo.InvariantCulture)}f)";
+
 		public bool IsNaN => float.IsNaN(x) || float.IsNaN(y) || float.IsNaN(z) || float.IsNaN(w);
 		public bool IsInfinity => float.IsInfinity(x) || float.IsInfinity(y) || float.IsInfinity(z) || float.IsInfinity(w);
 
@@ -109,9 +116,13 @@ namespace Elements.Core
 		public static float4 operator -(in float4 a) => new float4(-a.x, -a.y, -a.z, -a.w);
 
 		public static bool4 operator <(in float4 a, in float4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in float4 a, float b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in float4 a, in float4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in float4 a, float b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in float4 a, in float4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in float4 a, float b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in float4 a, in float4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in float4 a, float b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in float4 a, in float4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in float4 a, in float4 b) => !(a == b);

@@ -68,9 +68,13 @@ namespace Elements.Core
 		public static int2 operator >>(in int2 a, int b) => new int2(a.x >> b, a.y >> b);
 
 		public static bool2 operator <(in int2 a, in int2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in int2 a, int b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in int2 a, in int2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in int2 a, int b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in int2 a, in int2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in int2 a, int b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in int2 a, in int2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in int2 a, int b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in int2 a, in int2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in int2 a, in int2 b) => !(a == b);

@@ -91,9 +91,13 @@ namespace Elements.Core
 		public static int3 operator >>(in int3 a, int b) => new int3(a.x >> b, a.y >> b, a.z >> b);
 
 		public static bool3 operator <(in int3 a, in int3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in int3 a, int b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in int3 a, in int3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in int3 a, int b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in int3 a, in int3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in int3 a, int b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in int3 a, in int3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in int3 a, int b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in int3 a, in int3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in int3 a, in int3 b) => !(a == b);

@@ -96,9 +96,13 @@ namespace Elements.Core
 		public static int4 operator >>(in int4 a, int b) => new int4(a.x >> b, a.y >> b, a.z >> b, a.w >> b);
 
 		public static bool4 operator <(in int4 a, in int4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in int4 a, int b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in int4 a, in int4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in int4 a, int b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in int4 a, in int4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in int4 a, int b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in int4 a, in int4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in int4 a, int b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in int4 a, in int4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in int4 a, in int4 b) => !(a == b);

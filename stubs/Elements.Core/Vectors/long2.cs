@@ -68,9 +68,13 @@ namespace Elements.Core
 		public static long2 operator >>(in long2 a, int b) => new long2(a.x >> b, a.y >> b);
 
 		public static bool2 operator <(in long2 a, in long2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in long2 a, long b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in long2 a, in long2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in long2 a, long b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in long2 a, in long2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in long2 a, long b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in long2 a, in long2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in long2 a, long b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in long2 a, in long2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in long2 a, in long2 b) => !(a == b);

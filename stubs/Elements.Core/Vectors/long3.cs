@@ -91,9 +91,13 @@ namespace Elements.Core
 		public static long3 operator >>(in long3 a, int b) => new long3(a.x >> b, a.y >> b, a.z >> b);
 
 		public static bool3 operator <(in long3 a, in long3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in long3 a, long b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in long3 a, in long3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in long3 a, long b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in long3 a, in long3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in long3 a, long b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in long3 a, in long3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in long3 a, long b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in long3 a, in long3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in long3 a, in long3 b) => !(a == b);

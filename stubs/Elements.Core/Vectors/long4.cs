@@ -96,9 +96,13 @@ namespace Elements.Core
 		public static long4 operator >>(in long4 a, int b) => new long4(a.x >> b, a.y >> b, a.z >> b, a.w >> b);
 
 		public static bool4 operator <(in long4 a, in long4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in long4 a, long b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in long4 a, in long4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in long4 a, long b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in long4 a, in long4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in long4 a, long b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in long4 a, in long4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in long4 a, long b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in long4 a, in long4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in long4 a, in long4 b) => !(a == b);

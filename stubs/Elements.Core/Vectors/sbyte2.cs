@@ -68,9 +68,13 @@ namespace Elements.Core
 		public static sbyte2 operator >>(in sbyte2 a, int b) => new sbyte2((sbyte)(a.x >> b), (sbyte)(a.y >> b));
 
 		public static bool2 operator <(in sbyte2 a, in sbyte2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in sbyte2 a, sbyte b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in sbyte2 a, in sbyte2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in sbyte2 a, sbyte b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in sbyte2 a, in sbyte2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in sbyte2 a, sbyte b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in sbyte2 a, in sbyte2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in sbyte2 a, sbyte b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in sbyte2 a, in sbyte2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in sbyte2 a, in sbyte2 b) => !(a == b);

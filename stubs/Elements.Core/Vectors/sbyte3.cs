@@ -91,9 +91,13 @@ namespace Elements.Core
 		public static sbyte3 operator >>(in sbyte3 a, int b) => new sbyte3((sbyte)(a.x >> b), (sbyte)(a.y >> b), (sbyte)(a.z >> b));
 
 		public static bool3 operator <(in sbyte3 a, in sbyte3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in sbyte3 a, sbyte b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in sbyte3 a, in sbyte3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in sbyte3 a, sbyte b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in sbyte3 a, in sbyte3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in sbyte3 a, sbyte b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in sbyte3 a, in sbyte3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in sbyte3 a, sbyte b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in sbyte3 a, in sbyte3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in sbyte3 a, in sbyte3 b) => !(a == b);

@@ -96,9 +96,13 @@ namespace Elements.Core
 		public static sbyte4 operator >>(in sbyte4 a, int b) => new sbyte4((sbyte)(a.x >> b), (sbyte)(a.y >> b), (sbyte)(a.z >> b), (sbyte)(a.w >> b));
 
 		public static bool4 operator <(in sbyte4 a, in sbyte4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in sbyte4 a, sbyte b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in sbyte4 a, in sbyte4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in sbyte4 a, sbyte b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in sbyte4 a, in sbyte4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in sbyte4 a, sbyte b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in sbyte4 a, in sbyte4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in sbyte4 a, sbyte b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in sbyte4 a, in sbyte4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in sbyte4 a, in sbyte4 b) => !(a == b);

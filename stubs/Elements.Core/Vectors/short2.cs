@@ -68,9 +68,13 @@ namespace Elements.Core
 		public static short2 operator >>(in short2 a, int b) => new short2((short)(a.x >> b), (short)(a.y >> b));
 
 		public static bool2 operator <(in short2 a, in short2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in short2 a, short b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in short2 a, in short2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in short2 a, short b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in short2 a, in short2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in short2 a, short b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in short2 a, in short2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in short2 a, short b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in short2 a, in short2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in short2 a, in short2 b) => !(a == b);

@@ -91,9 +91,13 @@ namespace Elements.Core
 		public static short3 operator >>(in short3 a, int b) => new short3((short)(a.x >> b), (short)(a.y >> b), (short)(a.z >> b));
 
 		public static bool3 operator <(in short3 a, in short3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in short3 a, short b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in short3 a, in short3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in short3 a, short b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in short3 a, in short3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in short3 a, short b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in short3 a, in short3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in short3 a, short b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in short3 a, in short3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in short3 a, in short3 b) => !(a == b);

@@ -67,9 +67,13 @@ namespace Elements.Core
 		public static uint2 operator >>(in uint2 a, int b) => new uint2(a.x >> b, a.y >> b);
 
 		public static bool2 operator <(in uint2 a, in uint2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in uint2 a, uint b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in uint2 a, in uint2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in uint2 a, uint b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in uint2 a, in uint2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in uint2 a, uint b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in uint2 a, in uint2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in uint2 a, uint b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in uint2 a, in uint2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in uint2 a, in uint2 b) => !(a == b);

@@ -82,9 +82,13 @@ namespace Elements.Core
 		public static uint3 operator >>(in uint3 a, int b) => new uint3(a.x >> b, a.y >> b, a.z >> b);
 
 		public static bool3 operator <(in uint3 a, in uint3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in uint3 a, uint b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in uint3 a, in uint3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in uint3 a, uint b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in uint3 a, in uint3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in uint3 a, uint b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in uint3 a, in uint3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in uint3 a, uint b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in uint3 a, in uint3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in uint3 a, in uint3 b) => !(a == b);

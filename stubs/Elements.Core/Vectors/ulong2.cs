@@ -67,9 +67,13 @@ namespace Elements.Core
 		public static ulong2 operator >>(in ulong2 a, int b) => new ulong2(a.x >> b, a.y >> b);
 
 		public static bool2 operator <(in ulong2 a, in ulong2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in ulong2 a, ulong b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in ulong2 a, in ulong2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in ulong2 a, ulong b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in ulong2 a, in ulong2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in ulong2 a, ulong b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in ulong2 a, in ulong2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in ulong2 a, ulong b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in ulong2 a, in ulong2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in ulong2 a, in ulong2 b) => !(a == b);

@@ -82,9 +82,13 @@ namespace Elements.Core
 		public static ulong3 operator >>(in ulong3 a, int b) => new ulong3(a.x >> b, a.y >> b, a.z >> b);
 
 		public static bool3 operator <(in ulong3 a, in ulong3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in ulong3 a, ulong b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in ulong3 a, in ulong3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in ulong3 a, ulong b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in ulong3 a, in ulong3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in ulong3 a, ulong b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in ulong3 a, in ulong3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in ulong3 a, ulong b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in ulong3 a, in ulong3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in ulong3 a, in ulong3 b) => !(a == b);

@@ -95,9 +95,13 @@ namespace Elements.Core
 		public static ulong4 operator >>(in ulong4 a, int b) => new ulong4(a.x >> b, a.y >> b, a.z >> b, a.w >> b);
 
 		public static bool4 operator <(in ulong4 a, in ulong4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in ulong4 a, ulong b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in ulong4 a, in ulong4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in ulong4 a, ulong b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in ulong4 a, in ulong4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in ulong4 a, ulong b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in ulong4 a, in ulong4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in ulong4 a, ulong b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in ulong4 a, in ulong4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in ulong4 a, in ulong4 b) => !(a == b);

@@ -67,9 +67,13 @@ namespace Elements.Core
 		public static ushort2 operator >>(in ushort2 a, int b) => new ushort2((ushort)(a.x >> b), (ushort)(a.y >> b));
 
 		public static bool2 operator <(in ushort2 a, in ushort2 b) => new bool2(a.x < b.x, a.y < b.y);
+		public static bool2 operator <(in ushort2 a, ushort b) => new bool2(a.x < b, a.y < b);
 		public static bool2 operator >(in ushort2 a, in ushort2 b) => new bool2(a.x > b.x, a.y > b.y);
+		public static bool2 operator >(in ushort2 a, ushort b) => new bool2(a.x > b, a.y > b);
 		public static bool2 operator <=(in ushort2 a, in ushort2 b) => new bool2(a.x <= b.x, a.y <= b.y);
+		public static bool2 operator <=(in ushort2 a, ushort b) => new bool2(a.x <= b, a.y <= b);
 		public static bool2 operator >=(in ushort2 a, in ushort2 b) => new bool2(a.x >= b.x, a.y >= b.y);
+		public static bool2 operator >=(in ushort2 a, ushort b) => new bool2(a.x >= b, a.y >= b);
 
 		public static bool operator ==(in ushort2 a, in ushort2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in ushort2 a, in ushort2 b) => !(a == b);

@@ -82,9 +82,13 @@ namespace Elements.Core
 		public static ushort3 operator >>(in ushort3 a, int b) => new ushort3((ushort)(a.x >> b), (ushort)(a.y >> b), (ushort)(a.z >> b));
 
 		public static bool3 operator <(in ushort3 a, in ushort3 b) => new bool3(a.x < b.x, a.y < b.y, a.z < b.z);
+		public static bool3 operator <(in ushort3 a, ushort b) => new bool3(a.x < b, a.y < b, a.z < b);
 		public static bool3 operator >(in ushort3 a, in ushort3 b) => new bool3(a.x > b.x, a.y > b.y, a.z > b.z);
+		public static bool3 operator >(in ushort3 a, ushort b) => new bool3(a.x > b, a.y > b, a.z > b);
 		public static bool3 operator <=(in ushort3 a, in ushort3 b) => new bool3(a.x <= b.x, a.y <= b.y, a.z <= b.z);
+		public static bool3 operator <=(in ushort3 a, ushort b) => new bool3(a.x <= b, a.y <= b, a.z <= b);
 		public static bool3 operator >=(in ushort3 a, in ushort3 b) => new bool3(a.x >= b.x, a.y >= b.y, a.z >= b.z);
+		public static bool3 operator >=(in ushort3 a, ushort b) => new bool3(a.x >= b, a.y >= b, a.z >= b);
 
 		public static bool operator ==(in ushort3 a, in ushort3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(in ushort3 a, in ushort3 b) => !(a == b);

@@ -95,9 +95,13 @@ namespace Elements.Core
 		public static ushort4 operator >>(in ushort4 a, int b) => new ushort4((ushort)(a.x >> b), (ushort)(a.y >> b), (ushort)(a.z >> b), (ushort)(a.w >> b));
 
 		public static bool4 operator <(in ushort4 a, in ushort4 b) => new bool4(a.x < b.x, a.y < b.y, a.z < b.z, a.w < b.w);
+		public static bool4 operator <(in ushort4 a, ushort b) => new bool4(a.x < b, a.y < b, a.z < b, a.w < b);
 		public static bool4 operator >(in ushort4 a, in ushort4 b) => new bool4(a.x > b.x, a.y > b.y, a.z > b.z, a.w > b.w);
+		public static bool4 operator >(in ushort4 a, ushort b) => new bool4(a.x > b, a.y > b, a.z > b, a.w > b);
 		public static bool4 operator <=(in ushort4 a, in ushort4 b) => new bool4(a.x <= b.x, a.y <= b.y, a.z <= b.z, a.w <= b.w);
+		public static bool4 operator <=(in ushort4 a, ushort b) => new bool4(a.x <= b, a.y <= b, a.z <= b, a.w <= b);
 		public static bool4 operator >=(in ushort4 a, in ushort4 b) => new bool4(a.x >= b.x, a.y >= b.y, a.z >= b.z, a.w >= b.w);
+		public static bool4 operator >=(in ushort4 a, ushort b) => new bool4(a.x >= b, a.y >= b, a.z >= b, a.w >= b);
 
 		public static bool operator ==(in ushort4 a, in ushort4 b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
 		public static bool operator !=(in ushort4 a, in ushort4 b) => !(a == b);
