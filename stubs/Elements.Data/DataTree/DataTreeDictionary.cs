@@ -36,24 +36,14 @@ namespace Elements.Core
 		public DataTreeNode this[string key] => _children[key];
 
 		/// <summary>
-		/// Throws if the key is already present.
+		/// Adds a node, or a value turned into one: primitives become a DataTreeValue, structs a
+		/// DataTreeList of their fields. Throws if the key is already present.
 		/// </summary>
-		public void Add<N>(string key, N node) where N : DataTreeNode
+		public void Add<T>(string key, T value)
 		{
-			_children.Add(key, node);
+			_children.Add(key, DataTreeStructs.ToNode(value));
 			_order.Add(key);
 		}
-
-		public void Add(string key, string value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, bool value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, int value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, uint value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, long value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, ulong value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, float value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, double value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, Uri value) => Add(key, new DataTreeValue(value));
-		public void Add(string key, byte[] value) => Add(key, new DataTreeValue(value));
 
 		public bool ContainsKey(string key) => _children.ContainsKey(key);
 
@@ -83,27 +73,40 @@ namespace Elements.Core
 		public DataTreeValue TryGetValue(string key) => TryGetNode(key) as DataTreeValue;
 
 		/// <summary>
-		/// Throws when the key is missing or its node is not a value.
+		/// Throws when the key is missing or its node can't be read as T.
 		/// </summary>
 		public T ExtractOrThrow<T>(string key)
 		{
-			if (TryGetNode(key) is not DataTreeValue value)
+			if (!_children.TryGetValue(key, out DataTreeNode node))
 			{
 				throw new KeyNotFoundException("No value under key: " + key);
 			}
-			return value.Extract<T>();
+			return (T)DataTreeStructs.FromNode(node, typeof(T));
 		}
 
 		/// <summary>
-		/// The default when the key is missing or its node is not a value.
+		/// The default when the key is missing.
 		/// </summary>
 		public T ExtractOrDefault<T>(string key, T defaultValue = default)
 		{
-			if (TryGetNode(key) is not DataTreeValue value)
+			if (!_children.TryGetValue(key, out DataTreeNode node))
 			{
 				return defaultValue;
 			}
-			return value.Extract<T>();
+			return (T)DataTreeStructs.FromNode(node, typeof(T));
+		}
+
+		/// <summary>
+		/// Leaves the value untouched and returns false when the key is missing.
+		/// </summary>
+		public bool TryExtract<T>(string key, ref T value)
+		{
+			if (!_children.TryGetValue(key, out DataTreeNode node))
+			{
+				return false;
+			}
+			value = (T)DataTreeStructs.FromNode(node, typeof(T));
+			return true;
 		}
 
 		public override DataTreeNode Clone()

@@ -89,6 +89,19 @@ namespace Elements.Core
 		public T Extract<T>() => (T)Extract(typeof(T));
 
 		/// <summary>
+		/// The stored link, or null when the value is neither a Uri nor a string that parses as an
+		/// absolute one.
+		/// </summary>
+		public Uri TryExtractURL()
+		{
+			if (Value is Uri uri)
+			{
+				return uri;
+			}
+			return Value is string text && Uri.TryCreate(text, UriKind.Absolute, out Uri parsed) ? parsed : null;
+		}
+
+		/// <summary>
 		/// Converts the stored value to the given type; throws when it can't be converted.
 		/// </summary>
 		public object Extract(Type type)

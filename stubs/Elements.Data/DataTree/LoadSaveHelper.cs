@@ -12,5 +12,18 @@ namespace Elements.Core
 		public static float LoadFloat(this DataTreeNode node) => ((DataTreeValue)node).Extract<float>();
 
 		public static string LoadString(this DataTreeNode node) => ((DataTreeValue)node).Extract<string>();
+
+		public static DataTreeValue Save(this float value) => new DataTreeValue(value);
+
+		/// <summary>
+		/// A value as a node: primitives, strings, Uris and enums become a DataTreeValue, structs a
+		/// DataTreeList of their fields in declaration order.
+		/// </summary>
+		public static DataTreeNode SaveValue<T>(T value) => DataTreeStructs.ToNode(value);
+
+		/// <summary>
+		/// Reads back what SaveValue wrote; throws InvalidCastException when the node doesn't fit T.
+		/// </summary>
+		public static T LoadValue<T>(DataTreeNode node) => (T)DataTreeStructs.FromNode(node, typeof(T));
 	}
 }
