@@ -642,7 +642,7 @@ namespace Elements.Assets
 			}
 			foreach (MeshXShape shape in shapes)
 			{
-				shape.Detach();
+				shape.Forget();
 			}
 			shapes.Clear();
 		}

@@ -259,6 +259,14 @@ namespace Elements.Assets
 		internal void Detach()
 		{
 			Mesh?.shapes.Remove(this);
+			Forget();
+		}
+
+		/// <summary>
+		/// Drops the shape's runs without touching the mesh, when the mesh was emptied under it.
+		/// </summary>
+		internal void Forget()
+		{
 			vertexCount = 0;
 			triangleCount = 0;
 		}
