@@ -67,7 +67,9 @@ internal class ContactSolver
 			return;
 		}
 		body = collidable.RawHandleValue;
-		inverseMass = collidable.Mobility == CollidableMobility.Dynamic ? _simulation.Bodies.States[body].LocalInertia.InverseMass : 0f;
+		// Sleeping bodies hold still until woken, so they push back like kinematic ones.
+		bool movable = collidable.Mobility == CollidableMobility.Dynamic && _simulation.Bodies.HandleToLocation[body].SetIndex == 0;
+		inverseMass = movable ? _simulation.Bodies.States[body].LocalInertia.InverseMass : 0f;
 	}
 
 	private ref Vector3 Velocity(int body, ref Vector3 none)

@@ -53,10 +53,12 @@ internal static class ConvexQueries
 	}
 
 	/// <summary>
-	/// Closest points of the two cores by GJK on their Minkowski difference. Returns false when the
-	/// cores overlap, leaving the outputs meaningless.
+	/// Closest points of the two cores by GJK on their Minkowski difference; separation is the offset
+	/// from b's closest point to a's, computed from the difference points themselves, so it keeps its
+	/// precision when the shapes are far from the origin. Returns false when the cores overlap,
+	/// leaving the outputs meaningless.
 	/// </summary>
-	public static bool CoreDistance(in PosedConvex a, in PosedConvex b, out float distance, out Vector3 pointA, out Vector3 pointB)
+	public static bool CoreDistance(in PosedConvex a, in PosedConvex b, out float distance, out Vector3 separation, out Vector3 pointA, out Vector3 pointB)
 	{
 		Vector3 direction = a.Position - b.Position;
 		if (direction.LengthSquared() < 1e-12f)
@@ -100,7 +102,7 @@ internal static class ConvexQueries
 			if (!Reduce(ref simplex, out v))
 			{
 				distance = 0f;
-				pointA = pointB = default;
+				separation = pointA = pointB = default;
 				return false;
 			}
 			float length = v.LengthSquared();
@@ -118,6 +120,7 @@ internal static class ConvexQueries
 			pointB += simplex[i].B * simplex.Lambda(i);
 		}
 		distance = v.Length();
+		separation = v;
 		return distance > 1e-7f;
 	}
 
@@ -297,13 +300,13 @@ internal static class ConvexQueries
 	/// </summary>
 	public static bool Distance(in PosedConvex a, in PosedConvex b, out float distance, out Vector3 normal, out Vector3 surfaceA, out Vector3 surfaceB)
 	{
-		if (!CoreDistance(a, b, out float coreDistance, out Vector3 pointA, out Vector3 pointB))
+		if (!CoreDistance(a, b, out float coreDistance, out Vector3 separation, out Vector3 pointA, out Vector3 pointB))
 		{
 			distance = 0f;
 			normal = surfaceA = surfaceB = default;
 			return false;
 		}
-		normal = (pointA - pointB) / coreDistance;
+		normal = separation / coreDistance;
 		distance = coreDistance - a.Margin - b.Margin;
 		surfaceA = pointA - normal * a.Margin;
 		surfaceB = pointB + normal * b.Margin;

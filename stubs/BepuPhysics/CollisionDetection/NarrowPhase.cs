@@ -123,7 +123,8 @@ public abstract class NarrowPhase : IDisposable
 	}
 
 	/// <summary>
-	/// A sleeping body touched by an awake one wakes up.
+	/// A sleeping body touched by an awake body that is still moving (not settling under its sleep
+	/// threshold) wakes up; one merely resting on it does not.
 	/// </summary>
 	private void WakeTouched(CollidablePair pair)
 	{
@@ -131,14 +132,16 @@ public abstract class NarrowPhase : IDisposable
 		{
 			return;
 		}
+		WakeIfPushed(pair.A.RawHandleValue, pair.B.RawHandleValue);
+		WakeIfPushed(pair.B.RawHandleValue, pair.A.RawHandleValue);
+	}
+
+	private void WakeIfPushed(int sleeper, int other)
+	{
 		Bodies bodies = Simulation.Bodies;
-		if (bodies.HandleToLocation[pair.A.RawHandleValue].SetIndex == 1)
+		if (bodies.HandleToLocation[sleeper].SetIndex == 1 && bodies.HandleToLocation[other].SetIndex == 0 && bodies.States[other].StepsUnderThreshold == 0)
 		{
-			bodies.Wake(pair.A.RawHandleValue);
-		}
-		if (bodies.HandleToLocation[pair.B.RawHandleValue].SetIndex == 1)
-		{
-			bodies.Wake(pair.B.RawHandleValue);
+			bodies.Wake(sleeper);
 		}
 	}
 
