@@ -21,8 +21,6 @@ public struct RigidPose
 		Orientation = Quaternion.Identity;
 	}
 
-	public static RigidPose Identity => new RigidPose(Vector3.Zero, Quaternion.Identity);
-
 	/// <summary>
 	/// Maps a point from the pose's local space to world space.
 	/// </summary>

@@ -52,8 +52,6 @@ public struct Mesh : IShape
 		Tree.RefitAndRefine(pool, 0);
 	}
 
-	public int TriangleCount => Tree.LeafCount;
-
 	/// <summary>
 	/// Bounds of the scaled, turned tree box; they enclose the mesh but may be looser than its
 	/// triangles.

@@ -60,8 +60,6 @@ internal static class ShapeMath
 		m.ZZ += v.Z * v.Z * scale;
 	}
 
-	public static Vector3 Abs(Vector3 v) => Vector3.Abs(v);
-
 	/// <summary>
 	/// Half extents of a box with the given half extents after rotation.
 	/// </summary>
@@ -117,11 +115,7 @@ public struct Capsule : IConvexShape, IConvexGeometrySource
 		HalfLength = length * 0.5f;
 	}
 
-	public float Length
-	{
-		get => HalfLength * 2f;
-		set => HalfLength = value * 0.5f;
-	}
+	public float Length => HalfLength * 2f;
 
 	public void ComputeBounds(Quaternion orientation, out Vector3 min, out Vector3 max)
 	{
@@ -205,11 +199,7 @@ public struct Cylinder : IConvexShape, IConvexGeometrySource
 		HalfLength = length * 0.5f;
 	}
 
-	public float Length
-	{
-		get => HalfLength * 2f;
-		set => HalfLength = value * 0.5f;
-	}
+	public float Length => HalfLength * 2f;
 
 	public void ComputeBounds(Quaternion orientation, out Vector3 min, out Vector3 max)
 	{

@@ -44,10 +44,6 @@ public unsafe struct Buffer<T> where T : unmanaged
 		}
 	}
 
-	public Span<T> AsSpan() => new Span<T>(Memory, length);
-
-	public Span<T> AsSpan(int count) => new Span<T>(Memory, count);
-
 	public void Clear(int start, int count) => new Span<T>(Memory + start, count).Clear();
 
 	public void CopyTo(int sourceStart, Buffer<T> target, int targetStart, int count)
