@@ -240,7 +240,8 @@ public partial class Simulation
 	/// Angular velocity is not followed. The motion is advanced conservatively, so a hit is never
 	/// stepped over and minimumProgression is not needed; the convergence threshold sets how close
 	/// counts as touching. With solveContacts the search runs to actual contact whatever the
-	/// thresholds and iteration count.
+	/// thresholds and iteration count. Scratch lists come from the managed heap, so the pool is not
+	/// drawn on.
 	/// </summary>
 	public void Sweep<TShape, TSweepHitHandler>(in TShape shape, in RigidPose pose, in BodyVelocity velocity, float maximumT, BufferPool pool, ref TSweepHitHandler hitHandler, float minimumProgression, float convergenceThreshold, int maximumIterationCount, bool solveContacts = false) where TShape : unmanaged, IConvexShape where TSweepHitHandler : ISweepHitHandler
 	{
