@@ -3,6 +3,7 @@ using Elements.Core;
 using FenrefenEngine.Store;
 using FenrefenEngine.UIX;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine;
 

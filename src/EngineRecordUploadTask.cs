@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using FenrefenEngine.Store;
 using FenrefenEngine;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 using Elements.Assets;
 using System.Threading;
 using System.Collections.Immutable;

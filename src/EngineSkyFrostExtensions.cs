@@ -6,6 +6,7 @@ using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.Store;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine;
 
@@ -93,7 +94,7 @@ public static class EngineSkyFrostExtensions
 		Message message = new Message
 		{
 			Id = messageId,
-			MessageType = MessageType.Object,
+			MessageType = SkyFrost.Base.MessageType.Object,
 			SendTime = DateTime.UtcNow
 		};
 		// The message first carries the local record so it can be sent before the upload finishes.
@@ -136,7 +137,7 @@ public static class EngineSkyFrostExtensions
 		Message message = new Message
 		{
 			Id = messageId,
-			MessageType = MessageType.Sound,
+			MessageType = SkyFrost.Base.MessageType.Sound,
 			SendTime = DateTime.UtcNow
 		};
 		message.SetContent(record);

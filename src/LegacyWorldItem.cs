@@ -3,6 +3,7 @@ using Elements.Data;
 using Elements.Quantity;
 using Renderite.Shared;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 using System;
 using System.Linq;
 using System.Collections.Generic;

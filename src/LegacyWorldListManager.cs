@@ -3,6 +3,7 @@ using Enums.NET;
 using FenrefenEngine.Store;
 using FenrefenEngine.UIX;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 using System;
 using System.Collections.Generic;
 using System.Linq;

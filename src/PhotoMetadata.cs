@@ -6,6 +6,7 @@ using FenrefenEngine.Store;
 using FenrefenEngine.UIX;
 using ProtoFlux.Core;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine;
 

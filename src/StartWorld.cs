@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using SkyFrost.Base;
+using Record = FenrefenEngine.Store.Record;
 using FenrefenEngine.Store;
 using Assets = FenrefenEngine.Store.Assets;
 

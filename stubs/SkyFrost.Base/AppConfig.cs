@@ -116,6 +116,11 @@ public class LNLConfig
 public class QUICConfig
 {
 	public PortRange Ports { get; set; }
+
+	/// <summary>
+	/// The address others reach this machine at, announced in the listener's URLs.
+	/// </summary>
+	public string PublicIP { get; set; }
 }
 
 public class AppConfig

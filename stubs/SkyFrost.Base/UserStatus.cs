@@ -35,17 +35,6 @@ public enum UserSessionType
 	Bot
 }
 
-public static class OnlineStatusExtensions
-{
-	/// <summary>
-	/// Statuses that ask not to be found: new worlds start private under them.
-	/// </summary>
-	public static bool DefaultPrivate(this OnlineStatus status)
-	{
-		return status == OnlineStatus.Invisible || status == OnlineStatus.Busy;
-	}
-}
-
 /// <summary>
 /// One user session's status: presence, device and the sessions it is in.
 /// </summary>
