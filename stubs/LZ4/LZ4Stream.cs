@@ -219,9 +219,11 @@ public class LZ4Stream : Stream
 		{
 			return;
 		}
-		if (buffer != null)
+		byte[] old = buffer;
+		buffer = null;
+		if (old != null)
 		{
-			_allocator.ReturnBuffer(buffer);
+			_allocator.ReturnBuffer(old);
 		}
 		buffer = _allocator.GetBuffer(size);
 	}
