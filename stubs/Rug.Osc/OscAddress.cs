@@ -5,8 +5,8 @@ public static class OscAddress
 {
 	/// <summary>
 	/// An address pattern starts with '/', and each '/'-separated part is non-empty printable
-	/// ASCII without spaces, '#' or ','. The pattern characters '?', '*', '[...]' and '{...}' are
-	/// allowed; brackets and braces must close within their part and may not nest.
+	/// ASCII without spaces or '#'. The pattern characters '?', '*', '[...]' and '{a,b}' are allowed
+	/// (',' only inside braces); brackets and braces must close within their part and may not nest.
 	/// </summary>
 	public static bool IsValidAddressPattern(string address)
 	{
@@ -19,7 +19,7 @@ public static class OscAddress
 		for (int i = 1; i < address.Length; i++)
 		{
 			char c = address[i];
-			if (c <= ' ' || c >= 0x7F || c == '#' || c == ',')
+			if (c <= ' ' || c >= 0x7F || c == '#' || (c == ',' && open != '{'))
 			{
 				return false;
 			}

@@ -80,13 +80,13 @@ public readonly struct OscTimeTag
 	}
 
 	/// <summary>
-	/// The time stamp as a UTC DateTime, to the nearest tick below.
+	/// The time stamp as a UTC DateTime, to the nearest tick.
 	/// </summary>
 	public DateTime ToDataTime()
 	{
 		ulong seconds = Value >> 32;
 		ulong fraction = Value & 0xFFFF_FFFFUL;
-		long ticks = (long)seconds * TimeSpan.TicksPerSecond + (long)(fraction * TimeSpan.TicksPerSecond >> 32);
+		long ticks = (long)seconds * TimeSpan.TicksPerSecond + (long)((fraction * TimeSpan.TicksPerSecond + 0x8000_0000UL) >> 32);
 		return Epoch.AddTicks(ticks);
 	}
 
