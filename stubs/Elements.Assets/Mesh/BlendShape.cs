@@ -23,6 +23,24 @@ namespace Elements.Assets
 
 		public string Name { get; set; }
 
+		/// <summary>
+		/// The blend shape's position in its mesh, or -1 once removed.
+		/// </summary>
+		public int Index
+		{
+			get
+			{
+				for (int i = 0; i < Mesh.BlendShapeCount; i++)
+				{
+					if (Mesh.BlendShapes[i] == this)
+					{
+						return i;
+					}
+				}
+				return -1;
+			}
+		}
+
 		public IReadOnlyList<BlendShapeFrame> Frames => _frames;
 
 		public int FrameCount => _frames.Count;
@@ -71,8 +89,8 @@ namespace Elements.Assets
 		public void RemoveFrame(BlendShapeFrame frame) => _frames.Remove(frame);
 
 		/// <summary>
-		/// Rescales frame weights so the last frame is at 1 (its deltas scaled to match), as
-		/// frames given on a 0..100 scale are brought to 0..1.
+		/// Rescales frame weights so the last frame is at weight 1, as frames given on a 0..100
+		/// scale are brought to 0..1.
 		/// </summary>
 		public void NormalizeFrameWeights()
 		{

@@ -109,7 +109,7 @@ namespace Elements.Assets
 				WriteArray(writer, submesh.RawIndicies, submesh.IndexCount);
 			}
 			writer.Write(_bones.Count);
-			foreach (Bone bone in _bones)
+			foreach (MeshBone bone in _bones)
 			{
 				writer.Write(bone.Name ?? "");
 				WriteArray(writer, new[] { bone.BindPose }, 1);

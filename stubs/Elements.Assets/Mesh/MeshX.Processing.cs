@@ -10,7 +10,7 @@ namespace Elements.Assets
 	{
 		private IEnumerable<TriangleSubmesh> TriangleSubmeshes => _submeshes.OfType<TriangleSubmesh>();
 
-		public Bone GetBone(int index) => _bones[index];
+		public MeshBone GetBone(int index) => _bones[index];
 
 		public BoundingBox CalculateBoundingBox()
 		{
@@ -432,7 +432,7 @@ namespace Elements.Assets
 					}
 					float3 normal = FaceNormal(_positions[start], _positions[start + 1], _positions[start + 2]).Normalized;
 					_normals[start] = _normals[start + 1] = _normals[start + 2] = normal;
-					submesh.SetTriangleIndicies(t, start, start + 1, start + 2);
+					submesh.SetTriangle(t, start, start + 1, start + 2);
 				}
 			}
 		}

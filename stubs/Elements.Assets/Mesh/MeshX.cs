@@ -36,7 +36,7 @@ namespace Elements.Assets
 
 		private readonly List<Submesh> _submeshes = new List<Submesh>();
 
-		private readonly List<Bone> _bones = new List<Bone>();
+		private readonly List<MeshBone> _bones = new List<MeshBone>();
 
 		private readonly List<BlendShape> _blendShapes = new List<BlendShape>();
 
@@ -60,7 +60,7 @@ namespace Elements.Assets
 
 		public IReadOnlyList<Submesh> Submeshes => _submeshes;
 
-		public IReadOnlyList<Bone> Bones => _bones;
+		public IReadOnlyList<MeshBone> Bones => _bones;
 
 		public IReadOnlyList<BlendShape> BlendShapes => _blendShapes;
 
@@ -615,9 +615,9 @@ namespace Elements.Assets
 			throw new ArgumentOutOfRangeException(nameof(index));
 		}
 
-		public Bone AddBone(string name)
+		public MeshBone AddBone(string name)
 		{
-			Bone bone = new Bone(this, _bones.Count, name);
+			MeshBone bone = new MeshBone(this, _bones.Count, name);
 			_bones.Add(bone);
 			return bone;
 		}
@@ -702,7 +702,7 @@ namespace Elements.Assets
 					AddSubmesh(submesh.Topology).CopyFrom(submesh);
 				}
 			}
-			foreach (Bone bone in source._bones)
+			foreach (MeshBone bone in source._bones)
 			{
 				AddBone(bone.Name).BindPose = bone.BindPose;
 			}

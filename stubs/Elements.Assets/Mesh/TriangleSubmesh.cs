@@ -25,7 +25,7 @@ namespace Elements.Assets
 		public Triangle AddTriangle(int v0, int v1, int v2)
 		{
 			int index = AddElements(1);
-			SetTriangleIndicies(index, v0, v1, v2);
+			SetTriangle(index, v0, v1, v2);
 			return new Triangle(this, index);
 		}
 
@@ -46,7 +46,7 @@ namespace Elements.Assets
 			return new MeshX_Extensions.QuadTriangles(first, second);
 		}
 
-		public void SetTriangleIndicies(int index, int v0, int v1, int v2)
+		public void SetTriangle(int index, int v0, int v1, int v2)
 		{
 			indicies[index * 3] = v0;
 			indicies[index * 3 + 1] = v1;

@@ -35,7 +35,23 @@ namespace Elements.Assets
 			}
 		}
 
-		public float4 Tangent
+		/// <summary>
+		/// The tangent direction; setting it keeps the bitangent sign (w), 1 for a new tangent.
+		/// </summary>
+		public float3 Tangent
+		{
+			get => Tangent4.xyz;
+			set
+			{
+				float w = Mesh.HasTangents && Mesh.RawTangents[Index].w != 0f ? Mesh.RawTangents[Index].w : 1f;
+				Tangent4 = new float4(value, w);
+			}
+		}
+
+		/// <summary>
+		/// The tangent with the bitangent sign in w.
+		/// </summary>
+		public float4 Tangent4
 		{
 			get => Mesh.HasTangents ? Mesh.RawTangents[Index] : float4.Zero;
 			set
@@ -53,6 +69,11 @@ namespace Elements.Assets
 				Mesh.HasColors = true;
 				Mesh.RawColors[Index] = value;
 			}
+		}
+
+		public void SetColor(ref color value)
+		{
+			Color = value;
 		}
 
 		public float2 UV0
@@ -73,7 +94,21 @@ namespace Elements.Assets
 
 		public float2 GetUV(int channel) => Mesh.GetUV_Dimension(channel) == 0 ? float2.Zero : Mesh.GetUV(channel, Index).xy;
 
-		public float4 GetUV4(int channel) => Mesh.GetUV_Dimension(channel) == 0 ? float4.Zero : Mesh.GetUV(channel, Index);
+		/// <summary>
+		/// The coordinate in however many components the channel has, the rest zero.
+		/// </summary>
+		public float4 GetUV_Auto(int channel) => Mesh.GetUV_Dimension(channel) == 0 ? float4.Zero : Mesh.GetUV(channel, Index);
+
+		public void SetUV_3D(int channel, in float3 uv)
+		{
+			if (Mesh.GetUV_Dimension(channel) == 0)
+			{
+				Mesh.SetUV_Dimension(channel, 3);
+			}
+			Mesh.SetUVRaw(channel, Index, new float4(uv));
+		}
+
+		public void SetUV_4D(int channel, in float4 uv) => SetUV(channel, uv);
 
 		public void SetUV(int channel, in float2 uv)
 		{

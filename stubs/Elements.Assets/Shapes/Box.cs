@@ -42,8 +42,8 @@ namespace Elements.Assets
 			for (int face = 0; face < 6; face++)
 			{
 				int v = vertexStart + face * 4;
-				submesh.SetTriangleIndicies(triangleStart + face * 2, v, v + 1, v + 2);
-				submesh.SetTriangleIndicies(triangleStart + face * 2 + 1, v, v + 2, v + 3);
+				submesh.SetTriangle(triangleStart + face * 2, v, v + 1, v + 2);
+				submesh.SetTriangle(triangleStart + face * 2 + 1, v, v + 2, v + 3);
 			}
 		}
 

@@ -158,7 +158,7 @@ namespace Elements.Assets
 		/// </summary>
 		protected void SetTriangle(int index, int v0, int v1, int v2)
 		{
-			Submesh.SetTriangleIndicies(triangleStart + index, vertexStart + v0, vertexStart + v1, vertexStart + v2);
+			Submesh.SetTriangle(triangleStart + index, vertexStart + v0, vertexStart + v1, vertexStart + v2);
 		}
 
 		/// <summary>

@@ -1,9 +1,9 @@
-// Replacement for Elements.Assets' Bone: a bone of a skinned MeshX with its bind pose.
+// Replacement for Elements.Assets' mesh bone type: a bone of a skinned MeshX with its bind pose.
 using Elements.Core;
 
 namespace Elements.Assets
 {
-	public class Bone
+	public class MeshBone
 	{
 		public MeshX Mesh { get; }
 
@@ -16,13 +16,13 @@ namespace Elements.Assets
 		/// </summary>
 		public float4x4 BindPose { get; set; } = float4x4.Identity;
 
-		internal Bone(MeshX mesh, int index, string name)
+		internal MeshBone(MeshX mesh, int index, string name)
 		{
 			Mesh = mesh;
 			Index = index;
 			Name = name;
 		}
 
-		public override string ToString() => $"Bone {Index}: {Name}";
+		public override string ToString() => $"MeshBone {Index}: {Name}";
 	}
 }
