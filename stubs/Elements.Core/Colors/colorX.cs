@@ -109,6 +109,9 @@ namespace Elements.Core
 
 		public colorX ConvertProfile(ColorProfile target) => ToProfile(target);
 
+		/// <summary>The numbers in the given profile, as the renderer takes them.</summary>
+		public float4 ToRender(ColorProfile target) => ToProfile(target).rgba;
+
 		/// <summary>The numbers converted to linear light.</summary>
 		public static color ToLinear(in color c, ColorProfile profile)
 		{
