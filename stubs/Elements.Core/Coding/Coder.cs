@@ -159,5 +159,18 @@ namespace Elements.Core
 	public static class Coder
 	{
 		public static bool IsEnginePrimitive(Type type) => CoderTypes.IsSupported(type);
+
+		/// <summary>One of the primitive types themselves (not an enum or a nullable).</summary>
+		public static bool IsBaseEnginePrimitive(Type type) => CoderTypes.IsBaseType(type);
+
+		/// <summary>Coder&lt;T&gt;.Default of the type, boxed (null for classes without a coder).</summary>
+		public static object GetDefault(Type type)
+		{
+			if (IsEnginePrimitive(type))
+			{
+				return typeof(Coder<>).MakeGenericType(type).GetProperty(nameof(Coder<int>.Default)).GetValue(null);
+			}
+			return type.IsValueType ? Activator.CreateInstance(type) : null;
+		}
 	}
 }

@@ -48,6 +48,8 @@ namespace Elements.Core
 			return null;
 		}
 
+		public static bool IsBaseType(Type type) => _ops.ContainsKey(type);
+
 		public static bool IsSupported(Type type) => _ops.ContainsKey(type) || type.IsEnum || (Nullable.GetUnderlyingType(type) is Type inner && IsSupported(inner));
 
 		// Quantized numbers: the value's place between min and max as a whole number of the given bits.

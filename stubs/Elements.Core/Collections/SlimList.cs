@@ -9,7 +9,7 @@ namespace Elements.Core
 	/// A list held in a struct: an empty one (default) allocates nothing. Keep it in a non-readonly
 	/// field, since its methods change the struct.
 	/// </summary>
-	public struct SlimList<T> : IEnumerable<T>
+	public struct SlimList<T> : IList<T>, IReadOnlyList<T>
 	{
 		private T[] _items;
 		private int _count;
@@ -105,6 +105,29 @@ namespace Elements.Core
 			}
 			_count = 0;
 		}
+
+		public void Insert(int index, T item)
+		{
+			if ((uint)index > (uint)_count)
+			{
+				throw new ArgumentOutOfRangeException(nameof(index));
+			}
+			Add(item);
+			Array.Copy(_items, index, _items, index + 1, _count - 1 - index);
+			_items[index] = item;
+		}
+
+		public bool Contains(T item) => IndexOf(item) >= 0;
+
+		public void CopyTo(T[] array, int arrayIndex)
+		{
+			if (_count > 0)
+			{
+				Array.Copy(_items, 0, array, arrayIndex, _count);
+			}
+		}
+
+		bool ICollection<T>.IsReadOnly => false;
 
 		private void CheckIndex(int index)
 		{

@@ -25,8 +25,13 @@ namespace Elements.Core
 
 		/// <summary>The hue, saturation and value of the color's sRGB numbers.</summary>
 		public ColorHSV(in colorX color)
+			: this(color.ToProfile(ColorProfile.sRGB).baseColor)
 		{
-			color c = color.ToProfile(ColorProfile.sRGB).baseColor;
+		}
+
+		/// <summary>The hue, saturation and value of the color's numbers.</summary>
+		public ColorHSV(in color c)
+		{
 			float max = MathF.Max(c.r, MathF.Max(c.g, c.b));
 			float min = MathF.Min(c.r, MathF.Min(c.g, c.b));
 			float delta = max - min;
@@ -55,6 +60,8 @@ namespace Elements.Core
 
 		/// <summary>The color as sRGB.</summary>
 		public colorX ToRGB() => new colorX(ToColor(h, s, v, a), ColorProfile.sRGB);
+
+		public static explicit operator color(in ColorHSV hsv) => ToColor(hsv.h, hsv.s, hsv.v, hsv.a);
 
 		/// <summary>The fully saturated, full value color of the hue (sRGB numbers).</summary>
 		public static color Hue(float hue) => ToColor(hue, 1f, 1f, 1f);

@@ -245,6 +245,13 @@ namespace Elements.Core
 		public static bool operator ==(in colorX x, in colorX y) => x.baseColor == y.baseColor && x.profile == y.profile;
 		public static bool operator !=(in colorX x, in colorX y) => !(x == y);
 
+		/// <summary>The numbers as they are, in the color's own profile.</summary>
+		public static implicit operator color(in colorX c) => c.baseColor;
+
+		public static implicit operator float3(in colorX c) => c.rgb;
+
+		public static explicit operator float4(in colorX c) => c.rgba;
+
 		/// <summary>A float4 is taken as an sRGB color.</summary>
 		public static explicit operator colorX(in float4 v) => new colorX(v.x, v.y, v.z, v.w);
 

@@ -8,6 +8,10 @@ namespace Elements.Core
 		// byte2
 		public static byte2 Min(this in byte2 a, in byte2 b) => new byte2(Min(a.x, b.x), Min(a.y, b.y));
 		public static byte2 Max(this in byte2 a, in byte2 b) => new byte2(Max(a.x, b.x), Max(a.y, b.y));
+		public static byte2 Min(this in byte2 a, byte b) => new byte2(Min(a.x, b), Min(a.y, b));
+		public static byte2 Max(this in byte2 a, byte b) => new byte2(Max(a.x, b), Max(a.y, b));
+		public static byte2 Min(this byte a, in byte2 b) => Min(b, a);
+		public static byte2 Max(this byte a, in byte2 b) => Max(b, a);
 		public static byte2 Clamp(this in byte2 v, in byte2 min, in byte2 max) => new byte2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static byte2 Clamp(this in byte2 v, byte min, byte max) => new byte2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static byte MinComponent(this in byte2 v) => Min(v.x, v.y);
@@ -16,6 +20,10 @@ namespace Elements.Core
 		// byte3
 		public static byte3 Min(this in byte3 a, in byte3 b) => new byte3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static byte3 Max(this in byte3 a, in byte3 b) => new byte3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static byte3 Min(this in byte3 a, byte b) => new byte3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static byte3 Max(this in byte3 a, byte b) => new byte3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static byte3 Min(this byte a, in byte3 b) => Min(b, a);
+		public static byte3 Max(this byte a, in byte3 b) => Max(b, a);
 		public static byte3 Clamp(this in byte3 v, in byte3 min, in byte3 max) => new byte3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static byte3 Clamp(this in byte3 v, byte min, byte max) => new byte3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static byte MinComponent(this in byte3 v) => Min(Min(v.x, v.y), v.z);
@@ -24,6 +32,10 @@ namespace Elements.Core
 		// byte4
 		public static byte4 Min(this in byte4 a, in byte4 b) => new byte4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static byte4 Max(this in byte4 a, in byte4 b) => new byte4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static byte4 Min(this in byte4 a, byte b) => new byte4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static byte4 Max(this in byte4 a, byte b) => new byte4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static byte4 Min(this byte a, in byte4 b) => Min(b, a);
+		public static byte4 Max(this byte a, in byte4 b) => Max(b, a);
 		public static byte4 Clamp(this in byte4 v, in byte4 min, in byte4 max) => new byte4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static byte4 Clamp(this in byte4 v, byte min, byte max) => new byte4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static byte MinComponent(this in byte4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -32,6 +44,10 @@ namespace Elements.Core
 		// sbyte2
 		public static sbyte2 Min(this in sbyte2 a, in sbyte2 b) => new sbyte2(Min(a.x, b.x), Min(a.y, b.y));
 		public static sbyte2 Max(this in sbyte2 a, in sbyte2 b) => new sbyte2(Max(a.x, b.x), Max(a.y, b.y));
+		public static sbyte2 Min(this in sbyte2 a, sbyte b) => new sbyte2(Min(a.x, b), Min(a.y, b));
+		public static sbyte2 Max(this in sbyte2 a, sbyte b) => new sbyte2(Max(a.x, b), Max(a.y, b));
+		public static sbyte2 Min(this sbyte a, in sbyte2 b) => Min(b, a);
+		public static sbyte2 Max(this sbyte a, in sbyte2 b) => Max(b, a);
 		public static sbyte2 Clamp(this in sbyte2 v, in sbyte2 min, in sbyte2 max) => new sbyte2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static sbyte2 Clamp(this in sbyte2 v, sbyte min, sbyte max) => new sbyte2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static sbyte MinComponent(this in sbyte2 v) => Min(v.x, v.y);
@@ -41,6 +57,10 @@ namespace Elements.Core
 		// sbyte3
 		public static sbyte3 Min(this in sbyte3 a, in sbyte3 b) => new sbyte3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static sbyte3 Max(this in sbyte3 a, in sbyte3 b) => new sbyte3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static sbyte3 Min(this in sbyte3 a, sbyte b) => new sbyte3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static sbyte3 Max(this in sbyte3 a, sbyte b) => new sbyte3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static sbyte3 Min(this sbyte a, in sbyte3 b) => Min(b, a);
+		public static sbyte3 Max(this sbyte a, in sbyte3 b) => Max(b, a);
 		public static sbyte3 Clamp(this in sbyte3 v, in sbyte3 min, in sbyte3 max) => new sbyte3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static sbyte3 Clamp(this in sbyte3 v, sbyte min, sbyte max) => new sbyte3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static sbyte MinComponent(this in sbyte3 v) => Min(Min(v.x, v.y), v.z);
@@ -50,6 +70,10 @@ namespace Elements.Core
 		// sbyte4
 		public static sbyte4 Min(this in sbyte4 a, in sbyte4 b) => new sbyte4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static sbyte4 Max(this in sbyte4 a, in sbyte4 b) => new sbyte4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static sbyte4 Min(this in sbyte4 a, sbyte b) => new sbyte4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static sbyte4 Max(this in sbyte4 a, sbyte b) => new sbyte4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static sbyte4 Min(this sbyte a, in sbyte4 b) => Min(b, a);
+		public static sbyte4 Max(this sbyte a, in sbyte4 b) => Max(b, a);
 		public static sbyte4 Clamp(this in sbyte4 v, in sbyte4 min, in sbyte4 max) => new sbyte4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static sbyte4 Clamp(this in sbyte4 v, sbyte min, sbyte max) => new sbyte4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static sbyte MinComponent(this in sbyte4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -59,6 +83,10 @@ namespace Elements.Core
 		// short2
 		public static short2 Min(this in short2 a, in short2 b) => new short2(Min(a.x, b.x), Min(a.y, b.y));
 		public static short2 Max(this in short2 a, in short2 b) => new short2(Max(a.x, b.x), Max(a.y, b.y));
+		public static short2 Min(this in short2 a, short b) => new short2(Min(a.x, b), Min(a.y, b));
+		public static short2 Max(this in short2 a, short b) => new short2(Max(a.x, b), Max(a.y, b));
+		public static short2 Min(this short a, in short2 b) => Min(b, a);
+		public static short2 Max(this short a, in short2 b) => Max(b, a);
 		public static short2 Clamp(this in short2 v, in short2 min, in short2 max) => new short2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static short2 Clamp(this in short2 v, short min, short max) => new short2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static short MinComponent(this in short2 v) => Min(v.x, v.y);
@@ -68,6 +96,10 @@ namespace Elements.Core
 		// short3
 		public static short3 Min(this in short3 a, in short3 b) => new short3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static short3 Max(this in short3 a, in short3 b) => new short3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static short3 Min(this in short3 a, short b) => new short3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static short3 Max(this in short3 a, short b) => new short3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static short3 Min(this short a, in short3 b) => Min(b, a);
+		public static short3 Max(this short a, in short3 b) => Max(b, a);
 		public static short3 Clamp(this in short3 v, in short3 min, in short3 max) => new short3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static short3 Clamp(this in short3 v, short min, short max) => new short3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static short MinComponent(this in short3 v) => Min(Min(v.x, v.y), v.z);
@@ -77,6 +109,10 @@ namespace Elements.Core
 		// short4
 		public static short4 Min(this in short4 a, in short4 b) => new short4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static short4 Max(this in short4 a, in short4 b) => new short4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static short4 Min(this in short4 a, short b) => new short4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static short4 Max(this in short4 a, short b) => new short4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static short4 Min(this short a, in short4 b) => Min(b, a);
+		public static short4 Max(this short a, in short4 b) => Max(b, a);
 		public static short4 Clamp(this in short4 v, in short4 min, in short4 max) => new short4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static short4 Clamp(this in short4 v, short min, short max) => new short4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static short MinComponent(this in short4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -86,6 +122,10 @@ namespace Elements.Core
 		// ushort2
 		public static ushort2 Min(this in ushort2 a, in ushort2 b) => new ushort2(Min(a.x, b.x), Min(a.y, b.y));
 		public static ushort2 Max(this in ushort2 a, in ushort2 b) => new ushort2(Max(a.x, b.x), Max(a.y, b.y));
+		public static ushort2 Min(this in ushort2 a, ushort b) => new ushort2(Min(a.x, b), Min(a.y, b));
+		public static ushort2 Max(this in ushort2 a, ushort b) => new ushort2(Max(a.x, b), Max(a.y, b));
+		public static ushort2 Min(this ushort a, in ushort2 b) => Min(b, a);
+		public static ushort2 Max(this ushort a, in ushort2 b) => Max(b, a);
 		public static ushort2 Clamp(this in ushort2 v, in ushort2 min, in ushort2 max) => new ushort2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static ushort2 Clamp(this in ushort2 v, ushort min, ushort max) => new ushort2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static ushort MinComponent(this in ushort2 v) => Min(v.x, v.y);
@@ -94,6 +134,10 @@ namespace Elements.Core
 		// ushort3
 		public static ushort3 Min(this in ushort3 a, in ushort3 b) => new ushort3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static ushort3 Max(this in ushort3 a, in ushort3 b) => new ushort3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static ushort3 Min(this in ushort3 a, ushort b) => new ushort3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static ushort3 Max(this in ushort3 a, ushort b) => new ushort3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static ushort3 Min(this ushort a, in ushort3 b) => Min(b, a);
+		public static ushort3 Max(this ushort a, in ushort3 b) => Max(b, a);
 		public static ushort3 Clamp(this in ushort3 v, in ushort3 min, in ushort3 max) => new ushort3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static ushort3 Clamp(this in ushort3 v, ushort min, ushort max) => new ushort3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static ushort MinComponent(this in ushort3 v) => Min(Min(v.x, v.y), v.z);
@@ -102,6 +146,10 @@ namespace Elements.Core
 		// ushort4
 		public static ushort4 Min(this in ushort4 a, in ushort4 b) => new ushort4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static ushort4 Max(this in ushort4 a, in ushort4 b) => new ushort4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static ushort4 Min(this in ushort4 a, ushort b) => new ushort4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static ushort4 Max(this in ushort4 a, ushort b) => new ushort4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static ushort4 Min(this ushort a, in ushort4 b) => Min(b, a);
+		public static ushort4 Max(this ushort a, in ushort4 b) => Max(b, a);
 		public static ushort4 Clamp(this in ushort4 v, in ushort4 min, in ushort4 max) => new ushort4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static ushort4 Clamp(this in ushort4 v, ushort min, ushort max) => new ushort4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static ushort MinComponent(this in ushort4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -110,6 +158,10 @@ namespace Elements.Core
 		// int2
 		public static int2 Min(this in int2 a, in int2 b) => new int2(Min(a.x, b.x), Min(a.y, b.y));
 		public static int2 Max(this in int2 a, in int2 b) => new int2(Max(a.x, b.x), Max(a.y, b.y));
+		public static int2 Min(this in int2 a, int b) => new int2(Min(a.x, b), Min(a.y, b));
+		public static int2 Max(this in int2 a, int b) => new int2(Max(a.x, b), Max(a.y, b));
+		public static int2 Min(this int a, in int2 b) => Min(b, a);
+		public static int2 Max(this int a, in int2 b) => Max(b, a);
 		public static int2 Clamp(this in int2 v, in int2 min, in int2 max) => new int2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static int2 Clamp(this in int2 v, int min, int max) => new int2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static int MinComponent(this in int2 v) => Min(v.x, v.y);
@@ -119,6 +171,10 @@ namespace Elements.Core
 		// int3
 		public static int3 Min(this in int3 a, in int3 b) => new int3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static int3 Max(this in int3 a, in int3 b) => new int3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static int3 Min(this in int3 a, int b) => new int3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static int3 Max(this in int3 a, int b) => new int3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static int3 Min(this int a, in int3 b) => Min(b, a);
+		public static int3 Max(this int a, in int3 b) => Max(b, a);
 		public static int3 Clamp(this in int3 v, in int3 min, in int3 max) => new int3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static int3 Clamp(this in int3 v, int min, int max) => new int3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static int MinComponent(this in int3 v) => Min(Min(v.x, v.y), v.z);
@@ -128,6 +184,10 @@ namespace Elements.Core
 		// int4
 		public static int4 Min(this in int4 a, in int4 b) => new int4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static int4 Max(this in int4 a, in int4 b) => new int4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static int4 Min(this in int4 a, int b) => new int4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static int4 Max(this in int4 a, int b) => new int4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static int4 Min(this int a, in int4 b) => Min(b, a);
+		public static int4 Max(this int a, in int4 b) => Max(b, a);
 		public static int4 Clamp(this in int4 v, in int4 min, in int4 max) => new int4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static int4 Clamp(this in int4 v, int min, int max) => new int4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static int MinComponent(this in int4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -137,6 +197,10 @@ namespace Elements.Core
 		// uint2
 		public static uint2 Min(this in uint2 a, in uint2 b) => new uint2(Min(a.x, b.x), Min(a.y, b.y));
 		public static uint2 Max(this in uint2 a, in uint2 b) => new uint2(Max(a.x, b.x), Max(a.y, b.y));
+		public static uint2 Min(this in uint2 a, uint b) => new uint2(Min(a.x, b), Min(a.y, b));
+		public static uint2 Max(this in uint2 a, uint b) => new uint2(Max(a.x, b), Max(a.y, b));
+		public static uint2 Min(this uint a, in uint2 b) => Min(b, a);
+		public static uint2 Max(this uint a, in uint2 b) => Max(b, a);
 		public static uint2 Clamp(this in uint2 v, in uint2 min, in uint2 max) => new uint2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static uint2 Clamp(this in uint2 v, uint min, uint max) => new uint2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static uint MinComponent(this in uint2 v) => Min(v.x, v.y);
@@ -145,6 +209,10 @@ namespace Elements.Core
 		// uint3
 		public static uint3 Min(this in uint3 a, in uint3 b) => new uint3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static uint3 Max(this in uint3 a, in uint3 b) => new uint3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static uint3 Min(this in uint3 a, uint b) => new uint3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static uint3 Max(this in uint3 a, uint b) => new uint3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static uint3 Min(this uint a, in uint3 b) => Min(b, a);
+		public static uint3 Max(this uint a, in uint3 b) => Max(b, a);
 		public static uint3 Clamp(this in uint3 v, in uint3 min, in uint3 max) => new uint3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static uint3 Clamp(this in uint3 v, uint min, uint max) => new uint3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static uint MinComponent(this in uint3 v) => Min(Min(v.x, v.y), v.z);
@@ -153,6 +221,10 @@ namespace Elements.Core
 		// uint4
 		public static uint4 Min(this in uint4 a, in uint4 b) => new uint4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static uint4 Max(this in uint4 a, in uint4 b) => new uint4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static uint4 Min(this in uint4 a, uint b) => new uint4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static uint4 Max(this in uint4 a, uint b) => new uint4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static uint4 Min(this uint a, in uint4 b) => Min(b, a);
+		public static uint4 Max(this uint a, in uint4 b) => Max(b, a);
 		public static uint4 Clamp(this in uint4 v, in uint4 min, in uint4 max) => new uint4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static uint4 Clamp(this in uint4 v, uint min, uint max) => new uint4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static uint MinComponent(this in uint4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -161,6 +233,10 @@ namespace Elements.Core
 		// long2
 		public static long2 Min(this in long2 a, in long2 b) => new long2(Min(a.x, b.x), Min(a.y, b.y));
 		public static long2 Max(this in long2 a, in long2 b) => new long2(Max(a.x, b.x), Max(a.y, b.y));
+		public static long2 Min(this in long2 a, long b) => new long2(Min(a.x, b), Min(a.y, b));
+		public static long2 Max(this in long2 a, long b) => new long2(Max(a.x, b), Max(a.y, b));
+		public static long2 Min(this long a, in long2 b) => Min(b, a);
+		public static long2 Max(this long a, in long2 b) => Max(b, a);
 		public static long2 Clamp(this in long2 v, in long2 min, in long2 max) => new long2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static long2 Clamp(this in long2 v, long min, long max) => new long2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static long MinComponent(this in long2 v) => Min(v.x, v.y);
@@ -170,6 +246,10 @@ namespace Elements.Core
 		// long3
 		public static long3 Min(this in long3 a, in long3 b) => new long3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static long3 Max(this in long3 a, in long3 b) => new long3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static long3 Min(this in long3 a, long b) => new long3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static long3 Max(this in long3 a, long b) => new long3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static long3 Min(this long a, in long3 b) => Min(b, a);
+		public static long3 Max(this long a, in long3 b) => Max(b, a);
 		public static long3 Clamp(this in long3 v, in long3 min, in long3 max) => new long3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static long3 Clamp(this in long3 v, long min, long max) => new long3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static long MinComponent(this in long3 v) => Min(Min(v.x, v.y), v.z);
@@ -179,6 +259,10 @@ namespace Elements.Core
 		// long4
 		public static long4 Min(this in long4 a, in long4 b) => new long4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static long4 Max(this in long4 a, in long4 b) => new long4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static long4 Min(this in long4 a, long b) => new long4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static long4 Max(this in long4 a, long b) => new long4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static long4 Min(this long a, in long4 b) => Min(b, a);
+		public static long4 Max(this long a, in long4 b) => Max(b, a);
 		public static long4 Clamp(this in long4 v, in long4 min, in long4 max) => new long4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static long4 Clamp(this in long4 v, long min, long max) => new long4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static long MinComponent(this in long4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -188,6 +272,10 @@ namespace Elements.Core
 		// ulong2
 		public static ulong2 Min(this in ulong2 a, in ulong2 b) => new ulong2(Min(a.x, b.x), Min(a.y, b.y));
 		public static ulong2 Max(this in ulong2 a, in ulong2 b) => new ulong2(Max(a.x, b.x), Max(a.y, b.y));
+		public static ulong2 Min(this in ulong2 a, ulong b) => new ulong2(Min(a.x, b), Min(a.y, b));
+		public static ulong2 Max(this in ulong2 a, ulong b) => new ulong2(Max(a.x, b), Max(a.y, b));
+		public static ulong2 Min(this ulong a, in ulong2 b) => Min(b, a);
+		public static ulong2 Max(this ulong a, in ulong2 b) => Max(b, a);
 		public static ulong2 Clamp(this in ulong2 v, in ulong2 min, in ulong2 max) => new ulong2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static ulong2 Clamp(this in ulong2 v, ulong min, ulong max) => new ulong2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static ulong MinComponent(this in ulong2 v) => Min(v.x, v.y);
@@ -196,6 +284,10 @@ namespace Elements.Core
 		// ulong3
 		public static ulong3 Min(this in ulong3 a, in ulong3 b) => new ulong3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static ulong3 Max(this in ulong3 a, in ulong3 b) => new ulong3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static ulong3 Min(this in ulong3 a, ulong b) => new ulong3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static ulong3 Max(this in ulong3 a, ulong b) => new ulong3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static ulong3 Min(this ulong a, in ulong3 b) => Min(b, a);
+		public static ulong3 Max(this ulong a, in ulong3 b) => Max(b, a);
 		public static ulong3 Clamp(this in ulong3 v, in ulong3 min, in ulong3 max) => new ulong3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static ulong3 Clamp(this in ulong3 v, ulong min, ulong max) => new ulong3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static ulong MinComponent(this in ulong3 v) => Min(Min(v.x, v.y), v.z);
@@ -204,6 +296,10 @@ namespace Elements.Core
 		// ulong4
 		public static ulong4 Min(this in ulong4 a, in ulong4 b) => new ulong4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static ulong4 Max(this in ulong4 a, in ulong4 b) => new ulong4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static ulong4 Min(this in ulong4 a, ulong b) => new ulong4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static ulong4 Max(this in ulong4 a, ulong b) => new ulong4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static ulong4 Min(this ulong a, in ulong4 b) => Min(b, a);
+		public static ulong4 Max(this ulong a, in ulong4 b) => Max(b, a);
 		public static ulong4 Clamp(this in ulong4 v, in ulong4 min, in ulong4 max) => new ulong4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static ulong4 Clamp(this in ulong4 v, ulong min, ulong max) => new ulong4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static ulong MinComponent(this in ulong4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -212,6 +308,10 @@ namespace Elements.Core
 		// float2
 		public static float2 Min(this in float2 a, in float2 b) => new float2(Min(a.x, b.x), Min(a.y, b.y));
 		public static float2 Max(this in float2 a, in float2 b) => new float2(Max(a.x, b.x), Max(a.y, b.y));
+		public static float2 Min(this in float2 a, float b) => new float2(Min(a.x, b), Min(a.y, b));
+		public static float2 Max(this in float2 a, float b) => new float2(Max(a.x, b), Max(a.y, b));
+		public static float2 Min(this float a, in float2 b) => Min(b, a);
+		public static float2 Max(this float a, in float2 b) => Max(b, a);
 		public static float2 Clamp(this in float2 v, in float2 min, in float2 max) => new float2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static float2 Clamp(this in float2 v, float min, float max) => new float2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static float MinComponent(this in float2 v) => Min(v.x, v.y);
@@ -277,6 +377,13 @@ namespace Elements.Core
 			float2 direction = GetNormalized(v, out float magnitude);
 			return direction * Deadzone(magnitude, deadzone);
 		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static float LineInverseLerp(this in float2 a, in float2 b, in float2 point)
+		{
+			float2 direction = b - a;
+			float sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
+		}
 		/// <summary>The part of v along the direction.</summary>
 		public static float2 Project(this in float2 v, in float2 direction)
 		{
@@ -289,6 +396,10 @@ namespace Elements.Core
 		// float3
 		public static float3 Min(this in float3 a, in float3 b) => new float3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static float3 Max(this in float3 a, in float3 b) => new float3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static float3 Min(this in float3 a, float b) => new float3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static float3 Max(this in float3 a, float b) => new float3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static float3 Min(this float a, in float3 b) => Min(b, a);
+		public static float3 Max(this float a, in float3 b) => Max(b, a);
 		public static float3 Clamp(this in float3 v, in float3 min, in float3 max) => new float3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static float3 Clamp(this in float3 v, float min, float max) => new float3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static float MinComponent(this in float3 v) => Min(Min(v.x, v.y), v.z);
@@ -354,6 +465,13 @@ namespace Elements.Core
 			float3 direction = GetNormalized(v, out float magnitude);
 			return direction * Deadzone(magnitude, deadzone);
 		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static float LineInverseLerp(this in float3 a, in float3 b, in float3 point)
+		{
+			float3 direction = b - a;
+			float sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
+		}
 		/// <summary>The part of v along the direction.</summary>
 		public static float3 Project(this in float3 v, in float3 direction)
 		{
@@ -366,6 +484,10 @@ namespace Elements.Core
 		// float4
 		public static float4 Min(this in float4 a, in float4 b) => new float4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static float4 Max(this in float4 a, in float4 b) => new float4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static float4 Min(this in float4 a, float b) => new float4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static float4 Max(this in float4 a, float b) => new float4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static float4 Min(this float a, in float4 b) => Min(b, a);
+		public static float4 Max(this float a, in float4 b) => Max(b, a);
 		public static float4 Clamp(this in float4 v, in float4 min, in float4 max) => new float4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static float4 Clamp(this in float4 v, float min, float max) => new float4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static float MinComponent(this in float4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -431,6 +553,13 @@ namespace Elements.Core
 			float4 direction = GetNormalized(v, out float magnitude);
 			return direction * Deadzone(magnitude, deadzone);
 		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static float LineInverseLerp(this in float4 a, in float4 b, in float4 point)
+		{
+			float4 direction = b - a;
+			float sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
+		}
 		/// <summary>The part of v along the direction.</summary>
 		public static float4 Project(this in float4 v, in float4 direction)
 		{
@@ -443,6 +572,10 @@ namespace Elements.Core
 		// double2
 		public static double2 Min(this in double2 a, in double2 b) => new double2(Min(a.x, b.x), Min(a.y, b.y));
 		public static double2 Max(this in double2 a, in double2 b) => new double2(Max(a.x, b.x), Max(a.y, b.y));
+		public static double2 Min(this in double2 a, double b) => new double2(Min(a.x, b), Min(a.y, b));
+		public static double2 Max(this in double2 a, double b) => new double2(Max(a.x, b), Max(a.y, b));
+		public static double2 Min(this double a, in double2 b) => Min(b, a);
+		public static double2 Max(this double a, in double2 b) => Max(b, a);
 		public static double2 Clamp(this in double2 v, in double2 min, in double2 max) => new double2(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y));
 		public static double2 Clamp(this in double2 v, double min, double max) => new double2(Clamp(v.x, min, max), Clamp(v.y, min, max));
 		public static double MinComponent(this in double2 v) => Min(v.x, v.y);
@@ -508,6 +641,13 @@ namespace Elements.Core
 			double2 direction = GetNormalized(v, out double magnitude);
 			return direction * Deadzone(magnitude, deadzone);
 		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static double LineInverseLerp(this in double2 a, in double2 b, in double2 point)
+		{
+			double2 direction = b - a;
+			double sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
+		}
 		/// <summary>The part of v along the direction.</summary>
 		public static double2 Project(this in double2 v, in double2 direction)
 		{
@@ -520,6 +660,10 @@ namespace Elements.Core
 		// double3
 		public static double3 Min(this in double3 a, in double3 b) => new double3(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z));
 		public static double3 Max(this in double3 a, in double3 b) => new double3(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z));
+		public static double3 Min(this in double3 a, double b) => new double3(Min(a.x, b), Min(a.y, b), Min(a.z, b));
+		public static double3 Max(this in double3 a, double b) => new double3(Max(a.x, b), Max(a.y, b), Max(a.z, b));
+		public static double3 Min(this double a, in double3 b) => Min(b, a);
+		public static double3 Max(this double a, in double3 b) => Max(b, a);
 		public static double3 Clamp(this in double3 v, in double3 min, in double3 max) => new double3(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z));
 		public static double3 Clamp(this in double3 v, double min, double max) => new double3(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max));
 		public static double MinComponent(this in double3 v) => Min(Min(v.x, v.y), v.z);
@@ -585,6 +729,13 @@ namespace Elements.Core
 			double3 direction = GetNormalized(v, out double magnitude);
 			return direction * Deadzone(magnitude, deadzone);
 		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static double LineInverseLerp(this in double3 a, in double3 b, in double3 point)
+		{
+			double3 direction = b - a;
+			double sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
+		}
 		/// <summary>The part of v along the direction.</summary>
 		public static double3 Project(this in double3 v, in double3 direction)
 		{
@@ -597,6 +748,10 @@ namespace Elements.Core
 		// double4
 		public static double4 Min(this in double4 a, in double4 b) => new double4(Min(a.x, b.x), Min(a.y, b.y), Min(a.z, b.z), Min(a.w, b.w));
 		public static double4 Max(this in double4 a, in double4 b) => new double4(Max(a.x, b.x), Max(a.y, b.y), Max(a.z, b.z), Max(a.w, b.w));
+		public static double4 Min(this in double4 a, double b) => new double4(Min(a.x, b), Min(a.y, b), Min(a.z, b), Min(a.w, b));
+		public static double4 Max(this in double4 a, double b) => new double4(Max(a.x, b), Max(a.y, b), Max(a.z, b), Max(a.w, b));
+		public static double4 Min(this double a, in double4 b) => Min(b, a);
+		public static double4 Max(this double a, in double4 b) => Max(b, a);
 		public static double4 Clamp(this in double4 v, in double4 min, in double4 max) => new double4(Clamp(v.x, min.x, max.x), Clamp(v.y, min.y, max.y), Clamp(v.z, min.z, max.z), Clamp(v.w, min.w, max.w));
 		public static double4 Clamp(this in double4 v, double min, double max) => new double4(Clamp(v.x, min, max), Clamp(v.y, min, max), Clamp(v.z, min, max), Clamp(v.w, min, max));
 		public static double MinComponent(this in double4 v) => Min(Min(Min(v.x, v.y), v.z), v.w);
@@ -661,6 +816,13 @@ namespace Elements.Core
 		{
 			double4 direction = GetNormalized(v, out double magnitude);
 			return direction * Deadzone(magnitude, deadzone);
+		}
+		/// <summary>Where the point lies along the line from a to b: 0 at a, 1 at b (unclamped).</summary>
+		public static double LineInverseLerp(this in double4 a, in double4 b, in double4 point)
+		{
+			double4 direction = b - a;
+			double sqr = direction.SqrMagnitude;
+			return sqr <= 0 ? 0 : Dot(point - a, direction) / sqr;
 		}
 		/// <summary>The part of v along the direction.</summary>
 		public static double4 Project(this in double4 v, in double4 direction)

@@ -15,7 +15,8 @@ namespace Elements.Core
 		public float3 min;
 		public float3 max;
 
-		public static readonly BoundingBox Empty = new BoundingBox(float3.PositiveInfinity, float3.NegativeInfinity);
+		/// <summary>A box holding nothing, ready to encapsulate points.</summary>
+		public static BoundingBox Empty() => new BoundingBox(float3.PositiveInfinity, float3.NegativeInfinity);
 
 		public BoundingBox(in float3 min, in float3 max)
 		{
@@ -71,7 +72,7 @@ namespace Elements.Core
 			{
 				return this;
 			}
-			BoundingBox result = Empty;
+			BoundingBox result = Empty();
 			for (int i = 0; i < 8; i++)
 			{
 				result.Encapsulate(matrix.TransformPoint3x4(GetVertexPoint(i)));

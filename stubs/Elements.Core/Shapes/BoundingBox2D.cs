@@ -17,6 +17,10 @@ namespace Elements.Core
 			this.max = max;
 		}
 
+		public float2 Min => min;
+
+		public float2 Max => max;
+
 		public float2 Center => (min + max) * 0.5f;
 
 		public float2 Size => max - min;

@@ -36,6 +36,9 @@ namespace Elements.Core
 
 		public float2 ExtentMax => new float2(x + width, y + height);
 
+		/// <summary>The lower and upper corners in one: (xMin, yMin, xMax, yMax).</summary>
+		public float4 MinMaxExtents => new float4(x, y, x + width, y + height);
+
 		/// <summary>The point at the normalized position within the rectangle (0,0 is the lower corner, 1,1 the upper).</summary>
 		public float2 GetPoint(in float2 normalized) => position + size * normalized;
 

@@ -61,6 +61,9 @@ namespace Elements.Core
 			}
 		}
 
+		public double2 SetX(double value) => new double2(value, y);
+		public double2 SetY(double value) => new double2(x, value);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public double2 SetComponent(double value, int index) => new double2(index == 0 ? value : x, index == 1 ? value : y);
 

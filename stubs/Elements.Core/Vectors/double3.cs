@@ -84,6 +84,9 @@ namespace Elements.Core
 			}
 		}
 
+		public double3 SetX(double value) => new double3(value, y, z);
+		public double3 SetY(double value) => new double3(x, value, z);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public double3 SetComponent(double value, int index) => new double3(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z);
 

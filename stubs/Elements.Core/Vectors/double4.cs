@@ -89,6 +89,9 @@ namespace Elements.Core
 			}
 		}
 
+		public double4 SetX(double value) => new double4(value, y, z, w);
+		public double4 SetY(double value) => new double4(x, value, z, w);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public double4 SetComponent(double value, int index) => new double4(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z, index == 3 ? value : w);
 

@@ -61,6 +61,9 @@ namespace Elements.Core
 			}
 		}
 
+		public float2 SetX(float value) => new float2(value, y);
+		public float2 SetY(float value) => new float2(x, value);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public float2 SetComponent(float value, int index) => new float2(index == 0 ? value : x, index == 1 ? value : y);
 

@@ -84,6 +84,9 @@ namespace Elements.Core
 			}
 		}
 
+		public float3 SetX(float value) => new float3(value, y, z);
+		public float3 SetY(float value) => new float3(x, value, z);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public float3 SetComponent(float value, int index) => new float3(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z);
 

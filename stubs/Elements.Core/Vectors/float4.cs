@@ -89,6 +89,9 @@ namespace Elements.Core
 			}
 		}
 
+		public float4 SetX(float value) => new float4(value, y, z, w);
+		public float4 SetY(float value) => new float4(x, value, z, w);
+
 		/// <summary>A copy with the component at the index (0 is x) replaced.</summary>
 		public float4 SetComponent(float value, int index) => new float4(index == 0 ? value : x, index == 1 ? value : y, index == 2 ? value : z, index == 3 ? value : w);
 
