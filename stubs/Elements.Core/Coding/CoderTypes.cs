@@ -39,6 +39,12 @@ namespace Elements.Core
 			{
 				return EnumOps<T>();
 			}
+			int order = type.GetSphericalHarmonicsOrder();
+			if (order > 0 && IsSupported(type.GetGenericArguments()[0]))
+			{
+				MethodInfo method = typeof(CoderTypes).GetMethod("HarmonicsL" + order, BindingFlags.NonPublic | BindingFlags.Static);
+				return (CoderOps<T>)method.MakeGenericMethod(type.GetGenericArguments()[0]).Invoke(null, null);
+			}
 			Type inner = Nullable.GetUnderlyingType(type);
 			if (inner != null && _ops.ContainsKey(inner) || inner != null && inner.IsEnum)
 			{
@@ -215,6 +221,10 @@ namespace Elements.Core
 			ops.Abs = single(e.Abs);
 			ops.Scale = (a, f) => single(x => e.Scale(x, f))(a);
 			ops.LerpUnclamped = (a, b, t) => pairwise((x, y) => e.LerpUnclamped(x, y, t))(a, b);
+			if (e.ToDouble == null)
+			{
+				return ops;
+			}
 			ops.Magnitude = a =>
 			{
 				double sum = 0;
@@ -245,6 +255,54 @@ namespace Elements.Core
 			};
 			return ops;
 		}
+
+		// Spherical harmonics are coded and combined coefficient by coefficient; they are not engine primitives.
+		private static CoderOps<S> Harmonics<S, U>(int n, Func<S, int, U> get, Func<U[], S> make)
+		{
+			CoderOps<S> ops = VectorOps(n, get, make, default(S));
+			ops.IsEnginePrimitive = false;
+			return ops;
+		}
+
+		private static CoderOps<SphericalHarmonicsL1<U>> HarmonicsL1<U>() => Harmonics<SphericalHarmonicsL1<U>, U>(4, (s, i) => s[i], c =>
+		{
+			SphericalHarmonicsL1<U> s = default;
+			for (int i = 0; i < c.Length; i++)
+			{
+				s[i] = c[i];
+			}
+			return s;
+		});
+
+		private static CoderOps<SphericalHarmonicsL2<U>> HarmonicsL2<U>() => Harmonics<SphericalHarmonicsL2<U>, U>(9, (s, i) => s[i], c =>
+		{
+			SphericalHarmonicsL2<U> s = default;
+			for (int i = 0; i < c.Length; i++)
+			{
+				s[i] = c[i];
+			}
+			return s;
+		});
+
+		private static CoderOps<SphericalHarmonicsL3<U>> HarmonicsL3<U>() => Harmonics<SphericalHarmonicsL3<U>, U>(16, (s, i) => s[i], c =>
+		{
+			SphericalHarmonicsL3<U> s = default;
+			for (int i = 0; i < c.Length; i++)
+			{
+				s[i] = c[i];
+			}
+			return s;
+		});
+
+		private static CoderOps<SphericalHarmonicsL4<U>> HarmonicsL4<U>() => Harmonics<SphericalHarmonicsL4<U>, U>(25, (s, i) => s[i], c =>
+		{
+			SphericalHarmonicsL4<U> s = default;
+			for (int i = 0; i < c.Length; i++)
+			{
+				s[i] = c[i];
+			}
+			return s;
+		});
 
 		private static CoderOps<T> EnumOps<T>()
 		{
