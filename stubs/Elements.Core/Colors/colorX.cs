@@ -250,6 +250,9 @@ namespace Elements.Core
 
 		public static implicit operator float3(in colorX c) => c.rgb;
 
+		/// <summary>A color's numbers taken as sRGB.</summary>
+		public static implicit operator colorX(in color c) => new colorX(c, ColorProfile.sRGB);
+
 		public static explicit operator float4(in colorX c) => c.rgba;
 
 		/// <summary>A float4 is taken as an sRGB color.</summary>
