@@ -1,0 +1,45 @@
+// Replacement for Elements.Core: ReflectionExtensions, type lookups the engine makes by reflection.
+using System;
+using System.Reflection;
+
+namespace Elements.Core
+{
+	public static class ReflectionExtensions
+	{
+		/// <summary>
+		/// The type arguments of the generic interface (given as its definition, e.g. IField&lt;&gt;)
+		/// that the type is or implements; null when it implements no such interface.
+		/// </summary>
+		public static Type[] GetGenericArgumentsFromInterface(this Type type, Type genericInterface)
+		{
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == genericInterface)
+			{
+				return type.GetGenericArguments();
+			}
+			foreach (Type implemented in type.GetInterfaces())
+			{
+				if (implemented.IsGenericType && implemented.GetGenericTypeDefinition() == genericInterface)
+				{
+					return implemented.GetGenericArguments();
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The generic method of the name with as many type parameters as given, made with those
+		/// type arguments; null when there is none.
+		/// </summary>
+		public static MethodInfo GetGenericMethod(this Type type, string name, BindingFlags flags, Type[] typeArguments)
+		{
+			foreach (MethodInfo method in type.GetMethods(flags))
+			{
+				if (method.Name == name && method.IsGenericMethodDefinition && method.GetGenericArguments().Length == typeArguments.Length)
+				{
+					return method.MakeGenericMethod(typeArguments);
+				}
+			}
+			return null;
+		}
+	}
+}
