@@ -394,8 +394,8 @@ public static class ModelExporter
 		if (slot.FilePath == null) return;
 
 		slot.TextureType = type;
-		slot.Mapping = TextureMapping.FromUV;
-		slot.WrapModeU = slot.WrapModeV = TextureWrapMode.Wrap;
+		slot.Mapping = Assimp.TextureMapping.FromUV;
+		slot.WrapModeU = slot.WrapModeV = Assimp.TextureWrapMode.Wrap;
 		material.AddMaterialTexture(ref slot);
 	}
 	
