@@ -413,7 +413,7 @@ internal static class ObjReader
 		return tokens.Length < 4 ? new Color4D(rgb.X, rgb.X, rgb.X, 1f) : new Color4D(rgb.X, rgb.Y, rgb.Z, 1f);
 	}
 
-	internal static TextureType MapType(string keyword) => keyword switch
+	private static TextureType MapType(string keyword) => keyword switch
 	{
 		"map_Kd" => TextureType.Diffuse,
 		"map_Ks" => TextureType.Specular,
