@@ -166,7 +166,7 @@ internal static class ObjReader
 		float x = Float(tokens[start]);
 		float y = tokens.Length > start + 1 ? Float(tokens[start + 1]) : 0f;
 		float z = tokens.Length > start + 2 ? Float(tokens[start + 2]) : 0f;
-		return new Vector3D(x, y, mirrorZ ? -z : z);
+		return new Vector3D(x, y, mirrorZ ? 0f - z : z);
 	}
 
 	/// <summary>
