@@ -15,7 +15,7 @@ namespace Elements.Assets
 		/// <summary>
 		/// Bounds of those vertices in the bone's bind space.
 		/// </summary>
-		public BoundingBox Bounds = BoundingBox.Empty;
+		public BoundingBox Bounds = BoundingBox.Empty();
 
 		public override string ToString() => $"Vertices: {TotalVertexCount}, Weighted: {WeightedVertexCount}, Bounds: {Bounds.Center} size {Bounds.Size}";
 	}

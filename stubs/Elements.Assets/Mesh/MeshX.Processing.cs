@@ -14,7 +14,7 @@ namespace Elements.Assets
 
 		public BoundingBox CalculateBoundingBox()
 		{
-			BoundingBox box = BoundingBox.Empty;
+			BoundingBox box = BoundingBox.Empty();
 			for (int i = 0; i < _vertexCount; i++)
 			{
 				box.Encapsulate(_positions[i]);

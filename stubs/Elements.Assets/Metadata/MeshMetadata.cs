@@ -14,7 +14,7 @@ namespace Elements.Assets
 
 		public int TotalPointCount { get; set; }
 
-		public BoundingBox Bounds { get; set; } = BoundingBox.Empty;
+		public BoundingBox Bounds { get; set; } = BoundingBox.Empty();
 
 		public List<BoneMetadata> BoneMetadata { get; set; } = new List<BoneMetadata>();
 

@@ -11,7 +11,7 @@ namespace ProtoFlux.Runtimes.Execution.Nodes.Math.Bounds
 	[NodeCategory("Math/Bounds")]
 	public class Empty : ValueFunctionNode<ExecutionContext, BoundingBox>
 	{
-		protected override BoundingBox Compute(ExecutionContext context) => BoundingBox.Empty;
+		protected override BoundingBox Compute(ExecutionContext context) => BoundingBox.Empty();
 	}
 
 	[NodeCategory("Math/Bounds")]
