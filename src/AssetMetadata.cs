@@ -17,34 +17,34 @@ public class AssetMetadata : Component, IItemMetadataSource, IComponent, ICompon
 	// into UserInfos.
 	[OldName("PresentUsers")]
 	[NonPersistent]
-	protected readonly SyncList<UserRef> __legacyPresentUsers;
+	protected SyncList<UserRef> __legacyPresentUsers;
 
-	public readonly Sync<string> LocationName;
+	public Sync<string> LocationName;
 
-	public readonly Sync<Uri> LocationURL;
+	public Sync<Uri> LocationURL;
 
-	public readonly UserRef LocationHost;
+	public UserRef LocationHost;
 
-	public readonly Sync<SessionAccessLevel?> LocationAccessLevel;
+	public Sync<SessionAccessLevel?> LocationAccessLevel;
 
-	public readonly Sync<bool?> LocationHiddenFromListing;
+	public Sync<bool?> LocationHiddenFromListing;
 
-	public readonly Sync<DateTime> TimeTaken;
+	public Sync<DateTime> TimeTaken;
 
-	public readonly UserRef TakenBy;
+	public UserRef TakenBy;
 
-	public readonly Sync<float3> TakenGlobalPosition;
+	public Sync<float3> TakenGlobalPosition;
 
-	public readonly Sync<floatQ> TakenGlobalRotation;
+	public Sync<floatQ> TakenGlobalRotation;
 
-	public readonly Sync<float3> TakenGlobalScale;
+	public Sync<float3> TakenGlobalScale;
 
 	[OldNameHash(-6675975620359548120L)]
-	public readonly Sync<string> AppVersion;
+	public Sync<string> AppVersion;
 
-	public readonly Sync<string> RendererName;
+	public Sync<string> RendererName;
 
-	public readonly SyncList<UserInfo> UserInfos;
+	public SyncList<UserInfo> UserInfos;
 
 	public virtual string ItemName => null;
 
@@ -210,17 +210,17 @@ public class AssetMetadata : Component, IItemMetadataSource, IComponent, ICompon
 	// Per-user snapshot taken at capture time.
 	public class UserInfo : SyncObject
 	{
-		public readonly UserRef User;
+		public UserRef User;
 
-		public readonly Sync<bool> IsInVR;
+		public Sync<bool> IsInVR;
 
-		public readonly Sync<bool> IsPresent;
+		public Sync<bool> IsPresent;
 
-		public readonly Sync<float3> HeadPosition;
+		public Sync<float3> HeadPosition;
 
-		public readonly Sync<floatQ> HeadOrientation;
+		public Sync<floatQ> HeadOrientation;
 
-		public readonly Sync<DateTime> SessionJoinTimestamp;
+		public Sync<DateTime> SessionJoinTimestamp;
 
 		protected override void InitializeSyncMembers()
 		{

@@ -8,13 +8,13 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Button Interactions/Media" })]
 public class ButtonAudioClipPlayer : RandomAudioClipPlayerBase, IButtonPressReceiver, IButtonHoverReceiver
 {
-	public readonly SyncList<ClipData> PressedClips;
+	public SyncList<ClipData> PressedClips;
 
-	public readonly SyncList<ClipData> ReleasedClips;
+	public SyncList<ClipData> ReleasedClips;
 
-	public readonly SyncList<ClipData> HoverEnterClips;
+	public SyncList<ClipData> HoverEnterClips;
 
-	public readonly SyncList<ClipData> HoverLeaveClips;
+	public SyncList<ClipData> HoverLeaveClips;
 
 	// Each button event picks from its own list; Pressing and HoverStay play nothing so a held or
 	// lingering pointer does not repeat sounds.

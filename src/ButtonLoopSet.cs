@@ -10,11 +10,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Button Interactions/Media" })]
 public class ButtonLoopSet : Component, IButtonPressReceiver, IButtonHoverReceiver
 {
-	public readonly SyncRef<IPlayable> Playback;
+	public SyncRef<IPlayable> Playback;
 
-	public readonly Sync<LoopSetOptions> OnPress;
+	public Sync<LoopSetOptions> OnPress;
 
-	public readonly Sync<LoopSetOptions> OnRelease;
+	public Sync<LoopSetOptions> OnRelease;
 
 	protected override void OnAwake()
 	{

@@ -9,15 +9,15 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Button Interactions/Media" })]
 public class ButtonPlaybackAction : Component, IButtonPressReceiver, IButtonHoverReceiver
 {
-	public readonly SyncRef<IPlayable> Playback;
+	public SyncRef<IPlayable> Playback;
 
-	public readonly Sync<PlaybackAction> OnHover;
+	public Sync<PlaybackAction> OnHover;
 
-	public readonly Sync<PlaybackAction> OnLeave;
+	public Sync<PlaybackAction> OnLeave;
 
-	public readonly Sync<PlaybackAction> OnPress;
+	public Sync<PlaybackAction> OnPress;
 
-	public readonly Sync<PlaybackAction> OnRelease;
+	public Sync<PlaybackAction> OnRelease;
 
 	protected override void OnAwake()
 	{

@@ -8,13 +8,13 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Button Interactions/Media" })]
 public partial class ButtonPlaybackSeeker : Component, IButtonPressReceiver
 {
-	public readonly SyncRef<IPlayable> Playback;
+	public SyncRef<IPlayable> Playback;
 
-	public readonly Sync<bool> Vertical;
+	public Sync<bool> Vertical;
 
 	// Keeps data saved under the misspelled name loading into this field.
 	[OldName("Continous")]
-	public readonly Sync<bool> Continuous;
+	public Sync<bool> Continuous;
 
 	protected override void OnAwake()
 	{

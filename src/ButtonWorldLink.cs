@@ -10,9 +10,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Button Interactions" })]
 public class ButtonWorldLink : Component, IButtonPressReceiver
 {
-	public readonly SyncTime LastOpened;
+	public SyncTime LastOpened;
 
-	public readonly SyncRef<WorldLink> WorldLink;
+	public SyncRef<WorldLink> WorldLink;
 
 	public void Pressed(IButton button, ButtonEventData eventData)
 	{

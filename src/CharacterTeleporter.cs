@@ -12,23 +12,23 @@ public class CharacterTeleporter : CollisionListenerComponent
 	// One candidate destination, picked at random by Weight on each teleport.
 	public class Exit : SyncObject
 	{
-		public readonly Sync<float> Weight;
+		public Sync<float> Weight;
 
-		public readonly SyncRef<Slot> TeleportExit;
+		public SyncRef<Slot> TeleportExit;
 
-		public readonly SyncRef<Slot> ParentAfterTeleport;
+		public SyncRef<Slot> ParentAfterTeleport;
 
-		public readonly Sync<bool> TransformRotation;
+		public Sync<bool> TransformRotation;
 
-		public readonly Sync<bool> TransformScale;
+		public Sync<bool> TransformScale;
 
-		public readonly Sync<bool> RelativeExitPoint;
+		public Sync<bool> RelativeExitPoint;
 
-		public readonly SyncRef<IPointGenerator> RandomExitPointGenerator;
+		public SyncRef<IPointGenerator> RandomExitPointGenerator;
 
-		public readonly Sync<float3?> TeleportExitVelocity;
+		public Sync<float3?> TeleportExitVelocity;
 
-		public readonly SyncDelegateList<Action<float3>> TeleportExited;
+		public SyncDelegateList<Action<float3>> TeleportExited;
 
 		protected override void OnAwake()
 		{
@@ -77,21 +77,21 @@ public class CharacterTeleporter : CollisionListenerComponent
 		}
 	}
 
-	public readonly SyncList<Exit> Exits;
+	public SyncList<Exit> Exits;
 
-	public readonly Sync<float> MinimumVelocity;
+	public Sync<float> MinimumVelocity;
 
 	[OldName("MovementDirectionReference")]
-	public readonly Sync<float3> DirectionReference;
+	public Sync<float3> DirectionReference;
 
 	[OldName("MaximumMovementDirectionAngleDifference")]
-	public readonly Sync<float> MaxDirectionAngle;
+	public Sync<float> MaxDirectionAngle;
 
-	public readonly Sync<bool> IgnoreParentUser;
+	public Sync<bool> IgnoreParentUser;
 
-	public readonly SyncDelegateList<Action<float3>> TeleportEntered;
+	public SyncDelegateList<Action<float3>> TeleportEntered;
 
-	public readonly SyncDelegateList<Action<float3>> TeleportExited;
+	public SyncDelegateList<Action<float3>> TeleportExited;
 
 	// Maps each character to the world time of its last teleport, or of its last contact while on
 	// cooldown.

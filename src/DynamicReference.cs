@@ -11,9 +11,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data/Dynamic" })]
 public class DynamicReference<T> : DynamicVariableBase<T> where T : class, IWorldElement
 {
-	public readonly RelayRef<SyncRef<T>> TargetReference;
+	public RelayRef<SyncRef<T>> TargetReference;
 
-	public readonly Sync<bool> OverrideOnLink;
+	public Sync<bool> OverrideOnLink;
 
 	public override bool AlwaysOverrideOnLink => (bool)OverrideOnLink;
 

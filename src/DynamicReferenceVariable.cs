@@ -10,9 +10,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data/Dynamic" })]
 public class DynamicReferenceVariable<T> : DynamicVariableBase<T> where T : class, IWorldElement
 {
-	public readonly SyncRef<T> Reference;
+	public SyncRef<T> Reference;
 
-	public readonly Sync<bool> OverrideOnLink;
+	public Sync<bool> OverrideOnLink;
 
 	public override bool AlwaysOverrideOnLink => OverrideOnLink.Value;
 

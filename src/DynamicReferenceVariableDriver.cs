@@ -11,9 +11,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data/Dynamic" })]
 public class DynamicReferenceVariableDriver<T> : DynamicVariableBase<T> where T : class, IWorldElement
 {
-	public readonly RefDrive<T> Target;
+	public RefDrive<T> Target;
 
-	public readonly SyncRef<T> DefaultTarget;
+	public SyncRef<T> DefaultTarget;
 
 	private Action<T> _updateTargetReference;
 

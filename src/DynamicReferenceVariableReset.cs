@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data/Dynamic" })]
 public class DynamicReferenceVariableReset<T> : DynamicVariableResetBase<T> where T : class, IWorldElement
 {
-	public readonly SyncRef<T> ResetTarget;
+	public SyncRef<T> ResetTarget;
 
 	protected override T ResetVariableValue => ResetTarget.Target;
 

@@ -10,9 +10,9 @@ namespace FenrefenEngine;
 [GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]
 public class DynamicTypeField : DynamicVariableBase<Type>
 {
-	public readonly RelayRef<SyncType> TargetField;
+	public RelayRef<SyncType> TargetField;
 
-	public readonly Sync<bool> OverrideOnLink;
+	public Sync<bool> OverrideOnLink;
 
 	public override bool AlwaysOverrideOnLink => (bool)OverrideOnLink;
 

@@ -10,9 +10,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data/Dynamic" })]
 public class DynamicTypeVariable : DynamicVariableBase<Type>
 {
-	public readonly SyncType Value;
+	public SyncType Value;
 
-	public readonly Sync<bool> OverrideOnLink;
+	public Sync<bool> OverrideOnLink;
 
 	public override bool AlwaysOverrideOnLink => OverrideOnLink.Value;
 

@@ -10,9 +10,9 @@ namespace FenrefenEngine;
 [OldTypeName("FenrefenEngine.DynamicVariable", null)]
 public class DynamicValueVariable<T> : DynamicVariableBase<T>
 {
-	public readonly Sync<T> Value;
+	public Sync<T> Value;
 
-	public readonly Sync<bool> OverrideOnLink;
+	public Sync<bool> OverrideOnLink;
 
 	// Only types the coder treats as engine primitives are valid generic arguments.
 	public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;

@@ -18,25 +18,25 @@ namespace FenrefenEngine
         // stream name.
         public class EyeStreams : SyncObject
         {
-            public readonly SyncRef<ValueStream<bool>> IsTracking;
+            public SyncRef<ValueStream<bool>> IsTracking;
 
-            public readonly SyncRef<ValueStream<float3>> Position;
+            public SyncRef<ValueStream<float3>> Position;
 
-            public readonly SyncRef<ValueStream<float3>> Direction;
+            public SyncRef<ValueStream<float3>> Direction;
 
-            public readonly SyncRef<ValueStream<float>> Openness;
+            public SyncRef<ValueStream<float>> Openness;
 
-            public readonly SyncRef<ValueStream<float>> Widen;
+            public SyncRef<ValueStream<float>> Widen;
 
-            public readonly SyncRef<ValueStream<float>> Squeeze;
+            public SyncRef<ValueStream<float>> Squeeze;
 
-            public readonly SyncRef<ValueStream<float>> Frown;
+            public SyncRef<ValueStream<float>> Frown;
 
-            public readonly SyncRef<ValueStream<float>> InnerBrowVertical;
+            public SyncRef<ValueStream<float>> InnerBrowVertical;
 
-            public readonly SyncRef<ValueStream<float>> OuterBrowVertical;
+            public SyncRef<ValueStream<float>> OuterBrowVertical;
 
-            public readonly SyncRef<ValueStream<float>> PupilDiameter;
+            public SyncRef<ValueStream<float>> PupilDiameter;
 
             public void UpdateFromEye(Eye eye)
             {
@@ -212,15 +212,15 @@ namespace FenrefenEngine
             }
         }
         // The user whose streams these are; only that user's own client writes to them.
-        public readonly SyncRef<User> User;
+        public SyncRef<User> User;
 
-        public readonly SyncRef<ValueStream<float>> ConvergenceDistance;
+        public SyncRef<ValueStream<float>> ConvergenceDistance;
 
-        public readonly SyncRef<ValueStream<bool>> IsEyeTrackingActive;
+        public SyncRef<ValueStream<bool>> IsEyeTrackingActive;
 
-        public readonly EyeStreams LeftEyeStreams;
+        public EyeStreams LeftEyeStreams;
 
-        public readonly EyeStreams RightEyeStreams;
+        public EyeStreams RightEyeStreams;
 
         // Any side other than Left or Right throws.
         public EyeStreams this[EyeSide side] => side switch

@@ -6,8 +6,8 @@ namespace FenrefenEngine
     [Category(new string[] { "Radiant UI/Data Feeds/Interfaces" })]
     public class FeedClampedValueFieldInterface<T> : FeedValueItemInterface<T>
     {
-        public readonly SyncRef<IField<T>> Min;
-        public readonly SyncRef<IField<T>> Max;
+        public SyncRef<IField<T>> Min;
+        public SyncRef<IField<T>> Max;
 
         // Base Set runs first so the shared item members are bound before the limits. Min and Max
         // are wired only when the item is a clamped value field; other item types leave them

@@ -5,7 +5,7 @@ namespace FenrefenEngine
 {
 	public class FeedEntityInterface<E> : FeedItemInterface where E : class, IWorldElement
 	{
-		public readonly SyncRef<SyncRef<E>> Reference;
+		public SyncRef<SyncRef<E>> Reference;
 
 		public override void Set(IDataFeedView view, DataFeedItem item)
 		{

@@ -5,9 +5,9 @@ namespace FenrefenEngine
 {
 	public class FeedIndicatorInterface<T> : FeedItemInterface
 	{
-		public readonly SyncRef<IField<T>> Value;
+		public SyncRef<IField<T>> Value;
 
-		public readonly SyncRef<IField<string>> Format;
+		public SyncRef<IField<string>> Format;
 
 		/// <summary>
 		/// The value field is passed to the item's SetupValue, while the format string is copied

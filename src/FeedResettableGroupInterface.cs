@@ -6,7 +6,7 @@ namespace FenrefenEngine
 	[Category(new string[] { "Radiant UI/Data Feeds/Interfaces" })]
 	public class FeedResettableGroupInterface : FeedGroupInterface
 	{
-        public readonly SyncRef<SyncDelegate<Action>> ResetAction;
+        public SyncRef<SyncDelegate<Action>> ResetAction;
 
         // Only a resettable group with a set ResetAction target gets the reset action; otherwise
         // Set does just the base work.

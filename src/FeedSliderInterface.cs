@@ -6,9 +6,9 @@ namespace FenrefenEngine
 	[Category(new string[] { "Radiant UI/Data Feeds/Interfaces" })]
 	public class FeedSliderInterface<T> : FeedClampedValueFieldInterface<T>
 	{
-		public readonly SyncRef<IField<T>> ReferenceValue;
+		public SyncRef<IField<T>> ReferenceValue;
 
-		public readonly SyncRef<Slot> ReferenceValueCleanupRoot;
+		public SyncRef<Slot> ReferenceValueCleanupRoot;
 
 		public override void Set(IDataFeedView view, DataFeedItem item)
 		{

@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonPressEventRelay : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<Slot> Target;
+  public SyncRef<Slot> Target;
   /// <summary>
   /// Set only while forwarding. It stops this relay from handling an event it raised itself, so a
   /// target that holds this relay or leads back to it cannot recurse without end.

@@ -12,8 +12,8 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonReferenceCycle<T> : Component, IButtonPressReceiver where T : class, IWorldElement
 {
-  public readonly SyncRef<SyncRef<T>> TargetReference;
-  public readonly SyncRefList<T> Targets;
+  public SyncRef<SyncRef<T>> TargetReference;
+  public SyncRefList<T> Targets;
 
   public void Pressed(IButton button, ButtonEventData eventData)
   {

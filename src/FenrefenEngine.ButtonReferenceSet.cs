@@ -11,8 +11,8 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonReferenceSet<T> : Component, IButtonPressReceiver where T : class, IWorldElement
 {
-  public readonly SyncRef<SyncRef<T>> TargetReference;
-  public readonly SyncRef<T> SetReference;
+  public SyncRef<SyncRef<T>> TargetReference;
+  public SyncRef<T> SetReference;
 
   public void Pressed(IButton button, ButtonEventData eventData)
   {

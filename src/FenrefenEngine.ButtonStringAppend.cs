@@ -12,9 +12,9 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonStringAppend : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<string>> TargetString;
-  public readonly Sync<string> AppendString;
-  public readonly Sync<bool> AppendInFront;
+  public SyncRef<IField<string>> TargetString;
+  public Sync<string> AppendString;
+  public Sync<bool> AppendInFront;
 
   public void Pressed(IButton button, ButtonEventData eventData)
   {

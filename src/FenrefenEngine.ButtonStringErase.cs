@@ -12,9 +12,9 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonStringErase : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<string>> TargetString;
-  public readonly Sync<int> Count;
-  public readonly Sync<bool> EraseFromBeginning;
+  public SyncRef<IField<string>> TargetString;
+  public Sync<int> Count;
+  public Sync<bool> EraseFromBeginning;
 
   protected override void OnAwake()
   {

@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 [Category("Common UI/Button Interactions")]
 public class ButtonToggle : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<bool>> TargetValue;
+  public SyncRef<IField<bool>> TargetValue;
 
   public void Pressed(IButton button, ButtonEventData eventData)
   {

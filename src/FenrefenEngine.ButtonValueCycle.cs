@@ -13,8 +13,8 @@ namespace FenrefenEngine;
 [GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]
 public class ButtonValueCycle<T> : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<T>> TargetValue;
-  public readonly SyncFieldList<T> Values;
+  public SyncRef<IField<T>> TargetValue;
+  public SyncFieldList<T> Values;
 
   /// <summary>
   /// Limits T to types the engine coder treats as primitives.

@@ -13,8 +13,8 @@ namespace FenrefenEngine;
 [GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]
 public class ButtonValueSet<T> : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<T>> TargetValue;
-  public readonly Sync<T> SetValue;
+  public SyncRef<IField<T>> TargetValue;
+  public Sync<T> SetValue;
 
   public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;
 

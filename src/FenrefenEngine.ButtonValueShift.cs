@@ -13,12 +13,12 @@ namespace FenrefenEngine;
 [GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]
 public class ButtonValueShift<T> : Component, IButtonPressReceiver
 {
-  public readonly SyncRef<IField<T>> TargetValue;
-  public readonly Sync<T> Delta;
-  public readonly Sync<T> Min;
-  public readonly Sync<T> Max;
-  public readonly Sync<bool> WrapAround;
-  public readonly Sync<bool> MaxIsExclusive;
+  public SyncRef<IField<T>> TargetValue;
+  public Sync<T> Delta;
+  public Sync<T> Min;
+  public Sync<T> Max;
+  public Sync<bool> WrapAround;
+  public Sync<bool> MaxIsExclusive;
 
   public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;
 

@@ -14,23 +14,23 @@ namespace FenrefenEngine;
 [Category(new string[] { "Hidden" })]
 public class ComponentSelector : Component, IDeveloperInterface, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
-	public readonly SyncDelegate<ComponentSelectionHandler> ComponentSelected;
+	public SyncDelegate<ComponentSelectionHandler> ComponentSelected;
 
-	public readonly SyncDelegate<Predicate<Type>> ComponentFilter;
+	public SyncDelegate<Predicate<Type>> ComponentFilter;
 
-	public readonly SyncDelegate<GenericArgumentPrefiller> GenericArgumentPrefiller;
+	public SyncDelegate<GenericArgumentPrefiller> GenericArgumentPrefiller;
 
-	protected readonly SyncRef<Slot> _uiRoot;
+	protected SyncRef<Slot> _uiRoot;
 
-	protected readonly Sync<string> _rootPath;
+	protected Sync<string> _rootPath;
 
-	protected readonly SyncType _genericType;
+	protected SyncType _genericType;
 
-	protected readonly FieldDrive<string> _customGenericTypeLabel;
+	protected FieldDrive<string> _customGenericTypeLabel;
 
-	protected readonly FieldDrive<colorX> _customGenericTypeColor;
+	protected FieldDrive<colorX> _customGenericTypeColor;
 
-	protected readonly SyncRefList<TextField> _customGenericArguments;
+	protected SyncRefList<TextField> _customGenericArguments;
 
 	public static float2 DEFAULT_SIZE
 	{

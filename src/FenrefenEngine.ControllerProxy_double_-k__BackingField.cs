@@ -8,15 +8,15 @@ namespace FenrefenEngine;
 /// </summary>
 public abstract class ControllerProxy<C> : UserComponent where C : class, IStandardController
 {
-	public readonly SyncType ControllerType;
+	public SyncType ControllerType;
 
-	public readonly Sync<Chirality> Side;
+	public Sync<Chirality> Side;
 
-	public readonly Sync<bool> IsControllerActive;
+	public Sync<bool> IsControllerActive;
 
-	public readonly SyncRef<ValueStream<float>> BatteryLevel;
+	public SyncRef<ValueStream<float>> BatteryLevel;
 
-	public readonly SyncRef<ValueStream<bool>> BatteryCharging;
+	public SyncRef<ValueStream<bool>> BatteryCharging;
 
 	private C _currentController;
 

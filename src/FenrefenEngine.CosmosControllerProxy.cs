@@ -8,27 +8,27 @@ namespace FenrefenEngine;
 /// </summary>
 public class CosmosControllerProxy : ControllerProxy<CosmosController>
 {
-	public readonly SyncRef<ValueStream<bool>> Menu;
+	public SyncRef<ValueStream<bool>> Menu;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonBY;
+	public SyncRef<ValueStream<bool>> ButtonBY;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonAX;
+	public SyncRef<ValueStream<bool>> ButtonAX;
 
-	public readonly SyncRef<ValueStream<bool>> GripClick;
+	public SyncRef<ValueStream<bool>> GripClick;
 
-	public readonly SyncRef<ValueStream<bool>> Bumper;
+	public SyncRef<ValueStream<bool>> Bumper;
 
-	public readonly SyncRef<ValueStream<float2>> Joystick;
+	public SyncRef<ValueStream<float2>> Joystick;
 
-	public readonly SyncRef<ValueStream<bool>> JoystickTouch;
+	public SyncRef<ValueStream<bool>> JoystickTouch;
 
-	public readonly SyncRef<ValueStream<bool>> JoystickClick;
+	public SyncRef<ValueStream<bool>> JoystickClick;
 
-	public readonly SyncRef<ValueStream<float>> Trigger;
+	public SyncRef<ValueStream<float>> Trigger;
 
-	public readonly SyncRef<ValueStream<bool>> TriggerTouch;
+	public SyncRef<ValueStream<bool>> TriggerTouch;
 
-	public readonly SyncRef<ValueStream<bool>> TriggerClick;
+	public SyncRef<ValueStream<bool>> TriggerClick;
 
 	/// <summary>
 	/// Every target goes through ?., so a null controller clears all eleven streams and none stays

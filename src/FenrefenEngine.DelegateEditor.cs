@@ -13,11 +13,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Hidden" })]
 public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IUIGrabbable
 {
-	protected readonly RelayRef<ISyncDelegate> _targetDelegate;
+	protected RelayRef<ISyncDelegate> _targetDelegate;
 
-	protected readonly FieldDrive<string> _textDrive;
+	protected FieldDrive<string> _textDrive;
 
-	protected readonly SyncRef<Button> _button;
+	protected SyncRef<Button> _button;
 
 	public void Setup(ISyncDelegate target)
 	{

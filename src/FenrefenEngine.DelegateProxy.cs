@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Inspector" })]
 public class DelegateProxy<T> : Component, IDelegateProxy, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable where T : Delegate
 {
-	public readonly SyncDelegate<T> Delegate;
+	public SyncDelegate<T> Delegate;
 
 	public Delegate UntypedDelegate => (Delegate)this.Delegate.Target;
 

@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Inspector" })]
 public partial class DelegateProxySource<T> : Component, IUIGrabbable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IDelegateProxySource where T : Delegate
 {
-	public readonly SyncDelegate<T> Delegate;
+	public SyncDelegate<T> Delegate;
 
 	// Untyped access. A value that is not a T is stored as null through the "as" cast.
 	Delegate IDelegateProxySource.Delegate

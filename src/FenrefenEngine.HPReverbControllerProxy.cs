@@ -9,25 +9,25 @@ namespace FenrefenEngine;
 /// </summary>
 public class HPReverbControllerProxy : ControllerProxy<HPReverbController>
 {
-	public readonly SyncRef<ValueStream<bool>> AppMenu;
+	public SyncRef<ValueStream<bool>> AppMenu;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonYB;
+	public SyncRef<ValueStream<bool>> ButtonYB;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonXA;
+	public SyncRef<ValueStream<bool>> ButtonXA;
 
-	public readonly SyncRef<ValueStream<float>> Grip;
+	public SyncRef<ValueStream<float>> Grip;
 
-	public readonly SyncRef<ValueStream<bool>> GripTouch;
+	public SyncRef<ValueStream<bool>> GripTouch;
 
-	public readonly SyncRef<ValueStream<bool>> GripClick;
+	public SyncRef<ValueStream<bool>> GripClick;
 
-	public readonly SyncRef<ValueStream<float2>> Joystick;
+	public SyncRef<ValueStream<float2>> Joystick;
 
-	public readonly SyncRef<ValueStream<bool>> JoystickClick;
+	public SyncRef<ValueStream<bool>> JoystickClick;
 
-	public readonly SyncRef<ValueStream<float>> Trigger;
+	public SyncRef<ValueStream<float>> Trigger;
 
-	public readonly SyncRef<ValueStream<bool>> TriggerClick;
+	public SyncRef<ValueStream<bool>> TriggerClick;
 
 	/// <summary>
 	/// Each target uses ?., so a null controller clears all ten streams at once.

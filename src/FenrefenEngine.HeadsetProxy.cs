@@ -8,11 +8,11 @@ namespace FenrefenEngine;
 /// </summary>
 public class HeadsetProxy : UserComponent
 {
-	public readonly Sync<bool> IsHeadsetActive;
+	public Sync<bool> IsHeadsetActive;
 
-	public readonly SyncRef<ValueStream<float>> BatteryLevel;
+	public SyncRef<ValueStream<float>> BatteryLevel;
 
-	public readonly SyncRef<ValueStream<bool>> BatteryCharging;
+	public SyncRef<ValueStream<bool>> BatteryCharging;
 
 	private GeneralHeadset _currentHeadset;
 

@@ -9,42 +9,42 @@ namespace FenrefenEngine;
 /// </summary>
 public class IndexControllerProxy : ControllerProxy<IndexController>
 {
-	public readonly SyncRef<ValueStream<bool>> ButtonA;
+	public SyncRef<ValueStream<bool>> ButtonA;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonB;
+	public SyncRef<ValueStream<bool>> ButtonB;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonA_Touch;
+	public SyncRef<ValueStream<bool>> ButtonA_Touch;
 
-	public readonly SyncRef<ValueStream<bool>> ButtonB_Touch;
+	public SyncRef<ValueStream<bool>> ButtonB_Touch;
 
-	public readonly SyncRef<ValueStream<float>> Grip;
+	public SyncRef<ValueStream<float>> Grip;
 
-	public readonly SyncRef<ValueStream<bool>> GripTouch;
+	public SyncRef<ValueStream<bool>> GripTouch;
 
-	public readonly SyncRef<ValueStream<bool>> GripClick;
+	public SyncRef<ValueStream<bool>> GripClick;
 
-	public readonly SyncRef<ValueStream<float2>> Joystick;
+	public SyncRef<ValueStream<float2>> Joystick;
 
-	public readonly SyncRef<ValueStream<bool>> JoystickTouch;
+	public SyncRef<ValueStream<bool>> JoystickTouch;
 
-	public readonly SyncRef<ValueStream<bool>> JoystickClick;
+	public SyncRef<ValueStream<bool>> JoystickClick;
 
-	public readonly SyncRef<ValueStream<float>> Trigger;
+	public SyncRef<ValueStream<float>> Trigger;
 
-	public readonly SyncRef<ValueStream<bool>> TriggerTouch;
+	public SyncRef<ValueStream<bool>> TriggerTouch;
 
-	public readonly SyncRef<ValueStream<bool>> TriggerClick;
+	public SyncRef<ValueStream<bool>> TriggerClick;
 
 	/// <summary>
 	/// Touchpad position is a float2, separate from its touch, press and force streams.
 	/// </summary>
-	public readonly SyncRef<ValueStream<float2>> Touchpad;
+	public SyncRef<ValueStream<float2>> Touchpad;
 
-	public readonly SyncRef<ValueStream<bool>> TouchpadTouch;
+	public SyncRef<ValueStream<bool>> TouchpadTouch;
 
-	public readonly SyncRef<ValueStream<bool>> TouchpadPress;
+	public SyncRef<ValueStream<bool>> TouchpadPress;
 
-	public readonly SyncRef<ValueStream<float>> TouchpadForce;
+	public SyncRef<ValueStream<float>> TouchpadForce;
 
 	/// <summary>
 	/// Called with null when the controller disappears or is replaced by another model. Every

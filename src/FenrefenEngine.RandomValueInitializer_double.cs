@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_double : Component
 {
-	public readonly SyncRef<IField<double>> Target;
+	public SyncRef<IField<double>> Target;
 
-	public readonly Sync<double> Min;
+	public Sync<double> Min;
 
-	public readonly Sync<double> Max;
+	public Sync<double> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_double2 : Component
 {
-	public readonly SyncRef<IField<double2>> Target;
+	public SyncRef<IField<double2>> Target;
 
-	public readonly Sync<double2> Min;
+	public Sync<double2> Min;
 
-	public readonly Sync<double2> Max;
+	public Sync<double2> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_float : Component
 {
-	public readonly SyncRef<IField<float>> Target;
+	public SyncRef<IField<float>> Target;
 
-	public readonly Sync<float> Min;
+	public Sync<float> Min;
 
-	public readonly Sync<float> Max;
+	public Sync<float> Max;
 
 	protected override void OnAwake()
 	{

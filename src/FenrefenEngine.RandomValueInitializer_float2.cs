@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_float2 : Component
 {
-	public readonly SyncRef<IField<float2>> Target;
+	public SyncRef<IField<float2>> Target;
 
-	public readonly Sync<float2> Min;
+	public Sync<float2> Min;
 
-	public readonly Sync<float2> Max;
+	public Sync<float2> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_float3 : Component
 {
-	public readonly SyncRef<IField<float3>> Target;
+	public SyncRef<IField<float3>> Target;
 
-	public readonly Sync<float3> Min;
+	public Sync<float3> Min;
 
-	public readonly Sync<float3> Max;
+	public Sync<float3> Max;
 
 	protected override void OnAwake()
 	{

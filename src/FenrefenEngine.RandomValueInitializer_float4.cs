@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_float4 : Component
 {
-	public readonly SyncRef<IField<float4>> Target;
+	public SyncRef<IField<float4>> Target;
 
-	public readonly Sync<float4> Min;
+	public Sync<float4> Min;
 
-	public readonly Sync<float4> Max;
+	public Sync<float4> Max;
 
 	protected override void OnAwake()
 	{

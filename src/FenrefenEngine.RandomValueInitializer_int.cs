@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_int : Component
 {
-	public readonly SyncRef<IField<int>> Target;
+	public SyncRef<IField<int>> Target;
 
-	public readonly Sync<int> Min;
+	public Sync<int> Min;
 
-	public readonly Sync<int> Max;
+	public Sync<int> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_int2 : Component
 {
-	public readonly SyncRef<IField<int2>> Target;
+	public SyncRef<IField<int2>> Target;
 
-	public readonly Sync<int2> Min;
+	public Sync<int2> Min;
 
-	public readonly Sync<int2> Max;
+	public Sync<int2> Max;
 
 	protected override void OnAwake()
 	{

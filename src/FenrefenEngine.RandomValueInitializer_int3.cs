@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_int3 : Component
 {
-	public readonly SyncRef<IField<int3>> Target;
+	public SyncRef<IField<int3>> Target;
 
-	public readonly Sync<int3> Min;
+	public Sync<int3> Min;
 
-	public readonly Sync<int3> Max;
+	public Sync<int3> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_int4 : Component
 {
-	public readonly SyncRef<IField<int4>> Target;
+	public SyncRef<IField<int4>> Target;
 
-	public readonly Sync<int4> Min;
+	public Sync<int4> Min;
 
-	public readonly Sync<int4> Max;
+	public Sync<int4> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_long : Component
 {
-	public readonly SyncRef<IField<long>> Target;
+	public SyncRef<IField<long>> Target;
 
-	public readonly Sync<long> Min;
+	public Sync<long> Min;
 
-	public readonly Sync<long> Max;
+	public Sync<long> Max;
 
 	protected override void OnAwake()
 	{

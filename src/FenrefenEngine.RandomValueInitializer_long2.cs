@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_long2 : Component
 {
-	public readonly SyncRef<IField<long2>> Target;
+	public SyncRef<IField<long2>> Target;
 
-	public readonly Sync<long2> Min;
+	public Sync<long2> Min;
 
-	public readonly Sync<long2> Max;
+	public Sync<long2> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_long3 : Component
 {
-	public readonly SyncRef<IField<long3>> Target;
+	public SyncRef<IField<long3>> Target;
 
-	public readonly Sync<long3> Min;
+	public Sync<long3> Min;
 
-	public readonly Sync<long3> Max;
+	public Sync<long3> Max;
 
 	protected override void OnAwake()
 	{

@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_long4 : Component
 {
-	public readonly SyncRef<IField<long4>> Target;
+	public SyncRef<IField<long4>> Target;
 
-	public readonly Sync<long4> Min;
+	public Sync<long4> Min;
 
-	public readonly Sync<long4> Max;
+	public Sync<long4> Max;
 
 	protected override void OnAwake()
 	{

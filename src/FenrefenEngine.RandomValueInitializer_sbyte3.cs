@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_sbyte3 : Component
 {
-	public readonly SyncRef<IField<sbyte3>> Target;
+	public SyncRef<IField<sbyte3>> Target;
 
-	public readonly Sync<sbyte3> Min;
+	public Sync<sbyte3> Min;
 
-	public readonly Sync<sbyte3> Max;
+	public Sync<sbyte3> Max;
 
 	protected override void OnAwake()
 	{

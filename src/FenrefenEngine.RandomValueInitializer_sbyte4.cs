@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_sbyte4 : Component
 {
-	public readonly SyncRef<IField<sbyte4>> Target;
+	public SyncRef<IField<sbyte4>> Target;
 
-	public readonly Sync<sbyte4> Min;
+	public Sync<sbyte4> Min;
 
-	public readonly Sync<sbyte4> Max;
+	public Sync<sbyte4> Max;
 
 	protected override void OnAwake()
 	{

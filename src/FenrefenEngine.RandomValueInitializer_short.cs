@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_short : Component
 {
-	public readonly SyncRef<IField<short>> Target;
+	public SyncRef<IField<short>> Target;
 
-	public readonly Sync<short> Min;
+	public Sync<short> Min;
 
-	public readonly Sync<short> Max;
+	public Sync<short> Max;
 
 	protected override void OnAwake()
 	{

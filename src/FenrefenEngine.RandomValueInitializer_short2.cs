@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_short2 : Component
 {
-	public readonly SyncRef<IField<short2>> Target;
+	public SyncRef<IField<short2>> Target;
 
-	public readonly Sync<short2> Min;
+	public Sync<short2> Min;
 
-	public readonly Sync<short2> Max;
+	public Sync<short2> Max;
 
 	protected override void OnAwake()
 	{

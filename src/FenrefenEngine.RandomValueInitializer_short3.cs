@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_short3 : Component
 {
-	public readonly SyncRef<IField<short3>> Target;
+	public SyncRef<IField<short3>> Target;
 
-	public readonly Sync<short3> Min;
+	public Sync<short3> Min;
 
-	public readonly Sync<short3> Max;
+	public Sync<short3> Max;
 
 	protected override void OnAwake()
 	{

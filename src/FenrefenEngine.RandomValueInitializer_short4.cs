@@ -5,11 +5,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility/Random Value Initializer" })]
 public class RandomValueInitializer_short4 : Component
 {
-	public readonly SyncRef<IField<short4>> Target;
+	public SyncRef<IField<short4>> Target;
 
-	public readonly Sync<short4> Min;
+	public Sync<short4> Min;
 
-	public readonly Sync<short4> Max;
+	public Sync<short4> Max;
 
 	protected override void OnAwake()
 	{

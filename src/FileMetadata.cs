@@ -15,12 +15,12 @@ namespace FenrefenEngine;
 [Category(new string[] { "Data" })]
 public class FileMetadata : Component, ITouchable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IItemMetadataSource, IContextMenuItemSource
 {
-	public readonly Sync<string> Filename;
+	public Sync<string> Filename;
 
-	public readonly Sync<string> MIME;
+	public Sync<string> MIME;
 
 	[NonPersistent]
-	public readonly Sync<bool> IsProcessing;
+	public Sync<bool> IsProcessing;
 
 	private bool _exported;
 

@@ -13,11 +13,11 @@ public class FileSystemItem : BrowserItem
 		Directory
 	}
 
-	public readonly Sync<string> Name;
+	public Sync<string> Name;
 
-	public readonly Sync<string> BasePath;
+	public Sync<string> BasePath;
 
-	public readonly Sync<EntryType> Type;
+	public Sync<EntryType> Type;
 
 	// The cast throws if Browser targets something other than a FileBrowser.
 	public FileBrowser FileBrowser => (FileBrowser)Browser.Target;

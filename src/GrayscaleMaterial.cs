@@ -29,29 +29,29 @@ namespace FenrefenEngine
         /// 1 brighten or darken the result.
         /// </summary>
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> RatioRed;
+        public Sync<float> RatioRed;
 
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> RatioGreen;
+        public Sync<float> RatioGreen;
 
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> RatioBlue;
+        public Sync<float> RatioBlue;
 
         /// <summary>
         /// Lerp is limited to 0–1 and starts at 1.
         /// </summary>
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> Lerp;
+        public Sync<float> Lerp;
 
-        public readonly AssetRef<ITexture2D> Gradient;
+        public AssetRef<ITexture2D> Gradient;
 
-        public readonly Sync<BlendMode> BlendMode;
+        public Sync<BlendMode> BlendMode;
 
-        public readonly Sync<Sidedness> Sidedness;
+        public Sync<Sidedness> Sidedness;
 
-        public readonly Sync<ZWrite> ZWrite;
+        public Sync<ZWrite> ZWrite;
 
-        public readonly Sync<ZTest> ZTest;
+        public Sync<ZTest> ZTest;
 
         protected override bool OpaqueAutoZWrite => false;
 

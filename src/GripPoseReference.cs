@@ -32,19 +32,19 @@ public partial class GripPoseReference : Component
 
 	public static floatQ RHAND_FINGERS_ROT => floatQ.Euler(new float3(-12.011f, 2.107f, 0f));
 
-	public readonly Sync<Chirality> HandSide;
+	public Sync<Chirality> HandSide;
 
-	protected readonly Sync<float3> _rootPos;
+	protected Sync<float3> _rootPos;
 
-	public readonly SyncRef<Slot> TipReference;
-
-	[NonPersistent]
-	public readonly Sync<bool> ShowVisual;
+	public SyncRef<Slot> TipReference;
 
 	[NonPersistent]
-	public readonly Sync<bool> DisableSlider;
+	public Sync<bool> ShowVisual;
 
-	protected readonly CleanupRef<Slot> _activeVisual;
+	[NonPersistent]
+	public Sync<bool> DisableSlider;
+
+	protected CleanupRef<Slot> _activeVisual;
 
 	public bool IsLeft => HandSide.Value == Chirality.Left;
 

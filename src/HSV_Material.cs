@@ -26,17 +26,17 @@ namespace FenrefenEngine
         /// The 0–1 range applies only to HSV_Offset. HSV_Multiply has no range limit.
         /// </summary>
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float3> HSV_Offset;
+        public Sync<float3> HSV_Offset;
 
-        public readonly Sync<float3> HSV_Multiply;
+        public Sync<float3> HSV_Multiply;
 
-        public readonly Sync<BlendMode> BlendMode;
+        public Sync<BlendMode> BlendMode;
 
-        public readonly Sync<Sidedness> Sidedness;
+        public Sync<Sidedness> Sidedness;
 
-        public readonly Sync<ZWrite> ZWrite;
+        public Sync<ZWrite> ZWrite;
 
-        public readonly Sync<ZTest> ZTest;
+        public Sync<ZTest> ZTest;
 
         protected override bool OpaqueAutoZWrite => false;
 

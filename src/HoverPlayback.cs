@@ -13,13 +13,13 @@ public class HoverPlayback : Component, ITouchable, IComponent, IComponentBase, 
 		Touch
 	}
 
-	public readonly SyncRef<SyncPlayback> Target;
+	public SyncRef<SyncPlayback> Target;
 
-	public readonly Sync<PlayTrigger> Trigger;
+	public Sync<PlayTrigger> Trigger;
 
-	public readonly Sync<bool> FromBeginning;
+	public Sync<bool> FromBeginning;
 
-	public readonly Sync<bool> Loop;
+	public Sync<bool> Loop;
 
 	protected override void OnAwake()
 	{

@@ -27,15 +27,15 @@ namespace FenrefenEngine
         protected override int? OverrideTransparentRenderQueue => 3500;
 
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> Lerp;
+        public Sync<float> Lerp;
 
-        public readonly Sync<BlendMode> BlendMode;
+        public Sync<BlendMode> BlendMode;
 
-        public readonly Sync<Sidedness> Sidedness;
+        public Sync<Sidedness> Sidedness;
 
-        public readonly Sync<ZWrite> ZWrite;
+        public Sync<ZWrite> ZWrite;
 
-        public readonly Sync<ZTest> ZTest;
+        public Sync<ZTest> ZTest;
 
         protected override bool OpaqueAutoZWrite => false;
 

@@ -16,22 +16,22 @@ namespace FenrefenEngine
     [Category("Assets/Materials/Filters")]
     public class LUT_Material : SingleShaderUI_StencilMaterial
     {
-        public readonly AssetRef<Texture3D> LUT;
+        public AssetRef<Texture3D> LUT;
 
-        public readonly AssetRef<Texture3D> SecondaryLUT;
+        public AssetRef<Texture3D> SecondaryLUT;
 
-        public readonly Sync<bool> UseSRGB;
+        public Sync<bool> UseSRGB;
 
         [Range(0f, 1f, "0.00")]
-        public readonly Sync<float> Lerp;
+        public Sync<float> Lerp;
 
-        public readonly Sync<BlendMode> BlendMode;
+        public Sync<BlendMode> BlendMode;
 
-        public readonly Sync<Sidedness> Sidedness;
+        public Sync<Sidedness> Sidedness;
 
-        public readonly Sync<ZWrite> ZWrite;
+        public Sync<ZWrite> ZWrite;
 
-        public readonly Sync<ZTest> ZTest;
+        public Sync<ZTest> ZTest;
 
         protected override int? OverrideOpaqueRenderQueue => 3500;
 

@@ -21,18 +21,18 @@ public partial class LegacyHorizontalChoiceBar : LegacyUIElement
 
     public class Item : SyncObject
     {
-        public readonly Sync<colorX> OverrideColor;
-        public readonly Sync<bool> Highlight;
-        public readonly SyncDelegate<TouchEvent> Touched;
-        public readonly SyncRef<Slot> _slot;
-        public readonly RelayRef<TextRenderer> _text;
-        public readonly FieldDrive<float3> _position;
-        public readonly FieldDrive<float3> _textPosition;
-        public readonly FieldDrive<float2> _textBounds;
-        public readonly FieldDrive<float3> _colliderSize;
-        public readonly FieldDrive<float3> _colliderOffset;
-        public readonly DriveRef<BevelStripeMesh> _mesh;
-        public readonly DriveRef<PBS_RimMetallic> _material;
+        public Sync<colorX> OverrideColor;
+        public Sync<bool> Highlight;
+        public SyncDelegate<TouchEvent> Touched;
+        public SyncRef<Slot> _slot;
+        public RelayRef<TextRenderer> _text;
+        public FieldDrive<float3> _position;
+        public FieldDrive<float3> _textPosition;
+        public FieldDrive<float2> _textBounds;
+        public FieldDrive<float3> _colliderSize;
+        public FieldDrive<float3> _colliderOffset;
+        public DriveRef<BevelStripeMesh> _mesh;
+        public DriveRef<PBS_RimMetallic> _material;
 
         public TextRenderer Text => _text.Target;
 
@@ -93,27 +93,27 @@ public partial class LegacyHorizontalChoiceBar : LegacyUIElement
         public static Item __New() => new Item();
     }
 
-    protected readonly SyncList<Item> _items;
+    protected SyncList<Item> _items;
 
     [DefaultValue(1f)]
-    public readonly Sync<float> Width;
+    public Sync<float> Width;
 
     [DefaultValue(0.05f)]
-    public readonly Sync<float> Height;
+    public Sync<float> Height;
 
     [DefaultValue(0.005f)]
-    public readonly Sync<float> Thickness;
+    public Sync<float> Thickness;
 
     [DefaultValue(0.0025f)]
-    public readonly Sync<float> Spacing;
+    public Sync<float> Spacing;
 
     [DefaultValue(0f)]
-    public readonly Sync<float> Slant;
+    public Sync<float> Slant;
 
-    public readonly Sync<bool> Symmetrical;
-    public readonly SyncDelegate<SegmentTouchEvent> SegmentTouched;
-    protected readonly SyncRef<Slot> _root;
-    protected readonly FieldDrive<float3> _rootScale;
+    public Sync<bool> Symmetrical;
+    public SyncDelegate<SegmentTouchEvent> SegmentTouched;
+    protected SyncRef<Slot> _root;
+    protected FieldDrive<float3> _rootScale;
 
     public int ItemCount => _items.Count;
 

@@ -8,20 +8,20 @@ namespace FenrefenEngine;
 public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, ITouchable
 {
 	[DefaultValue(true)]
-	public readonly Sync<bool> IsEnabled_Field;
+	public Sync<bool> IsEnabled_Field;
 
 	[DefaultValue(0.05f)]
-	public readonly Sync<float> Radius_Field;
+	public Sync<float> Radius_Field;
 
-	public readonly Sync<colorX> Color_Field;
+	public Sync<colorX> Color_Field;
 
-	public readonly RawOutput<bool> Selected;
+	public RawOutput<bool> Selected;
 
-	protected readonly FieldDrive<float> _colliderRadius;
+	protected FieldDrive<float> _colliderRadius;
 
-	protected readonly DriveRef<IcoSphereMesh> _icosphere;
+	protected DriveRef<IcoSphereMesh> _icosphere;
 
-	protected readonly DriveRef<PBS_RimMetallic> _material;
+	protected DriveRef<PBS_RimMetallic> _material;
 
 	private float _expand;
 
@@ -29,9 +29,9 @@ public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent
 
 	private bool _expandActive;
 
-	protected readonly RelayRef<LegacyRadioGroup> _group;
+	protected RelayRef<LegacyRadioGroup> _group;
 
-	protected readonly Sync<int> _orderNumber;
+	protected Sync<int> _orderNumber;
 
 	private LegacyRadioGroup _lastGroup;
 

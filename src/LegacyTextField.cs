@@ -47,18 +47,18 @@ public class LegacyTextField : LegacyFieldBase, ITextField, IComponent, ICompone
     }
 
     [DefaultValue(true)]
-    public readonly Sync<bool> IsEnabled_Field;
+    public Sync<bool> IsEnabled_Field;
     public override bool IsEnabled
     {
         get => IsEnabled_Field.Value;
         set => IsEnabled_Field.Value = value;
     }
 
-    protected readonly SyncRef<TextRenderer> _hintTextRenderer;
+    protected SyncRef<TextRenderer> _hintTextRenderer;
 
-    protected readonly FieldDrive<float2> _hintTextBounds;
+    protected FieldDrive<float2> _hintTextBounds;
 
-    protected readonly FieldDrive<bool> _hintTextEnabled;
+    protected FieldDrive<bool> _hintTextEnabled;
 
     protected override void OnAttach()
     {

@@ -9,11 +9,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Metadata" })]
 public class License : Component
 {
-	public readonly Sync<bool> RequireCredit;
+	public Sync<bool> RequireCredit;
 
-	public readonly Sync<string> CreditString;
+	public Sync<string> CreditString;
 
-	public readonly Sync<bool> CanExport;
+	public Sync<bool> CanExport;
 
 	protected override void InitializeSyncMembers()
 	{

@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility" })]
 public class LocalUserLiveStatus : Component
 {
-	public readonly RawOutput<bool> IsLive;
+	public RawOutput<bool> IsLive;
 
 	protected override void OnCommonUpdate()
 	{

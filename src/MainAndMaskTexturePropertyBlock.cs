@@ -10,8 +10,8 @@ namespace FenrefenEngine;
 [Category("Assets/Material Property Blocks")]
 public class MainAndMaskTexturePropertyBlock : MaterialPropertyBlockProvider
 {
-    public readonly AssetRef<ITexture2D> Texture;
-    public readonly AssetRef<ITexture2D> MaskTexture;
+    public AssetRef<ITexture2D> Texture;
+    public AssetRef<ITexture2D> MaskTexture;
 
     /// <inheritdoc />
     protected override void UpdateMaterialBlock(ref MaterialUpdateWriter writer)

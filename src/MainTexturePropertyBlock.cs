@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 [Category("Assets/Material Property Blocks")]
 public class MainTexturePropertyBlock : MaterialPropertyBlockProvider
 {
-    public readonly AssetRef<ITexture2D> Texture;
+    public AssetRef<ITexture2D> Texture;
 
     /// <inheritdoc />
     protected override void UpdateMaterialBlock(ref MaterialUpdateWriter writer)

@@ -11,16 +11,16 @@ namespace FenrefenEngine;
 /// </summary>
 public class MergedWorldDataItemInterface : FeedItemInterface
 {
-  public readonly SyncRef<IField<bool>> IsMerged;
-  public readonly SyncRef<IField<int>> SessionCount;
-  public readonly SyncRef<IField<int>> WorldCount;
-  public readonly SyncRef<IField<string>> MainName;
-  public readonly SyncRef<IField<Uri>> MainThumbnail;
-  public readonly SyncRef<IField<string>> WorldOrSessionId;
-  public readonly SyncRef<IField<int>> TotalAggregateActiveUsers;
-  public readonly SyncRef<IField<int>> TotalAggregateContacts;
-  public readonly FeedSubTemplate<DataFeedEntity<SkyFrost.Base.SessionInfo>, SessionInfoItemInterface> Sessions;
-  public readonly FeedSubTemplate<DataFeedEntity<World>, WorldItemInterface> Worlds;
+  public SyncRef<IField<bool>> IsMerged;
+  public SyncRef<IField<int>> SessionCount;
+  public SyncRef<IField<int>> WorldCount;
+  public SyncRef<IField<string>> MainName;
+  public SyncRef<IField<Uri>> MainThumbnail;
+  public SyncRef<IField<string>> WorldOrSessionId;
+  public SyncRef<IField<int>> TotalAggregateActiveUsers;
+  public SyncRef<IField<int>> TotalAggregateContacts;
+  public FeedSubTemplate<DataFeedEntity<SkyFrost.Base.SessionInfo>, SessionInfoItemInterface> Sessions;
+  public FeedSubTemplate<DataFeedEntity<World>, WorldItemInterface> Worlds;
 
   public override void Set(IDataFeedView view, DataFeedItem item)
   {

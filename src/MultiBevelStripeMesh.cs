@@ -18,20 +18,20 @@ public class MultiBevelStripeMesh : ProceduralMesh
     /// </summary>
     public class Stripe : SyncObject
     {
-        public readonly Sync<float3> Position_Field;
-        public readonly Sync<floatQ> Rotation_Field;
-        public readonly Sync<float3> Scale_Field;
+        public Sync<float3> Position_Field;
+        public Sync<floatQ> Rotation_Field;
+        public Sync<float3> Scale_Field;
         [DefaultValue(1f)]
-        public readonly Sync<float> Width_Field;
+        public Sync<float> Width_Field;
         [DefaultValue(0.2f)]
-        public readonly Sync<float> Height_Field;
+        public Sync<float> Height_Field;
         [DefaultValue(0.05f)]
-        public readonly Sync<float> Thickness_Field;
+        public Sync<float> Thickness_Field;
         [DefaultValue(45f)]
-        public readonly Sync<float> SlantLeft_Field;
+        public Sync<float> SlantLeft_Field;
         [DefaultValue(45f)]
-        public readonly Sync<float> SlantRight_Field;
-        public readonly Sync<bool> Relief_Field;
+        public Sync<float> SlantRight_Field;
+        public Sync<bool> Relief_Field;
         /// <summary>
         /// Snapshot copies filled by PrepareUpload. Update reads only these, so the generator sees
         /// the values as they stood when PrepareUpload last ran.
@@ -213,7 +213,7 @@ public class MultiBevelStripeMesh : ProceduralMesh
         }
     }
 
-    public readonly SyncList<MultiBevelStripeMesh.Stripe> Stripes;
+    public SyncList<MultiBevelStripeMesh.Stripe> Stripes;
 
     /// <summary>
     /// Parallel to Stripes by index. It persists between updates so unchanged generators can be

@@ -13,20 +13,20 @@ namespace FenrefenEngine;
 public class PBSLerpMetallic : PBSLerpMaterial
 {
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic0;
+	public Sync<float> Metallic0;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic1;
+	public Sync<float> Metallic1;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness0;
+	public Sync<float> Smoothness0;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness1;
+	public Sync<float> Smoothness1;
 
-	public readonly AssetRef<ITexture2D> MetallicMap0;
+	public AssetRef<ITexture2D> MetallicMap0;
 
-	public readonly AssetRef<ITexture2D> MetallicMap1;
+	public AssetRef<ITexture2D> MetallicMap1;
 
 	private static MaterialProperty _Metallic0 = new MaterialProperty("_Metallic");
 

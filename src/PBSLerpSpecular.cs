@@ -12,13 +12,13 @@ namespace FenrefenEngine;
 [Category(new string[] { "Assets/Materials/PBS" })]
 public class PBSLerpSpecular : PBSLerpMaterial
 {
-	public readonly Sync<colorX> SpecularColor0;
+	public Sync<colorX> SpecularColor0;
 
-	public readonly Sync<colorX> SpecularColor1;
+	public Sync<colorX> SpecularColor1;
 
-	public readonly AssetRef<ITexture2D> SpecularMap0;
+	public AssetRef<ITexture2D> SpecularMap0;
 
-	public readonly AssetRef<ITexture2D> SpecularMap1;
+	public AssetRef<ITexture2D> SpecularMap1;
 
 	private static MaterialProperty _SpecularColor0 = new MaterialProperty("_SpecularColor");
 

@@ -16,32 +16,32 @@ public class PBS_ColorSplatMetallic : PBS_ColorSplat
 	// The inspector range is 0 to 1, shown to at most two decimals. All eight sliders use the same
 	// range.
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic0;
+	public Sync<float> Metallic0;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic1;
+	public Sync<float> Metallic1;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic2;
+	public Sync<float> Metallic2;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic3;
-
-	[DefaultValue(0.25f)]
-	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness0;
+	public Sync<float> Metallic3;
 
 	[DefaultValue(0.25f)]
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness1;
+	public Sync<float> Smoothness0;
 
 	[DefaultValue(0.25f)]
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness2;
+	public Sync<float> Smoothness1;
 
 	[DefaultValue(0.25f)]
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness3;
+	public Sync<float> Smoothness2;
+
+	[DefaultValue(0.25f)]
+	[Range(0f, 1f, "0.##")]
+	public Sync<float> Smoothness3;
 
 	private static MaterialProperty _Metallic0 = new MaterialProperty("_Metallic");
 	private static MaterialProperty _Metallic1 = new MaterialProperty("_Metallic1");
@@ -56,9 +56,9 @@ public class PBS_ColorSplatMetallic : PBS_ColorSplat
 
 	// Either of the two maps switches map mode on for all four layers, because HasMetallicMap only
 	// checks that at least one is bound.
-	public readonly AssetRef<ITexture2D> MetallicMap01;
+	public AssetRef<ITexture2D> MetallicMap01;
 
-	public readonly AssetRef<ITexture2D> MetallicMap23;
+	public AssetRef<ITexture2D> MetallicMap23;
 
 	private static MaterialProperty _MetallicGloss01 = new MaterialProperty("_MetallicGloss01");
 	private static MaterialProperty _MetallicGloss23 = new MaterialProperty("_MetallicGloss23");

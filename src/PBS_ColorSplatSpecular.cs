@@ -13,13 +13,13 @@ public class PBS_ColorSplatSpecular : PBS_ColorSplat
 {
 	protected override Uri ShaderURL => OfficialAssets.Shaders.PBSColorSplatSpecular;
 
-	public readonly Sync<colorX> SpecularColor0;
+	public Sync<colorX> SpecularColor0;
 
-	public readonly Sync<colorX> SpecularColor1;
+	public Sync<colorX> SpecularColor1;
 
-	public readonly Sync<colorX> SpecularColor2;
+	public Sync<colorX> SpecularColor2;
 
-	public readonly Sync<colorX> SpecularColor3;
+	public Sync<colorX> SpecularColor3;
 
 	// Layer 0 uses the shader name with no suffix, and layers 1 to 3 append the layer number.
 	private static MaterialProperty _SpecularColor0 = new MaterialProperty("_SpecularColor");
@@ -27,13 +27,13 @@ public class PBS_ColorSplatSpecular : PBS_ColorSplat
 	private static MaterialProperty _SpecularColor2 = new MaterialProperty("_SpecularColor2");
 	private static MaterialProperty _SpecularColor3 = new MaterialProperty("_SpecularColor3");
 
-	public readonly AssetRef<ITexture2D> SpecularMap0;
+	public AssetRef<ITexture2D> SpecularMap0;
 
-	public readonly AssetRef<ITexture2D> SpecularMap1;
+	public AssetRef<ITexture2D> SpecularMap1;
 
-	public readonly AssetRef<ITexture2D> SpecularMap2;
+	public AssetRef<ITexture2D> SpecularMap2;
 
-	public readonly AssetRef<ITexture2D> SpecularMap3;
+	public AssetRef<ITexture2D> SpecularMap3;
 
 	private static MaterialProperty _SpecularMap0 = new MaterialProperty("_SpecularMap");
 	private static MaterialProperty _SpecularMap1 = new MaterialProperty("_SpecularMap1");

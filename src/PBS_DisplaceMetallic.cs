@@ -15,23 +15,23 @@ public class PBS_DisplaceMetallic : PBS_DisplaceMaterial, IPBS_Metallic, IPBS_Ma
 	/// Metallic and Smoothness are marked with a 0 to 1 range. Smoothness defaults to 0.25.
 	/// </summary>
 	[Range(0f, 1f)]
-	public readonly Sync<float> Metallic;
+	public Sync<float> Metallic;
 
 	[Range(0f, 1f)]
 	[DefaultValue(0.25f)]
-	public readonly Sync<float> Smoothness;
+	public Sync<float> Smoothness;
 
-	public readonly AssetRef<ITexture2D> MetallicMap;
-
-	[NonDrivable]
-	[NonPersistent]
-	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	public AssetRef<ITexture2D> MetallicMap;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _regular;
+
+	[NonDrivable]
+	[NonPersistent]
+	[DontCopy]
+	protected AssetRef<Shader> _transparent;
 
 	float IPBS_Metallic.Metallic
 	{

@@ -15,19 +15,19 @@ public class PBS_DisplaceSpecular : PBS_DisplaceMaterial, IPBS_Specular, IPBS_Ma
 	/// The RGB is the specular tint and the alpha is smoothness. Both reach the shader together as
 	/// _SpecularColor.
 	/// </summary>
-	public readonly Sync<colorX> SpecularColor;
+	public Sync<colorX> SpecularColor;
 
-	public readonly AssetRef<ITexture2D> SpecularMap;
-
-	[NonDrivable]
-	[NonPersistent]
-	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	public AssetRef<ITexture2D> SpecularMap;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _regular;
+
+	[NonDrivable]
+	[NonPersistent]
+	[DontCopy]
+	protected AssetRef<Shader> _transparent;
 
 	/// <summary>
 	/// Reads and writes the alpha of SpecularColor and keeps the RGB. For example, setting 0.8 on

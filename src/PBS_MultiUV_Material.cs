@@ -12,79 +12,79 @@ public abstract class PBS_MultiUV_Material : SingleShaderMaterialProvider, IPBS_
 	/// </summary>
 	private static bool _propertyInitializationState;
 
-	public readonly Sync<float2> AlbedoScale;
+	public Sync<float2> AlbedoScale;
 
-	public readonly Sync<float2> AlbedoOffset;
+	public Sync<float2> AlbedoOffset;
 
-	public readonly Sync<int> AlbedoUV;
+	public Sync<int> AlbedoUV;
 
-	public readonly Sync<float2> EmissionMapScale;
+	public Sync<float2> EmissionMapScale;
 
-	public readonly Sync<float2> EmissionMapOffset;
+	public Sync<float2> EmissionMapOffset;
 
-	public readonly Sync<int> EmissionMapUV;
+	public Sync<int> EmissionMapUV;
 
-	public readonly Sync<float2> NormalMapScale;
+	public Sync<float2> NormalMapScale;
 
-	public readonly Sync<float2> NormalMapOffset;
+	public Sync<float2> NormalMapOffset;
 
-	public readonly Sync<int> NormalMapUV;
+	public Sync<int> NormalMapUV;
 
-	public readonly Sync<float2> OcclusionMapScale;
+	public Sync<float2> OcclusionMapScale;
 
-	public readonly Sync<float2> OcclusionMapOffset;
+	public Sync<float2> OcclusionMapOffset;
 
-	public readonly Sync<int> OcclusionMapUV;
+	public Sync<int> OcclusionMapUV;
 
-	public readonly Sync<float2> SecondaryAlbedoScale;
+	public Sync<float2> SecondaryAlbedoScale;
 
-	public readonly Sync<float2> SecondaryAlbedoOffset;
+	public Sync<float2> SecondaryAlbedoOffset;
 
-	public readonly Sync<int> SecondaryAlbedoUV;
+	public Sync<int> SecondaryAlbedoUV;
 
-	public readonly Sync<float2> SecondaryEmissionMapScale;
+	public Sync<float2> SecondaryEmissionMapScale;
 
-	public readonly Sync<float2> SecondaryEmissionMapOffset;
+	public Sync<float2> SecondaryEmissionMapOffset;
 
-	public readonly Sync<int> SecondaryEmissionMapUV;
+	public Sync<int> SecondaryEmissionMapUV;
 
-	public readonly Sync<colorX> AlbedoColor;
+	public Sync<colorX> AlbedoColor;
 
-	public readonly AssetRef<ITexture2D> AlbedoTexture;
+	public AssetRef<ITexture2D> AlbedoTexture;
 
-	public readonly Sync<colorX> EmissiveColor;
+	public Sync<colorX> EmissiveColor;
 
-	public readonly AssetRef<ITexture2D> EmissiveMap;
+	public AssetRef<ITexture2D> EmissiveMap;
 
 	[NormalMap]
-	public readonly AssetRef<ITexture2D> NormalMap;
+	public AssetRef<ITexture2D> NormalMap;
 
-	public readonly Sync<float> NormalScale;
+	public Sync<float> NormalScale;
 
-	public readonly AssetRef<ITexture2D> OcclusionMap;
+	public AssetRef<ITexture2D> OcclusionMap;
 
-	public readonly AssetRef<ITexture2D> SecondaryAlbedoTexture;
+	public AssetRef<ITexture2D> SecondaryAlbedoTexture;
 
-	public readonly Sync<colorX> SecondaryEmissiveColor;
+	public Sync<colorX> SecondaryEmissiveColor;
 
-	public readonly AssetRef<ITexture2D> SecondaryEmissiveMap;
+	public AssetRef<ITexture2D> SecondaryEmissiveMap;
 
-	public readonly Sync<Culling> Culling;
+	public Sync<Culling> Culling;
 
-	public readonly Sync<AlphaHandling> AlphaHandling;
+	public Sync<AlphaHandling> AlphaHandling;
 
 	[Range(0f, 1f, "0.00")]
-	public readonly Sync<float> AlphaClip;
+	public Sync<float> AlphaClip;
 
-	public readonly Sync<float> OffsetFactor;
+	public Sync<float> OffsetFactor;
 
-	public readonly Sync<float> OffsetUnits;
+	public Sync<float> OffsetUnits;
 
 	/// <summary>
 	/// -1 asks UpdateMaterial to choose the queue from AlphaHandling.
 	/// </summary>
 	[DefaultValue(-1)]
-	public readonly Sync<int> RenderQueue;
+	public Sync<int> RenderQueue;
 
 	private static MaterialProperty _Cull = new MaterialProperty("_Cull");
 

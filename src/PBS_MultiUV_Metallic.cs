@@ -14,21 +14,21 @@ public class PBS_MultiUV_Metallic : PBS_MultiUV_Material, IPBS_Metallic, IPBS_Ma
 	protected override Uri ShaderURL => OfficialAssets.Shaders.PBSMultiUV;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic;
+	public Sync<float> Metallic;
 
 	// Unlike the specular variant, smoothness is its own field here. It starts at 0.25 and is sent
 	// as _Glossiness.
 	[Range(0f, 1f, "0.##")]
 	[DefaultValue(0.25f)]
-	public readonly Sync<float> Smoothness;
+	public Sync<float> Smoothness;
 
-	public readonly AssetRef<ITexture2D> MetallicMap;
+	public AssetRef<ITexture2D> MetallicMap;
 
-	public readonly Sync<float2> MetallicMapScale;
+	public Sync<float2> MetallicMapScale;
 
-	public readonly Sync<float2> MetallicMapOffset;
+	public Sync<float2> MetallicMapOffset;
 
-	public readonly Sync<int> MetallicMapUV;
+	public Sync<int> MetallicMapUV;
 
 	private static MaterialProperty _Metallic = new MaterialProperty("_Metallic");
 

@@ -13,15 +13,15 @@ public class PBS_MultiUV_Specular : PBS_MultiUV_Material, IPBS_Specular, IPBS_Ma
 
 	protected override Uri ShaderURL => OfficialAssets.Shaders.PBSMultiUVSpecular;
 
-	public readonly Sync<colorX> SpecularColor;
+	public Sync<colorX> SpecularColor;
 
-	public readonly AssetRef<ITexture2D> SpecularMap;
+	public AssetRef<ITexture2D> SpecularMap;
 
-	public readonly Sync<float2> SpecularMapScale;
+	public Sync<float2> SpecularMapScale;
 
-	public readonly Sync<float2> SpecularMapOffset;
+	public Sync<float2> SpecularMapOffset;
 
-	public readonly Sync<int> SpecularMapUV;
+	public Sync<int> SpecularMapUV;
 
 	private static MaterialProperty _SpecularColor = new MaterialProperty("_SpecularColor");
 

@@ -13,31 +13,31 @@ namespace FenrefenEngine;
 public class PBS_RimMetallic : PBS_RimMaterial
 {
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic;
+	public Sync<float> Metallic;
 
 	/// <summary>
 	/// Smoothness is written to the shader's _Glossiness property, not a property named after it.
 	/// </summary>
 	[Range(0f, 1f, "0.##")]
 	[DefaultValue(0.25f)]
-	public readonly Sync<float> Smoothness;
+	public Sync<float> Smoothness;
 
-	public readonly AssetRef<ITexture2D> MetallicMap;
-
-	[NonDrivable]
-	[NonPersistent]
-	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	public AssetRef<ITexture2D> MetallicMap;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _regular;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _zwrite;
+	protected AssetRef<Shader> _transparent;
+
+	[NonDrivable]
+	[NonPersistent]
+	[DontCopy]
+	protected AssetRef<Shader> _zwrite;
 
 	private static MaterialProperty _Metallic = new MaterialProperty("_Metallic");
 

@@ -11,9 +11,9 @@ namespace FenrefenEngine;
 [Category("Assets/Materials/PBS")]
 public class PBS_RimSpecular : PBS_RimMaterial
 {
-	public readonly Sync<colorX> SpecularColor;
+	public Sync<colorX> SpecularColor;
 
-	public readonly AssetRef<ITexture2D> SpecularMap;
+	public AssetRef<ITexture2D> SpecularMap;
 
 	/// <summary>
 	/// Shader cache slots that GetShader fills for the current mode. They are never saved, driven
@@ -22,17 +22,17 @@ public class PBS_RimSpecular : PBS_RimMaterial
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	protected AssetRef<Shader> _regular;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _transparent;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _zwrite;
+	protected AssetRef<Shader> _zwrite;
 
 	private static MaterialProperty _SpecularColor = new MaterialProperty("_SpecularColor");
 

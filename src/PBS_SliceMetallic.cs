@@ -13,25 +13,25 @@ public class PBS_SliceMetallic : PBS_Slice, IPBS_Metallic, IPBS_Material, IAsset
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	protected AssetRef<Shader> _regular;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _transparent;
 
 	// Static, so one flag is shared by every PBS_SliceMetallic rather than kept per instance.
 	private static bool _propertyInitializationState;
 
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Metallic;
+	public Sync<float> Metallic;
 
 	// Defaults to 0.25 and is limited to 0–1 in the editor, shown with up to two decimals.
 	[DefaultValue(0.25f)]
 	[Range(0f, 1f, "0.##")]
-	public readonly Sync<float> Smoothness;
+	public Sync<float> Smoothness;
 
-	public readonly AssetRef<ITexture2D> MetallicMap;
+	public AssetRef<ITexture2D> MetallicMap;
 
 	float IPBS_Metallic.Metallic
 	{

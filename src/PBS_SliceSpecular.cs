@@ -13,19 +13,19 @@ public class PBS_SliceSpecular : PBS_Slice, IPBS_Specular, IPBS_Material, IAsset
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _regular;
+	protected AssetRef<Shader> _regular;
 
 	[NonDrivable]
 	[NonPersistent]
 	[DontCopy]
-	protected readonly AssetRef<Shader> _transparent;
+	protected AssetRef<Shader> _transparent;
 
 	// Static, so one flag is shared by every PBS_SliceSpecular rather than kept per instance.
 	private static bool _propertyInitializationState;
 
-	public readonly Sync<colorX> SpecularColor;
+	public Sync<colorX> SpecularColor;
 
-	public readonly AssetRef<ITexture2D> SpecularMap;
+	public AssetRef<ITexture2D> SpecularMap;
 
 	public float Smoothness
 	{

@@ -6,15 +6,15 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility" })]
 public class PerformanceMetrics : Component
 {
-	public readonly UserRef User;
+	public UserRef User;
 
-	public readonly Sync<float> FPS;
+	public Sync<float> FPS;
 
-	public readonly Sync<float> ImmediateFPS;
+	public Sync<float> ImmediateFPS;
 
-	public readonly Sync<float> RenderTime;
+	public Sync<float> RenderTime;
 
-	public readonly Sync<float> TotalEngineUpdateTime;
+	public Sync<float> TotalEngineUpdateTime;
 
 	protected override void OnAttach()
 	{

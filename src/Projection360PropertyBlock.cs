@@ -6,11 +6,11 @@ namespace FenrefenEngine;
 [Category(new string[] { "Assets/Material Property Blocks" })]
 public class Projection360PropertyBlock : MaterialPropertyBlockProvider
 {
-	public readonly AssetRef<ITexture2D> Texture;
+	public AssetRef<ITexture2D> Texture;
 
-	public readonly Sync<float2> PerspectiveFieldOfView;
+	public Sync<float2> PerspectiveFieldOfView;
 
-	public readonly Sync<float2> PerspectiveAngleOffset;
+	public Sync<float2> PerspectiveAngleOffset;
 
 	private static MaterialProperty _MainTex = new MaterialProperty("_MainTex");
 

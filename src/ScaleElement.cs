@@ -10,10 +10,10 @@ namespace FenrefenEngine;
 [Category("Transform/Interaction")]
 public class ScaleElement : Component, ITouchable
 {
-	public readonly RelayRef<ScaleGroup> Group;
-	public readonly Sync<bool> RespondToPhysicalTouch;
-	public readonly Sync<bool> RespondToRemoteTouch;
-	protected readonly FieldDrive<float3> _scaleTarget;
+	public RelayRef<ScaleGroup> Group;
+	public Sync<bool> RespondToPhysicalTouch;
+	public Sync<bool> RespondToRemoteTouch;
+	protected FieldDrive<float3> _scaleTarget;
 	private float3 _intermediateScale;
 
 	public bool AcceptsExistingTouch => false;

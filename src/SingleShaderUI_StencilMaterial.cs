@@ -11,7 +11,7 @@ public abstract class SingleShaderUI_StencilMaterial : UI_StencilMaterial
     [NonDrivable]
     [NonPersistent]
     [DontCopy]
-    public readonly AssetRef<Shader> _shader;
+    public AssetRef<Shader> _shader;
 
     /// <inheritdoc />
     protected override Shader GetShader()

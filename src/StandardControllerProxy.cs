@@ -14,17 +14,17 @@ namespace FenrefenEngine
     /// </summary>
     public class StandardControllerProxy : ControllerProxy<IStandardController>
     {
-        public readonly SyncRef<ValueStream<bool>> Primary;
+        public SyncRef<ValueStream<bool>> Primary;
 
-        public readonly SyncRef<ValueStream<bool>> Secondary;
+        public SyncRef<ValueStream<bool>> Secondary;
 
-        public readonly SyncRef<ValueStream<bool>> Grab;
+        public SyncRef<ValueStream<bool>> Grab;
 
-        public readonly SyncRef<ValueStream<bool>> Menu;
+        public SyncRef<ValueStream<bool>> Menu;
 
-        public readonly SyncRef<ValueStream<float>> Strength;
+        public SyncRef<ValueStream<float>> Strength;
 
-        public readonly SyncRef<ValueStream<float2>> Axis;
+        public SyncRef<ValueStream<float2>> Axis;
 
         protected override void Setup(IStandardController controller)
         {

@@ -17,7 +17,7 @@ namespace FenrefenEngine
         private object _lock = new object();
         public abstract EngineAssetClass AssetClass { get; }
 
-        public readonly Sync<Uri> URL;
+        public Sync<Uri> URL;
 
         protected override void FreeAsset()
         {

@@ -26,9 +26,9 @@ namespace FenrefenEngine
             }
         }
 
-        public readonly Sync<bool> ParseContinuously;
-        public readonly Sync<bool> UpdateStringFromValue;
-        public readonly Sync<T> ParsedValue;
+        public Sync<bool> ParseContinuously;
+        public Sync<bool> UpdateStringFromValue;
+        public Sync<T> ParsedValue;
 
         private TextEditor _textEditor;
 
@@ -151,10 +151,10 @@ namespace FenrefenEngine
         /// </summary>
         public override int Version => 1;
 
-        public readonly Sync<int> Min;
-        public readonly Sync<int> Max;
-        public readonly Sync<int> Increments;
-        public readonly Sync<string> StringFormat;
+        public Sync<int> Min;
+        public Sync<int> Max;
+        public Sync<int> Increments;
+        public Sync<string> StringFormat;
 
         protected override void OnAwake()
         {
@@ -241,10 +241,10 @@ namespace FenrefenEngine
     [Category("Common UI/Editors")]
     public class FloatTextEditorParser : TextEditorParser<float>
     {
-        public readonly Sync<float> Min;
-        public readonly Sync<float> Max;
-        public readonly Sync<int> DecimalPlaces;
-        public readonly Sync<string> StringFormat;
+        public Sync<float> Min;
+        public Sync<float> Max;
+        public Sync<int> DecimalPlaces;
+        public Sync<string> StringFormat;
 
         protected override void OnAwake()
         {

@@ -14,11 +14,11 @@ public class TextureDebugMaterial : SingleShaderMaterialProvider
     /// Texture shown by the debug shader; an empty reference gets no fallback texture, unlike the
     /// property blocks.
     /// </summary>
-    public readonly AssetRef<ITexture2D> Texture;
+    public AssetRef<ITexture2D> Texture;
     /// <summary>
     /// Passed to the shader as a float, so whole-number channel choices travel as floats.
     /// </summary>
-    public readonly Sync<float> TextureChannel;
+    public Sync<float> TextureChannel;
 
     protected override void UpdateKeywords(ShaderKeywords keywords)
     {

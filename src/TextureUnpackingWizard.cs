@@ -14,23 +14,23 @@ public partial class TextureUnpackingWizard : Component, IDeveloperInterface, IC
 	private FenrefenEngine.UIX.Button UnpackButton;
 
 	[Section("Input Texture", false)]
-	public readonly AssetRef<ITexture2D> InputTexture;
+	public AssetRef<ITexture2D> InputTexture;
 
 	[Section("Processing Options", false)]
-	public readonly Sync<bool4> Channels;
+	public Sync<bool4> Channels;
 
-	public readonly Sync<int2?> ResolutionOverride;
+	public Sync<int2?> ResolutionOverride;
 
 	[Section("Output Textures", false)]
-	public readonly AssetRef<ITexture2D> RTexture;
+	public AssetRef<ITexture2D> RTexture;
 
-	public readonly AssetRef<ITexture2D> GTexture;
+	public AssetRef<ITexture2D> GTexture;
 
-	public readonly AssetRef<ITexture2D> BTexture;
+	public AssetRef<ITexture2D> BTexture;
 
-	public readonly AssetRef<ITexture2D> ATexture;
+	public AssetRef<ITexture2D> ATexture;
 
-	public readonly RawOutput<bool> IsProcessing;
+	public RawOutput<bool> IsProcessing;
 
 	protected override void OnAttach()
 	{

@@ -9,20 +9,20 @@ public partial class TouchButton : Component, ITouchable, IButton
 	/// Each touch event drives a hover state and a press state. Events are raised only when
 	/// IsHovering or IsPressed changes, or while one stays set.
 	/// </summary>
-	public readonly Sync<bool> IsPressed;
-	public readonly Sync<bool> IsHovering;
-	public readonly Sync<bool> AcceptPhysicalTouch;
-	public readonly Sync<bool> AcceptRemoteTouch;
-	public readonly Sync<bool> AcceptOutOfSightTouch;
-	public readonly Sync<bool> EditModeOnly;
-	public readonly Sync<ActiveUserHandling> ActiveUserFilter;
-	public readonly SyncDelegate<ButtonEventHandler> Pressed;
-	public readonly SyncDelegate<ButtonEventHandler> Pressing;
-	public readonly SyncDelegate<ButtonEventHandler> Released;
-	public readonly Sync<VibratePreset> BeginPressVibration;
-	public readonly Sync<VibratePreset> PressVibration;
-	public readonly Sync<VibratePreset> HoverVibration;
-	public readonly SyncRef<IField<string>> Label;
+	public Sync<bool> IsPressed;
+	public Sync<bool> IsHovering;
+	public Sync<bool> AcceptPhysicalTouch;
+	public Sync<bool> AcceptRemoteTouch;
+	public Sync<bool> AcceptOutOfSightTouch;
+	public Sync<bool> EditModeOnly;
+	public Sync<ActiveUserHandling> ActiveUserFilter;
+	public SyncDelegate<ButtonEventHandler> Pressed;
+	public SyncDelegate<ButtonEventHandler> Pressing;
+	public SyncDelegate<ButtonEventHandler> Released;
+	public Sync<VibratePreset> BeginPressVibration;
+	public Sync<VibratePreset> PressVibration;
+	public Sync<VibratePreset> HoverVibration;
+	public SyncRef<IField<string>> Label;
 
 	public bool AcceptsExistingTouch => false;
 

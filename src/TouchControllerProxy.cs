@@ -14,35 +14,35 @@ namespace FenrefenEngine
     /// </summary>
     public class TouchControllerProxy : ControllerProxy<TouchController>
     {
-        public readonly Sync<TouchControllerModel> Model;
+        public Sync<TouchControllerModel> Model;
 
-        public readonly SyncRef<ValueStream<bool>> Start;
+        public SyncRef<ValueStream<bool>> Start;
 
-        public readonly SyncRef<ValueStream<bool>> ButtonYB;
+        public SyncRef<ValueStream<bool>> ButtonYB;
 
-        public readonly SyncRef<ValueStream<bool>> ButtonXA;
+        public SyncRef<ValueStream<bool>> ButtonXA;
 
-        public readonly SyncRef<ValueStream<bool>> ButtonYB_Touch;
+        public SyncRef<ValueStream<bool>> ButtonYB_Touch;
 
-        public readonly SyncRef<ValueStream<bool>> ButtonXA_Touch;
+        public SyncRef<ValueStream<bool>> ButtonXA_Touch;
 
-        public readonly SyncRef<ValueStream<bool>> ThumbRestTouch;
+        public SyncRef<ValueStream<bool>> ThumbRestTouch;
 
-        public readonly SyncRef<ValueStream<float>> Grip;
+        public SyncRef<ValueStream<float>> Grip;
 
-        public readonly SyncRef<ValueStream<bool>> GripClick;
+        public SyncRef<ValueStream<bool>> GripClick;
 
-        public readonly SyncRef<ValueStream<float2>> Joystick;
+        public SyncRef<ValueStream<float2>> Joystick;
 
-        public readonly SyncRef<ValueStream<bool>> JoystickTouch;
+        public SyncRef<ValueStream<bool>> JoystickTouch;
 
-        public readonly SyncRef<ValueStream<bool>> JoystickClick;
+        public SyncRef<ValueStream<bool>> JoystickClick;
 
-        public readonly SyncRef<ValueStream<float>> Trigger;
+        public SyncRef<ValueStream<float>> Trigger;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerTouch;
+        public SyncRef<ValueStream<bool>> TriggerTouch;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerClick;
+        public SyncRef<ValueStream<bool>> TriggerClick;
 
         protected override void Setup(TouchController controller)
         {

@@ -6,17 +6,17 @@ namespace FenrefenEngine;
 [Category(new string[] { "Common UI/Editors" })]
 public class TouchableTextField : Component, IAudioUpdatable, IChangeable, IDestroyable, IInitializable, ILinkable, ITouchable, IUpdatable, IWorker, IWorldElement, IComponent, IComponentBase
 {
-	public readonly SyncRef<TextEditor> TextEditor;
+	public SyncRef<TextEditor> TextEditor;
 
-	public readonly Sync<bool> AcceptOutOfSightTouch;
+	public Sync<bool> AcceptOutOfSightTouch;
 
-	public readonly Sync<bool> AcceptPhysicalTouch;
+	public Sync<bool> AcceptPhysicalTouch;
 
-	public readonly Sync<bool> AcceptRemoteTouch;
+	public Sync<bool> AcceptRemoteTouch;
 
-	public readonly Sync<bool> EditModeOnly;
+	public Sync<bool> EditModeOnly;
 
-	public readonly Sync<bool> ActiveUserRootOnly;
+	public Sync<bool> ActiveUserRootOnly;
 
 	private double _lastTouch;
 

@@ -11,18 +11,18 @@ namespace FenrefenEngine;
 [Category("Assets/Materials/UI/Circle Segment")]
 public class UI_CircleSegment : SingleShaderUI_StencilMaterial
 {
-    public readonly Sync<colorX> FillTint;
-    public readonly Sync<colorX> OutlineTint;
-    public readonly Sync<bool> Overlay;
-    public readonly Sync<colorX> OverlayTint;
-    public readonly Sync<BlendMode> BlendMode;
-    public readonly Sync<Sidedness> Sidedness;
-    public readonly Sync<ZWrite> ZWrite;
-    public readonly Sync<ZTest> ZTest;
+    public Sync<colorX> FillTint;
+    public Sync<colorX> OutlineTint;
+    public Sync<bool> Overlay;
+    public Sync<colorX> OverlayTint;
+    public Sync<BlendMode> BlendMode;
+    public Sync<Sidedness> Sidedness;
+    public Sync<ZWrite> ZWrite;
+    public Sync<ZTest> ZTest;
 
-    public readonly Sync<float> OffsetFactor;
+    public Sync<float> OffsetFactor;
 
-    public readonly Sync<float> OffsetUnits;
+    public Sync<float> OffsetUnits;
 
     protected override void OnAwake()
     {

@@ -15,54 +15,54 @@ public class UI_TextUnlitMaterial : TextUnlitMaterial, IUIX_Material
     /// Overlay materials show up on top of all other content.
     /// Useful for UI in 3D space.
     /// </summary>
-    public readonly Sync<bool> Overlay;
+    public Sync<bool> Overlay;
 
     /// <summary>
     /// The color to multiply with when drawn over other meshes.
     /// </summary>
-    public readonly Sync<colorX> OverlayTint;
+    public Sync<colorX> OverlayTint;
 
     // UI-related properties:
 
     /// <summary>
     /// Rectangle in local-space of the material.
     /// </summary>
-    public readonly Sync<Rect> Rect;
+    public Sync<Rect> Rect;
 
     /// <summary>
     /// Whether to clip to the <see cref="Rect" />.
     /// </summary>
-    public readonly Sync<bool> RectClip;
+    public Sync<bool> RectClip;
 
     /// <summary>
     /// UI color mask.
     /// </summary>
-    public readonly Sync<ColorMask> ColorMask;
+    public Sync<ColorMask> ColorMask;
 
     /// <summary>
     /// UI stencil comparison.
     /// </summary>
-    public readonly Sync<StencilComparison> StencilComparison;
+    public Sync<StencilComparison> StencilComparison;
 
     /// <summary>
     /// UI stencil operation.
     /// </summary>
-    public readonly Sync<StencilOperation> StencilOperation;
+    public Sync<StencilOperation> StencilOperation;
 
     /// <summary>
     /// UI stencil ID.
     /// </summary>
-    public readonly Sync<byte> StencilID;
+    public Sync<byte> StencilID;
 
     /// <summary>
     /// UI stencil write mask.
     /// </summary>
-    public readonly Sync<byte> StencilWriteMask;
+    public Sync<byte> StencilWriteMask;
 
     /// <summary>
     /// UI stencil read mask.
     /// </summary>
-    public readonly Sync<byte> StencilReadMask;
+    public Sync<byte> StencilReadMask;
 
     /// <summary>
     /// Applies the default values.

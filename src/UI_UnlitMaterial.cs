@@ -15,93 +15,93 @@ public class UI_UnlitMaterial : SingleShaderUI_StencilMaterial, ICommonMaterial
     /// <summary>
     /// Main texture.
     /// </summary>
-    public readonly AssetRef<ITexture2D> Texture;
+    public AssetRef<ITexture2D> Texture;
     /// <summary>
     /// Main texture scaling multiplier.
     /// </summary>
-    public readonly Sync<float2> TextureScale;
+    public Sync<float2> TextureScale;
     /// <summary>
     /// Main texture offset.
     /// </summary>
-    public readonly Sync<float2> TextureOffset;
+    public Sync<float2> TextureOffset;
     /// <summary>
     /// Color multiplier.
     /// </summary>
-    public readonly Sync<colorX> Tint;
+    public Sync<colorX> Tint;
 
     /// <summary>
     /// Whether the material is set as overlay.
     /// Overlay materials show up on top of all other content.
     /// Useful for UI in 3D space.
     /// </summary>
-    public readonly Sync<bool> Overlay;
+    public Sync<bool> Overlay;
 
     /// <summary>
     /// The color to multiply with when drawn over other meshes.
     /// </summary>
-    public readonly Sync<colorX> OverlayTint;
+    public Sync<colorX> OverlayTint;
 
     /// <summary>
     /// Threshold tolerance for <see cref="AlphaClip" />.
     /// </summary>
     [Range(0, 1, "0.##")]
-    public readonly Sync<float> AlphaCutoff;
+    public Sync<float> AlphaCutoff;
 
     /// <summary>
     /// Whether to discard the pixels below <see cref="AlphaCutoff" />.
     /// </summary>
-    public readonly Sync<bool> AlphaClip;
+    public Sync<bool> AlphaClip;
 
     /// <summary>
     /// Texture/tint drawing mode.
     /// </summary>
-    public readonly Sync<UnlitTextureMode> TextureMode;
+    public Sync<UnlitTextureMode> TextureMode;
 
     /// <summary>
     /// Mask texture.
     /// </summary>
-    public readonly AssetRef<ITexture2D> MaskTexture;
+    public AssetRef<ITexture2D> MaskTexture;
     /// <summary>
     /// Mask texture scaling multiplier.
     /// </summary>
-    public readonly Sync<float2> MaskScale;
+    public Sync<float2> MaskScale;
     /// <summary>
     /// Mask texture offset.
     /// </summary>
-    public readonly Sync<float2> MaskOffset;
+    public Sync<float2> MaskOffset;
     /// <summary>
     /// The mask texture drawing mode.
     /// </summary>
-    public readonly Sync<MaskTextureMode> MaskMode;
+    public Sync<MaskTextureMode> MaskMode;
 
     /// <summary>
     /// Material blend mode.
     /// </summary>
-    public readonly Sync<BlendMode> BlendMode;
+    public Sync<BlendMode> BlendMode;
     /// <summary>
     /// Material sidedness.
     /// </summary>
-    public readonly Sync<Sidedness> Sidedness;
+    public Sync<Sidedness> Sidedness;
     /// <summary>
     /// Material depth write mode.
     /// Allows the object to be transparent while also writing to the depth buffer.
     /// </summary>
-    public readonly Sync<ZWrite> ZWrite;
+    public Sync<ZWrite> ZWrite;
     /// <summary>
     /// Material depth test mode.
     /// Defines how the renderer compares the depth of the material with the depth buffer.
     /// </summary>
-    public readonly Sync<ZTest> ZTest;
+    public Sync<ZTest> ZTest;
 
     /// <summary>
     /// Depth offset scale factor.
     /// </summary>
-    public readonly Sync<float> OffsetFactor;
+    public Sync<float> OffsetFactor;
 
     /// <summary>
     /// Depth offset scale units.
     /// </summary>
-    public readonly Sync<float> OffsetUnits;
+    public Sync<float> OffsetUnits;
 
     /// <summary>
     /// Version 2 marks data whose depth offset has been upgraded by OnLoading; older saves are

@@ -46,14 +46,14 @@ public partial class UserPoseController : UserRootComponent
 
 	private HashSet<AvatarUserViewHeadOverride> _userViewOverrides = new HashSet<AvatarUserViewHeadOverride>();
 
-	public readonly SyncRef<ScreenController> ScreenController;
-	public readonly Sync<float> BodyHorizontalAngle;
-	public readonly Sync<bool> RenderDebugVisuals;
-	public readonly Sync<bool> PauseLocomotionAnimation;
-	public readonly Sync<float3?> OverrideLocomotionVelocity;
-	public readonly Sync<float?> OverrideLocomotionAngularVelocity;
-	public readonly Sync<float> SimulationSpeedRatio;
-	protected readonly SyncRef<LocomotionAnimationConfiguration> _defaultConfig;
+	public SyncRef<ScreenController> ScreenController;
+	public Sync<float> BodyHorizontalAngle;
+	public Sync<bool> RenderDebugVisuals;
+	public Sync<bool> PauseLocomotionAnimation;
+	public Sync<float3?> OverrideLocomotionVelocity;
+	public Sync<float?> OverrideLocomotionAngularVelocity;
+	public Sync<float> SimulationSpeedRatio;
+	protected SyncRef<LocomotionAnimationConfiguration> _defaultConfig;
 
 	public bool ShouldSimulate => !World.IsUserspace();
 

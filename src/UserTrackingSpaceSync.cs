@@ -6,9 +6,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Utility" })]
 public class UserTrackingSpaceSync : Component
 {
-	public readonly Sync<bool> SeatedMode;
+	public Sync<bool> SeatedMode;
 
-	public readonly Sync<float> UserHeight;
+	public Sync<float> UserHeight;
 
 	private bool _initialized;
 

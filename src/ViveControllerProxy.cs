@@ -14,21 +14,21 @@ namespace FenrefenEngine
     /// </summary>
     public class ViveControllerProxy : ControllerProxy<ViveController>
     {
-        public readonly SyncRef<ValueStream<bool>> Grip;
+        public SyncRef<ValueStream<bool>> Grip;
 
-        public readonly SyncRef<ValueStream<bool>> App;
+        public SyncRef<ValueStream<bool>> App;
 
-        public readonly SyncRef<ValueStream<float>> Trigger;
+        public SyncRef<ValueStream<float>> Trigger;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerHair;
+        public SyncRef<ValueStream<bool>> TriggerHair;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerClick;
+        public SyncRef<ValueStream<bool>> TriggerClick;
 
-        public readonly SyncRef<ValueStream<float2>> Touchpad;
+        public SyncRef<ValueStream<float2>> Touchpad;
 
-        public readonly SyncRef<ValueStream<bool>> TouchpadTouch;
+        public SyncRef<ValueStream<bool>> TouchpadTouch;
 
-        public readonly SyncRef<ValueStream<bool>> TouchpadClick;
+        public SyncRef<ValueStream<bool>> TouchpadClick;
 
         protected override void Setup(ViveController controller)
         {

@@ -13,25 +13,25 @@ namespace FenrefenEngine
     /// </summary>
     public class WindowsMRControllerProxy : ControllerProxy<WindowsMRController>
     {
-        public readonly SyncRef<ValueStream<bool>> Grip;
+        public SyncRef<ValueStream<bool>> Grip;
 
-        public readonly SyncRef<ValueStream<bool>> App;
+        public SyncRef<ValueStream<bool>> App;
 
-        public readonly SyncRef<ValueStream<float2>> Joystick;
+        public SyncRef<ValueStream<float2>> Joystick;
 
-        public readonly SyncRef<ValueStream<bool>> JoystickClick;
+        public SyncRef<ValueStream<bool>> JoystickClick;
 
-        public readonly SyncRef<ValueStream<float>> Trigger;
+        public SyncRef<ValueStream<float>> Trigger;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerHair;
+        public SyncRef<ValueStream<bool>> TriggerHair;
 
-        public readonly SyncRef<ValueStream<bool>> TriggerClick;
+        public SyncRef<ValueStream<bool>> TriggerClick;
 
-        public readonly SyncRef<ValueStream<float2>> Touchpad;
+        public SyncRef<ValueStream<float2>> Touchpad;
 
-        public readonly SyncRef<ValueStream<bool>> TouchpadTouch;
+        public SyncRef<ValueStream<bool>> TouchpadTouch;
 
-        public readonly SyncRef<ValueStream<bool>> TouchpadClick;
+        public SyncRef<ValueStream<bool>> TouchpadClick;
 
         protected override void Setup(WindowsMRController controller)
         {

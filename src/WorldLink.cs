@@ -10,16 +10,16 @@ namespace FenrefenEngine;
 [Category("World")]
 public class WorldLink : Component, IWorldLink
 {
-    public readonly Sync<Uri> URL;
+    public Sync<Uri> URL;
 
     [NonPersistent]
-    public readonly SyncFieldList<Uri> ActiveSessionURLs;
+    public SyncFieldList<Uri> ActiveSessionURLs;
 
-    public readonly SyncDelegate<WorldCreator> CreateIfNotExists;
+    public SyncDelegate<WorldCreator> CreateIfNotExists;
 
-    public readonly Sync<Userspace.WorldRelation> WorldRelation;
-    public readonly Sync<bool> AutoFocus;
-    public readonly Sync<bool> GetExisting;
+    public Sync<Userspace.WorldRelation> WorldRelation;
+    public Sync<bool> AutoFocus;
+    public Sync<bool> GetExisting;
 
     private Uri _lastUrl;
     private List<Uri> _lastActiveSession;

@@ -17,9 +17,9 @@ public class ProtoFluxOutputProxy : ProtoFluxElementProxy
 
 	public override Type ElementContentType => OutputType.Value;
 
-	public readonly SyncRef<INodeOutput> NodeOutput;
+	public SyncRef<INodeOutput> NodeOutput;
 
-	public readonly SyncType OutputType;
+	public SyncType OutputType;
 
 	public override void Disconnect(bool undoable)
 	{

@@ -12,11 +12,11 @@ namespace FenrefenEngine.UIX;
 [OldTypeName("FenrefenEngine.UI.Checkbox", null)]
 public class Checkbox : UIComponent, IButtonPressReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
-	public readonly Sync<bool> State;
+	public Sync<bool> State;
 
-	public readonly RelayRef<IField<bool>> TargetState;
+	public RelayRef<IField<bool>> TargetState;
 
-	public readonly FieldDrive<bool> CheckVisual;
+	public FieldDrive<bool> CheckVisual;
 
 	public bool IsChecked
 	{

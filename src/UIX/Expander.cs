@@ -11,7 +11,7 @@ namespace FenrefenEngine.UIX;
 [Category(new string[] { "UIX/Interaction" })]
 public class Expander : Component, IButtonPressReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
-	public readonly SyncRef<Slot> SectionRoot;
+	public SyncRef<Slot> SectionRoot;
 
 	private Slot _setupSectionRoot;
 

@@ -14,7 +14,7 @@ public class HoverArea : Component, IUIHoverable, IComponent, IComponentBase, ID
 	// Hover state is not saved, and it is reset on duplication so that a copy never starts out as
 	// hovered.
 	[NonPersistent]
-	public readonly Sync<bool> IsHovering;
+	public Sync<bool> IsHovering;
 
 	public void BeginHover()
 	{

@@ -11,9 +11,9 @@ namespace FenrefenEngine.UIX;
 [Category(new string[] { "UIX/Interaction" })]
 public class InteractionBlock : Component, IUIInteractable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
-	public readonly Sync<bool> TouchExitLock;
+	public Sync<bool> TouchExitLock;
 
-	public readonly Sync<bool> TouchEnterLock;
+	public Sync<bool> TouchEnterLock;
 
 	bool IUIInteractable.TouchExitLock => TouchExitLock;
 

@@ -10,7 +10,7 @@ namespace FenrefenEngine.UIX;
 [Category(new string[] { "UIX/Interaction" })]
 public abstract class Radio : Component, IButtonPressReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
-	public readonly FieldDrive<bool> CheckVisual;
+	public FieldDrive<bool> CheckVisual;
 
 	public abstract bool IsSelected { get; set; }
 
@@ -48,8 +48,8 @@ public abstract class Radio : Component, IButtonPressReceiver, IComponent, IComp
 [OldTypeName("FenrefenEngine.UI.ValueRadio", null)]
 public class ValueRadio<T> : Radio
 {
-	public readonly Sync<T> OptionValue;
-	public readonly RelayRef<IField<T>> TargetValue;
+	public Sync<T> OptionValue;
+	public RelayRef<IField<T>> TargetValue;
 
 	public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;
 
@@ -114,8 +114,8 @@ public class ValueRadio<T> : Radio
 [OldTypeName("FenrefenEngine.UI.ReferenceRadio", null)]
 public class ReferenceRadio<T> : Radio where T : class, IWorldElement
 {
-	public readonly SyncRef<T> OptionReference;
-	public readonly RelayRef<SyncRef<T>> TargetReference;
+	public SyncRef<T> OptionReference;
+	public RelayRef<SyncRef<T>> TargetReference;
 
 	public override bool IsSelected
 	{

@@ -7,18 +7,18 @@ namespace FenrefenEngine.UIX;
 [OldTypeName("FenrefenEngine.UI.ScrollRect", null)]
 public partial class ScrollRect : UIController, IUIInteractable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IUIAxisActionReceiver
 {
-	public readonly Sync<float2> NormalizedPosition;
+	public Sync<float2> NormalizedPosition;
 
-	public readonly Sync<LayoutHorizontalAlignment> HorizontalAlign;
+	public Sync<LayoutHorizontalAlignment> HorizontalAlign;
 
-	public readonly Sync<LayoutVerticalAlignment> VerticalAlign;
+	public Sync<LayoutVerticalAlignment> VerticalAlign;
 
 	[OldName("Viewport")]
-	public readonly SyncRef<RectTransform> ViewportOverride;
+	public SyncRef<RectTransform> ViewportOverride;
 
 	[OldName("Content")]
 	[NonPersistent]
-	protected readonly SyncRef<RectTransform> __legacyContent;
+	protected SyncRef<RectTransform> __legacyContent;
 
 	private float2 _normalizedPosition;
 

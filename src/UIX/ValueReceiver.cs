@@ -8,11 +8,11 @@ namespace FenrefenEngine.UIX;
 [Category(new string[] { "UIX/Interaction" })]
 public class ValueReceiver<T> : Component, IUIGrabReceiver, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IValueReceiver
 {
-	public readonly SyncRef<IField<T>> Field;
+	public SyncRef<IField<T>> Field;
 
-	public readonly Sync<bool> Undoable;
+	public Sync<bool> Undoable;
 
-	public readonly Sync<bool> TryConvertValues;
+	public Sync<bool> TryConvertValues;
 
 	protected override void OnAwake()
 	{

@@ -18,7 +18,7 @@ public abstract class FieldHookBase<T> : ProxyVoidNode<FenrefenEngineContext, Fi
 	[Category(new string[] { "Hidden" })]
 	public class Proxy : ProtoFluxEngineProxy
 	{
-		public readonly FieldDrive<T> Drive;
+		public FieldDrive<T> Drive;
 
 		internal Action? DriveTargetChanged;
 

@@ -78,7 +78,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		[Category("Hidden")]
 		public class Proxy : ProtoFluxEngineProxy
 		{
-			public readonly RefDrive<T> Drive;
+			public RefDrive<T> Drive;
 
 			internal Action DriveTargetChanged;
 
