@@ -54,9 +54,9 @@ namespace Cloudtoid.Interprocess
 		public string Name { get; }
 		public long Capacity { get; }
 
-		public byte* Pointer => _block != null ? _block.pointer : throw new ObjectDisposedException(Name);
+		public IntPtr Pointer => _block != null ? (IntPtr)_block.pointer : throw new ObjectDisposedException(Name);
 
-		public Span<byte> Data => new Span<byte>(Pointer, checked((int)Capacity));
+		public Span<byte> Data => new Span<byte>((void*)Pointer, checked((int)Capacity));
 
 		public MemoryView(MemoryViewOptions options, ILoggerFactory loggerFactory)
 		{

@@ -13,13 +13,13 @@ namespace Cloudtoid.Interprocess
 		private readonly T* _pointer;
 		private readonly int _length;
 
-		public UnmanagedMemoryManager(T* pointer, int length)
+		public UnmanagedMemoryManager(IntPtr pointer, int length)
 		{
 			if (length < 0)
 			{
 				throw new ArgumentOutOfRangeException(nameof(length));
 			}
-			_pointer = pointer;
+			_pointer = (T*)pointer;
 			_length = length;
 		}
 

@@ -100,8 +100,7 @@ namespace Renderite.Shared
 		CapsLock,
 		Shift,
 		Control,
-		Alt,
-		Shift_L = LeftShift
+		Alt
 	}
 
 	/// <summary>
