@@ -176,6 +176,48 @@ namespace Renderite.Shared
 		public readonly bool IsEmptyRegion => region is RenderIntRect r && (r.width <= 0 || r.height <= 0);
 	}
 
+	public class SetTexture2DFormat : AssetCommand
+	{
+		public int width;
+		public int height;
+		public int mipmapCount;
+		public TextureFormat format;
+		public ColorProfile profile;
+	}
+
+	public class SetTexture2DProperties : AssetCommand
+	{
+		public TextureFilterMode filterMode;
+		public int anisoLevel;
+		public TextureWrapMode wrapU;
+		public TextureWrapMode wrapV;
+		public float mipmapBias;
+		public bool applyImmediatelly;
+	}
+
+	/// <summary>
+	/// Texture pixels: mipStarts holds the byte start of each mip level in data, from startMipLevel.
+	/// </summary>
+	public class SetTexture2DData : AssetCommand
+	{
+		public TextureUploadHint hint;
+		public int startMipLevel;
+		public bool flipY;
+		public List<RenderVector2i> mipMapSizes;
+		public List<int> mipStarts;
+		public SharedMemoryBufferDescriptor<byte> data;
+	}
+
+	public class SetTexture2DResult : AssetCommand
+	{
+		public TextureUpdateResultType type;
+		public bool instanceChanged;
+	}
+
+	public class UnloadTexture2D : AssetCommand
+	{
+	}
+
 	public struct Texture3DUploadHint
 	{
 		public bool readable;

@@ -130,6 +130,16 @@ namespace Renderite.Shared
 					RemoveInstance<ShaderUpload>(unload.assetId);
 					return null;
 
+				case SetTexture2DFormat format:
+					return new SetTexture2DResult { assetId = format.assetId, type = TextureUpdateResultType.Format, instanceChanged = AddInstance<SetTexture2DFormat>(format.assetId) };
+				case SetTexture2DProperties properties:
+					return new SetTexture2DResult { assetId = properties.assetId, type = TextureUpdateResultType.Properties };
+				case SetTexture2DData data:
+					return new SetTexture2DResult { assetId = data.assetId, type = TextureUpdateResultType.Data };
+				case UnloadTexture2D unload:
+					RemoveInstance<SetTexture2DFormat>(unload.assetId);
+					return null;
+
 				case SetTexture3DFormat format:
 					format.Validate();
 					return new SetTexture3DResult { assetId = format.assetId, type = TextureUpdateResultType.Format, instanceChanged = AddInstance<SetTexture3DFormat>(format.assetId) };
