@@ -43,7 +43,6 @@ namespace Renderite.Shared
 		private readonly Stopwatch _frameTimer = new Stopwatch();
 		private SharedMemoryAccessor _memory;
 
-		public int RenderedFrames { get; private set; }
 		public Action<Exception> FailureHandler { get; set; }
 
 		/// <summary>
@@ -243,7 +242,6 @@ namespace Renderite.Shared
 			}
 			float seconds = (float)_frameTimer.Elapsed.TotalSeconds;
 			_frameTimer.Restart();
-			RenderedFrames++;
 			float fps = seconds > 0f ? 1f / seconds : 0f;
 			return new FrameStartData
 			{

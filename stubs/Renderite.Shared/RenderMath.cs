@@ -52,8 +52,6 @@ namespace Renderite.Shared
 
 		public static implicit operator RenderVector4(in float4 v) => new RenderVector4(v.x, v.y, v.z, v.w);
 
-		public static implicit operator float4(in RenderVector4 v) => new float4(v.x, v.y, v.z, v.w);
-
 		public bool Equals(RenderVector4 other) => x == other.x && y == other.y && z == other.z && w == other.w;
 
 		public override bool Equals(object obj) => obj is RenderVector4 other && Equals(other);
@@ -72,14 +70,6 @@ namespace Renderite.Shared
 		public float m10, m11, m12, m13;
 		public float m20, m21, m22, m23;
 		public float m30, m31, m32, m33;
-
-		public static implicit operator RenderMatrix4x4(in float4x4 m) => new RenderMatrix4x4
-		{
-			m00 = m.m00, m01 = m.m01, m02 = m.m02, m03 = m.m03,
-			m10 = m.m10, m11 = m.m11, m12 = m.m12, m13 = m.m13,
-			m20 = m.m20, m21 = m.m21, m22 = m.m22, m23 = m.m23,
-			m30 = m.m30, m31 = m.m31, m32 = m.m32, m33 = m.m33
-		};
 	}
 
 	/// <summary>

@@ -39,11 +39,6 @@ namespace Renderite.Shared
 		public bool IsEmpty => length <= 0;
 
 		/// <summary>
-		/// Number of whole T values the run holds.
-		/// </summary>
-		public unsafe int Count => length / sizeof(T);
-
-		/// <summary>
 		/// The same bytes, read as values of another type.
 		/// </summary>
 		public SharedMemoryBufferDescriptor<U> As<U>() where U : unmanaged => new SharedMemoryBufferDescriptor<U>(bufferId, bufferCapacity, offset, length);
@@ -62,8 +57,6 @@ namespace Renderite.Shared
 		{
 			_data = data;
 		}
-
-		public int Length => _data.Length * 32;
 
 		public bool this[int index]
 		{
