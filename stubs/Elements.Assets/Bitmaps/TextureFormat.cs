@@ -92,6 +92,11 @@ namespace Elements.Assets
 		public static bool SupportsWrite(this TextureFormat format) => format != TextureFormat.Unknown && !format.IsBlockCompressed();
 
 		/// <summary>
+		/// Whether pixels can be read one by one (raw formats).
+		/// </summary>
+		public static bool SupportsRead(this TextureFormat format) => format.SupportsWrite();
+
+		/// <summary>
 		/// The format itself when supported, else the closest supported raw format that keeps HDR
 		/// and alpha when it can, or null when none is supported.
 		/// </summary>
