@@ -271,6 +271,20 @@ namespace Elements.Assets
 			return TextureDecoder.Decode(stream, extension, generateMipMaps, alphaHandling, maxSize, scale, allocator);
 		}
 
+		private const string RawMagic = "BMP2";
+
+		/// <summary>Writes the bitmap (every mip level, any format) in its raw file form, which the decoder reads back.</summary>
+		public void SaveRaw(Stream stream) => TextureEncoder.WriteRaw(stream, RawMagic, this, Size);
+
+		/// <summary>Reads a bitmap written by <see cref="SaveRaw(Stream)"/>.</summary>
+		public static Bitmap2D LoadRaw(Stream stream, IBackingBufferAllocator allocator = null)
+		{
+			TextureEncoder.RawHeader header = TextureEncoder.ReadRawHeader(stream, RawMagic);
+			Bitmap2D bitmap = new Bitmap2D(header.size.x, header.size.y, header.format, header.mipMaps, header.profile, true, TextureDecoder.RawMime, allocator);
+			TextureEncoder.ReadRawData(stream, bitmap);
+			return bitmap;
+		}
+
 		/// <summary>
 		/// Writes the first mip level as an image file of the kind its extension names (png, jpg,
 		/// bmp, tga, hdr). quality is for jpg (1..100). With convertToSupported, formats the file
