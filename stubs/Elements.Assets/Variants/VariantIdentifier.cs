@@ -30,7 +30,8 @@ namespace Elements.Assets
 
 		public string String() => Uri.UnescapeDataString(Next());
 
-		public E Enum<E>() where E : struct, Enum => System.Enum.Parse<E>(Next());
+		/// <summary>An enum value by name ('-' standing for '_', which separates the parts).</summary>
+		public E Enum<E>() where E : struct, Enum => System.Enum.Parse<E>(Next().Replace('-', '_'));
 	}
 
 	internal static class VariantIdentifierWriter
@@ -46,6 +47,7 @@ namespace Elements.Assets
 					bool b => b ? "1" : "0",
 					float f => f.ToString("R", CultureInfo.InvariantCulture),
 					string s => Uri.EscapeDataString(s).Replace("_", "%5F"),
+					Enum e => e.ToString().Replace('_', '-'),
 					IFormattable x => x.ToString(null, CultureInfo.InvariantCulture),
 					object o => o.ToString()
 				};
