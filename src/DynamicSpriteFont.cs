@@ -317,7 +317,7 @@ public class DynamicSpriteFont : ProceduralFont
                 // Ids only ever increase and are never reused until ClearFontData resets the
                 // counter.
                 uint glyphId = _currentGlyphId++;
-                var bitmap = TextureDecoder.Decode(glyph.SpriteFile, false, AlphaHandling.KeepAsIs);
+                var bitmap = TextureDecoder.Decode(glyph.SpriteFile, false, Elements.Assets.AlphaHandling.KeepAsIs);
                 var glyphMetrics = glyph.GenerateMetrics(glyphId, bitmap);
                 var fontSpriteGlyph = new DynamicBitmapFileFont.SpriteGlyph(glyph.SpriteFile, glyphMetrics, glyph.CurrentTintable, bitmap);
                 fontDataSource.AddSpriteGlyph(glyphId, glyph.UnicodeCodepoint, fontSpriteGlyph);

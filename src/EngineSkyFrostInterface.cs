@@ -73,7 +73,7 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 				string path = await gatherResult.GetFile();
 				if (path != null)
 				{
-					Bitmap2D icon = Bitmap2D.Load(path, false, AlphaHandling.KeepClean, int.MaxValue);
+					Bitmap2D icon = Bitmap2D.Load(path, false, Elements.Assets.AlphaHandling.KeepClean, int.MaxValue);
 					await Engine.RenderSystem.SetWindowOverlayIcon(icon, base.Profile.CurrentUser?.Username);
 				}
 			}

@@ -198,7 +198,7 @@ public partial class Font : Asset<FontVariantDescriptor>
 
     public FontX Data { get; private set; }
 
-    public GlyphRenderMethod RenderMethod = GlyphRenderMethod.Msdf;
+    public GlyphRenderMethod RenderMethod = GlyphRenderMethod.MSDF;
 
     public int PixelRange = 4;
 
@@ -647,7 +647,7 @@ public partial class Font : Asset<FontVariantDescriptor>
                                 manager.Atlas.Atlas.GenerateMipMapForRegion(ComputeRegion(data.region), MipMapFiltering);
 
                             break;
-                        case GlyphRenderMethod.Msdf:
+                        case GlyphRenderMethod.MSDF:
                             Data.RenderGlyphMSDF(glyphId, manager.Atlas.Atlas, data.region, PixelRange, data.rotated);
                             if (manager.Atlas.Atlas.HasMipMaps)
                                 manager.Atlas.Atlas.GenerateMipMapForRegion(ComputeRegion(data.region), MipMapFiltering);

@@ -52,7 +52,7 @@ public static class LibraryInitializer
         {
             // Throwaway decode to exercise the decoder once at startup; any exception it throws is
             // discarded.
-            TextureDecoder.Decode("null.xyz", new bool?(false), AlphaHandling.KeepOriginal, int.MaxValue, 1f, (IBackingBufferAllocator) null);
+            TextureDecoder.Decode("null.xyz", new bool?(false), Elements.Assets.AlphaHandling.KeepOriginal, int.MaxValue, 1f, (IBackingBufferAllocator) null);
         }
         catch
         {

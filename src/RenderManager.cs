@@ -249,7 +249,7 @@ public class RenderManager : IDisposable
 		if (IsRenderingSupported)
 		{
 			RenderVector2i resolution = task.parameters.resolution;
-			bitmap = new Bitmap2D(resolution.x, resolution.y, task.parameters.textureFormat, mipMaps: false, ColorProfile.sRGB, isAsync: true, null, Render);
+			bitmap = new Bitmap2D(resolution.x, resolution.y, task.parameters.textureFormat, mipMaps: false, ColorProfile.sRGB, flipY: true, null, Render);
 			task.task = new TaskCompletionSource<bool>();
 			task.bitmap = bitmap;
 			lock (_scheduledRenderTasks)

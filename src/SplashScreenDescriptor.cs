@@ -29,7 +29,7 @@ namespace FenrefenEngine
         // A missing file returns null instead of throwing, so callers must check.
         if (!File.Exists(filePath))
         return null;
-      return SplashScreenDescriptor.FromTexture(Bitmap2D.Load(filePath, new bool?(true), AlphaHandling.KeepOriginal, int.MaxValue, 1f), loadingBarOffset, relativeSize);
+      return SplashScreenDescriptor.FromTexture(Bitmap2D.Load(filePath, new bool?(true), Elements.Assets.AlphaHandling.KeepOriginal, int.MaxValue, 1f), loadingBarOffset, relativeSize);
     }
 
     public static SplashScreenDescriptor FromStream(
@@ -41,7 +41,7 @@ namespace FenrefenEngine
       if (stream == null)
         throw new ArgumentNullException(nameof (stream));
       // A stream has no file name, so the extension tells the loader the format.
-      return SplashScreenDescriptor.FromTexture(Bitmap2D.Load(stream, extension, new bool?(true), AlphaHandling.KeepOriginal, int.MaxValue, 1f), loadingBarOffset, relativeSize);
+      return SplashScreenDescriptor.FromTexture(Bitmap2D.Load(stream, extension, new bool?(true), Elements.Assets.AlphaHandling.KeepOriginal, int.MaxValue, 1f), loadingBarOffset, relativeSize);
     }
 
     private static SplashScreenDescriptor FromTexture(

@@ -346,7 +346,7 @@ namespace FenrefenEngine
         {
             await default(ToBackground);
 
-            var source = Bitmap2D.Load(data.file, new bool?(false), AlphaHandling.KeepOriginal, int.MaxValue, 1f);
+            var source = Bitmap2D.Load(data.file, new bool?(false), Elements.Assets.AlphaHandling.KeepOriginal, int.MaxValue, 1f);
             // For example, a 7680x4320 capture is rescaled to a width of 3840.
             if (source.Size.x > 3840 || source.Size.y > 2160)
             {

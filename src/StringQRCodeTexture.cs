@@ -69,7 +69,7 @@ public class StringQRCodeTexture : ProceduralTextureBase
         {
             // Any exception from generation yields a small 4x4 error pattern instead of failing
             // the update.
-            bitmap2D = new Bitmap2D(4, 4, GenerateFormat, flipped: false, Profile, true, null, Allocator);
+            bitmap2D = new Bitmap2D(4, 4, GenerateFormat, mipMaps: false, Profile, true, null, Allocator);
             TextureDecoder.FillErrorTexture(bitmap2D);
         }
         // The old buffer is disposed and the new bitmap installed only when a different bitmap
