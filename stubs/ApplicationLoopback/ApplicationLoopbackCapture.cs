@@ -1,0 +1,48 @@
+// Stands in for ApplicationLoopback.NET's ApplicationLoopbackCapture (Windows 10+ per-process audio
+// capture). That OS capture is not available here: starting a capture refuses, so no data ever
+// arrives.
+using System;
+using System.Threading.Tasks;
+
+namespace ApplicationLoopback.NET;
+
+/// <summary>
+/// Which processes a capture takes audio from, relative to the target process.
+/// </summary>
+public enum CaptureMode
+{
+	ProcessTree,
+	ExcludeProcessTree
+}
+
+public delegate void LoopbackDataHandler(ReadOnlySpan<float> data);
+
+public class ApplicationLoopbackCapture
+{
+	public int RequestedChannels { get; }
+
+	public int SampleRate { get; }
+
+#pragma warning disable CS0067 // no capture ever runs, so no data arrives
+	/// <summary>
+	/// Interleaved float samples of RequestedChannels channels at SampleRate.
+	/// </summary>
+	public event LoopbackDataHandler NewDataAvailable;
+#pragma warning restore CS0067
+
+	public ApplicationLoopbackCapture(int requestedChannels, int sampleRate)
+	{
+		RequestedChannels = requestedChannels;
+		SampleRate = sampleRate;
+	}
+
+	public void StartCapture(uint processId, CaptureMode mode)
+	{
+		throw new PlatformNotSupportedException("Application loopback audio capture is not available");
+	}
+
+	/// <summary>
+	/// Completes at once: no capture is ever running.
+	/// </summary>
+	public Task StopCapture() => Task.CompletedTask;
+}
