@@ -19,21 +19,15 @@ public delegate void LoopbackDataHandler(ReadOnlySpan<float> data);
 
 public class ApplicationLoopbackCapture
 {
-	public int RequestedChannels { get; }
-
-	public int SampleRate { get; }
-
 #pragma warning disable CS0067 // no capture ever runs, so no data arrives
 	/// <summary>
-	/// Interleaved float samples of RequestedChannels channels at SampleRate.
+	/// Interleaved float samples in the channel count and rate the capture was made with.
 	/// </summary>
 	public event LoopbackDataHandler NewDataAvailable;
 #pragma warning restore CS0067
 
 	public ApplicationLoopbackCapture(int requestedChannels, int sampleRate)
 	{
-		RequestedChannels = requestedChannels;
-		SampleRate = sampleRate;
 	}
 
 	public void StartCapture(uint processId, CaptureMode mode)
