@@ -18,8 +18,6 @@ public class WaveFormat
 
 	public AudioEncoding WaveFormatTag { get; }
 
-	public int BytesPerSecond => SampleRate * Channels * BitsPerSample / 8;
-
 	public WaveFormat(int sampleRate, int bits, int channels, AudioEncoding encoding)
 	{
 		SampleRate = sampleRate;

@@ -46,7 +46,7 @@ public class DeviceNotificationEventArgs : EventArgs
 	}
 }
 
-public class MMDevice : IDisposable
+public class MMDevice
 {
 	public string FriendlyName { get; }
 
@@ -56,7 +56,10 @@ public class MMDevice : IDisposable
 
 	public WaveFormat DeviceFormat { get; }
 
-	public bool IsDisposed { get; private set; }
+	/// <summary>
+	/// Set when the endpoint went away; no endpoint exists here to go away.
+	/// </summary>
+	public bool IsDisposed { get; }
 
 	internal MMDevice(string friendlyName, string deviceID, DataFlow dataFlow, WaveFormat deviceFormat)
 	{
@@ -66,15 +69,10 @@ public class MMDevice : IDisposable
 		DeviceFormat = deviceFormat;
 	}
 
-	public void Dispose()
-	{
-		IsDisposed = true;
-	}
-
 	public override string ToString() => FriendlyName;
 }
 
-public class MMDeviceEnumerator : IDisposable
+public class MMDeviceEnumerator
 {
 #pragma warning disable CS0067 // no audio service here sends device notifications
 	public event EventHandler<DeviceNotificationEventArgs> DeviceAdded;
@@ -97,8 +95,4 @@ public class MMDeviceEnumerator : IDisposable
 	/// The endpoints of the flow in the given states: none on this machine.
 	/// </summary>
 	public static IEnumerable<MMDevice> EnumerateDevices(DataFlow dataFlow, DeviceState stateMask) => Array.Empty<MMDevice>();
-
-	public void Dispose()
-	{
-	}
 }
