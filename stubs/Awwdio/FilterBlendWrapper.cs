@@ -13,6 +13,8 @@ public class FilterBlendWrapper : AudioDSP_FilterBase
 
 	private float[] _processed = Array.Empty<float>();
 
+	private bool _processing;
+
 	public FilterBlendWrapper(AudioSimulator simulator) : base(simulator)
 	{
 	}
@@ -33,20 +35,29 @@ public class FilterBlendWrapper : AudioDSP_FilterBase
 	protected override void ProcessEnabled(Span<float> stereo)
 	{
 		IAudioDSP_Filter filter = _filter;
-		if (filter == null || _blend <= 0f)
+		// A wrapper reached again through its own nesting passes the audio through
+		if (filter == null || _blend <= 0f || _processing)
 			return;
-		if (_blend >= 1f)
+		_processing = true;
+		try
 		{
-			filter.Process(stereo);
-			return;
-		}
+			if (_blend >= 1f)
+			{
+				filter.Process(stereo);
+				return;
+			}
 
-		if (_processed.Length != stereo.Length)
-			_processed = new float[stereo.Length];
-		Span<float> processed = _processed;
-		stereo.CopyTo(processed);
-		filter.Process(processed);
-		for (int i = 0; i < stereo.Length; i++)
-			stereo[i] += (processed[i] - stereo[i]) * _blend;
+			if (_processed.Length != stereo.Length)
+				_processed = new float[stereo.Length];
+			Span<float> processed = _processed;
+			stereo.CopyTo(processed);
+			filter.Process(processed);
+			for (int i = 0; i < stereo.Length; i++)
+				stereo[i] += (processed[i] - stereo[i]) * _blend;
+		}
+		finally
+		{
+			_processing = false;
+		}
 	}
 }
