@@ -31,6 +31,8 @@ public class AudioSimulator : IDisposable
 
 	private bool _disposed;
 
+	private bool _rendering;
+
 	public int SampleRate { get; }
 
 	public double InvSampleRate { get; }
@@ -153,8 +155,9 @@ public class AudioSimulator : IDisposable
 	}
 
 	/// <summary>
-	/// Renders one frame now, unless another render is under way or the simulator is disposed;
-	/// returns whether it rendered. onFinished is called once the frame is done.
+	/// Renders one frame now, unless another render is under way (on any thread, this one
+	/// included) or the simulator is disposed; returns whether it rendered. onFinished is called
+	/// once the frame is done.
 	/// </summary>
 	public bool TryRenderAudio(Action onFinished)
 	{
@@ -162,9 +165,17 @@ public class AudioSimulator : IDisposable
 			return false;
 		try
 		{
-			if (_disposed)
+			if (_disposed || _rendering)
 				return false;
-			RenderFrame();
+			_rendering = true;
+			try
+			{
+				RenderFrame();
+			}
+			finally
+			{
+				_rendering = false;
+			}
 		}
 		finally
 		{
