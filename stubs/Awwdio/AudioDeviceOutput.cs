@@ -11,8 +11,6 @@ public class AudioDeviceOutput
 
 	private float[] _buffer = Array.Empty<float>();
 
-	public AudioSimulator Simulator { get; }
-
 	/// <summary>
 	/// Where the frames go; null drops them (nothing is heard).
 	/// </summary>
@@ -29,7 +27,6 @@ public class AudioDeviceOutput
 
 	public AudioDeviceOutput(AudioSimulator simulator)
 	{
-		Simulator = simulator;
 		simulator.RegisterDeviceOutput(this);
 	}
 

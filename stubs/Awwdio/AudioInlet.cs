@@ -9,11 +9,8 @@ public class AudioInlet
 {
 	private float[] _buffer = Array.Empty<float>();
 
-	public AudioSpace Space { get; }
-
-	internal AudioInlet(AudioSpace space)
+	internal AudioInlet()
 	{
-		Space = space;
 	}
 
 	/// <summary>

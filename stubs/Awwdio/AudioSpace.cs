@@ -19,12 +19,12 @@ public class AudioSpace
 
 	private float[] _dry = Array.Empty<float>();
 
-	public AudioSimulator Simulator { get; }
+	internal AudioSimulator Simulator { get; }
 
 	/// <summary>
 	/// Only active spaces are rendered. Changed by the simulator at the start of a frame.
 	/// </summary>
-	public bool IsActive { get; internal set; }
+	internal bool IsActive { get; set; }
 
 	internal AudioSpace(AudioSimulator simulator, bool active)
 	{
@@ -45,7 +45,7 @@ public class AudioSpace
 		Simulator.EnqueueChange(batch.Apply);
 	}
 
-	public AudioInlet AddAudioInlet() => new AudioInlet(this);
+	public AudioInlet AddAudioInlet() => new AudioInlet();
 
 	public Listener AddListener()
 	{

@@ -10,7 +10,7 @@ public class ChangesBatch
 {
 	private readonly List<Action> _changes = new List<Action>();
 
-	public AudioSpace Space { get; }
+	internal AudioSpace Space { get; }
 
 	internal bool IsFinished { get; private set; }
 

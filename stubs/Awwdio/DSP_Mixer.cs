@@ -6,9 +6,9 @@ namespace Awwdio;
 
 public class DSP_Mixer
 {
-	public AudioSpace Space { get; }
+	internal AudioSpace Space { get; }
 
-	public IAudioDSP_Filter Filter { get; }
+	internal IAudioDSP_Filter Filter { get; }
 
 	internal DSP_Mixer Next { get; private set; }
 

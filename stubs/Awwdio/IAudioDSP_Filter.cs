@@ -24,7 +24,7 @@ public abstract class AudioDSP_FilterBase : IAudioDSP_Filter
 {
 	private bool _enabled = true;
 
-	public AudioSimulator Simulator { get; }
+	protected AudioSimulator Simulator { get; }
 
 	protected AudioDSP_FilterBase(AudioSimulator simulator)
 	{

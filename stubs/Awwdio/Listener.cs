@@ -9,7 +9,7 @@ public class Listener
 {
 	private float[] _currentBuffer = Array.Empty<float>();
 
-	public AudioSpace Space { get; }
+	internal AudioSpace Space { get; }
 
 	/// <summary>
 	/// Last rendered frame: interleaved stereo, FrameSize frames long.

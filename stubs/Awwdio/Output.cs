@@ -65,7 +65,7 @@ public class Output
 
 	private bool _readFailed;
 
-	public AudioSpace Space { get; }
+	internal AudioSpace Space { get; }
 
 	internal OutputParameters Parameters => _parameters;
 

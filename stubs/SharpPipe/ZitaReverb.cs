@@ -92,8 +92,6 @@ public sealed class ZitaReverb
 
 	private float _dryGain;
 
-	public int SampleRate => _sampleRate;
-
 	public ZitaReverb(int sampleRate)
 	{
 		if (sampleRate <= 0)
