@@ -1,0 +1,527 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// Base of everything in a world that holds sync members: components, slots, users, sync objects.
+/// The sync members are the worker's instance fields of sync member types, base class first and in
+/// declaration order. A generated <see cref="InitializeSyncMembers"/> may create them; any still
+/// missing afterwards are created here, and the worker keeps them in that order.
+/// </summary>
+public abstract class Worker : IWorker
+{
+	private sealed class MemberInfo
+	{
+		public FieldInfo field;
+
+		public string name;
+
+		public string[] oldNames;
+
+		public object defaultValue;
+
+		public bool hasDefault;
+
+		public bool nonPersistent;
+
+		public bool dontCopy;
+
+		public bool nonDrivable;
+	}
+
+	private static readonly Dictionary<Type, MemberInfo[]> memberInfoCache = new Dictionary<Type, MemberInfo[]>();
+
+	private MemberInfo[] memberInfos;
+
+	private ISyncMember[] syncMembers;
+
+	public World World { get; private set; }
+
+	public IWorldElement Parent { get; private set; }
+
+	public RefID ReferenceID { get; private set; }
+
+	public Engine Engine => World?.Engine;
+
+	public Type WorkerType => GetType();
+
+	public string WorkerTypeName => WorkerType.FullName;
+
+	public virtual string Name => WorkerType.Name;
+
+	/// <summary>
+	/// The version of the worker's saved data; loading code compares it with the saved one.
+	/// </summary>
+	public virtual int Version => 0;
+
+	public bool IsLocalElement => ReferenceID.IsLocalID;
+
+	public virtual bool IsPersistent => true;
+
+	public bool IsDisposed { get; private set; }
+
+	public virtual bool IsRemoved => IsDisposed;
+
+	public int SyncMemberCount => syncMembers?.Length ?? 0;
+
+	public IEnumerable<ISyncMember> SyncMembers => syncMembers ?? Array.Empty<ISyncMember>();
+
+	/// <summary>
+	/// Generated workers create their sync member fields here. The base creates none: the fields
+	/// still missing afterwards are created when the worker is initialized.
+	/// </summary>
+	protected virtual void InitializeSyncMembers()
+	{
+	}
+
+	private static MemberInfo[] GetMemberInfos(Type type)
+	{
+		lock (memberInfoCache)
+		{
+			if (memberInfoCache.TryGetValue(type, out var infos))
+			{
+				return infos;
+			}
+			List<Type> hierarchy = new List<Type>();
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+			{
+				hierarchy.Insert(0, t);
+			}
+			List<MemberInfo> list = new List<MemberInfo>();
+			foreach (Type t in hierarchy)
+			{
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!typeof(ISyncMember).IsAssignableFrom(field.FieldType) || field.FieldType.IsInterface || field.FieldType.IsAbstract)
+					{
+						continue;
+					}
+					MemberInfo info = new MemberInfo
+					{
+						field = field,
+						name = field.Name,
+						nonPersistent = field.IsDefined(typeof(NonPersistentAttribute), false),
+						dontCopy = field.IsDefined(typeof(DontCopyAttribute), false),
+						nonDrivable = field.IsDefined(typeof(NonDrivableAttribute), false)
+					};
+					List<string> oldNames = new List<string>();
+					foreach (OldNameAttribute oldName in field.GetCustomAttributes<OldNameAttribute>(false))
+					{
+						oldNames.AddRange(oldName.OldNames);
+					}
+					info.oldNames = oldNames.ToArray();
+					DefaultValueAttribute defaultValue = field.GetCustomAttribute<DefaultValueAttribute>(false);
+					if (defaultValue != null && defaultValue.Apply)
+					{
+						info.hasDefault = true;
+						info.defaultValue = defaultValue.Default;
+					}
+					list.Add(info);
+				}
+			}
+			infos = list.ToArray();
+			memberInfoCache.Add(type, infos);
+			return infos;
+		}
+	}
+
+	/// <summary>
+	/// Takes a RefID, registers with the world and sets up the sync members under this worker.
+	/// Members get their RefIDs right after the worker's own, in member order.
+	/// </summary>
+	protected void InitializeWorker(IWorldElement parent)
+	{
+		if (World != null)
+		{
+			throw new InvalidOperationException("Worker is already initialized: " + this);
+		}
+		Parent = parent;
+		World = parent.World;
+		ReferenceID = World.ReferenceController.AllocateID();
+		World.ReferenceController.RegisterReference(this);
+		InitializeSyncMembers();
+		memberInfos = GetMemberInfos(GetType());
+		syncMembers = new ISyncMember[memberInfos.Length];
+		for (int i = 0; i < memberInfos.Length; i++)
+		{
+			MemberInfo info = memberInfos[i];
+			ISyncMember member = (ISyncMember)info.field.GetValue(this);
+			if (member == null)
+			{
+				member = (ISyncMember)Activator.CreateInstance(info.field.FieldType);
+				info.field.SetValue(this, member);
+			}
+			syncMembers[i] = member;
+		}
+		for (int i = 0; i < syncMembers.Length; i++)
+		{
+			ISyncMember member = syncMembers[i];
+			member.Initialize(World, this);
+			MemberInfo info = memberInfos[i];
+			if (member is SyncElement element)
+			{
+				if (info.nonPersistent)
+				{
+					element.MarkNonPersistent();
+				}
+				if (info.dontCopy)
+				{
+					element.MarkDontCopy();
+				}
+				if (info.nonDrivable)
+				{
+					element.MarkNonDrivable();
+				}
+			}
+			if (info.hasDefault && member is IField field)
+			{
+				field.BoxedValue = ConvertDefault(info.defaultValue, field.ValueType);
+			}
+		}
+	}
+
+	private static object ConvertDefault(object value, Type type)
+	{
+		if (value == null || type.IsInstanceOfType(value))
+		{
+			return value;
+		}
+		if (type.IsEnum)
+		{
+			return Enum.ToObject(type, value);
+		}
+		return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Ends the init phase of every sync member, so their changes raise events from now on.
+	/// </summary>
+	protected void EndInitializationStageForMembers()
+	{
+		if (syncMembers == null)
+		{
+			return;
+		}
+		foreach (ISyncMember member in syncMembers)
+		{
+			if (member.IsInInitPhase)
+			{
+				member.EndInitPhase();
+			}
+		}
+	}
+
+	public virtual ISyncMember GetSyncMember(int index)
+	{
+		return syncMembers[index];
+	}
+
+	/// <summary>
+	/// Finds a member by its field name, or by a name it had before (OldName); null when none.
+	/// </summary>
+	public ISyncMember GetSyncMember(string name)
+	{
+		int index = IndexOfMember(name);
+		return index < 0 ? null : GetSyncMember(index);
+	}
+
+	private int IndexOfMember(string name)
+	{
+		if (memberInfos == null)
+		{
+			return -1;
+		}
+		for (int i = 0; i < memberInfos.Length; i++)
+		{
+			if (memberInfos[i].name == name)
+			{
+				return i;
+			}
+		}
+		for (int i = 0; i < memberInfos.Length; i++)
+		{
+			if (Array.IndexOf(memberInfos[i].oldNames, name) >= 0)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	public string GetSyncMemberName(int index)
+	{
+		return memberInfos[index].name;
+	}
+
+	public FieldInfo GetSyncMemberFieldInfo(int index)
+	{
+		return memberInfos[index].field;
+	}
+
+	public FieldInfo GetSyncMemberFieldInfo(string name)
+	{
+		int index = IndexOfMember(name);
+		return index < 0 ? null : memberInfos[index].field;
+	}
+
+	public virtual string GetSyncMemberName(ISyncMember member)
+	{
+		if (syncMembers == null)
+		{
+			return null;
+		}
+		int index = Array.IndexOf(syncMembers, member);
+		return index < 0 ? null : memberInfos[index].name;
+	}
+
+	public IField TryGetField(string name)
+	{
+		return GetSyncMember(name) as IField;
+	}
+
+	public IField<T> TryGetField<T>(string name)
+	{
+		return GetSyncMember(name) as IField<T>;
+	}
+
+	/// <summary>
+	/// Runs the action on every member of type T, also inside nested sync objects and the elements
+	/// of lists, bags and dictionaries.
+	/// </summary>
+	public void ForeachSyncMember<T>(Action<T> action) where T : class
+	{
+		foreach (ISyncMember member in SyncMembers)
+		{
+			ForeachSyncMember(member, action);
+		}
+	}
+
+	private static void ForeachSyncMember<T>(IWorldElement element, Action<T> action) where T : class
+	{
+		if (element is T match)
+		{
+			action(match);
+		}
+		switch (element)
+		{
+			case Worker worker:
+				worker.ForeachSyncMember(action);
+				break;
+			case ISyncList list:
+				for (int i = 0; i < list.Count; i++)
+				{
+					ForeachSyncMember(list.GetElement(i), action);
+				}
+				break;
+			case ISyncDictionary dictionary:
+				foreach (ISyncMember value in dictionary.Values)
+				{
+					ForeachSyncMember(value, action);
+				}
+				break;
+		}
+	}
+
+	protected virtual void SyncMemberChanged(IChangeable member)
+	{
+	}
+
+	public virtual void ChildChanged(IWorldElement child)
+	{
+		if (child is IChangeable changeable)
+		{
+			SyncMemberChanged(changeable);
+		}
+	}
+
+	/// <summary>
+	/// Adds every element the members reference (or only asset providers), recursing into sync
+	/// objects and collections.
+	/// </summary>
+	public void GetReferencedObjects(List<IWorldElement> referencedObjects, bool assetRefOnly, bool persistentOnly = true, bool skipDontCopy = false)
+	{
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			if (skipDontCopy && memberInfos[i].dontCopy)
+			{
+				continue;
+			}
+			CollectReferences(GetSyncMember(i), referencedObjects, assetRefOnly, persistentOnly, skipDontCopy);
+		}
+	}
+
+	private static void CollectReferences(IWorldElement element, List<IWorldElement> referencedObjects, bool assetRefOnly, bool persistentOnly, bool skipDontCopy)
+	{
+		if (element == null || (persistentOnly && !element.IsPersistent))
+		{
+			return;
+		}
+		switch (element)
+		{
+			case ISyncRef syncRef:
+				if (syncRef.Target != null && (!assetRefOnly || syncRef.Target.GetType().GetInterface("IAssetProvider") != null))
+				{
+					referencedObjects.Add(syncRef.Target);
+				}
+				break;
+			case IWorker worker:
+				worker.GetReferencedObjects(referencedObjects, assetRefOnly, persistentOnly, skipDontCopy);
+				break;
+			case ISyncList list:
+				for (int i = 0; i < list.Count; i++)
+				{
+					CollectReferences(list.GetElement(i), referencedObjects, assetRefOnly, persistentOnly, skipDontCopy);
+				}
+				break;
+			case ISyncDictionary dictionary:
+				foreach (ISyncMember value in dictionary.Values)
+				{
+					CollectReferences(value, referencedObjects, assetRefOnly, persistentOnly, skipDontCopy);
+				}
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Copies the values of the source's sync members into this worker's, member by member. Workers
+	/// of another type only copy the members whose names match, when allowed.
+	/// </summary>
+	public void CopyValues(Worker source)
+	{
+		CopyValues(source, (ISyncMember from, ISyncMember to) => to.CopyValues(from), allowTypeMismatch: false);
+	}
+
+	public void CopyValues(Worker source, Action<ISyncMember, ISyncMember> copy, bool allowTypeMismatch)
+	{
+		if (source == null)
+		{
+			throw new ArgumentNullException(nameof(source));
+		}
+		bool sameType = source.GetType() == GetType();
+		if (!sameType && !allowTypeMismatch)
+		{
+			throw new ArgumentException($"Cannot copy values from {source.GetType()} to {GetType()}");
+		}
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			if (memberInfos[i].dontCopy)
+			{
+				continue;
+			}
+			ISyncMember from = sameType ? source.GetSyncMember(i) : source.GetSyncMember(memberInfos[i].name);
+			ISyncMember to = GetSyncMember(i);
+			if (from != null && from.GetType() == to.GetType())
+			{
+				copy(from, to);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Saves the worker as a dictionary: its ID under "ID" and each persistent member under its
+	/// name.
+	/// </summary>
+	public virtual DataTreeNode Save(SaveControl control)
+	{
+		DataTreeDictionary dictionary = new DataTreeDictionary();
+		dictionary.Add("ID", control.SaveReference(ReferenceID));
+		control.RegisterTypeVersion(WorkerType, Version);
+		OnSaving(control);
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			ISyncMember member = GetSyncMember(i);
+			if (member.IsPersistent || control.SaveNonPersistent)
+			{
+				dictionary.Add(GetSyncMemberName(i), member.Save(control));
+			}
+		}
+		return dictionary;
+	}
+
+	/// <summary>
+	/// Associates the saved ID with this worker's RefID, so references to it resolve, then loads
+	/// each member found under its name or an old name. Members missing from the data keep their
+	/// values.
+	/// </summary>
+	public virtual void Load(DataTreeNode node, LoadControl control)
+	{
+		DataTreeDictionary dictionary = (DataTreeDictionary)node;
+		DataTreeNode id = dictionary.TryGetNode("ID");
+		if (id != null)
+		{
+			control.AssociateReference(ReferenceID, id);
+		}
+		OnLoading(node, control);
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			ISyncMember member = GetSyncMember(i);
+			DataTreeNode memberNode = dictionary.TryGetNode(memberInfos[i].name);
+			if (memberNode == null)
+			{
+				foreach (string oldName in memberInfos[i].oldNames)
+				{
+					memberNode = dictionary.TryGetNode(oldName);
+					if (memberNode != null)
+					{
+						break;
+					}
+				}
+			}
+			if (memberNode != null)
+			{
+				member.Load(memberNode, control);
+			}
+		}
+	}
+
+	protected virtual void OnSaving(SaveControl control)
+	{
+	}
+
+	/// <summary>
+	/// Runs before the members load, with the worker's whole saved node.
+	/// </summary>
+	protected virtual void OnLoading(DataTreeNode node, LoadControl control)
+	{
+	}
+
+	/// <summary>
+	/// Disposes the members and leaves the world's registry. The worker can't be used afterwards.
+	/// </summary>
+	public virtual void Dispose()
+	{
+		if (IsDisposed)
+		{
+			return;
+		}
+		IsDisposed = true;
+		try
+		{
+			OnDispose();
+		}
+		catch (Exception ex)
+		{
+			UniLog.Error($"Exception in OnDispose of {this}:\n{ex}");
+		}
+		if (syncMembers != null)
+		{
+			foreach (ISyncMember member in syncMembers)
+			{
+				member.Dispose();
+			}
+		}
+		World?.ReferenceController.UnregisterReference(this);
+	}
+
+	protected virtual void OnDispose()
+	{
+	}
+
+	public override string ToString()
+	{
+		return $"{WorkerType.Name} ({ReferenceID})";
+	}
+}
