@@ -112,7 +112,7 @@ public class LoadControl
     /// <param name="appVersion">The application version load control is initialized with</param>
     /// <param name="sourceRecord">Description of the resource this world is from before being loaded -- might be null if unknown</param>
     /// <param name="typeFilter">Type filter that should be used during load</param>
-    public LoadControl(World world, ReferenceTranslator refTranslator, VersionNumber appVersion, IRecord sourceRecord, Predicate<Type> typeFilter = null)
+    public LoadControl(World world, ReferenceTranslator refTranslator, VersionNumber appVersion, IRecord sourceRecord = null, Predicate<Type> typeFilter = null)
     {
         World = world;
         AppVersion = appVersion;

@@ -65,7 +65,7 @@ public class SaveControl
 	private Dictionary<string, int> typenameToIndex = new Dictionary<string, int>();
 	public List<IAssetProvider> nonpersistentAssets = new List<IAssetProvider>();
 
-	public SaveControl(World world, IWorldElement saveRoot, ReferenceTranslator refTranslator, UnresolvedReferences unresolved)
+	public SaveControl(World world, IWorldElement saveRoot, ReferenceTranslator refTranslator, UnresolvedReferences unresolved = null)
 	{
 		World = world;
 		SaveRoot = saveRoot;

@@ -65,6 +65,11 @@ public abstract class Worker : IWorker
 
 	public virtual bool IsRemoved => IsDisposed;
 
+	/// <summary>
+	/// Raised when the worker is being disposed, before its members go.
+	/// </summary>
+	public event Action<Worker> Disposing;
+
 	public int SyncMemberCount => syncMembers?.Length ?? 0;
 
 	public IEnumerable<ISyncMember> SyncMembers => syncMembers ?? Array.Empty<ISyncMember>();
@@ -500,6 +505,7 @@ public abstract class Worker : IWorker
 		IsDisposed = true;
 		try
 		{
+			Disposing?.Invoke(this);
 			OnDispose();
 		}
 		catch (Exception ex)

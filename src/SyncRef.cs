@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// A synchronized reference to an element of the same world, stored as its RefID. A RefID whose
+/// element isn't there yet (loading, arriving over the network) is kept and resolved once the
+/// element registers.
+/// </summary>
+public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable where T : class, IWorldElement
+{
+	private RefID targetID;
+
+	private T target;
+
+	public event ReferenceEvent<T> OnTargetChange;
+
+	public bool WasChanged { get; set; }
+
+	public Type TargetType => typeof(T);
+
+	/// <summary>
+	/// The referenced element, or null when there is none, it was removed or isn't available yet.
+	/// </summary>
+	public virtual T Target
+	{
+		get
+		{
+			T element = RawTarget;
+			if (element == null || element.IsRemoved)
+			{
+				return null;
+			}
+			return element;
+		}
+		set
+		{
+			if (value != null && value.World != World)
+			{
+				throw new InvalidOperationException($"Cannot reference {value} from another world");
+			}
+			SetReference(value?.ReferenceID ?? RefID.Null);
+		}
+	}
+
+	/// <summary>
+	/// The element with the stored RefID, removed or not; null while it can't be found.
+	/// </summary>
+	public T RawTarget
+	{
+		get
+		{
+			if (target == null && targetID != RefID.Null && World != null && !IsBeingModified)
+			{
+				target = World.ReferenceController.GetObjectOrNull(in targetID) as T;
+				if (target != null)
+				{
+					OnReferenceChanged(null, target);
+				}
+			}
+			return target;
+		}
+	}
+
+	IWorldElement ISyncRef.Target
+	{
+		get
+		{
+			return Target;
+		}
+		set
+		{
+			if (value != null && !(value is T))
+			{
+				throw new ArgumentException($"{value} is not a {typeof(T)}");
+			}
+			Target = (T)value;
+		}
+	}
+
+	IWorldElement ISyncRef.RawTarget => RawTarget;
+
+	public RefID Value
+	{
+		get
+		{
+			return targetID;
+		}
+		set
+		{
+			SetReference(value);
+		}
+	}
+
+	public ReferenceState State
+	{
+		get
+		{
+			if (targetID == RefID.Null)
+			{
+				return ReferenceState.Null;
+			}
+			IWorldElement element = World?.ReferenceController.GetObjectOrNull(in targetID);
+			if (element == null)
+			{
+				return target != null ? ReferenceState.Removed : ReferenceState.Waiting;
+			}
+			if (!(element is T))
+			{
+				return ReferenceState.Invalid;
+			}
+			return element.IsRemoved ? ReferenceState.Removed : ReferenceState.Available;
+		}
+	}
+
+	/// <summary>
+	/// Drives may not change the reference except through the driver; see <see cref="SyncField{T}"/>.
+	/// </summary>
+	private void SetReference(RefID id)
+	{
+		if (IsDriven && !ActiveLink.IsModificationAllowed)
+		{
+			return;
+		}
+		if (id == targetID && (id == RefID.Null || RawTarget != null))
+		{
+			return;
+		}
+		BeginModification();
+		try
+		{
+			T lastTarget = target;
+			targetID = id;
+			target = World?.ReferenceController.GetObjectOrNull(in id) as T;
+			WasChanged = true;
+			if (!IsDriven)
+			{
+				InvalidateSyncElement();
+			}
+			OnReferenceChanged(lastTarget, target);
+			if (!IsInInitPhase)
+			{
+				OnTargetChange?.Invoke(this);
+				SyncElementChanged();
+			}
+		}
+		finally
+		{
+			EndModification();
+		}
+	}
+
+	/// <summary>
+	/// Called after the reference moved from one target to another.
+	/// </summary>
+	protected virtual void OnReferenceChanged(T lastTarget, T newTarget)
+	{
+	}
+
+	public bool TrySet(IWorldElement element)
+	{
+		if (element != null && (!(element is T) || element.World != World))
+		{
+			return false;
+		}
+		Target = (T)element;
+		return Target == element;
+	}
+
+	public void Clear()
+	{
+		Target = null;
+	}
+
+	public bool GetWasChangedAndClear()
+	{
+		bool wasChanged = WasChanged;
+		WasChanged = false;
+		return wasChanged;
+	}
+
+	protected override DataTreeNode InternalSave(SaveControl control)
+	{
+		return control.SaveReference(targetID);
+	}
+
+	protected override void InternalLoad(DataTreeNode node, LoadControl control)
+	{
+		control.RequestReference(node, this);
+	}
+
+	protected override void InternalCopy(ISyncMember source, Action<ISyncMember, ISyncMember> copy)
+	{
+		Target = ((SyncRef<T>)source).Target;
+	}
+
+	protected override void InternalEncodeFull(BinaryWriter writer, BinaryMessageBatch outboundMessage)
+	{
+		writer.Write7BitEncoded((ulong)targetID);
+	}
+
+	protected override void InternalDecodeFull(BinaryReader reader, BinaryMessageBatch inboundMessage)
+	{
+		SetReference((RefID)reader.Read7BitEncoded());
+	}
+
+	protected override void InternalEncodeDelta(BinaryWriter writer, BinaryMessageBatch outboundMessage)
+	{
+		InternalEncodeFull(writer, outboundMessage);
+	}
+
+	protected override void InternalDecodeDelta(BinaryReader reader, BinaryMessageBatch inboundMessage)
+	{
+		InternalDecodeFull(reader, inboundMessage);
+	}
+
+	protected override void InternalClearDirty()
+	{
+	}
+
+	public override string ToString()
+	{
+		return $"{Name}: {targetID} ({RawTarget})";
+	}
+}
+
+/// <summary>
+/// A reference to any kind of world element.
+/// </summary>
+public class SyncRef : SyncRef<IWorldElement>
+{
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Elements.Core;
+using Elements.Data;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// What the engine checks about worker types before making them: whether a generic type is valid
+/// with its arguments, and which type replaces one from older saved data.
+/// </summary>
+public static class WorkerInitializer
+{
+	/// <summary>
+	/// A generic type may declare <c>public static bool IsValidGenericType</c>, saying whether its
+	/// type arguments work; open generic types are valid only when not about to be instantiated.
+	/// </summary>
+	public static bool IsValidGenericType(this Type type, bool validForInstantiation = false)
+	{
+		if (type == null)
+		{
+			return false;
+		}
+		if (!type.IsGenericType)
+		{
+			return true;
+		}
+		if (type.ContainsGenericParameters)
+		{
+			return !validForInstantiation;
+		}
+		foreach (Type argument in type.GetGenericArguments())
+		{
+			if (!argument.IsValidGenericType(validForInstantiation))
+			{
+				return false;
+			}
+		}
+		PropertyInfo property = type.GetProperty("IsValidGenericType", BindingFlags.Public | BindingFlags.Static);
+		if (property != null && property.PropertyType == typeof(bool))
+		{
+			try
+			{
+				return (bool)property.GetValue(null);
+			}
+			catch (TargetInvocationException)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// A type marked with FeatureUpgradeReplacement is loaded as its replacement (its name with
+	/// Find replaced by Replace) from data saved before the feature's version.
+	/// </summary>
+	public static Type ResolveReplacement(Type type, VersionNumber appVersion, IReadOnlyDictionary<string, int> featureFlags)
+	{
+		if (type == null)
+		{
+			return null;
+		}
+		foreach (FeatureUpgradeReplacementAttribute replacement in type.GetCustomAttributes<FeatureUpgradeReplacementAttribute>(inherit: false))
+		{
+			int version = 0;
+			if (featureFlags == null || !featureFlags.TryGetValue(replacement.FeatureFlag, out version) || version < replacement.Version)
+			{
+				Type replaced = type.Assembly.GetType(type.FullName.Replace(replacement.Find, replacement.Replace));
+				if (replaced != null)
+				{
+					return replaced;
+				}
+			}
+		}
+		return type;
+	}
+}
