@@ -201,20 +201,21 @@ public class CoroutineManager
 		int count = 0;
 		lock (queueLock)
 		{
-			for (int i = delayed.Count - 1; i >= 0; i--)
+			int kept = 0;
+			for (int i = 0; i < delayed.Count; i++)
 			{
 				Delayed d = delayed[i];
 				bool due = double.IsNaN(d.time) ? --d.updates <= 0 : d.time <= time;
 				if (due)
 				{
 					queue.Add((d.action, d.state));
-					delayed.RemoveAt(i);
 				}
 				else
 				{
-					delayed[i] = d;
+					delayed[kept++] = d;
 				}
 			}
+			delayed.RemoveRange(kept, delayed.Count - kept);
 			List<(Action<object>, object)> swap = running;
 			running = queue;
 			queue = swap;

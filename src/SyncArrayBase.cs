@@ -53,6 +53,14 @@ public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray wher
 		return elements[index];
 	}
 
+	/// <summary>
+	/// Replaces the element at the index; the same as the indexer's setter.
+	/// </summary>
+	public void SetElement(int index, T element)
+	{
+		this[index] = element;
+	}
+
 	public int IndexOf(T element)
 	{
 		return elements.IndexOf(element);

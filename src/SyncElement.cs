@@ -169,14 +169,27 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 		return null;
 	}
 
+	/// <summary>
+	/// Saves the element's RefID under "ID", so references to it can be restored, and its data
+	/// under "Data".
+	/// </summary>
 	public DataTreeNode Save(SaveControl control)
 	{
-		return InternalSave(control);
+		DataTreeDictionary dictionary = new DataTreeDictionary();
+		dictionary.Add("ID", control.SaveReference(ReferenceID));
+		dictionary.Add("Data", InternalSave(control));
+		return dictionary;
 	}
 
 	public void Load(DataTreeNode node, LoadControl control)
 	{
-		InternalLoad(node, control);
+		DataTreeDictionary dictionary = (DataTreeDictionary)node;
+		DataTreeNode id = dictionary.TryGetNode("ID");
+		if (id != null)
+		{
+			control.AssociateReference(ReferenceID, id);
+		}
+		InternalLoad(dictionary["Data"], control);
 	}
 
 	protected abstract DataTreeNode InternalSave(SaveControl control);

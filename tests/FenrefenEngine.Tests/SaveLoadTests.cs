@@ -1,0 +1,67 @@
+using Elements.Core;
+using FenrefenEngine;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class SaveLoadTests
+{
+	[Fact]
+	public void SaveLoadJob_WorldRoundTripsSlotsComponentsValuesAndReferences()
+	{
+		Engine engine = new Engine();
+		World world = engine.WorldManager.StartLocal();
+		Slot parent = world.AddSlot("Parent");
+		parent.LocalPosition = new float3(1f, 2f, 3f);
+		parent.Tag = "tagged";
+		Slot child = parent.AddSlot("Child");
+		child.ActiveSelf = false;
+		TestComponent a = parent.AttachComponent<TestComponent>();
+		TestComponent b = child.AttachComponent<TestComponent>();
+		a.Value.Value = 1.5f;
+		a.Label.Value = "A";
+		a.Target.Target = child;
+		a.Other.Target = b;
+		a.Numbers.Add().Value = 42;
+		a.Slots.Add(parent);
+		b.Other.Target = a;
+		Slot local = world.AddSlot("NotSaved", false);
+
+		DataTreeDictionary saved = world.SaveWorld();
+
+		World loaded = engine.WorldManager.StartLocal();
+		loaded.Load(saved, new LoadControl(loaded, new ReferenceTranslator(), default(VersionNumber)));
+		Slot parent2 = loaded.RootSlot.FindChild("Parent");
+		Assert.NotNull(parent2);
+		Assert.Null(loaded.RootSlot.FindChild("NotSaved"));
+		Slot child2 = parent2.FindChild("Child");
+		Assert.Equal(new float3(1f, 2f, 3f), parent2.LocalPosition);
+		Assert.Equal("tagged", parent2.Tag);
+		Assert.False(child2.ActiveSelf);
+		TestComponent a2 = parent2.GetComponent<TestComponent>();
+		TestComponent b2 = child2.GetComponent<TestComponent>();
+		Assert.Equal(1.5f, a2.Value.Value);
+		Assert.Equal("A", a2.Label.Value);
+		Assert.Same(child2, a2.Target.Target);
+		Assert.Same(b2, a2.Other.Target);
+		Assert.Same(a2, b2.Other.Target);
+		Assert.Equal(42, a2.Numbers[0].Value);
+		Assert.Same(parent2, a2.Slots[0]);
+		Assert.NotEqual(a.ReferenceID, a2.ReferenceID);
+		Assert.Equal(1, a2.Awakes);
+		Assert.Equal(0, a2.Attaches);
+	}
+
+	[Fact]
+	public void SavedData_KeepsUnknownComponentTypesAndTypeTable()
+	{
+		Engine engine = new Engine();
+		World world = engine.WorldManager.StartLocal();
+		world.AddSlot("S").AttachComponent<TestComponent>();
+		DataTreeDictionary saved = world.SaveWorld();
+		DataTreeList types = saved.TryGetList("Types");
+		Assert.Contains(types.Children, n => n.LoadString() == world.Types.EncodeType(typeof(TestComponent)));
+		Assert.Equal(typeof(TestComponent), world.Types.DecodeType(world.Types.EncodeType(typeof(TestComponent))));
+		Assert.Equal(typeof(Sync<float3>), world.Types.DecodeType("Sync<float3>"));
+	}
+}

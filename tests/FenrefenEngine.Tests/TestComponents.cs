@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using FenrefenEngine;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// A component with one member of each kind the tests use, counting its lifecycle calls.
+/// </summary>
+public class TestComponent : Component
+{
+	public readonly Sync<float> Value;
+
+	public readonly Sync<string> Label;
+
+	public readonly SyncRef<Slot> Target;
+
+	public readonly SyncRef<TestComponent> Other;
+
+	public readonly SyncList<Sync<int>> Numbers;
+
+	public readonly SyncRefList<Slot> Slots;
+
+	public readonly FieldDrive<float> Drive;
+
+	[DefaultValue(2.5f)]
+	public readonly Sync<float> WithDefault;
+
+	public int Awakes;
+
+	public int Attaches;
+
+	public int Starts;
+
+	public int Updates;
+
+	public int Changes;
+
+	public int Duplicates;
+
+	public float DriveValue;
+
+	public readonly List<string> Log = new List<string>();
+
+	protected override void OnAwake()
+	{
+		Awakes++;
+		Label.Value = "new";
+	}
+
+	protected override void OnAttach()
+	{
+		Attaches++;
+	}
+
+	protected override void OnStart()
+	{
+		Starts++;
+		Log.Add("start");
+	}
+
+	protected override void OnCommonUpdate()
+	{
+		Updates++;
+		Log.Add("update");
+	}
+
+	protected override void OnChanges()
+	{
+		Changes++;
+		Log.Add("changes");
+		if (Drive.IsLinkValid)
+		{
+			Drive.Target.Value = DriveValue;
+		}
+	}
+
+	protected override void OnDuplicate()
+	{
+		Duplicates++;
+	}
+}
