@@ -83,7 +83,6 @@ public class CoroutineManager
 
 	public Thread WorldThread { get; private set; }
 
-	public int ActiveCoroutines => activeCoroutines;
 
 	public CoroutineManager(World world)
 	{

@@ -63,17 +63,17 @@ public class GenericTypesAttribute : Attribute
 		typeof(float2x2), typeof(float3x3), typeof(float4x4), typeof(double2x2), typeof(double3x3), typeof(double4x4)
 	};
 
-	private static readonly Type[] _commonEnums = typeof(Worker).Assembly.GetTypes().Where(t => t.IsEnum && t.IsPublic && t.Namespace == "FenrefenEngine").ToArray();
+	private static Type[] _commonEnums;
 
-	private static readonly Type[] _assets = typeof(Worker).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.GetInterface("IAsset") != null).ToArray();
+	private static Type[] _assets;
 
 	public static Type[] GetTypes(Group group)
 	{
 		return group switch
 		{
 			Group.EnginePrimitives => _enginePrimitives,
-			Group.CommonEnums => _commonEnums,
-			Group.Assets => _assets,
+			Group.CommonEnums => _commonEnums ??= typeof(Worker).Assembly.GetTypes().Where(t => t.IsEnum && t.IsPublic && t.Namespace == "FenrefenEngine").ToArray(),
+			Group.Assets => _assets ??= typeof(Worker).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.GetInterface("IAsset") != null).ToArray(),
 			_ => throw new ArgumentOutOfRangeException(nameof(group)),
 		};
 	}

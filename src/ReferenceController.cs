@@ -31,7 +31,6 @@ public class ReferenceController
 
 	public World World { get; private set; }
 
-	public int ObjectCount => objects.Count;
 
 	public IEnumerable<KeyValuePair<RefID, IWorldElement>> AllObjects => objects;
 
@@ -109,11 +108,6 @@ public class ReferenceController
 	{
 		AllocationBlockEnd();
 	}
-
-	/// <summary>
-	/// Whether allocations currently come from the local range.
-	/// </summary>
-	public bool IsAllocatingLocal => current.user == RefID.LOCAL_USER;
 
 	public void RegisterReference(IWorldElement element)
 	{

@@ -240,21 +240,6 @@ public abstract class SyncElementList<T> : CollaborativeSyncElement, ISyncList w
 		return MoveToIndex(oldIndex, newIndex);
 	}
 
-	/// <summary>
-	/// Adds or removes elements at the end until the list has exactly the count.
-	/// </summary>
-	public void EnsureExactElementCount(int count)
-	{
-		while (elements.Count < count)
-		{
-			Add();
-		}
-		if (elements.Count > count)
-		{
-			RemoveRange(count, elements.Count - count);
-		}
-	}
-
 	public override void EndInitPhase()
 	{
 		base.EndInitPhase();

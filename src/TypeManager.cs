@@ -172,6 +172,10 @@ public class TypeManager
 		return type;
 	}
 
+	/// <summary>
+	/// Reads a name typed by a person: the same form, with surrounding spaces allowed. Ambiguous
+	/// short names resolve to null either way.
+	/// </summary>
 	public Type ParseNiceType(string typename, bool allowAmbiguous = false)
 	{
 		return DecodeType(typename?.Trim());
