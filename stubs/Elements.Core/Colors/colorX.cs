@@ -109,6 +109,9 @@ namespace Elements.Core
 
 		public colorX ConvertProfile(ColorProfile target) => ToProfile(target);
 
+		/// <summary>The numbers in the given profile, as the renderer takes them.</summary>
+		public float4 ToRender(ColorProfile target) => ToProfile(target).rgba;
+
 		/// <summary>The numbers converted to linear light.</summary>
 		public static color ToLinear(in color c, ColorProfile profile)
 		{
@@ -241,6 +244,16 @@ namespace Elements.Core
 
 		public static bool operator ==(in colorX x, in colorX y) => x.baseColor == y.baseColor && x.profile == y.profile;
 		public static bool operator !=(in colorX x, in colorX y) => !(x == y);
+
+		/// <summary>The numbers as they are, in the color's own profile.</summary>
+		public static implicit operator color(in colorX c) => c.baseColor;
+
+		public static implicit operator float3(in colorX c) => c.rgb;
+
+		/// <summary>A color's numbers taken as sRGB.</summary>
+		public static implicit operator colorX(in color c) => new colorX(c, ColorProfile.sRGB);
+
+		public static explicit operator float4(in colorX c) => c.rgba;
 
 		/// <summary>A float4 is taken as an sRGB color.</summary>
 		public static explicit operator colorX(in float4 v) => new colorX(v.x, v.y, v.z, v.w);
