@@ -4,6 +4,8 @@ namespace FenrefenEngine;
 
 using Elements.Assets;
 using Elements.Core;
+using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Tracks every variant of one asset URL and type. VariantLock guards the variant list and request

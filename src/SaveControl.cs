@@ -1,5 +1,7 @@
 using Elements.Core;
 using SkyFrost.Base;
+using System;
+using System.Collections.Generic;
 
 namespace FenrefenEngine;
 

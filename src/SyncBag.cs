@@ -1,6 +1,7 @@
 using System.Linq;
 using System.IO;
 using Elements.Core;
+using System;
 
 namespace FenrefenEngine;
 

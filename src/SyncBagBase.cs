@@ -1,5 +1,7 @@
 using System.IO;
 using Elements.Core;
+using System;
+using System.Collections.Generic;
 
 namespace FenrefenEngine;
 
