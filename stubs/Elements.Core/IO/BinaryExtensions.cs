@@ -21,5 +21,32 @@ namespace Elements.Core
 		public static void Write(this BinaryWriter writer, DateTime value) => writer.Write(value.ToBinary());
 
 		public static DateTime ReadDateTime(this BinaryReader reader) => DateTime.FromBinary(reader.ReadInt64());
+
+		/// <summary>Writes the value 7 bits a byte, low bits first, the top bit marking that more follow.</summary>
+		public static void Write7BitEncoded(this BinaryWriter writer, ulong value)
+		{
+			while (value >= 0x80)
+			{
+				writer.Write((byte)(value | 0x80));
+				value >>= 7;
+			}
+			writer.Write((byte)value);
+		}
+
+		/// <summary>Reads a value written by Write7BitEncoded.</summary>
+		public static ulong Read7BitEncoded(this BinaryReader reader)
+		{
+			ulong value = 0;
+			for (int shift = 0; shift < 70; shift += 7)
+			{
+				byte b = reader.ReadByte();
+				value |= (ulong)(b & 0x7F) << shift;
+				if ((b & 0x80) == 0)
+				{
+					return value;
+				}
+			}
+			throw new FormatException("Bad 7-bit encoded number");
+		}
 	}
 }

@@ -22,15 +22,7 @@ namespace Elements.Core
 		}
 
 		/// <summary>Writes the value 7 bits a byte, low bits first, the top bit marking that more follow.</summary>
-		public void Write7BitEncoded(ulong value)
-		{
-			while (value >= 0x80)
-			{
-				Write((byte)(value | 0x80));
-				value >>= 7;
-			}
-			Write((byte)value);
-		}
+		public void Write7BitEncoded(ulong value) => BinaryExtensions.Write7BitEncoded(this, value);
 
 		protected override void Dispose(bool disposing)
 		{
