@@ -352,7 +352,7 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 	{
 		try
 		{
-			if (LoadState == AssetLoadState.NotLoaded)
+			if (LoadState == AssetLoadState.Created)
 			{
 				lock (VariantManager.VariantLock)
 				{

@@ -6,6 +6,7 @@ using Elements.Assets;
 using Elements.Core;
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Tracks every variant of one asset URL and type. VariantLock guards the variant list and request

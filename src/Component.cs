@@ -50,6 +50,23 @@ public abstract class Component : ComponentBase<Component>, IComponent
 		RunInContext(OnDuplicate);
 	}
 
+	/// <summary>
+	/// Called when the component's slot hierarchy is about to be destroyed, before any of it is.
+	/// </summary>
+	protected virtual void OnPrepareDestroy()
+	{
+	}
+
+	internal void RunPrepareDestroy()
+	{
+		RunInContext(OnPrepareDestroy);
+	}
+
+	/// <summary>
+	/// The gizmo type shown for the component in the editor, if any.
+	/// </summary>
+	public virtual Type GizmoType => null;
+
 	protected virtual void OnActivated()
 	{
 	}

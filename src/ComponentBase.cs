@@ -12,7 +12,7 @@ namespace FenrefenEngine;
 /// OnStart before their first update, OnCommonUpdate every update while enabled, OnChanges in the
 /// changes stage after any of their members changed, OnDestroy when destroyed.
 /// </summary>
-public abstract class ComponentBase<C> : Worker, IComponentBase, IUpdatable, IChangeable, IDestroyable, IInitializable, ILinkable where C : ComponentBase<C>
+public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventReceiver, IUpdatable, IChangeable, IDestroyable, IInitializable, ILinkable where C : ComponentBase<C>
 {
 	protected readonly Sync<bool> persistent;
 
@@ -93,6 +93,10 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IUpdatable, ICh
 		EnabledField.Value = true;
 		updateOrder.Value = GetType().GetCustomAttribute<DefaultUpdateOrderAttribute>(inherit: true)?.Order ?? 0;
 		RunInContext(OnAwake);
+		if (GetEventHandlers(GetType()) != 0)
+		{
+			World.RegisterEventReceiver(this);
+		}
 		if (isNew)
 		{
 			EndInitPhase();
@@ -394,8 +398,63 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IUpdatable, ICh
 		}
 	}
 
+	private static readonly Dictionary<Type, int> eventHandlerCache = new Dictionary<Type, int>();
+
+	/// <summary>
+	/// The world events whose handlers the type overrides, as bits of <see cref="World.WorldEvent"/>.
+	/// </summary>
+	private static int GetEventHandlers(Type type)
+	{
+		lock (eventHandlerCache)
+		{
+			if (!eventHandlerCache.TryGetValue(type, out int handlers))
+			{
+				foreach (World.WorldEvent worldEvent in Enum.GetValues<World.WorldEvent>())
+				{
+					MethodInfo method = type.GetMethod(worldEvent.ToString(), BindingFlags.Instance | BindingFlags.Public);
+					if (method != null && method.DeclaringType != typeof(ComponentBase<C>))
+					{
+						handlers |= 1 << (int)worldEvent;
+					}
+				}
+				eventHandlerCache.Add(type, handlers);
+			}
+			return handlers;
+		}
+	}
+
+	public bool HasEventHandler(World.WorldEvent worldEvent)
+	{
+		return (GetEventHandlers(GetType()) & (1 << (int)worldEvent)) != 0;
+	}
+
+	public virtual void OnFocusChanged(World.WorldFocus focus)
+	{
+	}
+
+	public virtual void OnWorldDestroy()
+	{
+	}
+
+	public virtual void OnUserJoined(User user)
+	{
+	}
+
+	public virtual void OnUserLeft(User user)
+	{
+	}
+
+	public virtual void OnUserSpawn(User user)
+	{
+	}
+
+	public virtual void OnWorldSaved()
+	{
+	}
+
 	protected override void OnDispose()
 	{
+		World?.UnregisterEventReceiver(this);
 		World?.UpdateManager.Unregister(this);
 		base.OnDispose();
 	}

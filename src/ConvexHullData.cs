@@ -15,7 +15,7 @@ public class ConvexHullData : MeshPhysicsData<ConvexHullBepuData>
 
     protected override MeshVariantDescriptor GenerateDescriptor(MeshMetadata metadata) => new(MeshDataType.Convex, MeshCompression.LZ4Minimum, 2);
 
-    protected override async Task<(ConvexHullBepuData data, int version)> BuildData()
+    protected override async Task<(ConvexHullBepuData, int)> BuildData()
     {
         // Request the read lock, which communicates to FenrefenEngine that we want to read and
         // should delay updates to this asset
@@ -54,7 +54,7 @@ public class ConvexHullData : MeshPhysicsData<ConvexHullBepuData>
         }
     }
 
-    protected override async Task<(ConvexHullBepuData data, int version)> LoadData(string file)
+    protected override async Task<(ConvexHullBepuData, int)> LoadData(string file)
     {
         int version = Mesh.Version;
         using (var fileStream = File.OpenRead(file))

@@ -286,6 +286,11 @@ public partial class Engine
 	/// </summary>
 	public CoroutineManager GlobalCoroutineManager { get; private set; }
 
+	/// <summary>
+	/// The data features this engine writes, with their versions; saves record them.
+	/// </summary>
+	public IReadOnlyList<(string Feature, int Version)> FeatureFlags => WorkerInitializer.FeatureFlags;
+
 	public Engine()
 	{
 		Current = this;

@@ -1,6 +1,6 @@
 using Elements.Core;
 using FenrefenEngine.UIX;
-using FenrefenEngine.UIX.Canvas;
+using static FenrefenEngine.UIX.Canvas;
 using System.Collections.Generic;
 
 namespace FenrefenEngine;

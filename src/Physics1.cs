@@ -114,7 +114,7 @@ internal struct MainNarrowPhaseCallbacks : INarrowPhaseCallbacks
     }
 }
 
-public class MainPhysicsSimulation : PhysicsSimulation
+public partial class MainPhysicsSimulation : PhysicsSimulation
 {
     private IndexSet _bodyIsTrigger;
 

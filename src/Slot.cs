@@ -709,6 +709,11 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 	}
 
 	/// <summary>
+	/// Raised when the slot's hierarchy is about to be destroyed.
+	/// </summary>
+	public event Action<Slot> OnPrepareDestroy;
+
+	/// <summary>
 	/// Destroys the slot with its children and components. The root slot only loses its
 	/// children and components.
 	/// </summary>
@@ -718,7 +723,11 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 		{
 			return;
 		}
-		DestroyChildren(sendDestroyingEvent);
+		if (sendDestroyingEvent)
+		{
+			PrepareDestroy();
+		}
+		DestroyChildren(sendDestroyingEvent: false);
 		DestroyComponents();
 		if (IsRootSlot && !World.IsDestroyed)
 		{
@@ -729,6 +738,23 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 		currentParent = null;
 		World.SlotRemoved(this);
 		Dispose();
+	}
+
+	/// <summary>
+	/// Tells the slot, its components and the whole hierarchy under it that they are about to be
+	/// destroyed, before anything is.
+	/// </summary>
+	private void PrepareDestroy()
+	{
+		OnPrepareDestroy?.Invoke(this);
+		ForeachComponent<Component>(delegate(Component component)
+		{
+			component.RunPrepareDestroy();
+		});
+		foreach (Slot child in new List<Slot>(children))
+		{
+			child.PrepareDestroy();
+		}
 	}
 
 	public void DestroyChildren(bool sendDestroyingEvent = true)

@@ -356,6 +356,13 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 	}
 
 	/// <summary>
+	/// Called when the element's owner is being destroyed, before the element is disposed.
+	/// </summary>
+	internal virtual void PrepareDestroy()
+	{
+	}
+
+	/// <summary>
 	/// Leaves the world's registry; links to the element are released by their owners.
 	/// </summary>
 	public virtual void Dispose()

@@ -58,6 +58,7 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 				if (target != null)
 				{
 					OnReferenceChanged(null, target);
+					RunObjectAvailable();
 				}
 			}
 			return target;
@@ -140,6 +141,11 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 				InvalidateSyncElement();
 			}
 			OnReferenceChanged(lastTarget, target);
+			RunReferenceChanged();
+			if (target != null)
+			{
+				RunObjectAvailable();
+			}
 			if (!IsInInitPhase)
 			{
 				OnTargetChange?.Invoke(this);
@@ -156,6 +162,21 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 	/// Called after the reference moved from one target to another.
 	/// </summary>
 	protected virtual void OnReferenceChanged(T lastTarget, T newTarget)
+	{
+	}
+
+	/// <summary>
+	/// Called when the stored RefID changed, before its element is known to be there.
+	/// </summary>
+	protected virtual void RunReferenceChanged()
+	{
+	}
+
+	/// <summary>
+	/// Called once the referenced element is there: right away when it already exists, or when it
+	/// is found later.
+	/// </summary>
+	protected virtual void RunObjectAvailable()
 	{
 	}
 

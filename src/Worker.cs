@@ -516,6 +516,10 @@ public abstract class Worker : IWorker
 		{
 			foreach (ISyncMember member in syncMembers)
 			{
+				(member as SyncElement)?.PrepareDestroy();
+			}
+			foreach (ISyncMember member in syncMembers)
+			{
 				member.Dispose();
 			}
 		}

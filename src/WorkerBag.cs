@@ -2,6 +2,7 @@ using System.IO;
 using Elements.Core;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace FenrefenEngine
 {

@@ -52,6 +52,41 @@ public static class WorkerInitializer
 		return true;
 	}
 
+	private static List<(string Feature, int Version)> featureFlags;
+
+	/// <summary>
+	/// The engine's data features and their current versions: for each feature the worker types
+	/// name in FeatureUpgradeReplacement, its highest version. Data saved now carries them, so it is
+	/// not upgraded again when loaded.
+	/// </summary>
+	public static IReadOnlyList<(string Feature, int Version)> FeatureFlags
+	{
+		get
+		{
+			if (featureFlags == null)
+			{
+				Dictionary<string, int> flags = new Dictionary<string, int>();
+				foreach (Type type in typeof(Worker).Assembly.GetTypes())
+				{
+					foreach (FeatureUpgradeReplacementAttribute replacement in type.GetCustomAttributes<FeatureUpgradeReplacementAttribute>(inherit: false))
+					{
+						if (!flags.TryGetValue(replacement.FeatureFlag, out int version) || version < replacement.Version)
+						{
+							flags[replacement.FeatureFlag] = replacement.Version;
+						}
+					}
+				}
+				List<(string Feature, int Version)> list = new List<(string Feature, int Version)>();
+				foreach (KeyValuePair<string, int> flag in flags)
+				{
+					list.Add((flag.Key, flag.Value));
+				}
+				featureFlags = list;
+			}
+			return featureFlags;
+		}
+	}
+
 	/// <summary>
 	/// A type marked with FeatureUpgradeReplacement is loaded as its replacement (its name with
 	/// Find replaced by Replace) from data saved before the feature's version.

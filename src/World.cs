@@ -88,7 +88,28 @@ public partial class World : IWorldElement
 
 	public WorldState State { get; private set; }
 
-	public WorldFocus Focus { get; private set; }
+	private WorldFocus focus;
+
+	private readonly List<IWorldEventReceiver> eventReceivers = new List<IWorldEventReceiver>();
+
+	/// <summary>
+	/// How the world is shown to the local user; the event receivers hear of each change.
+	/// </summary>
+	public WorldFocus Focus
+	{
+		get
+		{
+			return focus;
+		}
+		internal set
+		{
+			if (focus != value)
+			{
+				focus = value;
+				RaiseWorldEvent(WorldEvent.OnFocusChanged, (IWorldEventReceiver r) => r.OnFocusChanged(value));
+			}
+		}
+	}
 
 	/// <summary>
 	/// Whether this machine decides the world's state; a world not joined from elsewhere.
@@ -187,6 +208,38 @@ public partial class World : IWorldElement
 			finally
 			{
 				ReferenceController.AllocationBlockEnd();
+			}
+		}
+		RaiseWorldEvent(WorldEvent.OnUserJoined, (IWorldEventReceiver r) => r.OnUserJoined(user));
+	}
+
+	/// <summary>
+	/// Receivers hear of the world events they have handlers for.
+	/// </summary>
+	public void RegisterEventReceiver(IWorldEventReceiver receiver)
+	{
+		eventReceivers.Add(receiver);
+	}
+
+	public void UnregisterEventReceiver(IWorldEventReceiver receiver)
+	{
+		eventReceivers.Remove(receiver);
+	}
+
+	private void RaiseWorldEvent(WorldEvent worldEvent, Action<IWorldEventReceiver> action)
+	{
+		foreach (IWorldEventReceiver receiver in eventReceivers.ToArray())
+		{
+			if (!receiver.IsRemoved && receiver.HasEventHandler(worldEvent))
+			{
+				try
+				{
+					action(receiver);
+				}
+				catch (Exception ex)
+				{
+					UniLog.Error($"Exception running {worldEvent} on {receiver}:\n{ex}");
+				}
 			}
 		}
 	}
@@ -549,7 +602,9 @@ public partial class World : IWorldElement
 	public DataTreeDictionary SaveWorld()
 	{
 		SaveControl control = new SaveControl(this, this, new ReferenceTranslator(), RootSlot.GetComponent<UnresolvedReferences>());
-		return (DataTreeDictionary)Save(control);
+		DataTreeDictionary saved = (DataTreeDictionary)Save(control);
+		RaiseWorldEvent(WorldEvent.OnWorldSaved, (IWorldEventReceiver r) => r.OnWorldSaved());
+		return saved;
 	}
 
 	public void ChildChanged(IWorldElement child)
@@ -574,6 +629,7 @@ public partial class World : IWorldElement
 		{
 			return;
 		}
+		RaiseWorldEvent(WorldEvent.OnWorldDestroy, (IWorldEventReceiver r) => r.OnWorldDestroy());
 		RootSlot.Destroy();
 		IsDestroyed = true;
 		State = WorldState.Failed;
