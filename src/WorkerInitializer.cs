@@ -54,6 +54,41 @@ public static class WorkerInitializer
 
 	private static List<(string Feature, int Version)> featureFlags;
 
+	private static CategoryNode<Type> componentLibrary;
+
+	/// <summary>
+	/// The engine's component types that can be made, in the categories their Category attributes
+	/// name.
+	/// </summary>
+	public static CategoryNode<Type> ComponentLibrary
+	{
+		get
+		{
+			if (componentLibrary == null)
+			{
+				CategoryNode<Type> library = new CategoryNode<Type>((Type t) => t.FullName);
+				foreach (Type type in typeof(Worker).Assembly.GetTypes())
+				{
+					if (!type.IsPublic || type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+					{
+						continue;
+					}
+					CategoryAttribute category = type.GetCustomAttribute<CategoryAttribute>(inherit: false);
+					if (category == null)
+					{
+						continue;
+					}
+					foreach (string path in category.Paths)
+					{
+						library.GetSubcategory(path).AddElement(type);
+					}
+				}
+				componentLibrary = library;
+			}
+			return componentLibrary;
+		}
+	}
+
 	/// <summary>
 	/// The engine's data features and their current versions: for each feature the worker types
 	/// name in FeatureUpgradeReplacement, its highest version. Data saved now carries them, so it is
