@@ -1,5 +1,7 @@
 using Elements.Core;
 using SkyFrost.Base;
+using System;
+using System.Collections.Generic;
 
 namespace FenrefenEngine;
 
@@ -65,7 +67,7 @@ public class SaveControl
 	private Dictionary<string, int> typenameToIndex = new Dictionary<string, int>();
 	public List<IAssetProvider> nonpersistentAssets = new List<IAssetProvider>();
 
-	public SaveControl(World world, IWorldElement saveRoot, ReferenceTranslator refTranslator, UnresolvedReferences unresolved)
+	public SaveControl(World world, IWorldElement saveRoot, ReferenceTranslator refTranslator, UnresolvedReferences unresolved = null)
 	{
 		World = world;
 		SaveRoot = saveRoot;

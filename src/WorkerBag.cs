@@ -1,5 +1,8 @@
 using System.IO;
 using Elements.Core;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace FenrefenEngine
 {
