@@ -35,14 +35,6 @@ public interface IWorkerPermissions : IComponent, IWorker, IWorldElement, IUpdat
 	/// </summary>
 	PermissionViolationAction DefaultViolationAction { get; }
 }
-internal interface IWorkerLoader
-{
-	bool CanLoad(WorkerSaveLoad.WorkerData data);
-
-	Type FindType(WorkerSaveLoad.WorkerData data, LoadControl loadControl);
-
-	void LoadWorker(IWorker worker, DataTreeNode node, LoadControl loadControl);
-}
 /// <summary>
 /// Values are positional, from Teleport 0 to NoLocomotion 8. Anything that stores them as integers
 /// depends on this order, so new members belong at the end. The same holds for the other positional
@@ -179,241 +171,6 @@ public interface ISweepableCollider : IComponent, IWorker, IWorldElement, IUpdat
 	ICollider OverlapOne(in float3 origin, in floatQ orientation, Predicate<ICollider> filter = null, bool hitTriggers = false);
 
 	int Overlap(in float3 origin, in floatQ orientation, List<ICollider> colliders, Predicate<ICollider> filter = null, bool hitTriggers = false);
-}
-/// <summary>
-/// Elements are returned boxed as object, so a value-type element is boxed on each read.
-/// </summary>
-public interface ISyncArray : ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	int Count { get; }
-
-	object GetElement(int index);
-}
-public interface ISyncBag : ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	int Count { get; }
-
-	bool CanAutoAddElements { get; }
-
-	/// <summary>
-	/// Add a new element to the bag
-	/// </summary>
-	/// <returns>The newly added element</returns>
-	IWorldElement AddElement();
-
-	/// <summary>
-	/// Returns bool, so removing an element the bag does not hold gives false rather than an
-	/// exception.
-	/// </summary>
-	bool RemoveElement(IWorldElement member);
-
-	IEnumerable<KeyValuePair<object, IWorldElement>> Elements { get; }
-
-	IEnumerable<IWorldElement> Values { get; }
-
-	event SyncBagElementEvent ElementAdded;
-
-	event SyncBagElementEvent ElementRemoved;
-}
-public interface ISyncDelegate : ISyncRef, ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	string MethodName { get; set; }
-
-	Type Type { get; set; }
-
-	bool IsStaticReference { get; }
-
-	Delegate Method { get; set; }
-
-	bool TrySet(Delegate target);
-}
-public interface ISyncDictionary : ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	Type KeyType { get; }
-
-	/// <summary>
-	/// Keys are exposed boxed as object, so value-type keys are boxed on each enumeration.
-	/// </summary>
-	IEnumerable<KeyValuePair<object, ISyncMember>> BoxedEntries { get; }
-
-	IEnumerable<ISyncMember> Values { get; }
-
-	ISyncMember Add(object key);
-
-	ISyncMember TryGetMember(object key);
-
-	bool ContainsKey(object key);
-
-	/// <summary>
-	/// Returns bool, so a key that is absent gives false rather than an exception.
-	/// </summary>
-	bool RemoveByKey(object key);
-
-	/// <summary>
-	/// Returns an int, which lets a caller see whether the predicate matched any entries. An empty
-	/// dictionary gives 0.
-	/// </summary>
-	int RemoveAll(Predicate<KeyValuePair<object, ISyncMember>> predicate);
-
-	event SyncDictionaryElementEvent ElementAdded;
-
-	event SyncDictionaryElementEvent ElementRemoved;
-}
-/// <summary>
-/// ISyncElement is base interface for all syncronized elements.
-/// Syncronized elements require a special one-off treatment, and
-/// are intended to be used only by engine.
-/// 
-/// Any new syncronized field types require special handling, typically
-/// in WorldManager.ProcessStateChange and World.ApplyChanges
-/// </summary>
-public interface ISyncElement : IWorldElement
-{
-	bool IsSyncDirty { get; }
-
-	bool IsValid { get; }
-
-	bool IsConfirmed { get; }
-
-	MessageValidity Validate(BinaryMessageBatch syncMessage, BinaryReader reader, List<ValidationGroup.Rule> extraRules);
-
-	void Invalidate();
-
-	void Confirm(ulong confirmSyncTime);
-
-	bool IsLinked { get; }
-
-	bool IsDriven { get; }
-
-	/// <summary>
-	/// Full and delta encodings come in Encode/Decode pairs. Each Decode must read exactly the
-	/// bytes its matching Encode wrote. Otherwise every later read from the same reader starts at
-	/// the wrong offset.
-	/// </summary>
-	void EncodeFull(BinaryWriter writer, BinaryMessageBatch outboundMessage);
-
-	void DecodeFull(BinaryReader reader, BinaryMessageBatch inboundMessage);
-
-	void EncodeDelta(BinaryWriter writer, BinaryMessageBatch outboundMessage);
-
-	void DecodeDelta(BinaryReader reader, BinaryMessageBatch inboundMessage);
-}
-/// <summary>
-/// Members are numbered by position, from Delta 0 to Disconnect 9. If these numbers travel between
-/// peers, inserting or reordering members changes what a received message type means.
-/// </summary>
-public enum MessageType
-{
-	Delta,
-	Confirmation,
-	Stream,
-	AsyncStream,
-	FullInitialState,
-	Full,
-	Control,
-	Ping,
-	Direct,
-	Disconnect
-}
-public interface ISyncList : ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	int Count { get; }
-
-	Type ElementType { get; }
-
-	ISyncMember GetElement(int index);
-
-	int IndexOfElement(ISyncMember element);
-
-	ISyncMember AddElement();
-
-	ISyncMember InsertElement(int index);
-
-	void RemoveElement(int index);
-
-	ISyncMember MoveElementToIndex(int oldIndex, int newIndex);
-
-	IEnumerable Elements { get; }
-
-	event SyncListElementsEvent ElementsAdded;
-
-	event SyncListElementsEvent ElementsRemoved;
-
-	event SyncListElementsEvent ElementsRemoving;
-
-	event SyncListEvent ListCleared;
-}
-public interface ISyncMember : IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	string Name { get; }
-
-	bool IsDrivable { get; }
-
-	void Initialize(World world, IWorldElement parent);
-
-	/// <summary>
-	/// Dispose is declared here directly, not through IDisposable, so a using statement on an
-	/// ISyncMember reference does not call it.
-	/// </summary>
-	void Dispose();
-
-	void CopyValues(ISyncMember target);
-
-	void CopyValues(ISyncMember target, Action<ISyncMember, ISyncMember> copy);
-}
-public interface ISyncRef : ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable
-{
-	IWorldElement Target { get; set; }
-
-	IWorldElement RawTarget { get; }
-
-	RefID Value { get; set; }
-
-	Type TargetType { get; }
-
-	void Clear();
-
-	bool TrySet(IWorldElement target);
-
-	ReferenceState State { get; }
-}
-/// <summary>
-/// Interface that is, in theory, implemented by all lists (hence the name "ref list")
-/// with the relevant interfaces added.
-/// 
-/// It combines ISync(Ref)List with IDataModelExposedList.
-/// Implementing IDataModelExposedList is theoretically to enable some base code reuse.
-/// </summary>
-/// <typeparam name="T"></typeparam>
-public interface ISyncRefList<T> : IWorldElement, ILinkable, IDataModelExposedList<T>, IDataModelExposedReadOnlyList<T>, IReadOnlyList<T>, IEnumerable<T>, IEnumerable, IReadOnlyCollection<T>, IList<T>, ICollection<T> where T : class, IWorldElement
-{
-	/// <summary>
-	/// The members marked new hide the IList&lt;T&gt;, ICollection&lt;T&gt; and
-	/// IReadOnlyCollection&lt;T&gt; members with the same names. Add and Contains also share
-	/// ICollection&lt;T&gt; signatures. Which member a caller reaches depends on the static type it
-	/// holds, so an implementation has to make every view behave the same.
-	/// </summary>
-	new int Count { get; }
-
-	new T this[int index] { get; set; }
-
-	void Add(T target);
-
-	new void Insert(int index, T target);
-
-	new bool Remove(T target);
-
-	new void RemoveAt(int index);
-
-	bool Contains(T target);
-}
-public interface ISyncRef<T> : ISyncRef, ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable where T : class, IWorldElement
-{
-	/// <summary>
-	/// This hides the IWorldElement-typed Target of ISyncRef, so code holding ISyncRef&lt;T&gt;
-	/// gets T without a cast. Code holding only ISyncRef still sees IWorldElement.
-	/// </summary>
-	new T Target { get; set; }
 }
 public interface ISystemInfo
 {
@@ -623,10 +380,6 @@ public interface IUserspaceLaserPriority : IComponent, IWorker, IWorldElement, I
 {
 	bool IsLaserPriority { get; }
 }
-public interface IValue : IChangeable, IWorldElement
-{
-	Type ValueType { get; }
-}
 public interface IValueFieldProxySource : IComponent, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
 	IField Field { get; set; }
@@ -644,10 +397,6 @@ public interface IValueTag
 	object Value { get; set; }
 
 	Type ValueType { get; }
-}
-public interface IValue<T> : IValue, IChangeable, IWorldElement
-{
-	T Value { get; set; }
 }
 public interface IVibrationDevice
 {
@@ -737,61 +486,9 @@ public enum MappingTarget
 	NONE = 0,
 	ALL = Screen | VR
 }
-public interface IWorker : IWorldElement
-{
-	Type WorkerType { get; }
-
-	string WorkerTypeName { get; }
-
-	IField TryGetField(string name);
-
-	IField<T> TryGetField<T>(string name);
-
-	void GetReferencedObjects(List<IWorldElement> referencedObjects, bool assetRefOnly, bool persistentOnly = true, bool skipDontCopy = false);
-}
-public interface IWorldElement
-{
-	RefID ReferenceID { get; }
-
-	string Name { get; }
-
-	World World { get; }
-
-	IWorldElement Parent { get; }
-
-	void ChildChanged(IWorldElement child);
-
-	bool IsLocalElement { get; }
-
-	bool IsPersistent { get; }
-
-	bool IsRemoved { get; }
-
-	DataTreeNode Save(SaveControl control);
-
-	void Load(DataTreeNode node, LoadControl control);
-
-	string GetSyncMemberName(ISyncMember member);
-}
 public interface IWorldElementReceiver
 {
 	void OnWorldElementAvailable(IWorldElement element);
-}
-public interface IWorldEventReceiver : IUpdatable, IChangeable, IWorldElement
-{
-	void OnFocusChanged(World.WorldFocus focus);
-
-	void OnWorldDestroy();
-
-	void OnUserJoined(User user);
-
-	void OnUserLeft(User user);
-
-	void OnUserSpawn(User user);
-
-	void OnWorldSaved();
-
-	bool HasEventHandler(World.WorldEvent worldEvent);
 }
 [GloballyRegistered]
 public interface IWorldSessionThumbnailSource : IComponent, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
@@ -858,24 +555,6 @@ public interface ITexture : IRendererAsset, IAsset
 public interface ITexture2D : ITexture, IRendererAsset, IAsset
 {
 	int2 Size { get; }
-}
-public interface IUpdatable : IChangeable, IWorldElement
-{
-	bool IsStarted { get; }
-
-	bool IsChangeDirty { get; }
-
-	int LastChangeUpdateIndex { get; }
-
-	int UpdateOrder { get; }
-
-	void InternalRunStartup();
-
-	void InternalRunUpdate();
-
-	void InternalRunApplyChanges(int changeUpdateIndex);
-
-	void InternalRunDestruction();
 }
 internal interface IUpdatedFlag
 {
@@ -1046,16 +725,6 @@ public enum MeshColliderSidedness
 {
 	Front,
 	DualSided
-}
-/// <summary>
-/// default(MessageValidity) is Valid (0), so an uninitialised result reads as Valid, not as
-/// Conflict or Ignore.
-/// </summary>
-public enum MessageValidity
-{
-	Valid,
-	Conflict,
-	Ignore
 }
 [DataModelType]
 public enum MutePersistence

@@ -174,56 +174,9 @@ public enum FilterCombineMode
 	Replace
 }
 
-public interface IChangeable : IWorldElement
-{
-	event Action<IChangeable> Changed;
-}
 
-/// <summary>
-/// Destroyed passes the element itself, so one handler can serve several subscriptions.
-/// </summary>
-public interface IDestroyable : IWorker, IWorldElement
-{
-	void Destroy();
 
-	bool IsDestroyed { get; }
 
-	event Action<IDestroyable> Destroyed;
-}
-
-public interface IComponentBase : IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
-{
-	bool Enabled { get; set; }
-
-	/// <summary>
-	/// immediatellyIfPossible is optional and false when omitted.
-	/// </summary>
-	void RunSynchronously(Action action, bool immediatellyIfPossible = false);
-
-	/// <summary>
-	/// RunInSeconds measures its delay in float seconds and RunInUpdates in whole updates. Both
-	/// return the Coroutine.
-	/// </summary>
-	Coroutine RunInSeconds(float seconds, Action action);
-
-	Coroutine RunInUpdates(int updates, Action action);
-}
-
-public interface IComponent : IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
-{
-	Slot Slot { get; }
-
-	bool IsUnderLocalUser { get; }
-
-	/// <summary>
-	/// version defaults to 0 and onlyFree to false.
-	/// </summary>
-	bool AssignKey(string key, int version = 0, bool onlyFree = false);
-
-	bool HasKey(string key);
-
-	void RemoveKey(string key);
-}
 
 public interface IDataPresetEntry : IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
@@ -236,14 +189,6 @@ public interface IDataPresetEntry : IComponent, IComponentBase, IDestroyable, IW
 	void SetValue();
 }
 
-public interface IDuplicationHandler
-{
-	/// <summary>
-	/// Because onDuplicated is an out parameter, it must be assigned on every return path, even if
-	/// only to null.
-	/// </summary>
-	void OnBeforeDuplicate(Slot root, out Action onDuplicated);
-}
 
 public interface IExportable : IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
@@ -270,40 +215,4 @@ public interface IFieldOfViewModifier : IComponent, IComponentBase, IDestroyable
 	/// Receives a field of view and returns the value to use in its place.
 	/// </summary>
 	float ProcessFOV(float fov);
-}
-
-/// <summary>
-/// The engine: the worlds it runs and the work it does outside of them.
-/// </summary>
-public partial class Engine
-{
-	public static Engine Current { get; private set; }
-
-	public WorldManager WorldManager { get; private set; }
-
-	/// <summary>
-	/// Runs coroutines and tasks that belong to no world, in the engine's update.
-	/// </summary>
-	public CoroutineManager GlobalCoroutineManager { get; private set; }
-
-	/// <summary>
-	/// The data features this engine writes, with their versions; saves record them.
-	/// </summary>
-	public IReadOnlyList<(string Feature, int Version)> FeatureFlags => WorkerInitializer.FeatureFlags;
-
-	public Engine()
-	{
-		Current = this;
-		WorldManager = new WorldManager(this);
-		GlobalCoroutineManager = new CoroutineManager(null);
-	}
-
-	/// <summary>
-	/// One engine update: the engine's own coroutines, then every world's update.
-	/// </summary>
-	public void RunUpdateLoop(float delta)
-	{
-		GlobalCoroutineManager.Update(delta);
-		WorldManager.RunWorldUpdates();
-	}
 }

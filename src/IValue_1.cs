@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Elements.Core;
+using Elements.Data;
+
+namespace FenrefenEngine;
+
+public interface IValue<T> : IValue, IChangeable, IWorldElement
+{
+	T Value { get; set; }
+}
