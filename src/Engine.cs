@@ -273,11 +273,31 @@ public interface IFieldOfViewModifier : IComponent, IComponentBase, IDestroyable
 }
 
 /// <summary>
-/// The engine: the worlds it runs and the work it does outside of them.
+/// The engine: the worlds it runs and the work it does outside of them. It is made, then
+/// <see cref="Initialize"/> sets its parts going in order, then the host calls
+/// <see cref="RunUpdateLoop"/> once per frame until it calls <see cref="Shutdown"/>.
 /// </summary>
 public partial class Engine
 {
+	private readonly List<Action> postInitActions = new List<Action>();
+
+	private readonly List<Task> shutdownTasks = new List<Task>();
+
+	private readonly System.Diagnostics.Stopwatch updateStopwatch = new System.Diagnostics.Stopwatch();
+
 	public static Engine Current { get; private set; }
+
+	/// <summary>
+	/// The version written into the worlds and items this engine saves.
+	/// </summary>
+	public static Elements.Core.VersionNumber Version { get; } = new Elements.Core.VersionNumber(2026, 8, 1, 0);
+
+	/// <summary>
+	/// The version as text, as it is told to other machines and to the external link.
+	/// </summary>
+	public static string VersionNumber => Version.ToString();
+
+	public string VersionString => VersionNumber;
 
 	public WorldManager WorldManager { get; private set; }
 
@@ -285,6 +305,70 @@ public partial class Engine
 	/// Runs coroutines and tasks that belong to no world, in the engine's update.
 	/// </summary>
 	public CoroutineManager GlobalCoroutineManager { get; private set; }
+
+	/// <summary>
+	/// The folder of the program: RuntimeData and the other files shipped with it are found here.
+	/// </summary>
+	public string AppPath { get; private set; }
+
+	public string RuntimeDataPath => System.IO.Path.Combine(AppPath, "RuntimeData");
+
+	/// <summary>
+	/// Where the local database keeps what must last: variables, records and local assets.
+	/// </summary>
+	public string DataPath { get; private set; }
+
+	/// <summary>
+	/// Where gathered assets and temporary files go; it may be emptied between runs.
+	/// </summary>
+	public string CachePath { get; private set; }
+
+	public string LocalePath { get; private set; }
+
+	public bool VerboseInit { get; private set; }
+
+	public Platform Platform { get; private set; }
+
+	public bool IsMobilePlatform => Platform == Platform.Android;
+
+	public int ProcessorCount => Environment.ProcessorCount;
+
+	public Store.LocalDB LocalDB { get; private set; }
+
+	public AssetManager AssetManager { get; private set; }
+
+	public InputInterface InputInterface { get; private set; }
+
+	public RenderSystem RenderSystem { get; private set; }
+
+	/// <summary>
+	/// Told of each initialization phase; null once the engine is ready.
+	/// </summary>
+	public IEngineInitProgress InitProgress { get; private set; }
+
+	public bool IsInitialized { get; private set; }
+
+	public bool IsShuttingDown { get; private set; }
+
+	/// <summary>
+	/// Set by <see cref="RequestShutdown"/>: the host ends its update loop and shuts the engine down.
+	/// </summary>
+	public bool ShutdownRequested { get; private set; }
+
+	/// <summary>
+	/// The seconds the last engine update took.
+	/// </summary>
+	public float TotalEngineUpdateTime { get; private set; }
+
+	/// <summary>
+	/// The number of engine updates run so far.
+	/// </summary>
+	public long UpdateIndex { get; private set; }
+
+	/// <summary>
+	/// Raised once when the engine starts shutting down; handlers may register shutdown tasks.
+	/// </summary>
+	public event Action OnShutdown;
 
 	public Engine()
 	{
@@ -294,11 +378,176 @@ public partial class Engine
 	}
 
 	/// <summary>
+	/// Sets the engine's parts going, in order: the local database, the asset manager, input
+	/// (which picks the head output device), the render system, then the userspace world. Each phase is
+	/// logged and told to the progress. Actions queued with <see cref="RunPostInit"/> run at the end.
+	/// </summary>
+	public async Task Initialize(string appPath, LaunchOptions options, IEngineInitProgress progress = null)
+	{
+		if (IsInitialized)
+		{
+			throw new InvalidOperationException("The engine is already initialized");
+		}
+		options = options ?? new LaunchOptions();
+		InitProgress = progress;
+		VerboseInit = options.VerboseInit;
+		AppPath = System.IO.Path.GetFullPath(appPath ?? AppContext.BaseDirectory);
+		DataPath = System.IO.Path.GetFullPath(options.DataDirectory ?? System.IO.Path.Combine(AppPath, "Data"));
+		CachePath = System.IO.Path.GetFullPath(options.CacheDirectory ?? System.IO.Path.Combine(AppPath, "Cache"));
+		LocalePath = options.LocaleDirectory ?? System.IO.Path.Combine(AppPath, "Locale");
+		Platform = DetectPlatform();
+		UniLog.Log($"Initializing Fenrefen Engine {VersionString} on {Platform}, {ProcessorCount} processors. App path: {AppPath}");
+		UniLog.Log($"Data path: {DataPath}, cache path: {CachePath}");
+		SetPhase("Local Database");
+		LocalDB = new Store.LocalDB(this, DataPath, CachePath);
+		await LocalDB.Initialize(options.LocalDatabaseExport).ConfigureAwait(continueOnCapturedContext: false);
+		UniLog.Log("Machine ID: " + LocalDB.MachineID);
+		SetPhase("Asset Manager");
+		AssetManager = new AssetManager(this);
+		SetPhase("Input");
+		InputInterface = new InputInterface(this, options.OutputDevice);
+		UniLog.Log("Head output device: " + InputInterface.HeadOutputDevice);
+		SetPhase("Renderer");
+		RenderSystem = new RenderSystem(this);
+		SetPhase("Userspace");
+		Userspace.SetupUserspace(this);
+		IsInitialized = true;
+		foreach (Action action in postInitActions)
+		{
+			try
+			{
+				action();
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error("Exception in a post-initialization action:\n" + ex);
+			}
+		}
+		postInitActions.Clear();
+		UniLog.Log("Engine initialized");
+		progress?.EngineReady();
+		InitProgress = null;
+	}
+
+	private void SetPhase(string phase)
+	{
+		if (VerboseInit)
+		{
+			UniLog.Log("Initializing " + phase);
+		}
+		InitProgress?.SetFixedPhase(phase);
+	}
+
+	private static Platform DetectPlatform()
+	{
+		if (OperatingSystem.IsWindows())
+		{
+			return Platform.Windows;
+		}
+		if (OperatingSystem.IsAndroid())
+		{
+			return Platform.Android;
+		}
+		if (OperatingSystem.IsLinux())
+		{
+			return Platform.Linux;
+		}
+		return OperatingSystem.IsMacOS() ? Platform.OSX : Platform.Other;
+	}
+
+	/// <summary>
+	/// Runs the action once the engine is initialized: now if it already is.
+	/// </summary>
+	public void RunPostInit(Action action)
+	{
+		if (IsInitialized)
+		{
+			action();
+		}
+		else
+		{
+			postInitActions.Add(action);
+		}
+	}
+
+	/// <summary>
 	/// One engine update: the engine's own coroutines, then every world's update.
 	/// </summary>
 	public void RunUpdateLoop(float delta)
 	{
+		updateStopwatch.Restart();
 		GlobalCoroutineManager.Update(delta);
 		WorldManager.RunWorldUpdates();
+		RenderSystem?.FinishFrame();
+		UpdateIndex++;
+		TotalEngineUpdateTime = (float)updateStopwatch.Elapsed.TotalSeconds;
+	}
+
+	/// <summary>
+	/// Asks the host to end the update loop and shut the engine down.
+	/// </summary>
+	public void RequestShutdown()
+	{
+		ShutdownRequested = true;
+	}
+
+	/// <summary>
+	/// A task the shutdown waits for (up to its time limit) before the engine stops.
+	/// </summary>
+	public void RegisterShutdownTask(Task task)
+	{
+		lock (shutdownTasks)
+		{
+			shutdownTasks.Add(task);
+		}
+	}
+
+	/// <summary>
+	/// Shuts the engine down: raises <see cref="OnShutdown"/>, destroys every world, waits for the
+	/// shutdown tasks (at most maxWaitSeconds) and closes the local database.
+	/// </summary>
+	public async Task Shutdown(float maxWaitSeconds = 10f)
+	{
+		if (IsShuttingDown)
+		{
+			return;
+		}
+		IsShuttingDown = true;
+		ShutdownRequested = true;
+		UniLog.Log("Shutting down the engine");
+		try
+		{
+			OnShutdown?.Invoke();
+		}
+		catch (Exception ex)
+		{
+			UniLog.Error("Exception in a shutdown handler:\n" + ex);
+		}
+		List<World> worlds = new List<World>();
+		WorldManager.GetWorlds(worlds);
+		foreach (World world in worlds)
+		{
+			world.Destroy();
+		}
+		Task[] tasks;
+		lock (shutdownTasks)
+		{
+			tasks = shutdownTasks.ToArray();
+		}
+		Task all = Task.WhenAll(tasks);
+		if (await Task.WhenAny(all, Task.Delay(TimeSpan.FromSeconds(maxWaitSeconds))).ConfigureAwait(continueOnCapturedContext: false) != all)
+		{
+			UniLog.Warning($"Shutdown tasks did not finish within {maxWaitSeconds} seconds");
+		}
+		else if (all.IsFaulted)
+		{
+			UniLog.Error("Exception in a shutdown task:\n" + all.Exception);
+		}
+		LocalDB?.Dispose();
+		if (Current == this)
+		{
+			Current = null;
+		}
+		UniLog.Log("Engine shut down");
 	}
 }

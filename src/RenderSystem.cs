@@ -1,0 +1,25 @@
+namespace FenrefenEngine;
+
+/// <summary>
+/// The engine's side of the renderer, and the frames the engine runs. Each engine update ends one
+/// frame.
+/// </summary>
+public class RenderSystem
+{
+	public Engine Engine { get; private set; }
+
+	/// <summary>
+	/// The number of frames finished so far.
+	/// </summary>
+	public int FrameIndex { get; private set; }
+
+	public RenderSystem(Engine engine)
+	{
+		Engine = engine;
+	}
+
+	internal void FinishFrame()
+	{
+		FrameIndex++;
+	}
+}
