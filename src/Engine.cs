@@ -407,7 +407,7 @@ public partial class Engine
 		SetPhase("Input");
 		InputInterface = new InputInterface(this, options.OutputDevice);
 		UniLog.Log("Head output device: " + InputInterface.HeadOutputDevice);
-		SetPhase("Renderer");
+		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("Userspace");
 		Userspace.SetupUserspace(this);

@@ -57,7 +57,7 @@ public class Userspace : Component
 	/// </summary>
 	public static World StartLocal(WorldAction init)
 	{
-		WorldManager manager = Engine.Current.WorldManager;
+		WorldManager manager = Current.Engine.WorldManager;
 		World world = manager.StartLocal(init);
 		manager.FocusWorld(world);
 		return world;

@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Threading.Tasks;
+using Elements.Core;
+using Renderite.Shared;
+
+namespace FenrefenEngine.Headless;
+
+/// <summary>
+/// The launch switches, with the start config's path: -config FILE.
+/// </summary>
+public class HeadlessLaunchOptions : LaunchOptions
+{
+	public string ConfigFile { get; set; }
+
+	protected override bool ProcessArgument(string normalizedArg, string[] args, ref int index)
+	{
+		if (normalizedArg == "config")
+		{
+			ConfigFile = ReadArgument(args, ref index);
+			return true;
+		}
+		return base.ProcessArgument(normalizedArg, args, ref index);
+	}
+}
+
+/// <summary>
+/// Logs the engine's initialization phases.
+/// </summary>
+public class LogInitProgress : IEngineInitProgress
+{
+	public int FixedPhaseIndex { get; private set; }
+
+	public void SetFixedPhase(string phase)
+	{
+		FixedPhaseIndex++;
+		UniLog.Log($"Init phase {FixedPhaseIndex}: {phase}");
+	}
+
+	public void SetSubphase(string subphase, bool alwaysShow = false)
+	{
+		UniLog.Log("  " + subphase);
+	}
+
+	public void EngineReady()
+	{
+		UniLog.Log("Engine ready");
+	}
+}
+
+/// <summary>
+/// Starts the engine headless, starts the worlds and joins the sessions of the start config, and
+/// runs the engine's updates until Ctrl+C.
+/// </summary>
+public static class Program
+{
+	private const double UPDATE_RATE = 60.0;
+
+	public static async Task<int> Main(string[] args)
+	{
+		HeadlessLaunchOptions options = new HeadlessLaunchOptions();
+		options.Parse(args);
+		options.OutputDevice = HeadOutputDevice.Headless;
+		if (options.ConfigFile == null)
+		{
+			Console.Error.WriteLine("Usage: FenrefenEngine.Headless -config CONFIG.json [launch switches]");
+			return 1;
+		}
+		HeadlessConfig config = HeadlessConfig.Load(options.ConfigFile);
+		Engine engine = new Engine();
+		Console.CancelKeyPress += delegate(object sender, ConsoleCancelEventArgs e)
+		{
+			e.Cancel = true;
+			UniLog.Log("Stopping");
+			engine.RequestShutdown();
+		};
+		await engine.Initialize(AppContext.BaseDirectory, options, new LogInitProgress());
+		_ = Task.Run(() => StartWorlds(engine, config, options.ConfigFile));
+		RunUpdates(engine);
+		await engine.Shutdown();
+		return 0;
+	}
+
+	/// <summary>
+	/// Runs the engine's updates at a steady rate until a shutdown is asked for.
+	/// </summary>
+	private static void RunUpdates(Engine engine)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		double last = 0.0;
+		while (!engine.ShutdownRequested)
+		{
+			double now = clock.Elapsed.TotalSeconds;
+			engine.RunUpdateLoop((float)(now - last));
+			last = now;
+			double wait = 1.0 / UPDATE_RATE - (clock.Elapsed.TotalSeconds - now);
+			if (wait > 0.0)
+			{
+				Thread.Sleep(TimeSpan.FromSeconds(wait));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Starts each world and joins each session in turn; one that fails is reported and the
+	/// others still start.
+	/// </summary>
+	private static async Task StartWorlds(Engine engine, HeadlessConfig config, string configPath)
+	{
+		foreach (WorldStartupParameters parameters in config.StartWorlds)
+		{
+			try
+			{
+				WorldStartSettings settings = await parameters.GenerateStartSettings(engine.PlatformProfile);
+				World world = await Userspace.OpenWorld(settings);
+				await parameters.SetWorldParameters(world, delegate
+				{
+					config.Save(configPath);
+					return Task.CompletedTask;
+				});
+				UniLog.Log($"World started: {world.Name}");
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Failed to start world {parameters.SessionName ?? parameters.LoadWorldPresetName ?? parameters.LoadWorldURL}: {ex.Message}");
+			}
+		}
+		foreach (SessionJoinParameters parameters in config.JoinSessions)
+		{
+			try
+			{
+				WorldStartSettings settings = await parameters.GenerateStartSettings(engine);
+				if (settings == null)
+				{
+					UniLog.Warning("No session found to join: " + parameters.SessionID);
+					continue;
+				}
+				World world = await Userspace.OpenWorld(settings);
+				UniLog.Log($"Joined session: {world.Name}");
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Failed to join session {parameters.URL?.ToString() ?? parameters.SessionID}: {ex.Message}");
+			}
+		}
+	}
+}

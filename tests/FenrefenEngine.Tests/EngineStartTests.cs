@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using FenrefenEngine.Store;
+using Renderite.Shared;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class EngineStartTests
+{
+	private class PhaseLog : IEngineInitProgress
+	{
+		public readonly List<string> Phases = new List<string>();
+
+		public bool Ready;
+
+		public int FixedPhaseIndex => Phases.Count;
+
+		public void SetFixedPhase(string phase) => Phases.Add(phase);
+
+		public void SetSubphase(string subphase, bool alwaysShow = false)
+		{
+		}
+
+		public void EngineReady() => Ready = true;
+	}
+
+	private static string NewFolder()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(path);
+		return path;
+	}
+
+	private static async Task<Engine> StartEngine(string folder, IEngineInitProgress progress = null)
+	{
+		Engine engine = new Engine();
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }), progress);
+		return engine;
+	}
+
+	[Fact]
+	public async Task StartJob_EngineInitializesStartsWorldAndRunsUpdates()
+	{
+		PhaseLog progress = new PhaseLog();
+		Engine engine = await StartEngine(NewFolder(), progress);
+		Assert.Equal(new[] { "Local Database", "Asset Manager", "Input", "Render System", "Userspace" }, progress.Phases);
+		Assert.True(progress.Ready);
+		Assert.Equal(HeadOutputDevice.Headless, engine.InputInterface.HeadOutputDevice);
+		Assert.Same(engine, Userspace.UserspaceWorld.Engine);
+
+		TestComponent component = null;
+		World world = Userspace.StartLocal(delegate(World w)
+		{
+			component = w.AddSlot("Ground").AttachComponent<TestComponent>();
+		});
+		Assert.Same(world, engine.WorldManager.FocusedWorld);
+		for (int i = 0; i < 3; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
+		Assert.Equal(1, component.Starts);
+		Assert.Equal(3, component.Updates);
+		Assert.Equal(3, engine.UpdateIndex);
+
+		Task exit = Userspace.ExitWorld(world);
+		engine.RunUpdateLoop(1f / 60f);
+		await exit;
+		Assert.True(world.IsDestroyed);
+		Assert.DoesNotContain(world, engine.WorldManager.Worlds);
+		Assert.Null(engine.WorldManager.FocusedWorld);
+		await Assert.ThrowsAsync<InvalidOperationException>(() => Userspace.ExitWorld(Userspace.UserspaceWorld));
+
+		bool shutdownRaised = false;
+		engine.OnShutdown += () => engine.RegisterShutdownTask(Task.Run(() => shutdownRaised = true));
+		await engine.Shutdown();
+		Assert.True(shutdownRaised);
+		Assert.Empty(engine.WorldManager.Worlds);
+	}
+
+	[Fact]
+	public async Task LocalDB_KeepsMachineIdentityAndVariablesAcrossRuns()
+	{
+		string folder = NewFolder();
+		Engine engine = await StartEngine(folder);
+		LocalDB db = engine.LocalDB;
+		string machineId = db.MachineID;
+		await db.WriteVariableAsync("Test.Flag", true);
+		await db.WriteVariableAsync("Test.Name", "grid");
+		byte[] hash = SHA256.HashData(new byte[3] { 1, 2, 3 });
+		byte[] signature = db.SignHash(hash);
+		RSAParameters publicKey = new RSAParameters { Exponent = db.PublicKeyExponent, Modulus = db.PublicKeyModulus };
+		await engine.Shutdown();
+
+		engine = await StartEngine(folder);
+		db = engine.LocalDB;
+		Assert.Equal(machineId, db.MachineID);
+		Assert.Equal("M-" + machineId, db.LocalOwnerID);
+		Assert.True(await db.ReadVariableAsync<bool>("Test.Flag"));
+		Assert.Equal("grid", await db.ReadVariableAsync("Test.Name"));
+		Assert.Equal("fallback", await db.ReadVariableAsync("Test.Missing", "fallback"));
+		Assert.False((await db.TryReadVariableAsync<int>("Test.Missing")).hasValue);
+		Assert.True(LocalDB.MachineIdMatches(machineId, publicKey));
+		Assert.False(LocalDB.MachineIdMatches(machineId.Substring(1) + "a", publicKey));
+		using (RSA rsa = RSA.Create())
+		{
+			rsa.ImportParameters(publicKey);
+			Assert.True(rsa.VerifyHash(hash, db.SignHash(hash), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+			Assert.True(rsa.VerifyHash(hash, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+		}
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task LocalDB_StoresAssetsCacheAndRecords()
+	{
+		string folder = NewFolder();
+		Engine engine = await StartEngine(folder);
+		LocalDB db = engine.LocalDB;
+		string file = Path.Combine(folder, "item.txt");
+		File.WriteAllText(file, "content");
+		Uri copied = await db.ImportLocalAssetAsync(file);
+		Uri moved = await db.ImportLocalAssetAsync(file, LocalDB.ImportLocation.Move);
+		Assert.Equal(copied, moved);
+		Assert.Equal("local", copied.Scheme);
+		Assert.Equal(db.MachineID, copied.Host);
+		Assert.False(File.Exists(file));
+		AssetRecord record = await db.TryFetchAssetRecordAsync(copied);
+		Assert.Equal("content", File.ReadAllText(record.path));
+		Assert.True(db.IsPathWithinDatabase(record.path));
+		Assert.Null(await db.TryFetchAssetRecordAsync(db.GenerateLocalURL("txt")));
+
+		string download = db.GetTempFilePath("txt");
+		File.WriteAllText(download, "remote");
+		Uri remote = new Uri("local://othermachine/remote.txt");
+		string cached = await db.StoreCacheRecordAsync(remote, download);
+		Assert.False(File.Exists(download));
+		Uri kept = await db.EnsurePermanentStorageAsync(remote);
+		Assert.Equal(db.MachineID, kept.Host);
+		Assert.Equal("remote", File.ReadAllText((await db.TryFetchAssetRecordAsync(kept)).path));
+		await db.DeleteCacheRecordAsync(remote);
+		Assert.False(File.Exists(cached));
+		Assert.Null(await db.TryFetchAssetRecordAsync(remote));
+
+		Record world = new Record { OwnerId = db.LocalOwnerID, RecordId = "R-World", Name = "Grid" };
+		world.Version.GlobalVersion = 1;
+		Assert.True(await db.StoreRecordAsync(world));
+		Record newer = new Record { OwnerId = db.LocalOwnerID, RecordId = "R-World", Name = "Grid 2" };
+		newer.Version.GlobalVersion = 2;
+		Assert.False(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(newer)));
+		Assert.True(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(world)));
+		await engine.Shutdown();
+
+		engine = await StartEngine(folder);
+		List<Record> records = await engine.LocalDB.FetchRecordsAsync((Record r) => r.OwnerId == engine.LocalDB.LocalOwnerID);
+		Assert.Equal("Grid 2", Assert.Single(records).Name);
+		await engine.Shutdown();
+	}
+}
