@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
+using Elements.Assets;
 using Elements.Core;
 
 namespace FenrefenEngine.Store;
@@ -307,37 +309,115 @@ public class LocalDB : IDisposable
 	/// </summary>
 	public Task<Uri> ImportLocalAssetAsync(string path, ImportLocation location = ImportLocation.Copy, string name = null, string signature = null)
 	{
-		return Task.Run(delegate
+		return Task.Run(() => ImportLocalAsset(path, location, name, signature));
+	}
+
+	private Uri ImportLocalAsset(string path, ImportLocation location, string name, string signature)
+	{
+		CheckValid();
+		if (name == null)
 		{
-			if (name == null)
+			using FileStream stream = File.OpenRead(path);
+			name = signature ?? Convert.ToHexStringLower(SHA256.HashData(stream));
+		}
+		Uri url = GenerateLocalURL(Path.GetExtension(path), name);
+		string target = Path.Combine(AssetStoragePath, Path.GetFileName(url.AbsolutePath));
+		if (Path.GetFullPath(path) != Path.GetFullPath(target))
+		{
+			if (location == ImportLocation.Move)
 			{
-				using FileStream stream = File.OpenRead(path);
-				name = signature ?? Convert.ToHexStringLower(SHA256.HashData(stream));
+				File.Move(path, target, overwrite: true);
 			}
-			Uri url = GenerateLocalURL(Path.GetExtension(path), name);
-			string target = Path.Combine(AssetStoragePath, Path.GetFileName(url.AbsolutePath));
-			if (Path.GetFullPath(path) != Path.GetFullPath(target))
+			else
 			{
-				if (location == ImportLocation.Move)
-				{
-					File.Move(path, target, overwrite: true);
-				}
-				else
-				{
-					File.Copy(path, target, overwrite: true);
-				}
+				File.Copy(path, target, overwrite: true);
 			}
-			lock (_lock)
+		}
+		lock (_lock)
+		{
+			tables.Assets[url.ToString()] = new AssetRecord
 			{
-				tables.Assets[url.ToString()] = new AssetRecord
-				{
-					url = url.ToString(),
-					path = target
-				};
-				Save();
+				url = url.ToString(),
+				path = target
+			};
+			Save();
+		}
+		return url;
+	}
+
+	/// <summary>
+	/// Writes the asset to a temporary file with the extension and imports it as a local asset of
+	/// this machine. A low-priority save is written on a thread of lower priority.
+	/// </summary>
+	private Task<Uri> SaveAssetAsync(string extension, Action<string> write, bool lowPriority = false)
+	{
+		CheckValid();
+		TaskCompletionSource<Uri> result = new TaskCompletionSource<Uri>();
+		void Run()
+		{
+			try
+			{
+				string path = GetTempFilePath(extension);
+				write(path);
+				result.SetResult(ImportLocalAsset(path, ImportLocation.Move, null, null));
 			}
-			return url;
+			catch (Exception ex)
+			{
+				result.SetException(ex);
+			}
+		}
+		if (lowPriority)
+		{
+			new Thread(Run)
+			{
+				IsBackground = true,
+				Priority = ThreadPriority.BelowNormal,
+				Name = "Low priority asset save"
+			}.Start();
+		}
+		else
+		{
+			Task.Run(Run);
+		}
+		return result.Task;
+	}
+
+	/// <summary>
+	/// Saves the image as a file of the format (an image file extension); quality is for lossy
+	/// formats.
+	/// </summary>
+	public Task<Uri> SaveAssetAsync(Bitmap2D bitmap, string format = "png", int quality = 90, bool lowPriority = false)
+	{
+		return SaveAssetAsync(format, delegate(string path)
+		{
+			bitmap.Save(path, MathX.Clamp(quality, 1, 100));
+		}, lowPriority);
+	}
+
+	public Task<Uri> SaveAssetAsync(Bitmap3D bitmap, string extension = "3dtex")
+	{
+		return SaveAssetAsync(extension, bitmap.Save);
+	}
+
+	public Task<Uri> SaveAssetAsync(BitmapCube bitmap, string extension = "cubetex")
+	{
+		return SaveAssetAsync(extension, bitmap.Save);
+	}
+
+	public Task<Uri> SaveAssetAsync(MeshX mesh, MeshX.Encoding encoding = MeshX.Encoding.LZ4)
+	{
+		return SaveAssetAsync("meshx", delegate(string path)
+		{
+			mesh.SaveToFile(path, encoding);
 		});
+	}
+
+	/// <summary>
+	/// Saves the audio clip as a WAVE file.
+	/// </summary>
+	public Task<Uri> SaveAssetAsync(AudioX audio)
+	{
+		return SaveAssetAsync("wav", audio.Save);
 	}
 
 	/// <summary>
@@ -461,6 +541,17 @@ public class LocalDB : IDisposable
 			Save();
 		}
 		return Task.FromResult(true);
+	}
+
+	/// <summary>
+	/// Throws when the database is not open (before initialization or after it is closed).
+	/// </summary>
+	public void CheckValid()
+	{
+		if (machineKey == null)
+		{
+			throw new ObjectDisposedException(nameof(LocalDB), "The local database is not open");
+		}
 	}
 
 	public void Dispose()
