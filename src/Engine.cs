@@ -285,6 +285,8 @@ public partial class Engine
 
 	private readonly System.Diagnostics.Stopwatch updateStopwatch = new System.Diagnostics.Stopwatch();
 
+	private bool forceAprilFools;
+
 	public static Engine Current { get; private set; }
 
 	/// <summary>
@@ -332,6 +334,33 @@ public partial class Engine
 	public bool IsMobilePlatform => Platform == Platform.Android;
 
 	public int ProcessorCount => Environment.ProcessorCount;
+
+	/// <summary>
+	/// Names this run of the engine, e.g. to the system's audio sessions.
+	/// </summary>
+	public Guid UniqueSessionID { get; } = Guid.NewGuid();
+
+	/// <summary>
+	/// The process at the root of the program: the bootstrapper that started the engine, if any.
+	/// </summary>
+	public int RootProcessID { get; private set; }
+
+	public bool IsRunningWithBootstrapper { get; private set; }
+
+	/// <summary>
+	/// Starts the names of the shared memory the engine opens for the renderer.
+	/// </summary>
+	public string SharedMemoryPrefix { get; private set; }
+
+	/// <summary>
+	/// Gathered cloud assets are also kept as precache files.
+	/// </summary>
+	public bool GeneratePrecache { get; private set; }
+
+	/// <summary>
+	/// The first of April, or forced at launch.
+	/// </summary>
+	public bool IsAprilFools => forceAprilFools || (DateTime.Now.Month == 4 && DateTime.Now.Day == 1);
 
 	public Store.LocalDB LocalDB { get; private set; }
 
@@ -396,6 +425,11 @@ public partial class Engine
 		CachePath = System.IO.Path.GetFullPath(options.CacheDirectory ?? System.IO.Path.Combine(AppPath, "Cache"));
 		LocalePath = options.LocaleDirectory ?? System.IO.Path.Combine(AppPath, "Locale");
 		Platform = DetectPlatform();
+		RootProcessID = options.BootstrapperPID ?? Environment.ProcessId;
+		IsRunningWithBootstrapper = options.BootstrapperPID.HasValue;
+		SharedMemoryPrefix = options.SharedMemoryPrefix ?? "Fenrefen" + UniqueSessionID.ToString("N").Substring(0, 12);
+		GeneratePrecache = options.GeneratePrecache;
+		forceAprilFools = options.ForceAprilFools;
 		UniLog.Log($"Initializing Fenrefen Engine {VersionString} on {Platform}, {ProcessorCount} processors. App path: {AppPath}");
 		UniLog.Log($"Data path: {DataPath}, cache path: {CachePath}");
 		SetPhase("Local Database");
