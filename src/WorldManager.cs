@@ -22,6 +22,11 @@ public class WorldManager
 
 	public event Action<World> WorldFocused;
 
+	/// <summary>
+	/// Raised after a world was added or removed.
+	/// </summary>
+	public event Action WorldsChanged;
+
 	public WorldManager(Engine engine)
 	{
 		Engine = engine;
@@ -36,6 +41,7 @@ public class WorldManager
 		init?.Invoke(world);
 		worlds.Add(world);
 		WorldAdded?.Invoke(world);
+		WorldsChanged?.Invoke();
 		return world;
 	}
 
@@ -68,6 +74,7 @@ public class WorldManager
 				FocusedWorld = null;
 			}
 			WorldRemoved?.Invoke(world);
+			WorldsChanged?.Invoke();
 		}
 	}
 
