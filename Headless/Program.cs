@@ -76,7 +76,8 @@ public static class Program
 			engine.RequestShutdown();
 		};
 		await engine.Initialize(AppContext.BaseDirectory, options, new LogInitProgress());
-		_ = Task.Run(() => StartWorlds(engine, config, options.ConfigFile));
+		// The worlds start as a task of the engine's own, continuing in its updates.
+		engine.GlobalCoroutineManager.StartTask(() => StartWorlds(engine, config, options.ConfigFile));
 		RunUpdates(engine);
 		await engine.Shutdown();
 		return 0;
