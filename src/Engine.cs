@@ -301,6 +301,22 @@ public partial class Engine
 
 	public string VersionString => VersionNumber;
 
+	/// <summary>
+	/// The features whose data this engine writes, stored with each save: data saved without one
+	/// is loaded the way it was written before the feature (see LoadControl.GetFeatureFlag and
+	/// FeatureUpgradeReplacement).
+	/// </summary>
+	public IReadOnlyList<(string Feature, int Version)> FeatureFlags { get; } = new (string, int)[7]
+	{
+		("Awwdio", 0),
+		("ColorManagement", 0),
+		("NetCore", 0),
+		("PhotonDust", 0),
+		("ProtoFlux", 0),
+		("TestFlag", 0),
+		("TypeManagement", 0)
+	};
+
 	public WorldManager WorldManager { get; private set; }
 
 	/// <summary>
