@@ -75,7 +75,15 @@ public static class Program
 			UniLog.Log("Stopping");
 			engine.RequestShutdown();
 		};
-		await engine.Initialize(AppContext.BaseDirectory, options, new LogInitProgress());
+		try
+		{
+			await engine.Initialize(AppContext.BaseDirectory, options, new LogInitProgress());
+		}
+		catch (FenrefenEngineInitializationException ex)
+		{
+			UniLog.Error($"The engine can't start: {ex.Message} (see the wiki: {ex.WikiPage})");
+			return 1;
+		}
 		// The worlds start as a task of the engine's own, continuing in its updates.
 		engine.GlobalCoroutineManager.StartTask(() => StartWorlds(engine, config, options.ConfigFile));
 		RunUpdates(engine);
