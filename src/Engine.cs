@@ -302,20 +302,41 @@ public partial class Engine
 	public string VersionString => VersionNumber;
 
 	/// <summary>
-	/// The features whose data this engine writes, stored with each save: data saved without one
-	/// is loaded the way it was written before the feature (see LoadControl.GetFeatureFlag and
-	/// FeatureUpgradeReplacement).
+	/// Features the loaders look for (LoadControl.GetFeatureFlag), which all data this engine
+	/// writes has.
 	/// </summary>
-	public IReadOnlyList<(string Feature, int Version)> FeatureFlags { get; } = new (string, int)[7]
+	private static readonly string[] loadedFeatures = new string[6] { "Awwdio", "ColorManagement", "NetCore", "PhotonDust", "ProtoFlux", "TypeManagement" };
+
+	private List<(string Feature, int Version)> featureFlags;
+
+	/// <summary>
+	/// The data features this engine writes, with their versions; saves record them, so data saved
+	/// without one is loaded the way it was written before the feature. They are the features the
+	/// loaders look for and those worker types upgrade by (WorkerInitializer.FeatureFlags).
+	/// </summary>
+	public IReadOnlyList<(string Feature, int Version)> FeatureFlags
 	{
-		("Awwdio", 0),
-		("ColorManagement", 0),
-		("NetCore", 0),
-		("PhotonDust", 0),
-		("ProtoFlux", 0),
-		("TestFlag", 0),
-		("TypeManagement", 0)
-	};
+		get
+		{
+			if (featureFlags == null)
+			{
+				List<(string Feature, int Version)> flags = new List<(string Feature, int Version)>();
+				foreach (string feature in loadedFeatures)
+				{
+					flags.Add((feature, 0));
+				}
+				foreach ((string Feature, int Version) flag in WorkerInitializer.FeatureFlags)
+				{
+					if (!flags.Exists(((string Feature, int Version) f) => f.Feature == flag.Feature))
+					{
+						flags.Add(flag);
+					}
+				}
+				featureFlags = flags;
+			}
+			return featureFlags;
+		}
+	}
 
 	public WorldManager WorldManager { get; private set; }
 
