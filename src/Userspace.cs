@@ -42,14 +42,17 @@ public class Userspace : Component
 	}
 
 	/// <summary>
-	/// Starts the userspace world of the engine, with the Userspace in it.
+	/// Starts the userspace world of the engine, with the Userspace in it: a private overlay over
+	/// the focused world.
 	/// </summary>
 	internal static World SetupUserspace(Engine engine)
 	{
-		return engine.WorldManager.StartLocal(delegate(World w)
+		World world = engine.WorldManager.StartLocal(delegate(World w)
 		{
 			w.AddSlot("Userspace").AttachComponent<Userspace>();
 		}, "Userspace");
+		world.Focus = World.WorldFocus.PrivateOverlay;
+		return world;
 	}
 
 	/// <summary>

@@ -61,7 +61,15 @@ public class WorldManager
 		{
 			return;
 		}
+		if (FocusedWorld != null && !FocusedWorld.IsDestroyed)
+		{
+			FocusedWorld.Focus = World.WorldFocus.Background;
+		}
 		FocusedWorld = world;
+		if (world != null)
+		{
+			world.Focus = World.WorldFocus.Focused;
+		}
 		WorldFocused?.Invoke(world);
 	}
 

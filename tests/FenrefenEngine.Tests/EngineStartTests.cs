@@ -52,6 +52,7 @@ public class EngineStartTests
 		Assert.True(progress.Ready);
 		Assert.Equal(HeadOutputDevice.Headless, engine.InputInterface.HeadOutputDevice);
 		Assert.Same(engine, Userspace.UserspaceWorld.Engine);
+		Assert.Equal(World.WorldFocus.PrivateOverlay, Userspace.UserspaceWorld.Focus);
 
 		TestComponent component = null;
 		World world = Userspace.StartLocal(delegate(World w)
@@ -59,6 +60,7 @@ public class EngineStartTests
 			component = w.AddSlot("Ground").AttachComponent<TestComponent>();
 		});
 		Assert.Same(world, engine.WorldManager.FocusedWorld);
+		Assert.Equal(World.WorldFocus.Focused, world.Focus);
 		for (int i = 0; i < 3; i++)
 		{
 			engine.RunUpdateLoop(1f / 60f);
