@@ -399,6 +399,11 @@ public partial class Engine
 	/// </summary>
 	public bool IsAprilFools => forceAprilFools || (DateTime.Now.Month == 4 && DateTime.Now.Day == 1);
 
+	/// <summary>
+	/// Runs the engine's background work.
+	/// </summary>
+	public WorkProcessor WorkProcessor => WorkProcessor.Instance;
+
 	public Store.LocalDB LocalDB { get; private set; }
 
 	public AssetManager AssetManager { get; private set; }
@@ -550,6 +555,7 @@ public partial class Engine
 		GlobalCoroutineManager.Update(delta);
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();
+		WorkProcessor.ResetProcessedCount();
 		UpdateIndex++;
 		TotalEngineUpdateTime = (float)updateStopwatch.Elapsed.TotalSeconds;
 	}
