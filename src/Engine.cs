@@ -486,6 +486,10 @@ public partial class Engine
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("Userspace");
+		if (options.DoNotAutoLoadHome)
+		{
+			Userspace.DoNotAutoLoadHome = true;
+		}
 		Userspace.SetupUserspace(this);
 		IsInitialized = true;
 		foreach (Action action in postInitActions)
