@@ -33,7 +33,7 @@ namespace FenrefenEngine
     }
 
     public static SplashScreenDescriptor FromStream(
-      Stream stream,
+      System.IO.Stream stream,
       float2? loadingBarOffset = null,
       float? relativeSize = null,
       string extension = "png")
