@@ -7,6 +7,7 @@ using FenrefenEngine;
 using FenrefenEngine.Store;
 using Renderite.Shared;
 using Xunit;
+using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine.Tests;
 
