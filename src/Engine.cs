@@ -557,6 +557,7 @@ public partial class Engine
 	{
 		updateStopwatch.Restart();
 		GlobalCoroutineManager.Update(delta);
+		AssetManager?.Update();
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();
 		WorkProcessor.ResetProcessedCount();
