@@ -239,6 +239,52 @@ namespace Elements.Assets
 			}
 		}
 
+		/// <summary>
+		/// Recomputes the mip levels under a region of the first level only: each pixel from the 2x2
+		/// pixels above it (their average, or the first of them with point filtering).
+		/// </summary>
+		public void GenerateMipMapForRegion(IntRect region, Filtering filtering)
+		{
+			int x0 = Math.Max(0, region.x);
+			int y0 = Math.Max(0, region.y);
+			int x1 = Math.Min(Size.x, region.x + region.width);
+			int y1 = Math.Min(Size.y, region.y + region.height);
+			bool linear = FiltersInLinear && filtering != Filtering.Point;
+			for (int level = 1; level < MipMapLevels && x1 > x0 && y1 > y0; level++)
+			{
+				int2 above = MipMapSize(level - 1);
+				int2 size = MipMapSize(level);
+				x0 >>= 1;
+				y0 >>= 1;
+				x1 = Math.Min(size.x, (x1 + 1) >> 1);
+				y1 = Math.Min(size.y, (y1 + 1) >> 1);
+				for (int y = y0; y < y1; y++)
+				{
+					for (int x = x0; x < x1; x++)
+					{
+						int sx = Math.Min(x * 2, above.x - 1);
+						int sy = Math.Min(y * 2, above.y - 1);
+						if (filtering == Filtering.Point)
+						{
+							SetPixel(x, y, GetPixel(sx, sy, level - 1), level);
+							continue;
+						}
+						int sx1 = Math.Min(sx + 1, above.x - 1);
+						int sy1 = Math.Min(sy + 1, above.y - 1);
+						color sum = Read(sx, sy, level - 1, linear) + Read(sx1, sy, level - 1, linear) + Read(sx, sy1, level - 1, linear) + Read(sx1, sy1, level - 1, linear);
+						color average = sum * 0.25f;
+						SetPixel(x, y, linear ? ConvertColor(average, ColorProfile.Linear, Profile) : average, level);
+					}
+				}
+			}
+		}
+
+		private color Read(int x, int y, int level, bool linear)
+		{
+			color c = GetPixel(x, y, level);
+			return linear ? ConvertColor(c, Profile, ColorProfile.Linear) : c;
+		}
+
 		/// <summary>Reverses the order of the rows of every mip level.</summary>
 		public void FlipVertically()
 		{

@@ -78,6 +78,8 @@ namespace Elements.Core
 
 		public static bool operator ==(in int2 a, in int2 b) => a.x == b.x && a.y == b.y;
 		public static bool operator !=(in int2 a, in int2 b) => !(a == b);
+		public static bool2 operator ==(in int2 a, int b) => new bool2(a.x == b, a.y == b);
+		public static bool2 operator !=(in int2 a, int b) => new bool2(a.x != b, a.y != b);
 
 		public static explicit operator int2(in int3 v) => new int2(v.x, v.y);
 		public static explicit operator int2(in int4 v) => new int2(v.x, v.y);
