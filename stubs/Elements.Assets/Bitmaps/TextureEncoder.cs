@@ -1,6 +1,7 @@
-// Replacement for Elements.Assets' texture encoding: writes bitmaps as image files (handing on to StbImageWriteSharp for PNG, JPEG, BMP and TGA) and 3D / cube bitmaps in a raw LZ4 container.
+// Replacement for Elements.Assets' texture encoding: writes bitmaps as image files (handing on to StbImageWriteSharp for PNG, JPEG, BMP and TGA, and to SkiaSharp for WebP) and 3D / cube bitmaps in a raw LZ4 container.
 using System;
 using System.IO;
+using SkiaSharp;
 using Elements.Core;
 using K4os.Compression.LZ4.Streams;
 using Renderite.Shared;
@@ -66,8 +67,42 @@ namespace Elements.Assets
 				case "tga":
 					writer.WriteTga(data, source.Size.x, source.Size.y, components, stream);
 					break;
+				case "webp":
+					WriteWebP(data, source.Size.x, source.Size.y, alpha, stream, quality);
+					break;
 				default:
 					throw new NotSupportedException("Unsupported image file type: " + extension);
+			}
+		}
+
+		/// <summary>
+		/// Writes WebP through SkiaSharp: lossless at quality 100 and above, else lossy at the quality.
+		/// </summary>
+		private static void WriteWebP(byte[] data, int width, int height, bool alpha, Stream stream, int quality)
+		{
+			SKImageInfo info = new SKImageInfo(width, height, alpha ? SKColorType.Rgba8888 : SKColorType.Rgb888x, alpha ? SKAlphaType.Unpremul : SKAlphaType.Opaque);
+			byte[] pixels = data;
+			if (!alpha)
+			{
+				// Skia has no packed 24-bit layout, so each pixel gets a fourth (ignored) byte.
+				pixels = new byte[width * height * 4];
+				for (int i = 0; i < width * height; i++)
+				{
+					pixels[i * 4] = data[i * 3];
+					pixels[i * 4 + 1] = data[i * 3 + 1];
+					pixels[i * 4 + 2] = data[i * 3 + 2];
+					pixels[i * 4 + 3] = 255;
+				}
+			}
+			unsafe
+			{
+				fixed (byte* p = pixels)
+				{
+					using SKPixmap pixmap = new SKPixmap(info, (IntPtr)p, width * 4);
+					SKWebpEncoderOptions options = new SKWebpEncoderOptions(quality >= 100 ? SKWebpEncoderCompression.Lossless : SKWebpEncoderCompression.Lossy, Math.Clamp(quality, 1, 100));
+					using SKData encoded = pixmap.Encode(options) ?? throw new InvalidOperationException("WebP encoding failed");
+					encoded.SaveTo(stream);
+				}
 			}
 		}
 
