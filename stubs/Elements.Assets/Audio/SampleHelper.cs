@@ -55,6 +55,12 @@ namespace Elements.Assets
 
 		public static Span<StereoSample> AsStereoBuffer(this float[] buffer, int offset = 0, int count = -1) => AsAudioBuffer<StereoSample>(buffer.AsSpan(), offset, count);
 
+		public static Span<QuadSample> AsQuadBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<QuadSample>(buffer, offset, count);
+
+		public static Span<Surround51Sample> AsSurround51Buffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<Surround51Sample>(buffer, offset, count);
+
+		public static Span<Surround71Sample> AsSurround71Buffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<Surround71Sample>(buffer, offset, count);
+
 		/// <summary>A sample in another channel layout (through mono or stereo).</summary>
 		public static T Convert<S, T>(in S sample) where S : unmanaged, IAudioSample<S> where T : unmanaged, IAudioSample<T>
 		{
