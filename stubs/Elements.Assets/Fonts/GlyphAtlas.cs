@@ -96,6 +96,28 @@ namespace Elements.Assets
 			return renderMethod == GlyphRenderMethod.MSDF ? Math.Max(1, (pixelRange + 1) / 2) : 0;
 		}
 
+		/// <summary>
+		/// The atlas pixels a glyph needs: an outline glyph's box at glyphEmSize pixels per em, or an
+		/// image glyph at its own resolution (its longer side at most maxFixedSize), plus on each side
+		/// the border the render method keeps.
+		/// </summary>
+		public static int2 ComputeGlyphSize(in GlyphMetrics metrics, int2? resolution, GlyphRenderMethod renderMethod, int pixelRange, int glyphEmSize, int maxFixedSize)
+		{
+			float2 pixels;
+			if (resolution.HasValue)
+			{
+				int2 res = resolution.Value;
+				float scale = MathF.Min(1f, maxFixedSize / (float)Math.Max(1, Math.Max(res.x, res.y)));
+				pixels = new float2(res.x * scale, res.y * scale);
+			}
+			else
+			{
+				pixels = new float2(metrics.width, metrics.height) * glyphEmSize;
+			}
+			int border = GlyphBorder(renderMethod, pixelRange);
+			return new int2((int)MathF.Ceiling(pixels.x) + border * 2, (int)MathF.Ceiling(pixels.y) + border * 2);
+		}
+
 		public bool HasGlyphData(uint glyphId) => _glyphs.ContainsKey(glyphId);
 
 		/// <summary>The glyph's place, null when it is not in this atlas.</summary>
