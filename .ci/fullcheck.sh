@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Binds every .cs file under src/ (method bodies too, the NotBuilt and Pending lists ignored) and
+# writes every error, so that work on the parts that don't compile yet can be checked.
+# usage: .ci/fullcheck.sh [OUT]   (default /tmp/fullcheck-<folder>.log); prints the error count.
+set -e
+top=$(git rev-parse --show-toplevel)
+cd "$top"
+out=${1:-/tmp/fullcheck-$(basename "$top").log}
+tool=/tmp/fenrefen-edtool
+[ -f $tool/edtool.dll ] || dotnet build .ci/edtool/edtool.csproj -nologo -v q -o $tool >/dev/null
+dotnet msbuild src/FenrefenEngine.csproj -nologo -t:Build -p:TreatWarningsAsErrors=false -getItem:ReferencePathWithRefAssemblies 2>/dev/null \
+  | python3 -c "import json,sys; [print(i['FullPath']) for i in json.load(sys.stdin)['Items']['ReferencePathWithRefAssemblies']]" > "$out.refs"
+dotnet $tool/edtool.dll "$out.refs" src "$out.tmp"
+sort -u "$out.tmp" > "$out"; rm -f "$out.tmp"
+echo "errors in: $out"
