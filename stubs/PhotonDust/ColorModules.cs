@@ -176,7 +176,7 @@ public class ColorByOrientationDirection : ColorByDirectionBase
 	internal override float3 Direction(in Particle particle) => particle.renderRotation * float3.Forward;
 }
 
-/// <summary>Multiplies by spherical harmonics evaluated in a direction of the particle.</summary>
+/// <summary>Multiplies the red, green and blue by spherical harmonics evaluated in a direction of the particle.</summary>
 public abstract class ColorBySphericalHarmonics<S> : ParticleAppearanceModule where S : ISphericalHarmonics
 {
 	public S SH;
@@ -188,7 +188,8 @@ public abstract class ColorBySphericalHarmonics<S> : ParticleAppearanceModule wh
 		float3 direction = Direction(particle);
 		if (direction != float3.Zero)
 		{
-			particle.color *= ParticleMath.EvaluateSH(SH, direction);
+			color sh = ParticleMath.EvaluateSH(SH, direction);
+			particle.color = new color(particle.color.rgb * sh.rgb, particle.color.a);
 		}
 	}
 }
