@@ -23,7 +23,7 @@ public class ParticleRibbonsModule : TrailsModuleBase
 
 	private readonly Dictionary<uint, RibbonPoint> _points = new Dictionary<uint, RibbonPoint>();
 
-	private readonly List<int> _order = new List<int>();
+	private readonly List<(uint id, int index)> _order = new List<(uint id, int index)>();
 
 	private int[] _strandLengths = Array.Empty<int>();
 
@@ -83,11 +83,11 @@ public class ParticleRibbonsModule : TrailsModuleBase
 		{
 			if (_points.ContainsKey(particles[i].id))
 			{
-				_order.Add(i);
+				_order.Add((particles[i].id, i));
 			}
 		}
-		Particle[] snapshot = particles.ToArray();
-		_order.Sort((a, b) => snapshot[a].id.CompareTo(snapshot[b].id));
+		// Birth order: ids grow with each particle born.
+		_order.Sort((a, b) => a.id.CompareTo(b.id));
 		TimeProximityRibbonSplitter timeSplitter = System.FindModule<TimeProximityRibbonSplitter>();
 		BeginTrails();
 		int strands = Math.Max(1, InterweavedRibbonCount);
@@ -98,9 +98,9 @@ public class ParticleRibbonsModule : TrailsModuleBase
 			color ribbonColor = color.White;
 			float ribbonWidth = 1f;
 			bool endAfter = false;
-			foreach (int index in _order)
+			foreach ((uint id, int index) in _order)
 			{
-				ref Particle p = ref snapshot[index];
+				ref Particle p = ref particles[index];
 				RibbonPoint point = _points[p.id];
 				if (point.strand % strands != strand)
 				{
