@@ -54,7 +54,7 @@ public class ParticleSystem
 	internal Random Random { get; }
 
 	/// <summary>Seconds simulated so far.</summary>
-	public double Time { get; private set; }
+	internal double Time { get; private set; }
 
 	/// <summary>Live particles after the last step.</summary>
 	public int ParticleCount { get; private set; }

@@ -1,6 +1,5 @@
 // Replacement for StrikePose's Bone: one joint of a bone chain, with the pose the solver starts from and the
 // pose it solved.
-using System.Collections.Generic;
 using Elements.Core;
 
 namespace StrikePose;
@@ -12,8 +11,6 @@ namespace StrikePose;
 public class Bone
 {
 	private Bone _parent;
-
-	internal readonly List<Bone> children = new List<Bone>();
 
 	internal float3 restPosition;
 
@@ -37,18 +34,10 @@ public class Bone
 			{
 				return;
 			}
-			_parent?.children.Remove(this);
 			_parent = value;
-			_parent?.children.Add(this);
 			Chain.MarkDirty();
 		}
 	}
-
-	public IReadOnlyList<Bone> Children => children;
-
-	public float3 RestPosition => restPosition;
-
-	public floatQ RestRotation => restRotation;
 
 	internal Bone(BoneChain chain)
 	{

@@ -10,18 +10,14 @@ public class BoneChain
 {
 	private readonly List<Bone> _bones = new List<Bone>();
 
-	private readonly List<Effector> _effectors = new List<Effector>();
-
 	private readonly List<Bone> _ordered = new List<Bone>();
 
 	private bool _dirty = true;
 
 	public IReadOnlyList<Bone> Bones => _bones;
 
-	public IReadOnlyList<Effector> Effectors => _effectors;
-
 	/// <summary>False after the hierarchy changed, until Rebuild.</summary>
-	public bool IsBuilt => !_dirty;
+	internal bool IsBuilt => !_dirty;
 
 	public Bone AddBone()
 	{
@@ -37,13 +33,11 @@ public class BoneChain
 		{
 			throw new ArgumentException("The effector's bone must belong to this chain", nameof(bone));
 		}
-		Effector effector = new Effector(bone)
+		return new Effector(bone)
 		{
 			TargetPosition = bone.Position,
 			TargetRotation = bone.Rotation
 		};
-		_effectors.Add(effector);
-		return effector;
 	}
 
 	internal void MarkDirty() => _dirty = true;
@@ -88,7 +82,7 @@ public class BoneChain
 	}
 
 	/// <summary>Puts every bone back in its rest pose.</summary>
-	public void ResetToRest()
+	internal void ResetToRest()
 	{
 		foreach (Bone bone in _bones)
 		{
@@ -100,7 +94,7 @@ public class BoneChain
 	/// Moves every bone no solve has placed along with its parent: it keeps the offset and turn it has
 	/// from its parent in the rest pose.
 	/// </summary>
-	public void ApplyForwardKinematics()
+	internal void ApplyForwardKinematics()
 	{
 		foreach (Bone bone in _ordered)
 		{

@@ -39,7 +39,12 @@ public static class TrigonometricSolver
 	/// </summary>
 	public static float3 Solve(Bone baseBone, Bone mid, Bone end, float baseLength, float midLength, Effector effector, float3? bendTarget)
 	{
-		return Solve(baseBone, mid, end, baseLength, midLength, effector.TargetPosition, effector.TargetRotation, bendTarget);
+		baseBone.ResetToRest();
+		mid.ResetToRest();
+		end.ResetToRest();
+		float3 reached = Solve(baseBone, mid, end, baseLength, midLength, effector.TargetPosition, effector.TargetRotation, bendTarget);
+		baseBone.Chain.ApplyForwardKinematics();
+		return reached;
 	}
 
 	internal static float3 Solve(Bone baseBone, Bone mid, Bone end, float baseLength, float midLength, in float3 targetPosition,
