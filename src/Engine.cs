@@ -462,7 +462,7 @@ public partial class Engine
 		options = options ?? new LaunchOptions();
 		InitProgress = progress;
 		VerboseInit = options.VerboseInit;
-		AppPath = System.IO.Path.GetFullPath(appPath ?? AppContext.BaseDirectory);
+		AppPath = System.IO.Path.TrimEndingDirectorySeparator(System.IO.Path.GetFullPath(appPath ?? AppContext.BaseDirectory));
 		DataPath = System.IO.Path.GetFullPath(options.DataDirectory ?? System.IO.Path.Combine(AppPath, "Data"));
 		CachePath = System.IO.Path.GetFullPath(options.CacheDirectory ?? System.IO.Path.Combine(AppPath, "Cache"));
 		LocalePath = options.LocaleDirectory ?? System.IO.Path.Combine(AppPath, "Locale");
