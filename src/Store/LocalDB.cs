@@ -64,6 +64,18 @@ public class LocalDB : IDisposable
 		public Dictionary<string, AssetRecord> Cache { get; set; } = new Dictionary<string, AssetRecord>();
 
 		public List<Record> Records { get; set; } = new List<Record>();
+
+		public Dictionary<string, StoredMetadata> Metadata { get; set; } = new Dictionary<string, StoredMetadata>();
+	}
+
+	/// <summary>
+	/// Asset metadata as stored: its type's name and its JSON.
+	/// </summary>
+	private class StoredMetadata
+	{
+		public string Type { get; set; }
+
+		public string Json { get; set; }
 	}
 
 	public const string LOCAL_SCHEME = "local";
@@ -507,6 +519,58 @@ public class LocalDB : IDisposable
 			return url;
 		}
 		return await ImportLocalAssetAsync(record.path).ConfigureAwait(continueOnCapturedContext: false);
+	}
+
+	/// <summary>
+	/// The cached variants of the asset: the files cached under its URL with a variant identifier
+	/// as the query.
+	/// </summary>
+	public Task<List<AssetRecord>> GetAllVariantsAsync(Uri url)
+	{
+		string prefix = new UriBuilder(url) { Query = "" }.Uri.ToString() + "?";
+		lock (_lock)
+		{
+			return Task.FromResult(tables.Cache.Values.Where((AssetRecord r) => r.url.StartsWith(prefix, StringComparison.Ordinal)).ToList());
+		}
+	}
+
+	/// <summary>
+	/// Keeps the metadata computed for an asset, under its asset identifier.
+	/// </summary>
+	public Task SaveAssetMetadataAsync(IAssetMetadata metadata)
+	{
+		lock (_lock)
+		{
+			tables.Metadata[metadata.AssetIdentifier] = new StoredMetadata
+			{
+				Type = metadata.GetType().AssemblyQualifiedName,
+				Json = JsonSerializer.Serialize(metadata, metadata.GetType())
+			};
+			Save();
+		}
+		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// The metadata kept for the asset identifier (an asset's signature or URL), as the type it was
+	/// saved as; null when there is none.
+	/// </summary>
+	public Task<IAssetMetadata> TryFetchAssetMetadataAsync(string assetIdentifier)
+	{
+		StoredMetadata stored;
+		lock (_lock)
+		{
+			if (assetIdentifier == null || !tables.Metadata.TryGetValue(assetIdentifier, out stored))
+			{
+				return Task.FromResult<IAssetMetadata>(null);
+			}
+		}
+		Type type = Type.GetType(stored.Type);
+		if (type == null)
+		{
+			return Task.FromResult<IAssetMetadata>(null);
+		}
+		return Task.FromResult((IAssetMetadata)JsonSerializer.Deserialize(stored.Json, type));
 	}
 
 	public Task<List<Record>> FetchRecordsAsync(Predicate<Record> filter)

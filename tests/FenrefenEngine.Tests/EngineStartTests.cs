@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
+using Elements.Assets;
 using FenrefenEngine;
 using FenrefenEngine.Store;
 using Renderite.Shared;
@@ -145,6 +146,15 @@ public class EngineStartTests
 		Uri kept = await db.EnsurePermanentStorageAsync(remote);
 		Assert.Equal(db.MachineID, kept.Host);
 		Assert.Equal("remote", File.ReadAllText((await db.TryFetchAssetRecordAsync(kept)).path));
+		string variantFile = Path.Combine(folder, "variant.txt");
+		File.WriteAllText(variantFile, "small");
+		await db.StoreCacheRecordAsync(new Uri(remote + "?small"), variantFile, move: false);
+		Assert.Equal(variantFile, Assert.Single(await db.GetAllVariantsAsync(remote)).path);
+
+		await db.SaveAssetMetadataAsync(new BitmapMetadata { AssetIdentifier = remote.ToString(), Width = 64, Height = 32 });
+		BitmapMetadata metadata = Assert.IsType<BitmapMetadata>(await db.TryFetchAssetMetadataAsync(remote.ToString()));
+		Assert.Equal(64, metadata.Width);
+		Assert.Null(await db.TryFetchAssetMetadataAsync(kept.ToString()));
 		await db.DeleteCacheRecordAsync(remote);
 		Assert.False(File.Exists(cached));
 		Assert.Null(await db.TryFetchAssetRecordAsync(remote));
