@@ -287,6 +287,8 @@ public partial class Engine
 
 	private bool forceAprilFools;
 
+	private System.IO.StreamWriter logWriter;
+
 	public static Engine Current { get; private set; }
 
 	/// <summary>
@@ -467,6 +469,10 @@ public partial class Engine
 		CachePath = System.IO.Path.GetFullPath(options.CacheDirectory ?? System.IO.Path.Combine(AppPath, "Cache"));
 		LocalePath = options.LocaleDirectory ?? System.IO.Path.Combine(AppPath, "Locale");
 		Platform = DetectPlatform();
+		if (options.LogsDirectory != null)
+		{
+			StartLogFile(options.LogsDirectory);
+		}
 		RootProcessID = options.BootstrapperPID ?? Environment.ProcessId;
 		IsRunningWithBootstrapper = options.BootstrapperPID.HasValue;
 		SharedMemoryPrefix = options.SharedMemoryPrefix ?? "Fenrefen" + UniqueSessionID.ToString("N").Substring(0, 12);
@@ -507,6 +513,28 @@ public partial class Engine
 		UniLog.Log("Engine initialized");
 		progress?.EngineReady();
 		InitProgress = null;
+	}
+
+	/// <summary>
+	/// Writes every log line to a new file in the folder, named after the time the engine started.
+	/// </summary>
+	private void StartLogFile(string folder)
+	{
+		System.IO.Directory.CreateDirectory(folder);
+		string path = System.IO.Path.Combine(folder, DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss") + ".log");
+		logWriter = new System.IO.StreamWriter(path, append: true)
+		{
+			AutoFlush = true
+		};
+		UniLog.OnLog += WriteLogLine;
+	}
+
+	private void WriteLogLine(string line)
+	{
+		lock (logWriter)
+		{
+			logWriter.WriteLine(line);
+		}
 	}
 
 	private void SetPhase(string phase)
@@ -626,10 +654,18 @@ public partial class Engine
 			UniLog.Error("Exception in a shutdown task:\n" + all.Exception);
 		}
 		LocalDB?.Dispose();
+		UniLog.Log("Engine shut down");
+		if (logWriter != null)
+		{
+			UniLog.OnLog -= WriteLogLine;
+			lock (logWriter)
+			{
+				logWriter.Dispose();
+			}
+		}
 		if (Current == this)
 		{
 			Current = null;
 		}
-		UniLog.Log("Engine shut down");
 	}
 }
