@@ -453,7 +453,8 @@ public partial class Engine
 	/// <summary>
 	/// Sets the engine's parts going, in order: the local database, the asset manager, input
 	/// (which picks the head output device), the render system, then the userspace world. Each phase is
-	/// logged and told to the progress. Actions queued with <see cref="RunPostInit"/> run at the end.
+	/// told to the progress, and logged with the verbose switch. Actions queued with
+	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
 	public async Task Initialize(string appPath, LaunchOptions options, IEngineInitProgress progress = null)
 	{
