@@ -67,7 +67,16 @@ public static class Program
 			Console.Error.WriteLine("Usage: FenrefenEngine.Headless -config CONFIG.json [launch switches]");
 			return 1;
 		}
-		HeadlessConfig config = HeadlessConfig.Load(options.ConfigFile);
+		HeadlessConfig config;
+		try
+		{
+			config = HeadlessConfig.Load(options.ConfigFile);
+		}
+		catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException || ex is System.Text.Json.JsonException)
+		{
+			Console.Error.WriteLine($"Can't read the start config {options.ConfigFile}: {ex.Message}");
+			return 1;
+		}
 		Engine engine = new Engine();
 		Console.CancelKeyPress += delegate(object sender, ConsoleCancelEventArgs e)
 		{
