@@ -304,6 +304,11 @@ public partial class Engine
 	public string VersionString => VersionNumber;
 
 	/// <summary>
+	/// The version of the engine that runs, as it is shown to the user.
+	/// </summary>
+	public string CurrentVersion => VersionString;
+
+	/// <summary>
 	/// Features the loaders look for (LoadControl.GetFeatureFlag), which all data this engine
 	/// writes has.
 	/// </summary>
