@@ -4,7 +4,7 @@ namespace FenrefenEngine;
 /// The engine's side of the renderer, and the frames the engine runs. Each engine update ends one
 /// frame.
 /// </summary>
-public class RenderSystem
+public partial class RenderSystem
 {
 	public Engine Engine { get; private set; }
 
@@ -16,10 +16,16 @@ public class RenderSystem
 	public RenderSystem(Engine engine)
 	{
 		Engine = engine;
+		InitializeSharedMemory();
 	}
+
+	partial void InitializeSharedMemory();
+
+	partial void FinishFrameSharedMemory();
 
 	internal void FinishFrame()
 	{
+		FinishFrameSharedMemory();
 		FrameIndex++;
 	}
 }
