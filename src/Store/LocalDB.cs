@@ -66,6 +66,8 @@ public class LocalDB : IDisposable
 		public List<Record> Records { get; set; } = new List<Record>();
 
 		public Dictionary<string, StoredMetadata> Metadata { get; set; } = new Dictionary<string, StoredMetadata>();
+
+		public Dictionary<string, LocalVisit> Visits { get; set; } = new Dictionary<string, LocalVisit>();
 	}
 
 	/// <summary>
@@ -571,6 +573,35 @@ public class LocalDB : IDisposable
 			return Task.FromResult<IAssetMetadata>(null);
 		}
 		return Task.FromResult((IAssetMetadata)JsonSerializer.Deserialize(stored.Json, type));
+	}
+
+	/// <summary>
+	/// Notes a visit of the world record at the URL, now, at the record's version.
+	/// </summary>
+	public Task LogVisitAsync(string url, int recordVersion)
+	{
+		lock (_lock)
+		{
+			tables.Visits[url] = new LocalVisit
+			{
+				url = url,
+				lastVisit = DateTime.UtcNow,
+				recordVersion = recordVersion
+			};
+			Save();
+		}
+		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// The last visit of the world record at the URL; null when it was never visited here.
+	/// </summary>
+	public Task<LocalVisit> GetVisitAsync(string url)
+	{
+		lock (_lock)
+		{
+			return Task.FromResult(tables.Visits.TryGetValue(url, out LocalVisit visit) ? visit : null);
+		}
 	}
 
 	public Task<List<Record>> FetchRecordsAsync(Predicate<Record> filter)

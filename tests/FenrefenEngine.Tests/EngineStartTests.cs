@@ -166,6 +166,9 @@ public class EngineStartTests
 		newer.Version.GlobalVersion = 2;
 		Assert.False(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(newer)));
 		Assert.True(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(world)));
+		Assert.Null(await db.GetVisitAsync("local://world"));
+		await db.LogVisitAsync("local://world", 2);
+		Assert.Equal(2, (await db.GetVisitAsync("local://world")).recordVersion);
 		await engine.Shutdown();
 
 		engine = await StartEngine(folder);
