@@ -190,11 +190,18 @@ public partial class Engine
 		Current = this;
 		WorldManager = new WorldManager(this);
 		GlobalCoroutineManager = new CoroutineManager(null);
+		CreateAudioSystem();
 	}
+
+	partial void CreateAudioSystem();
+
+	partial void StartAudio(LaunchOptions options, List<Task> tasks);
+
+	partial void UpdateAudio();
 
 	/// <summary>
 	/// Sets the engine's parts going, in order: the local database, the asset manager, input
-	/// (which picks the head output device), the render system, then the userspace world. Each phase is
+	/// (which picks the head output device), audio, the render system, then the userspace world. Each phase is
 	/// told to the progress, and logged with the verbose switch. Actions queued with
 	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
@@ -232,6 +239,9 @@ public partial class Engine
 		SetPhase("Input");
 		InputInterface = new InputInterface(this, options.OutputDevice);
 		UniLog.Log("Head output device: " + InputInterface.HeadOutputDevice);
+		List<Task> audio = new List<Task>();
+		StartAudio(options, audio);
+		await Task.WhenAll(audio).ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("Userspace");
@@ -329,6 +339,10 @@ public partial class Engine
 		updateStopwatch.Restart();
 		GlobalCoroutineManager.Update(delta);
 		AssetManager?.Update();
+		if (IsInitialized)
+		{
+			UpdateAudio();
+		}
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();
 		WorkProcessor.ResetProcessedCount();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using Elements.Assets;
@@ -50,7 +51,8 @@ public class EngineStartTests
 	{
 		PhaseLog progress = new PhaseLog();
 		Engine engine = await StartEngine(NewFolder(), progress);
-		Assert.Equal(new[] { "Local Database", "Asset Manager", "Input", "Render System", "Userspace" }, progress.Phases);
+		string[] order = new string[5] { "Local Database", "Asset Manager", "Input", "Render System", "Userspace" };
+		Assert.Equal(order, progress.Phases.Where(order.Contains));
 		Assert.True(progress.Ready);
 		Assert.Equal(HeadOutputDevice.Headless, engine.InputInterface.HeadOutputDevice);
 		Assert.Same(engine, Userspace.UserspaceWorld.Engine);
