@@ -199,9 +199,14 @@ public partial class Engine
 
 	partial void UpdateAudio();
 
+	partial void StartCloud(LaunchOptions options, List<Task> tasks);
+
+	partial void UpdateCloud();
+
 	/// <summary>
 	/// Sets the engine's parts going, in order: the local database, the asset manager, input
-	/// (which picks the head output device), audio, the render system, then the userspace world. Each phase is
+	/// (which picks the head output device), audio, the cloud, the render system, then the userspace
+	/// world. Each phase is
 	/// told to the progress, and logged with the verbose switch. Actions queued with
 	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
@@ -242,6 +247,9 @@ public partial class Engine
 		List<Task> audio = new List<Task>();
 		StartAudio(options, audio);
 		await Task.WhenAll(audio).ConfigureAwait(continueOnCapturedContext: false);
+		List<Task> cloud = new List<Task>();
+		StartCloud(options, cloud);
+		await Task.WhenAll(cloud).ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("Userspace");
@@ -342,6 +350,7 @@ public partial class Engine
 		if (IsInitialized)
 		{
 			UpdateAudio();
+			UpdateCloud();
 		}
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();
