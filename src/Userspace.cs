@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// than to any world, and that opens and closes the other worlds. One instance runs per engine, in
 /// the world the engine starts for it.
 /// </summary>
-public class Userspace : Component
+public partial class Userspace : Component
 {
 	/// <summary>
 	/// How an opened world stands to the world it was opened from.
