@@ -9,7 +9,8 @@ out=${1:-/tmp/fullcheck-$(basename "$top").log}
 tool=/tmp/fenrefen-edtool
 [ -f $tool/edtool.dll ] || dotnet build .ci/edtool/edtool.csproj -nologo -v q -o $tool >/dev/null
 dotnet msbuild src/FenrefenEngine.csproj -nologo -t:Build -p:TreatWarningsAsErrors=false -getItem:ReferencePathWithRefAssemblies 2>/dev/null \
-  | python3 -c "import json,sys; [print(i['FullPath']) for i in json.load(sys.stdin)['Items']['ReferencePathWithRefAssemblies']]" > "$out.refs"
+  | python3 -c "import json,sys; t=sys.stdin.read(); [print(i['FullPath']) for i in json.loads(t[t.index('{'):])['Items']['ReferencePathWithRefAssemblies']]" > "$out.refs"
+[ -s "$out.refs" ] || { echo "no references found (did the engine project build?)"; exit 1; }
 dotnet $tool/edtool.dll "$out.refs" src "$out.tmp"
 sort -u "$out.tmp" > "$out"; rm -f "$out.tmp"
 echo "errors in: $out"
