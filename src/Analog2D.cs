@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 /// Two-axis counterpart of Analog; its fields are exposed through the Ref properties and private
 /// setters only.
 /// </summary>
-public class Analog2D : ControllerProperty
+public partial class Analog2D : ControllerProperty
 {
 	public float2 Value
 	{

@@ -5,7 +5,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// Three-axis counterpart of Analog; it follows the same Value, Delta and Velocity layout.
 /// </summary>
-public class Analog3D : ControllerProperty
+public partial class Analog3D : ControllerProperty
 {
 	public float3 Value
 	{

@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 /// The engine's input: which device the user's head output goes to, and so whether the user is
 /// in VR, in front of a screen, or not there at all (headless).
 /// </summary>
-public class InputInterface
+public partial class InputInterface
 {
 	public Engine Engine { get; private set; }
 

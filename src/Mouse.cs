@@ -3,7 +3,7 @@ using Renderite.Shared;
 
 namespace FenrefenEngine;
 
-public class Mouse : InputDevice
+public partial class Mouse : InputDevice
 {
 	/// <summary>
 	/// The mouse always owns the pointer with id 0.

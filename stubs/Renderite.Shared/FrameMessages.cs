@@ -49,6 +49,9 @@ namespace Renderite.Shared
 		public List<DisplayState> displays;
 		public List<TouchState> touches;
 		public List<GamepadState> gamepads;
+		public MouseState mouse;
+		public KeyboardState keyboard;
+		public WindowState window;
 	}
 
 	/// <summary>
