@@ -2,7 +2,7 @@ using Elements.Core;
 
 namespace FenrefenEngine;
 
-public class Analog2DAction : InputAction<float2>
+public partial class Analog2DAction : InputAction<float2>
 {
 	/// <summary>
 	/// Reads the aggregated Analog2D value, so the implicit conversion and ToString report the same

@@ -2,7 +2,7 @@ using Elements.Core;
 
 namespace FenrefenEngine;
 
-public class Analog3DAction : InputAction<float3>
+public partial class Analog3DAction : InputAction<float3>
 {
 	/// <summary>
 	/// Reads the aggregated Analog3D value, so the implicit conversion and ToString report the same

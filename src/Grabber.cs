@@ -8,7 +8,7 @@ using FenrefenEngine.Undo;
 namespace FenrefenEngine;
 
 [Category("Users/Common Avatar System")]
-public class Grabber : UserRootComponent
+public partial class Grabber : UserRootComponent
 {
 	public class GrabberKey
 	{

@@ -187,9 +187,6 @@ public static class InputNode
 	/// </summary>
 	public static VR_SingleLocomotionTurn LocomotionTurn(IInputNode<float> axis)
 	{
-		return new VR_SingleLocomotionTurn
-		{
-			Axis = axis
-		};
+		return new VR_SingleLocomotionTurn(axis);
 	}
 }

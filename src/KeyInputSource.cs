@@ -37,7 +37,7 @@ public class KeyInputSource : IInputNode<bool>, IInputNode
 		if (block != null)
 		{
 			Key key = Key;
-			if (block.IsBlocked((KeyboardBlock b) => b.IsBlocked(key)) || block.IsPropertyBlocked(property))
+			if (block.IsBlocked<KeyboardBlock>((KeyboardBlock b) => b.IsBlocked(key)) || block.IsPropertyBlocked(property))
 			{
 				return null;
 			}

@@ -1,3 +1,4 @@
+using Elements.Core;
 using Renderite.Shared;
 
 namespace FenrefenEngine;

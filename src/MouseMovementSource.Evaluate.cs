@@ -20,7 +20,7 @@ public partial class MouseMovementSource
 		Analog2D property = Normalized ? mouse.WindowPosition : mouse.DirectDelta;
 		if (block != null)
 		{
-			if (block.IsBlocked((MouseBlock b) => b.IsBlocked(MouseBlock.Block.Movement)) || block.IsPropertyBlocked(property))
+			if (block.IsBlocked<MouseBlock>((MouseBlock b) => b.IsBlocked(MouseBlock.Block.Movement)) || block.IsPropertyBlocked(property))
 			{
 				return null;
 			}
