@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 
 [DefaultUpdateOrder(-1_000_000)]
 [Category(["Users/Controllers"])]
-public class LocomotionController : UserRootComponent
+public partial class LocomotionController : UserRootComponent
 {
 	public const string LOCOMOTION_SETTING_BASE = "Input.LocomotionMode";
 

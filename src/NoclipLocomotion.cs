@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// </summary>
 [Category(["Locomotion/Modules"])]
 [OldTypeName("FenrefenEngine.FlyLocomotion")]
-public class NoclipLocomotion : SmoothLocomotionBase
+public partial class NoclipLocomotion : SmoothLocomotionBase
 {
     public readonly TurnSubmodule Turn;
 
@@ -39,10 +39,10 @@ public class NoclipLocomotion : SmoothLocomotionBase
     protected override colorX DefaultColor => RadiantUI_Constants.Hero.RED;
 
     /// <summary>
-    /// With three-axis rotation on, the user can orient freely; otherwise the mode counts as
-    /// stationary.
+    /// With three-axis rotation on, the user can orient freely (three-axis noclip); otherwise it
+    /// is plain noclip.
     /// </summary>
-    public override LocomotionArchetype? LocomotionArchetype => Turn.ThreeAxisRotation.Value ? FenrefenEngine.LocomotionArchetype.FreeMovement : FenrefenEngine.LocomotionArchetype.Stationary;
+    public override LocomotionArchetype? LocomotionArchetype => Turn.ThreeAxisRotation.Value ? FenrefenEngine.LocomotionArchetype.ThreeAxisNoClip : FenrefenEngine.LocomotionArchetype.NoClip;
 
     protected override bool ThreeAxisActive => Turn.ThreeAxisRotation.Value;
 
