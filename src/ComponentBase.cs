@@ -72,10 +72,6 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		}
 	}
 
-	public TimeController Time => World.Time;
-
-	public User LocalUser => World.LocalUser;
-
 	public event Action<IChangeable> Changed;
 
 	public event Action<IDestroyable> Destroyed;
@@ -281,42 +277,16 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 	}
 
 	/// <summary>
-	/// Runs the action in the world's next update, or now when already on the world's update and
-	/// asked to.
+	/// Runs the action as this component's code (the fields its drives hold take its writes).
 	/// </summary>
-	public void RunSynchronously(Action action, bool immediatellyIfPossible = false)
+	public void RunInUpdateScope(Action action)
 	{
-		World.RunSynchronously(action, immediatellyIfPossible, this);
+		RunInContext(action);
 	}
 
-	public Coroutine RunInSeconds(float seconds, Action action)
+	public void RunInUpdateScope<T>(Action<T> action, T argument)
 	{
-		return World.Coroutines.RunInSeconds(seconds, action, this);
-	}
-
-	public Coroutine RunInUpdates(int updates, Action action)
-	{
-		return World.Coroutines.RunInUpdates(updates, action, this);
-	}
-
-	public Coroutine StartCoroutine(IEnumerator<Context> coroutine)
-	{
-		return World.Coroutines.StartCoroutine(coroutine, this);
-	}
-
-	public Task StartTask(Func<Task> task)
-	{
-		return World.Coroutines.StartTask(task, this);
-	}
-
-	public Task<T> StartTask<T>(Func<Task<T>> task)
-	{
-		return World.Coroutines.StartTask(task, this);
-	}
-
-	public Task StartTask<A>(Func<A, Task> task, A argument)
-	{
-		return World.Coroutines.StartTask(() => task(argument), this);
+		RunInContext(() => action(argument));
 	}
 
 	public bool IsLinked => ActiveLink != null;

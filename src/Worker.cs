@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading.Tasks;
 using Elements.Core;
 
 namespace FenrefenEngine;
@@ -528,6 +529,107 @@ public abstract class Worker : IWorker
 
 	protected virtual void OnDispose()
 	{
+	}
+
+	public TimeController Time => World.Time;
+
+	public User LocalUser => World.LocalUser;
+
+	/// <summary>
+	/// The root of the local user's presence in the world, once they have one.
+	/// </summary>
+	public UserRoot LocalUserRoot => LocalUser?.Root;
+
+	/// <summary>
+	/// Where things the local user spawns for themselves go.
+	/// </summary>
+	public Slot LocalUserSpace => World.LocalUserSpace;
+
+	public InputInterface InputInterface => Engine.InputInterface;
+
+	public AudioSystem AudioSystem => Engine.AudioSystem;
+
+	public EngineSkyFrostInterface Cloud => Engine.Cloud;
+
+	public InputBindingManager Input => World.Input;
+
+	public AudioManager Audio => World.Audio;
+
+	public PermissionController Permissions => World.Permissions;
+
+	/// <summary>
+	/// Runs the action in the world's next update (as this worker's code, when it is updatable),
+	/// or right away when asked to and already inside the world's update.
+	/// </summary>
+	public void RunSynchronously(Action action, bool immediatellyIfPossible = false)
+	{
+		World.RunSynchronously(action, immediatellyIfPossible, this as IUpdatable);
+	}
+
+	public Coroutine RunInSeconds(float seconds, Action action)
+	{
+		return World.Coroutines.RunInSeconds(seconds, action, this as IUpdatable);
+	}
+
+	public Coroutine RunInUpdates(int updates, Action action)
+	{
+		return World.Coroutines.RunInUpdates(updates, action, this as IUpdatable);
+	}
+
+	public Coroutine StartCoroutine(IEnumerator<Context> coroutine)
+	{
+		return World.Coroutines.StartCoroutine(coroutine, this as IUpdatable);
+	}
+
+	/// <summary>
+	/// Runs the task on the world's update, its awaits coming back to it.
+	/// </summary>
+	public Task StartTask(Func<Task> task)
+	{
+		return World.Coroutines.StartTask(task, this as IUpdatable);
+	}
+
+	public Task<T> StartTask<T>(Func<Task<T>> task)
+	{
+		return World.Coroutines.StartTask(task, this as IUpdatable);
+	}
+
+	public Task StartTask<A>(Func<A, Task> task, A argument)
+	{
+		return World.Coroutines.StartTask(() => task(argument), this as IUpdatable);
+	}
+
+	/// <summary>
+	/// Runs the task on the engine's update rather than the world's, so it goes on when the world
+	/// is gone.
+	/// </summary>
+	public Task StartGlobalTask(Func<Task> task)
+	{
+		return Engine.GlobalCoroutineManager.StartTask(task);
+	}
+
+	public Task<T> StartGlobalTask<T>(Func<Task<T>> task)
+	{
+		return Engine.GlobalCoroutineManager.StartTask(task);
+	}
+
+	/// <summary>
+	/// Runs the action on a background thread.
+	/// </summary>
+	public void RunInBackground(Action action)
+	{
+		Engine.WorkProcessor.Enqueue(action, WorkType.Asynchronous);
+	}
+
+	/// <summary>
+	/// Completes after the seconds of world time; awaited on the world's update, the code after it
+	/// runs there too.
+	/// </summary>
+	public Task DelaySeconds(float seconds)
+	{
+		TaskCompletionSource<bool> completion = new TaskCompletionSource<bool>();
+		World.Coroutines.RunInSeconds(seconds, () => completion.TrySetResult(true));
+		return completion.Task;
 	}
 
 	public override string ToString()

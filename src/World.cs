@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using Elements.Core;
+using FenrefenEngine.ProtoFlux;
 
 namespace FenrefenEngine;
 
@@ -67,8 +69,6 @@ public partial class World : IWorldElement
 	public Engine Engine { get; private set; }
 
 	public WorldManager WorldManager => Engine?.WorldManager;
-
-	public string Name { get; set; }
 
 	public ReferenceController ReferenceController { get; private set; }
 
@@ -142,6 +142,146 @@ public partial class World : IWorldElement
 
 	public event Action<World> WorldDestroyed;
 
+	/// <summary>
+	/// Raised when a user leaves the world, before they are disposed.
+	/// </summary>
+	public event Action<User> UserLeft;
+
+	/// <summary>
+	/// Raised for each component attached anywhere in the world.
+	/// </summary>
+	public event Action<Component> ComponentAdded;
+
+	private InputBindingManager input;
+
+	private AudioManager audio;
+
+	private RenderManager render;
+
+	private DynamicBoneChainManager dynamicBones;
+
+	private ProtoFluxController protoFlux;
+
+	private WorldAssetManager assetManager;
+
+	private SyncController syncController;
+
+	private ChangedHierarchyEventManager changedHierarchyEvents;
+
+	/// <summary>
+	/// The world's input bindings and input groups (made on first use).
+	/// </summary>
+	public InputBindingManager Input => input ??= new InputBindingManager(this);
+
+	/// <summary>
+	/// The world's audio space (made on first use).
+	/// </summary>
+	public AudioManager Audio => audio ??= new AudioManager(this);
+
+	/// <summary>
+	/// What of the world is rendered and how (made on first use).
+	/// </summary>
+	public RenderManager Render => render ??= new RenderManager(this);
+
+	public DynamicBoneChainManager DynamicBones => dynamicBones ??= new DynamicBoneChainManager(this);
+
+	public ProtoFluxController ProtoFlux => protoFlux ??= new ProtoFluxController(this);
+
+	/// <summary>
+	/// The world's assets: those loading and loaded, and the shared ones.
+	/// </summary>
+	public WorldAssetManager AssetManager => assetManager ??= new WorldAssetManager(this);
+
+	/// <summary>
+	/// Encodes and decodes the world's changes for a session.
+	/// </summary>
+	public SyncController SyncController => syncController ??= new SyncController(this);
+
+	/// <summary>
+	/// Tells handlers of changes under the slots they watch.
+	/// </summary>
+	public ChangedHierarchyEventManager ChangedHierarchyEvents => changedHierarchyEvents ??= new ChangedHierarchyEventManager(this);
+
+	public InputInterface InputInterface => Engine.InputInterface;
+
+	public PermissionController Permissions { get; private set; }
+
+	public WorldConfiguration Configuration { get; private set; }
+
+	/// <summary>
+	/// The slot the world's shared assets are kept under.
+	/// </summary>
+	public Slot AssetsSlot => RootSlot.FindChildOrAdd("Assets");
+
+	/// <summary>
+	/// A local slot (never synchronized or saved) for things only this machine has.
+	/// </summary>
+	public Slot LocalSlot => localSlot == null || localSlot.IsDestroyed ? (localSlot = AddLocalSlot("Local")) : localSlot;
+
+	private Slot localSlot;
+
+	/// <summary>
+	/// Where the local user's own things go: under their user root's parent, else the root slot.
+	/// </summary>
+	public Slot LocalUserSpace => LocalUser?.Root?.Slot.Parent ?? RootSlot;
+
+	/// <summary>
+	/// The shortest, longest and running mean seconds of each update stage.
+	/// </summary>
+	public double[] MinStageUpdateTime { get; } = Enumerable.Repeat(double.MaxValue, Enum.GetValues<RefreshStage>().Length).ToArray();
+
+	public double[] MaxStageUpdateTime { get; } = new double[Enum.GetValues<RefreshStage>().Length];
+
+	public double[] AvgStageUpdateTime { get; } = new double[Enum.GetValues<RefreshStage>().Length];
+
+	/// <summary>
+	/// The seconds the last update of the world took.
+	/// </summary>
+	public double LastUpdateTime { get; private set; }
+
+	public double AudioUpdateTime { get; private set; }
+
+	public int LastTotalSlots => slots.Count;
+
+	public int LastMovedSlots { get; internal set; }
+
+	public int LastColliderUpdates { get; internal set; }
+
+	public int LastConnectorUpdates { get; internal set; }
+
+	public int LastAudioStreamUnderruns { get; private set; }
+
+	private int audioStreamUnderruns;
+
+	/// <summary>
+	/// What the world's ProtoFlux did in the last update; its controller counts them.
+	/// </summary>
+	public int LastRebuiltNodeGroups { get; set; }
+
+	public int LastDirtyNodes { get; set; }
+
+	public int LastUpdatedNodeGroups { get; set; }
+
+	public int LastUpdatedNodes { get; set; }
+
+	public int LastContinuousChangeNodeGroups { get; set; }
+
+	public int LastChangedNodeGroups { get; set; }
+
+	public int LastChangedNodes { get; set; }
+
+	public int LastNodeEvents { get; set; }
+
+	public int LastUpdatedDriveNodes { get; set; }
+
+	/// <summary>
+	/// An audio stream of the world ran out of buffered audio.
+	/// </summary>
+	public void AudioStreamUnderrun()
+	{
+		System.Threading.Interlocked.Increment(ref audioStreamUnderruns);
+	}
+
 	RefID IWorldElement.ReferenceID => RefID.Null;
 
 	World IWorldElement.World => this;
@@ -160,7 +300,6 @@ public partial class World : IWorldElement
 	public World(Engine engine, string name = "World")
 	{
 		Engine = engine;
-		Name = name;
 		ReferenceController = new ReferenceController(this);
 		Types = new TypeManager(this);
 		UpdateManager = new UpdateManager(this);
@@ -174,6 +313,14 @@ public partial class World : IWorldElement
 		users.OnElementAdded += UserAdded;
 		RootSlot = CreateSlot(isRoot: true);
 		RootSlot.Name = "Root";
+		Configuration = new WorldConfiguration();
+		Configuration.Initialize(this, this);
+		Configuration.EndInitPhase();
+		Permissions = new PermissionController();
+		Permissions.Initialize(this, this);
+		Permissions.EndInitPhase();
+		SessionId = GenerateSessionId();
+		Name = name;
 		LocalUser = CreateUser();
 		HostUser = LocalUser;
 		InitializeAllocationForLocalUser();
@@ -211,6 +358,11 @@ public partial class World : IWorldElement
 			}
 		}
 		RaiseWorldEvent(WorldEvent.OnUserJoined, (IWorldEventReceiver r) => r.OnUserJoined(user));
+	}
+
+	internal void RaiseComponentAdded(Component component)
+	{
+		ComponentAdded?.Invoke(component);
 	}
 
 	/// <summary>
@@ -372,14 +524,26 @@ public partial class World : IWorldElement
 			return;
 		}
 		updateDepth++;
+		Stopwatch updateStopwatch = Stopwatch.StartNew();
 		try
 		{
 			Time.Update();
 			LastSynchronousActions = RunStage(RefreshStage.SynchronousActions, RunSynchronousActions);
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
+			input?.Update();
 			LastCommonUpdates = RunStage(RefreshStage.Updates, UpdateManager.RunUpdates);
+			protoFlux?.RunNodeUpdates();
+			dynamicBones?.Update();
 			LastChanges = RunStage(RefreshStage.Changes, UpdateManager.RunChanges);
+			assetManager?.Update();
+			if (audio != null)
+			{
+				Stopwatch audioStopwatch = Stopwatch.StartNew();
+				audio.Update();
+				AudioUpdateTime = audioStopwatch.Elapsed.TotalSeconds;
+			}
+			LastAudioStreamUnderruns = System.Threading.Interlocked.Exchange(ref audioStreamUnderruns, 0);
 			if (!IsSynchronized)
 			{
 				RunStage(RefreshStage.SyncQueue, delegate
@@ -392,6 +556,7 @@ public partial class World : IWorldElement
 		finally
 		{
 			updateDepth--;
+			LastUpdateTime = updateStopwatch.Elapsed.TotalSeconds;
 		}
 	}
 
@@ -399,7 +564,12 @@ public partial class World : IWorldElement
 	{
 		stageStopwatch.Restart();
 		int count = run();
-		StageUpdateTime[(int)stage] = stageStopwatch.Elapsed.TotalSeconds;
+		double time = stageStopwatch.Elapsed.TotalSeconds;
+		int index = (int)stage;
+		StageUpdateTime[index] = time;
+		MinStageUpdateTime[index] = Math.Min(MinStageUpdateTime[index], time);
+		MaxStageUpdateTime[index] = Math.Max(MaxStageUpdateTime[index], time);
+		AvgStageUpdateTime[index] = AvgStageUpdateTime[index] * 0.95 + time * 0.05;
 		return count;
 	}
 
@@ -617,6 +787,14 @@ public partial class World : IWorldElement
 		{
 			return "Slots";
 		}
+		if (member == Configuration)
+		{
+			return "Configuration";
+		}
+		if (member == Permissions)
+		{
+			return "Permissions";
+		}
 		return member == users ? "Users" : null;
 	}
 
@@ -637,6 +815,12 @@ public partial class World : IWorldElement
 		{
 			user.Dispose();
 		}
+		input?.Dispose();
+		audio?.Dispose();
+		render?.Dispose();
+		protoFlux?.Dispose();
+		assetManager?.Dispose();
+		syncController?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}

@@ -15,6 +15,9 @@ namespace Elements.Core
 
 		public int Count;
 
+		/// <summary>The number of elements in use (Count), so the list takes ^n indices.</summary>
+		public int Length => Count;
+
 		/// <summary>The length of the backing array; setting it keeps the elements in use.</summary>
 		public int Capacity
 		{
