@@ -16,4 +16,20 @@ public abstract class ConflictingSyncElement : SyncElement
 	{
 		DirectAccessOnly = true;
 	}
+
+	/// <summary>
+	/// The user whose change set the element last: the user whose changes are being applied, else
+	/// the local user.
+	/// </summary>
+	public User LastModifyingUser { get; private set; }
+
+	public bool WasLastModifiedBy(User user)
+	{
+		return LastModifyingUser == user;
+	}
+
+	protected override void OwnDataChanged()
+	{
+		LastModifyingUser = World?.UpdateManager.CurrentlyUpdatingUser ?? World?.LocalUser;
+	}
 }

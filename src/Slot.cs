@@ -81,6 +81,7 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 	{
 		if (member == Position_Field || member == Rotation_Field || member == Scale_Field)
 		{
+			MarkMoved(member == Scale_Field);
 			MarkTransformDirty();
 		}
 		else if (member == ActiveSelf_Field)
@@ -209,8 +210,13 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 		oldParent?.RemoveChild(this);
 		currentParent = newParent;
 		newParent?.AddChild(this);
+		MarkMoved(scaleChanged: true);
 		MarkTransformDirty();
 		ParentChanged?.Invoke(this);
+		if ((oldParent?.ActiveUserRoot != newParent?.ActiveUserRoot) && GetComponent<UserRoot>() == null)
+		{
+			NotifyActiveUserRootChanged();
+		}
 		if ((oldParent?.IsActive ?? true) != (newParent?.IsActive ?? true))
 		{
 			ActiveStateChanged();
@@ -861,6 +867,280 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 		copy.CopyValues(source);
 		copy.RunDuplicate();
 		return copy;
+	}
+
+	/// <summary>
+	/// Raised on the slot and the slots under it when the user root they are under changed.
+	/// </summary>
+	public event SlotEvent ActiveUserRootChanged;
+
+	/// <summary>
+	/// Tells the slot and the slots under it (but those under a user root of their own) that the
+	/// user root they are under changed.
+	/// </summary>
+	internal void NotifyActiveUserRootChanged()
+	{
+		ActiveUserRootChanged?.Invoke(this);
+		foreach (Slot child in new List<Slot>(children))
+		{
+			if (child.GetComponent<UserRoot>() == null)
+			{
+				child.NotifyActiveUserRootChanged();
+			}
+		}
+	}
+
+	protected override void OnComponentAdded(Component component)
+	{
+		World.RaiseComponentAdded(component);
+	}
+
+	/// <summary>
+	/// The handlers that hear of this slot moving; the moved-hierarchy managers set them up.
+	/// </summary>
+	internal SlotMovedEventManagers movedHandlers;
+
+	private bool movedDirty;
+
+	private void MarkMoved(bool scaleChanged)
+	{
+		if (!movedDirty || scaleChanged)
+		{
+			movedDirty = true;
+			movedHandlers?.MarkMoved(scaleChanged);
+		}
+	}
+
+	/// <summary>
+	/// The move of the slot was handled; the next one is told again.
+	/// </summary>
+	public void ClearTransformDirty()
+	{
+		movedDirty = false;
+	}
+
+	public Slot GetChildAt(int index)
+	{
+		return children[index];
+	}
+
+	/// <summary>
+	/// The slot's children with the tag.
+	/// </summary>
+	public IEnumerable<Slot> GetChildrenWithTag(string tag)
+	{
+		foreach (Slot child in children)
+		{
+			if (child.Tag == tag)
+			{
+				yield return child;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The first slot of the name anywhere under this one, nearer ones first.
+	/// </summary>
+	public Slot FindChildInHierarchy(string name)
+	{
+		Queue<Slot> queue = new Queue<Slot>(children);
+		while (queue.Count > 0)
+		{
+			Slot slot = queue.Dequeue();
+			if (slot.Name == name)
+			{
+				return slot;
+			}
+			foreach (Slot child in slot.children)
+			{
+				queue.Enqueue(child);
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Moves the slot's children under the new parent, keeping where they are.
+	/// </summary>
+	public void ReparentChildren(Slot newParent, bool keepGlobalTransform = true)
+	{
+		foreach (Slot child in new List<Slot>(children))
+		{
+			child.SetParent(newParent, keepGlobalTransform);
+		}
+	}
+
+	/// <summary>
+	/// Adds the slot and the slots under it (the active ones, unless asked for all) to the set.
+	/// </summary>
+	public void GenerateHierarchy(HashSet<Slot> hierarchy, bool includeInactive = true)
+	{
+		if (!includeInactive && !ActiveSelf)
+		{
+			return;
+		}
+		hierarchy.Add(this);
+		foreach (Slot child in children)
+		{
+			child.GenerateHierarchy(hierarchy, includeInactive);
+		}
+	}
+
+	/// <summary>
+	/// The first component of type T here or in the parents, else in the children.
+	/// </summary>
+	public T GetComponentInParentsOrChildren<T>(Predicate<T> filter = null, bool excludeDisabled = false) where T : class
+	{
+		return GetComponentInParents(filter, includeSelf: true, excludeDisabled) ?? GetComponentInChildren(filter, includeLocal: false, excludeDisabled);
+	}
+
+	/// <summary>
+	/// The first component of type T here or in the children, else in the parents.
+	/// </summary>
+	public T GetComponentInChildrenOrParents<T>(Predicate<T> filter = null, bool excludeDisabled = false) where T : class
+	{
+		return GetComponentInChildren(filter, includeLocal: false, excludeDisabled) ?? GetComponentInParents(filter, includeSelf: true, excludeDisabled);
+	}
+
+	/// <summary>
+	/// The nearest component of type T up the hierarchy, not looking past a slot that blocks the
+	/// search (one with a component of the type the filter refuses: the nearest such component ends
+	/// the search).
+	/// </summary>
+	public T GetComponentInParentsUntilBlock<T>(Predicate<T> filter = null) where T : class
+	{
+		for (Slot slot = this; slot != null; slot = slot.currentParent)
+		{
+			T component = slot.GetComponent<T>();
+			if (component != null)
+			{
+				return filter == null || filter(component) ? component : null;
+			}
+		}
+		return null;
+	}
+
+	public List<T> GetComponentsInParents<T>(Predicate<T> filter = null, bool includeSelf = true) where T : class
+	{
+		List<T> list = new List<T>();
+		for (Slot slot = includeSelf ? this : currentParent; slot != null; slot = slot.currentParent)
+		{
+			slot.GetComponents(list, filter);
+		}
+		return list;
+	}
+
+	public void ForeachComponentInParents<T>(Action<T> action, bool includeSelf = true) where T : class
+	{
+		foreach (T component in GetComponentsInParents<T>(null, includeSelf))
+		{
+			action(component);
+		}
+	}
+
+	/// <summary>
+	/// The slot's component of type T, attached when it has none; extra ones are removed.
+	/// </summary>
+	public T EnsureSingleComponent<T>() where T : Component, new()
+	{
+		return EnsureSingleComponent<T>(out _, out _);
+	}
+
+	/// <summary>
+	/// As <see cref="EnsureSingleComponent{T}()"/>; exists tells whether one was there, aggregate
+	/// whether there were several.
+	/// </summary>
+	public T EnsureSingleComponent<T>(out bool exists, out bool aggregate) where T : Component, new()
+	{
+		List<T> components = GetComponents<T>();
+		exists = components.Count > 0;
+		aggregate = components.Count > 1;
+		if (!exists)
+		{
+			return AttachComponent<T>();
+		}
+		for (int i = 1; i < components.Count; i++)
+		{
+			components[i].Destroy();
+		}
+		return components[0];
+	}
+
+	/// <summary>
+	/// Attaches a copy of the component (of any slot) to this slot, with its member values.
+	/// </summary>
+	public Component CopyComponent(Component source)
+	{
+		Component copy = AttachComponent(source.GetType(), runOnAttachBehavior: false);
+		copy.CopyValues(source);
+		return copy;
+	}
+
+	/// <summary>
+	/// Copies the components onto this slot together, so references among them point to the
+	/// copies; the copies are added to the list when given.
+	/// </summary>
+	public List<Component> DuplicateComponents(List<Component> components, bool breakExternalReferences = false, List<Component> duplicates = null)
+	{
+		duplicates = duplicates ?? new List<Component>();
+		Dictionary<IWorldElement, IWorldElement> map = new Dictionary<IWorldElement, IWorldElement>();
+		int first = duplicates.Count;
+		foreach (Component component in components)
+		{
+			Component copy = AttachComponent(component.GetType(), runOnAttachBehavior: false);
+			map.Add(component, copy);
+			duplicates.Add(copy);
+		}
+		for (int i = 0; i < components.Count; i++)
+		{
+			Component source = components[i];
+			Component copy = duplicates[first + i];
+			copy.CopyValues(source, delegate(ISyncMember from, ISyncMember to)
+			{
+				to.CopyValues(from);
+			}, allowTypeMismatch: false);
+			copy.ForeachSyncMember(delegate(ISyncRef reference)
+			{
+				IWorldElement target = reference.Target;
+				if (target == null)
+				{
+					return;
+				}
+				if (map.TryGetValue(target, out IWorldElement mapped) || (target is ISyncMember member && TryMapMember(member, map, out mapped)))
+				{
+					reference.TrySet(mapped);
+				}
+				else if (breakExternalReferences)
+				{
+					reference.Target = null;
+				}
+			});
+			copy.RunDuplicate();
+		}
+		return duplicates;
+	}
+
+	/// <summary>
+	/// A member of a copied component maps to the member of the same name of its copy.
+	/// </summary>
+	private static bool TryMapMember(ISyncMember member, Dictionary<IWorldElement, IWorldElement> map, out IWorldElement mapped)
+	{
+		mapped = null;
+		Worker owner = member.FindNearestParent<Worker>();
+		if (owner == null || !map.TryGetValue(owner, out IWorldElement copy) || !(member.Parent is Worker) || member.Name == null)
+		{
+			return false;
+		}
+		mapped = ((Worker)copy).GetSyncMember(member.Name);
+		return mapped != null;
+	}
+
+	/// <summary>
+	/// Turns a direction in the space's coordinates into this slot's.
+	/// </summary>
+	public float3 SpaceDirectionToLocal(in float3 direction, Slot space)
+	{
+		return GlobalDirectionToLocal(space == null ? direction : space.LocalDirectionToGlobal(in direction));
 	}
 
 	public override string ToString()

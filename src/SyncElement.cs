@@ -138,9 +138,38 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 		{
 			return;
 		}
+		WasChanged = true;
+		if (member == null)
+		{
+			OwnDataChanged();
+		}
 		Changed?.Invoke(this);
 		Parent?.ChildChanged(this);
 	}
+
+	/// <summary>
+	/// Called when the element's own data (not a child's) changed.
+	/// </summary>
+	protected virtual void OwnDataChanged()
+	{
+	}
+
+	/// <summary>
+	/// Set by every change of the element; the owner clears it when it has reacted.
+	/// </summary>
+	public bool WasChanged { get; set; }
+
+	public bool GetWasChangedAndClear()
+	{
+		bool wasChanged = WasChanged;
+		WasChanged = false;
+		return wasChanged;
+	}
+
+	/// <summary>
+	/// The element's name after the names of the elements it is in, down from its worker.
+	/// </summary>
+	public string NameWithPath => (Parent is SyncElement parent ? parent.NameWithPath : Parent?.Name) + "." + Name;
 
 	public virtual void ChildChanged(IWorldElement child)
 	{
@@ -189,8 +218,21 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 		{
 			control.AssociateReference(ReferenceID, id);
 		}
-		InternalLoad(dictionary["Data"], control);
+		IsLoading = true;
+		try
+		{
+			InternalLoad(dictionary["Data"], control);
+		}
+		finally
+		{
+			IsLoading = false;
+		}
 	}
+
+	/// <summary>
+	/// Whether the element is taking its data from a save right now.
+	/// </summary>
+	public bool IsLoading { get; private set; }
 
 	protected abstract DataTreeNode InternalSave(SaveControl control);
 

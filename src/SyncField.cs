@@ -18,11 +18,6 @@ public class SyncField<T> : ConflictingSyncElement, IField<T>
 
 	public Type ValueType => typeof(T);
 
-	/// <summary>
-	/// Set by every change of the value; the owner clears it when it has reacted.
-	/// </summary>
-	public bool WasChanged { get; set; }
-
 	public virtual T Value
 	{
 		get
@@ -100,13 +95,6 @@ public class SyncField<T> : ConflictingSyncElement, IField<T>
 		}
 		OnValueChange?.Invoke(this);
 		SyncElementChanged();
-	}
-
-	public bool GetWasChangedAndClear()
-	{
-		bool wasChanged = WasChanged;
-		WasChanged = false;
-		return wasChanged;
 	}
 
 	protected override DataTreeNode InternalSave(SaveControl control)

@@ -17,8 +17,6 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 
 	public event ReferenceEvent<T> OnTargetChange;
 
-	public bool WasChanged { get; set; }
-
 	public Type TargetType => typeof(T);
 
 	/// <summary>
@@ -193,13 +191,6 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 	public void Clear()
 	{
 		Target = null;
-	}
-
-	public bool GetWasChangedAndClear()
-	{
-		bool wasChanged = WasChanged;
-		WasChanged = false;
-		return wasChanged;
 	}
 
 	protected override DataTreeNode InternalSave(SaveControl control)

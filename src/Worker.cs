@@ -558,6 +558,25 @@ public abstract class Worker : IWorker
 	public PermissionController Permissions => World.Permissions;
 
 	/// <summary>
+	/// Set while a change to the worker waits in the world's permission validations.
+	/// </summary>
+	public bool IsScheduledForValidation { get; internal set; }
+
+	/// <summary>
+	/// Whether the world's permissions let the local user (or, when ownerIsWarden is set, the user
+	/// the worker belongs to) do what the check asks of the validators of type P for this worker.
+	/// </summary>
+	public bool CheckPermission<P>(Predicate<P> check, bool? ownerIsWarden = null) where P : class, IWorkerPermissions
+	{
+		User user = null;
+		if (ownerIsWarden == true)
+		{
+			user = this as User ?? this.FindNearestParent<Slot>()?.ActiveUser;
+		}
+		return World.Permissions.Check(this, check, user);
+	}
+
+	/// <summary>
 	/// Runs the action in the world's next update (as this worker's code, when it is updatable),
 	/// or right away when asked to and already inside the world's update.
 	/// </summary>

@@ -322,6 +322,7 @@ public partial class World : IWorldElement
 		SessionId = GenerateSessionId();
 		Name = name;
 		LocalUser = CreateUser();
+		LocalUser.SetupLocalUser(engine);
 		HostUser = LocalUser;
 		InitializeAllocationForLocalUser();
 		State = WorldState.Running;
@@ -528,6 +529,7 @@ public partial class World : IWorldElement
 		try
 		{
 			Time.Update();
+			LocalUser?.UpdateLocalState();
 			LastSynchronousActions = RunStage(RefreshStage.SynchronousActions, RunSynchronousActions);
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
