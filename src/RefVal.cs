@@ -7,4 +7,9 @@ namespace FenrefenEngine;
 public class RefVal<T>
 {
 	public T Value;
+
+	public static implicit operator T(RefVal<T> value)
+	{
+		return value.Value;
+	}
 }

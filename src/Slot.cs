@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// rotation and scale relative to its parent) and components. Children are kept from the parent
 /// references, so the hierarchy follows what is synchronized.
 /// </summary>
-public class Slot : ContainerWorker<Component>, IWorldElement
+public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 {
 	[NonPersistent]
 	public readonly SyncRef<Slot> ParentReference;
@@ -77,8 +77,14 @@ public class Slot : ContainerWorker<Component>, IWorldElement
 		ParentReference.OnTargetChange += ParentReferenceChanged;
 	}
 
+	/// <summary>
+	/// Raised when any of the slot's own members changed.
+	/// </summary>
+	public event Action<IChangeable> Changed;
+
 	protected override void SyncMemberChanged(IChangeable member)
 	{
+		Changed?.Invoke(this);
 		if (member == Position_Field || member == Rotation_Field || member == Scale_Field)
 		{
 			MarkMoved(member == Scale_Field);

@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// A synchronized array of plain values, stored inline (not as separate sync members). Subclasses
 /// say how one element is encoded and saved.
 /// </summary>
-public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray where T : IEquatable<T>
+public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray, IEnumerable<T> where T : IEquatable<T>
 {
 	protected readonly List<T> elements = new List<T>();
 
@@ -86,6 +86,34 @@ public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray wher
 			EndModification();
 		}
 		SyncElementChanged();
+	}
+
+	/// <summary>
+	/// Replaces the elements with the values, in one change.
+	/// </summary>
+	public void SetFrom(IEnumerable<T> values)
+	{
+		List<T> list = new List<T>(values);
+		Modify(delegate
+		{
+			elements.Clear();
+			elements.AddRange(list);
+		});
+	}
+
+	public List<T>.Enumerator GetEnumerator()
+	{
+		return elements.GetEnumerator();
+	}
+
+	IEnumerator<T> IEnumerable<T>.GetEnumerator()
+	{
+		return elements.GetEnumerator();
+	}
+
+	System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+	{
+		return elements.GetEnumerator();
 	}
 
 	public void Append(T element)

@@ -200,7 +200,7 @@ public class SyncDelegate<T> : ConflictingSyncElement, ISyncDelegate where T : c
 		{
 			foreach (MethodInfo method in t.GetMethods(METHOD_FLAGS | flags | BindingFlags.DeclaredOnly))
 			{
-				bool nameMatches = method.Name == methodName || (method.GetCustomAttribute<SyncMethodAttribute>()?.OldNames?.Contains(methodName) ?? false);
+				bool nameMatches = method.Name == methodName || (method.GetCustomAttribute<SyncMethod>()?.OldNames?.Contains(methodName) ?? false);
 				if (nameMatches && ParametersMatch(method.GetParameters(), parameters))
 				{
 					return method;

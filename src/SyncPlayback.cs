@@ -73,6 +73,20 @@ public class SyncPlayback : ConflictingSyncElement
 		}
 	}
 
+	/// <summary>
+	/// Moves playback to the normalized position unless it is already within the tolerance of it
+	/// (normalized too); true when it moved.
+	/// </summary>
+	public bool TrySetNormalizedPosition(float position, float tolerance)
+	{
+		if (MathX.Abs(NormalizedPosition - position) <= tolerance)
+		{
+			return false;
+		}
+		NormalizedPosition = position;
+		return true;
+	}
+
 	public float Speed
 	{
 		get

@@ -135,6 +135,66 @@ public abstract class Worker : IWorker
 	}
 
 	/// <summary>
+	/// The fields of the worker type's sync members, in member order.
+	/// </summary>
+	internal static FieldInfo[] GetSyncMemberFields(Type type)
+	{
+		MemberInfo[] infos = GetMemberInfos(type);
+		FieldInfo[] fields = new FieldInfo[infos.Length];
+		for (int i = 0; i < infos.Length; i++)
+		{
+			fields[i] = infos[i].field;
+		}
+		return fields;
+	}
+
+	/// <summary>
+	/// The index of the worker's first sync method the filter takes, or -1.
+	/// </summary>
+	public int IndexOfSyncMethod(Predicate<SyncMethodInfo> filter)
+	{
+		return WorkerInitializer.GetInitInfo(GetType()).syncMethods.FindIndex(filter);
+	}
+
+	/// <summary>
+	/// The sync method at the index, with a delegate of it bound to this worker.
+	/// </summary>
+	public void GetSyncMethodData(int index, out SyncMethodInfo info, out Delegate method)
+	{
+		info = WorkerInitializer.GetInitInfo(GetType()).syncMethods[index];
+		method = WorkerInitializer.CreateSyncMethodDelegate(info, this);
+	}
+
+	/// <summary>
+	/// The worker's sync members of type T.
+	/// </summary>
+	public IEnumerable<T> GetSyncMembers<T>() where T : class
+	{
+		foreach (ISyncMember member in SyncMembers)
+		{
+			if (member is T typed)
+			{
+				yield return typed;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The worker's members and their values, one a line, e.g. for logging a broken worker.
+	/// </summary>
+	public string MembersToString()
+	{
+		System.Text.StringBuilder builder = new System.Text.StringBuilder();
+		builder.AppendLine(ToString());
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			ISyncMember member = GetSyncMember(i);
+			builder.AppendLine($"{GetSyncMemberName(i)}: {(member is IField field ? field.BoxedValue : member)}");
+		}
+		return builder.ToString();
+	}
+
+	/// <summary>
 	/// Takes a RefID, registers with the world and sets up the sync members under this worker.
 	/// Members get their RefIDs right after the worker's own, in member order.
 	/// </summary>
@@ -573,7 +633,7 @@ public abstract class Worker : IWorker
 		{
 			user = this as User ?? this.FindNearestParent<Slot>()?.ActiveUser;
 		}
-		return World.Permissions.Check(this, check, user);
+		return World.Permissions.Check<P>((IWorker)this, check, user);
 	}
 
 	/// <summary>

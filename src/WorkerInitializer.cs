@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Elements.Core;
 using Elements.Data;
@@ -50,6 +51,105 @@ public static class WorkerInitializer
 			}
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// What a worker type has, for code that reads workers by reflection: its sync members, its
+	/// sync methods and the category it is listed under.
+	/// </summary>
+	public class InitInfo
+	{
+		public FieldInfo[] syncMemberFields;
+
+		public string[] syncMemberNames;
+
+		public List<SyncMethodInfo> syncMethods;
+
+		public List<SyncMethodInfo> staticSyncMethods;
+
+		public string CategoryPath;
+	}
+
+	private static readonly Dictionary<Type, InitInfo> initInfos = new Dictionary<Type, InitInfo>();
+
+	/// <summary>
+	/// The worker type's init info; null for a type that isn't a worker.
+	/// </summary>
+	public static InitInfo GetInitInfo(Type type)
+	{
+		if (type == null || !typeof(Worker).IsAssignableFrom(type) || type.ContainsGenericParameters)
+		{
+			return null;
+		}
+		lock (initInfos)
+		{
+			if (initInfos.TryGetValue(type, out InitInfo info))
+			{
+				return info;
+			}
+			info = new InitInfo
+			{
+				syncMemberFields = Worker.GetSyncMemberFields(type),
+				syncMethods = new List<SyncMethodInfo>(),
+				staticSyncMethods = new List<SyncMethodInfo>(),
+				CategoryPath = type.GetCustomAttribute<CategoryAttribute>(inherit: true)?.Paths?.FirstOrDefault()
+			};
+			info.syncMemberNames = info.syncMemberFields.Select((FieldInfo f) => f.Name).ToArray();
+			HashSet<string> seen = new HashSet<string>();
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+			{
+				foreach (MethodInfo method in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (method.GetCustomAttribute<SyncMethod>() == null || !seen.Add(method.ToString()))
+					{
+						continue;
+					}
+					(method.IsStatic ? info.staticSyncMethods : info.syncMethods).Add(new SyncMethodInfo(method));
+				}
+			}
+			initInfos.Add(type, info);
+			return info;
+		}
+	}
+
+	/// <summary>
+	/// A delegate of the sync method (bound to the target unless static), of the method's delegate
+	/// type, or one made from its signature when that is just Delegate.
+	/// </summary>
+	public static Delegate CreateSyncMethodDelegate(SyncMethodInfo info, object target)
+	{
+		Type delegateType = info.methodType;
+		if (delegateType == null || delegateType == typeof(Delegate) || delegateType.IsAbstract)
+		{
+			Type[] types = info.method.GetParameters().Select((ParameterInfo p) => p.ParameterType).Append(info.method.ReturnType).ToArray();
+			delegateType = System.Linq.Expressions.Expression.GetDelegateType(types);
+		}
+		return info.method.IsStatic ? info.method.CreateDelegate(delegateType) : info.method.CreateDelegate(delegateType, target);
+	}
+
+	/// <summary>
+	/// The types made of the generic type with each of the types its GenericTypes attribute lists,
+	/// those its constraints allow.
+	/// </summary>
+	public static Type[] GetCommonGenericTypes(Type type)
+	{
+		GenericTypesAttribute attribute = type.GetCustomAttribute<GenericTypesAttribute>(inherit: true);
+		if (attribute == null || !type.IsGenericTypeDefinition || type.GetGenericArguments().Length != 1)
+		{
+			return Array.Empty<Type>();
+		}
+		List<Type> types = new List<Type>();
+		foreach (Type argument in attribute.Types)
+		{
+			try
+			{
+				types.Add(type.MakeGenericType(argument));
+			}
+			catch (ArgumentException)
+			{
+			}
+		}
+		return types.ToArray();
 	}
 
 	private static List<(string Feature, int Version)> featureFlags;

@@ -188,6 +188,36 @@ public partial class World : IWorldElement
 	public ProtoFluxController ProtoFlux => protoFlux ??= new ProtoFluxController(this);
 
 	/// <summary>
+	/// Set while ProtoFlux runs a long blocking task in the world, so it doesn't run another.
+	/// </summary>
+	public bool IsRunningLongBlockingTask { get; set; }
+
+	/// <summary>
+	/// The external link into this world, once it is started.
+	/// </summary>
+	public ResoniteLinkHost ResoniteLink { get; private set; }
+
+	/// <summary>
+	/// Opens the external link into this world (on the port, or one free).
+	/// </summary>
+	public void StartResoniteLink(int? port = null)
+	{
+		if (ResoniteLink != null)
+		{
+			throw new InvalidOperationException("ResoniteLink is already running in this world");
+		}
+		ResoniteLinkHost host = new ResoniteLinkHost(this);
+		if (host.Start(port))
+		{
+			ResoniteLink = host;
+		}
+		else
+		{
+			host.Dispose();
+		}
+	}
+
+	/// <summary>
 	/// The world's assets: those loading and loaded, and the shared ones.
 	/// </summary>
 	public WorldAssetManager AssetManager => assetManager ??= new WorldAssetManager(this);
@@ -534,10 +564,21 @@ public partial class World : IWorldElement
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
 			input?.Update();
+			LastDirtyNodes = 0;
+			LastRebuiltNodeGroups = 0;
+			LastUpdatedDriveNodes = 0;
 			LastCommonUpdates = RunStage(RefreshStage.Updates, UpdateManager.RunUpdates);
-			protoFlux?.RunNodeUpdates();
 			dynamicBones?.Update();
 			LastChanges = RunStage(RefreshStage.Changes, UpdateManager.RunChanges);
+			if (protoFlux != null)
+			{
+				protoFlux.RebuildAndCleanup();
+				protoFlux.RunNodeEvents();
+				protoFlux.RunNodeUpdates();
+				protoFlux.RunContinuousChanges();
+				protoFlux.RunDiscreteChanges();
+			}
+			ResoniteLink?.Update();
 			assetManager?.Update();
 			if (audio != null)
 			{
@@ -817,6 +858,8 @@ public partial class World : IWorldElement
 		{
 			user.Dispose();
 		}
+		ResoniteLink?.Dispose();
+		ResoniteLink = null;
 		input?.Dispose();
 		audio?.Dispose();
 		render?.Dispose();
