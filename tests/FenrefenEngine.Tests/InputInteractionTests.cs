@@ -1,0 +1,194 @@
+using System.Collections.Generic;
+using Elements.Core;
+using FenrefenEngine;
+using Renderite.Shared;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class InputInteractionTests
+{
+	private static World NewWorld()
+	{
+		return new Engine().WorldManager.StartLocal();
+	}
+
+	/// <summary>
+	/// Feeds the renderer's desktop state for one frame, then updates the world (its input
+	/// bindings evaluate in the world update).
+	/// </summary>
+	private static void Frame(World world, params Key[] keys)
+	{
+		FrameStartData data = new FrameStartData
+		{
+			mouse = new MouseState { isActive = true },
+			keyboard = new KeyboardState { heldKeys = new HashSet<Key>(keys) }
+		};
+		world.Engine.InputInterface.UpdateInputs(data, 0.016f);
+		world.Update();
+	}
+
+	[Fact]
+	public void KeyPress_MapsThroughBindingsToAction()
+	{
+		World world = NewWorld();
+		Frame(world);
+		GlobalActions actions = new GlobalActions();
+		world.Input.RegisterInputGroup(actions, world.RootSlot);
+		Frame(world, Key.M);
+		Assert.True(actions.ToggleMute.Pressed);
+		Frame(world, Key.M);
+		Assert.True(actions.ToggleMute.Held);
+		Assert.False(actions.ToggleMute.Pressed);
+		Frame(world);
+		Assert.True(actions.ToggleMute.Released);
+	}
+
+	[Fact]
+	public void GatedBinding_NeedsItsModifier_AndLeftControlCountsAsControl()
+	{
+		World world = NewWorld();
+		Frame(world);
+		Undo.UndoInputs undo = new Undo.UndoInputs();
+		world.Input.RegisterInputGroup(undo, world.RootSlot);
+		Frame(world, Key.Z);
+		Assert.False(undo.Undo.Held);
+		Frame(world, Key.LeftControl, Key.Z);
+		Assert.True(undo.Undo.Pressed);
+	}
+
+	[Fact]
+	public void Grabber_GrabsAndMovesObject_ReleaseRestoresParent()
+	{
+		World world = NewWorld();
+		Slot parent = world.AddSlot("Parent");
+		Slot item = parent.AddSlot("Item");
+		item.LocalPosition = new float3(0f, 1f, 2f);
+		Grabbable grabbable = item.AttachComponent<Grabbable>();
+		Slot hand = world.AddSlot("Hand");
+		hand.LocalPosition = new float3(0f, 1f, 1f);
+		Grabber grabber = hand.AttachComponent<Grabber>();
+		world.Update();
+
+		Assert.True(grabber.Grab(grabbable));
+		Assert.True(grabbable.IsGrabbed);
+		Assert.Equal(grabber, grabbable.Grabber);
+		Assert.Equal(new float3(0f, 1f, 2f), item.GlobalPosition);
+
+		hand.LocalPosition = new float3(3f, 1f, 1f);
+		Assert.Equal(new float3(3f, 1f, 2f), item.GlobalPosition);
+		Assert.False(grabbable.CanGrab(grabber));
+
+		grabber.Release();
+		Assert.False(grabbable.IsGrabbed);
+		Assert.Equal(parent, item.Parent);
+		Assert.Equal(new float3(3f, 1f, 2f), item.GlobalPosition);
+	}
+
+	[Fact]
+	public void TouchSource_PressesTouchable_ExistingTouchNeedsRelease()
+	{
+		World world = NewWorld();
+		TestTouchable button = world.AddSlot("Button").AttachComponent<TestTouchable>();
+		TestTouchable other = world.AddSlot("Other").AttachComponent<TestTouchable>();
+		TestTouchSource source = world.AddSlot("Finger").AttachComponent<TestTouchSource>();
+
+		source.Target = button;
+		source.UpdateTouch();
+		source.Touching = true;
+		source.UpdateTouch();
+		source.UpdateTouch();
+		source.Touching = false;
+		source.UpdateTouch();
+		Assert.Equal(new[] { "hover Begin", "hover Stay touch Begin", "hover Stay touch Stay", "hover Stay touch End" }, button.Events);
+
+		// Held while moving onto another touchable: it only hovers until the touch is released.
+		source.Touching = true;
+		source.UpdateTouch();
+		source.Target = other;
+		source.UpdateTouch();
+		Assert.Equal("hover End touch End", button.Events[^1]);
+		Assert.Equal("hover Begin", other.Events[^1]);
+		source.Touching = false;
+		source.UpdateTouch();
+		source.Touching = true;
+		source.UpdateTouch();
+		Assert.Equal("hover Stay touch Begin", other.Events[^1]);
+	}
+
+	[Fact]
+	public void AnalogToDigital_HasHysteresis()
+	{
+		ConstantInput<float> value = new ConstantInput<float>(0f);
+		AnalogToDigital node = InputNode.ToDigital(value, 0.8f, 0.4f);
+		InputEvaluationContext context = default(InputEvaluationContext);
+		bool?[] results = new bool?[4];
+		float[] inputs = { 0.7f, 0.85f, 0.5f, 0.3f };
+		for (int i = 0; i < inputs.Length; i++)
+		{
+			value.Value = inputs[i];
+			results[i] = node.Evaluate(in context);
+		}
+		Assert.Equal(new bool?[] { false, true, true, false }, results);
+	}
+
+	[Fact]
+	public void GateAndAny_CombineButtons()
+	{
+		ConstantInput<bool> a = new ConstantInput<bool>(true);
+		ConstantInput<bool> b = new ConstantInput<bool>(false);
+		InputEvaluationContext context = default(InputEvaluationContext);
+		Assert.True(InputNode.Any(a, b).Evaluate(in context));
+		Assert.False(InputNode.All(a, b).Evaluate(in context));
+		Assert.Null(InputNode.Gate(new ConstantInput<float>(2f), b).Evaluate(in context));
+		Assert.Equal(0f, InputNode.Gate(new ConstantInput<float>(2f), b, returnResult: true).Evaluate(in context));
+		Assert.Equal(2f, InputNode.Gate(new ConstantInput<float>(2f), a).Evaluate(in context));
+		// Locked on press, the gate stays open while any of its inputs is still held.
+		GateInput<float> locked = InputNode.Gate(new ConstantInput<float>(1f), lockOnPress: true, returnResult: false, a, b);
+		Assert.Null(locked.Evaluate(in context));
+		b.Value = true;
+		Assert.Equal(1f, locked.Evaluate(in context));
+		b.Value = false;
+		Assert.Equal(1f, locked.Evaluate(in context));
+		a.Value = false;
+		Assert.Null(locked.Evaluate(in context));
+	}
+}
+
+public class TestTouchable : Component, ITouchable
+{
+	public readonly List<string> Events = new List<string>();
+
+	public bool AcceptsExistingTouch => false;
+
+	public bool CanTouchOutOfSight => true;
+
+	public bool CanTouchInteract(TouchSource source) => true;
+
+	public void OnTouch(in TouchEventInfo eventInfo)
+	{
+		Events.Add(eventInfo.touch == EventState.None ? $"hover {eventInfo.hover}" : $"hover {eventInfo.hover} touch {eventInfo.touch}");
+	}
+}
+
+public class TestTouchSource : TouchSource
+{
+	public ITouchable Target;
+
+	public bool Touching;
+
+	public override float3 TipPosition => Slot.GlobalPosition;
+
+	public override float3 TipDirection => Slot.Forward;
+
+	public override TouchType TouchType => TouchType.Physical;
+
+	protected override ITouchable GetTouchable(out float3 point, out float3 direction, out float3 directPoint, out bool touch)
+	{
+		point = Slot.GlobalPosition;
+		direction = Slot.Forward;
+		directPoint = point;
+		touch = Touching;
+		return Target;
+	}
+}
