@@ -505,6 +505,7 @@ public partial class InputInterface
 			return;
 		}
 		Mouse = CreateDevice<Mouse>("Mouse");
+		RegisterPointer(Mouse.Pointer);
 		EnsureKeyboard();
 		RegisterBindingGenerator(new KeyboardAndMouseBindingGenerator());
 	}

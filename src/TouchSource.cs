@@ -12,6 +12,12 @@ namespace FenrefenEngine;
 /// </summary>
 public abstract class TouchSource : Component
 {
+	/// <summary>
+	/// Degrees from the tip's direction beyond which a touch point is out of sight: touchables that
+	/// can't be touched out of sight ignore the source there.
+	/// </summary>
+	public readonly Sync<float> OutOfSightAngle;
+
 	private bool? _safeTouchSource;
 
 	private ITouchable _hovered;
@@ -66,6 +72,12 @@ public abstract class TouchSource : Component
 	/// </summary>
 	protected abstract ITouchable GetTouchable(out float3 point, out float3 direction, out float3 directPoint, out bool touch);
 
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		OutOfSightAngle.Value = 90f;
+	}
+
 	public bool IsForceTouching(ITouchable touchable)
 	{
 		return LocalForceTouch && touchable != null;
@@ -87,6 +99,10 @@ public abstract class TouchSource : Component
 	{
 		ITouchable touchable = GetTouchable(out float3 point, out float3 direction, out float3 directPoint, out bool touch);
 		if (touchable != null && (touchable.IsRemoved || !touchable.Enabled || !touchable.CanTouchInteract(this)))
+		{
+			touchable = null;
+		}
+		if (touchable != null && !touchable.CanTouchOutOfSight && IsOutOfSight(in point))
 		{
 			touchable = null;
 		}
@@ -131,6 +147,17 @@ public abstract class TouchSource : Component
 		Send(touchable, hover, touchEvent, in point, in tip, in direction);
 	}
 
+	private bool IsOutOfSight(in float3 point)
+	{
+		float3 toPoint = point - TipPosition;
+		float3 direction = TipDirection;
+		if (toPoint.SqrMagnitude < 1e-10f || direction.SqrMagnitude < 1e-10f)
+		{
+			return false;
+		}
+		return MathX.Angle(in direction, in toPoint) > OutOfSightAngle.Value;
+	}
+
 	private void Send(ITouchable touchable, EventState hover, EventState touch, in float3 point, in float3 tip, in float3 direction)
 	{
 		TouchEventInfo info = new TouchEventInfo(hover, touch, in point, in tip, in direction, TouchType, this);
@@ -164,7 +191,7 @@ public abstract class TouchSource : Component
 	/// <summary>
 	/// Ends the hover (and touch) of the current touchable.
 	/// </summary>
-	private void EndTouch()
+	public void EndTouch()
 	{
 		if (_hovered == null)
 		{
