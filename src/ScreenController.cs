@@ -42,6 +42,13 @@ public class ScreenController : UserRootComponent
 
 	public IViewTargettingController CurrentTargetting => ActiveTargetting.Target;
 
+	/// <summary>
+	/// Where the view is, in global space: the active controller's view, else the last head pose.
+	/// </summary>
+	public float3 ViewPosition => CurrentTargetting?.ViewPosition ?? ActualHeadPosition;
+
+	public floatQ ViewRotation => CurrentTargetting?.ViewRotation ?? ActualHeadRotation;
+
 	private bool IsLocalScreen => Slot.ActiveUser == LocalUser && LocalUser != null && InputInterface.ScreenActive;
 
 	/// <summary>
@@ -176,6 +183,23 @@ public class ScreenController : UserRootComponent
 		}
 		UI.Target.Target.Target = null;
 		SetTargetting(_lastNonUITargetting.Target ?? FirstPerson.Target);
+	}
+
+	/// <summary>
+	/// The distance of a point from the view, as the active controller measures it.
+	/// </summary>
+	public float? GetPointViewDistance(float3 point)
+	{
+		return CurrentTargetting?.ComputeWorldDistance(in point);
+	}
+
+	/// <summary>
+	/// The world point a ray from the view reaches (at the distance, when given), as the active
+	/// controller projects it.
+	/// </summary>
+	public float3? GetWorldPoint(float3 origin, float3 direction, float? distance)
+	{
+		return CurrentTargetting?.ComputeWorldPoint(in origin, in direction, distance);
 	}
 
 	protected override void OnDestroy()
