@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Elements.Core;
 
 namespace FenrefenEngine;
@@ -47,6 +49,27 @@ public abstract class Asset : IAsset
 
 	public event Action<Asset> LoadStateChanged;
 
+	/// <summary>
+	/// Bumped each time the asset takes new data, so data computed from it can tell it is stale.
+	/// </summary>
+	public int Version { get; protected set; }
+
+	/// <summary>
+	/// How far the download of the asset's file got (0 to 1), while one runs.
+	/// </summary>
+	public float? DownloadProgress { get; protected set; }
+
+	/// <summary>
+	/// Asks the renderer to take this asset's next upload before others.
+	/// </summary>
+	public bool HighPriorityIntegration { get; set; }
+
+	private readonly HashSet<object> readLocks = new HashSet<object>();
+
+	private object writeLock;
+
+	private readonly Queue<(object owner, bool write, TaskCompletionSource<bool> ready)> lockQueue = new Queue<(object, bool, TaskCompletionSource<bool>)>();
+
 	public virtual void InitializeStatic(Uri assetUrl, AssetVariantManager variantManager)
 	{
 		AssetType = AssetType.Static;
@@ -85,6 +108,98 @@ public abstract class Asset : IAsset
 
 	protected virtual void OnLoadStateChanged()
 	{
+	}
+
+	/// <summary>
+	/// Marks the load as failed and logs why. A static asset changes state under its variant
+	/// manager's lock.
+	/// </summary>
+	protected void FailLoad(string reason)
+	{
+		UniLog.Warning($"Failed loading asset {this}: {reason}");
+		if (VariantManager != null)
+		{
+			lock (VariantManager.VariantLock)
+			{
+				SetLoadState(AssetLoadState.Failed);
+			}
+		}
+		else
+		{
+			SetLoadState(AssetLoadState.Failed);
+		}
+	}
+
+	/// <summary>
+	/// Completes once the owner may read the asset's data: any number of readers hold it together,
+	/// a writer alone. Requests are served in the order they came.
+	/// </summary>
+	public Task RequestReadLock(object owner)
+	{
+		return RequestLock(owner, write: false);
+	}
+
+	public Task RequestWriteLock(object owner)
+	{
+		return RequestLock(owner, write: true);
+	}
+
+	public void ReleaseReadLock(object owner)
+	{
+		lock (lockQueue)
+		{
+			if (!readLocks.Remove(owner))
+			{
+				throw new InvalidOperationException("This owner holds no read lock on " + this);
+			}
+			GrantWaitingLocks();
+		}
+	}
+
+	public void ReleaseWriteLock(object owner)
+	{
+		lock (lockQueue)
+		{
+			if (writeLock != owner)
+			{
+				throw new InvalidOperationException("This owner holds no write lock on " + this);
+			}
+			writeLock = null;
+			GrantWaitingLocks();
+		}
+	}
+
+	private Task RequestLock(object owner, bool write)
+	{
+		TaskCompletionSource<bool> ready = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+		lock (lockQueue)
+		{
+			lockQueue.Enqueue((owner, write, ready));
+			GrantWaitingLocks();
+		}
+		return ready.Task;
+	}
+
+	private void GrantWaitingLocks()
+	{
+		while (lockQueue.Count > 0 && writeLock == null)
+		{
+			(object owner, bool write, TaskCompletionSource<bool> ready) = lockQueue.Peek();
+			if (write)
+			{
+				if (readLocks.Count > 0)
+				{
+					break;
+				}
+				writeLock = owner;
+			}
+			else
+			{
+				readLocks.Add(owner);
+			}
+			lockQueue.Dequeue();
+			ready.SetResult(result: true);
+		}
 	}
 
 	internal abstract bool TryAddRequest(IAssetRequester requester, IEngineAssetVariantDescriptor variantDescriptor);

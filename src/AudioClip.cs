@@ -76,7 +76,7 @@ public class AudioClip : Asset<AudioClipVariantDescriptor>
             AudioX audioX = ((loadMode != AudioLoadMode.StreamFromMemory) ? new AudioX(text) : new AudioX(new MemoryStream(File.ReadAllBytes(text)), Path.GetExtension(text)));
             // Uninitialized mode fully decodes only clips of 10 seconds or less; longer ones stay
             // streamed.
-            if (loadMode == AudioLoadMode.FullyDecode || (loadMode == AudioLoadMode.Uninitialized && audioX.Duration <= 10.0))
+            if (loadMode == AudioLoadMode.FullyDecode || (loadMode == AudioLoadMode.Automatic && audioX.Duration <= 10.0))
             {
                 audioX.FullyDecode();
                 // Resampling is only applied to fully decoded clips.

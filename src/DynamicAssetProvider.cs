@@ -8,6 +8,8 @@ namespace FenrefenEngine;
 /// </summary>
 public abstract class DynamicAssetProvider<A> : AssetProvider<A> where A : Asset, new()
 {
+	public readonly Sync<bool> HighPriorityIntegration;
+
 	private A asset;
 
 	public override A Asset => asset;
@@ -29,6 +31,7 @@ public abstract class DynamicAssetProvider<A> : AssetProvider<A> where A : Asset
 			asset.InitializeDynamic(AssetManager);
 			AssetCreated(asset);
 		}
+		asset.HighPriorityIntegration = HighPriorityIntegration.Value;
 		UpdateAsset(asset);
 	}
 

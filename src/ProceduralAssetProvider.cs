@@ -5,13 +5,17 @@ using Elements.Core;
 namespace FenrefenEngine;
 
 /// <summary>
-/// Provides an asset whose data it generates: each changes stage regenerates the data (on the
-/// world's thread, or in the background when <see cref="UseAsyncUpdate"/>), then uploads it to the
-/// asset. When generating fails, the provider uploads an error indication instead. Only one update
-/// runs at a time; changes during it run another one afterwards.
+/// Provides an asset whose data it generates: each update first takes the members it needs on the
+/// world's thread (<see cref="PrepareAssetUpdateData"/>), then regenerates the data (on the world's
+/// thread, or in the background when <see cref="UseAsyncUpdate"/>) and uploads it to the asset.
+/// The asset's write lock is held from generating until the upload is integrated, so readers never
+/// see half-made data. When generating fails, the provider uploads an error indication instead.
+/// Only one update runs at a time; changes during it run another one afterwards.
 /// </summary>
 public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : Asset, new()
 {
+	public readonly Sync<bool> HighPriorityIntegration;
+
 	private A asset;
 
 	private bool updateRunning;
@@ -25,11 +29,33 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 	public override bool IsAssetAvailable => asset != null && integrated;
 
 	/// <summary>
+	/// How many updates of the asset's data were started.
+	/// </summary>
+	public int UpdateCount { get; private set; }
+
+	/// <summary>
+	/// Whether the last update failed and uploaded the error indication.
+	/// </summary>
+	public bool Error { get; private set; }
+
+	/// <summary>
+	/// Updates are run right away by <see cref="RunManualUpdate"/> instead of in the changes stage.
+	/// </summary>
+	public bool LocalManualUpdate { get; set; }
+
+	/// <summary>
 	/// Whether the data is generated off the world's thread, through <see cref="UpdateAssetDataAsync"/>.
 	/// </summary>
 	protected virtual bool UseAsyncUpdate => false;
 
 	protected abstract void AssetCreated(A asset);
+
+	/// <summary>
+	/// Copies what the generation needs from the provider's members, on the world's thread.
+	/// </summary>
+	protected virtual void PrepareAssetUpdateData()
+	{
+	}
 
 	protected abstract void UpdateAssetData(A asset);
 
@@ -46,6 +72,40 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 
 	protected virtual void OnAssetIntegrated()
 	{
+	}
+
+	protected override void OnChanges()
+	{
+		if (!LocalManualUpdate)
+		{
+			base.OnChanges();
+		}
+	}
+
+	/// <summary>
+	/// Runs an update now, outside the changes stage.
+	/// </summary>
+	protected void RunManualUpdate()
+	{
+		UpdateAsset();
+	}
+
+	/// <summary>
+	/// Tells the listening references that the asset took data uploaded outside an update.
+	/// </summary>
+	protected void AssetIntegrationUpdated(bool instanceChanged)
+	{
+		RunSynchronously(delegate
+		{
+			if (instanceChanged)
+			{
+				AssetCreated();
+			}
+			else
+			{
+				AssetUpdated();
+			}
+		}, immediatellyIfPossible: true);
 	}
 
 	protected override void UpdateAsset()
@@ -65,30 +125,50 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 		}
 		updateRunning = true;
 		updatePending = false;
-		if (UseAsyncUpdate)
+		UpdateCount++;
+		A target = asset;
+		target.HighPriorityIntegration = HighPriorityIntegration.Value;
+		PrepareAssetUpdateData();
+		Task locked = target.RequestWriteLock(this);
+		if (!UseAsyncUpdate && locked.IsCompleted)
 		{
-			A target = asset;
-			StartTask(async delegate
+			Upload(target, Generate(target));
+			return;
+		}
+		StartTask(async delegate
+		{
+			await locked.ConfigureAwait(continueOnCapturedContext: false);
+			bool ok;
+			if (UseAsyncUpdate)
 			{
 				await default(ToBackground);
-				bool ok = await GenerateAsync(target).ConfigureAwait(continueOnCapturedContext: false);
+				ok = await GenerateAsync(target).ConfigureAwait(continueOnCapturedContext: false);
 				await default(ToWorld);
-				Upload(target, ok);
-			});
-		}
-		else
+			}
+			else
+			{
+				await default(ToWorld);
+				ok = Generate(target);
+			}
+			Upload(target, ok);
+		});
+	}
+
+	private bool Generate(A target)
+	{
+		if (target != asset)
 		{
-			bool ok;
-			try
-			{
-				UpdateAssetData(asset);
-				ok = true;
-			}
-			catch (Exception ex)
-			{
-				ok = Failed(ex);
-			}
-			Upload(asset, ok);
+			return false;
+		}
+		try
+		{
+			UpdateAssetData(target);
+			Error = false;
+			return true;
+		}
+		catch (Exception ex)
+		{
+			return Failed(ex);
 		}
 	}
 
@@ -97,6 +177,7 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 		try
 		{
 			await UpdateAssetDataAsync(target).ConfigureAwait(continueOnCapturedContext: false);
+			Error = false;
 			return true;
 		}
 		catch (Exception ex)
@@ -108,6 +189,7 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 	private bool Failed(Exception ex)
 	{
 		UniLog.Error($"Exception generating asset data on {this}:\n{ex}");
+		Error = true;
 		try
 		{
 			GenerateErrorIndication();
@@ -124,7 +206,8 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 	{
 		if (target != asset || IsDestroyed)
 		{
-			updateRunning = false;
+			target.ReleaseWriteLock(this);
+			UpdateFinished();
 			return;
 		}
 		if (!hasData)
@@ -143,23 +226,39 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 
 	private void Integrated(A target, bool instanceChanged)
 	{
+		target.ReleaseWriteLock(this);
+		if (target == asset)
+		{
+			bool first = !integrated;
+			integrated = true;
+			OnAssetIntegrated();
+			if (first || instanceChanged)
+			{
+				AssetCreated();
+			}
+			else
+			{
+				AssetUpdated();
+			}
+		}
+		UpdateFinished();
+	}
+
+	/// <summary>
+	/// Runs the update that changes asked for while this one ran.
+	/// </summary>
+	private void UpdateFinished()
+	{
 		updateRunning = false;
-		if (target != asset)
+		if (!updatePending || IsDestroyed)
 		{
 			return;
 		}
-		bool first = !integrated;
-		integrated = true;
-		OnAssetIntegrated();
-		if (first || instanceChanged)
+		if (LocalManualUpdate)
 		{
-			AssetCreated();
+			UpdateAsset();
 		}
 		else
-		{
-			AssetUpdated();
-		}
-		if (updatePending)
 		{
 			MarkChangeDirty();
 		}

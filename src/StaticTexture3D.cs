@@ -96,7 +96,7 @@ public class StaticTexture3D : StaticTextureProvider<Texture3D, Bitmap3D, Volume
 		}
 		else
 		{
-			descriptor = new Texture3DVariantDescriptor(filterMode, anisotropicLevel, WrapModeU, WrapModeV, WrapModeW, 0f, compression, 100, int3.x, int3.y, int3.z, Uncompressed: false, profile.Value, colorPreprocess, alphaPreprocess, exact, Readable.Value);
+			descriptor = new Texture3DVariantDescriptor(filterMode, anisotropicLevel, WrapModeU, WrapModeV, WrapModeW, 0f, compression, 100, int3.x, int3.y, int3.z, mipmaps: false, profile.Value, colorPreprocess, alphaPreprocess, exact, Readable.Value);
 		}
 		return true;
 	}

@@ -8,7 +8,7 @@ using System.Text.Json.Serialization;
 
 namespace FenrefenEngine;
 
-public class Texture3DVariantDescriptor : Elements.Assets.Texture3DVariantDescriptor, IEngineAssetVariantDescriptor<Texture3DVariantDescriptor>, IEquatable<Texture3DVariantDescriptor>, IEngineTextureVariantDescriptor
+public partial class Texture3DVariantDescriptor : Elements.Assets.Texture3DVariantDescriptor, IEngineAssetVariantDescriptor<Texture3DVariantDescriptor>, IEquatable<Texture3DVariantDescriptor>, IEngineTextureVariantDescriptor
 {
     [JsonIgnore] public Type CorrespondingAssetType => typeof(Texture3D);
 

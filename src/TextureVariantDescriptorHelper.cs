@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// Rules for matching and merging texture variant requests so that one stored variant can serve
 /// several requests.
 /// </summary>
-public static class TextureVariantDescriptorHelper
+public static partial class TextureVariantDescriptorHelper
 {
 	public struct TextureVariantParameters
 	{
