@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// has one variant manager holding the loaded variants of that asset; a manager whose last
 /// variant went away is removed at the next update, unless a request came for it meanwhile.
 /// </summary>
-public class AssetManager
+public partial class AssetManager
 {
 	private readonly Dictionary<AssetID, AssetVariantManager> variantManagers = new Dictionary<AssetID, AssetVariantManager>();
 

@@ -29,6 +29,9 @@ namespace Elements.Assets
 		/// <summary>The memory the pixels are stored in.</summary>
 		public IBackingMemoryBuffer Buffer { get; protected set; }
 
+		/// <summary>Whether the bitmap still has its buffer (it is dropped when disposed).</summary>
+		public bool BufferExists => Buffer != null;
+
 		/// <summary>The bytes of every mip level.</summary>
 		public Span<byte> RawData => Buffer.RawData.Slice(0, TotalBytes);
 

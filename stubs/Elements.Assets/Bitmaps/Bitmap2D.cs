@@ -38,6 +38,13 @@ namespace Elements.Assets
 
 		public color32 GetPixel32(int x, int y, int mipLevel = 0) => (color32)GetPixel(x, y, mipLevel);
 
+		/// <summary>The pixel at x, y of the top mip level.</summary>
+		public color this[int x, int y]
+		{
+			get => GetPixel(x, y);
+			set => SetPixel(x, y, value);
+		}
+
 		public void SetPixel32(int x, int y, in color32 c, int mipLevel = 0) => SetPixel(x, y, (color)c, mipLevel);
 
 		/// <summary>The bilinear blend of the first mip level at a point in 0..1 (clamped at the edges).</summary>
