@@ -153,7 +153,7 @@ public partial class AssetManager
 			return await GatherAssetFile(assetURL, priority).ConfigureAwait(continueOnCapturedContext: false);
 		}
 		Uri variantURL = new Uri(assetURL, "?" + variantIdentifier);
-		AssetRecord record = await LocalDB.TryFetchAssetRecordAsync(variantURL).ConfigureAwait(continueOnCapturedContext: false);
+		Store.AssetRecord record = await LocalDB.TryFetchAssetRecordAsync(variantURL).ConfigureAwait(continueOnCapturedContext: false);
 		if (record?.path != null && File.Exists(record.path))
 		{
 			return record.path;

@@ -1,5 +1,10 @@
 #nullable enable
 
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
 using Elements.Assets;
 using Elements.Core;

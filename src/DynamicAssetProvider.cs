@@ -28,7 +28,7 @@ public abstract class DynamicAssetProvider<A> : AssetProvider<A> where A : Asset
 		{
 			asset = new A();
 			asset.Owner = this;
-			asset.InitializeDynamic(AssetManager);
+			asset.InitializeDynamic(Engine.AssetManager);
 			AssetCreated(asset);
 		}
 		asset.HighPriorityIntegration = HighPriorityIntegration.Value;

@@ -114,7 +114,7 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 		{
 			asset = new A();
 			asset.Owner = this;
-			asset.InitializeDynamic(AssetManager);
+			asset.InitializeDynamic(Engine.AssetManager);
 			integrated = false;
 			AssetCreated(asset);
 		}

@@ -203,7 +203,7 @@ public class Texture2D : Texture<Texture2D, Texture2DVariantDescriptor, global::
 		Bitmap2D decoded;
 		try
 		{
-			decoded = TextureDecoder.Decode(file, forceMips ? true : null, AlphaHandling.KeepOriginal, int.MaxValue, 1f, allocator);
+			decoded = TextureDecoder.Decode(file, forceMips ? true : null, Elements.Assets.AlphaHandling.KeepOriginal, int.MaxValue, 1f, allocator);
 			if (ReferenceEquals(decoded, TextureDecoder.ERRORTEXTURE))
 			{
 				return decoded;

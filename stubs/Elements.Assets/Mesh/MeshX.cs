@@ -597,6 +597,28 @@ namespace Elements.Assets
 		}
 
 		/// <summary>
+		/// Every triangle, counted over all triangle submeshes in order (as for
+		/// <see cref="GetTriangleFromAllTriangleSubmeshes"/>), weighted by its area, to pick points
+		/// spread evenly over the surface.
+		/// </summary>
+		public WeightedList<int> ComputeWeightedTriangleList()
+		{
+			WeightedList<int> list = new WeightedList<int>();
+			int index = 0;
+			foreach (Submesh submesh in _submeshes)
+			{
+				if (submesh is TriangleSubmesh triangles)
+				{
+					for (int i = 0; i < triangles.Count; i++, index++)
+					{
+						list.Add(index, triangles.GetTriangle(i).Area);
+					}
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
 		/// The triangle at an index counted over all triangle submeshes in order.
 		/// </summary>
 		public Triangle GetTriangleFromAllTriangleSubmeshes(int index)
