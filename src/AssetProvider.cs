@@ -19,6 +19,8 @@ public abstract class AssetProvider<A> : Component, IAssetProvider<A>, IAssetPro
 
 	public abstract A Asset { get; }
 
+	public AssetManager AssetManager => Engine.AssetManager;
+
 	public abstract bool IsAssetAvailable { get; }
 
 	public IAsset GenericAsset => Asset;

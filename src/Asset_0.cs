@@ -39,6 +39,11 @@ public abstract class Asset : IAsset
 	public IAssetProvider Owner { get; internal set; }
 
 	/// <summary>
+	/// What made a dynamic asset, a provider or anything else (a font's glyph atlas, say).
+	/// </summary>
+	public object OwnerObject { get; private set; }
+
+	/// <summary>
 	/// Seconds a static asset stays loaded after its last request went away.
 	/// </summary>
 	public virtual float UnloadDelay => 5f;
@@ -76,6 +81,12 @@ public abstract class Asset : IAsset
 		AssetURL = assetUrl;
 		VariantManager = variantManager;
 		AssetManager = variantManager.AssetManager;
+	}
+
+	public void SetOwner(object owner)
+	{
+		OwnerObject = owner;
+		Owner = owner as IAssetProvider;
 	}
 
 	public virtual void InitializeDynamic(AssetManager manager)

@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// Cube-map texture whose data is sent to the renderer, completing load steps once the renderer
 /// reports each result.
 /// </summary>
-public class Cubemap : Texture<Cubemap, CubemapVariantDescriptor, global::Elements.Assets.CubemapVariantDescriptor, CubemapMetadata, BitmapCube>
+public partial class Cubemap : Texture<Cubemap, CubemapVariantDescriptor, global::Elements.Assets.CubemapVariantDescriptor, CubemapMetadata, BitmapCube>
 {
 	private BitmapCube _data;
 

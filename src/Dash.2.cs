@@ -520,7 +520,7 @@ public static partial class OfficialAssets
 			/// <summary>
 			/// Static URI accessors for assets in the "General" official assets directory
 			/// </summary>
-			public static class General
+			public static partial class General
 			{
 				/// <summary>
 				/// Each field starts null; null! only quiets the nullable-reference warning. The

@@ -65,7 +65,7 @@ public class LocalMeshProvider : LocalAssetProvider<Mesh>
 	protected override void OnAwake()
 	{
 		base.OnAwake();
-		UploadHint.SetAll(value: false);
+		UploadHint.SetAll(state: false);
 	}
 
 	protected override void AssetCreated(Mesh asset)
@@ -90,7 +90,7 @@ public class LocalMeshProvider : LocalAssetProvider<Mesh>
 		// Without a mesh, the callback receives false and nothing is uploaded.
 		if (Mesh == null)
 		{
-			integratedCallback(arg: false);
+			integratedCallback(false);
 			return;
 		}
 		MeshUploadHintHelper.SetFromMesh(ref UploadHint, Mesh);

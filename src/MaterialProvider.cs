@@ -98,7 +98,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		}
 		if (shader == null)
 		{
-			MaterialAssetUpdated(success: false);
+			MaterialAssetUpdated(false);
 			return false;
 		}
 		UpdateKeywords(keywords);

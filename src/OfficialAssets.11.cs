@@ -9,7 +9,7 @@ public static partial class OfficialAssets
             /// local transform switch. Every member follows the same lazy property plus backing
             /// field pattern.
             /// </summary>
-            public static class Gizmo
+            public static partial class Gizmo
             {
                 /// <summary>
                 /// Each property builds its Uri on the first read and stores it in the matching
@@ -51,7 +51,7 @@ public static partial class OfficialAssets
             /// Inspector icons. Duplicate here is a different link from Item.Duplicate, so the two
             /// are not interchangeable even though the names match.
             /// </summary>
-            public static class Inspector
+            public static partial class Inspector
             {
                 public static System.Uri AddChild => __uri_AddChild ??= new("resdb:///0f827887d101d31ba468b8cb89779b78783b39338e19f0a84035927a5d64ceb2.png");
                 private static System.Uri? __uri_AddChild;
@@ -91,7 +91,7 @@ public static partial class OfficialAssets
             /// Item selection icons. The field names match those in other nested classes, which is
             /// allowed because each nested static class has its own scope.
             /// </summary>
-            public static class Item
+            public static partial class Item
             {
                 public static System.Uri Add => __uri_Add ??= new("resdb:///db0530f75ebcfd3640919c3431a1cf4b1ccbd965b5e7fbc9b520a24bd7fa798d.png");
                 private static System.Uri? __uri_Add;
@@ -120,7 +120,7 @@ public static partial class OfficialAssets
             /// Pointer cursor icons for plain, grab, grab hover, interact, slider and typing
             /// states.
             /// </summary>
-            public static class Laser
+            public static partial class Laser
             {
                 public static System.Uri Cursor => __uri_Cursor ??= new("resdb:///03e8ecc79ad8e442b065b47026033dc00de813851b5a797279a66be885442ca6.png");
                 private static System.Uri? __uri_Cursor;
@@ -154,7 +154,7 @@ public static partial class OfficialAssets
             /// <summary>
             /// Icons for the movement modes.
             /// </summary>
-            public static class Locomotion
+            public static partial class Locomotion
             {
                 public static System.Uri Fly => __uri_Fly ??= new("resdb:///1af680cf49651bbc50e66a717c41fd065f32f06387159fc516f6b0e88045ced4.png");
                 private static System.Uri? __uri_Fly;
@@ -178,7 +178,7 @@ public static partial class OfficialAssets
             /// <summary>
             /// Icons for online status.
             /// </summary>
-            public static class OnlineStatus
+            public static partial class OnlineStatus
             {
                 public static System.Uri Away => __uri_Away ??= new("resdb:///305c0cecf38a32526f7880fc31191453338ff99eca810633a5d62f2fd62e9c19.png");
                 private static System.Uri? __uri_Away;
@@ -196,7 +196,7 @@ public static partial class OfficialAssets
             /// <summary>
             /// Visual scripting icons. Drive here is a different link from Tool.Drive.
             /// </summary>
-            public static class ProtoFlux
+            public static partial class ProtoFlux
             {
                 public static System.Uri Drive => __uri_Drive ??= new("resdb:///e922e76a52f2aed1e2654cafb80966ba1d51151ba4fee1d30ade6c3cfcdc01f9.png");
                 private static System.Uri? __uri_Drive;
@@ -211,7 +211,7 @@ public static partial class OfficialAssets
             /// <summary>
             /// Icons for session visibility.
             /// </summary>
-            public static class SessionVisibility
+            public static partial class SessionVisibility
             {
                 public static System.Uri Anyone => __uri_Anyone ??= new("resdb:///3d69eb4d6b99127be3f1bfe414006236c34512cfb0113f91c38973091cb59acb.png");
                 private static System.Uri? __uri_Anyone;

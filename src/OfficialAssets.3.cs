@@ -1,6 +1,5 @@
 using System;
 
-namespace FenrefenEngine;
 
 public static partial class OfficialAssets
 {

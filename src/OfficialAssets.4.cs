@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Elements.Assets;
-namespace FenrefenEngine;
 
 public static partial class OfficialAssets
 {

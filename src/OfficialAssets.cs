@@ -1,7 +1,5 @@
 #pragma warning disable 1591
 
-namespace FenrefenEngine
-{
     public static partial class OfficialAssets
     {
         public static partial class Graphics
@@ -642,6 +640,5 @@ namespace FenrefenEngine
             }
         }
     }
-}
 
 #pragma warning restore 1591

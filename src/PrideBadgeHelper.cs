@@ -1,7 +1,7 @@
 using System;
 using FenrefenEngine;
 using Elements.Assets;
-using OfficialAssets.Graphics.Badges.Pride.PNGs;
+using static OfficialAssets.Graphics.Badges.Pride.PNGs;
 
 namespace FenrefenEngine;
 

@@ -1,6 +1,6 @@
 using Elements.Assets;
 using Elements.Core;
-using OfficialAssets.Graphics.Fonts;
+using static OfficialAssets.Graphics.Fonts;
 
 namespace FenrefenEngine;
 

@@ -91,7 +91,7 @@ namespace FenrefenEngine
 
 		private IReadOnlyList<FontAssetSet> _currentFontAssetSet;
 
-		private List<FontSet> _currentFontSet;
+		private List<Elements.Assets.FontSet> _currentFontSet;
 
 		private List<List<FontAtlases>> _currentAtlases;
 
@@ -457,7 +457,7 @@ namespace FenrefenEngine
 				_currentFontAssetSet = _fontAssetSet;
 				if (_currentFontSet == null)
 				{
-					_currentFontSet = new List<FontSet>();
+					_currentFontSet = new List<Elements.Assets.FontSet>();
 				}
 				else
 				{
@@ -465,7 +465,7 @@ namespace FenrefenEngine
 				}
 				foreach (FontAssetSet item in _currentFontAssetSet)
 				{
-					FontSet fontSet = item.ToFontSet();
+					Elements.Assets.FontSet fontSet = item.ToFontSet();
 					// If any font set fails to convert, the tree is dropped and _lastFontVersion
 					// stays behind, so the next Preprocess sees the font as changed and retries.
 					if (fontSet == null)
@@ -617,12 +617,12 @@ namespace FenrefenEngine
 			{
 				return;
 			}
-			Dictionary<FontSet, List<AtlasData>> dictionary = Pool.BorrowDictionary<FontSet, List<AtlasData>>();
+			Dictionary<Elements.Assets.FontSet, List<AtlasData>> dictionary = Pool.BorrowDictionary<Elements.Assets.FontSet, List<AtlasData>>();
 			// _currentFontSet and _currentAtlases are indexed in step with _currentFontAssetSet.
 			// All three must keep the same order and count.
 			for (int i = 0; i < _currentFontAssetSet.Count; i++)
 			{
-				FontSet fontSet = _currentFontSet[i];
+				Elements.Assets.FontSet fontSet = _currentFontSet[i];
 				List<FontAtlases> list = _currentAtlases[i];
 				List<AtlasData> list2 = Pool.BorrowList<AtlasData>();
 				for (int j = 0; j < list.Count; j++)
@@ -652,7 +652,7 @@ namespace FenrefenEngine
 			_lastSubmeshCount = meshx.SubmeshCount;
 			// The per-font lists are returned after Generate because it reads them during the
 			// call.
-			foreach (KeyValuePair<FontSet, List<AtlasData>> item in dictionary)
+			foreach (KeyValuePair<Elements.Assets.FontSet, List<AtlasData>> item in dictionary)
 			{
 				List<AtlasData> list3 = item.Value;
 				Pool.Return(ref list3);

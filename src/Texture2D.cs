@@ -23,11 +23,6 @@ public class Texture2D : Texture<Texture2D, Texture2DVariantDescriptor, global::
 
 	private AssetIntegrated _assetIntegrated;
 
-	/// <summary>
-	/// What made this texture when it is not a provider (a font's glyph atlas, for one).
-	/// </summary>
-	private object _owner;
-
 	public Bitmap2D Data
 	{
 		get
@@ -65,11 +60,6 @@ public class Texture2D : Texture<Texture2D, Texture2DVariantDescriptor, global::
 	{
 		get => (TextureUpdateResultType)_fireOnIntegratedResultTypeFlags;
 		set => _fireOnIntegratedResultTypeFlags = (int)value;
-	}
-
-	public void SetOwner(object owner)
-	{
-		_owner = owner;
 	}
 
 	/// <summary>
@@ -402,11 +392,6 @@ public class Texture2D : Texture<Texture2D, Texture2DVariantDescriptor, global::
 		}
 		Data = null;
 		base.Unload();
-	}
-
-	public override string ToString()
-	{
-		return base.ToString() + (_owner == null ? "" : $" Owner: {_owner}");
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ using Elements.Assets;
 using Elements.Core;
 using Elements.Quantity;
 using FenrefenEngine.UIX;
-using OfficialAssets;
+using static OfficialAssets;
 using SkyFrost.Base;
 
 namespace FenrefenEngine;

@@ -328,6 +328,38 @@ namespace Elements.Assets
 			}
 		}
 
+		/// <summary>
+		/// Applies the function to every coordinate of every UV channel, taken as four components
+		/// (missing ones zero); the result keeps the channel's own components.
+		/// </summary>
+		public void ForEachUV(Func<float4, float4> function)
+		{
+			for (int channel = 0; channel < UV_CHANNEL_COUNT; channel++)
+			{
+				switch (_uvs[channel])
+				{
+					case float2[] uv2:
+						for (int i = 0; i < _vertexCount; i++)
+						{
+							uv2[i] = function(new float4(uv2[i].x, uv2[i].y, 0f, 0f)).xy;
+						}
+						break;
+					case float3[] uv3:
+						for (int i = 0; i < _vertexCount; i++)
+						{
+							uv3[i] = function(new float4(uv3[i].x, uv3[i].y, uv3[i].z, 0f)).xyz;
+						}
+						break;
+					case float4[] uv4:
+						for (int i = 0; i < _vertexCount; i++)
+						{
+							uv4[i] = function(uv4[i]);
+						}
+						break;
+				}
+			}
+		}
+
 		private static void Grow<T>(ref T[] array, int capacity, T fill)
 		{
 			if (array == null)
