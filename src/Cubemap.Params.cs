@@ -1,3 +1,4 @@
+using Elements.Assets;
 using Elements.Core;
 using Renderite.Shared;
 

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Elements.Assets;
+using Elements.Core;
+using FenrefenEngine;
+using Renderite.Shared;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class AssetsTests
+{
+	private static async Task<(Engine engine, World world)> StartAsync()
+	{
+		Engine engine = new Engine();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		await engine.Initialize(folder, new LaunchOptions());
+		return (engine, engine.WorldManager.StartLocal());
+	}
+
+	private static async Task UpdateUntil(World world, Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++)
+		{
+			world.Update();
+			await Task.Delay(10);
+		}
+		Assert.True(condition());
+	}
+
+	[Fact]
+	public async Task ProceduralMeshJob_GeneratesGeometryAndRegeneratesOnChange_RendererBindsMeshAndMaterial()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Box");
+		BoxMesh box = slot.AttachComponent<BoxMesh>();
+		MeshRenderer renderer = slot.AttachComponent<MeshRenderer>();
+		renderer.Mesh.Target = box;
+		PBS_Metallic material = slot.AttachComponent<PBS_Metallic>();
+		renderer.Material.Target = material;
+		await UpdateUntil(world, () => box.IsAssetAvailable);
+
+		Assert.Equal(24, box.Asset.Data.VertexCount);
+		Assert.Equal(12, box.Asset.Data.TotalTriangleCount);
+		Assert.Equal(new float3(0.5f, 0.5f, 0.5f), box.Asset.Bounds.max);
+		Assert.Same(material, renderer.Materials[0]);
+		Assert.Equal(1, renderer.Materials.Count);
+
+		int version = box.Asset.Version;
+		box.Size.Value = new float3(2f, 4f, 6f);
+		await UpdateUntil(world, () => box.Asset.Version > version);
+		Assert.Equal(new float3(1f, 2f, 3f), box.Asset.Bounds.max);
+		Assert.Equal(2, box.UpdateCount);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ProceduralTextureJob_ComputesPixels()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Texture");
+		UVTexture texture = slot.AttachComponent<UVTexture>();
+		texture.Size.Value = new int2(4, 2);
+		texture.Format.Value = TextureFormat.RGBAFloat;
+		UnlitMaterial material = slot.AttachComponent<UnlitMaterial>();
+		material.Texture.Target = texture;
+		await UpdateUntil(world, () => texture.IsAssetAvailable);
+
+		Bitmap2D data = texture.Asset.Data;
+		Assert.Equal(new int2(4, 2), texture.Asset.Size);
+		Assert.Equal(0.25f, data.GetPixel(1, 0).r, 3);
+		Assert.Equal(0.5f, data.GetPixel(0, 1).g, 3);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task StaticTextureJob_LoadsLocalFile_MissingFileFails()
+	{
+		(Engine engine, World world) = await StartAsync();
+		string file = Path.Combine(engine.LocalDB.TemporaryPath, "pixels.png");
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		Bitmap2D bitmap = new Bitmap2D(8, 4, TextureFormat.RGBA32, mipMaps: false);
+		bitmap.SetPixel(2, 1, new color(1f, 0f, 0f, 1f));
+		bitmap.Save(file);
+
+		Slot slot = world.AddSlot("Static");
+		StaticTexture2D texture = slot.AttachComponent<StaticTexture2D>();
+		texture.Readable.Value = true;
+		texture.URL.Value = new Uri(file);
+		UnlitMaterial material = slot.AttachComponent<UnlitMaterial>();
+		material.Texture.Target = texture;
+		await UpdateUntil(world, () => texture.IsAssetAvailable);
+		Assert.Equal(new int2(8, 4), texture.Asset.Size);
+
+		StaticTexture2D missing = slot.AttachComponent<StaticTexture2D>();
+		missing.URL.Value = new Uri(Path.Combine(engine.LocalDB.TemporaryPath, "missing.png"));
+		slot.AttachComponent<UnlitMaterial>().Texture.Target = missing;
+		await UpdateUntil(world, () => missing.RawAsset?.LoadState == AssetLoadState.Failed);
+		Assert.False(missing.IsAssetAvailable);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task AssetLocks_ReadersShare_WriterWaitsForThemAndExcludesThem()
+	{
+		Mesh mesh = new Mesh();
+		object reader1 = new object(), reader2 = new object(), writer = new object(), reader3 = new object();
+		await mesh.RequestReadLock(reader1);
+		await mesh.RequestReadLock(reader2);
+		Task write = mesh.RequestWriteLock(writer);
+		Task read = mesh.RequestReadLock(reader3);
+		Assert.False(write.IsCompleted);
+		mesh.ReleaseReadLock(reader1);
+		Assert.False(write.IsCompleted);
+		mesh.ReleaseReadLock(reader2);
+		await write;
+		// A reader asking after the writer waits until it is done.
+		Assert.False(read.IsCompleted);
+		mesh.ReleaseWriteLock(writer);
+		await read;
+		Assert.Throws<InvalidOperationException>(() => mesh.ReleaseWriteLock(writer));
+	}
+
+	[Fact]
+	public void TextureVariants_CombineToLargerSizeAndReadable_RefuseOtherWrapModes()
+	{
+		Texture2DVariantDescriptor small = new Texture2DVariantDescriptor(TextureFilterMode.Bilinear, 8, TextureWrapMode.Repeat, TextureWrapMode.Repeat, 0f, TextureCompression.BC7, 100, 256, 128, true, ColorProfile.sRGB, ColorPreprocess.None, AlphaPreprocess.None);
+		Texture2DVariantDescriptor large = new Texture2DVariantDescriptor(TextureFilterMode.Trilinear, 8, TextureWrapMode.Repeat, TextureWrapMode.Repeat, 0f, TextureCompression.BC7, 100, 512, 256, true, ColorProfile.sRGB, ColorPreprocess.None, AlphaPreprocess.None, readable: true);
+		Texture2DVariantDescriptor combined = small.CombineWith(large);
+		Assert.Equal(new int2(512, 256), combined.Resolution);
+		Assert.Equal(TextureFilterMode.Trilinear, combined.FilterMode);
+		Assert.True(combined.Readable);
+		Assert.False(small.CanConvertTo(large));
+
+		Texture2DVariantDescriptor clamped = new Texture2DVariantDescriptor(TextureFilterMode.Bilinear, 8, TextureWrapMode.Clamp, TextureWrapMode.Repeat, 0f, TextureCompression.BC7, 100, 256, 128, true, ColorProfile.sRGB, ColorPreprocess.None, AlphaPreprocess.None);
+		Assert.Null(small.CombineWith(clamped));
+		Assert.Equal(int2.Zero, TextureVariantDescriptorHelper.CombineResolutions(int2.Zero, new int2(64, 64)));
+	}
+}
