@@ -36,7 +36,7 @@ public partial class RenderSystem
 
 	private RenderMaterialManager materials;
 
-	private readonly GloballyMappedRenderables<LocalLightsBufferRenderer> lightBuffers = new GloballyMappedRenderables<LocalLightsBufferRenderer>();
+	private readonly GloballyMappedRenderables<IGloballyMappedRenderableComponent> lightBuffers = new GloballyMappedRenderables<IGloballyMappedRenderableComponent>();
 
 	private HashSet<TextureFormat> supportedTextureFormats;
 
@@ -77,7 +77,7 @@ public partial class RenderSystem
 		}
 	}
 
-	public GloballyMappedRenderables<LocalLightsBufferRenderer> LightBuffers => lightBuffers;
+	public GloballyMappedRenderables<IGloballyMappedRenderableComponent> LightBuffers => lightBuffers;
 
 	/// <summary>
 	/// Whether texture rows on the GPU are padded to power of two byte sizes, as the renderer told.
