@@ -4,15 +4,13 @@ using System.Collections.Generic;
 namespace FenrefenEngine;
 
 /// <summary>
-/// The loading of one asset URL in a world, shared by every provider loading it. It counts once
-/// towards the world's assets to load, and once loaded (or failed) towards the loaded ones; when
-/// all its providers go away before that, it is taken off the count again.
+/// The loading of one asset URL in a world, shared by the providers that asked for it, for the
+/// world's loading progress: the asset counts as loaded once one of them has it fully loaded; a
+/// load that fails, or that every provider gave up, leaves the assets to load.
 /// </summary>
 public class AssetLoadingData
 {
 	private readonly HashSet<IStaticAssetProvider> providers = new HashSet<IStaticAssetProvider>();
-
-	private Asset asset;
 
 	private bool finished;
 
@@ -37,61 +35,97 @@ public class AssetLoadingData
 		}
 	}
 
+	/// <summary>
+	/// The provider no longer waits for the asset; when none does, the load is given up.
+	/// </summary>
 	public void UnregisterProvider(IStaticAssetProvider provider)
 	{
+		bool givenUp;
 		lock (providers)
 		{
-			if (!providers.Remove(provider) || providers.Count > 0 || finished)
-			{
-				return;
-			}
-			finished = true;
+			givenUp = providers.Remove(provider) && providers.Count == 0 && TryFinish();
 		}
-		Manager.DecrementAssetsToLoad(AssetClass);
-		Manager.UnregisterLoadingData(URL);
+		if (givenUp)
+		{
+			Report(loaded: false);
+		}
 	}
 
 	/// <summary>
-	/// Takes the asset a provider was given; returns false when the loading is over or the provider
-	/// got another asset of the URL than the one tracked (another variant), which isn't tracked.
+	/// The provider was handed its asset. Returns whether its loading is still followed here: not
+	/// when the asset is of another URL, when it is loaded already (it then counts as loaded), or
+	/// when this loading is over.
 	/// </summary>
 	public bool RegisterAsset(IStaticAssetProvider provider, Asset asset)
 	{
+		bool loaded;
 		lock (providers)
 		{
-			if (finished)
+			if (finished || asset.AssetURL != URL)
 			{
 				return false;
 			}
-			this.asset ??= asset;
-			return this.asset == asset;
+			loaded = asset.LoadState == AssetLoadState.FullyLoaded && TryFinish();
 		}
+		if (loaded)
+		{
+			Report(loaded: true);
+			return false;
+		}
+		return true;
 	}
 
 	public void RegisterFullyLoaded(IStaticAssetProvider provider, Asset asset)
 	{
-		Finish(asset);
+		if (TryFinishLocked())
+		{
+			Report(loaded: true);
+		}
+	}
+
+	public void RegisterFailed(IStaticAssetProvider provider, Asset asset)
+	{
+		if (TryFinishLocked())
+		{
+			Report(loaded: false);
+		}
 	}
 
 	/// <summary>
-	/// A failed asset counts as loaded, so the world's loading doesn't wait for it.
+	/// Marks the loading over; true only the first time. Called with the providers locked.
 	/// </summary>
-	public void RegisterFailed(IStaticAssetProvider provider, Asset asset)
+	private bool TryFinish()
 	{
-		Finish(asset);
+		if (finished)
+		{
+			return false;
+		}
+		finished = true;
+		return true;
 	}
 
-	private void Finish(Asset asset)
+	private bool TryFinishLocked()
 	{
 		lock (providers)
 		{
-			if (finished || (this.asset != null && this.asset != asset))
-			{
-				return;
-			}
-			finished = true;
+			return TryFinish();
 		}
-		Manager.IncrementLoadedAssets(AssetClass);
+	}
+
+	/// <summary>
+	/// Tells the world's asset manager how the loading ended. Called outside this object's lock,
+	/// since the manager locks its own table first when it registers providers here.
+	/// </summary>
+	private void Report(bool loaded)
+	{
+		if (loaded)
+		{
+			Manager.IncrementLoadedAssets(AssetClass);
+		}
+		else
+		{
+			Manager.DecrementAssetsToLoad(AssetClass);
+		}
 		Manager.UnregisterLoadingData(URL);
 	}
 
@@ -99,7 +133,7 @@ public class AssetLoadingData
 	{
 		lock (providers)
 		{
-			return $"{AssetClass} {URL}: {providers.Count} providers, asset: {asset?.LoadState.ToString() ?? "none"}, finished: {finished}";
+			return $"{AssetClass} {URL}: {providers.Count} providers{(finished ? ", done" : "")}";
 		}
 	}
 }
