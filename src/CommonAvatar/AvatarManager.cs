@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Elements.Core;
+using Renderite.Shared;
+
 namespace FenrefenEngine.CommonAvatar;
 
 [Category(new string[] { "Users/Common Avatar System" })]

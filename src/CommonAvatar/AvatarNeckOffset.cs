@@ -1,3 +1,5 @@
+using Elements.Core;
+
 namespace FenrefenEngine.CommonAvatar;
 
 [Category(new string[] { "Users/Common Avatar System" })]

@@ -1,3 +1,5 @@
+using Renderite.Shared;
+
 namespace FenrefenEngine.CommonAvatar;
 
 [Category(new string[] { "Users/Common Avatar System" })]

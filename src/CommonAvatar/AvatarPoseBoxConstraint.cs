@@ -7,7 +7,7 @@ namespace FenrefenEngine.CommonAvatar;
 /// ProcessSimulatedPoses configure it.
 /// </summary>
 [Category("Users/Common Avatar System/Pose Filters")]
-public class AvatarPoseBoxConstraint : Component, IAvatarPoseFilter, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
+public partial class AvatarPoseBoxConstraint : Component, IAvatarPoseFilter, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
     public readonly Sync<float3> BoxSize;
     public readonly SyncRef<Slot> DefaultPoseReference;

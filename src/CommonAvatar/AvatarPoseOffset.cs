@@ -3,7 +3,7 @@ using Elements.Core;
 namespace FenrefenEngine.CommonAvatar;
 
 [Category("Users/Common Avatar System/Pose Filters")]
-public class AvatarPoseOffset : Component, IAvatarPoseFilter, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
+public partial class AvatarPoseOffset : Component, IAvatarPoseFilter, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
     public readonly Sync<float3> PositionOffset;
 

@@ -215,7 +215,7 @@ public static class DefaultAvatarHelper
 
                 allowAvatarObject?.Invoke(handTemp);
 
-                manager.Equip(handTemp, slotHolder: false);
+                manager.Equip(handTemp);
                 break;
         }
     }

@@ -485,7 +485,7 @@ public partial class IKSolverVR : IKSolver
 		}
 	}
 
-	public class Footstep : SyncObject
+	public partial class Footstep : SyncObject
 	{
 		protected readonly Sync<bool> _initialized;
 
@@ -722,7 +722,7 @@ public partial class IKSolverVR : IKSolver
 		}
 	}
 
-	public class Locomotion : SyncObject
+	public partial class Locomotion : SyncObject
 	{
 		[Range(0f, 1f)]
 		[DefaultValue(1f)]

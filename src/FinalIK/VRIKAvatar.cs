@@ -716,7 +716,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 
 	private void SetupCapsuleBone(Slot root, Slot end, float radiusRatio)
 	{
-		float3 localPoint = root.GlobalPointToLocal(in end.GlobalPosition);
+		float3 localPoint = root.GlobalPointToLocal(end.GlobalPosition);
 		SetupCapsuleBone(root, localPoint, radiusRatio);
 	}
 
@@ -955,9 +955,9 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		IKSolverVR solver = IK.Target.Solver;
 		Slot offsetSpace = solver.GetOffsetSpace();
 		// Root and thigh positions are cached after solving for use by the next frame's update.
-		lastRootPosition = MovementSpace.GlobalPointToLocal(in MovementReference.GlobalPosition);
-		_lastLeftThighPosition = offsetSpace.GlobalPointToLocal(in solver.BoneReferences.leftThigh.Target.GlobalPosition);
-		_lastRightThighPosition = offsetSpace.GlobalPointToLocal(in solver.BoneReferences.rightThigh.Target.GlobalPosition);
+		lastRootPosition = MovementSpace.GlobalPointToLocal(MovementReference.GlobalPosition);
+		_lastLeftThighPosition = offsetSpace.GlobalPointToLocal(solver.BoneReferences.leftThigh.Target.GlobalPosition);
+		_lastRightThighPosition = offsetSpace.GlobalPointToLocal(solver.BoneReferences.rightThigh.Target.GlobalPosition);
 		if (IsEquipped && IsUnderLocalUser)
 		{
 			FixHead();
@@ -1007,11 +1007,11 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		rightHandOffset = floatQ.FromToRotation(a2, floatQ.LookRotation(in float3.Forward, in float3.Up));
 		// A computed offset more than 15 degrees away from the stored one is rejected in favour of
 		// the stored offset.
-		if (MathX.Angle(in leftHandOffset, in LeftHandRotationOffset.Value) > 15f)
+		if (MathX.Angle(in leftHandOffset, LeftHandRotationOffset.Value) > 15f)
 		{
 			leftHandOffset = LeftHandRotationOffset;
 		}
-		if (MathX.Angle(in rightHandOffset, in RightHandRotationOffset.Value) > 15f)
+		if (MathX.Angle(in rightHandOffset, RightHandRotationOffset.Value) > 15f)
 		{
 			rightHandOffset = RightHandRotationOffset;
 		}
@@ -1042,10 +1042,10 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		float3 forward = target.LocalDirectionToGlobal(float3.Forward);
 		float3 up = target.LocalDirectionToGlobal(float3.Up);
 		floatQ globalRotation = floatQ.LookRotation(in forward, in up);
-		slot.GlobalPosition = MathX.Average(in target2.GlobalPosition, in target5.GlobalPosition, in target6.GlobalPosition);
+		slot.GlobalPosition = MathX.Average(target2.GlobalPosition, target5.GlobalPosition, target6.GlobalPosition);
 		slot.GlobalRotation = globalRotation;
-		float value = MathX.Angle(in target2.GlobalRotation, in target7.GlobalRotation);
-		float value2 = MathX.Distance(in target2.GlobalPosition, in target7.GlobalPosition);
+		float value = MathX.Angle(target2.GlobalRotation, target7.GlobalRotation);
+		float value2 = MathX.Distance(target2.GlobalPosition, target7.GlobalPosition);
 		// A null keepAngle or keepDistance disables that threshold, so calibrated proxies are then
 		// kept.
 		if (!PelvisCalibrated.Value || (keepAngle.HasValue && value > keepAngle.Value) || (keepDistance.HasValue && value2 > keepDistance.Value))
@@ -1056,8 +1056,8 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		bool flag = false;
 		slot2.GlobalPosition = target3.GlobalPosition;
 		slot2.GlobalRotation = globalRotation;
-		float value3 = MathX.Angle(in leftToesOrFoot.GlobalRotation, in target8.GlobalRotation);
-		float value4 = MathX.Distance(in leftToesOrFoot.GlobalPosition, in target8.GlobalPosition);
+		float value3 = MathX.Angle(leftToesOrFoot.GlobalRotation, target8.GlobalRotation);
+		float value4 = MathX.Distance(leftToesOrFoot.GlobalPosition, target8.GlobalPosition);
 		if (!FeetCalibrated.Value || (keepAngle.HasValue && value3 > keepAngle.Value) || (keepDistance.HasValue && value4 > keepDistance.Value))
 		{
 			target8.GlobalPosition = leftToesOrFoot.GlobalPosition;
@@ -1066,8 +1066,8 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		}
 		slot3.GlobalPosition = target4.GlobalPosition;
 		slot3.GlobalRotation = globalRotation;
-		float value5 = MathX.Angle(in rightToesOrFoot.GlobalRotation, in target9.GlobalRotation);
-		float value6 = MathX.Distance(in rightToesOrFoot.GlobalPosition, in target9.GlobalPosition);
+		float value5 = MathX.Angle(rightToesOrFoot.GlobalRotation, target9.GlobalRotation);
+		float value6 = MathX.Distance(rightToesOrFoot.GlobalPosition, target9.GlobalPosition);
 		if (!FeetCalibrated.Value || (keepAngle.HasValue && value5 > keepAngle.Value) || (keepDistance.HasValue && value6 > keepDistance.Value))
 		{
 			target9.GlobalPosition = rightToesOrFoot.GlobalPosition;

@@ -148,6 +148,9 @@ namespace Elements.Core
 
 		public static float Average(this float a, float b, float c) => (a + b + c) / 3;
 
+		/// <summary>The form the face drivers call, with both values by reference.</summary>
+		public static float Average(ref float a, ref float b) => (a + b) / 2;
+
 		/// <summary>Maps -1..1 onto 0..1.</summary>
 		public static float Pack(this in float value) => value * (float)0.5 + (float)0.5;
 
