@@ -751,7 +751,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		{
 			// Distance falls back to float.MaxValue when no local user exists, so remote rig
 			// colliders stay off.
-			float x = ((Slot.ActiveUserRoot != null) ? Slot.ActiveUserRoot.ActiveUser.DistanceToLocalUserHead : ((LocalUserRoot == null) ? float.MaxValue : MathX.Distance(in _headNode.Target.Slot.GlobalPosition, in LocalUserRoot.HeadPosition)));
+			float x = ((Slot.ActiveUserRoot != null) ? Slot.ActiveUserRoot.ActiveUser.DistanceToLocalUserHead : ((LocalUserRoot == null) ? float.MaxValue : MathX.Distance(_headNode.Target.Slot.GlobalPosition, LocalUserRoot.HeadPosition)));
 			// Example: AvatarHeight 1.8 at global scale 1 with ratio 4 gives a 3.6 radius within
 			// which full rig colliders are enabled.
 			float num = Slot.LocalScaleToGlobal(AvatarHeight) * 0.5f * RigCollidersRadiusRatio.Value;
