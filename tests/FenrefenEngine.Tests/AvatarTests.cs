@@ -1,0 +1,269 @@
+using System.Collections.Generic;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.CommonAvatar;
+using FenrefenEngine.FinalIK;
+using Renderite.Shared;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// Counts the equip callbacks an avatar object's components get.
+/// </summary>
+public class TestAvatarObjectComponent : Component, IAvatarObjectComponent
+{
+	public readonly List<string> Calls = new List<string>();
+
+	public void OnPreEquip(AvatarObjectSlot slot)
+	{
+		Calls.Add("pre " + slot.Node.Value);
+	}
+
+	public void OnEquip(AvatarObjectSlot slot)
+	{
+		Calls.Add("equip " + slot.Node.Value);
+	}
+
+	public void OnDequip(AvatarObjectSlot slot)
+	{
+		Calls.Add("dequip " + slot.Node.Value);
+	}
+}
+
+public class AvatarTests
+{
+	private static World NewWorld()
+	{
+		return new Engine().WorldManager.StartLocal();
+	}
+
+	private static void AssertNear(float3 expected, float3 actual)
+	{
+		Assert.True(MathX.Distance(expected, actual) < 0.0001f, $"expected {expected}, got {actual}");
+	}
+
+	/// <summary>
+	/// A user root for the local user, with its avatar manager and an object slot for the head.
+	/// </summary>
+	private static AvatarManager NewUser(World world, out AvatarObjectSlot head)
+	{
+		Slot userSlot = world.AddSlot("User");
+		userSlot.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		AvatarManager manager = userSlot.AddSlot("Avatar").AttachComponent<AvatarManager>();
+		manager.AutoAddNameBadge.Value = false;
+		manager.AutoAddIconBadge.Value = false;
+		manager.AutoAddLiveIndicator.Value = false;
+		Slot headSlot = userSlot.AddSlot("Head");
+		headSlot.LocalPosition = new float3(0f, 1.7f, 0f);
+		head = headSlot.AddSlot("BodyNode").AttachComponent<AvatarObjectSlot>();
+		head.Node.Value = BodyNode.Head;
+		return manager;
+	}
+
+	[Fact]
+	public void EquipJob_AvatarPartsFollowTheUserAndDequip()
+	{
+		World world = NewWorld();
+		AvatarManager manager = NewUser(world, out AvatarObjectSlot head);
+		world.Update();
+		Slot avatar = world.AddSlot("My Avatar");
+		AvatarPoseNode headNode = avatar.AddSlot("Head").AttachComponent<AvatarPoseNode>();
+		headNode.Node.Value = BodyNode.Head;
+		TestAvatarObjectComponent receiver = headNode.Slot.AttachComponent<TestAvatarObjectComponent>();
+
+		Assert.True(manager.Equip(avatar));
+		// Parts outside an avatar group are moved under the manager one by one.
+		Assert.True(headNode.Slot.IsChildOf(manager.Slot));
+		Assert.Same(headNode, head.Equipped.Target);
+		Assert.Same(head, headNode.EquippingSlot);
+		Assert.Equal(new[] { "pre Head", "equip Head" }, receiver.Calls);
+
+		head.Slot.Parent.LocalPosition = new float3(0.5f, 1.6f, 0.2f);
+		world.Update();
+		Assert.True(MathX.Distance(head.Slot.GlobalPosition, headNode.Slot.GlobalPosition) < 0.0001f);
+
+		head.Dequip();
+		Assert.False(headNode.IsEquipped);
+		Assert.Null(head.Equipped.Target);
+		Assert.Equal("dequip Head", receiver.Calls[2]);
+	}
+
+	[Fact]
+	public void ObjectSlot_TakesOnlyItsNodeAndReplacesWhatItHolds()
+	{
+		World world = NewWorld();
+		NewUser(world, out AvatarObjectSlot head);
+		AvatarPoseNode hand = world.AddSlot("Hand").AttachComponent<AvatarPoseNode>();
+		hand.Node.Value = BodyNode.LeftHand;
+		Assert.False(head.PreEquip(hand));
+		AvatarPoseNode first = world.AddSlot("First").AttachComponent<AvatarPoseNode>();
+		AvatarPoseNode second = world.AddSlot("Second").AttachComponent<AvatarPoseNode>();
+		first.Node.Value = BodyNode.Head;
+		second.Node.Value = BodyNode.Head;
+		head.Equip(first);
+		HashSet<IAvatarObject> dequipped = new HashSet<IAvatarObject>();
+		Assert.True(head.PreEquip(second, dequipped));
+		Assert.Contains(first, dequipped);
+		Assert.False(first.IsEquipped);
+	}
+
+	[Fact]
+	public void Anchor_SeatsTheUserAndReleases()
+	{
+		World world = NewWorld();
+		AvatarManager manager = NewUser(world, out AvatarObjectSlot _);
+		world.Update();
+		Slot seat = world.AddSlot("Seat");
+		seat.LocalPosition = new float3(3f, 0.5f, -2f);
+		AvatarAnchor anchor = seat.AttachComponent<AvatarAnchor>();
+
+		Assert.True(anchor.CanAnchor(world.LocalUser));
+		anchor.Anchor(world.LocalUser);
+		Assert.Same(anchor, manager.CurrentAnchor);
+		Assert.True(anchor.IsOccupied);
+		Assert.Same(world.LocalUser, anchor.AnchoredUser);
+		Assert.False(anchor.CanAnchor(world.LocalUser));
+		world.Update();
+		AssertNear(seat.GlobalPosition, manager.Slot.ActiveUserRoot.Slot.GlobalPosition);
+
+		anchor.Release();
+		Assert.Null(manager.CurrentAnchor);
+		Assert.False(anchor.IsOccupied);
+	}
+
+	[Fact]
+	public void PoseFilters_OffsetThenBoxInPriorityOrder()
+	{
+		World world = NewWorld();
+		NewUser(world, out AvatarObjectSlot head);
+		Slot space = head.Slot.ActiveUserRoot.Slot;
+		AvatarPoseOffset offset = space.AddSlot("Offset").AttachComponent<AvatarPoseOffset>();
+		offset.PositionOffset.Value = new float3(0f, 0f, 1f);
+		AvatarPoseBoxConstraint box = space.AddSlot("Box").AttachComponent<AvatarPoseBoxConstraint>();
+		box.BoxSize.Value = new float3(1f, 4f, 1f);
+		head.Filters.Add(box, 10);
+		head.Filters.Add(offset, 0);
+
+		head.GetFilteredPose(space, out float3 position, out floatQ _);
+		// Offset first (z 1), then the box holds z within 0.5.
+		AssertNear(new float3(0f, 1.7f, 0.5f), position);
+
+		head.IsSimulated.Value = true;
+		head.GetFilteredPose(space, out position, out floatQ _);
+		AssertNear(new float3(0f, 1.7f, 1f), position);
+
+		Assert.True(head.Filters.Remove(offset));
+		head.IsSimulated.Value = false;
+		head.GetFilteredPose(space, out position, out floatQ _);
+		AssertNear(new float3(0f, 1.7f, 0f), position);
+	}
+
+	/// <summary>
+	/// A T-posed humanoid skeleton (facing +z), named the way model files name bones.
+	/// </summary>
+	private static Slot NewSkeleton(World world, out BoneNode root)
+	{
+		Slot avatar = world.AddSlot("Avatar");
+		Dictionary<Slot, BoneNode> nodes = new Dictionary<Slot, BoneNode>();
+		Slot Bone(Slot parent, string name, float3 position)
+		{
+			Slot bone = parent.AddSlot(name);
+			bone.GlobalPosition = position;
+			BoneNode node = new BoneNode(bone);
+			if (nodes.TryGetValue(parent, out BoneNode parentNode))
+			{
+				node.parent = parentNode;
+				parentNode.children.Add(node);
+			}
+			nodes.Add(bone, node);
+			return bone;
+		}
+		Slot hips = Bone(avatar, "Hips", new float3(0f, 1f, 0f));
+		Slot spine = Bone(hips, "Spine", new float3(0f, 1.15f, 0f));
+		Slot chest = Bone(spine, "Chest", new float3(0f, 1.3f, 0f));
+		Slot neck = Bone(chest, "Neck", new float3(0f, 1.5f, 0f));
+		Bone(neck, "Head", new float3(0f, 1.6f, 0f));
+		foreach ((string side, float x) in new[] { ("Left", -1f), ("Right", 1f) })
+		{
+			Slot shoulder = Bone(chest, side + " Shoulder", new float3(0.05f * x, 1.45f, 0f));
+			Slot upperArm = Bone(shoulder, side + " UpperArm", new float3(0.15f * x, 1.45f, 0f));
+			Slot forearm = Bone(upperArm, side + " ForeArm", new float3(0.42f * x, 1.45f, 0f));
+			Bone(forearm, side + " Hand", new float3(0.67f * x, 1.45f, 0f));
+			Slot thigh = Bone(hips, side + " UpperLeg", new float3(0.1f * x, 0.95f, 0f));
+			Slot calf = Bone(thigh, side + " Calf", new float3(0.1f * x, 0.5f, 0.01f));
+			Bone(calf, side + " Foot", new float3(0.1f * x, 0.08f, 0f));
+		}
+		root = nodes[hips];
+		return avatar;
+	}
+
+	[Fact]
+	public void BipedRig_ClassifiedFromSkeleton()
+	{
+		World world = NewWorld();
+		Slot avatar = NewSkeleton(world, out BoneNode root);
+		BipedRig rig = BipedRig.ClassifyBiped(avatar, root);
+		Assert.NotNull(rig);
+		Assert.Equal("Hips", rig.TryGetBone(BodyNode.Hips).Name);
+		Assert.Equal("Head", rig.TryGetBone(BodyNode.Head).Name);
+		Assert.Equal("Left Hand", rig.TryGetBone(BodyNode.LeftHand).Name);
+		Assert.Equal("Right Foot", rig.TryGetBone(BodyNode.RightFoot).Name);
+
+		// Without legs it is no biped.
+		Slot legless = world.AddSlot("Legless");
+		BoneNode torso = new BoneNode(legless.AddSlot("Hips"));
+		List<BodyNode> missing = new List<BodyNode>();
+		Assert.Null(BipedRig.ClassifyBiped(legless, torso, missingBones: missing));
+		Assert.Contains(BodyNode.LeftUpperLeg, missing);
+	}
+
+	[Fact]
+	public void VRIK_HandsAndHeadReachTheirTargets()
+	{
+		World world = NewWorld();
+		Slot avatar = NewSkeleton(world, out BoneNode root);
+		BipedRig rig = BipedRig.ClassifyBiped(avatar, root);
+		VRIK ik = avatar.AttachComponent<VRIK>();
+		ik.Solver.BoneReferences.AssignFrom(rig);
+		ik.Solver.locomotion.Weight.Value = 0f;
+		ik.SolveIK();
+
+		float3 hand = new float3(-0.3f, 1.2f, 0.3f);
+		ik.Solver.leftArm.IKPosition.Value = hand;
+		float3 head = new float3(0.05f, 1.55f, 0.1f);
+		ik.Solver.spine.IKPositionHead.Value = head;
+		ik.SolveIK();
+		Assert.True(MathX.Distance(rig.TryGetBone(BodyNode.LeftHand).GlobalPosition, hand) < 0.01f);
+		Assert.True(MathX.Distance(rig.TryGetBone(BodyNode.Head).GlobalPosition, head) < 0.01f);
+		// Out of reach, the hand gets as near as the arm allows, straight toward the target.
+		ik.Solver.rightArm.IKPosition.Value = new float3(3f, 1.45f, 0f);
+		ik.SolveIK();
+		Slot upperArm = rig.TryGetBone(BodyNode.RightUpperArm);
+		float3 toHand = rig.TryGetBone(BodyNode.RightHand).GlobalPosition - upperArm.GlobalPosition;
+		Assert.True(toHand.Magnitude > 0.5f);
+	}
+
+	[Fact]
+	public void TrigonometricIK_EndReachesTheTarget()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Limb");
+		Slot a = root.AddSlot("A");
+		Slot b = a.AddSlot("B");
+		b.LocalPosition = new float3(0f, -0.5f, 0.01f);
+		Slot c = b.AddSlot("C");
+		c.LocalPosition = new float3(0f, -0.5f, 0f);
+		Slot target = world.AddSlot("Target");
+		target.GlobalPosition = new float3(0.3f, -0.6f, 0.2f);
+		TrigonometricIK ik = root.AttachComponent<TrigonometricIK>();
+		foreach ((ChainBone bone, Slot slot) in new[] { (ik.BaseBone, a), (ik.MidBone, b), (ik.EndBone, c) })
+		{
+			bone.Bone.Target = slot;
+			bone.SetupFromBone();
+		}
+		ik.TargetEffector.Target = target;
+		world.Update();
+		Assert.True(MathX.Distance(c.GlobalPosition, target.GlobalPosition) < 0.001f);
+	}
+}
