@@ -7,7 +7,7 @@ namespace FenrefenEngine.CommonAvatar;
 
 
 [Category(["Users/Common Avatar System/Face"])]
-public class EyeLinearDriver : Component
+public partial class EyeLinearDriver : Component
 {
     /// <summary>
     /// One source that reduces how far an eye closes. Its value is scaled by Multiplier.
