@@ -2,7 +2,7 @@ using Elements.Core;
 
 namespace FenrefenEngine.CommonAvatar;
 
-public static class NameplateHelper
+public static partial class NameplateHelper
 {
     private const float LIVE_INDICATOR_HEIGHT = 0.075f;
 
