@@ -1,0 +1,26 @@
+// Replacement for Elements.Core's list helpers: sizing a list to an exact count (EnsureExactCount), as the
+// finger pose code calls it.
+using System.Collections.Generic;
+
+namespace Elements.Core
+{
+	public static class ListExtensions
+	{
+		/// <summary>
+		/// Makes the list hold exactly count items: extra items are removed from the end, missing ones
+		/// are added as default values.
+		/// </summary>
+		public static void EnsureExactCount<T>(this List<T> list, int count)
+		{
+			if (list.Count > count)
+			{
+				list.RemoveRange(count, list.Count - count);
+				return;
+			}
+			while (list.Count < count)
+			{
+				list.Add(default(T));
+			}
+		}
+	}
+}
