@@ -52,7 +52,7 @@ public class ArcLayout : LayoutController
 	{
 		if (metrics == LayoutDirection.Vertical)
 		{
-			RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+			RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 		}
 	}
 
@@ -66,12 +66,12 @@ public class ArcLayout : LayoutController
 
 	public override void LayoutRectHeightChanged()
 	{
-		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 	}
 
 	public override void LayoutRectWidthChanged()
 	{
-		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 	}
 
 	public override void PrepareCompute()

@@ -54,7 +54,7 @@ public class ArcSegmentLayout : LayoutController
 	{
 		if (metrics == LayoutDirection.Vertical)
 		{
-			RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+			RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 		}
 	}
 
@@ -68,12 +68,12 @@ public class ArcSegmentLayout : LayoutController
 
 	public override void LayoutRectHeightChanged()
 	{
-		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 	}
 
 	public override void LayoutRectWidthChanged()
 	{
-		RectTransform.InvalidateLayout(LayoutDirection.Vertical, mark_for_update: false);
+		RectTransform.InvalidateLayout(LayoutDirection.Vertical, forceUpdate: false);
 	}
 
 	public override void PrepareCompute()

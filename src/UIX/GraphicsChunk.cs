@@ -10,7 +10,7 @@ namespace FenrefenEngine.UIX;
 /// <summary>
 /// A chunk of UIX rendering. DO NOT reference and modify this manually!
 /// </summary>
-public class GraphicsChunk
+public partial class GraphicsChunk
 {
     public enum RenderType
     {
@@ -212,7 +212,7 @@ public class GraphicsChunk
         {
             MaskRenderData.PrepareCompute(0);
             _currentRenderData = MaskRenderData;
-            Root.ComputeGraphics(this, 0, isMask: true);
+            Root.ComputeGraphics(this, 0, computingMask: true);
         }
 
         // These are reset after the mask pass so that content numbering starts fresh on each
@@ -224,7 +224,7 @@ public class GraphicsChunk
         if (IsDebug)
             Root.ComputeDebugGraphics(this, float2.Zero);
         else
-            Root.ComputeGraphics(this, 0, isMask: false);
+            Root.ComputeGraphics(this, 0, computingMask: false);
 
         // The field is cleared before SetResult, so continuations that run inline can start a new
         // compute without throwing.

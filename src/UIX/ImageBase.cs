@@ -7,7 +7,7 @@ using Elements.Data;
 namespace FenrefenEngine.UIX;
 
 [Category("UIX/Graphics")]
-public abstract class ImageBase : Graphic
+public abstract partial class ImageBase : Graphic
 {
     public readonly AssetRef<Sprite> Sprite;
 

@@ -7,7 +7,7 @@ using Renderite.Shared;
 namespace FenrefenEngine.UIX;
 
 [Category(["UIX/Graphics"])]
-public class RawGraphic : Graphic
+public partial class RawGraphic : Graphic
 {
 	public readonly AssetRef<Material> Material;
 
