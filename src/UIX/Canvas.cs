@@ -12,7 +12,7 @@ namespace FenrefenEngine.UIX;
 /// a later update once it finished.
 /// </summary>
 [Category(new string[] { "UIX" })]
-public class Canvas : Component, ITouchable
+public class Canvas : Component, ITouchable, IBounded
 {
 	/// <summary>
 	/// What the elements under one touch source see of it. Position is in canvas coordinates,
@@ -143,6 +143,41 @@ public class Canvas : Component, ITouchable
 	}
 
 	public event Action<Canvas>? OnLocalSubmissionFinished;
+
+	public bool HasBoundingBox => true;
+
+	public bool IsBoundingBoxAvailable => true;
+
+	/// <summary>
+	/// The flat box the canvas covers in its slot's space.
+	/// </summary>
+	public BoundingBox LocalBoundingBox => BoundingBox.CenterSize(float3.Zero, new float3(Size.Value.x, Size.Value.y, 0f));
+
+	public BoundingBox GlobalBoundingBox
+	{
+		get
+		{
+			float4x4 localToGlobal = Slot.LocalToGlobal;
+			return LocalBoundingBox.Transform(in localToGlobal);
+		}
+	}
+
+	public Task<BoundingBox> ComputeExactBounds(Slot space)
+	{
+		float4x4 localToSpace = Slot.GetLocalToSpaceMatrix(space);
+		return Task.FromResult(LocalBoundingBox.Transform(in localToSpace));
+	}
+
+	public Task ForeachExactBoundedPoint(Slot space, Action<float3> point)
+	{
+		BoundingBox box = LocalBoundingBox;
+		for (int i = 0; i < 8; i++)
+		{
+			float3 vertex = box.GetVertexPoint(i);
+			point(Slot.LocalPointToSpace(in vertex, space));
+		}
+		return Task.CompletedTask;
+	}
 
 	public bool AcceptsExistingTouch => true;
 

@@ -23,6 +23,11 @@ public class LayoutElement : UIComputeComponent, ILayoutElement
 
 	public readonly Sync<int> Priority;
 
+	/// <summary>
+	/// Metrics left unset report 0 instead of leaving the value to other elements.
+	/// </summary>
+	public readonly Sync<bool> UseZeroMetrics;
+
 	private float _minWidth;
 
 	private float _preferredWidth;
@@ -36,6 +41,8 @@ public class LayoutElement : UIComputeComponent, ILayoutElement
 	private float _flexibleHeight;
 
 	private int _priority;
+
+	private bool _useZeroMetrics;
 
 	float? ILayoutElement.MinWidth => Metric(_minWidth);
 
@@ -67,11 +74,11 @@ public class LayoutElement : UIComputeComponent, ILayoutElement
 		Priority.Value = 1;
 	}
 
-	private static float? Metric(float value)
+	private float? Metric(float value)
 	{
 		if (value < 0f)
 		{
-			return null;
+			return _useZeroMetrics ? 0f : null;
 		}
 		return value;
 	}
@@ -90,6 +97,10 @@ public class LayoutElement : UIComputeComponent, ILayoutElement
 	/// </summary>
 	public LayoutMetric FilterChangedMetrics(LayoutMetric metrics)
 	{
+		if (_useZeroMetrics)
+		{
+			return LayoutMetric.None;
+		}
 		if (_minWidth >= 0f)
 		{
 			metrics &= ~LayoutMetric.MinWidth;
@@ -133,6 +144,11 @@ public class LayoutElement : UIComputeComponent, ILayoutElement
 		Prepare(ref _minHeight, MinHeight, LayoutMetric.MinHeight);
 		Prepare(ref _preferredHeight, PreferredHeight, LayoutMetric.PreferredHeight);
 		Prepare(ref _flexibleHeight, FlexibleHeight, LayoutMetric.FlexibleHeight);
+		if (_useZeroMetrics != UseZeroMetrics.Value)
+		{
+			_useZeroMetrics = UseZeroMetrics.Value;
+			ChangedMetrics = (LayoutMetric)(-1);
+		}
 		if (_priority != Priority.Value)
 		{
 			_priority = Priority.Value;

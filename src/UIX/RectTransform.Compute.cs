@@ -1,3 +1,4 @@
+using Elements.Assets;
 using Elements.Core;
 
 namespace FenrefenEngine.UIX;
@@ -34,7 +35,16 @@ public partial class RectTransform
 		return point;
 	}
 
-	public void AddFixedPadding(float top, float right, float bottom, float left)
+	/// <summary>
+	/// Moves the edges inward by the given amounts. A missing bottom repeats the top and a
+	/// missing left repeats the right, so (8, 0) pads only top and bottom.
+	/// </summary>
+	public void AddFixedPadding(float top, float right, float? bottom = null, float? left = null)
+	{
+		AddPadding(top, right, bottom ?? top, left ?? right);
+	}
+
+	private void AddPadding(float top, float right, float bottom, float left)
 	{
 		OffsetMin.Value = OffsetMin.Value + new float2(left, bottom);
 		OffsetMax.Value = OffsetMax.Value - new float2(right, top);
@@ -42,15 +52,22 @@ public partial class RectTransform
 
 	/// <summary>
 	/// Moves the anchors inward by fractions of the parent. For example, 0.1 on every side turns
-	/// anchors 0..1 into 0.1..0.9.
+	/// anchors 0..1 into 0.1..0.9. Missing sides repeat as for AddFixedPadding.
 	/// </summary>
-	public void AddProportionalPadding(float top, float right, float bottom, float left)
+	public void AddProportionalPadding(float top, float right, float? bottom = null, float? left = null)
 	{
+		float bottomValue = bottom ?? top;
+		float leftValue = left ?? right;
 		float2 min = AnchorMin.Value;
 		float2 max = AnchorMax.Value;
 		float2 size = max - min;
-		AnchorMin.Value = min + size * new float2(left, bottom);
+		AnchorMin.Value = min + size * new float2(leftValue, bottomValue);
 		AnchorMax.Value = max - size * new float2(right, top);
+	}
+
+	public void SetProportionalRect(float2 size)
+	{
+		SetProportionalRect(size, Alignment.MiddleCenter);
 	}
 
 	/// <summary>
