@@ -12,7 +12,7 @@ namespace FenrefenEngine.UIX;
 
 [OldTypeName("FenrefenEngine.UI.Text", null)]
 [Category(new string[] { "UIX/Graphics" })]
-public class Text : Graphic, ILayoutElement, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IText
+public partial class Text : Graphic, ILayoutElement, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IText
 {
 	private volatile int _lastCanvasUpdateCycle;
 

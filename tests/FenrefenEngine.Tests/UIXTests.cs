@@ -1,0 +1,135 @@
+using System;
+using System.Threading;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.UIX;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class UIXTests
+{
+	/// <summary>
+	/// A 200 x 100 canvas with a vertical layout (padding 10, top aligned) holding a text and a
+	/// button of 30 units each.
+	/// </summary>
+	private static (World world, Canvas canvas, Text text, Button button) BuildPanel()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		Slot root = world.AddSlot("UI");
+		UIBuilder ui = new UIBuilder(root, 200f, 100f, 1f);
+		ui.VerticalLayout(0f, 10f, Alignment.TopLeft, forceExpandWidth: true, forceExpandHeight: false);
+		ui.Style.MinHeight = 30f;
+		ui.Style.PreferredHeight = 30f;
+		Text text = ui.Text("Label", bestFit: false);
+		Button button = ui.Button("Press");
+		return (world, ui.Canvas, text, button);
+	}
+
+	/// <summary>
+	/// Runs world updates until the condition holds; the canvas computes in the background and
+	/// submits on a later update.
+	/// </summary>
+	private static void RunUntil(World world, Func<bool> condition)
+	{
+		for (int i = 0; i < 400 && !condition(); i++)
+		{
+			world.Update();
+			Thread.Sleep(2);
+		}
+		Assert.True(condition());
+	}
+
+	private static TouchEventInfo Touch(TouchSource source, EventState hover, EventState touch, in float3 point)
+	{
+		float3 direction = float3.Forward;
+		return new TouchEventInfo(hover, touch, in point, in point, in direction, TouchType.Remote, source);
+	}
+
+	[Fact]
+	public void LayoutJob_CanvasComputesRectsAndGraphics()
+	{
+		var (world, canvas, text, button) = BuildPanel();
+		RunUntil(world, () => button.RectTransform.LocalCommitedRect.height > 0f);
+		Assert.Equal(new Rect(10f, 60f, 180f, 30f), text.RectTransform.LocalComputeRect);
+		Assert.Equal(new Rect(10f, 30f, 180f, 30f), button.RectTransform.LocalComputeRect);
+		Assert.Equal(new Rect(0f, 0f, 200f, 100f), canvas.RootRect.LocalComputeRect);
+		// The button's background image is drawn into the canvas mesh.
+		Assert.True(canvas.LastRendererCount > 0);
+	}
+
+	[Fact]
+	public void PressJob_TouchOnButtonRaisesItsEvents()
+	{
+		var (world, canvas, _, button) = BuildPanel();
+		RunUntil(world, () => button.RectTransform.LocalCommitedRect.height > 0f);
+		int pressed = 0;
+		int released = 0;
+		button.LocalPressed += (IButton b, ButtonEventData e) => pressed++;
+		button.LocalReleased += (IButton b, ButtonEventData e) => released++;
+		TouchSource source = world.AddSlot("Pointer").AttachComponent<RelayTouchSource>();
+		// The button's centre is (100, 45) in the root's space, which the root's chunk moves by
+		// (-100, -50) on the canvas.
+		float3 point = new float3(0f, -5f, 0f);
+		Assert.True(canvas.ProcessTouchEvent(Touch(source, EventState.Begin, EventState.Begin, in point)));
+		Assert.Equal(1, pressed);
+		Assert.True(button.IsPressed.Value);
+		canvas.ProcessTouchEvent(Touch(source, EventState.Stay, EventState.End, in point));
+		Assert.Equal(1, released);
+		Assert.False(button.IsPressed.Value);
+		canvas.ProcessTouchEvent(Touch(source, EventState.End, EventState.None, in point));
+		Assert.False(button.IsHovering.Value);
+	}
+
+	[Fact]
+	public void TouchOutsideEveryElementIsNotHandled()
+	{
+		var (world, canvas, _, button) = BuildPanel();
+		RunUntil(world, () => button.RectTransform.LocalCommitedRect.height > 0f);
+		int pressed = 0;
+		button.LocalPressed += (IButton b, ButtonEventData e) => pressed++;
+		TouchSource source = world.AddSlot("Pointer").AttachComponent<RelayTouchSource>();
+		float3 point = new float3(0f, 40f, 0f);
+		Assert.False(canvas.ProcessTouchEvent(Touch(source, EventState.Begin, EventState.Begin, in point)));
+		Assert.Equal(0, pressed);
+	}
+
+	[Fact]
+	public void TextFieldJob_EditTypesAtCaretAndFinishesOnReturn()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		TextField field = ui.TextField("ab");
+		TextEditor editor = field.Editor.Target;
+		editor.Focus(world.LocalUser);
+		Assert.True(editor.IsEditing);
+		Assert.Equal(2, field.Text.CaretPosition.Value);
+		editor.Type("c\bd");
+		Assert.Equal("abd", field.TargetString);
+		editor.SelectAll();
+		editor.Type("x");
+		Assert.Equal("x", field.TargetString);
+		editor.Defocus(world.LocalUser);
+		Assert.False(editor.IsEditing);
+		Assert.Equal(-1, field.Text.CaretPosition.Value);
+	}
+
+	[Fact]
+	public void LayoutElementOfHigherPriorityDecidesTheMetric()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		ui.HorizontalLayout(0f, 0f, Alignment.TopLeft, forceExpandWidth: false, forceExpandHeight: true);
+		ui.Style.MinWidth = 50f;
+		ui.Style.PreferredWidth = 50f;
+		Image first = ui.Image(colorX.White);
+		ui.Style.MinWidth = -1f;
+		ui.Style.PreferredWidth = -1f;
+		ui.Style.FlexibleWidth = 1f;
+		Image second = ui.Image(colorX.White);
+		RunUntil(world, () => second.RectTransform.LocalCommitedRect.width > 0f);
+		Assert.Equal(50f, first.RectTransform.LocalComputeRect.width);
+		// The flexible element takes what is left.
+		Assert.Equal(new Rect(50f, 0f, 150f, 100f), second.RectTransform.LocalComputeRect);
+	}
+}
