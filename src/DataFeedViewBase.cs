@@ -1,5 +1,6 @@
 using Elements.Core;
 using System.Diagnostics;
+using System.Linq;
 
 namespace FenrefenEngine;
 

@@ -200,6 +200,8 @@ public class Canvas : Component, ITouchable, IBounded
 		BoxCollider collider = Slot.AttachComponent<BoxCollider>();
 		Collider.Target = collider;
 		_colliderSize.Target = collider.Size;
+		// The root is there before the first elements look for their parent.
+		RootRect = Slot.GetComponentOrAttach<RectTransform>();
 	}
 
 	protected override void OnStart()
