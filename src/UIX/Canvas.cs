@@ -690,7 +690,7 @@ public class Canvas : Component, ITouchable, IBounded
 		HashSet<IUIInteractable> current = new HashSet<IUIInteractable>();
 		bool handled = false;
 		// A touch locked to an element stays with it wherever the point goes.
-		foreach (IUIInteractable locked in data.touched)
+		foreach (IUIInteractable locked in new List<IUIInteractable>(data.touched))
 		{
 			if (locked.TouchExitLock && !locked.IsRemoved && touch != EventState.None)
 			{
