@@ -161,7 +161,7 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
             switch (message)
             {
                 case RequestSessionData reqSessionData:
-                    SendResponse(message, new SessionData
+                    SendResponse(message, new ResoniteLink.SessionData
                     {
                         Success = true,
                         ResoniteVersion = Engine.VersionNumber,

@@ -1,4 +1,6 @@
 #pragma warning disable CS1591
+using System;
+using Elements.Core;
 
 namespace FenrefenEngine;
 
