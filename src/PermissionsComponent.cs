@@ -1,3 +1,7 @@
+using System;
+using System.Linq;
+using Elements.Core;
+
 namespace FenrefenEngine;
 
 /// <summary>
