@@ -1,0 +1,171 @@
+using System;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// Drives the external link of a local world through a real websocket, as a client program does.
+/// </summary>
+public class ResoniteLinkTests : IDisposable
+{
+	private const string VALUE_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackValueArgument<int>";
+
+	private const string REF_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackRefArgument<[FenrefenEngine]FenrefenEngine.Slot>";
+
+	private readonly World world;
+
+	private readonly ClientWebSocket socket = new ClientWebSocket();
+
+	public ResoniteLinkTests()
+	{
+		world = new Engine().WorldManager.StartLocal();
+		world.StartResoniteLink(null);
+		socket.ConnectAsync(new Uri($"ws://localhost:{world.ResoniteLink.Port}/"), CancellationToken.None).Wait();
+	}
+
+	public void Dispose()
+	{
+		socket.Dispose();
+		world.Destroy();
+	}
+
+	[Fact]
+	public void LinkJob_AddSlotAndComponent_SetFields_ReadBack_CallMethod_GetDefinitions()
+	{
+		JsonElement session = Send("{\"$type\":\"requestSessionData\",\"messageID\":\"s\"}");
+		Assert.True(session.GetProperty("success").GetBoolean());
+
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{\"name\":{\"value\":\"Box\"},\"position\":{\"value\":{\"x\":1,\"y\":2,\"z\":3}}}}").GetProperty("entityId").GetString();
+		string value = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + VALUE_ARGUMENT + "\",\"members\":{\"Value\":{\"$type\":\"field_int\",\"value\":5}}}}").GetProperty("entityId").GetString();
+		string reference = Send("{\"$type\":\"addComponent\",\"messageID\":\"3\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + REF_ARGUMENT + "\"}}").GetProperty("entityId").GetString();
+
+		Assert.True(Send("{\"$type\":\"updateComponent\",\"messageID\":\"4\",\"data\":{\"id\":\"" + value + "\",\"members\":{\"Value\":{\"$type\":\"field_int\",\"value\":42}}}}").GetProperty("success").GetBoolean());
+		Assert.True(Send("{\"$type\":\"updateComponent\",\"messageID\":\"5\",\"data\":{\"id\":\"" + reference + "\",\"members\":{\"Reference\":{\"$type\":\"reference\",\"targetID\":\"" + slot + "\"}}}}").GetProperty("success").GetBoolean());
+		world.Update();
+
+		JsonElement read = Send("{\"$type\":\"getComponent\",\"messageID\":\"6\",\"componentID\":\"" + value + "\"}").GetProperty("data");
+		Assert.Equal(VALUE_ARGUMENT, read.GetProperty("componentType").GetString());
+		Assert.Equal(42, read.GetProperty("members").GetProperty("Value").GetProperty("value").GetInt32());
+		JsonElement readReference = Send("{\"$type\":\"getComponent\",\"messageID\":\"7\",\"componentID\":\"" + reference + "\"}").GetProperty("data");
+		Assert.Equal(slot, readReference.GetProperty("members").GetProperty("Reference").GetProperty("targetID").GetString());
+
+		JsonElement slotData = Send("{\"$type\":\"getSlot\",\"messageID\":\"8\",\"slotID\":\"" + slot + "\",\"depth\":0,\"includeComponentData\":false}").GetProperty("data");
+		Assert.Equal("Box", slotData.GetProperty("name").GetProperty("value").GetString());
+		Assert.Equal(2f, slotData.GetProperty("position").GetProperty("value").GetProperty("y").GetSingle());
+		Assert.Equal(2, slotData.GetProperty("components").GetArrayLength());
+		Assert.Equal("Root", slotData.GetProperty("parent").GetProperty("targetID").GetString());
+
+		JsonElement call = Send("{\"$type\":\"callSyncMethod\",\"messageID\":\"9\",\"targetID\":\"" + value + "\",\"methodName\":\"CallAndDestroy\",\"arguments\":{}}");
+		Assert.True(call.GetProperty("success").GetBoolean());
+		Assert.False(Send("{\"$type\":\"getComponent\",\"messageID\":\"10\",\"componentID\":\"" + value + "\"}").GetProperty("success").GetBoolean());
+
+		JsonElement definition = Send("{\"$type\":\"getComponentDefinition\",\"messageID\":\"11\",\"componentType\":\"" + VALUE_ARGUMENT + "\",\"flattened\":false}").GetProperty("definition");
+		Assert.Equal("int", definition.GetProperty("members").GetProperty("Value").GetProperty("valueType").GetProperty("type").GetString());
+		Assert.Contains(definition.GetProperty("methods").EnumerateArray(), m => m.GetProperty("name").GetString() == "CallAndDestroy");
+		JsonElement type = Send("{\"$type\":\"getTypeDefinition\",\"messageID\":\"12\",\"type\":\"[FenrefenEngine]FenrefenEngine.Slot\"}").GetProperty("definition");
+		Assert.True(type.GetProperty("isWorldElement").GetBoolean());
+		JsonElement enumDefinition = Send("{\"$type\":\"getEnumDefinition\",\"messageID\":\"13\",\"type\":\"[Elements.Core]Elements.Core.ColorProfile\"}").GetProperty("definition");
+		Assert.True(enumDefinition.GetProperty("values").TryGetProperty("Linear", out _));
+	}
+
+	[Fact]
+	public void MalformedMessage_GetsErrorResponse_WithItsIdWhenReadable()
+	{
+		JsonElement unknown = Send("{\"$type\":\"noSuchMessage\",\"messageID\":\"m1\"}");
+		Assert.False(unknown.GetProperty("success").GetBoolean());
+		Assert.Equal("m1", unknown.GetProperty("sourceMessageID").GetString());
+		Assert.StartsWith("Failed to process message", unknown.GetProperty("errorInfo").GetString());
+
+		JsonElement garbage = Send("not json");
+		Assert.False(garbage.GetProperty("success").GetBoolean());
+		Assert.Equal(JsonValueKind.Null, garbage.GetProperty("sourceMessageID").ValueKind);
+
+		socket.SendAsync(new byte[] { 1, 2, 3 }, WebSocketMessageType.Binary, true, CancellationToken.None).Wait();
+		Assert.Contains("Unexpected binary message", Receive().GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void UnknownIds_AreReportedAsNotFound()
+	{
+		Assert.Contains("not found", Send("{\"$type\":\"getSlot\",\"messageID\":\"1\",\"slotID\":\"nope\"}").GetProperty("errorInfo").GetString());
+		Assert.Contains("not found", Send("{\"$type\":\"getComponent\",\"messageID\":\"2\",\"componentID\":\"nope\"}").GetProperty("errorInfo").GetString());
+		Assert.Contains("not found", Send("{\"$type\":\"removeSlot\",\"messageID\":\"3\",\"slotID\":\"nope\"}").GetProperty("errorInfo").GetString());
+		Assert.Contains("not found", Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"nope\",\"data\":{\"componentType\":\"" + VALUE_ARGUMENT + "\"}}").GetProperty("errorInfo").GetString());
+		Assert.Equal("Target does not exist", Send("{\"$type\":\"callSyncMethod\",\"messageID\":\"5\",\"targetID\":\"nope\",\"methodName\":\"Call\",\"arguments\":{}}").GetProperty("errorInfo").GetString());
+		Assert.Contains("Invalid component type", Send("{\"$type\":\"addComponent\",\"messageID\":\"6\",\"containerSlotId\":\"Root\",\"data\":{\"componentType\":\"NoSuchComponent\"}}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void AddSlot_RefusesTakenIds_AndTheRootCannotBeRemoved()
+	{
+		int children = world.RootSlot.ChildrenCount;
+		Assert.True(Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{\"id\":\"mine\"}}").GetProperty("success").GetBoolean());
+		Assert.Contains("already in use", Send("{\"$type\":\"addSlot\",\"messageID\":\"2\",\"data\":{\"id\":\"mine\"}}").GetProperty("errorInfo").GetString());
+		Assert.Equal(children + 1, world.RootSlot.ChildrenCount);
+		Assert.Contains("cannot be removed", Send("{\"$type\":\"removeSlot\",\"messageID\":\"3\",\"slotID\":\"Root\"}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void Batch_AnswersEachOperation_ResolvesLaterIds_AndRemovesAtTheEnd()
+	{
+		JsonElement batch = Send("{\"$type\":\"dataModelOperationBatch\",\"messageID\":\"b\",\"operations\":[" +
+			"{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{\"id\":\"first\"}}," +
+			"{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"first\",\"data\":{\"id\":\"ref\",\"componentType\":\"" + REF_ARGUMENT + "\",\"members\":{\"Reference\":{\"$type\":\"reference\",\"targetID\":\"second\"}}}}," +
+			"{\"$type\":\"addSlot\",\"messageID\":\"3\",\"data\":{\"id\":\"second\"}}," +
+			"{\"$type\":\"addSlot\",\"messageID\":\"4\",\"data\":{\"id\":\"third\"}}," +
+			"{\"$type\":\"removeSlot\",\"messageID\":\"5\",\"slotID\":\"third\"}," +
+			"{\"$type\":\"getSlot\",\"messageID\":\"6\",\"slotID\":\"third\"}," +
+			"{\"$type\":\"updateSlot\",\"messageID\":\"7\",\"data\":{\"id\":\"nope\"}}]}");
+		Assert.True(batch.GetProperty("success").GetBoolean());
+		JsonElement responses = batch.GetProperty("responses");
+		Assert.Equal(7, responses.GetArrayLength());
+		Assert.True(responses[1].GetProperty("success").GetBoolean());
+		Assert.True(responses[5].GetProperty("success").GetBoolean());
+		Assert.False(responses[6].GetProperty("success").GetBoolean());
+		Assert.Equal("7", responses[6].GetProperty("sourceMessageID").GetString());
+
+		JsonElement component = Send("{\"$type\":\"getComponent\",\"messageID\":\"8\",\"componentID\":\"ref\"}").GetProperty("data");
+		Assert.Equal("second", component.GetProperty("members").GetProperty("Reference").GetProperty("targetID").GetString());
+		Assert.Contains("not found", Send("{\"$type\":\"getSlot\",\"messageID\":\"9\",\"slotID\":\"third\"}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void UpdateComponent_RefusesUnknownMembers_AndTypeChanges()
+	{
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
+		string component = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + VALUE_ARGUMENT + "\"}}").GetProperty("entityId").GetString();
+		Assert.Contains("does not exist on target", Send("{\"$type\":\"updateComponent\",\"messageID\":\"3\",\"data\":{\"id\":\"" + component + "\",\"members\":{\"Nope\":{\"$type\":\"field_int\",\"value\":1}}}}").GetProperty("errorInfo").GetString());
+		Assert.Contains("Component types cannot be changed", Send("{\"$type\":\"updateComponent\",\"messageID\":\"4\",\"data\":{\"id\":\"" + component + "\",\"componentType\":\"" + REF_ARGUMENT + "\"}}").GetProperty("errorInfo").GetString());
+		Assert.Contains("matching signature", Send("{\"$type\":\"callSyncMethod\",\"messageID\":\"5\",\"targetID\":\"" + component + "\",\"methodName\":\"Call\",\"arguments\":{\"x\":{\"$type\":\"data_int\",\"value\":1}}}").GetProperty("errorInfo").GetString());
+	}
+
+	/// <summary>
+	/// Sends one text frame and returns the next response, updating the world while it waits (the
+	/// link handles data model messages in the world's update).
+	/// </summary>
+	private JsonElement Send(string json)
+	{
+		socket.SendAsync(Encoding.UTF8.GetBytes(json), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+		return Receive();
+	}
+
+	private JsonElement Receive()
+	{
+		byte[] buffer = new byte[1 << 20];
+		Task<WebSocketReceiveResult> receive = socket.ReceiveAsync(buffer, CancellationToken.None);
+		DateTime timeout = DateTime.UtcNow.AddSeconds(10);
+		while (!receive.IsCompleted)
+		{
+			Assert.True(DateTime.UtcNow < timeout, "No response from the link");
+			world.Update();
+			Thread.Sleep(1);
+		}
+		return JsonDocument.Parse(Encoding.UTF8.GetString(buffer, 0, receive.Result.Count)).RootElement;
+	}
+}
