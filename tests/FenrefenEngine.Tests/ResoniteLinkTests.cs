@@ -50,7 +50,7 @@ public class ResoniteLinkTests : IDisposable
 		world.Update();
 
 		JsonElement read = Send("{\"$type\":\"getComponent\",\"messageID\":\"6\",\"componentID\":\"" + value + "\"}").GetProperty("data");
-		Assert.Equal(VALUE_ARGUMENT, read.GetProperty("componentType").GetString());
+		Assert.Equal(world.Types.EncodeType(typeof(CallbackValueArgument<int>)), read.GetProperty("componentType").GetString());
 		Assert.Equal(42, read.GetProperty("members").GetProperty("Value").GetProperty("value").GetInt32());
 		JsonElement readReference = Send("{\"$type\":\"getComponent\",\"messageID\":\"7\",\"componentID\":\"" + reference + "\"}").GetProperty("data");
 		Assert.Equal(slot, readReference.GetProperty("members").GetProperty("Reference").GetProperty("targetID").GetString());
@@ -70,7 +70,7 @@ public class ResoniteLinkTests : IDisposable
 		Assert.Contains(definition.GetProperty("methods").EnumerateArray(), m => m.GetProperty("name").GetString() == "CallAndDestroy");
 		JsonElement type = Send("{\"$type\":\"getTypeDefinition\",\"messageID\":\"12\",\"type\":\"[FenrefenEngine]FenrefenEngine.Slot\"}").GetProperty("definition");
 		Assert.True(type.GetProperty("isWorldElement").GetBoolean());
-		JsonElement enumDefinition = Send("{\"$type\":\"getEnumDefinition\",\"messageID\":\"13\",\"type\":\"[Elements.Core]Elements.Core.ColorProfile\"}").GetProperty("definition");
+		JsonElement enumDefinition = Send("{\"$type\":\"getEnumDefinition\",\"messageID\":\"13\",\"type\":\"[Elements.Core]Renderite.Shared.ColorProfile\"}").GetProperty("definition");
 		Assert.True(enumDefinition.GetProperty("values").TryGetProperty("Linear", out _));
 	}
 
