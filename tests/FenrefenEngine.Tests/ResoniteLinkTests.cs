@@ -18,6 +18,10 @@ public class ResoniteLinkTests : IDisposable
 
 	private const string REF_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackRefArgument<[FenrefenEngine]FenrefenEngine.Slot>";
 
+	private const string STRING_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackValueArgument<string>";
+
+	private const string ENUM_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackValueArgument<[Elements.Core]Renderite.Shared.ColorProfile>";
+
 	private readonly World world;
 
 	private readonly ClientWebSocket socket = new ClientWebSocket();
@@ -72,6 +76,43 @@ public class ResoniteLinkTests : IDisposable
 		Assert.True(type.GetProperty("isWorldElement").GetBoolean());
 		JsonElement enumDefinition = Send("{\"$type\":\"getEnumDefinition\",\"messageID\":\"13\",\"type\":\"[Elements.Core]Renderite.Shared.ColorProfile\"}").GetProperty("definition");
 		Assert.True(enumDefinition.GetProperty("values").TryGetProperty("Linear", out _));
+	}
+
+	[Fact]
+	public void Link_DrivesAFieldFromAList_AndTheEngineComputesIt()
+	{
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
+		string holder = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + STRING_ARGUMENT + "\"}}").GetProperty("entityId").GetString();
+		string field = Send("{\"$type\":\"getComponent\",\"messageID\":\"3\",\"componentID\":\"" + holder + "\"}").GetProperty("data").GetProperty("members").GetProperty("Value").GetProperty("id").GetString();
+
+		string driver = Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.StringConcatenationDriver\",\"members\":{" +
+			"\"TargetString\":{\"$type\":\"reference\",\"targetID\":\"" + field + "\"},\"Separator\":{\"$type\":\"field_string\",\"value\":\",\"}," +
+			"\"Strings\":{\"$type\":\"syncList\",\"elements\":[{\"$type\":\"field_string\",\"value\":\"a\"},{\"$type\":\"field_string\",\"value\":\"b\"}]}}}}").GetProperty("entityId").GetString();
+		world.Update();
+		Assert.Equal("a,b", ReadValue(holder).GetString());
+
+		Assert.True(Send("{\"$type\":\"updateComponent\",\"messageID\":\"5\",\"data\":{\"id\":\"" + driver + "\",\"members\":{\"Strings\":{\"$type\":\"syncList\",\"elements\":[{\"$type\":\"field_string\",\"value\":\"x\"},{\"$type\":\"field_string\",\"value\":\"y\"},{\"$type\":\"field_string\",\"value\":\"z\"}]}}}}").GetProperty("success").GetBoolean());
+		world.Update();
+		Assert.Equal("x,y,z", ReadValue(holder).GetString());
+		JsonElement strings = Send("{\"$type\":\"getComponent\",\"messageID\":\"6\",\"componentID\":\"" + driver + "\"}").GetProperty("data").GetProperty("members").GetProperty("Strings").GetProperty("elements");
+		Assert.Equal(3, strings.GetArrayLength());
+		Assert.Equal("z", strings[2].GetProperty("value").GetString());
+	}
+
+	[Fact]
+	public void EnumAndNullableFields_RoundTrip_AndABadEnumNameFails()
+	{
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
+		string profile = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + ENUM_ARGUMENT + "\",\"members\":{\"Value\":{\"$type\":\"field_Enum\",\"value\":\"Linear\"}}}}").GetProperty("entityId").GetString();
+		Assert.Equal("Linear", ReadValue(profile).GetString());
+		Assert.False(Send("{\"$type\":\"updateComponent\",\"messageID\":\"3\",\"data\":{\"id\":\"" + profile + "\",\"members\":{\"Value\":{\"$type\":\"field_Enum\",\"value\":\"NoSuchProfile\"}}}}").GetProperty("success").GetBoolean());
+		Assert.Equal("Linear", ReadValue(profile).GetString());
+
+		string nullableType = world.Types.EncodeType(typeof(CallbackValueArgument<int?>));
+		string nullable = Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + nullableType + "\",\"members\":{\"Value\":{\"$type\":\"field_Nullable_int\",\"value\":3}}}}").GetProperty("entityId").GetString();
+		Assert.Equal(3, ReadValue(nullable).GetInt32());
+		Send("{\"$type\":\"updateComponent\",\"messageID\":\"5\",\"data\":{\"id\":\"" + nullable + "\",\"members\":{\"Value\":{\"$type\":\"field_Nullable_int\",\"value\":null}}}}");
+		Assert.Equal(JsonValueKind.Null, ReadValue(nullable).ValueKind);
 	}
 
 	[Fact]
@@ -143,6 +184,11 @@ public class ResoniteLinkTests : IDisposable
 		Assert.Contains("does not exist on target", Send("{\"$type\":\"updateComponent\",\"messageID\":\"3\",\"data\":{\"id\":\"" + component + "\",\"members\":{\"Nope\":{\"$type\":\"field_int\",\"value\":1}}}}").GetProperty("errorInfo").GetString());
 		Assert.Contains("Component types cannot be changed", Send("{\"$type\":\"updateComponent\",\"messageID\":\"4\",\"data\":{\"id\":\"" + component + "\",\"componentType\":\"" + REF_ARGUMENT + "\"}}").GetProperty("errorInfo").GetString());
 		Assert.Contains("matching signature", Send("{\"$type\":\"callSyncMethod\",\"messageID\":\"5\",\"targetID\":\"" + component + "\",\"methodName\":\"Call\",\"arguments\":{\"x\":{\"$type\":\"data_int\",\"value\":1}}}").GetProperty("errorInfo").GetString());
+	}
+
+	private JsonElement ReadValue(string component)
+	{
+		return Send("{\"$type\":\"getComponent\",\"messageID\":\"read\",\"componentID\":\"" + component + "\"}").GetProperty("data").GetProperty("members").GetProperty("Value").GetProperty("value");
 	}
 
 	/// <summary>
