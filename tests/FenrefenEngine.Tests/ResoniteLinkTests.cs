@@ -116,6 +116,25 @@ public class ResoniteLinkTests : IDisposable
 	}
 
 	[Fact]
+	public void Imports_MeshJsonAndRawTexture_AreStoredAsAssets()
+	{
+		JsonElement mesh = Send("{\"$type\":\"importMeshJSON\",\"messageID\":\"1\",\"vertices\":[{\"position\":{\"x\":0,\"y\":0,\"z\":0}},{\"position\":{\"x\":1,\"y\":0,\"z\":0}},{\"position\":{\"x\":0,\"y\":1,\"z\":0}}]," +
+			"\"submeshes\":[{\"$type\":\"triangleSubmesh\",\"triangles\":[{\"vertex0Index\":0,\"vertex1Index\":1,\"vertex2Index\":2}]}]}");
+		Assert.True(mesh.GetProperty("success").GetBoolean(), mesh.ToString());
+		Assert.NotNull(mesh.GetProperty("assetURL").GetString());
+
+		socket.SendAsync(Encoding.UTF8.GetBytes("{\"$type\":\"importTexture2DRawData\",\"messageID\":\"2\",\"width\":2,\"height\":2}"), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+		socket.SendAsync(new byte[] { 255, 0, 0, 255, 0, 255, 0, 255, 0, 0, 255, 255, 255, 255, 255, 255 }, WebSocketMessageType.Binary, true, CancellationToken.None).Wait();
+		JsonElement texture = Receive();
+		Assert.True(texture.GetProperty("success").GetBoolean(), texture.ToString());
+		Assert.Equal("2", texture.GetProperty("sourceMessageID").GetString());
+
+		socket.SendAsync(Encoding.UTF8.GetBytes("{\"$type\":\"importTexture2DRawData\",\"messageID\":\"3\",\"width\":1,\"height\":1}"), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+		Assert.Contains("not followed by a binary message", Send("{\"$type\":\"requestSessionData\",\"messageID\":\"4\"}").GetProperty("errorInfo").GetString());
+		Assert.True(Send("{\"$type\":\"requestSessionData\",\"messageID\":\"5\"}").GetProperty("success").GetBoolean());
+	}
+
+	[Fact]
 	public void MalformedMessage_GetsErrorResponse_WithItsIdWhenReadable()
 	{
 		JsonElement unknown = Send("{\"$type\":\"noSuchMessage\",\"messageID\":\"m1\"}");
