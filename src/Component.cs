@@ -18,11 +18,20 @@ public abstract class Component : ComponentBase<Component>, IComponent
 
 	/// <summary>
 	/// Registers this component under a key in its world, so others can find it by the key. A
-	/// taken key is only replaced when its version is lower and onlyFree isn't asked.
+	/// taken key is only replaced when its version is lower; when it can't be taken, false is
+	/// returned, or with throwOnDuplicate an exception thrown.
 	/// </summary>
-	public bool AssignKey(string key, int version = 0, bool onlyFree = false)
+	public bool AssignKey(string key, int version = 0, bool throwOnDuplicate = false)
 	{
-		return World.RequestKey(this, key, version, onlyFree);
+		if (World.RequestKey(this, key, version))
+		{
+			return true;
+		}
+		if (throwOnDuplicate)
+		{
+			throw new InvalidOperationException($"Key {key} is already held by {World.KeyOwner(key)}");
+		}
+		return false;
 	}
 
 	public bool HasKey(string key)

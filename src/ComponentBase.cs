@@ -89,6 +89,10 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		EnabledField.Value = true;
 		updateOrder.Value = GetType().GetCustomAttribute<DefaultUpdateOrderAttribute>(inherit: true)?.Order ?? 0;
 		RunInContext(OnAwake);
+		if (this is Component component)
+		{
+			World.ComponentCreated(component);
+		}
 		if (GetEventHandlers(GetType()) != 0)
 		{
 			World.RegisterEventReceiver(this);
@@ -424,6 +428,10 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 
 	protected override void OnDispose()
 	{
+		if (this is Component component)
+		{
+			World?.ComponentRemoved(component);
+		}
 		World?.UnregisterEventReceiver(this);
 		World?.UpdateManager.Unregister(this);
 		base.OnDispose();

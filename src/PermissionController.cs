@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Elements.Core;
+
 namespace FenrefenEngine;
 
 /// <summary>

@@ -391,6 +391,76 @@ public abstract class Worker : IWorker
 		}
 	}
 
+	/// <summary>
+	/// Runs the action on every member of type T registered under the worker, at any depth.
+	/// </summary>
+	public void ForeachRegisteredSyncMember<T>(Action<T> action) where T : class
+	{
+		ForeachSyncMember(action);
+	}
+
+	/// <summary>
+	/// Copies the values of the source's members into the members of the same name and type here;
+	/// the source may be of another type.
+	/// </summary>
+	public void CopyProperties(Worker source)
+	{
+		CopyValues(source, delegate(ISyncMember from, ISyncMember to)
+		{
+			to.CopyValues(from);
+		}, allowTypeMismatch: true);
+	}
+
+	/// <summary>
+	/// Whether the other worker is of the same type and its public members hold the same values
+	/// (fields the same value, references the same target, lists the same elements).
+	/// </summary>
+	public bool PublicMembersEqual(Worker other)
+	{
+		if (other == null || other.GetType() != GetType())
+		{
+			return false;
+		}
+		for (int i = 0; i < SyncMemberCount; i++)
+		{
+			if (memberInfos[i].field.IsPublic && !MembersEqual(GetSyncMember(i), other.GetSyncMember(i)))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	private static bool MembersEqual(IWorldElement a, IWorldElement b)
+	{
+		switch (a)
+		{
+			case IField field:
+				return b is IField otherField && Equals(field.BoxedValue, otherField.BoxedValue);
+			case ISyncRef reference:
+				return b is ISyncRef otherReference && reference.Target == otherReference.Target;
+			case ISyncList list:
+			{
+				if (!(b is ISyncList otherList) || list.Count != otherList.Count)
+				{
+					return false;
+				}
+				for (int i = 0; i < list.Count; i++)
+				{
+					if (!MembersEqual(list.GetElement(i), otherList.GetElement(i)))
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+			case Worker worker:
+				return b is Worker otherWorker && worker.PublicMembersEqual(otherWorker);
+			default:
+				return true;
+		}
+	}
+
 	protected virtual void SyncMemberChanged(IChangeable member)
 	{
 	}

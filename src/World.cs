@@ -148,9 +148,9 @@ public partial class World : IWorldElement
 	public event Action<User> UserLeft;
 
 	/// <summary>
-	/// Raised for each component attached anywhere in the world.
+	/// Raised for each component attached anywhere in the world, with its slot.
 	/// </summary>
-	public event Action<Component> ComponentAdded;
+	public event SlotComponentEvent ComponentAdded;
 
 	private InputBindingManager input;
 
@@ -393,7 +393,7 @@ public partial class World : IWorldElement
 
 	internal void RaiseComponentAdded(Component component)
 	{
-		ComponentAdded?.Invoke(component);
+		ComponentAdded?.Invoke(component.Slot, component);
 	}
 
 	/// <summary>
