@@ -54,7 +54,7 @@ namespace FenrefenEngine
 				}
 				StartTask(async () => 
 				{
-					User user = ((!string.IsNullOrWhiteSpace(_fetchedUserId)) ? (await Cloud.Users.GetUserCached(UserId.Value).ConfigureAwait(continueOnCapturedContext: false))?.Entity : null);
+					SkyFrost.Base.User user = ((!string.IsNullOrWhiteSpace(_fetchedUserId)) ? (await Cloud.Users.GetUserCached(UserId.Value).ConfigureAwait(continueOnCapturedContext: false))?.Entity : null);
 					// UserId may have changed while awaiting, which starts a newer fetch; this
 					// stale result is dropped so it cannot overwrite the newer one.
 					if (fetchingId != _fetchedUserId)

@@ -502,7 +502,7 @@ public partial class LoginDialog : Component
     {
         if (user is null) throw new ArgumentNullException(nameof(user));
 
-        CloudResult<User> getUserResult;
+        CloudResult<SkyFrost.Base.User> getUserResult;
         do
         {
             // Polls every 5 seconds with no attempt limit: failed lookups and unverified users

@@ -167,7 +167,7 @@ public class MicrophoneTool : Tool
 		}
 		// For simulated recordings, input is refused when voice mode is below Normal or a voice
 		// message is being recorded.
-		if (!_isSafeRecording && (base.LocalUser.VoiceMode < User.VoiceChatMode.Normal || base.LocalUser.RecordingVoiceMessage))
+		if (!_isSafeRecording && (base.LocalUser.VoiceMode < VoiceMode.Normal || base.LocalUser.RecordingVoiceMessage))
 		{
 			return false;
 		}

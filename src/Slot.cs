@@ -901,6 +901,45 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 		World.RaiseComponentAdded(component);
 	}
 
+	private int renderableCount;
+
+	/// <summary>
+	/// The slot's transform in the renderer's transform list; -1 while it has none. The world's
+	/// render transform manager gives and takes it.
+	/// </summary>
+	public int RenderTransformIndex { get; internal set; } = -1;
+
+	public bool IsRenderTransformAllocated => RenderTransformIndex >= 0;
+
+	/// <summary>
+	/// Whether something on the slot is rendered, so its transform goes to the renderer.
+	/// </summary>
+	public bool IsRenderable => renderableCount > 0 && !IsDestroyed;
+
+	/// <summary>
+	/// Raised when the slot starts or stops having something rendered on it.
+	/// </summary>
+	public event SlotEvent RenderableChanged;
+
+	/// <summary>
+	/// A renderable on the slot came; the first makes the slot renderable.
+	/// </summary>
+	public void IncrementRenderable()
+	{
+		if (renderableCount++ == 0)
+		{
+			RenderableChanged?.Invoke(this);
+		}
+	}
+
+	public void DecrementRenderable()
+	{
+		if (renderableCount > 0 && --renderableCount == 0)
+		{
+			RenderableChanged?.Invoke(this);
+		}
+	}
+
 	/// <summary>
 	/// The handlers that hear of this slot moving; the moved-hierarchy managers set them up.
 	/// </summary>

@@ -138,7 +138,7 @@ public partial class UserspaceFacetAnchorsManager : Component
         Cloud.Session.UserUpdated += OnCloudUserUpdated;
     }
 
-    private void OnCloudUserUpdated(User user)
+    private void OnCloudUserUpdated(SkyFrost.Base.User user)
     {
         // Both ids null counts as unchanged, so no task starts until a signed-in user appears.
         // Repeated updates for the same user start nothing new.
