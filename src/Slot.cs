@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Elements.Core;
+using SkyFrost.Base;
 
 namespace FenrefenEngine;
 
@@ -1178,6 +1180,213 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 		}
 		mapped = ((Worker)copy).GetSyncMember(member.Name);
 		return mapped != null;
+	}
+
+	/// <summary>
+	/// Saves the slot's hierarchy as an object that can be spawned elsewhere: the slot under
+	/// "Object", and (unless all are broken) the components outside it that it references under
+	/// "Assets", asset providers only when so asked; with the engine version and type tables.
+	/// </summary>
+	public SavedGraph SaveObject(DependencyHandling dependencyHandling)
+	{
+		SaveControl control = new SaveControl(World, this, new ReferenceTranslator());
+		control.StartSaving();
+		DataTreeDictionary root = new DataTreeDictionary();
+		root.Add("VersionNumber", Engine.VersionNumber);
+		root.Add("FeatureFlags", control.StoreFeatureFlags(Engine));
+		root.Add("Object", Save(control));
+		DataTreeList assets = new DataTreeList();
+		if (dependencyHandling != DependencyHandling.BreakAll)
+		{
+			foreach (Component dependency in GetExternalDependencies(dependencyHandling == DependencyHandling.CollectAssets))
+			{
+				assets.Add(WorkerSaveLoad.SaveWorker(dependency, control));
+			}
+		}
+		root.Add("Assets", assets);
+		DataTreeList types = new DataTreeList();
+		DataTreeDictionary typeVersions = new DataTreeDictionary();
+		control.StoreTypeData(types, typeVersions);
+		root.Add("Types", types);
+		root.Add("TypeVersions", typeVersions);
+		control.FinishSave();
+		return new SavedGraph(root);
+	}
+
+	/// <summary>
+	/// The components outside the hierarchy its components reference (asset providers alone when
+	/// asked).
+	/// </summary>
+	private List<Component> GetExternalDependencies(bool assetsOnly)
+	{
+		List<Component> dependencies = new List<Component>();
+		List<IWorldElement> referenced = new List<IWorldElement>();
+		ForeachComponentInChildren(delegate(Component component)
+		{
+			component.GetReferencedObjects(referenced, assetsOnly);
+		}, includeLocal: true);
+		foreach (IWorldElement element in referenced)
+		{
+			Component component = element as Component ?? element.FindNearestParent<Component>();
+			if (component != null && !component.Slot.IsChildOf(this, includeSelf: true) && !dependencies.Contains(component) && (!assetsOnly || component is IAssetProvider))
+			{
+				dependencies.Add(component);
+			}
+		}
+		return dependencies;
+	}
+
+	/// <summary>
+	/// Collects the elements the element depends on (the components outside its hierarchy it
+	/// references) into the collection.
+	/// </summary>
+	public void CollectDependencies(IWorldElement root, in DependencyCollection dependencies)
+	{
+		List<IWorldElement> referenced = new List<IWorldElement>();
+		if (root is Slot slot)
+		{
+			dependencies.AddDependencySlot(slot);
+			slot.ForeachComponentInChildren(delegate(Component component)
+			{
+				component.GetReferencedObjects(referenced, dependencies.assetOnly, !dependencies.saveNonPersistent);
+			}, includeLocal: true);
+		}
+		else if (root is Worker worker)
+		{
+			dependencies.AddElement(worker);
+			worker.GetReferencedObjects(referenced, dependencies.assetOnly, !dependencies.saveNonPersistent);
+		}
+		foreach (IWorldElement element in referenced)
+		{
+			Component component = element as Component ?? element.FindNearestParent<Component>();
+			if (component != null && !dependencies.IsInRootHierarchy(component) && !dependencies.IsInDependencyHierarchy(component.Slot) && dependencies.AddElement(component))
+			{
+				CollectDependencies(component, in dependencies);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Loads a saved object (<see cref="SaveObject"/>) into this slot: its data, components and
+	/// children, and the assets it came with on a child "Assets" slot.
+	/// </summary>
+	public void LoadObject(DataTreeDictionary node, IRecord record = null)
+	{
+		LoadControl control = new LoadControl(World, new ReferenceTranslator(), default(VersionNumber), record);
+		control.TryLoadVersion(node);
+		control.LoadTypeData(node.TryGetList("Types"), node.TryGetDictionary("TypeVersions"));
+		DataTreeDictionary featureFlags = node.TryGetDictionary("FeatureFlags");
+		if (featureFlags != null)
+		{
+			control.LoadFeatureFlags(featureFlags);
+		}
+		control.InitializeLoaders();
+		control.SetLoadRoot(this);
+		Slot parent = Parent;
+		DataTreeList assets = node.TryGetList("Assets");
+		if (assets != null && assets.Count > 0)
+		{
+			Slot assetsSlot = AddSlot("Assets");
+			foreach (DataTreeNode asset in assets)
+			{
+				WorkerSaveLoad.WorkerData data = WorkerSaveLoad.ExtractWorker(asset, control);
+				if (data.IsValid && typeof(Component).IsAssignableFrom(data.workerType))
+				{
+					assetsSlot.AttachComponent(data.workerType, runOnAttachBehavior: false).Load(data.loadNode, control);
+				}
+			}
+		}
+		Load(node["Object"], control);
+		if (Parent != parent)
+		{
+			SetParent(parent, keepGlobalTransform: false);
+		}
+		control.FinishLoad();
+	}
+
+	/// <summary>
+	/// Gathers the saved object at the URL and loads it into this slot; false when it can't be
+	/// had or read.
+	/// </summary>
+	public async Task<bool> LoadObjectAsync(Uri url, IRecord record = null)
+	{
+		if (url == null)
+		{
+			return false;
+		}
+		string path = await Engine.AssetManager.GatherAssetFile(url).ConfigureAwait(continueOnCapturedContext: false);
+		if (path == null)
+		{
+			return false;
+		}
+		DataTreeDictionary node;
+		try
+		{
+			node = DataTreeConverter.Load(path, url);
+		}
+		catch (Exception ex)
+		{
+			UniLog.Error($"Exception loading object {url}:\n{ex}");
+			return false;
+		}
+		TaskCompletionSource<bool> loaded = new TaskCompletionSource<bool>();
+		World.RunSynchronously(delegate
+		{
+			if (IsDestroyed)
+			{
+				loaded.TrySetResult(false);
+				return;
+			}
+			try
+			{
+				LoadObject(node, record);
+				loaded.TrySetResult(true);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Exception loading object {url} into {this}:\n{ex}");
+				loaded.TrySetResult(false);
+			}
+		});
+		return await loaded.Task.ConfigureAwait(continueOnCapturedContext: false);
+	}
+
+	/// <summary>
+	/// Destroys the slot, first copying the asset providers in it that things outside it still use
+	/// to the target (the world's assets slot when none), so those keep working.
+	/// </summary>
+	public void DestroyPreservingAssets(Slot assetsTarget = null, bool sendDestroyingEvents = true)
+	{
+		List<Component> providers = GetComponentsInChildren((Component c) => c is IAssetProvider, includeLocal: true);
+		HashSet<Component> inside = new HashSet<Component>(providers);
+		Dictionary<IWorldElement, IWorldElement> replacements = new Dictionary<IWorldElement, IWorldElement>();
+		foreach (Component provider in providers)
+		{
+			if (!IsReferencedFromOutside(provider))
+			{
+				continue;
+			}
+			Slot target = (assetsTarget ?? World.AssetsSlot).AddSlot(provider.Slot.Name);
+			Component copy = target.CopyComponent(provider);
+			replacements.Add(provider, copy);
+		}
+		if (replacements.Count > 0)
+		{
+			World.ReplaceReferenceTargets(replacements, replaceLocalRoot: true);
+		}
+		Destroy(sendDestroyingEvents);
+	}
+
+	private bool IsReferencedFromOutside(Component component)
+	{
+		foreach (KeyValuePair<RefID, IWorldElement> pair in World.ReferenceController.AllObjects)
+		{
+			if (pair.Value is ISyncRef reference && reference.Target == component && !(reference.FindNearestParent<Slot>()?.IsChildOf(this, includeSelf: true) ?? false))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>

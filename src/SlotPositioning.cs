@@ -171,4 +171,37 @@ public static class SlotPositioning
 		}
 		return result;
 	}
+	/// <summary>
+	/// Places the slot in front of the user's head (the local user when none), at the distance
+	/// times the user's scale and moved by the offset in the head's space; when a facing axis is
+	/// given, the slot is turned so that axis points at the head, upright unless matchRotation
+	/// takes the head's tilt too. A silent placement is the same here: nothing else is made for it.
+	/// </summary>
+	public static void PositionInFrontOfUser(this Slot slot, float3? faceDirection = null, float3? offset = null, float distance = 0.7f, User user = null, bool matchRotation = false, bool silent = false)
+	{
+		UserRoot root = (user ?? slot.LocalUser)?.Root;
+		if (root == null)
+		{
+			return;
+		}
+		float scale = root.GlobalScale;
+		floatQ headRotation = matchRotation ? root.HeadRotation : root.HeadFacingRotation;
+		float3 head = root.HeadPosition;
+		float3 position = head + headRotation * float3.Forward * (distance * scale);
+		if (offset.HasValue)
+		{
+			position += headRotation * (offset.Value * scale);
+		}
+		slot.GlobalPosition = position;
+		if (faceDirection.HasValue)
+		{
+			float3 toHead = head - position;
+			if (toHead.SqrMagnitude < 1E-08f)
+			{
+				toHead = headRotation * float3.Backward;
+			}
+			floatQ look = floatQ.LookRotation(toHead.Normalized, headRotation * float3.Up);
+			slot.GlobalRotation = look * floatQ.FromToRotation(faceDirection.Value, float3.Forward);
+		}
+	}
 }
