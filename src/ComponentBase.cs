@@ -72,10 +72,6 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		}
 	}
 
-	public TimeController Time => World.Time;
-
-	public User LocalUser => World.LocalUser;
-
 	public event Action<IChangeable> Changed;
 
 	public event Action<IDestroyable> Destroyed;
@@ -93,6 +89,10 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		EnabledField.Value = true;
 		updateOrder.Value = GetType().GetCustomAttribute<DefaultUpdateOrderAttribute>(inherit: true)?.Order ?? 0;
 		RunInContext(OnAwake);
+		if (this is Component component)
+		{
+			World.ComponentCreated(component);
+		}
 		if (GetEventHandlers(GetType()) != 0)
 		{
 			World.RegisterEventReceiver(this);
@@ -281,42 +281,16 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 	}
 
 	/// <summary>
-	/// Runs the action in the world's next update, or now when already on the world's update and
-	/// asked to.
+	/// Runs the action as this component's code (the fields its drives hold take its writes).
 	/// </summary>
-	public void RunSynchronously(Action action, bool immediatellyIfPossible = false)
+	public void RunInUpdateScope(Action action)
 	{
-		World.RunSynchronously(action, immediatellyIfPossible, this);
+		RunInContext(action);
 	}
 
-	public Coroutine RunInSeconds(float seconds, Action action)
+	public void RunInUpdateScope<T>(Action<T> action, T argument)
 	{
-		return World.Coroutines.RunInSeconds(seconds, action, this);
-	}
-
-	public Coroutine RunInUpdates(int updates, Action action)
-	{
-		return World.Coroutines.RunInUpdates(updates, action, this);
-	}
-
-	public Coroutine StartCoroutine(IEnumerator<Context> coroutine)
-	{
-		return World.Coroutines.StartCoroutine(coroutine, this);
-	}
-
-	public Task StartTask(Func<Task> task)
-	{
-		return World.Coroutines.StartTask(task, this);
-	}
-
-	public Task<T> StartTask<T>(Func<Task<T>> task)
-	{
-		return World.Coroutines.StartTask(task, this);
-	}
-
-	public Task StartTask<A>(Func<A, Task> task, A argument)
-	{
-		return World.Coroutines.StartTask(() => task(argument), this);
+		RunInContext(() => action(argument));
 	}
 
 	public bool IsLinked => ActiveLink != null;
@@ -454,6 +428,10 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 
 	protected override void OnDispose()
 	{
+		if (this is Component component)
+		{
+			World?.ComponentRemoved(component);
+		}
 		World?.UnregisterEventReceiver(this);
 		World?.UpdateManager.Unregister(this);
 		base.OnDispose();
