@@ -19,7 +19,9 @@ namespace Elements.Assets
 		{
 			Plain,
 			LZ4,
-			Brotli
+			Brotli,
+			/// <summary>The best-ratio compression (Brotli), for meshes stored once and read often.</summary>
+			Compressed
 		}
 
 		private static readonly byte[] MAGIC = { (byte)'M', (byte)'e', (byte)'s', (byte)'h', (byte)'X' };
@@ -53,7 +55,7 @@ namespace Elements.Assets
 			{
 				Encoding.Plain => stream,
 				Encoding.LZ4 => LZ4Stream.Encode(stream, leaveOpen: true),
-				Encoding.Brotli => new BrotliStream(stream, CompressionLevel.Optimal, leaveOpen: true),
+				Encoding.Brotli or Encoding.Compressed => new BrotliStream(stream, CompressionLevel.Optimal, leaveOpen: true),
 				_ => throw new ArgumentOutOfRangeException(nameof(encoding))
 			};
 			using (BinaryWriter writer = new BinaryWriter(body, System.Text.Encoding.UTF8, leaveOpen: encoding == Encoding.Plain))
@@ -148,7 +150,7 @@ namespace Elements.Assets
 			{
 				Encoding.Plain => stream,
 				Encoding.LZ4 => LZ4Stream.Decode(stream, leaveOpen: true),
-				Encoding.Brotli => new BrotliStream(stream, CompressionMode.Decompress, leaveOpen: true),
+				Encoding.Brotli or Encoding.Compressed => new BrotliStream(stream, CompressionMode.Decompress, leaveOpen: true),
 				_ => throw new InvalidDataException("Unknown MeshX encoding: " + encoding)
 			};
 			using BinaryReader reader = new BinaryReader(body, System.Text.Encoding.UTF8, leaveOpen: encoding == Encoding.Plain);
