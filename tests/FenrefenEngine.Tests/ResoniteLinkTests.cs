@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json;
@@ -28,7 +29,11 @@ public class ResoniteLinkTests : IDisposable
 
 	public ResoniteLinkTests()
 	{
-		world = new Engine().WorldManager.StartLocal();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }))).Wait();
+		world = engine.WorldManager.StartLocal();
 		world.StartResoniteLink(null);
 		socket.ConnectAsync(new Uri($"ws://localhost:{world.ResoniteLink.Port}/"), CancellationToken.None).Wait();
 	}
