@@ -79,6 +79,9 @@ public class ResoniteLinkTests : IDisposable
 		Assert.Contains(definition.GetProperty("methods").EnumerateArray(), m => m.GetProperty("name").GetString() == "CallAndDestroy");
 		JsonElement type = Send("{\"$type\":\"getTypeDefinition\",\"messageID\":\"12\",\"type\":\"[FenrefenEngine]FenrefenEngine.Slot\"}").GetProperty("definition");
 		Assert.True(type.GetProperty("isWorldElement").GetBoolean());
+		JsonElement list = Send("{\"$type\":\"getComponentTypeList\",\"messageID\":\"14\",\"categoryPath\":\"Transform/Drivers\"}");
+		Assert.Contains(list.GetProperty("componentTypes").EnumerateArray(), t => t.GetString() == world.Types.EncodeType(typeof(StringConcatenationDriver)));
+		Assert.Contains(Send("{\"$type\":\"getComponentTypeList\",\"messageID\":\"15\",\"categoryPath\":\"/\"}").GetProperty("subCategories").EnumerateArray(), c => c.GetString() == "Transform");
 		JsonElement enumDefinition = Send("{\"$type\":\"getEnumDefinition\",\"messageID\":\"13\",\"type\":\"[Elements.Core]Renderite.Shared.ColorProfile\"}").GetProperty("definition");
 		Assert.True(enumDefinition.GetProperty("values").TryGetProperty("Linear", out _));
 	}
@@ -137,6 +140,27 @@ public class ResoniteLinkTests : IDisposable
 		socket.SendAsync(Encoding.UTF8.GetBytes("{\"$type\":\"importTexture2DRawData\",\"messageID\":\"3\",\"width\":1,\"height\":1}"), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
 		Assert.Contains("not followed by a binary message", Send("{\"$type\":\"requestSessionData\",\"messageID\":\"4\"}").GetProperty("errorInfo").GetString());
 		Assert.True(Send("{\"$type\":\"requestSessionData\",\"messageID\":\"5\"}").GetProperty("success").GetBoolean());
+	}
+
+	[Fact]
+	public void GetSlot_ListsChildrenToTheDepth_AndHidesLocalSlots()
+	{
+		world.AddLocalSlot("Local");
+		string parent = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{\"name\":{\"value\":\"Parent\"}}}").GetProperty("entityId").GetString();
+		Send("{\"$type\":\"addSlot\",\"messageID\":\"2\",\"data\":{\"name\":{\"value\":\"Child\"},\"parent\":{\"targetID\":\"" + parent + "\"}}}");
+
+		JsonElement root = Send("{\"$type\":\"getSlot\",\"messageID\":\"3\",\"slotID\":\"Root\",\"depth\":2,\"includeComponentData\":true}").GetProperty("data");
+		JsonElement parentData = default;
+		foreach (JsonElement child in root.GetProperty("children").EnumerateArray())
+		{
+			Assert.NotEqual("Local", child.GetProperty("name").GetProperty("value").GetString());
+			if (child.GetProperty("id").GetString() == parent)
+			{
+				parentData = child;
+			}
+		}
+		Assert.Equal("Child", parentData.GetProperty("children")[0].GetProperty("name").GetProperty("value").GetString());
+		Assert.Equal(JsonValueKind.Null, Send("{\"$type\":\"getSlot\",\"messageID\":\"4\",\"slotID\":\"" + parent + "\",\"depth\":0}").GetProperty("data").GetProperty("children").ValueKind);
 	}
 
 	[Fact]
