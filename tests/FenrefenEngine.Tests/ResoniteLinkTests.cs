@@ -1,11 +1,15 @@
 using System;
 using System.IO;
 using System.Net.WebSockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
+using Elements.Assets;
+using Elements.Core;
 using FenrefenEngine;
+using Renderite.Shared;
 using Xunit;
 
 namespace FenrefenEngine.Tests;
@@ -161,6 +165,60 @@ public class ResoniteLinkTests : IDisposable
 		}
 		Assert.Equal("Child", parentData.GetProperty("children")[0].GetProperty("name").GetProperty("value").GetString());
 		Assert.Equal(JsonValueKind.Null, Send("{\"$type\":\"getSlot\",\"messageID\":\"4\",\"slotID\":\"" + parent + "\",\"depth\":0}").GetProperty("data").GetProperty("children").ValueKind);
+	}
+
+	[Fact]
+	public void UpdateSlot_MovesAndRenames_RemoveComponent_AndStaticMethodsAndDefinitions()
+	{
+		string a = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{\"name\":{\"value\":\"A\"}}}").GetProperty("entityId").GetString();
+		string b = Send("{\"$type\":\"addSlot\",\"messageID\":\"2\",\"data\":{\"name\":{\"value\":\"B\"}}}").GetProperty("entityId").GetString();
+		Assert.True(Send("{\"$type\":\"updateSlot\",\"messageID\":\"3\",\"data\":{\"id\":\"" + b + "\",\"name\":{\"value\":\"Moved\"},\"parent\":{\"targetID\":\"" + a + "\"},\"isActive\":{\"value\":false}}}").GetProperty("success").GetBoolean());
+		JsonElement moved = Send("{\"$type\":\"getSlot\",\"messageID\":\"4\",\"slotID\":\"" + b + "\"}").GetProperty("data");
+		Assert.Equal("Moved", moved.GetProperty("name").GetProperty("value").GetString());
+		Assert.Equal(a, moved.GetProperty("parent").GetProperty("targetID").GetString());
+		Assert.False(moved.GetProperty("isActive").GetProperty("value").GetBoolean());
+		Assert.Contains("cannot be specified", Send("{\"$type\":\"updateSlot\",\"messageID\":\"5\",\"data\":{\"id\":\"" + b + "\",\"children\":[]}}").GetProperty("errorInfo").GetString());
+
+		string component = Send("{\"$type\":\"addComponent\",\"messageID\":\"6\",\"containerSlotId\":\"" + a + "\",\"data\":{\"componentType\":\"" + VALUE_ARGUMENT + "\"}}").GetProperty("entityId").GetString();
+		Assert.True(Send("{\"$type\":\"removeComponent\",\"messageID\":\"7\",\"componentID\":\"" + component + "\"}").GetProperty("success").GetBoolean());
+		Assert.Empty(world.RootSlot.FindChild("A").Components);
+
+		Assert.Equal("Target type does not exist or is not valid", Send("{\"$type\":\"callStaticSyncMethod\",\"messageID\":\"8\",\"targetType\":\"NoSuchType\",\"methodName\":\"X\",\"arguments\":{}}").GetProperty("errorInfo").GetString());
+		Assert.Contains("matching signature", Send("{\"$type\":\"callStaticSyncMethod\",\"messageID\":\"9\",\"targetType\":\"" + VALUE_ARGUMENT + "\",\"methodName\":\"Call\",\"arguments\":{}}").GetProperty("errorInfo").GetString());
+
+		JsonElement generic = Send("{\"$type\":\"getGenericTypeDefinition\",\"messageID\":\"10\",\"genericInstanceType\":\"" + VALUE_ARGUMENT + "\"}").GetProperty("definition");
+		Assert.True(generic.GetProperty("isGenericTypeDefinition").GetBoolean());
+		Assert.Equal("A", generic.GetProperty("genericParameters")[0].GetProperty("name").GetString());
+		Assert.Contains("not a sync object type", Send("{\"$type\":\"getSyncObjectDefinition\",\"messageID\":\"11\",\"syncObjectType\":\"" + VALUE_ARGUMENT + "\"}").GetProperty("errorInfo").GetString());
+		Assert.Contains("not a component type", Send("{\"$type\":\"getComponentDefinition\",\"messageID\":\"12\",\"componentType\":\"[FenrefenEngine]FenrefenEngine.Slot\"}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void Imports_CubemapFromSixFiles_AndRawAudio()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		string[] faces = new string[6];
+		for (int i = 0; i < faces.Length; i++)
+		{
+			Bitmap2D face = new Bitmap2D(4, 4, TextureFormat.RGBA32);
+			face.Clear(new color(i / 6f, 0f, 0f, 1f));
+			faces[i] = Path.Combine(folder, i + ".png");
+			face.Save(faces[i]);
+		}
+		JsonElement cubemap = Send("{\"$type\":\"importCubemapFiles\",\"messageID\":\"1\",\"filePathPositiveX\":" + JsonSerializer.Serialize(faces[0]) + ",\"filePathPositiveY\":" + JsonSerializer.Serialize(faces[1]) +
+			",\"filePathPositiveZ\":" + JsonSerializer.Serialize(faces[2]) + ",\"filePathNegativeX\":" + JsonSerializer.Serialize(faces[3]) + ",\"filePathNegativeY\":" + JsonSerializer.Serialize(faces[4]) + ",\"filePathNegativeZ\":" + JsonSerializer.Serialize(faces[5]) + "}");
+		Assert.True(cubemap.GetProperty("success").GetBoolean(), cubemap.ToString());
+
+		Bitmap2D small = new Bitmap2D(2, 2, TextureFormat.RGBA32);
+		small.Save(faces[5]);
+		Assert.False(Send("{\"$type\":\"importCubemapFiles\",\"messageID\":\"2\",\"filePathPositiveX\":" + JsonSerializer.Serialize(faces[0]) + ",\"filePathPositiveY\":" + JsonSerializer.Serialize(faces[1]) +
+			",\"filePathPositiveZ\":" + JsonSerializer.Serialize(faces[2]) + ",\"filePathNegativeX\":" + JsonSerializer.Serialize(faces[3]) + ",\"filePathNegativeY\":" + JsonSerializer.Serialize(faces[4]) + ",\"filePathNegativeZ\":" + JsonSerializer.Serialize(faces[5]) + "}").GetProperty("success").GetBoolean());
+
+		socket.SendAsync(Encoding.UTF8.GetBytes("{\"$type\":\"importAudioClipRawData\",\"messageID\":\"3\",\"sampleRate\":48000,\"channelCount\":1,\"sampleCount\":4}"), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+		socket.SendAsync(MemoryMarshal.AsBytes(new float[] { 0f, 0.5f, -0.5f, 0f }.AsSpan()).ToArray(), WebSocketMessageType.Binary, true, CancellationToken.None).Wait();
+		JsonElement audio = Receive();
+		Assert.True(audio.GetProperty("success").GetBoolean(), audio.ToString());
 	}
 
 	[Fact]
