@@ -14,6 +14,11 @@ public class FieldDrive<T> : DriveRef<IField<T>>, IValueSetHook<T>
 
 	public bool HasValueSetHook => valueSetHook != null;
 
+	/// <summary>
+	/// Whether a value-set hook is set up.
+	/// </summary>
+	public bool HookSetup => valueSetHook != null;
+
 	public override bool IsModificationAllowed => hookRunning > 0 || base.IsModificationAllowed;
 
 	public void SetupValueSetHook(HookFieldSetter<T> hook)

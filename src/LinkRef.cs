@@ -71,6 +71,19 @@ public class LinkRef<T> : SyncRef<T>, ILinkRef where T : class, ILinkable
 	}
 
 	/// <summary>
+	/// Links the target unless another link holds it; true when this link holds it afterwards.
+	/// </summary>
+	public bool TryLink(T target)
+	{
+		if (target != null && target.DirectLink != null && target.DirectLink != this)
+		{
+			return false;
+		}
+		Target = target;
+		return IsLinkValid;
+	}
+
+	/// <summary>
 	/// Takes the target over from whatever link holds it now.
 	/// </summary>
 	public void ForceLink(T target)

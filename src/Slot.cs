@@ -1243,12 +1243,14 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 	public void CollectDependencies(IWorldElement root, in DependencyCollection dependencies)
 	{
 		List<IWorldElement> referenced = new List<IWorldElement>();
+		bool assetOnly = dependencies.assetOnly;
+		bool persistentOnly = !dependencies.saveNonPersistent;
 		if (root is Slot slot)
 		{
 			dependencies.AddDependencySlot(slot);
 			slot.ForeachComponentInChildren(delegate(Component component)
 			{
-				component.GetReferencedObjects(referenced, dependencies.assetOnly, !dependencies.saveNonPersistent);
+				component.GetReferencedObjects(referenced, assetOnly, persistentOnly);
 			}, includeLocal: true);
 		}
 		else if (root is Worker worker)

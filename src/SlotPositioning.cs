@@ -27,7 +27,7 @@ public static class SlotPositioning
 			pivot.GlobalRotation = slot.GlobalRotation;
 			// Preserving the global transform keeps the slot where it was in the world while it
 			// moves under the pivot.
-			slot.SetParent(pivot, preserveGlobalTransform: true);
+			slot.SetParent(pivot, keepGlobalTransform: true);
 			return pivot;
 		}
 		return slot;

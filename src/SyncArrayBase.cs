@@ -101,6 +101,14 @@ public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray, IEn
 		});
 	}
 
+	/// <summary>
+	/// A copy of the elements as they are now.
+	/// </summary>
+	public SyncArrayBuffer<T> GetBuffer()
+	{
+		return new SyncArrayBuffer<T>(elements.ToArray(), elements.Count);
+	}
+
 	public List<T>.Enumerator GetEnumerator()
 	{
 		return elements.GetEnumerator();

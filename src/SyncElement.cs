@@ -66,6 +66,21 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 
 	public event Action<IChangeable> Changed;
 
+	/// <summary>
+	/// Whether the element is left out of saves (its parent may leave it out too).
+	/// </summary>
+	public bool NonPersistent
+	{
+		get
+		{
+			return isNonPersistent;
+		}
+		set
+		{
+			isNonPersistent = value;
+		}
+	}
+
 	public void MarkNonPersistent()
 	{
 		isNonPersistent = true;
@@ -289,7 +304,21 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 	/// </summary>
 	public virtual MessageValidity Validate(BinaryMessageBatch syncMessage, BinaryReader reader, List<ValidationGroup.Rule> rules)
 	{
+		if (IsHostOnly && syncMessage?.SenderUser != null && !syncMessage.SenderUser.IsHost)
+		{
+			return MessageValidity.Ignore;
+		}
 		return MessageValidity.Valid;
+	}
+
+	/// <summary>
+	/// Only the host's changes of the element are taken from the session; others' are ignored.
+	/// </summary>
+	public bool IsHostOnly { get; private set; }
+
+	public void MarkHostOnly()
+	{
+		IsHostOnly = true;
 	}
 
 	/// <summary>

@@ -217,6 +217,21 @@ public abstract class SyncElementList<T> : CollaborativeSyncElement, ISyncList w
 	/// <summary>
 	/// Moves an element without recreating it.
 	/// </summary>
+	/// <summary>
+	/// Adds new elements or removes the last ones until the list has exactly the count.
+	/// </summary>
+	public void EnsureExactCount(int count)
+	{
+		if (elements.Count > count)
+		{
+			RemoveRange(count, elements.Count - count);
+		}
+		while (elements.Count < count)
+		{
+			Add();
+		}
+	}
+
 	public T MoveToIndex(int oldIndex, int newIndex)
 	{
 		T element = elements[oldIndex];

@@ -39,6 +39,11 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 			{
 				throw new InvalidOperationException($"Cannot reference {value} from another world");
 			}
+			if (IsDriven && !ActiveLink.IsModificationAllowed && ActiveLink is RefDrive<T> drive && drive.HasReferenceHook)
+			{
+				drive.RunReferenceHook(this, value);
+				return;
+			}
 			SetReference(value?.ReferenceID ?? RefID.Null);
 		}
 	}
@@ -92,6 +97,11 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 			SetReference(value);
 		}
 	}
+
+	/// <summary>
+	/// Whether the reference names an element that was removed.
+	/// </summary>
+	public bool IsTargetRemoved => targetID != RefID.Null && (RawTarget?.IsRemoved ?? State == ReferenceState.Removed);
 
 	public ReferenceState State
 	{

@@ -37,6 +37,20 @@ public class SyncRefList<T, R> : SyncElementList<R>, ISyncRefList<T> where T : c
 		}
 	}
 
+	/// <summary>
+	/// Adds the targets the list doesn't have yet, each once.
+	/// </summary>
+	public void AddRangeUnique(IEnumerable<T> targets)
+	{
+		foreach (T target in targets)
+		{
+			if (!Contains(target))
+			{
+				Add(target);
+			}
+		}
+	}
+
 	public void Insert(int index, T target)
 	{
 		Insert(index).Target = target;

@@ -529,6 +529,11 @@ public class User : ContainerWorker<UserComponent>
 	/// </summary>
 	public ulong AllocationIDStart => allocationIDStart.Value;
 
+	/// <summary>
+	/// Whether the user left the world (and was disposed).
+	/// </summary>
+	public bool IsDestroyed => IsRemoved;
+
 	public bool IsHost => World.HostUser == this;
 
 	public bool IsLocalUser => World.LocalUser == this;
