@@ -232,6 +232,14 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 	}
 
 	/// <summary>
+	/// Tells the component's change listeners now that it changed.
+	/// </summary>
+	public void TriggerChangedEvent()
+	{
+		Changed?.Invoke(this);
+	}
+
+	/// <summary>
 	/// Schedules OnChanges for the world's next changes stage.
 	/// </summary>
 	public void MarkChangeDirty()

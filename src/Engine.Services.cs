@@ -16,13 +16,6 @@ public partial class Engine
 
 	private PerformanceStats perfStats;
 
-	/// <summary>
-	/// The cloud: sign-in, contacts, records, storage and sessions.
-	/// </summary>
-	public EngineSkyFrostInterface Cloud { get; private set; }
-
-	public AudioSystem AudioSystem { get; private set; }
-
 	public NetworkManager NetworkManager { get; private set; }
 
 	public SessionAnnouncer SessionAnnouncer { get; private set; }
@@ -30,38 +23,14 @@ public partial class Engine
 	public PlatformInterface PlatformInterface { get; private set; }
 
 	/// <summary>
-	/// The configuration of the application (networking, login methods, what is turned off).
-	/// </summary>
-	public AppConfig Config { get; private set; }
-
-	/// <summary>
-	/// The platform the cloud is of; the configured one until the cloud is made.
-	/// </summary>
-	public PlatformProfile PlatformProfile { get; private set; } = SkyFrostConfig.Default.Platform;
-
-	/// <summary>
 	/// The renderer's latest performance figures.
 	/// </summary>
 	public PerformanceStats PerfStats => perfStats ??= new PerformanceStats(this);
 
 	/// <summary>
-	/// The universe the engine runs in, when the cloud has one.
-	/// </summary>
-	public Universe Universe => Cloud?.Apps.Universe;
-
-	public bool InUniverse => Universe != null;
-
-	public string UniverseId => Universe?.Id;
-
-	/// <summary>
 	/// Which network nodes (relays, bridges) the engine prefers.
 	/// </summary>
 	public NodePreference NodePreference => Cloud?.NodePreference ?? NodePreference.Any;
-
-	/// <summary>
-	/// The machine's identifier given to the cloud.
-	/// </summary>
-	public string UID => Cloud?.UID;
 
 	/// <summary>
 	/// The signed-in user's name, else the platform's user's, else the machine's.

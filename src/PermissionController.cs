@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Elements.Core;
+using SkyFrost.Base;
 
 namespace FenrefenEngine;
 

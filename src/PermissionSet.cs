@@ -59,6 +59,22 @@ public class PermissionSet : SyncObject
 	}
 
 	/// <summary>
+	/// The role's global validators of type T; false when it has none.
+	/// </summary>
+	public bool GetGlobalValidators<T>(out List<T> validators) where T : class, IWorkerPermissions
+	{
+		validators = new List<T>();
+		foreach (ValidatorEntry entry in GlobalChangeValidators)
+		{
+			if (entry.Validator.Target is T validator)
+			{
+				validators.Add(validator);
+			}
+		}
+		return validators.Count > 0;
+	}
+
+	/// <summary>
 	/// The validators of type P for the worker (by instance or type): the enabled global ones that
 	/// validate its type, and those set for the instance.
 	/// </summary>

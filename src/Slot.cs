@@ -378,9 +378,65 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 		return null;
 	}
 
-	public Slot FindChildOrAdd(string name, bool persistent = true)
+	/// <summary>
+	/// The child of the name, or a new one; with keepOrder a new one is ordered after all the
+	/// children there are, whatever their order offsets.
+	/// </summary>
+	public Slot FindChildOrAdd(string name, bool persistent = true, bool keepOrder = false)
 	{
-		return FindChild(name) ?? AddSlot(name, persistent);
+		Slot child = FindChild(name);
+		if (child != null)
+		{
+			return child;
+		}
+		long last = 0;
+		foreach (Slot existing in children)
+		{
+			last = Math.Max(last, existing.OrderOffset);
+		}
+		child = AddSlot(name, persistent);
+		if (keepOrder && children.Count > 1)
+		{
+			child.OrderOffset = last + 1;
+		}
+		return child;
+	}
+
+	/// <summary>
+	/// Runs the callback on the slot's components of type T (disabled ones only when included and
+	/// not excluded) until one returns false; true when none did.
+	/// </summary>
+	public bool ForeachComponent<T>(Func<T, bool> callback, bool includeDisabled = true, bool excludeDisabled = false) where T : class
+	{
+		foreach (T component in GetComponents<T>())
+		{
+			bool enabled = !(component is IComponentBase c) || c.Enabled;
+			if (!enabled && (!includeDisabled || excludeDisabled))
+			{
+				continue;
+			}
+			if (!callback(component))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Runs the callback on the components of type T in the hierarchy until one returns false;
+	/// true when none did.
+	/// </summary>
+	public bool ForeachComponentInChildren<T>(Func<T, bool> callback, bool includeLocal = false, bool excludeDisabled = false) where T : class
+	{
+		foreach (T component in GetComponentsInChildren<T>(null, includeLocal, excludeDisabled))
+		{
+			if (!callback(component))
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	public void ForeachChild(Action<Slot> action, bool includeSelf = false)
@@ -1389,6 +1445,14 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 			}
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Turns a uniform scale in the space's coordinates into this slot's.
+	/// </summary>
+	public float SpaceScaleToLocal(float scale, Slot space)
+	{
+		return GlobalScaleToLocal(space == null ? scale : space.LocalScaleToGlobal(scale));
 	}
 
 	/// <summary>

@@ -102,6 +102,14 @@ public abstract class SyncArrayBase<T> : ConflictingSyncElement, ISyncArray, IEn
 	}
 
 	/// <summary>
+	/// Makes the array the size, adding default values or cutting the end.
+	/// </summary>
+	public void SetSize(int size)
+	{
+		EnsureExactCount(size);
+	}
+
+	/// <summary>
 	/// A copy of the elements as they are now.
 	/// </summary>
 	public SyncArrayBuffer<T> GetBuffer()

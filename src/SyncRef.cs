@@ -188,6 +188,11 @@ public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMe
 	{
 	}
 
+	public static implicit operator T(SyncRef<T> reference)
+	{
+		return reference?.Target;
+	}
+
 	public bool TrySet(IWorldElement element)
 	{
 		if (element != null && (!(element is T) || element.World != World))

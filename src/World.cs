@@ -579,7 +579,11 @@ public partial class World : IWorldElement
 				protoFlux.RunDiscreteChanges();
 			}
 			ResoniteLink?.Update();
-			assetManager?.Update();
+			if (assetManager != null)
+			{
+				assetManager.Update();
+				assetManager.SendAssetProviderChanges();
+			}
 			if (audio != null)
 			{
 				Stopwatch audioStopwatch = Stopwatch.StartNew();
