@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace FenrefenEngine;
 
 public static class PermissionHelper

@@ -1,3 +1,8 @@
+using System;
+using System.Linq;
+using Elements.Core;
+using FenrefenEngine.UIX;
+
 namespace FenrefenEngine;
 
 /// <summary>

@@ -14,6 +14,11 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 
 	public int Count => elements.Count;
 
+	/// <summary>
+	/// The keys with their elements.
+	/// </summary>
+	public IEnumerable<KeyValuePair<K, T>> Elements => elements;
+
 	public bool IsReadOnly => false;
 
 	public Type KeyType => typeof(K);

@@ -164,8 +164,6 @@ public partial class World : IWorldElement
 
 	private WorldAssetManager assetManager;
 
-	private SyncController syncController;
-
 	private ChangedHierarchyEventManager changedHierarchyEvents;
 
 	/// <summary>
@@ -221,11 +219,6 @@ public partial class World : IWorldElement
 	/// The world's assets: those loading and loaded, and the shared ones.
 	/// </summary>
 	public WorldAssetManager AssetManager => assetManager ??= new WorldAssetManager(this);
-
-	/// <summary>
-	/// Encodes and decodes the world's changes for a session.
-	/// </summary>
-	public SyncController SyncController => syncController ??= new SyncController(this);
 
 	/// <summary>
 	/// Tells handlers of changes under the slots they watch.
@@ -869,7 +862,6 @@ public partial class World : IWorldElement
 		render?.Dispose();
 		protoFlux?.Dispose();
 		assetManager?.Dispose();
-		syncController?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}
