@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Elements.Core;
+using FenrefenEngine.UIX;
 
 namespace FenrefenEngine;
 
