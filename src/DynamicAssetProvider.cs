@@ -8,6 +8,8 @@ namespace FenrefenEngine;
 /// </summary>
 public abstract class DynamicAssetProvider<A> : AssetProvider<A> where A : Asset, new()
 {
+	public readonly Sync<bool> HighPriorityIntegration;
+
 	private A asset;
 
 	public override A Asset => asset;
@@ -26,9 +28,10 @@ public abstract class DynamicAssetProvider<A> : AssetProvider<A> where A : Asset
 		{
 			asset = new A();
 			asset.Owner = this;
-			asset.InitializeDynamic(AssetManager);
+			asset.InitializeDynamic(Engine.AssetManager);
 			AssetCreated(asset);
 		}
+		asset.HighPriorityIntegration = HighPriorityIntegration.Value;
 		UpdateAsset(asset);
 	}
 
