@@ -1,3 +1,11 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Elements.Core;
+using SkyFrost.Base;
+
 namespace FenrefenEngine;
 
 /// <summary>

@@ -148,9 +148,9 @@ public partial class World : IWorldElement
 	public event Action<User> UserLeft;
 
 	/// <summary>
-	/// Raised for each component attached anywhere in the world.
+	/// Raised for each component attached anywhere in the world, with its slot.
 	/// </summary>
-	public event Action<Component> ComponentAdded;
+	public event SlotComponentEvent ComponentAdded;
 
 	private InputBindingManager input;
 
@@ -163,8 +163,6 @@ public partial class World : IWorldElement
 	private ProtoFluxController protoFlux;
 
 	private WorldAssetManager assetManager;
-
-	private SyncController syncController;
 
 	private ChangedHierarchyEventManager changedHierarchyEvents;
 
@@ -221,11 +219,6 @@ public partial class World : IWorldElement
 	/// The world's assets: those loading and loaded, and the shared ones.
 	/// </summary>
 	public WorldAssetManager AssetManager => assetManager ??= new WorldAssetManager(this);
-
-	/// <summary>
-	/// Encodes and decodes the world's changes for a session.
-	/// </summary>
-	public SyncController SyncController => syncController ??= new SyncController(this);
 
 	/// <summary>
 	/// Tells handlers of changes under the slots they watch.
@@ -393,7 +386,7 @@ public partial class World : IWorldElement
 
 	internal void RaiseComponentAdded(Component component)
 	{
-		ComponentAdded?.Invoke(component);
+		ComponentAdded?.Invoke(component.Slot, component);
 	}
 
 	/// <summary>
@@ -579,7 +572,11 @@ public partial class World : IWorldElement
 				protoFlux.RunDiscreteChanges();
 			}
 			ResoniteLink?.Update();
-			assetManager?.Update();
+			if (assetManager != null)
+			{
+				assetManager.Update();
+				assetManager.SendAssetProviderChanges();
+			}
 			if (audio != null)
 			{
 				Stopwatch audioStopwatch = Stopwatch.StartNew();
@@ -865,7 +862,6 @@ public partial class World : IWorldElement
 		render?.Dispose();
 		protoFlux?.Dispose();
 		assetManager?.Dispose();
-		syncController?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}
