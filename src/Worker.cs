@@ -687,6 +687,8 @@ public abstract class Worker : IWorker
 
 	public PermissionController Permissions => World.Permissions;
 
+	public DebugManager Debug => World.Debug;
+
 	/// <summary>
 	/// Set while a change to the worker waits in the world's permission validations.
 	/// </summary>

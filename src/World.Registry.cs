@@ -140,6 +140,13 @@ public partial class World
 
 	private UserRoot LocalUserRoot => LocalUser?.Root;
 
+	private DebugManager debug;
+
+	/// <summary>
+	/// The world's debug drawing and logging (made on first use).
+	/// </summary>
+	public DebugManager Debug => debug ??= new DebugManager(this);
+
 	public float3 LocalUserViewPosition => LocalUserRoot?.ViewPosition ?? float3.Zero;
 
 	public floatQ LocalUserViewRotation => LocalUserRoot?.ViewRotation ?? floatQ.Identity;

@@ -552,6 +552,7 @@ public partial class World : IWorldElement
 		try
 		{
 			Time.Update();
+			debug?.Update();
 			LocalUser?.UpdateLocalState();
 			LastSynchronousActions = RunStage(RefreshStage.SynchronousActions, RunSynchronousActions);
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
