@@ -1,4 +1,5 @@
 using System.Linq;
+using Elements.Core;
 
 namespace FenrefenEngine;
 
@@ -12,7 +13,7 @@ public static class PermissionHelper
     /// </summary>
     public static void SetupCommonRoles(World world)
     {
-        var rolesParent = world.AddSlot("Roles", save: true);
+        var rolesParent = world.AddSlot("Roles", persistent: true);
 
         var adminSlot = world.Permissions.AddRole("Admin");
         var builderSlot = world.Permissions.AddRole("Builder");
@@ -20,7 +21,7 @@ public static class PermissionHelper
         var guestSlot = world.Permissions.AddRole("Guest");
         var spectatorSlot = world.Permissions.AddRole("Spectator");
 
-        var roleSetup = rolesParent.AddSlot("Non-builder Permissions", save: true);
+        var roleSetup = rolesParent.AddSlot("Non-builder Permissions", persistent: true);
 
         // The guest and moderator roles share these components, so changing one changes both.
         var handlerPermissions = SetupCommonToolPermissions(roleSetup);
@@ -62,7 +63,7 @@ public static class PermissionHelper
         guestSlot.AddGlobal(screenViewPermissions);
         moderatorSlot.AddGlobal(screenViewPermissions);
 
-        var builderSetup = rolesParent.AddSlot("Builder Permissions", save: true);
+        var builderSetup = rolesParent.AddSlot("Builder Permissions", persistent: true);
 
         var builderPermissions = builderSetup.AttachComponent<UserPermissions>();
         builderPermissions.AllowKick.Value = true;
@@ -96,7 +97,7 @@ public static class PermissionHelper
 
         builderSlot.AddGlobal(builderWorldPermissions);
 
-        var moderatorSetup = rolesParent.AddSlot("Moderator Permissions", save: true);
+        var moderatorSetup = rolesParent.AddSlot("Moderator Permissions", persistent: true);
 
         var moderatorPermissions = moderatorSetup.AttachComponent<UserPermissions>();
         moderatorPermissions.AllowKick.Value = true;
@@ -110,7 +111,7 @@ public static class PermissionHelper
         moderatorSlot.AddGlobal(moderatorPermissions);
         moderatorSlot.AddGlobal(moderatorVoicePermission);
 
-        var guestSetup = rolesParent.AddSlot("Guest Permissions", save: true);
+        var guestSetup = rolesParent.AddSlot("Guest Permissions", persistent: true);
 
         var guestPermissions = guestSetup.AttachComponent<UserPermissions>();
         guestPermissions.AllowSilence.Value = false;
@@ -129,13 +130,13 @@ public static class PermissionHelper
 
         // The admin role is not given this component, so only the admin is left unrestricted for
         // world configuration.
-        var nonAdminConfigSetup = rolesParent.AddSlot("Non-Admin World Configuration Permissions", save: true);
+        var nonAdminConfigSetup = rolesParent.AddSlot("Non-Admin World Configuration Permissions", persistent: true);
         var nonAdminConfigPermissions = nonAdminConfigSetup.AttachComponent<WorldConfigurationPermissions>();
         builderSlot.AddInstance(world.Configuration, nonAdminConfigPermissions);
         moderatorSlot.AddInstance(world.Configuration, nonAdminConfigPermissions);
         guestSlot.AddInstance(world.Configuration, nonAdminConfigPermissions);
 
-        var spectatorSetup = rolesParent.AddSlot("Spectator Permissions", save: true);
+        var spectatorSetup = rolesParent.AddSlot("Spectator Permissions", persistent: true);
 
         var spectatorHandlerPermissions = spectatorSetup.AttachComponent<InteractionHandlerPermissions>();
         spectatorHandlerPermissions.AllowOnlyWhitelistedTools.Value = true;

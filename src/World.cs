@@ -477,14 +477,14 @@ public partial class World : IWorldElement
 		return null;
 	}
 
-	public Slot AddSlot(string name = "Slot", bool save = true)
+	public Slot AddSlot(string name = "Slot", bool persistent = true)
 	{
-		return RootSlot.AddSlot(name, save);
+		return RootSlot.AddSlot(name, persistent);
 	}
 
-	public Slot AddLocalSlot(string name = "Slot", bool save = false)
+	public Slot AddLocalSlot(string name = "Slot", bool persistent = false)
 	{
-		return RootSlot.AddLocalSlot(name, save);
+		return RootSlot.AddLocalSlot(name, persistent);
 	}
 
 	/// <summary>
