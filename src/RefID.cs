@@ -58,6 +58,16 @@ public readonly struct RefID : IEquatable<RefID>, IComparable<RefID>
 		return a.id == b.id;
 	}
 
+	public static bool operator <(RefID a, RefID b)
+	{
+		return a.CompareTo(b) < 0;
+	}
+
+	public static bool operator >(RefID a, RefID b)
+	{
+		return a.CompareTo(b) > 0;
+	}
+
 	public static bool operator !=(RefID a, RefID b)
 	{
 		return a.id != b.id;

@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// rotation and scale relative to its parent) and components. Children are kept from the parent
 /// references, so the hierarchy follows what is synchronized.
 /// </summary>
-public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
+public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDestroyable
 {
 	[NonPersistent]
 	public readonly SyncRef<Slot> ParentReference;
@@ -451,10 +451,14 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 		}
 	}
 
-	public T GetComponentInParents<T>(Predicate<T> filter = null, bool includeSelf = true, bool excludeDisabled = false) where T : class
+	public T GetComponentInParents<T>(Predicate<T> filter = null, bool includeSelf = true, bool excludeDisabled = false, bool includeInactive = true) where T : class
 	{
 		for (Slot slot = includeSelf ? this : currentParent; slot != null; slot = slot.currentParent)
 		{
+			if (!includeInactive && !slot.IsActive)
+			{
+				continue;
+			}
 			T component = slot.GetComponent(filter, excludeDisabled);
 			if (component != null)
 			{
@@ -807,7 +811,34 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 		currentParent?.RemoveChild(this);
 		currentParent = null;
 		World.SlotRemoved(this);
+		Destroyed?.Invoke(this);
 		Dispose();
+	}
+
+	/// <summary>
+	/// Raised when the slot was destroyed.
+	/// </summary>
+	public event Action<IDestroyable> Destroyed;
+
+	public void Destroy()
+	{
+		Destroy(sendDestroyingEvent: true);
+	}
+
+	/// <summary>
+	/// Destroys the slot, and then its parents up to (not including) the given slot that are left
+	/// with no children and no components.
+	/// </summary>
+	public void Destroy(Slot relativeTo, bool sendDestroyingEvent = true)
+	{
+		Slot parent = currentParent;
+		Destroy(sendDestroyingEvent);
+		while (parent != null && parent != relativeTo && !parent.IsRootSlot && parent.ChildrenCount == 0 && parent.ComponentCount == 0 && parent.IsChildOf(relativeTo))
+		{
+			Slot next = parent.currentParent;
+			parent.Destroy(sendDestroyingEvent);
+			parent = next;
+		}
 	}
 
 	/// <summary>
@@ -925,6 +956,11 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable
 	/// <summary>
 	/// Copies a component of this slot onto this slot, with its member values.
 	/// </summary>
+	public T DuplicateComponent<T>(T source) where T : Component
+	{
+		return (T)DuplicateComponent((Component)source);
+	}
+
 	public Component DuplicateComponent(Component source)
 	{
 		Component copy = AttachComponent(source.GetType(), runOnAttachBehavior: false);

@@ -247,6 +247,15 @@ public abstract class Worker : IWorker
 				field.BoxedValue = ConvertDefault(info.defaultValue, field.ValueType);
 			}
 		}
+		OnInit();
+	}
+
+	/// <summary>
+	/// Called once the worker's members are set up, before anything else runs on it; the worker
+	/// sets its members' starting values here.
+	/// </summary>
+	protected virtual void OnInit()
+	{
 	}
 
 	private static object ConvertDefault(object value, Type type)
