@@ -9,7 +9,7 @@ namespace FenrefenEngine
         /// value, other world elements only their type name; null stays null and anything else is
         /// returned as is.
         /// </summary>
-        public static object ToStringWrap(object obj)
+        public static object ToStringWrap(this object obj)
         {
             if (obj is null)
                 return null;

@@ -23,7 +23,12 @@ public abstract class DataModelMethodProxy<D> : ActionBreakableFlowNode<Fenrefen
 
 	protected override bool Do(FenrefenEngineContext context)
 	{
-		Execute(Method.Target, context);
+		D method = Method.Read(context);
+		if (method == null)
+		{
+			return false;
+		}
+		Execute(method, context);
 		return true;
 	}
 

@@ -1,0 +1,10 @@
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Math;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Math;
+
+/// <summary>The node component of <see cref="RuntimeNodes.ValueMaxMulti{T}"/>.</summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Math")]
+public class ValueMaxMulti<T> : ProtoFluxNode<RuntimeNodes.ValueMaxMulti<T>>, INodeValueOutput<T> where T : unmanaged
+{
+	public readonly SyncRefList<INodeValueOutput<T>> Inputs;
+}

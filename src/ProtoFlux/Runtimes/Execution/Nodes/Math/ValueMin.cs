@@ -1,0 +1,12 @@
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Math;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Math;
+
+/// <summary>The node component of <see cref="RuntimeNodes.ValueMin{T}"/>.</summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Math")]
+public class ValueMin<T> : ProtoFluxNode<RuntimeNodes.ValueMin<T>>, INodeValueOutput<T> where T : unmanaged
+{
+	public readonly SyncRef<INodeValueOutput<T>> A;
+
+	public readonly SyncRef<INodeValueOutput<T>> B;
+}

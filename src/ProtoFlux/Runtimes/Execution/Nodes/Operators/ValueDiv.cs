@@ -1,0 +1,12 @@
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+/// <summary>The node component of <see cref="RuntimeNodes.ValueDiv{T}"/>.</summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Operators")]
+public class ValueDiv<T> : ProtoFluxNode<RuntimeNodes.ValueDiv<T>>, INodeValueOutput<T> where T : unmanaged
+{
+	public readonly SyncRef<INodeValueOutput<T>> A;
+
+	public readonly SyncRef<INodeValueOutput<T>> B;
+}

@@ -1,0 +1,12 @@
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+/// <summary>The node component of <see cref="RuntimeNodes.ValueGreaterThan{T}"/>.</summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Operators")]
+public class ValueGreaterThan<T> : ProtoFluxNode<RuntimeNodes.ValueGreaterThan<T>>, INodeValueOutput<bool> where T : unmanaged
+{
+	public readonly SyncRef<INodeValueOutput<T>> A;
+
+	public readonly SyncRef<INodeValueOutput<T>> B;
+}

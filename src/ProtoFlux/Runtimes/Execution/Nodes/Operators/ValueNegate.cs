@@ -1,0 +1,10 @@
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Operators;
+
+/// <summary>The node component of <see cref="RuntimeNodes.ValueNegate{T}"/>.</summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Operators")]
+public class ValueNegate<T> : ProtoFluxNode<RuntimeNodes.ValueNegate<T>>, INodeValueOutput<T> where T : unmanaged
+{
+	public readonly SyncRef<INodeValueOutput<T>> A;
+}

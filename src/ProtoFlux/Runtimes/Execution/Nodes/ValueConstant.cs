@@ -1,0 +1,53 @@
+using System;
+using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes;
+
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+
+/// <summary>
+/// The node component of <see cref="RuntimeNodes.ValueConstant{T}"/>: an input node giving the
+/// value of its Value field. Changing the field tells the nodes depending on it.
+/// </summary>
+[Category("ProtoFlux/Runtimes/Execution/Nodes")]
+public class ValueConstant<T> : ProtoFluxNode<RuntimeNodes.ValueConstant<T>>, INodeValueOutput<T>, IInput<T> where T : unmanaged
+{
+	public readonly Sync<T> Value;
+
+	T IInput<T>.Value
+	{
+		get => Value.Value;
+		set => Value.Value = value;
+	}
+
+	public object BoxedValue
+	{
+		get => Value.Value;
+		set => Value.Value = value is T typed ? typed : default;
+	}
+
+	public Type InputType()
+	{
+		return typeof(T);
+	}
+
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		Value.OnValueChange += ValueChanged;
+	}
+
+	protected override void InitializeInstance(Node instance)
+	{
+		((RuntimeNodes.ValueConstant<T>)instance).Value = Value.Value;
+	}
+
+	private void ValueChanged(SyncField<T> field)
+	{
+		if (NodeInstance is RuntimeNodes.ValueConstant<T> instance && Group?.ChangesDispatcher != null)
+		{
+			instance.Value = field.Value;
+			Group.ChangesDispatcher.OutputChanged(new ElementPath<IOutput>(instance, default));
+		}
+	}
+}

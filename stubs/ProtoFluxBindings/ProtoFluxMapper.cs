@@ -1,0 +1,81 @@
+// Replacement for ProtoFluxBindings: the mapper ProtoFluxHelper.Initialize finds in this assembly
+// by name. It registers the node component of each runtime node (the engine's and this
+// assembly's), the input, driver and source nodes the engine places, and maps node names to node
+// components.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.FenrefenEngine;
+
+namespace ProtoFluxBindings;
+
+public static class ProtoFluxMapper
+{
+	private static readonly List<Type> bindings = new List<Type>();
+
+	public static void Initialize()
+	{
+		foreach (Type type in typeof(ProtoFluxNode).Assembly.GetTypes().Concat(typeof(ProtoFluxMapper).Assembly.GetTypes()))
+		{
+			Type node = BoundNode(type);
+			if (node != null)
+			{
+				ProtoFluxHelper.RegisterBinding(node, type);
+				bindings.Add(type);
+			}
+		}
+		ProtoFluxHelper.RegisterInputNode(typeof(ValueConstant<>));
+		ProtoFluxHelper.RegisterInputNode(typeof(ObjectConstant<>), t => !typeof(IWorldElement).IsAssignableFrom(t));
+		ProtoFluxHelper.RegisterDriverNode(typeof(ValueFieldDrive<>));
+		ProtoFluxHelper.RegisterDriverNode(typeof(ObjectFieldDrive<>));
+		ProtoFluxHelper.RegisterSourceNode(typeof(ValueSource<>));
+		ProtoFluxHelper.RegisterSourceNode(typeof(ObjectValueSource<>));
+	}
+
+	/// <summary>
+	/// The node component named like the given name (case and generic arity aside); one in the
+	/// given namespace wins over others. Null mapping when there is none.
+	/// </summary>
+	public static ProtoFluxTypeMapping MapNode(string name, string @namespace)
+	{
+		string plain = PlainName(name);
+		Type[] matches = bindings.Where(t => string.Equals(PlainName(t.Name), plain, StringComparison.OrdinalIgnoreCase)).ToArray();
+		Type type = matches.FirstOrDefault(t => t.Namespace == @namespace) ?? matches.FirstOrDefault();
+		return type == null ? default : new ProtoFluxTypeMapping(type);
+	}
+
+	/// <summary>
+	/// The runtime node a node component binds: the N of its ProtoFluxNode&lt;N&gt; base, as a generic
+	/// definition when the component is one. Null for other types, and for a component whose
+	/// generic parameters are not N's in the same order.
+	/// </summary>
+	private static Type BoundNode(Type type)
+	{
+		if (type.IsAbstract || !typeof(ProtoFluxNode).IsAssignableFrom(type))
+		{
+			return null;
+		}
+		for (Type b = type.BaseType; b != null; b = b.BaseType)
+		{
+			if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(ProtoFluxNode<>))
+			{
+				Type node = b.GetGenericArguments()[0];
+				if (!type.IsGenericTypeDefinition)
+				{
+					return node;
+				}
+				return node.IsGenericType && node.GetGenericArguments().SequenceEqual(type.GetGenericArguments()) ? node.GetGenericTypeDefinition() : null;
+			}
+		}
+		return null;
+	}
+
+	private static string PlainName(string name)
+	{
+		int backtick = name.IndexOf('`');
+		return backtick >= 0 ? name.Substring(0, backtick) : name;
+	}
+}
