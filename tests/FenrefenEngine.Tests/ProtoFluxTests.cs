@@ -1,0 +1,240 @@
+using System;
+using System.Linq;
+using FenrefenEngine;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.FenrefenEngine;
+using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Operators;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>A component whose sync methods the method proxy tests call.</summary>
+public class ProtoFluxCallTarget : Component
+{
+	public readonly Sync<int> Calls;
+
+	public readonly Sync<int> Total;
+
+	[SyncMethod(typeof(Action))]
+	public void Call()
+	{
+		Calls.Value++;
+	}
+
+	[SyncMethod(typeof(Action<int>))]
+	public void Add(int amount)
+	{
+		Total.Value += amount;
+	}
+}
+
+public class ProtoFluxTests
+{
+	private static readonly object initLock = new object();
+
+	/// <summary>Loads the node plug-ins and registers the node components once per test run.</summary>
+	private static World NewWorld()
+	{
+		lock (initLock)
+		{
+			if (ProtoFluxHelper.DynamicImpulseHandler == null)
+			{
+				System.Reflection.Assembly.Load("ProtoFlux.Nodes.FenrefenEngine");
+				Type[] bindings = System.Reflection.Assembly.Load("ProtoFluxBindings").GetTypes();
+				ProtoFluxHelper.Initialize(typeof(ProtoFluxNode).Assembly.GetTypes().Concat(bindings).ToArray());
+			}
+		}
+		return new Engine().WorldManager.StartLocal();
+	}
+
+	private static T Node<T>(Slot root, string name) where T : ProtoFluxNode, new()
+	{
+		return root.AddSlot(name).AttachComponent<T>();
+	}
+
+	private static ValueConstant<T> Constant<T>(Slot root, T value) where T : unmanaged
+	{
+		ValueConstant<T> node = Node<ValueConstant<T>>(root, "Input");
+		node.Value.Value = value;
+		return node;
+	}
+
+	private static void Trigger(Slot root, DynamicImpulseReceiver receiver, string tag)
+	{
+		ObjectConstant<string> tagNode = Node<ObjectConstant<string>>(root, "Tag");
+		tagNode.Value.Value = tag;
+		receiver.Tag.Target = tagNode;
+	}
+
+	[Fact]
+	public void GroupJob_ConnectedNodesBuildOneGroupThatComputesAndDrivesAField()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		TestComponent target = root.AttachComponent<TestComponent>();
+		ValueConstant<float> a = Constant(root, 2f);
+		ValueAdd<float> add = Node<ValueAdd<float>>(root, "Add");
+		add.A.Target = a;
+		add.B.Target = Constant(root, 3f);
+		ValueMul<float> mul = Node<ValueMul<float>>(root, "Mul");
+		mul.A.Target = add;
+		mul.B.Target = Constant(root, 10f);
+		ValueFieldDrive<float> drive = Node<ValueFieldDrive<float>>(root, "Drive");
+		drive.Value.Target = mul;
+		Assert.True(drive.TrySetRootTarget(target.Value));
+
+		world.Update();
+		Assert.True(drive.IsBuilt);
+		Assert.Same(add.Group, drive.Group);
+		Assert.Equal(5, drive.Group.Nodes.Count);
+		Assert.Equal(50f, target.Value.Value);
+
+		a.Value.Value = 7f;
+		world.Update();
+		Assert.Equal(100f, target.Value.Value);
+
+		target.Value.Value = 1f;
+		Assert.Equal(100f, target.Value.Value);
+	}
+
+	[Fact]
+	public void GroupJob_UnconnectedNodesGetGroupsOfTheirOwnAndRemovingALinkSplitsThem()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ValueConstant<int> a = Constant(root, 1);
+		ValueRelay<int> relay = Node<ValueRelay<int>>(root, "Relay");
+		ValueConstant<int> other = Constant(root, 2);
+		relay.Input.Target = a;
+		world.Update();
+		Assert.Same(a.Group, relay.Group);
+		Assert.NotSame(a.Group, other.Group);
+
+		relay.Input.Target = null;
+		world.Update();
+		Assert.NotSame(a.Group, relay.Group);
+		Assert.True(a.IsBuilt && relay.IsBuilt);
+	}
+
+	[Fact]
+	public void SourceJob_ASourceReadsAFieldThroughItsGlobalAndFollowsIt()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		TestComponent first = root.AttachComponent<TestComponent>();
+		TestComponent second = root.AttachComponent<TestComponent>();
+		TestComponent target = root.AttachComponent<TestComponent>();
+		first.Value.Value = 4f;
+		second.Value.Value = 9f;
+		ValueSource<float> source = Node<ValueSource<float>>(root, "Source");
+		Assert.True(source.TrySetRootSource(first.Value));
+		Assert.False(source.TrySetRootSource(first.Label));
+		ValueFieldDrive<float> drive = Node<ValueFieldDrive<float>>(root, "Drive");
+		drive.Value.Target = source;
+		drive.TrySetRootTarget(target.Value);
+
+		world.Update();
+		Assert.Equal(4f, target.Value.Value);
+		Assert.Equal(4f, source.BoxedRootValue);
+
+		first.Value.Value = 6f;
+		world.Update();
+		Assert.Equal(6f, target.Value.Value);
+
+		Assert.True(source.TrySetRootSource(second.Value));
+		world.Update();
+		Assert.Equal(9f, target.Value.Value);
+	}
+
+	[Fact]
+	public void ImpulseJob_AnImpulseRunsThroughActionsAndAWriteNodeWritesAField()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		GlobalValue<float> global = root.AttachComponent<GlobalValue<float>>();
+		DynamicImpulseReceiver receiver = Node<DynamicImpulseReceiver>(root, "Receiver");
+		Trigger(root, receiver, "Go");
+		ContinuationRelay relay = Node<ContinuationRelay>(root, "Relay");
+		WriteValueToGlobal<FenrefenEngineContext, float> write = Node<WriteValueToGlobal<FenrefenEngineContext, float>>(root, "Write");
+		write.GlobalProxy = global;
+		write.Value.Target = Constant(root, 7f);
+		Assert.True(receiver.TryConnectImpulse(receiver.OnTriggered, relay));
+		Assert.True(relay.TryConnectImpulse(relay.Next, write));
+		world.Update();
+
+		Assert.Equal(0, ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Stop", false));
+		Assert.Equal(0f, global.Value.Value);
+		Assert.Equal(1, ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Go", false));
+		Assert.Equal(7f, global.Value.Value);
+	}
+
+	[Fact]
+	public void MethodProxyJob_AnImpulseCallsAComponentsSyncMethodsThroughGlobalDelegates()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ProtoFluxCallTarget callee = root.AttachComponent<ProtoFluxCallTarget>();
+		DynamicImpulseReceiver receiver = Node<DynamicImpulseReceiver>(root, "Receiver");
+		Trigger(root, receiver, "Call");
+		SyncMethodProxy call = Node<SyncMethodProxy>(root, "Call");
+		GlobalDelegate<Action> callDelegate = call.Slot.AttachComponent<GlobalDelegate<Action>>();
+		Assert.True(callDelegate.TrySetValue((Action)callee.Call));
+		call.Method.Target = callDelegate;
+		SyncMethodProxy_0000<int> add = Node<SyncMethodProxy_0000<int>>(root, "Add");
+		GlobalDelegate<Action<int>> addDelegate = add.Slot.AttachComponent<GlobalDelegate<Action<int>>>();
+		addDelegate.TrySetValue((Action<int>)callee.Add);
+		add.Method.Target = addDelegate;
+		add.Arg0.Target = Constant(root, 5);
+		receiver.OnTriggered.Target = call;
+		call.Next.Target = add;
+		world.Update();
+
+		ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Call", false);
+		ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Call", false);
+		Assert.Equal(2, callee.Calls.Value);
+		Assert.Equal(10, callee.Total.Value);
+
+		callDelegate.Clear();
+		world.Update();
+		ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Call", false);
+		Assert.Equal(2, callee.Calls.Value);
+		Assert.Equal(10, callee.Total.Value);
+	}
+
+	[Fact]
+	public void ConnectJob_ConnectionsCheckTypesAndFlows()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ValueAdd<int> add = Node<ValueAdd<int>>(root, "Add");
+		ValueConstant<float> floatInput = Constant(root, 1f);
+		Assert.False(add.TryConnectInput(add.GetInput(0), floatInput));
+		Assert.True(add.TryConnectInput(add.GetInput(0), Constant(root, 1)));
+		Assert.Equal(0, add.GetDefaultInputValue(add.GetInput(1)));
+
+		ObjectRelay<object> relay = Node<ObjectRelay<object>>(root, "Relay");
+		Assert.False(relay.TryConnectInput(relay.GetInput(0), floatInput));
+		Assert.True(relay.TryConnectInput(relay.GetInput(0), floatInput, allowExplicitCast: true));
+		Assert.IsType<FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Casts.ValueToObjectCast<float>>(relay.Input.Target);
+
+		CallRelay call = Node<CallRelay>(root, "Call");
+		AsyncMethodProxy asyncProxy = Node<AsyncMethodProxy>(root, "Async");
+		ContinuationRelay next = Node<ContinuationRelay>(root, "Next");
+		Assert.False(call.TryConnectImpulse(call.GetImpulse(0), asyncProxy));
+		Assert.True(call.TryConnectImpulse(call.GetImpulse(0), next));
+	}
+
+	[Fact]
+	public void MappingJob_LegacyNodeNamesMapToNodeComponents()
+	{
+		NewWorld();
+		Assert.Equal(typeof(ValueAdd<float>), ProtoFluxHelper.MapNode("Add_Float", "LogiX.Operators").MakeGenericType(typeof(float)));
+		Assert.Equal(typeof(ContinuationRelay), ProtoFluxHelper.MapNode("ImpulseRelay", "LogiX").GetNodeType());
+		Assert.Equal(typeof(DynamicImpulseReceiver), ProtoFluxHelper.MapNode("DynamicImpulseReceiver", "LogiX.Actions").GetNodeType());
+		Assert.True(ProtoFluxHelper.MapNode("NoSuchNodeAnywhere", "LogiX").IsNull);
+		Assert.Equal(typeof(ValueConstant<int>), ProtoFluxHelper.GetInputNode(typeof(int)));
+		Assert.Equal(typeof(ObjectConstant<string>), ProtoFluxHelper.GetInputNode(typeof(string)));
+		Assert.Equal(typeof(ValueFieldDrive<float>), ProtoFluxHelper.GetDriverNode(typeof(float)));
+	}
+}
