@@ -210,7 +210,10 @@ public class ProtoFluxNodeGroup : IDisposable
 		Run(context => UpdatesDispatcher.RunUpdates(context));
 	}
 
-	/// <summary>Takes on changed global values, then runs the change listeners.</summary>
+	/// <summary>
+	/// Takes on changed global values (marking changed what the nodes reading them give), then
+	/// runs the change listeners.
+	/// </summary>
 	public void RunNodeChanges()
 	{
 		Run(context =>
@@ -223,11 +226,32 @@ public class ProtoFluxNodeGroup : IDisposable
 					if (manager.IsDirty)
 					{
 						manager.UpdateValue(_runtime, context);
+						GlobalChanged(manager.Global);
 					}
 				}
 			}
 			ChangesDispatcher.RunChanges(context, RegisteredForContinuousChanges);
 		});
+	}
+
+	/// <summary>The outputs of the nodes reading a global may give other values once it changed.</summary>
+	private void GlobalChanged(Global global)
+	{
+		foreach (INode instance in _components.Keys)
+		{
+			Node node = (Node)instance;
+			for (int i = 0; i < node.Metadata.GlobalRefs.Count; i++)
+			{
+				if (node.GetGlobalRefBinding(i) != global)
+				{
+					continue;
+				}
+				for (int j = 0; j < node.OutputCount; j++)
+				{
+					ChangesDispatcher.OutputChanged(new ElementPath<IOutput>(node.GetOutput(j), default));
+				}
+			}
+		}
 	}
 
 	/// <summary>
