@@ -30,9 +30,13 @@ public static class ProtoFluxMapper
 		ProtoFluxHelper.RegisterInputNode(typeof(ValueConstant<>));
 		ProtoFluxHelper.RegisterInputNode(typeof(ObjectConstant<>), t => !typeof(IWorldElement).IsAssignableFrom(t));
 		ProtoFluxHelper.RegisterDriverNode(typeof(ValueFieldDrive<>));
+		ProtoFluxHelper.RegisterDriverNode(typeof(ReferenceDrive<>), t => typeof(IWorldElement).IsAssignableFrom(t));
 		ProtoFluxHelper.RegisterDriverNode(typeof(ObjectFieldDrive<>));
 		ProtoFluxHelper.RegisterSourceNode(typeof(ValueSource<>));
+		ProtoFluxHelper.RegisterSourceNode(typeof(SlotSource), t => t == typeof(Slot));
+		ProtoFluxHelper.RegisterSourceNode(typeof(ElementSource<>), t => typeof(IWorldElement).IsAssignableFrom(t));
 		ProtoFluxHelper.RegisterSourceNode(typeof(ObjectValueSource<>));
+		ProtoFluxHelper.RegisterReferenceSourceNode(typeof(ReferenceSource<>));
 	}
 
 	/// <summary>
