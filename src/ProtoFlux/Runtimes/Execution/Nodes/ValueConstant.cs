@@ -1,7 +1,7 @@
 using System;
 using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
-using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes;
+using RuntimeNodes = ProtoFlux.Engine.CoreNodes;
 
 namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
 

@@ -1,8 +1,10 @@
-// Replacement for ProtoFlux.Runtimes.Execution.Nodes: nodes that give a value their host sets, the
-// nodes the engine places on an input to feed it a fixed value.
+// Replacement for ProtoFlux.Engine.CoreNodes (part of the runtime library): the nodes a host
+// engine drives itself, here the nodes giving a value the host sets, which the engine places on an
+// input to feed it a fixed value.
 using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution;
 
-namespace ProtoFlux.Runtimes.Execution.Nodes;
+namespace ProtoFlux.Engine.CoreNodes;
 
 [NodeCategory("Core")]
 public class ValueConstant<T> : ValueFunctionNode<ExecutionContext, T> where T : unmanaged
