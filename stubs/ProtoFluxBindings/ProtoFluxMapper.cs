@@ -1,10 +1,12 @@
 // Replacement for ProtoFluxBindings: the mapper ProtoFluxHelper.Initialize finds in this assembly
-// by name. It registers the node component of each runtime node (the engine's and this
-// assembly's), the input, driver and source nodes the engine places, and maps node names to node
-// components.
+// by name. It registers the node component of each runtime node (written in the engine and this
+// assembly, or made by BindingEmitter), the input, driver and source nodes the engine places, and
+// maps node names to node components.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.ProtoFlux;
 using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
@@ -16,8 +18,13 @@ public static class ProtoFluxMapper
 {
 	private static readonly List<Type> bindings = new List<Type>();
 
+	/// <summary>
+	/// Registers the node components written for nodes, then makes and registers one for every other
+	/// node of the node libraries and the engine that a component can carry.
+	/// </summary>
 	public static void Initialize()
 	{
+		HashSet<Type> bound = new HashSet<Type>();
 		foreach (Type type in typeof(ProtoFluxNode).Assembly.GetTypes().Concat(typeof(ProtoFluxMapper).Assembly.GetTypes()))
 		{
 			Type node = BoundNode(type);
@@ -25,6 +32,21 @@ public static class ProtoFluxMapper
 			{
 				ProtoFluxHelper.RegisterBinding(node, type);
 				bindings.Add(type);
+				bound.Add(node);
+			}
+		}
+		Assembly[] libraries = { typeof(ProtoFluxNode).Assembly, typeof(global::ProtoFlux.Runtimes.Execution.Nodes.ValueRelay<>).Assembly, typeof(global::ProtoFlux.Runtimes.Execution.Nodes.FenrefenEngine.DynamicImpulseReceiver).Assembly };
+		foreach (Type node in libraries.SelectMany(a => a.GetTypes()).Where(t => !bound.Contains(t) && BindingEmitter.CanBind(t)))
+		{
+			try
+			{
+				Type binding = BindingEmitter.Emit(node);
+				ProtoFluxHelper.RegisterBinding(node, binding);
+				bindings.Add(binding);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Warning($"No node component for {node}: {ex.Message}");
 			}
 		}
 		ProtoFluxHelper.RegisterInputNode(typeof(ValueConstant<>));

@@ -27,6 +27,12 @@ public class ProtoFluxCallTarget : Component
 	{
 		Total.Value += amount;
 	}
+
+	[SyncMethod(typeof(Action<string>))]
+	public void Name(string name)
+	{
+		Slot.Name = name;
+	}
 }
 
 public class ProtoFluxTests
@@ -200,6 +206,29 @@ public class ProtoFluxTests
 		ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Call", false);
 		Assert.Equal(2, callee.Calls.Value);
 		Assert.Equal(10, callee.Total.Value);
+	}
+
+	[Fact]
+	public void MethodProxyJob_ProxiesWithoutAWrittenComponentGetOneMadeAtStart()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ProtoFluxCallTarget callee = root.AddSlot("Callee").AttachComponent<ProtoFluxCallTarget>();
+		Type nodeType = ProtoFluxHelper.GetBindingForNode(typeof(FenrefenEngine.ProtoFlux.CoreNodes.SyncMethodProxy_0001<>)).MakeGenericType(typeof(string));
+		ProtoFluxNode proxy = (ProtoFluxNode)root.AddSlot("Proxy").AttachComponent(nodeType);
+		GlobalDelegate<Action<string>> method = proxy.Slot.AttachComponent<GlobalDelegate<Action<string>>>();
+		method.TrySetValue((Action<string>)callee.Name);
+		Assert.True(proxy.GetGlobalRef(0).TrySet(method));
+		ObjectConstant<string> name = Node<ObjectConstant<string>>(root, "Name");
+		name.Value.Value = "Renamed";
+		Assert.True(proxy.TryConnectInput(proxy.GetInput(0), name));
+		DynamicImpulseReceiver receiver = Node<DynamicImpulseReceiver>(root, "Receiver");
+		Trigger(root, receiver, "Name");
+		Assert.True(receiver.TryConnectImpulse(receiver.OnTriggered, proxy.GetOperation(0)));
+		world.Update();
+
+		Assert.Equal(1, ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Name", false));
+		Assert.Equal("Renamed", callee.Slot.Name);
 	}
 
 	[Fact]
