@@ -22,6 +22,11 @@ public class WorldManager
 
 	public event Action<World> WorldFocused;
 
+	/// <summary>
+	/// Raised after a world was added or removed.
+	/// </summary>
+	public event Action WorldsChanged;
+
 	public WorldManager(Engine engine)
 	{
 		Engine = engine;
@@ -36,6 +41,7 @@ public class WorldManager
 		init?.Invoke(world);
 		worlds.Add(world);
 		WorldAdded?.Invoke(world);
+		WorldsChanged?.Invoke();
 		return world;
 	}
 
@@ -55,7 +61,15 @@ public class WorldManager
 		{
 			return;
 		}
+		if (FocusedWorld != null && !FocusedWorld.IsDestroyed)
+		{
+			FocusedWorld.Focus = World.WorldFocus.Background;
+		}
 		FocusedWorld = world;
+		if (world != null)
+		{
+			world.Focus = World.WorldFocus.Focused;
+		}
 		WorldFocused?.Invoke(world);
 	}
 
@@ -68,6 +82,7 @@ public class WorldManager
 				FocusedWorld = null;
 			}
 			WorldRemoved?.Invoke(world);
+			WorldsChanged?.Invoke();
 		}
 	}
 
