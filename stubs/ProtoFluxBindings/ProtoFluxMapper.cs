@@ -9,8 +9,6 @@ using System.Reflection;
 using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.ProtoFlux;
-using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
-using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.FenrefenEngine;
 
 namespace ProtoFluxBindings;
 
@@ -49,16 +47,39 @@ public static class ProtoFluxMapper
 				UniLog.Warning($"No node component for {node}: {ex.Message}");
 			}
 		}
-		ProtoFluxHelper.RegisterInputNode(typeof(ValueConstant<>));
-		ProtoFluxHelper.RegisterInputNode(typeof(ObjectConstant<>), t => !typeof(IWorldElement).IsAssignableFrom(t));
-		ProtoFluxHelper.RegisterDriverNode(typeof(ValueFieldDrive<>));
-		ProtoFluxHelper.RegisterDriverNode(typeof(ReferenceDrive<>), t => typeof(IWorldElement).IsAssignableFrom(t));
-		ProtoFluxHelper.RegisterDriverNode(typeof(ObjectFieldDrive<>));
-		ProtoFluxHelper.RegisterSourceNode(typeof(ValueSource<>));
-		ProtoFluxHelper.RegisterSourceNode(typeof(SlotSource), t => t == typeof(Slot));
-		ProtoFluxHelper.RegisterSourceNode(typeof(ElementSource<>), t => typeof(IWorldElement).IsAssignableFrom(t));
-		ProtoFluxHelper.RegisterSourceNode(typeof(ObjectValueSource<>));
-		ProtoFluxHelper.RegisterReferenceSourceNode(typeof(ReferenceSource<>));
+		Register(ProtoFluxHelper.RegisterInputNode, "ValueConstant`1");
+		Register(ProtoFluxHelper.RegisterInputNode, "ObjectConstant`1", t => !typeof(IWorldElement).IsAssignableFrom(t));
+		Register(ProtoFluxHelper.RegisterDriverNode, "FenrefenEngine.ValueFieldDrive`1");
+		Register(ProtoFluxHelper.RegisterDriverNode, "FenrefenEngine.ReferenceDrive`1", t => typeof(IWorldElement).IsAssignableFrom(t));
+		Register(ProtoFluxHelper.RegisterDriverNode, "FenrefenEngine.ObjectFieldDrive`1");
+		Register(ProtoFluxHelper.RegisterSourceNode, "FenrefenEngine.ValueSource`1");
+		Register(ProtoFluxHelper.RegisterSourceNode, "FenrefenEngine.SlotSource", t => t == typeof(Slot));
+		Register(ProtoFluxHelper.RegisterSourceNode, "FenrefenEngine.ElementSource`1", t => typeof(IWorldElement).IsAssignableFrom(t));
+		Register(ProtoFluxHelper.RegisterSourceNode, "FenrefenEngine.ObjectValueSource`1");
+		Type referenceSource = EngineNode("FenrefenEngine.ReferenceSource`1");
+		if (referenceSource != null)
+		{
+			ProtoFluxHelper.RegisterReferenceSourceNode(referenceSource);
+		}
+	}
+
+	/// <summary>
+	/// A node component of the engine by its name under FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
+	/// null when the engine has none of that name.
+	/// </summary>
+	private static Type EngineNode(string name)
+	{
+		return typeof(ProtoFluxNode).Assembly.GetType("FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes." + name);
+	}
+
+	/// <summary>Registers an engine node component the engine places for values of the types it accepts.</summary>
+	private static void Register(Action<Type, Predicate<Type>, Func<Type, Type>> register, string name, Predicate<Type> accepts = null)
+	{
+		Type node = EngineNode(name);
+		if (node != null)
+		{
+			register(node, accepts, null);
+		}
 	}
 
 	/// <summary>
