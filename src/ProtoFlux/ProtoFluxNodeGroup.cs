@@ -47,6 +47,15 @@ public class ProtoFluxNodeGroup : IDisposable
 
 	public bool RegisteredForContinuousChanges { get; private set; }
 
+	/// <summary>How many times the group was built.</summary>
+	public int RebuildCount { get; private set; }
+
+	/// <summary>The loop of continuations found when the group was last built; null when there is none.</summary>
+	public ImpulseLoopError LastImpulseFlowError { get; private set; }
+
+	/// <summary>Whether the group is built and its flows end (no continuation loops back).</summary>
+	public bool IsValid => _runtime != null && LastImpulseFlowError == null;
+
 	public bool IsDisposed { get; private set; }
 
 	public ProtoFluxNodeGroup(ProtoFluxController controller)
@@ -133,10 +142,11 @@ public class ProtoFluxNodeGroup : IDisposable
 		runtime.GlobalValues = build.GetGlobalsMap();
 		_globalManagers = build.GetGlobalManagers();
 		_runtime = runtime;
-		ImpulseLoopError loop = runtime.ValidateImpulseFlow();
-		if (loop != null)
+		RebuildCount++;
+		LastImpulseFlowError = runtime.ValidateImpulseFlow();
+		if (LastImpulseFlowError != null)
 		{
-			UniLog.Warning($"ProtoFlux group in {World} has an impulse loop at {loop.Node}, impulse {loop.ImpulseIndex}");
+			UniLog.Warning($"ProtoFlux group in {World}: {LastImpulseFlowError}");
 		}
 		Run(context =>
 		{
@@ -252,6 +262,21 @@ public class ProtoFluxNodeGroup : IDisposable
 				}
 			}
 		}
+	}
+
+	/// <summary>Evaluates a node's input now, in a context of this group; default when that fails.</summary>
+	public T EvaluateImmediatelly<T>(ValueInput<T> input) where T : unmanaged
+	{
+		T value = default;
+		Run(context => value = input.Evaluate(context));
+		return value;
+	}
+
+	public T EvaluateImmediatelly<T>(ObjectInput<T> input)
+	{
+		T value = default;
+		Run(context => value = input.Evaluate(context));
+		return value;
 	}
 
 	/// <summary>

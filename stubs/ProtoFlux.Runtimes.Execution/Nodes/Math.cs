@@ -1,5 +1,5 @@
-// Replacement for ProtoFlux.Runtimes.Execution.Nodes.Math: min/max, clamping, interpolation and
-// the approximate quaternion comparisons, over any type MathX has them for.
+// Replacement for ProtoFlux.Runtimes.Execution.Nodes.Math: min/max, clamping and interpolation,
+// over any type MathX has them for.
 using Elements.Core;
 using ProtoFlux.Core;
 
@@ -191,62 +191,3 @@ public class SigmoidFloat : ValueFunctionNode<ExecutionContext, float>
 }
 
 /// <summary>Whether two rotations are within Epsilon of each other (q and -q are the same rotation).</summary>
-[NodeCategory("Math")]
-public class Approximately_FloatQ : ValueFunctionNode<ExecutionContext, bool>
-{
-	public ValueInput<floatQ> A;
-
-	public ValueInput<floatQ> B;
-
-	public ValueInput<float> Epsilon;
-
-	internal static bool Same(floatQ a, floatQ b, float epsilon)
-	{
-		float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		return 1f - System.Math.Abs(dot) <= epsilon;
-	}
-
-	protected override bool Compute(ExecutionContext context) => Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-6f));
-}
-
-[NodeCategory("Math")]
-public class ApproximatelyNot_FloatQ : ValueFunctionNode<ExecutionContext, bool>
-{
-	public ValueInput<floatQ> A;
-
-	public ValueInput<floatQ> B;
-
-	public ValueInput<float> Epsilon;
-
-	protected override bool Compute(ExecutionContext context) => !Approximately_FloatQ.Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-6f));
-}
-
-[NodeCategory("Math")]
-public class Approximately_DoubleQ : ValueFunctionNode<ExecutionContext, bool>
-{
-	public ValueInput<doubleQ> A;
-
-	public ValueInput<doubleQ> B;
-
-	public ValueInput<double> Epsilon;
-
-	internal static bool Same(doubleQ a, doubleQ b, double epsilon)
-	{
-		double dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		return 1.0 - System.Math.Abs(dot) <= epsilon;
-	}
-
-	protected override bool Compute(ExecutionContext context) => Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-9));
-}
-
-[NodeCategory("Math")]
-public class ApproximatelyNot_DoubleQ : ValueFunctionNode<ExecutionContext, bool>
-{
-	public ValueInput<doubleQ> A;
-
-	public ValueInput<doubleQ> B;
-
-	public ValueInput<double> Epsilon;
-
-	protected override bool Compute(ExecutionContext context) => !Approximately_DoubleQ.Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-9));
-}

@@ -1,5 +1,7 @@
 // Replacement for ProtoFlux.Runtimes.Execution.Nodes.Operators: arithmetic, comparison,
-// conditional and null-check nodes over any type that has the operation.
+// conditional and null-check nodes over any type that has the operation, and approximate
+// comparisons of rotations.
+using Elements.Core;
 using ProtoFlux.Core;
 
 namespace ProtoFlux.Runtimes.Execution.Nodes.Operators;
@@ -369,4 +371,64 @@ public class NotNull<T> : ValueFunctionNode<ExecutionContext, bool>
 	public ObjectInput<T> Instance;
 
 	protected override bool Compute(ExecutionContext context) => Instance.Evaluate(context) != null;
+}
+
+[NodeCategory("Operators")]
+public class Approximately_FloatQ : ValueFunctionNode<ExecutionContext, bool>
+{
+	public ValueInput<floatQ> A;
+
+	public ValueInput<floatQ> B;
+
+	public ValueInput<float> Epsilon;
+
+	internal static bool Same(floatQ a, floatQ b, float epsilon)
+	{
+		float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		return 1f - System.Math.Abs(dot) <= epsilon;
+	}
+
+	protected override bool Compute(ExecutionContext context) => Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-6f));
+}
+
+[NodeCategory("Operators")]
+public class ApproximatelyNot_FloatQ : ValueFunctionNode<ExecutionContext, bool>
+{
+	public ValueInput<floatQ> A;
+
+	public ValueInput<floatQ> B;
+
+	public ValueInput<float> Epsilon;
+
+	protected override bool Compute(ExecutionContext context) => !Approximately_FloatQ.Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-6f));
+}
+
+[NodeCategory("Operators")]
+public class Approximately_DoubleQ : ValueFunctionNode<ExecutionContext, bool>
+{
+	public ValueInput<doubleQ> A;
+
+	public ValueInput<doubleQ> B;
+
+	public ValueInput<double> Epsilon;
+
+	internal static bool Same(doubleQ a, doubleQ b, double epsilon)
+	{
+		double dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		return 1.0 - System.Math.Abs(dot) <= epsilon;
+	}
+
+	protected override bool Compute(ExecutionContext context) => Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-9));
+}
+
+[NodeCategory("Operators")]
+public class ApproximatelyNot_DoubleQ : ValueFunctionNode<ExecutionContext, bool>
+{
+	public ValueInput<doubleQ> A;
+
+	public ValueInput<doubleQ> B;
+
+	public ValueInput<double> Epsilon;
+
+	protected override bool Compute(ExecutionContext context) => !Approximately_DoubleQ.Same(A.Evaluate(context), B.Evaluate(context), Epsilon.Evaluate(context, 1e-9));
 }

@@ -1,10 +1,10 @@
 using Elements.Core;
-using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Math;
+using RuntimeNodes = ProtoFlux.Runtimes.Execution.Nodes.Operators;
 
-namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Math;
+namespace FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes.Operators;
 
 /// <summary>The node component of <see cref="RuntimeNodes.ApproximatelyNot_DoubleQ"/>.</summary>
-[Category("ProtoFlux/Runtimes/Execution/Nodes/Math")]
+[Category("ProtoFlux/Runtimes/Execution/Nodes/Operators")]
 public class ApproximatelyNot_DoubleQ : ProtoFluxNode<RuntimeNodes.ApproximatelyNot_DoubleQ>, INodeValueOutput<bool>
 {
 	public readonly SyncRef<INodeValueOutput<doubleQ>> A;
