@@ -1,7 +1,7 @@
 using Elements.Core;
 using FenrefenEngine.ProtoFlux;
 using FenrefenEngine.ProtoFlux.CoreNodes;
-using FenrefenEngine.UnresolvedReferences;
+using static FenrefenEngine.UnresolvedReferences;
 using ProtoFlux.Runtimes.Execution.Nodes.Casts;
 using ProtoFlux.Runtimes.Execution.Nodes.Operators;
 using System;
