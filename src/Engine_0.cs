@@ -24,6 +24,8 @@ public partial class Engine
 
 	private bool forceAprilFools;
 
+	private System.IO.StreamWriter logWriter;
+
 	public static Engine Current { get; private set; }
 
 	/// <summary>
@@ -37,6 +39,11 @@ public partial class Engine
 	public static string VersionNumber => Version.ToString();
 
 	public string VersionString => VersionNumber;
+
+	/// <summary>
+	/// The version of the engine that runs, as it is shown to the user.
+	/// </summary>
+	public string CurrentVersion => VersionString;
 
 	/// <summary>
 	/// Features the loaders look for (LoadControl.GetFeatureFlag), which all data this engine
@@ -183,12 +190,25 @@ public partial class Engine
 		Current = this;
 		WorldManager = new WorldManager(this);
 		GlobalCoroutineManager = new CoroutineManager(null);
+		CreateAudioSystem();
 	}
+
+	partial void CreateAudioSystem();
+
+	partial void StartAudio(LaunchOptions options, List<Task> tasks);
+
+	partial void UpdateAudio();
+
+	partial void StartCloud(LaunchOptions options, List<Task> tasks);
+
+	partial void UpdateCloud();
 
 	/// <summary>
 	/// Sets the engine's parts going, in order: the local database, the asset manager, input
-	/// (which picks the head output device), the render system, then the userspace world. Each phase is
-	/// logged and told to the progress. Actions queued with <see cref="RunPostInit"/> run at the end.
+	/// (which picks the head output device), audio, the cloud, the render system, then the userspace
+	/// world. Each phase is
+	/// told to the progress, and logged with the verbose switch. Actions queued with
+	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
 	public async Task Initialize(string appPath, LaunchOptions options, IEngineInitProgress progress = null)
 	{
@@ -199,11 +219,15 @@ public partial class Engine
 		options = options ?? new LaunchOptions();
 		InitProgress = progress;
 		VerboseInit = options.VerboseInit;
-		AppPath = System.IO.Path.GetFullPath(appPath ?? AppContext.BaseDirectory);
+		AppPath = System.IO.Path.TrimEndingDirectorySeparator(System.IO.Path.GetFullPath(appPath ?? AppContext.BaseDirectory));
 		DataPath = System.IO.Path.GetFullPath(options.DataDirectory ?? System.IO.Path.Combine(AppPath, "Data"));
 		CachePath = System.IO.Path.GetFullPath(options.CacheDirectory ?? System.IO.Path.Combine(AppPath, "Cache"));
 		LocalePath = options.LocaleDirectory ?? System.IO.Path.Combine(AppPath, "Locale");
 		Platform = DetectPlatform();
+		if (options.LogsDirectory != null)
+		{
+			StartLogFile(options.LogsDirectory);
+		}
 		RootProcessID = options.BootstrapperPID ?? Environment.ProcessId;
 		IsRunningWithBootstrapper = options.BootstrapperPID.HasValue;
 		SharedMemoryPrefix = options.SharedMemoryPrefix ?? "Fenrefen" + UniqueSessionID.ToString("N").Substring(0, 12);
@@ -220,6 +244,12 @@ public partial class Engine
 		SetPhase("Input");
 		InputInterface = new InputInterface(this, options.OutputDevice);
 		UniLog.Log("Head output device: " + InputInterface.HeadOutputDevice);
+		List<Task> audio = new List<Task>();
+		StartAudio(options, audio);
+		await Task.WhenAll(audio).ConfigureAwait(continueOnCapturedContext: false);
+		List<Task> cloud = new List<Task>();
+		StartCloud(options, cloud);
+		await Task.WhenAll(cloud).ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("Userspace");
@@ -244,6 +274,28 @@ public partial class Engine
 		UniLog.Log("Engine initialized");
 		progress?.EngineReady();
 		InitProgress = null;
+	}
+
+	/// <summary>
+	/// Writes every log line to a new file in the folder, named after the time the engine started.
+	/// </summary>
+	private void StartLogFile(string folder)
+	{
+		System.IO.Directory.CreateDirectory(folder);
+		string path = System.IO.Path.Combine(folder, DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss") + ".log");
+		logWriter = new System.IO.StreamWriter(path, append: true)
+		{
+			AutoFlush = true
+		};
+		UniLog.OnLog += WriteLogLine;
+	}
+
+	private void WriteLogLine(string line)
+	{
+		lock (logWriter)
+		{
+			logWriter.WriteLine(line);
+		}
 	}
 
 	private void SetPhase(string phase)
@@ -295,6 +347,11 @@ public partial class Engine
 		updateStopwatch.Restart();
 		GlobalCoroutineManager.Update(delta);
 		AssetManager?.Update();
+		if (IsInitialized)
+		{
+			UpdateAudio();
+			UpdateCloud();
+		}
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();
 		WorkProcessor.ResetProcessedCount();
@@ -363,10 +420,18 @@ public partial class Engine
 			UniLog.Error("Exception in a shutdown task:\n" + all.Exception);
 		}
 		LocalDB?.Dispose();
+		UniLog.Log("Engine shut down");
+		if (logWriter != null)
+		{
+			UniLog.OnLog -= WriteLogLine;
+			lock (logWriter)
+			{
+				logWriter.Dispose();
+			}
+		}
 		if (Current == this)
 		{
 			Current = null;
 		}
-		UniLog.Log("Engine shut down");
 	}
 }

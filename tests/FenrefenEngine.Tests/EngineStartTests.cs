@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
+using Elements.Assets;
 using FenrefenEngine;
 using FenrefenEngine.Store;
 using Renderite.Shared;
@@ -49,7 +51,8 @@ public class EngineStartTests
 	{
 		PhaseLog progress = new PhaseLog();
 		Engine engine = await StartEngine(NewFolder(), progress);
-		Assert.Equal(new[] { "Local Database", "Asset Manager", "Input", "Render System", "Userspace" }, progress.Phases);
+		string[] order = new string[5] { "Local Database", "Asset Manager", "Input", "Render System", "Userspace" };
+		Assert.Equal(order, progress.Phases.Where(order.Contains));
 		Assert.True(progress.Ready);
 		Assert.Equal(HeadOutputDevice.Headless, engine.InputInterface.HeadOutputDevice);
 		Assert.Same(engine, Userspace.UserspaceWorld.Engine);
@@ -145,6 +148,15 @@ public class EngineStartTests
 		Uri kept = await db.EnsurePermanentStorageAsync(remote);
 		Assert.Equal(db.MachineID, kept.Host);
 		Assert.Equal("remote", File.ReadAllText((await db.TryFetchAssetRecordAsync(kept)).path));
+		string variantFile = Path.Combine(folder, "variant.txt");
+		File.WriteAllText(variantFile, "small");
+		await db.StoreCacheRecordAsync(new Uri(remote + "?small"), variantFile, move: false);
+		Assert.Equal(variantFile, Assert.Single(await db.GetAllVariantsAsync(remote)).path);
+
+		await db.SaveAssetMetadataAsync(new BitmapMetadata { AssetIdentifier = remote.ToString(), Width = 64, Height = 32 });
+		BitmapMetadata metadata = Assert.IsType<BitmapMetadata>(await db.TryFetchAssetMetadataAsync(remote.ToString()));
+		Assert.Equal(64, metadata.Width);
+		Assert.Null(await db.TryFetchAssetMetadataAsync(kept.ToString()));
 		await db.DeleteCacheRecordAsync(remote);
 		Assert.False(File.Exists(cached));
 		Assert.Null(await db.TryFetchAssetRecordAsync(remote));
@@ -156,6 +168,9 @@ public class EngineStartTests
 		newer.Version.GlobalVersion = 2;
 		Assert.False(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(newer)));
 		Assert.True(await db.StoreRecordAsync(newer, (Record stored) => stored.IsSameVersion(world)));
+		Assert.Null(await db.GetVisitAsync("local://world"));
+		await db.LogVisitAsync("local://world", 2);
+		Assert.Equal(2, (await db.GetVisitAsync("local://world")).recordVersion);
 		await engine.Shutdown();
 
 		engine = await StartEngine(folder);
