@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Elements.Core;
 using FenrefenEngine.UIX;
-using FenrefenEngine.UIX.Canvas;
+using static FenrefenEngine.UIX.Canvas;
 
 namespace FenrefenEngine.ProtoFlux;
 
