@@ -255,6 +255,33 @@ public class ProtoFluxTests
 	}
 
 	[Fact]
+	public void VisualJob_NodesGetVisualsWithAProxyPerElementAndWiresBetweenConnectedOnes()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ValueConstant<int> a = Constant(root, 1);
+		ValueAdd<int> add = Node<ValueAdd<int>>(root, "Add");
+		add.A.Target = a;
+		Assert.True(add.IsPacked());
+
+		ProtoFluxNodeVisual visual = add.EnsureVisual();
+		a.EnsureVisual();
+		Assert.Same(visual, add.EnsureVisual());
+		Assert.False(add.IsPacked());
+		Assert.NotNull(visual.GetFixedOutputProxy("*"));
+		Assert.Equal(2, visual.Slot.GetComponentsInChildren<ProtoFluxInputProxy>().Count);
+		world.Update();
+		ProtoFluxInputProxy inputA = visual.Slot.GetComponentInChildren<ProtoFluxInputProxy>(p => p.ElementName.Value == "A");
+		ProtoFluxWireManager wire = inputA.Wire.Target;
+		Assert.NotNull(wire);
+		Assert.Same(a.GetVisual().GetFixedOutputProxy("*").ConnectPoint.Target, wire.ConnectPoint.Target);
+
+		add.RemoveVisual();
+		world.Update();
+		Assert.True(add.IsPacked());
+	}
+
+	[Fact]
 	public void MappingJob_LegacyNodeNamesMapToNodeComponents()
 	{
 		NewWorld();
