@@ -17,7 +17,7 @@ namespace FenrefenEngine.ProtoFlux;
 [Category("Tools")]
 [OldTypeName("FenrefenEngine.Spaghett.SpaghettTip", null)]
 [OldTypeName("FenrefenEngine.ProtoFlux.ProtoFluxTip", null)]
-public class ProtoFluxTool : Tool
+public partial class ProtoFluxTool : Tool
 {
     const string VIBES_ROOT_NAME = "✨Vibes✨";
     const float DESKTOP_SWEEP_WIDTH = 0.002f;
@@ -355,7 +355,7 @@ public class ProtoFluxTool : Tool
                     foreach (var w in _cutWires)
                     {
                         var other = w.Slot.GetComponentInParents<ProtoFluxElementProxy>();
-                        other?.Disconnect();
+                        other?.Disconnect(true);
                     }
                     World.EndUndoBatch();
                 }

@@ -7,7 +7,7 @@ namespace ProtoFlux.Core;
 public static class ReflectionHelper
 {
 	/// <summary>Whether the type holds no references, so it fits value inputs and outputs.</summary>
-	public static bool IsUnmanaged(Type type)
+	public static bool IsUnmanaged(this Type type)
 	{
 		if (!type.IsValueType || type.IsGenericTypeDefinition)
 		{
@@ -16,7 +16,7 @@ public static class ReflectionHelper
 		return !(bool)typeof(RuntimeHelpers).GetMethod(nameof(RuntimeHelpers.IsReferenceOrContainsReferences)).MakeGenericMethod(type).Invoke(null, null);
 	}
 
-	public static bool IsNullable(Type type)
+	public static bool IsNullable(this Type type)
 	{
 		return Nullable.GetUnderlyingType(type) != null;
 	}
