@@ -1,10 +1,11 @@
 // Replacement for ProtoFlux.Nodes.FenrefenEngine: the mapper ProtoFluxHelper.Initialize finds in
-// this assembly by name. It registers the dynamic impulse handler and maps node names to the
-// nodes of this library.
+// this assembly by name. It registers the dynamic impulse handler and the node starting
+// asynchronous tasks, and maps node names to the nodes of this library.
 using System;
 using System.Linq;
 using FenrefenEngine.ProtoFlux;
 using ProtoFlux.Core;
+using ProtoFlux.Runtimes.Execution.Nodes.FenrefenEngine;
 
 namespace ProtoFlux.Nodes.FenrefenEngine;
 
@@ -15,6 +16,7 @@ public static class ProtoFluxMapper
 	public static void Initialize()
 	{
 		ProtoFluxHelper.RegisterDynamicImpulseHandler(new DynamicImpulseHandler());
+		ProtoFluxHelper.RegisterStartAsyncTaskNode(typeof(StartAsyncTask));
 	}
 
 	/// <summary>

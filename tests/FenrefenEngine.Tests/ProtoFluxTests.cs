@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using FenrefenEngine;
 using FenrefenEngine.ProtoFlux;
 using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
@@ -32,6 +33,16 @@ public class ProtoFluxCallTarget : Component
 	public void Name(string name)
 	{
 		Slot.Name = name;
+	}
+
+	/// <summary>Counted outside the sync members: the call finishes on another thread.</summary>
+	public int LaterCalls;
+
+	[SyncMethod(typeof(Func<Task>))]
+	public async Task CallLater()
+	{
+		await Task.Yield();
+		System.Threading.Interlocked.Increment(ref LaterCalls);
 	}
 }
 
@@ -229,6 +240,32 @@ public class ProtoFluxTests
 
 		Assert.Equal(1, ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Name", false));
 		Assert.Equal("Renamed", callee.Slot.Name);
+	}
+
+	[Fact]
+	public async Task MethodProxyJob_AnAsyncProxyAwaitsItsMethodInATaskTheImpulseStarts()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Flux");
+		ProtoFluxCallTarget callee = root.AttachComponent<ProtoFluxCallTarget>();
+		DynamicImpulseReceiver receiver = Node<DynamicImpulseReceiver>(root, "Receiver");
+		Trigger(root, receiver, "Later");
+		ProtoFluxNode start = (ProtoFluxNode)root.AddSlot("Start").AttachComponent(ProtoFluxHelper.GetBindingForNode(ProtoFluxHelper.StartAsyncTask));
+		AsyncMethodProxy call = Node<AsyncMethodProxy>(root, "Call");
+		GlobalDelegate<Func<Task>> method = call.Slot.AttachComponent<GlobalDelegate<Func<Task>>>();
+		method.TrySetValue((Func<Task>)callee.CallLater);
+		call.Method.Target = method;
+		Assert.True(receiver.TryConnectImpulse(receiver.OnTriggered, start.GetOperation(0)));
+		Assert.False(receiver.TryConnectImpulse(receiver.OnTriggered, call));
+		Assert.True(start.TryConnectImpulse(start.GetImpulse(0), call));
+		world.Update();
+
+		Assert.Equal(1, ProtoFluxHelper.DynamicImpulseHandler.TriggerDynamicImpulse(root, "Later", false));
+		for (int i = 0; i < 100 && callee.LaterCalls == 0; i++)
+		{
+			await Task.Delay(10);
+		}
+		Assert.Equal(1, callee.LaterCalls);
 	}
 
 	[Fact]
