@@ -62,7 +62,7 @@ public class LocaleActiveDriver : Component
 		if (MatchMainLanguage.Value)
 		{
 			// Compares LocaleCode with the main language of the current code, ignoring case.
-			isMatch = string.Equals(LocaleResource.GetMainLanguage(_currentLocaleCode), LocaleCode.Value, StringComparison.OrdinalIgnoreCase);
+			isMatch = string.Equals(Elements.Assets.LocaleResource.GetMainLanguage(_currentLocaleCode), LocaleCode.Value, StringComparison.OrdinalIgnoreCase);
 		}
 		else
 		{

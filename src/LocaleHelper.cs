@@ -5,7 +5,7 @@ using Key = System.Collections.Generic.KeyValuePair<string, object>;
 
 namespace FenrefenEngine;
 
-public static class LocaleHelper
+public static partial class LocaleHelper
 {
 	public static Dictionary<string, object> EvaluateArguments(this LocaleString str)
 	{

@@ -71,7 +71,7 @@ public class MappableTrackedObject : OffsetableTrackedObject
 	/// </summary>
 	public virtual void Map(BodyNode bodyNode, MappingTarget targets, float3 positionOffset, floatQ rotationOffset)
 	{
-		this.Settings.UpdateActiveSetting<TrackerSettings>(s =>
+		Settings.UpdateActiveSetting<TrackerSettings>(s =>
 		{
 			var tracker = s.GetTracker(this.UniqueID);
 
@@ -91,7 +91,7 @@ public class MappableTrackedObject : OffsetableTrackedObject
 	/// </summary>
 	public override void UpdateOffset(float3 positionOffset, floatQ rotationOffset)
 	{
-		this.Settings.UpdateActiveSetting<TrackerSettings>(s =>
+		Settings.UpdateActiveSetting<TrackerSettings>(s =>
 			   {
 				   var tracker = s.GetTracker(this.UniqueID);
 
@@ -105,7 +105,7 @@ public class MappableTrackedObject : OffsetableTrackedObject
 
 	public virtual void Unmap()
 	{
-		this.Settings.UpdateActiveSetting<TrackerSettings>(s => s.GetTracker(this.UniqueID)?.Unmap());
+		Settings.UpdateActiveSetting<TrackerSettings>(s => s.GetTracker(this.UniqueID)?.Unmap());
 	}
 
 	public string LegacyBodyNodeVar => this.LegacyBasePath + ".BodyNode";

@@ -42,8 +42,17 @@ public class SettingPropertyAttribute : Attribute
 
 	public bool InvertVisibility { get; private set; }
 
-	public SettingPropertyAttribute(string nameOverride = null, string descriptionOverride = null, string iconUrl = null, bool hidden = false, long orderOffset = 0L, string enabled = null, string visibility = null, bool invertVisibility = false)
+	public string NestIn { get; private set; }
+
+	public bool AllowCircularDependencies { get; private set; }
+
+	public string ChangedMethodName { get; private set; }
+
+	public SettingPropertyAttribute(string nameOverride = null, string descriptionOverride = null, string iconUrl = null, bool hidden = false, long orderOffset = 0L, string enabled = null, string visibility = null, bool invertVisibility = false, string nestIn = null, bool allowCircularDependencies = false, string changedMethodName = null)
 	{
+		NestIn = nestIn;
+		AllowCircularDependencies = allowCircularDependencies;
+		ChangedMethodName = changedMethodName;
 		NameOverride = nameOverride;
 		DescriptionOverride = descriptionOverride;
 		Hidden = hidden;
