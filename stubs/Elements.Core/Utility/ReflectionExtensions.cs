@@ -7,6 +7,15 @@ namespace Elements.Core
 	public static class ReflectionExtensions
 	{
 		/// <summary>
+		/// Whether the type is a Nullable&lt;T&gt;. Called by the class's name (not as an extension, so
+		/// it doesn't clash with the extension of the same name).
+		/// </summary>
+		public static bool IsNullable(Type type)
+		{
+			return Nullable.GetUnderlyingType(type) != null;
+		}
+
+		/// <summary>
 		/// The type arguments of the generic interface (given as its definition, e.g. IField&lt;&gt;)
 		/// that the type is or implements; null when it implements no such interface.
 		/// </summary>
