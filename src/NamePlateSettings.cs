@@ -24,7 +24,7 @@ public class NamePlateSettings : SettingComponent<NamePlateSettings>
 
 	public override void ResetToDefault()
 	{
-		NameplateVisibility.Value = NameplateVisibility.All;
+		NameplateVisibility.Value = FenrefenEngine.NameplateVisibility.All;
 		UseCustomNameplates.Value = true;
 	}
 }
