@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// Settings, locale, data feeds and the dash of the userspace world. Settings are static and
+/// shared by every engine of the process, so these tests run one after another.
+/// </summary>
+[Collection("Userspace")]
+public class UserspaceTests
+{
+	private static string NewFolder()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(path);
+		return path;
+	}
+
+	private static async Task<Engine> StartEngine(string folder)
+	{
+		Engine engine = new Engine();
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World userspace = Userspace.UserspaceWorld;
+		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
+		{
+			userspace.RunSynchronously(delegate
+			{
+				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+			});
+		}
+		Update(engine, 3);
+		return engine;
+	}
+
+	private static void Update(Engine engine, int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
+	}
+
+	[Fact]
+	public async Task SettingJob_ChangedSettingIsAppliedSavedAndLoadedAtTheNextStart()
+	{
+		string folder = NewFolder();
+		Engine engine = await StartEngine(folder);
+		LocaleSettings locale = Settings.GetActiveSetting<LocaleSettings>();
+		Assert.NotNull(locale);
+		List<string> seen = new List<string>();
+		SettingUpdateHandler<LocaleSettings> handler = s => seen.Add(s.PrimaryInterfaceLocaleCode.Value);
+		Settings.RegisterValueChanges(handler);
+		Task update = Settings.UpdateActiveSettingAsync<LocaleSettings>(s => s.PrimaryInterfaceLocaleCode.Value = "de");
+		Update(engine, 2);
+		await update;
+		Assert.Equal("de", Settings.GetActiveSetting<LocaleSettings>().ActiveLocaleCode);
+		Assert.Contains("de", seen);
+		Settings.UnregisterValueChanges(handler);
+		await engine.Shutdown();
+		Assert.True(File.Exists(Path.Combine(folder, "Data", "Settings", engine.LocalDB.LocalOwnerID + ".frsettings")));
+
+		Engine second = await StartEngine(folder);
+		LocaleSettings loaded = await Settings.GetActiveSettingAsync<LocaleSettings>();
+		Assert.NotSame(locale, loaded);
+		Assert.Equal("de", loaded.PrimaryInterfaceLocaleCode.Value);
+		await second.Shutdown();
+	}
+
+	[Fact]
+	public async Task Settings_ComponentListenersHearOfNewComponentsOnlyAndValueListenersOfEveryChange()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		int components = 0;
+		List<float> values = new List<float>();
+		SettingUpdateHandler<CursorSettings> onComponent = s => components++;
+		SettingUpdateHandler<CursorSettings> onValue = s => values.Add(s.CursorScale.Value);
+		Settings.RegisterComponentChanges(onComponent);
+		Settings.RegisterValueChanges(onValue);
+		Assert.Equal(1, components);
+		Assert.Equal(new float[1] { 1f }, values);
+		Settings.UpdateActiveSetting<CursorSettings>(s => s.CursorScale.Value = 2f);
+		Update(engine, 2);
+		Assert.Equal(1, components);
+		Assert.Equal(2f, values.Last());
+		Settings.UnregisterComponentChanges(onComponent);
+		Settings.UnregisterValueChanges(onValue);
+		Settings.UpdateActiveSetting<CursorSettings>(s => s.ResetToDefault());
+		Update(engine, 2);
+		Assert.Equal(2f, values.Last());
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task Settings_AnOverrideUnderASwitchIsActiveOnlyWhileTheSwitchHasItsValue()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		CursorSettings root = Settings.GetActiveSetting<CursorSettings>();
+		DebugSettingSwitchSource source = null;
+		world.RunSynchronously(delegate
+		{
+			source = SettingSwitchSource.EnsureSettingSwitchSource<DebugSettingSwitchSource>(world);
+			source.DebugSwitch.Value = true;
+			SettingManager manager = world.GetGloballyRegisteredComponent<SettingManagersManager>().LocalSettings.Target;
+			CursorSettings over = manager.GetSetting<CursorSettings>(new List<SettingSwitchValue> { source.CurrentValue });
+			over.CursorScale.Value = 3f;
+		});
+		Update(engine, 4);
+		Assert.NotSame(root, Settings.GetActiveSetting<CursorSettings>());
+		Assert.Equal(3f, Settings.GetActiveSetting<CursorSettings>().CursorScale.Value);
+		world.RunSynchronously(delegate
+		{
+			source.DebugSwitch.Value = false;
+		});
+		Update(engine, 4);
+		Assert.Same(root, Settings.GetActiveSetting<CursorSettings>());
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public void LocaleJob_KeyFormatsWithArgumentsAndFallsBackWhenMissing()
+	{
+		Elements.Assets.LocaleResource resource = new Elements.Assets.LocaleResource();
+		resource.LoadDataAdditively("{\"localeCode\": \"de\", \"messages\": {\"Greeting\": \"Hallo {name}!\"}}");
+		resource.LoadDataAdditively("{\"localeCode\": \"en\", \"messages\": {\"Greeting\": \"Hello {name}!\", \"Only.English\": \"{count} items {{braces}}\"}}");
+		Assert.Equal("Hallo Ada!", resource.Format("Greeting", new Dictionary<string, object> { { "name", "Ada" } }));
+		Assert.Equal("de", resource.GetKeyLocaleCode("Greeting"));
+		Assert.Equal("3 items {braces}", resource.Format("Only.English", new Dictionary<string, object> { { "count", 3 } }));
+		Assert.Equal("en", resource.GetKeyLocaleCode("Only.English"));
+		Assert.Equal("{count} items {braces}", resource.Format("Only.English", null));
+		Assert.Null(resource.Format("Missing.Key", null));
+		Assert.Equal("de", Elements.Assets.LocaleResource.GetMainLanguage("de-AT"));
+	}
+
+	[Fact]
+	public void Locale_ShippedEnglishFileLoadsAndNamesTheSettingsCategories()
+	{
+		string path = Path.Combine(AppContext.BaseDirectory, "Locale", "en.json");
+		Elements.Assets.LocaleResource resource = new Elements.Assets.LocaleResource();
+		resource.LoadAdditively(path).Wait();
+		Assert.Equal("Audio", resource.Format("Settings.Category.Audio", null));
+		Assert.Equal("Thank you for using Fenrefen!", resource.Format("Dash.Exit.ThankYou", new Dictionary<string, object> { { "appName", "Fenrefen" } }));
+	}
+
+	[Fact]
+	public async Task DataFeedJob_SettingsFeedListsCategoriesAndTheSettingsOfOne()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		SettingsDataFeed feed = null;
+		world.RunSynchronously(delegate
+		{
+			feed = world.AddSlot("Feed").AttachComponent<SettingsDataFeed>();
+		});
+		Update(engine, 1);
+		List<DataFeedItem> categories = new List<DataFeedItem>();
+		await foreach (DataFeedItem item in feed.Enumerate(Array.Empty<string>(), Array.Empty<string>(), null, null))
+		{
+			categories.Add(item);
+		}
+		Assert.Contains(categories, c => c.ItemKey == "Audio");
+		Assert.Contains(categories, c => c.ItemKey == "Controls");
+		List<DataFeedItem> controls = new List<DataFeedItem>();
+		await foreach (DataFeedItem item in feed.Enumerate(new string[1] { "Controls" }, Array.Empty<string>(), null, null))
+		{
+			controls.Add(item);
+		}
+		Assert.Contains(controls, i => i is DataFeedGroup && i.ItemKey == nameof(CursorSettings));
+		Assert.Contains(controls, i => i.ItemKey == "CursorSettings.CursorScale");
+		Assert.DoesNotContain(controls, i => i.ItemKey.StartsWith(nameof(LocaleSettings)));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task DashJob_UserspaceDashHasItsScreensAndSwitchesBetweenThem()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		UserspaceRadiantDash dash = world.GetRadiantDash();
+		if (dash == null)
+		{
+			world.RunSynchronously(delegate
+			{
+				world.AddSlot("Dash").AttachComponent<UserspaceRadiantDash>();
+			});
+			Update(engine, 2);
+			dash = world.GetRadiantDash();
+		}
+		Update(engine, 5);
+		List<RadiantDashScreen> screens = new List<RadiantDashScreen>();
+		dash.Dash.GetScreens(screens);
+		Assert.Contains(screens, s => s is GridContainerScreen g && g.HasPreset(typeof(HomeScreenInitializer)));
+		Assert.Contains(screens, s => s is ExitScreen);
+		Assert.True(dash.Dash.CurrentScreen.Target.IsShown);
+		ExitScreen exit = dash.Dash.GetScreen<ExitScreen>();
+		Assert.True(dash.Dash.SwitchTo(exit));
+		Update(engine, 1);
+		Assert.True(exit.IsShown);
+		Assert.All(screens.Where(s => s != exit), s => Assert.False(s.IsShown));
+		dash.ScreenSwitchingEnabled = false;
+		Assert.False(dash.Dash.SwitchTo(screens.First(s => s is GridContainerScreen)));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task FacetJob_FacetFromItsPresetIsPlacedInAGrid()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		GridContainer grid = null;
+		UserspaceTestFacetPreset preset = null;
+		world.RunSynchronously(delegate
+		{
+			Slot canvasSlot = world.AddSlot("Canvas");
+			canvasSlot.AttachComponent<FenrefenEngine.UIX.Canvas>().Size.Value = new float2(1920f, 1080f);
+			Slot gridSlot = canvasSlot.AddSlot("Grid");
+			gridSlot.AttachComponent<FenrefenEngine.UIX.RectTransform>();
+			grid = gridSlot.AttachComponent<GridContainer>();
+			grid.CellCount.Value = new int2(64, 36);
+			grid.FacetsRoot.Target = gridSlot.AddSlot("Facets");
+			preset = grid.AddFacet<UserspaceTestFacetPreset>("[X=0; Y=0; W=8; H=4]");
+		});
+		Update(engine, 5);
+		Assert.Equal(1, preset.Builds);
+		Facet facet = preset.Facet;
+		Assert.NotNull(facet.Canvas.Target);
+		Assert.Equal(new float2(256f, 128f), facet.PreferredSizes[0]);
+		Assert.Same(grid.FacetsRoot.Target, facet.Slot.Parent);
+		Assert.Contains(grid.ContentRoot.Slot.Children, c => c.GetComponent<NestedCanvas>()?.TargetCanvas.Target == facet.Canvas.Target);
+		await engine.Shutdown();
+	}
+}
+
+/// <summary>
+/// A facet preset of a fixed default size that counts its builds.
+/// </summary>
+public class UserspaceTestFacetPreset : FacetPreset
+{
+	protected override float2 DefaultSize => new float2(256f, 128f);
+
+	public int Builds;
+
+	protected override void Build(Facet facet, Slot root, int? oldVersion)
+	{
+		Builds++;
+	}
+}
