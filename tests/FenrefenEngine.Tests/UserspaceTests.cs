@@ -35,7 +35,8 @@ public class UserspaceTests
 				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
 			});
 		}
-		Update(engine, 3);
+		// The managers attach, start, and make the settings active over the first updates.
+		Update(engine, 6);
 		return engine;
 	}
 
