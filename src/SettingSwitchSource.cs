@@ -84,29 +84,3 @@ public abstract class SettingSwitchSource<T> : SettingSwitchSource
 		settingSwitch.Value.Value = (T)value;
 	}
 }
-
-/// <summary>
-/// Switches on whether the user is in VR.
-/// </summary>
-public class VR_ActiveSetttingSwitchSource : SettingSwitchSource<bool>
-{
-	protected override bool Value => base.Engine.InputInterface.VR_Active;
-}
-
-/// <summary>
-/// Switches on the device (this machine's ID), for settings that belong to the hardware.
-/// </summary>
-public class DeviceIDSettingSwitchSource : SettingSwitchSource<string>
-{
-	protected override string Value => base.Engine.LocalDB.MachineID;
-}
-
-/// <summary>
-/// A switch set by hand, for trying overrides out.
-/// </summary>
-public class DebugSettingSwitchSource : SettingSwitchSource<bool>
-{
-	public readonly Sync<bool> DebugSwitch;
-
-	protected override bool Value => DebugSwitch.Value;
-}
