@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Elements.Core;
 using FenrefenEngine.UIX;
 

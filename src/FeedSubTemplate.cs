@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Elements.Core;
 
 namespace FenrefenEngine;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Elements.Core;
 namespace FenrefenEngine;
 
 public static class SlotHelper

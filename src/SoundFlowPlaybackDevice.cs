@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using System.Buffers;
 using Elements.Assets;
 using Elements.Core;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Elements.Assets;
 using Elements.Core;
 using static OfficialAssets.Graphics.Fonts;
