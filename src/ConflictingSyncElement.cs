@@ -23,6 +23,19 @@ public abstract class ConflictingSyncElement : SyncElement
 	/// </summary>
 	public User LastModifyingUser { get; private set; }
 
+	/// <summary>
+	/// The world's state version when the element last changed.
+	/// </summary>
+	public ulong LastVersion { get; private set; }
+
+	/// <summary>
+	/// The sync tick and the authority's state version of the last change the authority
+	/// confirmed; the sync sets them as confirmations arrive.
+	/// </summary>
+	public ulong LastConfirmedTime { get; internal set; }
+
+	public ulong LastHostVersion { get; internal set; }
+
 	public bool WasLastModifiedBy(User user)
 	{
 		return LastModifyingUser == user;
@@ -31,5 +44,6 @@ public abstract class ConflictingSyncElement : SyncElement
 	protected override void OwnDataChanged()
 	{
 		LastModifyingUser = World?.UpdateManager.CurrentlyUpdatingUser ?? World?.LocalUser;
+		LastVersion = World?.StateVersion ?? 0;
 	}
 }

@@ -16,6 +16,11 @@ public partial class Engine
 	public EngineSkyFrostInterface Cloud { get; private set; }
 
 	/// <summary>
+	/// Saves records to the local database and the cloud, and fetches them.
+	/// </summary>
+	public RecordManager RecordManager { get; private set; }
+
+	/// <summary>
 	/// The platform the cloud serves: its name, schemes and links.
 	/// </summary>
 	public PlatformProfile PlatformProfile { get; private set; }
@@ -39,7 +44,9 @@ public partial class Engine
 	partial void StartCloud(LaunchOptions options, List<Task> tasks)
 	{
 		SetPhase("Cloud");
+		RecordManager = new RecordManager(this);
 		tasks.Add(CreateCloud(options));
+		RunPostInit(() => Task.Run(() => Userspace.RunAutoLogin(this)));
 	}
 
 	private async Task CreateCloud(LaunchOptions options)

@@ -131,7 +131,7 @@ public partial class World
 	/// <summary>
 	/// The material of the world's active skybox.
 	/// </summary>
-	public Material ActiveSkyboxMaterial => (KeyOwner(Skybox.ACTIVE_SKYBOX_KEY) as Skybox)?.Material.Target;
+	public Material ActiveSkyboxMaterial => (KeyOwner(Skybox.ACTIVE_SKYBOX_KEY) as Skybox)?.Material.Asset;
 
 	/// <summary>
 	/// The flat part of the world's active ambient light.

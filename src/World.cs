@@ -558,6 +558,10 @@ public partial class World : IWorldElement
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
 			input?.Update();
+			foreach (User user in users.Values)
+			{
+				user.UpdateStreams();
+			}
 			LastDirtyNodes = 0;
 			LastRebuiltNodeGroups = 0;
 			LastUpdatedDriveNodes = 0;

@@ -1,0 +1,82 @@
+using System;
+using System.Threading.Tasks;
+using Elements.Core;
+using SkyFrost.Base;
+
+namespace FenrefenEngine;
+
+public partial class Userspace
+{
+	/// <summary>
+	/// Null until the userspace has looked for a remembered sign-in; then whether it is signing in
+	/// with it.
+	/// </summary>
+	public static bool? AutoLoginInProgress { get; private set; }
+
+	/// <summary>
+	/// Signs in with the session a "remember me" sign-in left in the local database, if there is
+	/// one. The engine runs this once, after it started.
+	/// </summary>
+	internal static async Task RunAutoLogin(Engine engine)
+	{
+		string userId = await engine.LocalDB.ReadVariableAsync("User.AutoLoginId").ConfigureAwait(continueOnCapturedContext: false);
+		string token = await engine.LocalDB.ReadVariableAsync("User.AutoLoginToken").ConfigureAwait(continueOnCapturedContext: false);
+		if (engine.Cloud == null || userId == null || token == null)
+		{
+			AutoLoginInProgress = false;
+			return;
+		}
+		AutoLoginInProgress = true;
+		try
+		{
+			CloudResult<UserSession> result = await engine.Cloud.Session.Login(userId, new SessionTokenLogin(token), engine.LocalDB.SecretMachineID, rememberMe: true, null).ConfigureAwait(continueOnCapturedContext: false);
+			UniLog.Log(result.IsOK ? "Signed in as " + engine.Cloud.CurrentUsername : "Remembered sign-in failed: " + result.Content);
+		}
+		finally
+		{
+			AutoLoginInProgress = false;
+		}
+	}
+
+	/// <summary>
+	/// Opens the user's home world from its cloud record, or a new home when the user has none yet.
+	/// </summary>
+	public static async Task<World> OpenHomeOrCreate(string userId, string username)
+	{
+		Engine engine = Current.Engine;
+		CloudResult<Store.Record> home = await engine.RecordManager.FetchRecord(userId, "R-Home").ConfigureAwait(continueOnCapturedContext: false);
+		if (home.IsOK)
+		{
+			return await OpenWorld(new WorldStartSettings
+			{
+				URIs = new Uri[] { home.Entity.GetUrl(engine.PlatformProfile) },
+				Record = home.Entity
+			}).ConfigureAwait(continueOnCapturedContext: false);
+		}
+		UniLog.Log($"{username} has no home world yet, starting a new one");
+		return await OpenWorld(new WorldStartSettings
+		{
+			InitWorld = WorldPresets.CloudHome(null)
+		}).ConfigureAwait(continueOnCapturedContext: false);
+	}
+
+	/// <summary>
+	/// Runs the items the user set to start with the app. None are set up on this machine yet.
+	/// </summary>
+	public void RunAutostart()
+	{
+		UniLog.Log("Autostart: nothing to start");
+	}
+
+	/// <summary>
+	/// Whether the world can be saved over its record: the local user may modify the record's owner.
+	/// </summary>
+	public static bool CanSave(World world)
+	{
+		if (world == null || world.IsDestroyed || world == UserspaceWorld || world.CorrespondingRecord == null)
+		{
+			return false;
+		}
+		return world.Engine.RecordManager.CanModify(world.CorrespondingRecord.OwnerId);
+	}
+}
