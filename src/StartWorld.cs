@@ -7,7 +7,6 @@ using Elements.Core;
 using SkyFrost.Base;
 using Record = FenrefenEngine.Store.Record;
 using FenrefenEngine.Store;
-using Assets = FenrefenEngine.Store.Assets;
 
 namespace FenrefenEngine;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Elements.Core;
+using Elements.Data;
 using SkyFrost.Base;
 
 namespace FenrefenEngine;
@@ -78,5 +79,35 @@ public partial class Userspace
 			return false;
 		}
 		return world.Engine.RecordManager.CanModify(world.CorrespondingRecord.OwnerId);
+	}
+
+	/// <summary>
+	/// Saves the world into its record: the world's data, with the records it links to moved to the
+	/// record's owner by the processor when given, is stored as an asset the record points to,
+	/// then the record is saved (locally, and uploaded for a cloud owner). Returns the record.
+	/// </summary>
+	public static async Task<Store.Record> SaveWorld(World world, Store.Record record, RecordOwnerTransferer transferer = null)
+	{
+		Engine engine = world.Engine;
+		SavedGraph graph = await world.Coroutines.StartTask(async delegate
+		{
+			await default(ToWorld);
+			return new SavedGraph(world.SaveWorld());
+		}).ConfigureAwait(continueOnCapturedContext: false);
+		if (transferer != null)
+		{
+			await transferer.EnsureOwnerId(graph).ConfigureAwait(continueOnCapturedContext: false);
+		}
+		Uri asset = await engine.LocalDB.SaveAssetAsync(graph, engine).ConfigureAwait(continueOnCapturedContext: false);
+		record.AssetURI = asset.ToString();
+		record.RecordType = "world";
+		RecordManager.RecordSaveResult result = await engine.RecordManager.SaveRecord(record, graph).ConfigureAwait(continueOnCapturedContext: false);
+		if (!result.saved)
+		{
+			throw new Exception($"Saving the world {world.Name} failed: {engine.RecordManager.LastFailReason}");
+		}
+		world.CorrespondingRecord = record;
+		UniLog.Log($"Saved world {world.Name} to {record.GetUrl(engine.PlatformProfile)}");
+		return record;
 	}
 }

@@ -489,10 +489,15 @@ public partial class World : IWorldElement
 
 	/// <summary>
 	/// Runs the action in the world's next update (as the updatable's code, when given), or right
-	/// away when asked to and already inside the world's update.
+	/// away when asked to and already inside the world's update. A destroyed world drops it unless
+	/// told to take it even so.
 	/// </summary>
-	public void RunSynchronously(Action action, bool immediatellyIfPossible = false, IUpdatable updatable = null)
+	public void RunSynchronously(Action action, bool immediatellyIfPossible = false, IUpdatable updatable = null, bool evenIfDestroyed = false)
 	{
+		if (IsDestroyed && !evenIfDestroyed)
+		{
+			return;
+		}
 		if (immediatellyIfPossible && updateDepth > 0 && Coroutines.IsOnWorldThread)
 		{
 			RunAction(action, updatable);
