@@ -458,7 +458,7 @@ namespace FenrefenEngine
                 }
             }
 
-            return Task.FromResult(true);
+            return System.Threading.Tasks.Task.FromResult(true);
         }
 
         protected override async Task StoreSyncedRecord(Record record)

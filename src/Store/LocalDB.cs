@@ -19,6 +19,18 @@ public class AssetRecord
 	public string url { get; set; }
 
 	public string path { get; set; }
+
+	/// <summary>
+	/// The SHA-256 of the file, in lowercase hex; set once the record was read with its metadata.
+	/// </summary>
+	public string signature { get; set; }
+
+	/// <summary>
+	/// The signature the cloud stores the asset under.
+	/// </summary>
+	public string cloudsig { get; set; }
+
+	public long bytes { get; set; }
 }
 
 /// <summary>
@@ -456,6 +468,50 @@ public class LocalDB : IDisposable
 			}
 		}
 		return Task.FromResult<AssetRecord>(null);
+	}
+
+	/// <summary>
+	/// The asset's record with its file's signature and size, worked out from the file the first
+	/// time and kept; null when this machine has no file of the asset.
+	/// </summary>
+	public async Task<AssetRecord> TryFetchAssetRecordWithMetadataAsync(Uri url)
+	{
+		AssetRecord record = await TryFetchAssetRecordAsync(url).ConfigureAwait(continueOnCapturedContext: false);
+		if (record == null || !File.Exists(record.path))
+		{
+			return null;
+		}
+		if (record.signature == null)
+		{
+			using (FileStream stream = File.OpenRead(record.path))
+			{
+				record.signature = Convert.ToHexStringLower(await SHA256.HashDataAsync(stream).ConfigureAwait(continueOnCapturedContext: false));
+				record.bytes = stream.Length;
+			}
+			record.cloudsig = record.signature;
+			lock (_lock)
+			{
+				Save();
+			}
+		}
+		return record;
+	}
+
+	/// <summary>
+	/// Records the file as this machine's copy of the asset at the URL.
+	/// </summary>
+	public Task StoreAssetRecordAsync(Uri url, string path)
+	{
+		lock (_lock)
+		{
+			tables.Assets[url.ToString()] = new AssetRecord
+			{
+				url = url.ToString(),
+				path = path
+			};
+			Save();
+		}
+		return Task.CompletedTask;
 	}
 
 	/// <summary>
