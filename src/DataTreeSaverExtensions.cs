@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.Store;
-using MimeDetective.Model;
 using SkyFrost.Base.Models;
 
 namespace FenrefenEngine;

@@ -123,7 +123,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 			RunSynchronously(delegate
 			{
 				_recordingStarted.SetNow();
-			}, invokeInWorldThread: false);
+			}, false);
 		}
 		_recordingState = args.OutputState.State;
 	}
@@ -252,14 +252,14 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 			// finishes. IsConnected stays false until the Connected event, and failures that occur
 			// later surface through the Disconnected handler.
 			obs.ConnectAsync(_connectAddress.Target.TargetString, _connectPassword.Target.TargetString);
-			RunSynchronously(OpenConnectedPanel, invokeInWorldThread: false);
+			RunSynchronously(OpenConnectedPanel, false);
 		}
 		catch (Exception ex)
 		{
 			RunSynchronously(delegate
 			{
 				OpenErrorPage(LocaleHelper.GetLocalized(this, "CameraControl.OBS.UnexpectedConnectionError") + "\n" + ex.Message);
-			}, invokeInWorldThread: false);
+			}, false);
 		}
 	}
 

@@ -104,7 +104,7 @@ public class WorldLoadProgress : Component
 		RunSynchronously(() =>
 		{
 			Visible = (object)obj == TargetWorld;
-		}, waitUntilDone: false);
+		}, false);
 	}
 
 	public static Task<WorldLoadProgress> CreateIndicator(LocaleString worldName)
