@@ -89,6 +89,27 @@ public class EngineStartTests
 	}
 
 	[Fact]
+	public async Task StartJob_PresetWorldBuildsItsSlotsAndUnknownPresetIsReported()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		WorldStartupParameters grid = new WorldStartupParameters { SessionName = "Grid", LoadWorldPresetName = "grid" };
+		Task<World> open = Userspace.OpenWorld(await grid.GenerateStartSettings(engine.PlatformProfile));
+		for (int i = 0; i < 3; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
+		World world = await open;
+		Assert.Same(world, engine.WorldManager.FocusedWorld);
+		Assert.NotNull(world.RootSlot.FindChild("Ground"));
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Skybox>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Light>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<CommonSpawnArea>());
+		Exception missing = await Assert.ThrowsAnyAsync<Exception>(() => new WorldStartupParameters { LoadWorldPresetName = "NoSuchPreset" }.GenerateStartSettings(engine.PlatformProfile));
+		Assert.Contains("NoSuchPreset", missing.Message);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task LocalDB_KeepsMachineIdentityAndVariablesAcrossRuns()
 	{
 		string folder = NewFolder();
