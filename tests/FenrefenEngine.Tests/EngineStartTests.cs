@@ -110,6 +110,29 @@ public class EngineStartTests
 	}
 
 	[Fact]
+	public async Task SaveWorld_KeepsTheWorldAsALocalRecordThatFetchesBack()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.StartLocal(w => w.AddSlot("Saved"));
+		Record record = world.CreateNewRecord(engine.LocalDB.LocalOwnerID);
+		Task<Record> save = Userspace.SaveWorld(world, record);
+		for (int i = 0; i < 600 && !save.IsCompleted; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(5);
+		}
+		Assert.Same(record, await save);
+		Assert.Same(record, world.CorrespondingRecord);
+		Assert.True(Userspace.CanSave(world));
+		SkyFrost.Base.CloudResult<Record> fetched = await engine.RecordManager.FetchRecord(record.GetUrl(engine.PlatformProfile));
+		Assert.Equal(record.AssetURI, fetched.Entity.AssetURI);
+		Assert.Equal(1, fetched.Entity.Version.LocalVersion);
+		Assert.True(File.Exists((await engine.LocalDB.TryFetchAssetRecordAsync(record.AssetURI)).path));
+		Assert.False((await engine.RecordManager.SaveRecord(new Record { OwnerId = "U-Someone", RecordId = "R-Item" })).saved);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task LocalDB_KeepsMachineIdentityAndVariablesAcrossRuns()
 	{
 		string folder = NewFolder();
