@@ -109,7 +109,7 @@ public static class BanManager
     /// </summary>
     /// <param name="fingerprint">The fingerprint to use.</param>
     /// <param name="world">The world to ban them in. A null value will ban from everywhere.</param>
-    public static void Ban(UserFingerprint fingerprint, RecordId world = null)
+    public static void Ban(UserFingerprint fingerprint, RecordId? world = null)
     {
         UpdateRestriction(r =>
         {
@@ -131,7 +131,7 @@ public static class BanManager
     /// </summary>
     /// <param name="fingerprint">The fingerprint to use.</param>
     /// <param name="world">The world to unban them in. A null value for the world will remove the ban that's global.</param>
-    public static void RemoveBan(UserFingerprint fingerprint, RecordId world = null)
+    public static void RemoveBan(UserFingerprint fingerprint, RecordId? world = null)
     {
         UpdateRestriction(r =>
         {
@@ -178,7 +178,7 @@ public static class BanManager
     /// <param name="fingerprint">The fingerprint to use.</param>
     /// <param name="world">The desired world to check if banned from.</param>
     /// <returns>True if banned. Otherwise false.</returns>
-    public static bool IsBanned(UserFingerprint fingerprint, RecordId world = null)
+    public static bool IsBanned(UserFingerprint fingerprint, RecordId? world = null)
     {
         // A null world checks only the full ban. A world check reads only that world's list and
         // ignores a full ban, so checking both takes two calls.

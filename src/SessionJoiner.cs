@@ -129,7 +129,7 @@ namespace FenrefenEngine
 
 			// The sync loop has to be running before the request goes out, because replies from
 			// the host are delivered through it into ProcessJoinMessage.
-			this.Sync.StartSyncLoop(manualPump: false);
+			this.Sync.StartSyncLoop(isHost: false);
 
 			await this.SendJoinRequest().ConfigureAwait(false);
 

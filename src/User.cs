@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 /// A user in a world: who they are, the range of RefIDs their machine allocates from, and the
 /// user components that belong to them.
 /// </summary>
-public class User : ContainerWorker<UserComponent>
+public partial class User : ContainerWorker<UserComponent>
 {
 	/// <summary>
 	/// A request to remove the user from the session, which the host carries out.

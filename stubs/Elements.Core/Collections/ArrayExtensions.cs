@@ -1,4 +1,5 @@
-// Replacement for Elements.Core's array helpers: grow-or-reuse arrays (EnsureSize, EnsureExactSize).
+// Replacement for Elements.Core's array helpers: grow-or-reuse arrays (EnsureSize, EnsureExactSize),
+// joining two arrays (Append).
 using System;
 
 namespace Elements.Core
@@ -44,5 +45,16 @@ namespace Elements.Core
 			}
 			return result;
 		}
-	}
+	
+		/// <summary>
+		/// A new array with the elements of both, those of the first first.
+		/// </summary>
+		public static T[] Append<T>(this T[] array, T[] other)
+		{
+			T[] result = new T[array.Length + other.Length];
+			array.CopyTo(result, 0);
+			other.CopyTo(result, array.Length);
+			return result;
+		}
+}
 }

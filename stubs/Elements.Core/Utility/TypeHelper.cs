@@ -26,6 +26,33 @@ namespace Elements.Core
 		}
 
 		/// <summary>
+		/// The full name written as in code: the namespace, declaring types joined by nested, and
+		/// generic arguments between open and close, by their full names when fullArguments (else
+		/// their plain names).
+		/// </summary>
+		public static string GetNiceFullName(this Type type, string open, string close, string nested, bool fullArguments)
+		{
+			if (type.IsGenericParameter)
+			{
+				return type.Name;
+			}
+			if (type.IsArray)
+			{
+				return type.GetElementType().GetNiceFullName(open, close, nested, fullArguments) + "[" + new string(',', type.GetArrayRank() - 1) + "]";
+			}
+			string name = Regex.Replace(type.Name, "`\\d+", "");
+			name = type.IsNested ? type.DeclaringType.GetNiceFullName(open, close, nested, fullArguments) + nested + name : (type.Namespace == null ? name : type.Namespace + "." + name);
+			Type[] arguments = type.GetGenericArguments();
+			int inherited = type.IsNested ? type.DeclaringType.GetGenericArguments().Length : 0;
+			if (arguments.Length <= inherited)
+			{
+				return name;
+			}
+			IEnumerable<string> own = arguments.Skip(inherited).Select((Type a) => fullArguments ? a.GetNiceFullName(open, close, nested, true) : a.GetNiceName(open, close, nested));
+			return name + open + string.Join(", ", own) + close;
+		}
+
+		/// <summary>
 		/// The interfaces the type names itself: not those it inherits from its base class, nor
 		/// those only reached through another of its interfaces.
 		/// </summary>

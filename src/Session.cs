@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Elements.Core;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// A world shared over the network: its connections, the messages going in and out, the sync
+/// loop that carries its changes, and the handshake's cryptography. The authority hosts it with
+/// <see cref="NewSession"/>; another engine joins it with <see cref="JoinSession"/>.
+/// </summary>
+public class Session : IDisposable
+{
+	public World World { get; private set; }
+
+	public Engine Engine => World.Engine;
+
+	public NetworkManager NetworkManager => Engine.NetworkManager;
+
+	public SessionConnectionManager Connections { get; private set; }
+
+	public SessionMessageManager Messages { get; private set; }
+
+	public SessionSyncManager Sync { get; private set; }
+
+	public SessionCryptoHelper Crypto { get; private set; }
+
+	public SessionDirectMessageManager DirectMessages { get; private set; }
+
+	public SessionAssetTransferer Assets { get; private set; }
+
+	public bool IsDisposed { get; private set; }
+
+	private Session(World world)
+	{
+		World = world;
+		world.Session = this;
+		Crypto = new SessionCryptoHelper(this);
+		Messages = new SessionMessageManager(this);
+		Connections = new SessionConnectionManager(this);
+		Sync = new SessionSyncManager(this);
+		DirectMessages = new SessionDirectMessageManager(this);
+		Assets = new SessionAssetTransferer(this);
+	}
+
+	/// <summary>
+	/// Hosts the world: opens its listeners (on the given local addresses and ports, or the
+	/// defaults) and starts the sync loop. Null when no listener could be opened.
+	/// </summary>
+	public static Session NewSession(World world, Dictionary<string, ushort> ports = null)
+	{
+		Session session = new Session(world);
+		if (!session.Connections.StartListener(ports))
+		{
+			UniLog.Warning($"No listener could be started for {world}");
+			session.Dispose();
+			return null;
+		}
+		session.Sync.StartSyncLoop(isHost: true);
+		return session;
+	}
+
+	/// <summary>
+	/// Joins the session at the first of the addresses that connects; the world takes the host's
+	/// state once the join is granted. Completes with false when no address could be connected.
+	/// </summary>
+	public static async Task<bool> JoinSession(World world, IEnumerable<Uri> addresses)
+	{
+		Session session = new Session(world);
+		try
+		{
+			if (await session.Connections.ConnectToAsync(addresses).ConfigureAwait(false))
+			{
+				return true;
+			}
+		}
+		catch (Exception ex)
+		{
+			UniLog.Error($"Exception joining session at {string.Join(", ", addresses)}:\n{ex}");
+		}
+		session.Dispose();
+		return false;
+	}
+
+	public void Dispose()
+	{
+		if (IsDisposed)
+		{
+			return;
+		}
+		IsDisposed = true;
+		Connections.Dispose();
+		Sync.Dispose();
+		Messages.Dispose();
+		if (World.Session == this)
+		{
+			World.Session = null;
+		}
+	}
+}

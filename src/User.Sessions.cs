@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+
+namespace FenrefenEngine;
+
+/// <summary>
+/// The user as the session sees it: whether it takes the others' streams, and the setup of a user
+/// that joined over the network.
+/// </summary>
+public partial class User
+{
+	/// <summary>
+	/// The user's machine has its world set up and takes the streams of the others.
+	/// </summary>
+	public bool ReceiveStreams { get; set; }
+
+	/// <summary>
+	/// Fills the fields of a joined user from its join request.
+	/// </summary>
+	internal void SetupJoiningUser(SessionConnection connection)
+	{
+		UserName = connection.Username;
+		UserID = connection.UserID;
+		UserSessionId = connection.UserSessionID;
+		MachineID = connection.MachineID;
+		foreach (KeyValuePair<string, string> extraId in connection.ExtraIDs)
+		{
+			ExtraUserIds[extraId.Key] = extraId.Value;
+		}
+		headDevice.Value = connection.HeadDevice;
+		platform.Value = connection.Platform;
+		kioskMode.Value = connection.KioskMode;
+		EyeTracking.Value = connection.EyeTracking;
+		PupilTracking.Value = connection.PupilTracking;
+		sessionJoinTimestamp.Value = DateTime.UtcNow;
+		isPresent.Value = true;
+	}
+}
