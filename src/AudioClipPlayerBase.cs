@@ -91,6 +91,62 @@ public abstract class AudioClipPlayerBase : Component, IWorldAudioDataSource
 
     protected abstract int Read<S>(Span<S> buffer, double position, double rate, bool loop, AudioSimulator simulator) where S : unmanaged, IAudioSample<S>;
 
+    /// <summary>
+    /// Reads the next frame from the playback position, in the player's samples. The audio runs
+    /// on by itself from frame to frame and is pulled back to the synced position only once it
+    /// is off by more than MAX_ERROR seconds, fading from the old run into the new over
+    /// ERROR_FADE_SAMPLES. Reads in the same audio frame repeat the same samples.
+    /// </summary>
+    public void Read<S>(Span<S> buffer, AudioSimulator simulator) where S : unmanaged, IAudioSample<S>
+    {
+        if (!IsActive)
+        {
+            ResetPlayback();
+            buffer.Fill(default);
+            return;
+        }
+        if (simulator.AudioFrameIndex != lastAudioFrameIndex || clipPosition < -1)
+        {
+            lastAudioFrameIndex = simulator.AudioFrameIndex;
+            clipPosition = nextClipPosition;
+        }
+        double rate = MathX.ClampMagnitude((double)Speed, (double)MAX_PLAYBACK_SPEED, 0.0) * BaseRate;
+        double target = Position * (double)SampleRate;
+        double length = ClipLength * SampleRate;
+        bool loop = Loop;
+        double error = Math.Abs(clipPosition - target);
+        // A looping clip that wrapped around is as close from the other end
+        if (loop && length > 0 && !double.IsInfinity(length))
+            error = Math.Min(error, length - error);
+        bool jump = error > MAX_ERROR * SampleRate;
+        int read;
+        if (jump && clipPosition > -1)
+        {
+            Span<S> old = stackalloc S[Math.Min(ERROR_FADE_SAMPLES, buffer.Length)];
+            int oldRead = Read(old, clipPosition, rate, loop, simulator);
+            old.Slice(oldRead).Fill(default);
+            clipPosition = target;
+            read = Read(buffer, clipPosition, rate, loop, simulator);
+            buffer.Slice(read).Fill(default);
+            for (int i = 0; i < old.Length; i++)
+                buffer[i] = S.Lerp(old[i], buffer[i], (i + 1f) / (old.Length + 1f));
+        }
+        else
+        {
+            if (jump)
+                clipPosition = target;
+            read = Read(buffer, clipPosition, rate, loop, simulator);
+            buffer.Slice(read).Fill(default);
+        }
+        nextClipPosition = clipPosition + buffer.Length * rate;
+        if (loop && length > 0 && !double.IsInfinity(length))
+        {
+            nextClipPosition %= length;
+            if (nextClipPosition < 0)
+                nextClipPosition += length;
+        }
+    }
+
     protected abstract string DebugString { get; }
 
     /// <summary>

@@ -47,6 +47,8 @@ namespace FenrefenEngine
 
 			// Create utility inlet for effects mixing
 			EffectsInlet = _space.AddAudioInlet();
+
+			Audio.AudioUpdate += World.UpdateManager.RunAudioUpdates;
 		}
 
 		public void Update()
@@ -250,6 +252,7 @@ namespace FenrefenEngine
 		{
 			// Listeners and outputs still linked are not unlinked here; their native parts go with
 			// the space.
+			Audio.AudioUpdate -= World.UpdateManager.RunAudioUpdates;
 			Simulator.RemoveSpace(_space);
 		}
 	}

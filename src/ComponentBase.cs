@@ -12,7 +12,7 @@ namespace FenrefenEngine;
 /// OnStart before their first update, OnCommonUpdate every update while enabled, OnChanges in the
 /// changes stage after any of their members changed, OnDestroy when destroyed.
 /// </summary>
-public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventReceiver, IUpdatable, IChangeable, IDestroyable, IInitializable, ILinkable where C : ComponentBase<C>
+public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventReceiver, IUpdatable, IChangeable, IDestroyable, IInitializable, ILinkable, IAudioUpdatable where C : ComponentBase<C>
 {
 	protected readonly Sync<bool> persistent;
 
@@ -112,7 +112,20 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		EndInitializationStageForMembers();
 		IsInInitPhase = false;
 		World.UpdateManager.RegisterForStartup(this);
+		if (HasAudioUpdates(GetType()))
+		{
+			World.UpdateManager.RegisterForAudioUpdates(this);
+		}
 		MarkChangeDirty();
+	}
+
+	/// <summary>
+	/// Whether the type overrides OnAudioUpdate or OnAudioConfigurationChanged.
+	/// </summary>
+	private static bool HasAudioUpdates(Type type)
+	{
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+		return type.GetMethod(nameof(OnAudioUpdate), flags).DeclaringType != typeof(ComponentBase<C>) || type.GetMethod(nameof(OnAudioConfigurationChanged), flags).DeclaringType != typeof(ComponentBase<C>);
 	}
 
 	public override void Load(DataTreeNode node, LoadControl control)
@@ -442,6 +455,7 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 		}
 		World?.UnregisterEventReceiver(this);
 		World?.UpdateManager.Unregister(this);
+		World?.UpdateManager.UnregisterFromAudioUpdates(this);
 		base.OnDispose();
 	}
 }

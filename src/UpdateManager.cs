@@ -111,20 +111,26 @@ public class UpdateManager
 
 	public void RegisterForAudioUpdates(IAudioUpdatable updatable)
 	{
-		audioUpdatables.Add(updatable);
+		lock (audioUpdatables)
+			audioUpdatables.Add(updatable);
 	}
 
 	public void UnregisterFromAudioUpdates(IAudioUpdatable updatable)
 	{
-		audioUpdatables.Remove(updatable);
+		lock (audioUpdatables)
+			audioUpdatables.Remove(updatable);
 	}
 
 	/// <summary>
-	/// Runs the audio updates of the registered updatables.
+	/// Runs the audio updates of the registered updatables, on the audio thread at the start of
+	/// each audio frame.
 	/// </summary>
 	public void RunAudioUpdates()
 	{
-		foreach (IAudioUpdatable updatable in audioUpdatables.ToArray())
+		IAudioUpdatable[] updatables;
+		lock (audioUpdatables)
+			updatables = audioUpdatables.ToArray();
+		foreach (IAudioUpdatable updatable in updatables)
 		{
 			updatable.InternalRunAudioUpdate();
 		}
