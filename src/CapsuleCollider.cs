@@ -46,7 +46,7 @@ public class CapsuleCollider : PrimitiveShapeCollider<Capsule>, IHighlightable, 
 		Slot slot = root.AddSlot(base.Slot.Name);
 		if (trackPosition)
 		{
-			slot.SetupCopyTransform(base.Slot, trackPosition: true);
+			slot.SetupCopyTransform(base.Slot);
 		}
 		else
 		{

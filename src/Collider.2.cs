@@ -36,6 +36,8 @@ public interface ICollider : IComponent, IComponentBase, IDestroyable, IWorker, 
 
 	ColliderType ColliderType { get; }
 
+	ColliderType RegisteredType { get; }
+
 	IColliderOwner ColliderOwner { get; }
 }
 

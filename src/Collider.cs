@@ -9,7 +9,7 @@ using Elements.Core;
 
 namespace FenrefenEngine;
 
-public abstract class Collider<TShape> : Collider where TShape : unmanaged, IShape
+public abstract partial class Collider<TShape> : Collider where TShape : unmanaged, IShape
 {
 	protected abstract TShape CreateShape(PhysicsSimulation simulation, ref float3 offset, ref float speculativeMargin, float? mass, out BodyInertia inertia);
 

@@ -10,7 +10,7 @@ using Elements.Core;
 namespace FenrefenEngine;
 
 [Category(new string[] { "Physics/Colliders" })]
-public class ConeCollider : PrimitiveShapeCollider<ConvexHull>
+public partial class ConeCollider : PrimitiveShapeCollider<ConvexHull>
 {
 	private const float RESIZE_THRESHOLD = 0.001f;
 

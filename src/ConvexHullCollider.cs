@@ -9,7 +9,7 @@ using Renderite.Shared;
 namespace FenrefenEngine;
 
 [Category(new string[] { "Physics/Colliders" })]
-public class ConvexHullCollider : MeshBasedCollider<ConvexHull, ConvexHullData>
+public partial class ConvexHullCollider : MeshBasedCollider<ConvexHull, ConvexHullData>
 {
 	private const float SCALE_TOLERANCE = 0.01f;
 

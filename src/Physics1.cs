@@ -269,10 +269,9 @@ public partial class MainPhysicsSimulation : PhysicsSimulation
         RigidPose pose = new RigidPose(origin, orientation);
         BodyVelocity velocity = new BodyVelocity(sweep);
         float3 normalized = sweep.GetNormalized(out var magnitude);
-        // The reciprocal of the sweep length lets the handler turn sweep time, which runs 0 to 1
-        // over the full sweep, into distance. For example, a sweep of length 4 hit at t = 0.5
-        // reports distance 2.
-        SweepAllHandler handler = new SweepAllHandler(this, results, filter, hitTriggers, 1f / magnitude, in origin, in normalized);
+        // The sweep length turns sweep time, which runs 0 to 1 over the full sweep, into
+        // distance. For example, a sweep of length 4 hit at t = 0.5 reports distance 2.
+        SweepAllHandler handler = new SweepAllHandler(this, results, filter, hitTriggers, magnitude, in origin, in normalized);
         int count = results.Count;
         ComputeSweepParameters(in shape, velocity, in configuration, out var minimumProgressionT, out var convergenceThresholdT, out var maxIterationCount);
         Simulation.Sweep(shape, in pose, in velocity, 1f, BufferPool, ref handler, minimumProgressionT, convergenceThresholdT, maxIterationCount);
@@ -303,9 +302,9 @@ public partial class MainPhysicsSimulation : PhysicsSimulation
         // means no hit.
         if (handler.hitT < float.PositiveInfinity)
         {
-            // Dividing by the length gives distance / length: for a sweep of length 4 hit at t =
-            // 0.5 this reports 0.125, which differs from the t * length distance used in SweepAll.
-            return new RaycastHit(in handler.hitLocation, in handler.hitNormal, handler.hitT / magnitude, GetCollider(handler.hitCollidable));
+            // Sweep time times the length is the distance, as in SweepAll: a sweep of length 4 hit
+            // at t = 0.5 reports 2.
+            return new RaycastHit(in handler.hitLocation, in handler.hitNormal, handler.hitT * magnitude, GetCollider(handler.hitCollidable), -1);
         }
         return null;
     }

@@ -12,7 +12,7 @@ namespace FenrefenEngine;
 /// declaration order. A generated <see cref="InitializeSyncMembers"/> may create them; any still
 /// missing afterwards are created here, and the worker keeps them in that order.
 /// </summary>
-public abstract class Worker : IWorker
+public abstract partial class Worker : IWorker
 {
 	private sealed class MemberInfo
 	{

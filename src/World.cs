@@ -564,6 +564,7 @@ public partial class World : IWorldElement
 			LastCommonUpdates = RunStage(RefreshStage.Updates, UpdateManager.RunUpdates);
 			dynamicBones?.Update();
 			LastChanges = RunStage(RefreshStage.Changes, UpdateManager.RunChanges);
+			physics?.Update();
 			if (protoFlux != null)
 			{
 				protoFlux.RebuildAndCleanup();
@@ -863,6 +864,7 @@ public partial class World : IWorldElement
 		render?.Dispose();
 		protoFlux?.Dispose();
 		assetManager?.Dispose();
+		physics?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}
