@@ -152,7 +152,8 @@ public class CharacterController : Component, IColliderOwner
 			return;
 		}
 		float3 up = UpDirection;
-		float3 velocity = LinearVelocity + Gravity.Value * dt;
+		// A character standing on the ground isn't pulled into it, so it keeps its gap to it.
+		float3 velocity = CurrentGround != null ? LinearVelocity : LinearVelocity + Gravity.Value * dt;
 		float3 motion = velocity * dt;
 		Slot root = ActualCharacterRoot;
 		Predicate<ICollider> filter = Blocks;

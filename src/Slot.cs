@@ -637,6 +637,8 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDes
 
 	public float3 Up => GlobalRotation * float3.Up;
 
+	public float3 Down => GlobalRotation * float3.Down;
+
 	public float3 Right => GlobalRotation * float3.Right;
 
 	public float3 Backward => GlobalRotation * float3.Backward;

@@ -15,7 +15,7 @@ namespace Elements.Core
 		/// <summary>Called with every line written (already stamped).</summary>
 		public static event Action<string> OnLog;
 
-		public static void Log(object message, bool in_background_thread = false) => Write("", message, false, false);
+		public static void Log(object message, bool in_background_thread = false, bool stackTrace = false) => Write("", message, stackTrace, false);
 
 		public static void Warning(object message, bool stackTrace = false) => Write("WARNING: ", message, stackTrace, true);
 

@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Threading;
+using Elements.Core;
+using FenrefenEngine;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class PhysicsTests
+{
+	private static World NewWorld()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		world.Update();
+		return world;
+	}
+
+	private static BoxCollider AddBox(World world, float3 position, float3 size)
+	{
+		Slot slot = world.AddSlot("Box");
+		slot.GlobalPosition = position;
+		BoxCollider box = slot.AttachComponent<BoxCollider>();
+		box.Size.Value = size;
+		return box;
+	}
+
+	/// <summary>
+	/// Updates the world for about the given time, as the program's update loop does.
+	/// </summary>
+	private static void Run(World world, float seconds)
+	{
+		for (int i = 0; i < seconds * 50f; i++)
+		{
+			Thread.Sleep(20);
+			world.Update();
+		}
+	}
+
+	[Fact]
+	public void Raycast_HitsNearestOfTwoBoxes_AndMissesBesideThem()
+	{
+		World world = NewWorld();
+		BoxCollider near = AddBox(world, new float3(0f, 0f, 5f), float3.One);
+		BoxCollider far = AddBox(world, new float3(0f, 0f, 10f), float3.One);
+		world.Update();
+		float3 origin = float3.Zero;
+		float3 forward = float3.Forward;
+		RaycastHit? hit = world.Physics.RaycastOne(in origin, in forward);
+		Assert.True(hit.HasValue);
+		Assert.Same(near, hit.Value.Collider);
+		Assert.Equal(4.5f, hit.Value.Distance, 3);
+		Assert.True(MathX.Approximately(hit.Value.Point, new float3(0f, 0f, 4.5f), 0.001f));
+		Assert.True(MathX.Approximately(hit.Value.Normal, float3.Backward, 0.001f));
+		List<RaycastHit> all = new List<RaycastHit>();
+		Assert.Equal(2, world.Physics.RaycastAll(in origin, in forward, 100f, all));
+		Assert.Same(far, all[1].Collider);
+		float3 right = float3.Right;
+		Assert.False(world.Physics.RaycastOne(in origin, in right).HasValue);
+		// Shorter than the way to the first box: no hit.
+		Assert.False(world.Physics.RaycastOne(in origin, in forward, 4f).HasValue);
+	}
+
+	[Fact]
+	public void Collider_SizeAndTypeFollowTheirFields()
+	{
+		World world = NewWorld();
+		BoxCollider box = AddBox(world, new float3(0f, 0f, 5f), float3.One);
+		world.Update();
+		box.Size.Value = new float3(3f, 3f, 3f);
+		world.Update();
+		float3 origin = float3.Zero;
+		float3 forward = float3.Forward;
+		Assert.Equal(3.5f, world.Physics.RaycastOne(in origin, in forward).Value.Distance, 3);
+		box.Slot.LocalScale = new float3(2f, 2f, 2f);
+		world.Update();
+		Assert.Equal(2f, world.Physics.RaycastOne(in origin, in forward).Value.Distance, 3);
+		// Rays pass through triggers unless they ask for them.
+		box.Type.Value = ColliderType.Trigger;
+		world.Update();
+		Assert.False(world.Physics.RaycastOne(in origin, in forward).HasValue);
+		Assert.True(world.Physics.RaycastOne(in origin, in forward, hitTriggers: true).HasValue);
+		box.Enabled = false;
+		world.Update();
+		Assert.False(world.Physics.RaycastOne(in origin, in forward, hitTriggers: true).HasValue);
+	}
+
+	[Fact]
+	public void SphereSweep_StopsAtFirstContact()
+	{
+		World world = NewWorld();
+		BoxCollider wall = AddBox(world, new float3(0f, 0f, 5f), float3.One);
+		AddBox(world, new float3(0f, 0f, 8f), float3.One);
+		SphereCollider sphere = world.AddSlot("Sphere").AttachComponent<SphereCollider>();
+		sphere.Radius.Value = 0.5f;
+		world.Update();
+		float3 origin = float3.Zero;
+		float3 sweep = new float3(0f, 0f, 10f);
+		RaycastHit? hit = sphere.SweepOne(in origin, floatQ.Identity, in sweep, (ICollider c) => c != sphere);
+		Assert.True(hit.HasValue);
+		Assert.Same(wall, hit.Value.Collider);
+		// The sphere's front touches the wall's face at 4.5 when its centre is at 4.
+		Assert.Equal(4f, hit.Value.Distance, 1);
+		float3 aside = new float3(3f, 0f, 0f);
+		Assert.False(sphere.SweepOne(in aside, floatQ.Identity, in sweep, (ICollider c) => c != sphere).HasValue);
+	}
+
+	[Fact]
+	public void CharacterController_FallsOntoFloor_WalksIntoTrigger_AndStopsAtWall()
+	{
+		World world = NewWorld();
+		BoxCollider floor = AddBox(world, new float3(0f, -0.5f, 0f), new float3(20f, 1f, 20f));
+		AddBox(world, new float3(2f, 2f, 0f), new float3(1f, 4f, 20f));
+		BoxCollider trigger = AddBox(world, new float3(1f, 1f, 0f), new float3(0.5f, 2f, 2f));
+		trigger.Type.Value = ColliderType.StaticTrigger;
+		ICollider entered = null;
+		trigger.ContactStart += (ICollider self, ICollider other) => entered = other;
+		Slot body = world.AddSlot("Character");
+		body.GlobalPosition = new float3(0f, 0.5f, 0f);
+		CharacterController character = body.AttachComponent<CharacterController>();
+		character.SimulatingUser.Target = world.LocalUser;
+		Run(world, 0.5f);
+		Assert.Same(floor, character.CurrentGround);
+		Assert.InRange(body.GlobalPosition.y, 0f, 0.05f);
+		Assert.Null(entered);
+		character.LinearVelocity = new float3(2f, 0f, 0f);
+		Run(world, 1.2f);
+		// The capsule (radius 0.25) stops short of the wall's face at x = 1.5.
+		Assert.InRange(body.GlobalPosition.x, 1.15f, 1.25f);
+		Assert.InRange(body.GlobalPosition.y, 0f, 0.05f);
+		Assert.Same(character, entered?.ColliderOwner);
+	}
+}
