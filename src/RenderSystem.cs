@@ -17,14 +17,20 @@ public partial class RenderSystem
 	{
 		Engine = engine;
 		InitializeSharedMemory();
+		InitializeRenderer();
 	}
 
 	partial void InitializeSharedMemory();
+
+	partial void InitializeRenderer();
+
+	partial void SubmitFrame();
 
 	partial void FinishFrameSharedMemory();
 
 	internal void FinishFrame()
 	{
+		SubmitFrame();
 		FinishFrameSharedMemory();
 		FrameIndex++;
 	}
