@@ -1,0 +1,11 @@
+namespace FenrefenEngine;
+
+public partial class Engine
+{
+	private ISystemInfo systemInfo;
+
+	/// <summary>
+	/// The machine the engine runs on.
+	/// </summary>
+	public ISystemInfo SystemInfo => systemInfo ??= new HeadlessSystemInfo(this);
+}
