@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using FenrefenEngine.UIX;
 
 namespace FenrefenEngine;
 

@@ -171,7 +171,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		StaticShader sharedComponentOrCreate = SharedComponents.GetSharedComponentOrCreate(base.World, Cloud.Assets.DBSignature(url), delegate(StaticShader provider)
 		{
 			provider.URL.Value = url;
-		}, 0, initCreationOrder: true, setCreationOrderAfterCreate: false, GetShaderRoot);
+		}, 0, replaceExisting: false, updateExisting: false, GetShaderRoot);
 		sharedComponentOrCreate.Persistent = false;
 		return sharedComponentOrCreate;
 	}

@@ -213,6 +213,6 @@ public abstract class ProceduralMesh : ProceduralAssetProvider<Mesh>
 		float3 point = Slot.LocalPointToGlobal(triangle.Vertex0.Position);
 		float3 point2 = Slot.LocalPointToGlobal(triangle.Vertex1.Position);
 		float3 point3 = Slot.LocalPointToGlobal(triangle.Vertex2.Position);
-		FenrefenEngine.Debug.Triangle(point, point2, point3, in color, duration);
+		Debug.Triangle(point, point2, point3, in color, duration);
 	}
 }
