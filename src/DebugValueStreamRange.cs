@@ -15,7 +15,7 @@ public class DebugValueStreamRange : Component
 	{
 		Slot obj = root.AddSlot("StreamBounds");
 		// Alpha 0.1 with transparent blending shows the bounds without hiding what lies inside.
-		AttachedModel<BoxMesh, PBS_Metallic> attachedModel = obj.AttachMesh<BoxMesh, PBS_Metallic>(autoSetup: false);
+		AttachedModel<BoxMesh, PBS_Metallic> attachedModel = obj.AttachMesh<BoxMesh, PBS_Metallic>(false);
 		attachedModel.material.BlendMode.Value = BlendMode.Transparent;
 		attachedModel.material.AlbedoColor.Value = new colorX(color.rgb, 0.1f);
 		// Position and scale of the box slot are taken over by these drives.

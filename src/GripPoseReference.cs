@@ -134,7 +134,7 @@ public partial class GripPoseReference : Component
 					material.FarColor.Value = new colorX(0f, 1f, 1f);
 					material.Exponent.Value = 2f;
 
-					root.AttachMesh<BoxMesh, OverlayFresnelMaterial>().Material.Target = material;
+					root.AttachMesh<BoxMesh, OverlayFresnelMaterial>().renderer.Material.Target = material;
 				});
 				return;
 			}

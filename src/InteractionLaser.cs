@@ -279,7 +279,7 @@ namespace FenrefenEngine
 		protected override void OnAttach()
 		{
 			base.OnAttach();
-			AttachedModel<BentTubeMesh, OverlayUnlitMaterial> attachedModel = SlotMeshes.AttachMesh<BentTubeMesh, OverlayUnlitMaterial>(this.Slot, waitOneFrame4: false);
+			AttachedModel<BentTubeMesh, OverlayUnlitMaterial> attachedModel = SlotMeshes.AttachMesh<BentTubeMesh, OverlayUnlitMaterial>(this.Slot, false);
 			attachedModel.mesh.Radius.Value = 0.002f;
 			attachedModel.mesh.UpdateOrder = -1000;
 			attachedModel.mesh.HighPriorityIntegration.Value = true;
@@ -356,7 +356,7 @@ namespace FenrefenEngine
 			_segmentColorFront.Target = lineMaterial.FrontTintColor;
 			_segmentColorBehind.Target = lineMaterial.BehindTintColor;
 			_segmentRenderQueue.Target = lineMaterial.RenderQueue;
-			SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(directLine, lineMaterial, waitOneFrame4: false);
+			SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(directLine, lineMaterial, false);
 			_directLineMesh.Target = segmentMesh;
 			_directLineTarget.Target = segmentMesh.PointB;
 			_directCursorVisualsVisible.Value = true;

@@ -109,7 +109,7 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		for (int i = 0; i < ICON_LAYERS; i++)
 		{
 			float num = (float)(i + 1) / (float)ICON_LAYERS;
-			ConeMesh coneMesh = SlotMeshes.AttachMesh<ConeMesh>(targetSlot, _iconMaterial.Target, visible: false);
+			ConeMesh coneMesh = SlotMeshes.AttachMesh<ConeMesh>(targetSlot, _iconMaterial.Target, false);
 			coneMesh.Height.Value = 0.1f;
 			coneMesh.RadiusBase.Value = 0.07f * num;
 		}
@@ -122,7 +122,7 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		for (int i = 0; i < ICON_LAYERS; i++)
 		{
 			float num = (float)(i + 1) / (float)ICON_LAYERS;
-			CylinderMesh cylinderMesh = SlotMeshes.AttachMesh<CylinderMesh>(targetSlot, _iconMaterial.Target, visible: false);
+			CylinderMesh cylinderMesh = SlotMeshes.AttachMesh<CylinderMesh>(targetSlot, _iconMaterial.Target, false);
 			cylinderMesh.Height.Value = 0.1f;
 			cylinderMesh.Radius.Value = 0.025f * num;
 		}

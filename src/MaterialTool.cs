@@ -548,7 +548,7 @@ public class MaterialTool : OrbCartridgeTool
 			return;
 		}
 		Slot slot = TipReference.Target.AddSlot("Area Indicator");
-		AttachedModel<IcoSphereMesh, FresnelMaterial> attachedModel = slot.AttachMesh<IcoSphereMesh, FresnelMaterial>(forceSingleSided: false, 0);
+		AttachedModel<IcoSphereMesh, FresnelMaterial> attachedModel = slot.AttachMesh<IcoSphereMesh, FresnelMaterial>(false, 0);
 		attachedModel.material.BlendMode.Value = BlendMode.Additive;
 		attachedModel.material.NearColor.Value = colorX.Black;
 		attachedModel.material.FarColor.Value = colorX.White;

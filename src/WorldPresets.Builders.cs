@@ -1,4 +1,5 @@
 using Elements.Core;
+using Renderite.Shared;
 
 namespace FenrefenEngine;
 
