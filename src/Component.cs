@@ -5,7 +5,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// A component on a slot.
 /// </summary>
-public abstract class Component : ComponentBase<Component>, IComponent
+public abstract partial class Component : ComponentBase<Component>, IComponent
 {
 	public Slot Slot => (Slot)Container;
 

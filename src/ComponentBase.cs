@@ -194,6 +194,11 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 			return;
 		}
 		IsStarted = true;
+		if (this is Component { UserspaceOnly: true } && !World.IsUserspace())
+		{
+			Destroy();
+			return;
+		}
 		OnStart();
 	}
 

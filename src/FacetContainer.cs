@@ -124,6 +124,11 @@ public abstract class FacetContainer : UIController, IUIPreprocessInteractable, 
 
     private float2 GetLocalPoint(InteractionData eventData) => GetLocalPoint(eventData.position);
 
+    /// <summary>
+    /// Turns a point in the canvas' coordinates into one from this container's bottom left corner.
+    /// </summary>
+    private float2 GetLocalPoint(float2 canvasPoint) => canvasPoint - CurrentGlobalRect.position;
+
     protected abstract void PreviewFacetPlacement(Facet facet, float2 point, InteractionData eventData, float2? forceSize = null);
 
     protected abstract void EndFacetPlacementPreview(Facet facet);

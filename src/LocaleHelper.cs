@@ -67,7 +67,7 @@ public static partial class LocaleHelper
 		return GetLocalized(element, key, format, (argName, argValue));
 	}
 	
-	public static string GetLocalized(this IWorldElement element, string key, string format, params (string name, object value)[] args)
+	public static string GetLocalized(this IWorldElement element, string key, string format = null, params (string name, object value)[] args)
 	{
 		// The pooled dictionary is returned after formatting. A duplicate argument name throws
 		// from Dictionary.Add before it is returned.

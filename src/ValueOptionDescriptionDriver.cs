@@ -78,7 +78,7 @@ public class ValueOptionDescriptionDriver<T> : Component
 			{
 				// Attaches a new sprite provider to this option's slot, so each call with a URL
 				// adds another asset component.
-				SpriteProvider spriteProvider = SlotAssets.AttachSprite(base.Slot, option.spriteUrl, dedicatedMip: false, orthographic: false, bindUVScale: true);
+				SpriteProvider spriteProvider = base.Slot.AttachSprite(option.spriteUrl, getExisting: false);
 				Sprite.Target = spriteProvider;
 			}
 			else

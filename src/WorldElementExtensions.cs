@@ -80,6 +80,14 @@ namespace FenrefenEngine
 			return FindNearestComponentOrSlot(worldElement.Parent);
 		}
 
+		/// <summary>
+		/// The slot the element is on (a slot is its own), or null when it is on none.
+		/// </summary>
+		public static Slot TryGetSlot(this IWorldElement worldElement)
+		{
+			return worldElement.FindNearestParent<Slot>();
+		}
+
 		public static User GetAllocatingUser(this IWorldElement element)
 		{
 			if (element == null)
