@@ -270,7 +270,7 @@ public static class MaterialHelper
     /// <param name="material">The material asset to assign to the asset reference. If this argument matches the current target of the asset
     /// reference, no change is made and no undo point is created.</param>
     /// <returns>true if the asset reference's target was changed and an undo point was created; otherwise, false.</returns>
-    public static bool UndoableSetMaterial(AssetRef<Material> assetRef, IAssetProvider<Material> material)
+    public static bool UndoableSetMaterial(this AssetRef<Material> assetRef, IAssetProvider<Material> material)
     {
         // Reference comparison: assigning the material that is already set records no undo step
         // and reports no change.

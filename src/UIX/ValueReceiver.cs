@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Elements.Core;
+using FenrefenEngine.Undo;
 
 namespace FenrefenEngine.UIX;
 

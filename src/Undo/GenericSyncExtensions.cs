@@ -28,7 +28,7 @@ public class SetAssetReference<A> : Component, IUndoable
     {
         // While performed, this shows the live value; after Undo it shows the restored before
         // value.
-        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetReference", args: [
+        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetReference", format: null, args: [
             ("ref_name", Target.Target?.Name),
             ("ref_target", IsPerformed ? Target.Target.Target : TargetBefore.Target)
         ]);
@@ -114,7 +114,7 @@ public static class SetAssetReferenceExtensions
     /// </summary>
     public static IUndoable CreateUndoPoint(this IAssetRef reference, bool forceNew = false)
     {
-        var type = reference.GetType().GetGenericArgumentsFromClass(typeof(SyncRef<>));
+        var type = reference.GetType().GetGenericArgumentsFromClass(typeof(AssetRef<>));
         var extension = typeof(SetAssetReferenceExtensions).GetGenericMethod(nameof(CreateUndoPoint), BindingFlags.Public | BindingFlags.Static, type);
 
         return (IUndoable)extension.Invoke(null, [reference, forceNew]);
@@ -136,7 +136,7 @@ public class SetReference<T> : Component, IUndoable where T : class, IWorldEleme
     public bool IsActionValid => Target.Target != null && (TargetBefore.Target != TargetAfter.Target || TargetBefore.Target != Target.Target.Target);
     public string Description
     {
-        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetReference", args: [
+        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetReference", format: null, args: [
             ("ref_name", Target.Target?.Name),
             ("ref_target", IsPerformed ? Target.Target.Target : TargetBefore.Target)
         ]);
@@ -209,12 +209,12 @@ public static class SetReferenceExtensions
         return reference.DoSetReference(a => a.Update(reference), forceNew);
     }
 
-    public static IUndoable CreateUndoPoint(this ISyncRef reference, bool forceNew = false)
+    public static IUndoable CreateUndoPoint(this ISyncRef reference, bool clear = false)
     {
         var type = reference.GetType().GetGenericArgumentsFromClass(typeof(SyncRef<>));
         var extension = typeof(SetReferenceExtensions).GetGenericMethod(nameof(CreateUndoPoint), BindingFlags.Public | BindingFlags.Static, type);
 
-        return (IUndoable)extension.Invoke(null, [reference, forceNew]);
+        return (IUndoable)extension.Invoke(null, [reference, clear]);
     }
 }
 
@@ -235,7 +235,7 @@ public class SetType : Component, IUndoable
     public bool IsActionValid => Target.Target != null && (ValueBefore.Value != ValueAfter.Value || ValueBefore.Value != Target.Target.Value);
     public string Description
     {
-        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetField", args: [
+        get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetField", format: null, args: [
             ("field_name", Target.Target?.Name),
             ("value", IsPerformed ? Target.Target.Value : ValueBefore.Value)
         ]);

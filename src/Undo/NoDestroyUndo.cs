@@ -9,7 +9,7 @@ namespace FenrefenEngine.Undo;
 /// index throws.
 /// </summary>
 [Category("Transform/Tagging")]
-public class NoDestroyUndo : Component
+public class NoDestroyUndo : Component, INoDestroyUndo
 {
 	protected override void InitializeSyncMembers()
 	{

@@ -57,7 +57,7 @@ public class SpawnOrDestroy : Component, IUndoable
     public bool IsActionValid => (Target.Target != null || _savedObject.Value != null || _isSaving.Value) && ActualTargetParent != null;
     public string Description
     {
-        get => _description.Value ?? LocaleHelper.GetLocalized(this, $"Undo.{_mode.Value}", args: ("name", "object"));
+        get => _description.Value ?? LocaleHelper.GetLocalized(this, $"Undo.{_mode.Value}", format: null, args: ("name", "object"));
         set => _description.Value = value;
     }
     public bool IsPerformed => _performed;
@@ -119,7 +119,7 @@ public class SpawnOrDestroy : Component, IUndoable
         SaveControl saveControl = new SaveControl(world, (IWorldElement)slot ?? component, new ReferenceTranslator());
         saveControl.SaveNonPersistent = true;
 
-        DataTreeDictionary rootNode = null;
+        DataTreeNode rootNode = null;
         DataTreeList dependencyNodes = new DataTreeList();
 
         // The target is serialized before it is destroyed, while its data and references are still
@@ -137,7 +137,7 @@ public class SpawnOrDestroy : Component, IUndoable
         {
             component.Slot.CollectDependencies(component, in dependencies);
             rootNode = WorkerSaveLoad.SaveWorker(component, saveControl);
-            component.Destroy(_sendDestroyingEvents.Value);
+            component.Destroy();
         }
         else
         {
@@ -275,7 +275,7 @@ public class SpawnOrDestroy : Component, IUndoable
             {
                 var workerData = WorkerSaveLoad.ExtractWorker(node, loadControl);
                 var refId = workerData.PeekWorkerID();
-                if (!loadControl.ReferenceTranslator.HasReference(refId))
+                if (!loadControl.ReferenceTranslator.Contains(refId))
                 {
                     if (assetSlot == null)
                     {

@@ -52,7 +52,7 @@ public static class SpawnOrDestroyExtensions
 		{
 			// Destroying events are sent first. onRestored runs when an undo brings the component
 			// back.
-			a.DestroyObject(component, destroyingEventsFirst: true, onRestored);
+			a.DestroyObject(component, sendDestroyingEvents: true, onRestored);
 		}, null, LocaleHelper.GetLocalized(component, "Undo.DestroyComponent", (string)null, ("component_type", (object)component.GetType()), ("slot_name", (object)component.Slot.Name)));
 	}
 

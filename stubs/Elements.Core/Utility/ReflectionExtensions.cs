@@ -36,6 +36,22 @@ namespace Elements.Core
 		}
 
 		/// <summary>
+		/// The type arguments of the generic class (given as its definition, e.g. SyncRef&lt;&gt;) that
+		/// the type is or derives from; null when it derives from no such class.
+		/// </summary>
+		public static Type[] GetGenericArgumentsFromClass(this Type type, Type genericClass)
+		{
+			for (Type current = type; current != null; current = current.BaseType)
+			{
+				if (current.IsGenericType && current.GetGenericTypeDefinition() == genericClass)
+				{
+					return current.GetGenericArguments();
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// The generic method of the name with as many type parameters as given, made with those
 		/// type arguments; null when there is none.
 		/// </summary>
