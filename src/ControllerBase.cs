@@ -9,9 +9,9 @@ public abstract class ControllerBase : TrackedObject, IStandardController, IInpu
     /// <summary>
     /// A deadzone of zero is used when no input config is present.
     /// </summary>
-    public float TriggerDeadzone => Engine.Config?.Inputs?.TriggerDeadzone ?? 0.0f;
+    public float TriggerDeadzone => Input.Engine.Config?.Inputs?.TriggerDeadzone ?? 0.0f;
 
-    public float AxisDeadzone => Engine.Config?.Inputs?.AxisDeadzone ?? 0.0f;
+    public float AxisDeadzone => Input.Engine.Config?.Inputs?.AxisDeadzone ?? 0.0f;
 
     [AnalogQuantization(-1f, 1f, (byte) 10, (byte) 240, 0, false)]
     public readonly Analog BatteryLevel;

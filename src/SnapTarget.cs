@@ -143,12 +143,12 @@ public class SnapTarget : Component, IGrabbableReparentBlock, IInteractionBlock,
 		}
 	}
 
-	public bool TrySnap(Slot slot, bool ignorePosition = false)
+	public bool TrySnap(Slot slot, bool force = false)
 	{
 		Snapper component = slot.GetComponent<Snapper>();
 		if (component != null)
 		{
-			return TrySnap(component, ignorePosition);
+			return TrySnap(component, force);
 		}
 		return false;
 	}
@@ -180,9 +180,9 @@ public class SnapTarget : Component, IGrabbableReparentBlock, IInteractionBlock,
 		return false;
 	}
 
-	public bool TrySnap(Snapper snapper, bool ignorePosition = false, float3? position = null)
+	public bool TrySnap(Snapper snapper, bool fromFar = false, float3? position = null)
 	{
-		if (CanSnap(snapper, ignorePosition, position))
+		if (CanSnap(snapper, fromFar, position))
 		{
 			Snap(snapper);
 			return true;

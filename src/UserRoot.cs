@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// register with it, and it tells where the user's head, view and feet are.
 /// </summary>
 [SingleInstancePerSlot]
-public class UserRoot : Component
+public partial class UserRoot : Component
 {
 	/// <summary>
 	/// The points of the user that things are placed at.

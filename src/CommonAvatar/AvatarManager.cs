@@ -231,18 +231,18 @@ public class AvatarManager : UserRootComponent
 					slot.Destroy();
 					return;
 				}
-				float3 min = list[0].BoundingBoxMin.xyz;
-				float3 max = list[0].BoundingBoxMax.xyz;
+				float3 min = list[0].GetBoundingBoxInSpace(modelParent).min;
+				float3 max = list[0].GetBoundingBoxInSpace(modelParent).max;
 				foreach (IBounded bounded in list)
 				{
-					min = MathX.Min(min, bounded.BoundingBoxMin.xyz);
-					max = MathX.Max(max, bounded.BoundingBoxMax.xyz);
+					min = MathX.Min(min, bounded.GetBoundingBoxInSpace(modelParent).min);
+					max = MathX.Max(max, bounded.GetBoundingBoxInSpace(modelParent).max);
 				}
 				// Centers the model and scales its longest side to 1. Bounds from (0,0,0) to
 				// (2,4,1) give a shift of (-1,-2,-0.5) and a scale of 0.25.
 				float3 @float = (min + max) / 2f;
 				modelParent.LocalPosition = -@float;
-				modelParent.LocalScale = 1f / (max - min).MaxAxisValue;
+				modelParent.LocalScale = float3.One / MathX.MaxComponent(max - min);
 				AddBadgeTemplate(slot);
 				// Destruction waits one update, after the badge is registered.
 				await default(NextUpdate);

@@ -318,22 +318,34 @@ namespace Renderite.Shared
 			return node.GetFingerSegmentIndex();
 		}
 
-		public static FingerType GetFingerType(this BodyNode node)
+		/// <summary>
+		/// The finger of a finger segment; for a node that is not a finger it throws, or returns the
+		/// default when <paramref name="throwOnInvalid"/> is false.
+		/// </summary>
+		public static FingerType GetFingerType(this BodyNode node, bool throwOnInvalid = true)
 		{
 			int index = node.GetFingerSegmentIndex();
 			if (index < 0)
 			{
+				if (!throwOnInvalid)
+				{
+					return default;
+				}
 				throw new System.ArgumentException($"{node} is not a finger node");
 			}
 			// The thumb has four segments, every other finger five.
 			return index < 4 ? FingerType.Thumb : (FingerType)(1 + (index - 4) / 5);
 		}
 
-		public static FingerSegmentType GetFingerSegmentType(this BodyNode node)
+		public static FingerSegmentType GetFingerSegmentType(this BodyNode node, bool throwOnInvalid = true)
 		{
 			int index = node.GetFingerSegmentIndex();
 			if (index < 0)
 			{
+				if (!throwOnInvalid)
+				{
+					return default;
+				}
 				throw new System.ArgumentException($"{node} is not a finger node");
 			}
 			if (index < 4)

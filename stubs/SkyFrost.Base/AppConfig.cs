@@ -123,8 +123,17 @@ public class QUICConfig
 	public string PublicIP { get; set; }
 }
 
+public class InputConfig
+{
+	public float TriggerDeadzone { get; set; }
+
+	public float AxisDeadzone { get; set; }
+}
+
 public class AppConfig
 {
+	public InputConfig Inputs { get; set; }
+
 	public LNLConfig LNLConfig { get; set; }
 
 	public QUICConfig QUICConfig { get; set; }
