@@ -718,7 +718,8 @@ public enum LocomotionState
 {
 	OnGround,
 	InAir,
-	Floating
+	Floating,
+	HandsOnly
 }
 [DataModelType]
 public enum MeshColliderSidedness

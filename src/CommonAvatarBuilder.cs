@@ -206,6 +206,87 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		LocomotionModules.Target.AddSlot("Teleport").AttachComponent<TeleportLocomotion>();
 	}
 
+	/// <summary>
+	/// Builds the user's presence under the root: the tracked devices and common tools, the
+	/// locomotion, the avatar manager with its badges, and then the avatar itself (a custom
+	/// template picked by weight, or the user's favourite cloud avatar).
+	/// </summary>
+	public void BuildAvatar(UserRoot userRoot)
+	{
+		User user = userRoot.ActiveUser;
+		if (user == null)
+		{
+			return;
+		}
+		Slot userSlot = userRoot.Slot;
+		if (ParentClientsToServer.Value && !user.IsHost && base.World.HostUser?.Root != null)
+		{
+			userSlot.SetParent(base.World.HostUser.Root.Slot, keepGlobalTransform: false);
+		}
+		user.IsSilenced = user.IsHost ? DefaultHostSilenced.Value : DefaultClientSilenced.Value;
+		BuildDevices(user, userRoot, userSlot, out Slot _, out List<InteractionHandler> commonTools);
+		if (!(user.IsHost ? SetupServerTools.Value : SetupClientTools.Value))
+		{
+			foreach (InteractionHandler tool in commonTools)
+			{
+				tool.Slot.Destroy();
+			}
+		}
+		if (SetupLocomotion.Value)
+		{
+			LocomotionController locomotion = userSlot.AttachComponent<LocomotionController>();
+			locomotion.FindUserPreferredModule.Value = FindUserPreferredModule.Value;
+			if (AllowLocomotion.Value && LocomotionModules.Target != null)
+			{
+				InstallLocomotionModules(locomotion);
+			}
+		}
+		AvatarManager avatarManager = userSlot.AttachComponent<AvatarManager>();
+		avatarManager.AutoAddNameBadge.Value = SetupNameBadges.Value;
+		avatarManager.AutoAddIconBadge.Value = SetupIconBadges.Value;
+		avatarManager.EmptySlotHandler.Target = EmptyAvatarSlotHandler.Target ?? this;
+		if (AutoInject.Target != null)
+		{
+			AutoInject.Target.Duplicate(userSlot).SetIdentityTransform();
+		}
+		AvatarTemplate template = PickTemplate(user);
+		if (template != null)
+		{
+			template.AddUser(user);
+			StartTask(async delegate
+			{
+				await SpawnTemplateAvatar(user, avatarManager, template);
+			});
+		}
+		if (LoadCloudAvatars.Value && (template == null || !template.BlockCloudAvatar.Value))
+		{
+			StartTask(async delegate
+			{
+				await SpawnCloudAvatar(user, avatarManager);
+			});
+		}
+		OnAvatarSetupFinish?.Invoke(user, userSlot);
+	}
+
+	/// <summary>
+	/// A template the user may get, picked at random in proportion to the weights; null when none
+	/// fits.
+	/// </summary>
+	private AvatarTemplate PickTemplate(User user)
+	{
+		List<AvatarTemplate> candidates = CustomAvatarTemplates.Where((AvatarTemplate t) => t.CanSpawn(user)).ToList();
+		float roll = RandomX.Value * candidates.Sum((AvatarTemplate t) => t.Weight.Value);
+		foreach (AvatarTemplate candidate in candidates)
+		{
+			roll -= candidate.Weight.Value;
+			if (roll <= 0f)
+			{
+				return candidate;
+			}
+		}
+		return candidates.LastOrDefault();
+	}
+
 	public void BuildDevices(User user, UserRoot userRoot, Slot userSlot, out Slot head, out List<InteractionHandler> commmonTools)
 	{
 		UserInfo userInfo = userSlot.AttachComponent<UserInfo>();
@@ -309,7 +390,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 				InteractionHandlerStreamDriver interactionHandlerStreamDriver = userRoot.Slot.AttachComponent<InteractionHandlerStreamDriver>();
 				// The tool stream driver sits on the user root rather than on the controller slot.
 				interactionHandlerStreamDriver.Setup(item.controllerSide, user, 2u, 0u);
-				InteractionHandler interactionHandler3 = slot4.AddSlot("CommonTool").AttachComponent<InteractionHandler>(runSetup: false);
+				InteractionHandler interactionHandler3 = slot4.AddSlot("CommonTool").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
 				interactionHandler3.Side.Value = item.controllerSide;
 				// Tools start disabled; the item shelves are turned off in kiosk mode.
 				interactionHandler3.InitializeTool(interactionHandlerStreamDriver, SetupItemShelves && !user.KioskMode, startDisabled: true);
@@ -489,7 +570,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		{
 			return;
 		}
-		await DefaultAvatarHelper.FillEmptySlot(node, manager, forceLoad: false, delegate (Slot s)
+		await DefaultAvatarHelper.FillEmptySlot(node, manager, userspace: false, delegate (Slot s)
 		{
 			ExplicitlyAllowAvatarObject(s, manager.Slot.ActiveUser);
 		}, cancellationToken);

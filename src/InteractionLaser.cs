@@ -1,7 +1,6 @@
 using Elements.Core;
 using Elements.Quantity;
 using FenrefenEngine.CommonAvatar;
-using FenrefenEngine.LeapMotion;
 using Renderite.Shared;
 using System;
 using System.Collections.Generic;
@@ -144,7 +143,7 @@ namespace FenrefenEngine
 
 		public IInteractionTarget CurrentInteractionTarget => _lastInteractionTarget.Target;
 
-		public float3 CurrentActualPoint => Slot.LocalPointToGlobal(in _handler.Target.StreamDriver.LaserTargetPoint);
+		public float3 CurrentActualPoint => Slot.LocalPointToGlobal(_handler.Target.StreamDriver.LaserTargetPoint);
 
 		public float3 LocalCurrentPoint
 		{
@@ -383,7 +382,7 @@ namespace FenrefenEngine
 			StickPointSpace.Target = space;
 			// The point is stored in the space's local coordinates so it stays fixed to that slot
 			// as it moves.
-			StickPointPosition.Value = space.GlobalPointToLocal(in CurrentActualPoint);
+			StickPointPosition.Value = space.GlobalPointToLocal(CurrentActualPoint);
 		}
 
 		public void ClearStickPoint()

@@ -72,6 +72,14 @@ public class SyncRefList<T, R> : SyncElementList<R>, ISyncRefList<T> where T : c
 		return RemoveAll((R r) => match(r.Target));
 	}
 
+	/// <summary>
+	/// Removes every element that references the target; returns how many.
+	/// </summary>
+	public int RemoveAll(T target)
+	{
+		return RemoveAll((R r) => r.Target == target);
+	}
+
 	public bool Contains(T target)
 	{
 		return IndexOf(target) >= 0;

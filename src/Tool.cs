@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// In the world, a tool is an item that you can hold in your hand that lets you interact with things in a specific way.
 /// </summary>
-public abstract class Tool : Component, ITool, ITouchable
+public abstract class Tool : Component, ITool, ITouchable, IMaterialApplyPolicy
 {
     /// <summary>
     /// The link to the item that this tool mounts on when held.
@@ -189,7 +189,7 @@ public abstract class Tool : Component, ITool, ITouchable
             var touchable = ActiveHandler?.Laser?.CurrentTouchable;
             // Only a canvas counts, and only when it reports interaction from this handler's
             // laser; other touchables give false.
-            if (touchable is UIX.Canvas canvas && canvas.IsInteracting(ActiveHandler.Laser))
+            if (touchable is UIX.Canvas canvas && canvas.IsInteracting(ActiveHandler.Laser.TouchSource))
                 return true;
 
             return false;
@@ -408,7 +408,7 @@ public abstract class Tool : Component, ITool, ITouchable
     {
         // Disabled receivers are notified too, so they stay in step with the equip state while
         // disabled.
-        Slot.ForeachComponent<IToolEventReceiver>(r => r.OnToolEquipped(this), includeDisabled: true);
+        Slot.ForeachComponent<IToolEventReceiver>(r => r.OnToolEquipped(this));
         // The local event fires after the slot receivers have run.
         LocalEquipped?.Invoke();
     }
@@ -419,7 +419,7 @@ public abstract class Tool : Component, ITool, ITouchable
     public virtual void OnDequipped()
     {
         // Mirrors OnEquipped: receivers first, then the local event.
-        Slot.ForeachComponent<IToolEventReceiver>(r => r.OnToolDequipped(this), includeDisabled: true);
+        Slot.ForeachComponent<IToolEventReceiver>(r => r.OnToolDequipped(this));
         LocalDequipped?.Invoke();
     }
 

@@ -611,7 +611,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 
 	private void ClearDestroyRoots(Slot root)
 	{
-		DestroyRoot[] componentsInChildren = root.GetComponentsInChildren<DestroyRoot>();
+		List<DestroyRoot> componentsInChildren = root.GetComponentsInChildren<DestroyRoot>();
 		foreach (DestroyRoot destroyRoot in componentsInChildren)
 		{
 			destroyRoot.Destroy();
@@ -670,7 +670,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	/// </summary>
 	private void CleanupOldBones()
 	{
-		CapsuleCollider[] componentsInChildren = Slot.GetComponentsInChildren<CapsuleCollider>();
+		List<CapsuleCollider> componentsInChildren = Slot.GetComponentsInChildren<CapsuleCollider>();
 		foreach (CapsuleCollider capsuleCollider in componentsInChildren)
 		{
 			Slot slot = capsuleCollider.Slot;
@@ -1207,7 +1207,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 			});
 			foreach (Slot item in toDelete)
 			{
-				item.Destroy(sendMessage: false);
+				item.Destroy(sendDestroyingEvent: false);
 			}
 			// The borrowed list is returned to the pool here, so it must not be used after this
 			// call.

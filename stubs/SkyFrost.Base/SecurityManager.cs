@@ -73,9 +73,10 @@ public class SecurityManager
 	}
 
 	/// <summary>
-	/// Issues a key for the signed-in user: the base (if any) followed by a random part.
+	/// Issues a key for the signed-in user: the base (if any) followed by a random part. It expires
+	/// after the given seconds, or after the default lifetime.
 	/// </summary>
-	public Task<CloudResult<OneTimeVerificationKey>> CreateKey(string baseKey, VerificationKeyUse use)
+	public Task<CloudResult<OneTimeVerificationKey>> CreateKey(string baseKey, VerificationKeyUse use, int? lifetimeSeconds = null)
 	{
 		string userId = Cloud.CurrentUserID;
 		if (userId == null)
@@ -87,7 +88,7 @@ public class SecurityManager
 			KeyId = (string.IsNullOrEmpty(baseKey) ? "" : baseKey + ":") + Convert.ToHexString(RandomNumberGenerator.GetBytes(16)),
 			OwnerId = userId,
 			Use = use,
-			Expire = DateTime.UtcNow + KeyLifetime
+			Expire = DateTime.UtcNow + (lifetimeSeconds.HasValue ? TimeSpan.FromSeconds(lifetimeSeconds.Value) : KeyLifetime)
 		};
 		lock (Cloud.Store.Lock)
 		{

@@ -52,6 +52,26 @@ namespace Elements.Core
 		}
 
 		/// <summary>
+		/// Whether the type, or a class between it and baseType, declares its own method of the name
+		/// (an override of the base's method).
+		/// </summary>
+		public static bool OverridesMethod(this Type type, string name, Type baseType)
+		{
+			const BindingFlags flags = BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			for (Type current = type; current != null && current != baseType; current = current.BaseType)
+			{
+				foreach (MethodInfo method in current.GetMethods(flags))
+				{
+					if (method.Name == name)
+					{
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// The generic method of the name with as many type parameters as given, made with those
 		/// type arguments; null when there is none.
 		/// </summary>
