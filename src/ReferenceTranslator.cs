@@ -23,6 +23,11 @@ public class ReferenceTranslator
 		return local2Global.ContainsKey(local);
 	}
 
+	public bool HasReference(Guid global)
+	{
+		return global2Local.ContainsKey(global);
+	}
+
 	public bool Contains(Guid global)
 	{
 		return global2Local.ContainsKey(global);
