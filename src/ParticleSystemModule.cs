@@ -1,4 +1,5 @@
 using System;
+using FenrefenEngine.PhotonDust;
 using PhotonDust;
 
 namespace FenrefenEngine;

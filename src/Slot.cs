@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// rotation and scale relative to its parent) and components. Children are kept from the parent
 /// references, so the hierarchy follows what is synchronized.
 /// </summary>
-public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDestroyable
+public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDestroyable
 {
 	[NonPersistent]
 	public readonly SyncRef<Slot> ParentReference;

@@ -22,4 +22,12 @@ public class GravityForce : ParticleSystemModule<global::PhotonDust.LinearForce>
 		Gravity.Value = 9.807f;
 		OverrideForceSpace.Default.Value = RootSpace.DefaultSpace.WorldRoot;
 	}
+
+	/// <summary>Pulls along the force space's down at Gravity metres per second squared.</summary>
+	public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.LinearForce> manager)
+	{
+		Slot targetSpace = manager.BindingManager.BindingSystem.TargetSpace;
+		Slot space = OverrideForceSpace.Space ?? targetSpace;
+		manager.NativeModule.Force = space.LocalVectorToSpace(float3.Down * Gravity.Value, targetSpace);
+	}
 }

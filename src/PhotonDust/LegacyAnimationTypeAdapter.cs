@@ -28,7 +28,7 @@ public class LegacyAnimationTypeAdapter : Component
 		{
 			switch (Source.Value)
 			{
-			case LegacyParticleAnimationType.None:
+			case LegacyParticleAnimationType.WholeSheet:
 				Target.Target.Value = TextureSheetAnimationType.WholeSheet;
 				break;
 			case LegacyParticleAnimationType.SingleRow:

@@ -24,6 +24,6 @@ public class LinearForce : ParticleSystemModule<global::PhotonDust.LinearForce>
 		// Force is given in the override space, or in the target space if none is set. It is
 		// converted as a vector, so position is ignored.
 		Slot space = OverrideForceSpace.Space ?? targetSpace;
-		manager.NativeModule.Force = space.LocalVectorToSpace(in Force.Value, targetSpace);
+		manager.NativeModule.Force = space.LocalVectorToSpace(Force.Value, targetSpace);
 	}
 }

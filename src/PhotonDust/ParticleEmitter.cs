@@ -220,8 +220,8 @@ public class PointEmitter : ParticleEmitter<global::PhotonDust.PointEmitter>
 		// The slot's own position is expressed in its parent's space, so it is converted through
 		// the parent. The direction uses the slot's own space, so the slot's rotation applies to
 		// it.
-		emitter.Position = Slot.Parent.LocalPointToSpace(in Slot.LocalPosition, targetSpace);
-		emitter.Direction = Slot.LocalVectorToSpace(in Direction.Value, targetSpace);
+		emitter.Position = Slot.Parent.LocalPointToSpace(Slot.LocalPosition, targetSpace);
+		emitter.Direction = Slot.LocalVectorToSpace(Direction.Value, targetSpace);
 		emitter.RandomDirectionWeight = RandomDirectionWeight;
 		// The native system receives the color in linear profile.
 		emitter.Color = Color.Value.ToProfile(ColorProfile.Linear);

@@ -97,7 +97,7 @@ public class ParticleLightsModule : ParticleSystemRendererModule<global::PhotonD
 		base.SetupVisuals(data);
 		// SetupVisuals must attach this renderer before UpdateRenderer and UpdateVisuals can use
 		// data.renderer.
-		data.renderer = data.root.AttachComponent<LocalLightsBufferRenderer>(run: true);
+		data.renderer = data.root.AttachComponent<LocalLightsBufferRenderer>(runOnAttachBehavior: true);
 	}
 
 	protected override void UpdateVisuals(LightsRenderData data)

@@ -23,7 +23,7 @@ public class RadialForce : RadialForceBase<global::PhotonDust.RadialForce>
 		Slot space = OverrideForceSpace.Space ?? targetSpace;
 		// Center is converted as a point, so the space's position applies here, unlike the scalar
 		// values in the base.
-		manager.NativeModule.Center = space.LocalPointToSpace(in Center.Value, targetSpace);
+		manager.NativeModule.Center = space.LocalPointToSpace(Center.Value, targetSpace);
 	}
 
 	protected override void OnLoading(DataTreeNode node, LoadControl control)

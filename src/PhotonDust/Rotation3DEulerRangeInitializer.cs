@@ -14,4 +14,10 @@ public class Rotation3DEulerRangeInitializer : RangeValueInitializer<global::Pho
         MinValue.Value = new float3(0f, 0f, -90f);
         MaxValue.Value = new float3(0f, 0f, 90f);
     }
+
+    public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.Rotation3DEulerRangeInitializer> manager)
+    {
+        manager.NativeModule.MinValue = MinValue;
+        manager.NativeModule.MaxValue = MaxValue;
+    }
 }
