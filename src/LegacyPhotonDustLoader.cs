@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace FenrefenEngine;
 
-public class LegacyPhotonDustLoader : IWorkerLoader
+internal class LegacyPhotonDustLoader : IWorkerLoader
 {
     public World World { get; private set; }
 
@@ -377,7 +377,7 @@ public class LegacyPhotonDustLoader : IWorkerLoader
         }
         else
         {
-            type = World.Types.GetDataModelType(workerTypename);
+            type = World.Types.DecodeType(workerTypename);
         }
 
         // A null type is still returned after the warning; only the log records which legacy
