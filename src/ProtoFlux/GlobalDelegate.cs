@@ -52,10 +52,10 @@ public class GlobalDelegate<T> : Component, IGlobalValueProxy<T>, IGlobalValuePr
 	{
 		base.OnAwake();
 		// Forwards every change of the synced delegate to OnValueChanged listeners.
-		Delegate.OnValueChange += Delegate_OnValueChange;
+		Delegate.Changed += Delegate_OnValueChange;
 	}
 
-	private void Delegate_OnValueChange(SyncField<WorldDelegate> syncField)
+	private void Delegate_OnValueChange(IChangeable syncField)
 	{
 		this.OnValueChanged?.Invoke(this);
 	}

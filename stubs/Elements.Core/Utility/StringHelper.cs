@@ -8,6 +8,9 @@ namespace Elements.Core
 		/// <summary>The string cut to at most maxLength characters (null stays null).</summary>
 		public static string ClampLength(string str, int maxLength) => str == null || str.Length <= maxLength ? str : str.Substring(0, maxLength);
 
+		/// <summary>Whether the string has the value at the index (ordinal comparison).</summary>
+		public static bool StartsWith(this string str, string value, int index) => index >= 0 && index <= str.Length && string.CompareOrdinal(str, index, value, 0, value.Length) == 0 && str.Length - index >= value.Length;
+
 		/// <summary>The string with its first letter in upper case.</summary>
 		public static string Capitalize(string str) => string.IsNullOrEmpty(str) ? str : char.ToUpperInvariant(str[0]) + str.Substring(1);
 

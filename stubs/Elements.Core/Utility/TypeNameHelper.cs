@@ -27,6 +27,13 @@ namespace Elements.Core
 			{ typeof(void), "void" }
 		};
 
+		/// <summary>The type's own name without its generic arity, e.g. "ValueAdd" for ValueAdd`1.</summary>
+		public static string GetBareName(this Type type)
+		{
+			int backtick = type.Name.IndexOf('`');
+			return backtick < 0 ? type.Name : type.Name.Substring(0, backtick);
+		}
+
 		/// <summary>
 		/// The type's name as written in code: a keyword for the basic types, generic arguments
 		/// between open and close (e.g. "List&lt;int&gt;"), a nested type after its declaring type
