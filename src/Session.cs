@@ -32,6 +32,11 @@ public class Session : IDisposable
 
 	public bool IsDisposed { get; private set; }
 
+	/// <summary>
+	/// The round trip time of the last ping answered.
+	/// </summary>
+	public TimeSpan Latency { get; internal set; }
+
 	private Session(World world)
 	{
 		World = world;

@@ -218,7 +218,7 @@ public class SessionConnection : IDisposable
 		string sessionId = World.SessionId;
 		SessionCryptoHelper crypto = Manager.Session.Crypto;
 		byte[] machineSignature = Convert.FromBase64String(message.Data.ExtractOrThrow<string>("MachineIdentitySignature"));
-		if (!crypto.VerifyToken(identityToken, sessionId, host: false, machineSignature, machineKey))
+		if (!crypto.VerifyToken(identityToken, sessionId, isHost: false, machineSignature, machineKey))
 		{
 			Reject("World.Error.FailedAuthentication");
 			return;
@@ -227,7 +227,7 @@ public class SessionConnection : IDisposable
 		{
 			string cloudSignature = message.Data.ExtractOrDefault<string>("CloudIdentitySignature");
 			CloudResult<RSAParametersData> publicKey = await Engine.Cloud.Users.GetPublicKey(UserID, UserSessionID).ConfigureAwait(false);
-			if (cloudSignature == null || !publicKey.IsOK || !crypto.VerifyToken(identityToken, sessionId, host: false, Convert.FromBase64String(cloudSignature), publicKey.Entity))
+			if (cloudSignature == null || !publicKey.IsOK || !crypto.VerifyToken(identityToken, sessionId, isHost: false, Convert.FromBase64String(cloudSignature), publicKey.Entity))
 			{
 				Reject("World.Error.FailedAuthentication");
 				return;

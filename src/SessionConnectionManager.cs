@@ -139,7 +139,7 @@ public class SessionConnectionManager : IDisposable
     /// Appends to the caller's list rather than replacing it; with skipUnvailable false, one
     /// missing user throws after earlier connections were already added.
     /// </summary>
-    internal void GetConnections(List<User> users, List<IConnection> connections, bool skipUnvailable = false)
+    internal void GetConnections(IReadOnlyList<User> users, List<IConnection> connections, bool skipUnvailable = false)
     {
         lock (this._lock)
             foreach (User user in users)

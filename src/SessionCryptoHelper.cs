@@ -65,9 +65,9 @@ public class SessionCryptoHelper
     /// <param name="host">Whether the role of the signature to verify is for the Host connection (alternatively, User connection)</param>
     /// <param name="signature">The signature to verify</param>
     /// <param name="publicKey">The public key used for signing</param>
-    internal bool VerifyToken(byte[] nonce, string sessionId, bool host, byte[] signature, RSAParametersData publicKey)
+    internal bool VerifyToken(byte[] nonce, string sessionId, bool isHost, byte[] signature, RSAParametersData publicKey)
     {
-        var expectedHash = GetCompositeVerificationToken(nonce, sessionId, host);
+        var expectedHash = GetCompositeVerificationToken(nonce, sessionId, isHost);
 
         using var rsa = new RSACryptoServiceProvider();
         rsa.ImportParameters(publicKey);

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using Elements.Core;
+using Elements.Data;
 using SkyFrost.Base;
 using FenrefenEngine.Store;
 
@@ -268,7 +269,9 @@ namespace FenrefenEngine
 			requestMessage.Data.Add("UserName", userName);
 			requestMessage.Data.Add("HeadDevice", this.Engine.InputInterface.HeadOutputDevice);
 			requestMessage.Data.Add("Platform", this.Engine.Platform);
-			requestMessage.Data.Add("Devices", this.Engine.InputInterface.CollectDeviceInfos());
+			DataTreeList devices = new DataTreeList();
+			this.Engine.InputInterface.CollectDeviceInfos(devices);
+			requestMessage.Data.Add("Devices", devices);
 			requestMessage.Data.Add("UserID", this.Engine.Cloud.Session.CurrentUserID);
 			requestMessage.Data.Add("UserSessionID", this.Engine.Cloud.Status?.UserSessionId);
 			requestMessage.Data.Add("EngineVersionNumber", Engine.VersionNumber.ToString());
@@ -437,7 +440,7 @@ namespace FenrefenEngine
 		{
 			this.Connections.UpdateConnectionDescription(LocaleHelper.AsLocaleKey("World.Connection.SyncingInitialState"));
 
-			LocalUserID = joinGrant.Data.ExtractOrThrow<ulong>("ReferenceID");
+			LocalUserID = (RefID)joinGrant.Data.ExtractOrThrow<ulong>("ReferenceID");
 			int seed = joinGrant.Data.ExtractOrThrow<int>("RandomizationSeed");
 			// Key and init bytes are passed straight to StartDataModelInit along with the seed.
 			byte[] fullMessageKey = Convert.FromBase64String(joinGrant.Data.ExtractOrThrow<string>("OBFK"));

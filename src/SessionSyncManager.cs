@@ -550,7 +550,7 @@ namespace FenrefenEngine
       {
         if (batch.DataRecordCount > 0)
         {
-          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, (string) null, batch);
+          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, (IConnection) null, batch);
           message.SetSenderTime(batch.SenderTime);
           List<User> users = Pool.BorrowList<User>();
           users.Add(Connections.GetUser(batch.Sender));

@@ -13,6 +13,13 @@ public partial class World
 	/// </summary>
 	public Session Session { get; internal set; }
 
+	private SyncController syncController;
+
+	/// <summary>
+	/// Encodes the world's changes and streams into sync messages and applies those received.
+	/// </summary>
+	public SyncController SyncController => syncController ??= new SyncController(this);
+
 	/// <summary>
 	/// Makes the user of a joiner whose join the authority granted, from what its join request
 	/// told of it.

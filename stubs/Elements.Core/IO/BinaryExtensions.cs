@@ -1,4 +1,5 @@
-// Replacement for Elements.Core: BinaryExtensions, BinaryWriter/BinaryReader helpers for engine values.
+// Replacement for Elements.Core: BinaryExtensions, BinaryWriter/BinaryReader helpers for engine values
+// and enums.
 using System;
 using System.IO;
 
@@ -48,5 +49,11 @@ namespace Elements.Core
 			}
 			throw new FormatException("Bad 7-bit encoded number");
 		}
+
+		/// <summary>Writes the enum's value, 7-bit encoded.</summary>
+		public static void WriteEnumBinary<E>(this BinaryWriter writer, E value) where E : struct, Enum => writer.Write7BitEncoded(Convert.ToUInt64(value));
+
+		/// <summary>Reads an enum written by WriteEnumBinary.</summary>
+		public static E ReadEnumBinary<E>(this BinaryReader reader) where E : struct, Enum => (E)Enum.ToObject(typeof(E), reader.Read7BitEncoded());
 	}
 }

@@ -19,7 +19,7 @@ namespace Elements.Core
 
 		public static void Warning(object message, bool stackTrace = false) => Write("WARNING: ", message, stackTrace, true);
 
-		public static void Error(object message, bool highPriorityBacktrace = false) => Write("ERROR: ", message, highPriorityBacktrace, true);
+		public static void Error(object message, bool highPriorityBacktrace = false, bool stackTrace = false) => Write("ERROR: ", message, highPriorityBacktrace || stackTrace, true);
 
 		private static void Write(string prefix, object message, bool stackTrace, bool toError)
 		{
