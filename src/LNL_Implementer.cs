@@ -50,12 +50,8 @@ public class LNL_Implementer
 			user.SetNetworkStatistic("PacketsReceived", peer.Statistics.PacketsReceived);
 			user.SetNetworkStatistic("BytesSent", peer.Statistics.BytesSent);
 			user.SetNetworkStatistic("BytesReceived", peer.Statistics.BytesReceived);
-			user.SetNetworkStatistic("WindowWaitCount", peer.Statistics.WindowWaitCount);
-			user.SetNetworkStatistic("AveragePacketSize", peer.Statistics.ComputeAveragePacketSize());
-			user.SetNetworkStatistic("AverageMergedPackets", peer.Statistics.ComputeAveragePacketMerge());
 			user.SetNetworkStatistic("MTU", peer.Mtu);
 			user.SetNetworkStatistic("TimeSinceLastPacket", peer.TimeSinceLastPacket);
-			user.SetNetworkStatistic("TotalReliablePacketsInFlight", peer.TotalReliablePacketsInFlight);
 		}
 		else
 		{

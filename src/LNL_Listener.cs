@@ -68,8 +68,6 @@ public class LNL_Listener : IListener, IDisposable, INetEventListener, INatPunch
 		// through DisposeMethod.
 		_server.AutoRecycle = false;
 		_server.EnableStatistics = true;
-		_server.Statistics.TrackAveragePacketSize = true;
-		_server.Statistics.TrackAveragePacketMergeCount = true;
 		_server.UnconnectedMessagesEnabled = true;
 		_server.NatPunchEnabled = true;
 		_server.NatPunchModule.Init(this);
@@ -176,8 +174,6 @@ public class LNL_Listener : IListener, IDisposable, INetEventListener, INatPunch
 	public void OnPeerConnected(NetPeer peer)
 	{
 		UniLog.Log("Peer Connected: " + peer);
-		peer.Statistics.TrackAveragePacketSize = _server.Statistics.TrackAveragePacketSize;
-		peer.Statistics.TrackAveragePacketMergeCount = _server.Statistics.TrackAveragePacketMergeCount;
 		LNL_Peer lnlPeer = new LNL_Peer(_server, peer);
 		// Dictionary.Add throws if the same NetPeer is added twice.
 		_peers.Add(peer, lnlPeer);
