@@ -1,7 +1,6 @@
 using Elements.Core;
 using Elements.Quantity;
 using FenrefenEngine.CommonAvatar;
-using FenrefenEngine.LeapMotion;
 using Renderite.Shared;
 using System;
 using System.Collections.Generic;
@@ -144,7 +143,7 @@ namespace FenrefenEngine
 
 		public IInteractionTarget CurrentInteractionTarget => _lastInteractionTarget.Target;
 
-		public float3 CurrentActualPoint => Slot.LocalPointToGlobal(in _handler.Target.StreamDriver.LaserTargetPoint);
+		public float3 CurrentActualPoint => Slot.LocalPointToGlobal(_handler.Target.StreamDriver.LaserTargetPoint);
 
 		public float3 LocalCurrentPoint
 		{
@@ -279,7 +278,7 @@ namespace FenrefenEngine
 		protected override void OnAttach()
 		{
 			base.OnAttach();
-			AttachedModel<BentTubeMesh, OverlayUnlitMaterial> attachedModel = SlotMeshes.AttachMesh<BentTubeMesh, OverlayUnlitMaterial>(this.Slot, waitOneFrame4: false);
+			AttachedModel<BentTubeMesh, OverlayUnlitMaterial> attachedModel = SlotMeshes.AttachMesh<BentTubeMesh, OverlayUnlitMaterial>(this.Slot, false);
 			attachedModel.mesh.Radius.Value = 0.002f;
 			attachedModel.mesh.UpdateOrder = -1000;
 			attachedModel.mesh.HighPriorityIntegration.Value = true;
@@ -356,7 +355,7 @@ namespace FenrefenEngine
 			_segmentColorFront.Target = lineMaterial.FrontTintColor;
 			_segmentColorBehind.Target = lineMaterial.BehindTintColor;
 			_segmentRenderQueue.Target = lineMaterial.RenderQueue;
-			SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(directLine, lineMaterial, waitOneFrame4: false);
+			SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(directLine, lineMaterial, false);
 			_directLineMesh.Target = segmentMesh;
 			_directLineTarget.Target = segmentMesh.PointB;
 			_directCursorVisualsVisible.Value = true;
@@ -383,7 +382,7 @@ namespace FenrefenEngine
 			StickPointSpace.Target = space;
 			// The point is stored in the space's local coordinates so it stays fixed to that slot
 			// as it moves.
-			StickPointPosition.Value = space.GlobalPointToLocal(in CurrentActualPoint);
+			StickPointPosition.Value = space.GlobalPointToLocal(CurrentActualPoint);
 		}
 
 		public void ClearStickPoint()

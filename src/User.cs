@@ -548,6 +548,7 @@ public partial class User : ContainerWorker<UserComponent>
 	{
 		InitializeWorker(world);
 		InitializeComponentBag();
+		InitializeStreams();
 		this.allocationID.Value = allocationID;
 		allocationIDStart.Value = world.ReferenceController.PeekID().User == allocationID ? world.ReferenceController.PeekID().Position : 0;
 		EndInitializationStageForMembers();

@@ -15,11 +15,11 @@ namespace Elements.Core
 		/// <summary>Called with every line written (already stamped).</summary>
 		public static event Action<string> OnLog;
 
-		public static void Log(object message, bool in_background_thread = false) => Write("", message, false, false);
+		public static void Log(object message, bool in_background_thread = false, bool stackTrace = false) => Write("", message, stackTrace, false);
 
 		public static void Warning(object message, bool stackTrace = false) => Write("WARNING: ", message, stackTrace, true);
 
-		public static void Error(object message, bool highPriorityBacktrace = false, bool stackTrace = false) => Write("ERROR: ", message, highPriorityBacktrace || stackTrace, true);
+		public static void Error(object message, bool stackTrace = false, bool highPriorityBacktrace = false) => Write("ERROR: ", message, stackTrace || highPriorityBacktrace, true);
 
 		private static void Write(string prefix, object message, bool stackTrace, bool toError)
 		{
