@@ -15,5 +15,7 @@ public interface IStream : IWorldElement, IWorker
 
 	bool HasValidData { get; }
 
+	void Decode(BitBinaryReaderX reader, StreamMessage message);
+
 	void AsyncDecodeAndDispose(BitBinaryReaderX reader, StreamMessage message);
 }

@@ -161,7 +161,7 @@ public class SessionConnection : IDisposable
 		}
 		challenge.Data.Add("SystemCompatibilityHash", GlobalTypeRegistry.SystemCompatibilityHash);
 		DataTreeList assemblies = new DataTreeList();
-		foreach (AssemblyTypeRegistry registry in GlobalTypeRegistry.DataModelAssemblies)
+		foreach (AssemblyTypeRegistry registry in World.Types.Assemblies)
 		{
 			DataTreeDictionary assembly = new DataTreeDictionary();
 			assembly.Add("Name", registry.AssemblyName);

@@ -382,7 +382,7 @@ namespace FenrefenEngine
       World.LinkManager.GetReleasedDrives(releasedDrives);
       if (releasedDrives.Count > 0)
       {
-        FullBatch fullBatch = World.SyncController.EncodeFullBatch((IReadOnlyList<SyncElement>) releasedDrives, false);
+        FullBatch fullBatch = World.SyncController.EncodeFullBatch(releasedDrives, false);
         List<User> targetUsers = Pool.BorrowList<User>();
         World.GetOthers((IReadOnlyList<User>) newUsersToInitialize, targetUsers);
         Connections.GetConnections((IReadOnlyList<User>) targetUsers, fullBatch.Targets, false);

@@ -224,11 +224,11 @@ public class SyncController : IDisposable
 			}
 			// Invalidation here is forced, so it applies even to records that passed the first
 			// pass.
-			batch.InvalidateDataRecord(item2.RequestingRecordIndex, force: true);
+			batch.InvalidateDataRecord(item2.RequestingRecordIndex, conflict: true);
 			item2.RequestingSyncElement.Invalidate();
 			foreach (int item3 in validationRecordIndices)
 			{
-				batch.InvalidateDataRecord(item3, force: true);
+				batch.InvalidateDataRecord(item3, conflict: true);
 				DataRecord dataRecord3 = batch.GetDataRecord(item3);
 				(referenceController.GetObjectOrNull(in dataRecord3.targetID) as SyncElement)?.Invalidate();
 			}

@@ -386,6 +386,10 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 		}
 		ILinkRef last = ActiveLink;
 		DirectLink = null;
+		if (link.IsDriving && !IsDriven)
+		{
+			World?.LinkManager.DriveReleased(this);
+		}
 		if (ActiveLink != last)
 		{
 			UpdateLinkChildren(last);

@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// generic arguments follow in angle brackets, and C# keywords stand for the basic types
 /// ("float", "string").
 /// </summary>
-public class TypeManager
+public partial class TypeManager
 {
 	/// <summary>
 	/// The name of the color type in data saved before colors carried a profile.

@@ -160,14 +160,14 @@ public class UserPermissions : PermissionsComponent
 			RunSynchronously(delegate
 			{
 				AllowRespawn.Value = AllowKick.Value;
-			}, inUpdates: false);
+			}, false);
 		}
 		if (typeVersion < 2)
 		{
 			RunSynchronously(delegate
 			{
 				AllowSilence.Value = AllowKick.Value;
-			}, inUpdates: false);
+			}, false);
 		}
 	}
 }

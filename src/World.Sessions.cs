@@ -15,6 +15,13 @@ public partial class World
 
 	private SyncController syncController;
 
+	private ConnectorManager connectorManager;
+
+	/// <summary>
+	/// Hands the data model between the session's sync thread and the world's update.
+	/// </summary>
+	public ConnectorManager ConnectorManager => connectorManager ??= new ConnectorManager();
+
 	/// <summary>
 	/// Encodes the world's changes and streams into sync messages and applies those received.
 	/// </summary>
@@ -29,5 +36,30 @@ public partial class World
 		User user = CreateUser();
 		user.SetupJoiningUser(connection);
 		return user;
+	}
+
+	/// <summary>
+	/// The elements this machine removed in the sync tick are gone for good once the host
+	/// confirmed it. The world disposes removed elements at once and keeps none back, so nothing
+	/// is left to destroy.
+	/// </summary>
+	internal void DestroyTrash(ulong syncTick)
+	{
+	}
+
+	/// <summary>
+	/// An extra user ID (a platform's) as it goes into the join request; the IDs travel and are
+	/// kept as the platform gives them.
+	/// </summary>
+	public void ProcessExtraId(ref string key, ref string id)
+	{
+	}
+
+	/// <summary>
+	/// A string kept by <see cref="ProcessExtraId"/>, as it was given.
+	/// </summary>
+	public string DeobfuscateString(string str)
+	{
+		return str;
 	}
 }
