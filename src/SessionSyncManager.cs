@@ -382,7 +382,7 @@ namespace FenrefenEngine
       World.LinkManager.GetReleasedDrives(releasedDrives);
       if (releasedDrives.Count > 0)
       {
-        FullBatch fullBatch = World.SyncController.EncodeFullBatch((IReadOnlyList<SyncElement>) releasedDrives, false);
+        FullBatch fullBatch = World.SyncController.EncodeFullBatch(releasedDrives, false);
         List<User> targetUsers = Pool.BorrowList<User>();
         World.GetOthers((IReadOnlyList<User>) newUsersToInitialize, targetUsers);
         Connections.GetConnections((IReadOnlyList<User>) targetUsers, fullBatch.Targets, false);
@@ -550,7 +550,7 @@ namespace FenrefenEngine
       {
         if (batch.DataRecordCount > 0)
         {
-          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, (string) null, batch);
+          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, (IConnection) null, batch);
           message.SetSenderTime(batch.SenderTime);
           List<User> users = Pool.BorrowList<User>();
           users.Add(Connections.GetUser(batch.Sender));
