@@ -72,6 +72,21 @@ public partial class AudioDeviceVolume : Component
         UpdateVolume(ref _volume, buffer);
     }
 
+    /// <summary>
+    /// Blends the volume toward the buffer's mean magnitude raised to Power; Smoothing 0 takes
+    /// the new reading outright and 1 keeps the old one.
+    /// </summary>
+    private void UpdateVolume(ref float volume, ReadOnlySpan<StereoSample> buffer)
+    {
+        if (buffer.Length == 0)
+            return;
+        float sum = 0f;
+        foreach (StereoSample sample in buffer)
+            sum += sample.AbsoluteAmplitude;
+        float level = MathX.Pow(sum / buffer.Length, Power.Value);
+        volume = MathX.LerpUnclamped(level, volume, Smoothing.Value);
+    }
+
     private void UnregisterDevice()
     {
         if (_lastRegisteredDevice != null)

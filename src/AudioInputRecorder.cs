@@ -42,6 +42,31 @@ public partial class AudioInputRecorder
         _isRecording = true;
     }
 
+    /// <summary>
+    /// Appends the samples while the record check allows it; with a start threshold, nothing is
+    /// kept until a sample first reaches it.
+    /// </summary>
+    private void OnNewSamples(ReadOnlySpan<StereoSample> buffer)
+    {
+        if (_recordCheck != null && !_recordCheck())
+            return;
+        if (_minStartThreshold.HasValue)
+        {
+            int start = 0;
+            while (start < buffer.Length && buffer[start].AbsoluteAmplitude < _minStartThreshold.Value)
+                start++;
+            if (start == buffer.Length)
+                return;
+            buffer = buffer.Slice(start);
+            _minStartThreshold = null;
+        }
+        AudioX audio = Audio;
+        if (audio == null)
+            return;
+        lock (audio)
+            audio.AddSamples(buffer);
+    }
+
     public void StopRecording()
     {
         if (!_isRecording)

@@ -195,7 +195,7 @@ public class CSCoreAudioInputDriver
 
             string id = device.DeviceID ?? name;
             this.audioInput = new AudioInput(name, id, input,
-                device.DataFlow == DataFlow.Render ? AudioInputType.Loopback : AudioInputType.Microphone, isDefault);
+                device.DataFlow == DataFlow.Render ? AudioInputType.Loopback : AudioInputType.CaptureDevice, isDefault);
             input.Engine.AudioSystem.RegisterAudioInput(this.audioInput);
 
             this.audioInput.ActiveChanged += AudioInput_ActiveChanged;

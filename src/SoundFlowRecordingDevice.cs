@@ -1,3 +1,4 @@
+using System;
 using Elements.Assets;
 using SoundFlow.Abstracts;
 using SoundFlow.Abstracts.Devices;

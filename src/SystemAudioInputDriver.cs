@@ -44,9 +44,10 @@ public class SystemAudioInputDriver
 
         _audioInput = new AudioInput(
             name: "Device.SystemAudio".AsLocaleKey(),
-            id: "SYSTEM-AUDIO",
-            inputInterface: input,
-            type: AudioInputType.ApplicationLoopback);
+            deviceId: "SYSTEM-AUDIO",
+            input: input,
+            type: AudioInputType.ApplicationLoopback,
+            isDefault: false);
         _audioInput.ActiveChanged += OnActiveChanged;
         // Marked connected before registration; this input has no physical device to appear or
         // disappear.

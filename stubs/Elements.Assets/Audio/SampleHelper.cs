@@ -47,6 +47,11 @@ namespace Elements.Assets
 
 		public static Span<S> AsAudioBuffer<S>(this float[] buffer, int offset = 0, int count = -1) where S : unmanaged, IAudioSample<S> => AsAudioBuffer<S>(buffer.AsSpan(), offset, count);
 
+		/// <summary>
+		/// Samples seen as their interleaved floats.
+		/// </summary>
+		public static Span<float> AsSampleBuffer<S>(this Span<S> samples) where S : unmanaged, IAudioSample<S> => MemoryMarshal.Cast<S, float>(samples);
+
 		public static Span<MonoSample> AsMonoBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<MonoSample>(buffer, offset, count);
 
 		public static Span<MonoSample> AsMonoBuffer(this float[] buffer, int offset = 0, int count = -1) => AsAudioBuffer<MonoSample>(buffer.AsSpan(), offset, count);
@@ -54,6 +59,8 @@ namespace Elements.Assets
 		public static Span<StereoSample> AsStereoBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<StereoSample>(buffer, offset, count);
 
 		public static Span<StereoSample> AsStereoBuffer(this float[] buffer, int offset = 0, int count = -1) => AsAudioBuffer<StereoSample>(buffer.AsSpan(), offset, count);
+
+		public static ReadOnlySpan<StereoSample> AsStereoBuffer(this ReadOnlySpan<float> buffer) => MemoryMarshal.Cast<float, StereoSample>(buffer);
 
 		public static Span<QuadSample> AsQuadBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<QuadSample>(buffer, offset, count);
 
