@@ -1,6 +1,5 @@
 using Awwdio;
 using Elements.Data;
-using FenrefenEngine.Commands;
 using System;
 using System.Linq;
 

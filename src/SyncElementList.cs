@@ -232,6 +232,17 @@ public abstract class SyncElementList<T> : CollaborativeSyncElement, ISyncList w
 		}
 	}
 
+	/// <summary>
+	/// Adds new elements until the list has at least the count.
+	/// </summary>
+	public void EnsureMinimumCount(int count)
+	{
+		while (elements.Count < count)
+		{
+			Add();
+		}
+	}
+
 	public T MoveToIndex(int oldIndex, int newIndex)
 	{
 		T element = elements[oldIndex];

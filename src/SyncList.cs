@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// A list of sync objects or other members, enumerable as its elements.
 /// </summary>
-public class SyncList<T> : SyncElementList<T>, IEnumerable<T> where T : class, ISyncMember, new()
+public class SyncList<T> : SyncElementList<T>, IReadOnlyList<T> where T : class, ISyncMember, new()
 {
 	public bool Contains(T element)
 	{

@@ -135,5 +135,29 @@ namespace Elements.Core
 		public static double3 Range(in double3 min, in double3 max) => new double3(Range(min.x, max.x), Range(min.y, max.y), Range(min.z, max.z));
 
 		public static double4 Range(in double4 min, in double4 max) => new double4(Range(min.x, max.x), Range(min.y, max.y), Range(min.z, max.z), Range(min.w, max.w));
+
+		/// <summary>
+		/// An element picked with a chance proportional to its weight (negative weights count as
+		/// 0); with no positive weight, any element evenly. Default for an empty list.
+		/// </summary>
+		public static T GetRandomWithWeight<T>(this System.Collections.Generic.IReadOnlyList<T> list, Func<T, float> weight)
+		{
+			if (list.Count == 0)
+				return default;
+			float total = 0f;
+			for (int i = 0; i < list.Count; i++)
+				total += MathF.Max(0f, weight(list[i]));
+			if (total <= 0f)
+				return list[Random.Next(list.Count)];
+			float pick = Value * total;
+			for (int i = 0; i < list.Count; i++)
+			{
+				float w = MathF.Max(0f, weight(list[i]));
+				if (pick < w)
+					return list[i];
+				pick -= w;
+			}
+			return list[list.Count - 1];
+		}
 	}
 }
