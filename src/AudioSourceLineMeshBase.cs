@@ -1,5 +1,7 @@
+using System;
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
 
 #pragma warning disable CS1591
 namespace FenrefenEngine;
@@ -38,6 +40,45 @@ public abstract class AudioSourceLineMeshBase<S> : AudioSourceMeshBase<S> where 
     }
 
     protected abstract void GeneratePoints(S[] buffer, Rect rect, Line2D line, int points);
+
+    /// <summary>
+    /// Spreads the points evenly over the whole history, oldest first, and lays the line along
+    /// them; missing history reads as silence.
+    /// </summary>
+    public override void GenerateMesh(TriangleSubmesh submesh, Rect rect, ref MeshUploadHint uploadHint)
+    {
+        int points = _points;
+        if (_line == null || _line.PointCount != points)
+        {
+            _line?.Remove();
+            _line = new Line2D(submesh, points);
+            uploadHint[MeshUploadHint.Flag.Geometry] = true;
+        }
+        else if (_line.VertexStartIndex < 0)
+        {
+            _line.GenerateGeometry(submesh, points);
+            uploadHint[MeshUploadHint.Flag.Geometry] = true;
+        }
+
+        _generationBuffer = _generationBuffer.EnsureExactSize(points);
+        Span<S> samples = _generationBuffer.AsSpan();
+        int read = 0;
+        lock (_lock)
+        {
+            if (_buffer != null)
+            {
+                long position = _buffer.OldestIndex;
+                read = _buffer.Read(samples, ref position, (double)_buffer.Length / points);
+            }
+        }
+        samples.Slice(read).Fill(default);
+
+        GeneratePoints(_generationBuffer, rect, _line, points);
+        _line.Width = _width;
+        _line.Color = _color;
+        _line.UVScale = _uvScale;
+        _line.Update();
+    }
 
     public override void ClearMeshData()
     {

@@ -1,3 +1,4 @@
+using System;
 using Awwdio;
 using Elements.Assets;
 using Elements.Core;
@@ -132,6 +133,57 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 
 	public int ChannelCount { get; private set; }
 
+	/// <summary>
+	/// Mixes the tracks whose span holds Lerp, each looping its clip at the speed and volume
+	/// Lerp gives it there. The speed glides across a frame and a track coming in or going out
+	/// fades over the frame; reads within one audio frame repeat the same samples.
+	/// </summary>
+	public void Read<S>(Span<S> buffer, AudioSimulator simulator) where S : unmanaged, IAudioSample<S>
+	{
+		buffer.Fill(default);
+		TrackData[] data = _data;
+		if (data == null)
+		{
+			return;
+		}
+		bool newFrame = simulator.DSP_Time != lastAudioTime;
+		lastAudioTime = simulator.DSP_Time;
+		float lerp = Lerp.Value;
+		Span<S> track = stackalloc S[buffer.Length];
+		for (int i = 0; i < data.Length; i++)
+		{
+			ref TrackData t = ref data[i];
+			if (newFrame)
+			{
+				t.lastPos = t.nextPos;
+				t.lastSpeed = t.nextSpeed;
+				t.lastPlaying = t.nextPlaying;
+			}
+			bool playing = t.Active(lerp);
+			t.nextPlaying = playing;
+			if (!playing && !t.lastPlaying)
+			{
+				continue;
+			}
+			t.ComputeParams(lerp, out float speed, out float volume);
+			if (!playing)
+			{
+				speed = t.lastSpeed;
+			}
+			double rate = (double)t.clip.SampleRate / simulator.SampleRate * ((t.lastPlaying ? t.lastSpeed : speed) + speed) * 0.5;
+			int read = t.clip.Read(track, t.lastPos, rate, loop: true);
+			float from = t.lastPlaying ? volume : 0f;
+			float to = playing ? volume : 0f;
+			for (int j = 0; j < read; j++)
+			{
+				buffer[j] = buffer[j].Add(track[j].Multiply(MathX.LerpUnclamped(from, to, (j + 1f) / buffer.Length)));
+			}
+			t.nextSpeed = speed;
+			int count = t.clip.SampleCount;
+			t.nextPos = count > 0 ? (t.lastPos + buffer.Length * rate) % count : 0.0;
+		}
+	}
+
 	// Builds track data on the main thread into a staging buffer that the audio thread swaps in;
 	// while a previous staging buffer is still unconsumed it re-marks itself dirty instead of
 	// overwriting it.
@@ -185,6 +237,7 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 				reference.endVolumeFadeRatio = track2.EndVolumeTransitionRatio;
 			}
 		}
+		ChannelCount = num2;
 		_stagingDataReady = true;
 	}
 

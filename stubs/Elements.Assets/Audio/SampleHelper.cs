@@ -47,6 +47,9 @@ namespace Elements.Assets
 
 		public static Span<S> AsAudioBuffer<S>(this float[] buffer, int offset = 0, int count = -1) where S : unmanaged, IAudioSample<S> => AsAudioBuffer<S>(buffer.AsSpan(), offset, count);
 
+		/// <summary>Blends from this sample to the other, by t from 0 to 1.</summary>
+		public static S LerpTo<S>(this S from, in S to, float t) where S : unmanaged, IAudioSample<S> => S.Lerp(from, to, t);
+
 		/// <summary>
 		/// Samples seen as their interleaved floats.
 		/// </summary>
