@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Elements.Assets;
+using Elements.Core;
+using FenrefenEngine;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class AudioTests
+{
+	private static async Task<(Engine engine, World world, AudioListener listener)> StartAsync()
+	{
+		Engine engine = new Engine();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World world = Userspace.StartLocal(null);
+		AudioListener listener = world.AddSlot("Ear").AttachComponent<AudioListener>();
+		return (engine, world, listener);
+	}
+
+	/// <summary>
+	/// A sine clip played by a clip player through an output at the distance in front of the ear.
+	/// </summary>
+	private static AudioOutput AddSine(World world, float distance)
+	{
+		Slot slot = world.AddSlot("Sine");
+		slot.GlobalPosition = new float3(0f, 0f, distance);
+		SineWaveClip clip = slot.AttachComponent<SineWaveClip>();
+		AudioClipPlayer player = slot.AttachComponent<AudioClipPlayer>();
+		player.Clip.Target = clip;
+		player.Loop = true;
+		player.Play();
+		AudioOutput output = slot.AttachComponent<AudioOutput>();
+		output.Source.Target = player;
+		return output;
+	}
+
+	/// <summary>
+	/// Lets the engine update and the audio thread render a while, then gives the RMS of the
+	/// listener's mixed frame.
+	/// </summary>
+	private static async Task<float> MixedLevel(Engine engine, AudioListener listener)
+	{
+		for (int i = 0; i < 30; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+		StereoSample[] frame = new StereoSample[engine.AudioSystem.SimulationFrameSize];
+		listener.Read<StereoSample>(frame, engine.AudioSystem.Simulator);
+		double sum = 0;
+		foreach (StereoSample sample in frame)
+			sum += sample.left * sample.left + sample.right * sample.right;
+		return (float)Math.Sqrt(sum / (frame.Length * 2));
+	}
+
+	[Fact]
+	public async Task PlaybackJob_ClipPlayerIsMixedAtTheListener_QuieterFarByRolloff_SilentWhenDisabled()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AudioOutput output = AddSine(world, 2f);
+		float near = await MixedLevel(engine, listener);
+		// Inverse-distance rolloff from 1 to 500: about half the amplitude at 2, a twentieth at 20
+		Assert.InRange(near, 0.25f, 0.45f);
+
+		output.Slot.GlobalPosition = new float3(0f, 0f, 20f);
+		float far = await MixedLevel(engine, listener);
+		Assert.InRange(far / near, 0.05f, 0.15f);
+
+		output.Enabled = false;
+		Assert.Equal(0f, await MixedLevel(engine, listener));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ReverbJob_ListenerEffectLeavesATailAfterTheSourceStops()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AudioZitaReverb reverb = world.AddSlot("Reverb").AttachComponent<AudioZitaReverb>();
+		listener.Effects.Add(reverb);
+		AudioOutput output = AddSine(world, 2f);
+		float playing = await MixedLevel(engine, listener);
+		Assert.True(playing > 0.05f);
+
+		// Dry, the mix is silent as soon as the output stops; the reverb rings on (RT60 1.2 s)
+		output.Enabled = false;
+		float tail = await MixedLevel(engine, listener);
+		Assert.InRange(tail, 1e-3f, playing);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task AnalysisJob_VolumeMeterAndVisemesFollowThePlayingSource()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AudioOutput output = AddSine(world, 2f);
+		VolumeMeter meter = output.Slot.AttachComponent<VolumeMeter>();
+		VisemeAnalyzer visemes = output.Slot.AttachComponent<VisemeAnalyzer>();
+		visemes.AnalyzerEngine.Value = VisemeAnalyzerEngine.OpenLipSync;
+		meter.Source.Target = output.Source.Target;
+		visemes.Source.Target = output.Source.Target;
+		await MixedLevel(engine, listener);
+		// A full-scale sine averages 2/pi in magnitude and opens the mouth
+		Assert.InRange(meter.Volume.Value, 0.6f, 0.67f);
+		Assert.True(visemes.Silence.Value < 0.5f);
+		Assert.True(visemes[Viseme.aa].Value > 0f);
+
+		((AudioClipPlayer)output.Source.Target).Stop();
+		await MixedLevel(engine, listener);
+		Assert.Equal(0f, meter.Volume.Value);
+		Assert.Equal(1f, visemes.Silence.Value, 3);
+		await engine.Shutdown();
+	}
+}
