@@ -92,6 +92,21 @@ public abstract class AudioStream<S> : Stream, IStream, IAudioStream, IWorldAudi
 		}
 	}
 
+	public bool IsDestroyed => IsRemoved;
+
+	public event Action<IDestroyable> Destroyed;
+
+	/// <summary>
+	/// Removes the stream from its user.
+	/// </summary>
+	public void Destroy() => User?.RemoveStream(this);
+
+	protected override void OnDispose()
+	{
+		Destroyed?.Invoke(this);
+		base.OnDispose();
+	}
+
     protected override void OnInit()
     {
 		MinimumBufferDelay.Value = 0.05f;
