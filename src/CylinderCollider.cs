@@ -183,7 +183,7 @@ public class CylinderCollider : PrimitiveShapeCollider<global::BepuPhysics.Colli
 			points.Add(p.x_z);
 			minHeight = MathX.Min(p.y, minHeight);
 			maxHeight = MathX.Max(p.y, maxHeight);
-		}, (IBounded b) => b != exclude).ConfigureAwait(continueOnCapturedContext: false);
+		}, filter: (IBounded b) => b != exclude).ConfigureAwait(continueOnCapturedContext: false);
 		if (points.Count == 0)
 		{
 			return default(CylinderBounds);

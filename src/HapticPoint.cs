@@ -13,6 +13,8 @@ public class HapticPoint
 {
 	private readonly Dictionary<IHapticSource, HapticSampler> _sources = new Dictionary<IHapticSource, HapticSampler>();
 
+	private readonly List<IDirectHapticSource> _directSources = new List<IDirectHapticSource>();
+
 	public InputInterface Input { get; private set; }
 
 	/// <summary>
@@ -97,8 +99,31 @@ public class HapticPoint
 	}
 
 	/// <summary>
-	/// Computes each sensation from the registered sources: intensities below the threshold are
-	/// left out, the rest add up, and each sensation is kept between 0 and 1.
+	/// A source that sets the sensations of this point itself, without a sampler (a value it holds).
+	/// </summary>
+	public void RegisterDirectSource(IDirectHapticSource source)
+	{
+		lock (_sources)
+		{
+			if (!_directSources.Contains(source))
+			{
+				_directSources.Add(source);
+			}
+		}
+	}
+
+	public void UnregisterDirectSource(IDirectHapticSource source, World world = null)
+	{
+		lock (_sources)
+		{
+			_directSources.Remove(source);
+		}
+	}
+
+	/// <summary>
+	/// Computes each sensation from the registered sources: intensities not above the threshold
+	/// (in size) are left out, the rest add up; force, pain and vibration are kept between 0 and 1,
+	/// temperature keeps its sign (cold below 0).
 	/// </summary>
 	public void SampleSources(float threshold, List<string> hints = null)
 	{
@@ -112,30 +137,46 @@ public class HapticPoint
 			foreach (HapticSampler sampler in _sources.Values)
 			{
 				float intensity = sampler.IntensitySampler?.ComputeIntensity(sampler, hints) ?? 0f;
-				if (!(intensity > threshold))
+				if (!(MathX.Abs(intensity) > threshold))
 				{
 					continue;
 				}
 				total += intensity;
-				switch (sampler.Sensation)
+				Add(sampler.Sensation, intensity);
+			}
+			foreach (IDirectHapticSource source in _directSources)
+			{
+				for (SensationClass sensation = SensationClass.Force; sensation <= SensationClass.Vibration; sensation++)
 				{
-					case SensationClass.Force:
-						force += intensity;
-						break;
-					case SensationClass.Temperature:
-						temperature += intensity;
-						break;
-					case SensationClass.Pain:
-						pain += intensity;
-						break;
-					case SensationClass.Vibration:
-						vibration += intensity;
-						break;
+					float intensity = source.GetIntensity(sensation);
+					if (MathX.Abs(intensity) > threshold)
+					{
+						total += intensity;
+						Add(sensation, intensity);
+					}
 				}
 			}
 		}
+		void Add(SensationClass sensation, float intensity)
+		{
+			switch (sensation)
+			{
+				case SensationClass.Force:
+					force += intensity;
+					break;
+				case SensationClass.Temperature:
+					temperature += intensity;
+					break;
+				case SensationClass.Pain:
+					pain += intensity;
+					break;
+				case SensationClass.Vibration:
+					vibration += intensity;
+					break;
+			}
+		}
 		Force = MathX.Clamp01(force);
-		Temperature = MathX.Clamp01(temperature);
+		Temperature = temperature;
 		Pain = MathX.Clamp01(pain);
 		Vibration = MathX.Clamp01(vibration);
 		TotalActivationIntensity = total;

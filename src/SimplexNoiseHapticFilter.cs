@@ -23,4 +23,15 @@ public class SimplexNoiseHapticFilter : HapticFilter
         NoiseScale.Value = float3.One;
         MaxValue.Value = 1;
     }
+
+    /// <summary>
+    /// The noise at the sampler's position in the volume (scaled, then offset), from -1..1 onto
+    /// MinValue..MaxValue.
+    /// </summary>
+    public override float ComputeIntensity(HapticSampler sampler)
+    {
+        float3 position = sampler.LocalPosition * NoiseScale.Value + NoiseOffset.Value;
+        float noise = MathX.Clamp01(MathX.SimplexNoise(in position) * 0.5f + 0.5f);
+        return MathX.Lerp(MinValue.Value, MaxValue.Value, noise);
+    }
 }

@@ -340,6 +340,30 @@ namespace Elements.Core
 			return 0.395f * (n0 + n1);
 		}
 
+		/// <summary>Three-dimensional gradient noise, roughly in -1..1 and smooth: the corners of the
+		/// unit cell around the point each give a hashed gradient, blended with a quintic fade.</summary>
+		public static float SimplexNoise(in float3 p)
+		{
+			int x0 = (int)MathF.Floor(p.x), y0 = (int)MathF.Floor(p.y), z0 = (int)MathF.Floor(p.z);
+			float fx = p.x - x0, fy = p.y - y0, fz = p.z - z0;
+			float u = Fade(fx), v = Fade(fy), w = Fade(fz);
+			float result = 0f;
+			for (int corner = 0; corner < 8; corner++)
+			{
+				int cx = corner & 1, cy = (corner >> 1) & 1, cz = (corner >> 2) & 1;
+				int h = Hash(x0 + cx + Hash(y0 + cy + Hash(z0 + cz))) & 15;
+				float dx = fx - cx, dy = fy - cy, dz = fz - cz;
+				// The 12 cube edge directions (4 repeated), as in Perlin's improved noise.
+				float a = h < 8 ? dx : dy;
+				float b = h < 4 ? dy : (h == 12 || h == 14 ? dx : dz);
+				float g = ((h & 1) == 0 ? a : -a) + ((h & 2) == 0 ? b : -b);
+				result += g * (cx == 1 ? u : 1f - u) * (cy == 1 ? v : 1f - v) * (cz == 1 ? w : 1f - w);
+			}
+			return result;
+		}
+
+		private static float Fade(float t) => t * t * t * (t * (t * 6f - 15f) + 10f);
+
 		private static float Gradient(int hash, float x)
 		{
 			int h = hash & 15;
