@@ -4,7 +4,7 @@ using Elements.Core;
 namespace FenrefenEngine
 {
 	[Category("Input/Haptics")]
-	public abstract class HapticPointMapper : Component, IHapticPointMapper
+	public abstract partial class HapticPointMapper : Component, IHapticPointMapper
 	{
 		public readonly Sync<int> Priority;
 
