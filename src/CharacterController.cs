@@ -147,7 +147,13 @@ public class CharacterController : Component, IColliderOwner
 		{
 			return;
 		}
-		if (!(_ownedCollider is ISweepableCollider sweepable) || !_ownedCollider.Enabled || !_ownedCollider.Slot.IsActive)
+		if (!(_ownedCollider is ISweepableCollider sweepable))
+		{
+			return;
+		}
+		// The collider's shape must be in the simulation to be swept (not while it is disabled).
+		_ownedCollider.UpdateEntity();
+		if (_ownedCollider.RegisteredSimulation == null)
 		{
 			return;
 		}

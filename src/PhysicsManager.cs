@@ -74,7 +74,14 @@ public class PhysicsManager : IDisposable
 		float dt = MathX.Min(World.Time.Delta, PhysicsSimulation.MAX_DELTA);
 		foreach (CharacterController character in CharacterControllers.ToArray())
 		{
-			character.Simulate(dt);
+			try
+			{
+				character.Simulate(dt);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Exception moving {character}:\n{ex}");
+			}
 		}
 		UpdateColliders();
 		PreUpdateTime = stopwatch.Elapsed.TotalMilliseconds;
