@@ -129,4 +129,30 @@ public class PhysicsTests
 		Assert.InRange(body.GlobalPosition.y, 0f, 0.05f);
 		Assert.Same(character, entered?.ColliderOwner);
 	}
+
+	[Fact]
+	public void DynamicBoneChain_TrailsItsMovedRoot_KeepingBoneLengths()
+	{
+		World world = NewWorld();
+		Slot root = world.AddSlot("Root");
+		Slot middle = root.AddSlot("Middle");
+		middle.LocalPosition = new float3(0f, -1f, 0f);
+		Slot tip = middle.AddSlot("Tip");
+		tip.LocalPosition = new float3(0f, -1f, 0f);
+		DynamicBoneChain chain = root.AttachComponent<DynamicBoneChain>();
+		chain.Bones.Add(root);
+		chain.Bones.Add(middle);
+		chain.Bones.Add(tip);
+		Run(world, 0.1f);
+		Assert.True(MathX.Approximately(middle.GlobalPosition, new float3(0f, -1f, 0f), 0.01f));
+		root.GlobalPosition = new float3(1f, 0f, 0f);
+		Run(world, 0.02f);
+		// The bones swing behind the root instead of jumping with it.
+		Assert.InRange(middle.GlobalPosition.x, 0f, 0.9f);
+		Assert.Equal(1f, MathX.Distance(root.GlobalPosition, middle.GlobalPosition), 2);
+		Assert.Equal(1f, MathX.Distance(middle.GlobalPosition, tip.GlobalPosition), 2);
+		Run(world, 1.5f);
+		// Stiffness brings them back to their pose under the root.
+		Assert.True(MathX.Approximately(middle.GlobalPosition, new float3(1f, -1f, 0f), 0.05f));
+	}
 }
