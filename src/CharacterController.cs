@@ -20,7 +20,8 @@ public class CharacterController : Component, IColliderOwner
 	public const float SKIN = 0.02f;
 
 	/// <summary>
-	/// Surfaces at most 45 degrees from the up direction hold the character up.
+	/// Surfaces at most 45 degrees from the up direction hold the character up, unless a
+	/// CharacterControllerModifier on them says otherwise.
 	/// </summary>
 	public const float COS_MAX_SUPPORT_SLOPE = 0.7071f;
 
@@ -240,7 +241,24 @@ public class CharacterController : Component, IColliderOwner
 			return null;
 		}
 		float3 normal = hit.Value.Normal;
-		return MathX.Abs(MathX.Dot(in normal, in up)) >= COS_MAX_SUPPORT_SLOPE ? hit.Value.Collider : null;
+		if (MathX.Dot(in normal, in up) < 0f)
+		{
+			normal = -normal;
+		}
+		return MathX.Dot(in normal, in up) >= CosSupportSlope(hit.Value, in normal) ? hit.Value.Collider : null;
+	}
+
+	/// <summary>
+	/// The ground's own MaximumSupportSlope (degrees), when a modifier on it sets one.
+	/// </summary>
+	private static float CosSupportSlope(in RaycastHit hit, in float3 normal)
+	{
+		CharacterControllerModifier modifier = hit.Collider.Slot.GetComponent((CharacterControllerModifier m) => m.Enabled && m.Parameter.Value == CharacterControllerParameter.MaximumSupportSlope);
+		if (modifier == null)
+		{
+			return COS_MAX_SUPPORT_SLOPE;
+		}
+		return MathX.Cos(MathX.Clamp(modifier.ComputeParameter(in hit.Point, in normal), 0f, 90f) * MathX.Deg2Rad);
 	}
 
 	/// <summary>
