@@ -84,6 +84,9 @@ public class PhysicsManager : IDisposable
 			}
 		}
 		UpdateColliders();
+		// The statics' tree is rebuilt after statics were added or removed, so queries can use it.
+		MainSimulation.Refine();
+		HapticSimulation.Refine();
 		PreUpdateTime = stopwatch.Elapsed.TotalMilliseconds;
 		stopwatch.Restart();
 		MainSimulation.RunTimestep();
