@@ -4,7 +4,7 @@ using Renderite.Shared;
 
 namespace FenrefenEngine;
 
-public class LegHapticPointMapper : LimbHapticPointMapper<LegHapticPosition>
+public partial class LegHapticPointMapper : LimbHapticPointMapper<LegHapticPosition>
 {
     public readonly Sync<float> UpperLegRadius;
 

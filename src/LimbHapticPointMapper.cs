@@ -5,7 +5,7 @@ using Renderite.Shared;
 
 namespace FenrefenEngine;
 
-public abstract class LimbHapticPointMapper<T> : BoneChainHapticPointMapper where T : HapticPointPosition, ILimbHapticPosition
+public abstract partial class LimbHapticPointMapper<T> : BoneChainHapticPointMapper where T : HapticPointPosition, ILimbHapticPosition
 {
     protected abstract bool ParametrizationChanged { get; }
 
@@ -28,8 +28,9 @@ public abstract class LimbHapticPointMapper<T> : BoneChainHapticPointMapper wher
     {
         base.OnChanges();
 
-        // Any change to the side, the axes, or subclass-specific parameters forces a full remap.
-        if (Side.WasChanged || UpAxis.WasChanged || ForwardAxis.WasChanged || ParameterizationChanged)
+        // Any change to the side, the axes, the chain's range or subclass-specific parameters
+        // forces a full remap.
+        if (Side.WasChanged || UpAxis.WasChanged || ForwardAxis.WasChanged || ParameterizationChanged || ParametrizationChanged)
         {
             RebuildMapping();
         }
