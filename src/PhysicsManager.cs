@@ -206,9 +206,10 @@ public class PhysicsManager : IDisposable
 	}
 
 	/// <summary>
-	/// Adds the colliders that overlap the sphere to results.
+	/// Adds the colliders that overlap the sphere to results, triggers too unless told otherwise
+	/// (grabbing and snapping look for trigger colliders this way).
 	/// </summary>
-	public int SphereOverlap(in float3 center, float radius, List<ICollider> results, Predicate<ICollider> filter = null, bool hitTriggers = false)
+	public int SphereOverlap(in float3 center, float radius, List<ICollider> results, Predicate<ICollider> filter = null, bool hitTriggers = true)
 	{
 		Sphere sphere = new Sphere(MathX.Max(radius, PhysicsSimulation.MIN_SIZE));
 		float3 sweep = float3.Zero;
