@@ -79,6 +79,11 @@ public class PhysicsTests
 		world.Update();
 		Assert.False(world.Physics.RaycastOne(in origin, in forward).HasValue);
 		Assert.True(world.Physics.RaycastOne(in origin, in forward, hitTriggers: true).HasValue);
+		// Overlaps (grabbing, snapping) find triggers.
+		List<ICollider> overlaps = new List<ICollider>();
+		float3 center = new float3(0f, 0f, 5f);
+		world.Physics.SphereOverlap(in center, 0.1f, overlaps);
+		Assert.Contains(box, overlaps);
 		box.Enabled = false;
 		world.Update();
 		Assert.False(world.Physics.RaycastOne(in origin, in forward, hitTriggers: true).HasValue);
