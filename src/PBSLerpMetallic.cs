@@ -75,12 +75,12 @@ public class PBSLerpMetallic : PBSLerpMaterial
 		writer.UpdateFloat((int)_Glossiness1, Smoothness1);
 		// Both metallic maps are re-sent together when either one changes. Both flags are cleared
 		// only afterwards, so the paired textures stay in step.
-		if (((IChangeable)MetallicMap0).WasChanged || ((IChangeable)MetallicMap1).WasChanged)
+		if (MetallicMap0.WasChanged || MetallicMap1.WasChanged)
 		{
 			writer.UpdateTexture((int)_MetallicMap0, MetallicMap0);
 			writer.UpdateTexture((int)_MetallicMap1, MetallicMap1);
-			((IChangeable)MetallicMap0).WasChanged = false;
-			((IChangeable)MetallicMap1).WasChanged = false;
+			MetallicMap0.WasChanged = false;
+			MetallicMap1.WasChanged = false;
 		}
 	}
 

@@ -63,12 +63,12 @@ public class PBSLerpSpecular : PBSLerpMaterial
 		// Both specular maps are re-sent together when either one changes, and both change flags
 		// are cleared only after the write, so a change is never dropped for the map that did not
 		// trigger it.
-		if (((IChangeable)SpecularMap0).WasChanged || ((IChangeable)SpecularMap1).WasChanged)
+		if (SpecularMap0.WasChanged || SpecularMap1.WasChanged)
 		{
 			writer.UpdateTexture((int)_SpecularMap0, SpecularMap0);
 			writer.UpdateTexture((int)_SpecularMap1, SpecularMap1);
-			((IChangeable)SpecularMap0).WasChanged = false;
-			((IChangeable)SpecularMap1).WasChanged = false;
+			SpecularMap0.WasChanged = false;
+			SpecularMap1.WasChanged = false;
 		}
 	}
 
