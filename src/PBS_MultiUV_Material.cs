@@ -284,7 +284,7 @@ public abstract class PBS_MultiUV_Material : SingleShaderMaterialProvider, IPBS_
 			AlphaHandling.Value = value switch
 			{
 				BlendMode.Cutout => global::FenrefenEngine.AlphaHandling.AlphaClip, 
-				BlendMode.Fade => global::FenrefenEngine.AlphaHandling.AlphaBlend, 
+				BlendMode.Alpha => global::FenrefenEngine.AlphaHandling.AlphaBlend, 
 				BlendMode.Transparent => global::FenrefenEngine.AlphaHandling.AlphaBlend, 
 				_ => global::FenrefenEngine.AlphaHandling.Opaque, 
 			};
