@@ -46,10 +46,10 @@ public class GridContainerScreen : RadiantDashScreen
 		{
 			control.OnLoaded(this, delegate
 			{
-				int2 gridSize = _gridContainer.Target.ComputeGridSizeForRect(in BaseResolution.Value);
+				int2 gridSize = _gridContainer.Target.ComputeGridSizeForRect(BaseResolution.Value);
 				_gridContainer.Target.CellCount.Value = gridSize;
 				_gridContainer.Target.CellSize.Value = null;
-				_gridContainer.Target.ComputeLastDataForRect(in BaseResolution.Value);
+				_gridContainer.Target.ComputeLastDataForRect(BaseResolution.Value);
 			});
 		}
 		if (typeVersion < 3)

@@ -22,7 +22,7 @@ public class UserspaceScreensManager : Component
                 _loginStatus.Target = base.Slot.AttachComponent<UserLoginStatus>(runOnAttachBehavior: true);
             }
 
-            screen.ScreenEnabled.DriveFrom(_loginStatus.Target.IsLoggedIn, valueSource: false, allowSkipFrame: false, allowScheduleUpdate: true);
+            screen.ScreenEnabled.DriveFrom(_loginStatus.Target.IsLoggedIn);
         }
     }
 
@@ -252,7 +252,7 @@ public class UserspaceScreensManager : Component
 
     private void FixBrokenTemplatePresets()
     {
-        foreach (Facet component in base.Slot.GetComponentsInChildren<Facet>(null, includeDisabled: false))
+        foreach (Facet component in base.Slot.GetComponentsInChildren<Facet>((Predicate<Facet>)null, excludeDisabled: true))
         {
             switch (component.Slot.Name)
             {
