@@ -14,7 +14,7 @@ namespace FenrefenEngine;
 /// sponsor and supporter credits.
 /// </summary>
 [Category(new string[] { "Radiant UI/Screens" })]
-public class ExitScreen : RadiantDashScreen
+public partial class ExitScreen : RadiantDashScreen
 {
 	protected readonly Sync<string> _sponsorName;
 
@@ -66,7 +66,7 @@ public class ExitScreen : RadiantDashScreen
 		ExitMessage exitMessage = await base.Cloud.GetRandomExitMessage();
 		if (exitMessage != null)
 		{
-			string text = LocaleHelper.GetLocalized(this, "Dash.Exit.SubmittedBy", new Dictionary<string, object> {
+			string text = LocaleHelper.GetLocalized(this, "Dash.Exit.SubmittedBy", arguments: new Dictionary<string, object> {
 				{
 					"name",
 					(object)((await base.Cloud.Users.GetUser(exitMessage.AddedByUserId)).Entity?.Username ?? "<i>unknown</i>")
