@@ -159,6 +159,18 @@ public partial class GridContainer
 	}
 
 	/// <summary>
+	/// Inserts a facet searching from a corner or edge given as a fraction of the grid (1, 0 is the
+	/// bottom right). With wrap the search runs along a row and wraps to the next; without, it runs
+	/// along a column first.
+	/// </summary>
+	public T TryInsertFacet<T>(float2 normalizedStart, int2 searchDirection, bool wrap, int2? overrideSize = null) where T : FacetPreset, new()
+	{
+		int2 size = overrideSize ?? int2.One;
+		int2 start = MathX.RoundToInt(normalizedStart * (float2)MathX.Max(GridSize - size, 0));
+		return TryInsertFacet<T>(start, searchDirection, !wrap, overrideSize);
+	}
+
+	/// <summary>
 	/// The facet's cells centered on the point, or null when they overlap a placed panel.
 	/// </summary>
 	private IntRect? ComputePlacement(Facet facet, float2 point, float2? forceSize)

@@ -95,6 +95,6 @@ public static class HomeScreenInitializer
 			{
 				canvas.Slot.Destroy();
 			}
-		}, waitForCompletion: false);
+		});
 	}
 }

@@ -237,6 +237,58 @@ public class UserspaceTests
 		Assert.Contains(grid.ContentRoot.Slot.Children, c => c.GetComponent<NestedCanvas>()?.TargetCanvas.Target == facet.Canvas.Target);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task ExitJob_ExitRunsTheExitTasksAndShutsTheEngineDown()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		TaskCompletionSource<bool> saved = new TaskCompletionSource<bool>();
+		Func<Task> exitTask = () => saved.Task;
+		Userspace.RegisterExitTask(exitTask);
+		Userspace.ExitApp(saveWorlds: false);
+		await Task.Delay(50);
+		// The shutdown waits for the exit tasks.
+		Assert.False(engine.ShutdownRequested);
+		saved.SetResult(true);
+		for (int i = 0; i < 100 && !engine.ShutdownRequested; i++)
+		{
+			await Task.Delay(10);
+		}
+		Assert.True(engine.ShutdownRequested);
+		Userspace.UnregisterExitTask(exitTask);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task Facet_GridPlacesAPanelOnFreeCellsOnly()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		GridContainer grid = null;
+		world.RunSynchronously(delegate
+		{
+			Slot canvasSlot = world.AddSlot("Canvas");
+			canvasSlot.AttachComponent<FenrefenEngine.UIX.Canvas>().Size.Value = new float2(640f, 320f);
+			Slot gridSlot = canvasSlot.AddSlot("Grid");
+			gridSlot.AttachComponent<FenrefenEngine.UIX.RectTransform>();
+			grid = gridSlot.AttachComponent<GridContainer>();
+			grid.CellCount.Value = new int2(64, 32);
+			grid.FacetsRoot.Target = gridSlot.AddSlot("Facets");
+			grid.AddFacet<UserspaceTestFacetPreset>("[X=2; Y=1; W=8; H=4]");
+		});
+		Update(engine, 5);
+		Assert.Equal(new int2(64, 32), grid.GridSize);
+		Assert.Equal(new float2(10f, 10f), grid.ActualCellSize);
+		Assert.Equal(new Rect(20f, 10f, 80f, 40f), grid.ToVisualRect(new IntRect(2, 1, 8, 4)));
+		// The panel's cells are taken, so an insert that starts on them moves on to free ones.
+		UserspaceTestFacetPreset second = null;
+		world.RunSynchronously(() => second = grid.TryInsertFacet<UserspaceTestFacetPreset>(new int2(2, 1), new int2(1, 1), false, new int2(8, 4)));
+		Update(engine, 5);
+		Assert.NotNull(second);
+		FenrefenEngine.UIX.RectTransform placed = grid.ContentRoot.Slot.Children.Last().GetComponent<FenrefenEngine.UIX.RectTransform>();
+		Assert.Equal(new float2(100f, 10f), placed.OffsetMin.Value);
+		await engine.Shutdown();
+	}
 }
 
 /// <summary>
