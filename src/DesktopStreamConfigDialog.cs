@@ -170,7 +170,7 @@ public class DesktopStreamConfigDialog : Component
 						// world.
 						token.OnRevoked += delegate
 						{
-							world.RunSynchronously(videoInterface.Slot.Destroy, exclusive: false);
+							world.RunSynchronously(videoInterface.Slot.Destroy);
 						};
 					}
 					catch (Exception ex)
@@ -183,7 +183,7 @@ public class DesktopStreamConfigDialog : Component
 					}
 				});
 			}
-		}, exclusive: false);
+		});
 		Slot.CloseModalOverlay();
 	}
 

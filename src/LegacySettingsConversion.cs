@@ -50,7 +50,7 @@ public static class LegacySettingsConversion
 		}
 		catch (Exception ex)
 		{
-			UniLog.Error("Exception converting legacy settings for " + ownerId + ":\n" + ex, stackTrace: true);
+			UniLog.Error("Exception converting legacy settings for " + ownerId + ":\n" + ex, true);
 		}
 	}
 

@@ -165,7 +165,7 @@ public abstract class LegacyWorldItem : Component
 			}
 			UpdateData(list);
 			Pool.Return(ref list);
-		}, executeRightAway: false);
+		});
 	}
 
 	private void OnWorldIdSessionsChanged(IReadOnlyList<SessionInfo> sessions)
@@ -173,7 +173,7 @@ public abstract class LegacyWorldItem : Component
 		RunSynchronously(delegate
 		{
 			UpdateData(sessions);
-		}, executeRightAway: false);
+		});
 	}
 
 	private void OnOpenWorldChanged(string worldId, World world, WorldIdLinkStatus status)
@@ -193,7 +193,7 @@ public abstract class LegacyWorldItem : Component
 		RunSynchronously(delegate
 		{
 			ForceUpdate();
-		}, executeRightAway: false);
+		});
 	}
 
 	protected void ForceUpdate(bool notifyManager = true)
@@ -279,7 +279,7 @@ public abstract class LegacyWorldItem : Component
 		RunSynchronously(delegate
 		{
 			ForceUpdate();
-		}, executeRightAway: false);
+		});
 	}
 
 	// Returns the first running, non-destroyed world, preferring one where the local side is

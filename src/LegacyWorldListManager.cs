@@ -378,7 +378,7 @@ namespace FenrefenEngine
             }
             else if (this.WorldItemType.Value != null)
             {
-                Slot slot = this.Slot.AddSlot("Item", active: true);
+                Slot slot = this.Slot.AddSlot("Item");
                 slot.PersistentSelf = false;
                 SetupHoverRelay(slot);
                 item = (LegacyWorldItem)slot.AttachComponent(this.WorldItemType.Value);

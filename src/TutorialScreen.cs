@@ -186,7 +186,7 @@ public class TutorialScreen : RadiantDashScreen
 
 	private void BeginMiniSettingPanel(UIBuilder ui)
 	{
-		ui.Panel(colorX.Lerp(in RadiantUI_Constants.HEADING_COLOR, in colorX.Black, 0.8f).SetA(0.9f), ui.Style.ButtonSprite);
+		ui.Panel(colorX.Lerp(RadiantUI_Constants.HEADING_COLOR, colorX.Black, 0.8f).SetA(0.9f), ui.Style.ButtonSprite);
 	}
 
 	private List<RectTransform> CreateMiniSettingSplit(UIBuilder ui, params float[] ratios)

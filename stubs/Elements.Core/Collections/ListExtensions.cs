@@ -35,5 +35,15 @@ namespace Elements.Core
 				list.Add(default(T));
 			}
 		}
+
+		/// <summary>
+		/// Removes the last item of the list and returns it (the list must not be empty).
+		/// </summary>
+		public static T TakeLast<T>(this List<T> list)
+		{
+			T item = list[list.Count - 1];
+			list.RemoveAt(list.Count - 1);
+			return item;
+		}
 	}
 }

@@ -192,6 +192,9 @@ namespace Elements.Core
 		/// <summary>Within epsilon of each other.</summary>
 		public static bool Approximately(this double a, double b, double epsilon = (double)1e-6) => Math.Abs(a - b) <= epsilon;
 
+		/// <summary>Whether the value lies within min and max, both included.</summary>
+		public static bool IsBetween(this double value, double min, double max) => value >= min && value <= max;
+
 		/// <summary>Neither NaN nor infinite.</summary>
 		public static bool IsValid(this double value) => double.IsFinite(value);
 
