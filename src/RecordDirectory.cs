@@ -1,18 +1,19 @@
-using System;
-
 namespace FenrefenEngine;
 
 /// <summary>
-/// A folder of an owner's records in the cloud, named by its path (segments joined with '\').
+/// A directory of an owner's records, by its path (such as the user's "Inventory" root).
 /// </summary>
 public class RecordDirectory
 {
+	public Engine Engine { get; }
+
 	public string OwnerId { get; }
 
 	public string Path { get; }
 
-	public Engine Engine { get; }
-
+	/// <summary>
+	/// The last part of the path.
+	/// </summary>
 	public string Name => Path.Substring(Path.LastIndexOf('\\') + 1);
 
 	public RecordDirectory(string ownerId, string path, Engine engine)

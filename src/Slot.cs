@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// rotation and scale relative to its parent) and components. Children are kept from the parent
 /// references, so the hierarchy follows what is synchronized.
 /// </summary>
-public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDestroyable
+public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDestroyable
 {
 	[NonPersistent]
 	public readonly SyncRef<Slot> ParentReference;
@@ -636,6 +636,8 @@ public class Slot : ContainerWorker<Component>, IWorldElement, IChangeable, IDes
 	}
 
 	public float3 Up => GlobalRotation * float3.Up;
+
+	public float3 Down => GlobalRotation * float3.Down;
 
 	public float3 Right => GlobalRotation * float3.Right;
 
