@@ -938,8 +938,8 @@ public class BipedRig : Component, ICustomInspector
         // The removal loop relies on all finger nodes of a side running contiguously from
         // Thumb_Metacarpal to Pinky_Tip. Clearing them first keeps the Bones.Add calls in
         // ExtractFinger from meeting existing keys.
-        BodyNode bodyNode = BodyNodeExtensions.GetSide(BodyNode.LeftThumb_Metacarpal, chirality);
-        BodyNode side = BodyNodeExtensions.GetSide(BodyNode.LeftPinky_Tip, chirality);
+        BodyNode bodyNode = BodyNode.LeftThumb_Metacarpal.GetSide(chirality);
+        BodyNode side = BodyNode.LeftPinky_Tip.GetSide(chirality);
         for (BodyNode index = bodyNode; index <= side; index++)
         {
             rig.Bones.Remove(index);

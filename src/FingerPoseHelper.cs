@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// Helper class for <see cref="FingerPoseSourceComponent"/> implementations.
 /// </summary>
-public static class FingerPoseHelper
+public static partial class FingerPoseHelper
 {
     /// <summary>
     /// Every pose list is sized to this count; both rotation lists and any non-empty position list

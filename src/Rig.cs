@@ -49,7 +49,7 @@ namespace FenrefenEngine
         }
 
         // Disables its button and never re-enables it, so cleanup runs once per inspector build.
-        [SyncMethod(typeof(Action<IButton, ButtonEventData>), Array.Empty<string>())]
+        [SyncMethod(typeof(Action<IButton, ButtonEventData>), new string[0])]
         private void CleanupBoneColliders(IButton button, ButtonEventData eventData)
         {
             button.Enabled = false;
@@ -67,13 +67,13 @@ namespace FenrefenEngine
             button.LabelText = "Done!";
         }
 
-        [SyncMethod(typeof(Action<IButton, ButtonEventData>), Array.Empty<string>())]
+        [SyncMethod(typeof(Action<IButton, ButtonEventData>), new string[0])]
         private void GenerateDebugVisual(IButton button, ButtonEventData eventData)
         {
             this.GenerateDebugSkeleton();
         }
 
-        [SyncMethod(typeof(Action<IButton, ButtonEventData>), Array.Empty<string>())]
+        [SyncMethod(typeof(Action<IButton, ButtonEventData>), new string[0])]
         private void ClearDebugVisual(IButton button, ButtonEventData eventData)
         {
             this.ClearDebugSkeleton();

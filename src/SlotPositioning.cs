@@ -90,6 +90,28 @@ public static class SlotPositioning
 		return relativePositioner;
 	}
 
+	/// <summary>
+	/// The principal axis of the slot's space that points most nearly where a body faces, from the
+	/// global positions of its hands, hips and head: forward is across from the right hand to the
+	/// left and up from the hips to the head.
+	/// </summary>
+	public static float3 GuessForwardAxis(Slot space, in float3 rightHand, in float3 leftHand, in float3 hips, in float3 head)
+	{
+		float3 right = rightHand - leftHand;
+		float3 up = head - hips;
+		float3 forward = space.GlobalDirectionToLocal(MathX.Cross(right, up));
+		float3 abs = MathX.Abs(forward);
+		if (abs.x >= abs.y && abs.x >= abs.z)
+		{
+			return new float3(MathX.Sign(forward.x), 0f, 0f);
+		}
+		if (abs.y >= abs.z)
+		{
+			return new float3(0f, MathX.Sign(forward.y), 0f);
+		}
+		return new float3(0f, 0f, MathX.Sign(forward.z));
+	}
+
 	public static void SetGlobalTransform(this Slot slot, Transform transform)
 	{
 		slot.GlobalPosition = transform.position;

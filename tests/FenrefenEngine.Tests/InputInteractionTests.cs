@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using Xunit;
 
@@ -114,6 +115,48 @@ public class InputInteractionTests
 		source.Touching = true;
 		source.UpdateTouch();
 		Assert.Equal("hover Stay touch Begin", other.Events[^1]);
+	}
+
+	[Fact]
+	public void Undo_EditUndoneAndRedone_RepeatedEditsMerge_BatchIsOneStep()
+	{
+		World world = NewWorld();
+		Slot slot = world.AddSlot("Target");
+		slot.Position_Field.UndoableSet(new float3(1f, 0f, 0f));
+		slot.Position_Field.UndoableSet(new float3(2f, 0f, 0f));
+		world.Undo();
+		Assert.Equal(float3.Zero, slot.LocalPosition);
+		world.Redo();
+		Assert.Equal(new float3(2f, 0f, 0f), slot.LocalPosition);
+
+		world.BeginUndoBatch("Move and scale");
+		slot.Position_Field.UndoableSet(new float3(5f, 0f, 0f), forceNew: true);
+		slot.Scale_Field.UndoableSet(new float3(3f, 3f, 3f));
+		world.EndUndoBatch();
+		world.Undo();
+		Assert.Equal(new float3(2f, 0f, 0f), slot.LocalPosition);
+		Assert.Equal(float3.One, slot.LocalScale);
+
+		// A new edit after an undo drops the undone steps: redo has nothing left to apply.
+		slot.Rotation_Field.UndoableSet(floatQ.AxisAngle(float3.Up, 90f));
+		world.Redo();
+		Assert.Equal(float3.One, slot.LocalScale);
+	}
+
+	[Fact]
+	public void LocomotionPermissions_ClampScaleAndBlockListedModules()
+	{
+		World world = NewWorld();
+		LocomotionPermissions permissions = world.AddSlot("Permissions").AttachComponent<LocomotionPermissions>();
+		permissions.MinScale.Value = 0.5f;
+		permissions.MaxScale.Value = 2f;
+		Assert.Equal(2f, permissions.ClampScale(10f, world.LocalUser));
+		Assert.Equal(0.5f, permissions.ClampScale(0.1f, world.LocalUser));
+		NoclipLocomotion noclip = world.AddSlot("Noclip").AttachComponent<NoclipLocomotion>();
+		Assert.True(permissions.CanUseLocomotion(noclip, world.LocalUser));
+		Assert.True(permissions.CanUseLocomotion(null, world.LocalUser));
+		permissions.LocomotionModules.Add(typeof(NoclipLocomotion));
+		Assert.False(permissions.CanUseLocomotion(noclip, world.LocalUser));
 	}
 
 	[Fact]
