@@ -558,12 +558,17 @@ public partial class World : IWorldElement
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
 			input?.Update();
+			foreach (User user in users.Values)
+			{
+				user.UpdateStreams();
+			}
 			LastDirtyNodes = 0;
 			LastRebuiltNodeGroups = 0;
 			LastUpdatedDriveNodes = 0;
 			LastCommonUpdates = RunStage(RefreshStage.Updates, UpdateManager.RunUpdates);
 			dynamicBones?.Update();
 			LastChanges = RunStage(RefreshStage.Changes, UpdateManager.RunChanges);
+			physics?.Update();
 			if (protoFlux != null)
 			{
 				protoFlux.RebuildAndCleanup();
@@ -863,6 +868,7 @@ public partial class World : IWorldElement
 		render?.Dispose();
 		protoFlux?.Dispose();
 		assetManager?.Dispose();
+		physics?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}

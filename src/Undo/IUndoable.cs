@@ -1,19 +1,16 @@
 namespace FenrefenEngine.Undo;
 
 /// <summary>
-/// One step of a user's undo history: it can be reverted and applied again.
+/// One step the undo manager can take back and bring again.
 /// </summary>
 public interface IUndoable : IComponent
 {
-	/// <summary>
-	/// False once the step can no longer act, for example when its target is gone.
-	/// </summary>
-	bool IsActionValid { get; }
+	bool IsPerformed { get; }
 
 	/// <summary>
-	/// True while the change is applied (after Redo), false after Undo.
+	/// False when the step changes nothing or its target is gone; such steps are skipped.
 	/// </summary>
-	bool IsPerformed { get; }
+	bool IsActionValid { get; }
 
 	string Description { get; set; }
 

@@ -5,8 +5,7 @@ using Elements.Core;
 namespace FenrefenEngine.Undo;
 
 /// <summary>
-/// Undo step for a field's value, in the same scheme as SetReference: the before value is taken
-/// when the field is first bound, the after value on Undo.
+/// Same undo scheme as SetReference, for the value of a field.
 /// </summary>
 [Category("Undo/Actions")]
 public class SetValue<T> : Component, IUndoable
@@ -19,16 +18,14 @@ public class SetValue<T> : Component, IUndoable
 	protected readonly Sync<string> _description;
 
 	public bool IsActionValid => Target.Target != null && (!Equals(ValueBefore.Value, ValueAfter.Value) || !Equals(ValueBefore.Value, Target.Target.Value));
-
 	public string Description
 	{
-		get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetField", format: null, args: [
+		get => _description.Value ?? LocaleHelper.GetLocalized(this, "Undo.SetField", args: [
 			("field_name", Target.Target?.Name),
 			("value", IsPerformed ? Target.Target.Value : ValueBefore.Value)
 		]);
 		set => _description.Value = value;
 	}
-
 	public bool IsPerformed => _performed;
 
 	public void Redo()
@@ -67,28 +64,25 @@ public class SetValue<T> : Component, IUndoable
 
 public static class SetValueExtensions
 {
-	private static SetValue<T> DoSetValue<T>(this IField<T> field, Action<SetValue<T>> action, bool forceNew)
+	static private SetValue<T> DoSetValue<T>(this IField<T> field, Action<SetValue<T>> action, bool forceNew)
 	{
-		Predicate<SetValue<T>> predicate = forceNew ? null : (a) => a.CanUpdate(field);
+		Predicate<SetValue<T>> predicate = forceNew
+			? null
+			: (a) => a.CanUpdate(field);
 		return field.World.Do(action, predicate);
 	}
-
-	public static SetValue<T> UndoableSet<T>(this IField<T> field, T value, bool forceNew = false)
+	static public SetValue<T> UndoableSet<T>(this IField<T> field, T value, bool forceNew = false)
 	{
 		return field.DoSetValue(a => a.Set(field, value), forceNew);
 	}
-
-	public static SetValue<T> CreateUndoPoint<T>(this IField<T> field, bool forceNew = false)
+	static public SetValue<T> CreateUndoPoint<T>(this IField<T> field, bool forceNew = false)
 	{
 		return field.DoSetValue(a => a.Update(field), forceNew);
 	}
 
-	/// <summary>
-	/// For callers holding only the untyped field: the value type picks the generic overload.
-	/// </summary>
 	public static IUndoable CreateUndoPoint(this IField field, bool forceNew = false)
 	{
-		MethodInfo method = typeof(SetValueExtensions).GetGenericMethod(nameof(CreateUndoPoint), BindingFlags.Public | BindingFlags.Static, [field.ValueType]);
-		return (IUndoable)method.Invoke(null, [field, forceNew]);
+		var extension = typeof(SetValueExtensions).GetGenericMethod(nameof(CreateUndoPoint), BindingFlags.Public | BindingFlags.Static, [field.ValueType]);
+		return (IUndoable)extension.Invoke(null, [field, forceNew]);
 	}
 }

@@ -5,9 +5,8 @@ using Elements.Core;
 namespace FenrefenEngine.Undo;
 
 /// <summary>
-/// Keeps each user's undo history as slots under that user's UndoListRoot, oldest first. Steps that
-/// are not performed are the redo steps; a new step drops them. While a batch is active, new steps
-/// go under the batch's slot and undo as one.
+/// Keeps a world's undo steps, one slot each under its own slot, oldest first. Each user takes back
+/// and brings again only the steps they made. A new step drops the steps that user had undone.
 /// </summary>
 [Category(new string[] { "Undo" })]
 public class UndoManager : Component
@@ -16,87 +15,52 @@ public class UndoManager : Component
 
 	private BatchAction _activeBatch;
 
-	private UndoInputs _inputs;
-
-	protected override void OnStart()
+	private IEnumerable<IUndoable> LocalSteps()
 	{
-		base.OnStart();
-		_inputs = new UndoInputs();
-		base.Input.RegisterInputGroup(_inputs, this, OnInputUpdate);
-	}
-
-	protected override void OnDispose()
-	{
-		if (_inputs != null)
+		for (int i = 0; i < Slot.ChildrenCount; i++)
 		{
-			base.Input.UnregisterInputGroup(ref _inputs);
-		}
-		base.OnDispose();
-	}
-
-	private void OnInputUpdate()
-	{
-		if (_inputs.Undo.Pressed)
-		{
-			Undo();
-		}
-		if (_inputs.Redo.Pressed)
-		{
-			Redo();
-		}
-	}
-
-	/// <summary>
-	/// The history of the user, or null when the user has none and create is false.
-	/// </summary>
-	public Slot GetUserList(User user, bool create = true)
-	{
-		foreach (Slot child in base.Slot.Children)
-		{
-			UndoListRoot root = child.GetComponent<UndoListRoot>();
-			if (root != null && root.OwnerUser.Target == user)
+			Slot step = Slot[i];
+			if (step.GetAllocatingUser() == LocalUser && step.GetComponent<IUndoable>() is IUndoable undoable)
 			{
-				return child;
+				yield return undoable;
 			}
 		}
-		if (!create)
+	}
+
+	private IUndoable LastPerformed()
+	{
+		IUndoable last = null;
+		foreach (IUndoable step in LocalSteps())
 		{
-			return null;
+			if (step.IsActionValid && step.IsPerformed)
+			{
+				last = step;
+			}
 		}
-		Slot slot = base.Slot.AddSlot(user.UserName + " Undo");
-		slot.AttachComponent<UndoListRoot>().OwnerUser.Target = user;
-		return slot;
+		return last;
 	}
 
 	/// <summary>
-	/// Runs the action on a new step of the local user, or on the last performed step when
-	/// updateCheck accepts it, so repeated edits of one thing merge into one step.
+	/// Adds a step of type U and runs the action on it, or, when updateCheck accepts the latest step
+	/// (a U), runs the action on that one instead, merging the two edits into one step.
 	/// </summary>
 	public U Do<U>(Action<U> action, Predicate<U> updateCheck = null, string description = null) where U : Component, IUndoable, new()
 	{
-		if (_activeBatch != null && _activeBatch.IsRemoved)
-		{
-			_activeBatch = null;
-		}
-		Slot list = _activeBatch?.Slot ?? GetUserList(base.LocalUser);
+		Slot root = (_activeBatch != null && !_activeBatch.IsRemoved) ? _activeBatch.Slot : Slot;
 		U step = null;
-		if (updateCheck != null && list.ChildrenCount > 0 && list[list.ChildrenCount - 1].GetComponent<IUndoable>() is U last && last.IsPerformed && updateCheck(last))
+		if (updateCheck != null && root.ChildrenCount > 0 && root[root.ChildrenCount - 1].GetComponent<U>() is U last && last.IsPerformed && last.Slot.GetAllocatingUser() == LocalUser && updateCheck(last))
 		{
 			step = last;
 		}
-		else
+		if (step == null)
 		{
-			for (int i = list.ChildrenCount - 1; i >= 0; i--)
+			if (root == Slot)
 			{
-				IUndoable undoable = list[i].GetComponent<IUndoable>();
-				if (undoable == null || !undoable.IsPerformed)
-				{
-					list[i].Destroy();
-				}
+				DropUndoneSteps();
 			}
-			step = list.AddSlot(typeof(U).Name).AttachComponent<U>();
+			step = root.AddSlot("Undo Step").AttachComponent<U>();
 		}
-		action?.Invoke(step);
+		action(step);
 		if (description != null)
 		{
 			step.Description = description;
@@ -105,65 +69,74 @@ public class UndoManager : Component
 		return step;
 	}
 
-	/// <summary>
-	/// Reverts the local user's latest performed step.
-	/// </summary>
+	private void DropUndoneSteps()
+	{
+		List<IUndoable> undone = new List<IUndoable>();
+		foreach (IUndoable step in LocalSteps())
+		{
+			if (!step.IsPerformed)
+			{
+				undone.Add(step);
+			}
+		}
+		foreach (IUndoable step in undone)
+		{
+			step.Slot.Destroy();
+		}
+	}
+
 	public void Undo()
 	{
-		Slot list = GetUserList(base.LocalUser, create: false);
-		for (int i = (list?.ChildrenCount ?? 0) - 1; i >= 0; i--)
+		IUndoable step = LastPerformed();
+		if (step != null)
 		{
-			IUndoable undoable = list[i].GetComponent<IUndoable>();
-			if (undoable != null && undoable.IsActionValid && undoable.IsPerformed)
-			{
-				undoable.Undo();
-				UnsavedChanges.Value = true;
-				return;
-			}
+			step.Undo();
+			UnsavedChanges.Value = true;
 		}
 	}
 
 	/// <summary>
-	/// Applies again the local user's oldest reverted step.
+	/// Brings back the oldest undone step that follows the last performed one.
 	/// </summary>
 	public void Redo()
 	{
-		Slot list = GetUserList(base.LocalUser, create: false);
-		for (int i = 0; i < (list?.ChildrenCount ?? 0); i++)
+		IUndoable last = LastPerformed();
+		bool afterLast = last == null;
+		foreach (IUndoable step in LocalSteps())
 		{
-			IUndoable undoable = list[i].GetComponent<IUndoable>();
-			if (undoable != null && undoable.IsActionValid && !undoable.IsPerformed)
+			if (step == last)
 			{
-				undoable.Redo();
+				afterLast = true;
+			}
+			else if (afterLast && step.IsActionValid && !step.IsPerformed)
+			{
+				step.Redo();
 				UnsavedChanges.Value = true;
 				return;
 			}
 		}
 	}
 
-	/// <summary>
-	/// Drops the local user's whole history.
-	/// </summary>
 	public void Clear()
 	{
-		GetUserList(base.LocalUser, create: false)?.DestroyChildren();
 		_activeBatch = null;
+		Slot.DestroyChildren();
 	}
 
+	/// <summary>
+	/// Collects the steps that follow into one batch step until EndBatch.
+	/// </summary>
 	public BatchAction BeginBatch(in LocaleString description)
 	{
 		string text = this.GetLocalized(description);
-		BatchAction batch = Do<BatchAction>(null, null, text);
+		BatchAction batch = Do<BatchAction>(b => b.Description = text);
 		_activeBatch = batch;
 		return batch;
 	}
 
-	/// <summary>
-	/// Ends the active batch; a batch begun inside another hands back to the outer one.
-	/// </summary>
 	public void EndBatch()
 	{
-		_activeBatch = _activeBatch?.Slot.Parent?.GetComponent<BatchAction>();
+		_activeBatch = null;
 	}
 
 	public void SetActiveBatch(BatchAction batch)
@@ -172,30 +145,17 @@ public class UndoManager : Component
 	}
 
 	/// <summary>
-	/// Removes the steps of type U that pass the filter, from the local user's history or from
-	/// every user's.
+	/// Removes the steps of type U that the filter accepts, the local user's only unless allUsers.
 	/// </summary>
 	public void ClearUndoPoints<U>(Predicate<U> filter, bool allUsers) where U : class, IUndoable
 	{
-		List<Slot> remove = new List<Slot>();
-		foreach (Slot child in base.Slot.Children)
+		for (int i = Slot.ChildrenCount - 1; i >= 0; i--)
 		{
-			UndoListRoot root = child.GetComponent<UndoListRoot>();
-			if (root == null || (!allUsers && root.OwnerUser.Target != base.LocalUser))
+			Slot step = Slot[i];
+			if ((allUsers || step.GetAllocatingUser() == LocalUser) && step.GetComponent<IUndoable>() is U undoable && (filter == null || filter(undoable)))
 			{
-				continue;
+				step.Destroy();
 			}
-			foreach (Slot stepSlot in child.Children)
-			{
-				if (stepSlot.GetComponent<IUndoable>() is U step && (filter == null || filter(step)))
-				{
-					remove.Add(stepSlot);
-				}
-			}
-		}
-		foreach (Slot slot in remove)
-		{
-			slot.Destroy();
 		}
 	}
 }
