@@ -22,7 +22,7 @@ public class ButtonHoverEventRelay : Component, IButtonHoverReceiver
 			Target.Target.ForeachComponent(delegate(IButtonHoverReceiver r)
 			{
 				r.HoverEnter(button, eventData);
-			}, excludeDisabled: true, runInUpdates: true);
+			}, excludeDisabled: true);
 		}
 		finally
 		{
@@ -43,7 +43,7 @@ public class ButtonHoverEventRelay : Component, IButtonHoverReceiver
 			Target.Target.ForeachComponent(delegate(IButtonHoverReceiver r)
 			{
 				r.HoverStay(button, eventData);
-			}, excludeDisabled: true, runInUpdates: true);
+			}, excludeDisabled: true);
 		}
 		finally
 		{
@@ -63,7 +63,7 @@ public class ButtonHoverEventRelay : Component, IButtonHoverReceiver
 			Target.Target.ForeachComponent(delegate(IButtonHoverReceiver r)
 			{
 				r.HoverLeave(button, eventData);
-			}, excludeDisabled: true, runInUpdates: true);
+			}, excludeDisabled: true);
 		}
 		finally
 		{

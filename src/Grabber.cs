@@ -327,7 +327,7 @@ public partial class Grabber : UserRootComponent
 		{
 			// The bounds are taken before the objects are released, while they still sit under the
 			// holder. After release they are no longer its children.
-			BoundingSphere boundingSphere = BoundingSphere.FromBoundingBox((holderSlot != null) ? ((IWorldElement)holderSlot).ComputeBoundingBox(excludeDisabled: false) : BoundingBox.Empty());
+			BoundingSphere boundingSphere = BoundingSphere.FromBoundingBox((holderSlot != null) ? holderSlot.ComputeBoundingBox(includeInactive: true) : BoundingBox.Empty());
 			foreach (IGrabbable grabbedObject in _grabbedObjects)
 			{
 				if (grabbedObject != null && !grabbedObject.IsRemoved)

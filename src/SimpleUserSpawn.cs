@@ -23,9 +23,9 @@ public class SimpleUserSpawn : Component
 			// User roots are session objects and must not be saved with the world.
 			slot.PersistentSelf = false;
 			UserRoot userRoot = slot.AttachComponent<UserRoot>();
-			user.Root = userRoot;
+			userRoot.ActiveUser = user;
 			Slot.GetComponent<IAvatarBuilder>()?.BuildAvatar(userRoot);
-			SpawnHelper.Spawn(user.Root);
+			SpawnHelper.Spawn(userRoot);
 		}
 	}
 

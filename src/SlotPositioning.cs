@@ -112,6 +112,32 @@ public static class SlotPositioning
 		return new float3(0f, 0f, MathX.Sign(forward.z));
 	}
 
+	/// <summary>
+	/// Casts along the direction from the slot (starting checkOffset behind it, reaching maxDistance
+	/// ahead) and, on a hit that passes the filter, lays the slot flat on the surface: its up along
+	/// the surface normal, offset from it by offset, keeping its heading. The slot's own colliders
+	/// are never hit. False, leaving the slot as it is, when nothing is hit.
+	/// </summary>
+	public static bool PlaceFlat(Slot slot, float3 direction, float maxDistance, float offset, float checkOffset, Predicate<ICollider> filter = null)
+	{
+		direction = direction.Normalized;
+		float3 origin = slot.GlobalPosition - direction * checkOffset;
+		RaycastHit? hit = slot.World.Physics.RaycastOne(in origin, in direction, maxDistance + checkOffset, (ICollider c) => !c.Slot.IsChildOf(slot, includeSelf: true) && (filter == null || filter(c)));
+		if (!hit.HasValue)
+		{
+			return false;
+		}
+		float3 up = hit.Value.Normal;
+		float3 forward = slot.Forward - up * MathX.Dot(slot.Forward, up);
+		if (forward.SqrMagnitude < 1E-06f)
+		{
+			forward = slot.Up - up * MathX.Dot(slot.Up, up);
+		}
+		slot.GlobalRotation = floatQ.LookRotation(forward.Normalized, up);
+		slot.GlobalPosition = hit.Value.Point + up * offset;
+		return true;
+	}
+
 	public static void SetGlobalTransform(this Slot slot, Transform transform)
 	{
 		slot.GlobalPosition = transform.position;

@@ -65,6 +65,8 @@ public partial class UserRoot : Component
 		set
 		{
 			_activeUser.Target = value;
+			// Registered at once, so the user's Root is this root for the builders that follow.
+			UpdateUserRegistration();
 		}
 	}
 
