@@ -1,0 +1,124 @@
+using System.Threading;
+using Elements.Core;
+using FenrefenEngine;
+using FenrefenEngine.PhotonDust;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class ParticleTests
+{
+	private static ParticleSystem NewSystem(World world, out ParticleStyle style)
+	{
+		Slot slot = world.AddSlot("Particles");
+		style = slot.AttachComponent<ParticleStyle>();
+		ParticleSystem system = slot.AttachComponent<ParticleSystem>();
+		system.Style.Target = style;
+		return system;
+	}
+
+	/// <summary>An emitter that bursts count particles at its start and emits nothing after.</summary>
+	private static PointEmitter Burst(ParticleSystem system, int count)
+	{
+		PointEmitter emitter = system.AddEmitter<PointEmitter>();
+		emitter.Rate.Value = 0f;
+		emitter.BurstOnStart.Value = true;
+		emitter.BurstOnActivatedMin.Value = count;
+		emitter.BurstOnActivatedMax.Value = count;
+		return emitter;
+	}
+
+	/// <summary>Updates the world with some real time between updates (world time follows the clock).</summary>
+	private static void Run(World world, int updates, int milliseconds = 20)
+	{
+		for (int i = 0; i < updates; i++)
+		{
+			Thread.Sleep(milliseconds);
+			world.Update();
+		}
+	}
+
+	[Fact]
+	public void EmissionJob_AnEmitterEmitsAtItsRateAndAForceMovesTheParticles()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		ParticleSystem system = NewSystem(world, out ParticleStyle style);
+		style.AddModule<SpeedConstantInitializer>().Value.Value = 0f;
+		style.AddModule<PositionSimulatorModule>();
+		style.AddModule<LinearForce>().Force.Value = new float3(0f, -10f, 0f);
+		style.Renderer.Target = style.Slot.AttachComponent<BillboardParticleRenderer>();
+		Burst(system, 20);
+		Run(world, 5);
+		Assert.Equal(20, system.Manager.Count);
+		foreach (float3 position in system.Manager.Positions)
+		{
+			Assert.True(position.y < 0f);
+		}
+		Assert.NotNull(system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>()?.Buffer.Target);
+
+		ParticleSystem rated = NewSystem(world, out _);
+		rated.AddEmitter<PointEmitter>().Rate.Value = 100f;
+		Run(world, 25);
+		Assert.InRange(rated.Manager.Count, 10, 150);
+	}
+
+	[Fact]
+	public void LifetimeJob_ColorChangesAsParticlesAgeAndTheyDieAtTheirLifetime()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		ParticleSystem system = NewSystem(world, out ParticleStyle style);
+		style.AddModule<LifetimeConstantInitializer>().Value.Value = 0.3f;
+		ColorOverLifetimeStartEnd fade = style.AddModule<ColorOverLifetimeStartEnd>();
+		fade.StartColor.Value = colorX.White;
+		fade.EndColor.Value = colorX.Black;
+		Burst(system, 10);
+		Run(world, 3, 10);
+		Assert.Equal(10, system.Manager.Count);
+		float early = system.Manager.Colors[0].r;
+		Run(world, 5, 30);
+		Assert.True(system.Manager.Count == 0 || system.Manager.Colors[0].r < early);
+		Run(world, 5, 50);
+		Assert.Equal(0, system.Manager.Count);
+	}
+
+	[Fact]
+	public void SubEmitterJob_ABirthSubEmitterSpawnsIntoItsTargetSystem()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		ParticleSystem source = NewSystem(world, out ParticleStyle style);
+		ParticleSystem target = NewSystem(world, out _);
+		ParticleBirthSubEmitter sub = style.AddModule<ParticleBirthSubEmitter>();
+		sub.EmitMin.Value = 3;
+		sub.EmitMax.Value = 3;
+		sub.Parameters.Target.Target = target;
+		Run(world, 1);
+		Burst(source, 4);
+		Run(world, 4);
+		Assert.Equal(4, source.Manager.Count);
+		Assert.Equal(12, target.Manager.Count);
+	}
+
+	[Fact]
+	public void LegacyJob_TheTrailsAdapterTurnsTheLegacyModeIntoTrailsOrRibbons()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		NewSystem(world, out ParticleStyle style);
+		ParticleTrailsModule trails = style.AddModule<ParticleTrailsModule>();
+		ParticleRibbonsModule ribbons = style.AddModule<ParticleRibbonsModule>();
+		LegacyTrailsRibbonAdapter adapter = style.Slot.AttachComponent<LegacyTrailsRibbonAdapter>();
+		adapter.TrailsModule.Target = trails.EnabledField;
+		adapter.RibbonModule.Target = ribbons.EnabledField;
+		adapter.TrailsSpace.Target = trails.SimulationSpace;
+		adapter.TrailsMode.Value = LegacyParticleTrailMode.Ribbon;
+		adapter.TrailWorldSpace.Value = true;
+		world.Update();
+		Assert.False(trails.Enabled);
+		Assert.True(ribbons.Enabled);
+		Assert.Same(world.RootSlot, trails.SimulationSpace.Space);
+
+		adapter.TrailsMode.Value = LegacyParticleTrailMode.PerParticle;
+		world.Update();
+		Assert.True(trails.Enabled);
+		Assert.False(ribbons.Enabled);
+	}
+}
