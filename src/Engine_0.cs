@@ -252,6 +252,8 @@ public partial class Engine
 		await Task.WhenAll(cloud).ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
+		SetPhase("ProtoFlux");
+		InitializeProtoFlux();
 		SetPhase("Userspace");
 		if (options.DoNotAutoLoadHome)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using FenrefenEngine.ProtoFlux;
 
 namespace FenrefenEngine;
@@ -13,10 +14,14 @@ public static class LegacyProtoFluxMapping
 {
 	private static HashSet<string> engineWorkerNames;
 
-	/// <summary>Names (without generic arity) of the engine's workers outside ProtoFlux.</summary>
+	/// <summary>
+	/// Names (without namespace and generic arity) of the engine's workers outside ProtoFlux, and
+	/// the old names they load under.
+	/// </summary>
 	private static HashSet<string> EngineWorkerNames => engineWorkerNames ??= new HashSet<string>(typeof(Worker).Assembly.GetTypes()
 		.Where((Type t) => typeof(Worker).IsAssignableFrom(t) && (t.Namespace == null || !t.Namespace.Contains("ProtoFlux")))
-		.Select((Type t) => t.Name.Split('`')[0]));
+		.SelectMany((Type t) => t.GetCustomAttributes<OldTypeNameAttribute>(inherit: false).Select((OldTypeNameAttribute a) => a.OldTypename).Append(t.Name))
+		.Select((string name) => name.Split('`')[0].Split('.').Last()));
 
 	public static bool ShouldMap(string name)
 	{
