@@ -66,20 +66,6 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		return IndexOf(value) >= 0;
 	}
 
-	/// <summary>
-	/// Removes the first element holding the value; false when there is none.
-	/// </summary>
-	public bool Remove(T value)
-	{
-		int index = IndexOf(value);
-		if (index < 0)
-		{
-			return false;
-		}
-		RemoveAt(index);
-		return true;
-	}
-
 	public int IndexOf(T value)
 	{
 		EqualityComparer<T> comparer = EqualityComparer<T>.Default;
