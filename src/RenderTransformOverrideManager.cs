@@ -1,6 +1,5 @@
 using System;
 using Elements.Core;
-using Elements.Core.Streaming;
 using Renderite.Shared;
 
 namespace FenrefenEngine

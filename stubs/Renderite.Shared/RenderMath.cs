@@ -130,11 +130,4 @@ namespace Renderite.Shared
 			this.scale = scale;
 		}
 	}
-
-	/// <summary>
-	/// Empty per-update data for render managers that gather nothing while filling states.
-	/// </summary>
-	public struct dummy
-	{
-	}
 }
