@@ -247,12 +247,12 @@ public class LocalDB : IDisposable
 	}
 
 	/// <summary>
-	/// The variable's value, or the type's default when it is missing or holds another type.
+	/// The variable's value, or defaultValue when it is missing or holds another type.
 	/// </summary>
-	public async Task<T> ReadVariableAsync<T>(string path)
+	public async Task<T> ReadVariableAsync<T>(string path, T defaultValue = default(T))
 	{
 		VariableResult<T> result = await TryReadVariableAsync<T>(path).ConfigureAwait(continueOnCapturedContext: false);
-		return result.hasValue ? result.value : default(T);
+		return result.hasValue ? result.value : defaultValue;
 	}
 
 	public Task<VariableResult<T>> TryReadVariableAsync<T>(string path)
