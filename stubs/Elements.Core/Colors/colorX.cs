@@ -253,7 +253,7 @@ namespace Elements.Core
 		/// <summary>A color's numbers taken as sRGB.</summary>
 		public static implicit operator colorX(in color c) => new colorX(c, ColorProfile.sRGB);
 
-		public static explicit operator float4(in colorX c) => c.rgba;
+		public static implicit operator float4(in colorX c) => c.rgba;
 
 		/// <summary>A float4 is taken as an sRGB color.</summary>
 		public static explicit operator colorX(in float4 v) => new colorX(v.x, v.y, v.z, v.w);

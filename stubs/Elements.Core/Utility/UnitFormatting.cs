@@ -21,5 +21,7 @@ namespace Elements.Core
 			}
 			return value.ToString("0." + new string('#', decimals), CultureInfo.InvariantCulture) + " " + ByteUnits[unit];
 		}
+
+		public static string FormatBytes(this int bytes, int decimals = 2) => FormatBytes((long)bytes, decimals);
 	}
 }
