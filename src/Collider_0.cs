@@ -38,6 +38,11 @@ public abstract class Collider : Component, ICollider
 
 	private bool _poseDirty;
 
+	/// <summary>
+	/// What the registered shape added to the offset (a hull's centre, which its points are around).
+	/// </summary>
+	private float3 _shapeOffset;
+
 	public event ContactEvent ContactStart;
 
 	public event ContactEvent ContactStay;
@@ -310,13 +315,32 @@ public abstract class Collider : Component, ICollider
 			}
 			AddEntity();
 			ClearShapeChanged();
+			Offset.WasChanged = false;
 		}
-		else if (_poseDirty)
+		else if (_poseDirty || Offset.WasChanged)
 		{
+			Offset.WasChanged = false;
 			UpdatePose();
 		}
 		return false;
 	}
+
+	/// <summary>
+	/// The offset (scaled to the slot, as the owner wants it), without what the shape adds.
+	/// </summary>
+	private float3 ComputeOffset()
+	{
+		float3 offset = Offset.Value;
+		ProcessColliderOffset(ref offset);
+		ColliderOwner?.PostprocessBoundsOffset(ref offset);
+		return offset;
+	}
+
+	/// <summary>
+	/// Where the registered shape sits from the slot, turned with it: the scaled offset and what
+	/// the shape added.
+	/// </summary>
+	protected float3 RegisteredOffset => ComputeOffset() + _shapeOffset;
 
 	private RigidPose ComputePose(in float3 offset)
 	{
@@ -328,11 +352,11 @@ public abstract class Collider : Component, ICollider
 		ColliderType type = ColliderType;
 		PhysicsSimulation simulation = GetSimulation(type);
 		IColliderOwner owner = ColliderOwner;
-		float3 offset = Offset.Value;
-		ProcessColliderOffset(ref offset);
-		owner?.PostprocessBoundsOffset(ref offset);
+		float3 offset = ComputeOffset();
+		float3 unshifted = offset;
 		float margin = 0.1f;
 		RegisterShape(simulation, ref offset, ref margin);
+		_shapeOffset = offset - unshifted;
 		_registeredType = type;
 		_registeredSimulation = simulation;
 		_registeredScale = Slot.GlobalScale;
@@ -386,9 +410,7 @@ public abstract class Collider : Component, ICollider
 	private void UpdatePose()
 	{
 		_poseDirty = false;
-		float3 offset = Offset.Value;
-		ProcessColliderOffset(ref offset);
-		RigidPose pose = ComputePose(in offset);
+		RigidPose pose = ComputePose(RegisteredOffset);
 		if (_isBody)
 		{
 			if (ColliderOwner?.ListenToTransformChanges ?? true)

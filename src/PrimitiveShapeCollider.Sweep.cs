@@ -6,8 +6,8 @@ public abstract partial class PrimitiveShapeCollider<TShape>
 {
 	/// <summary>
 	/// Makes sure the collider's shape is in the simulation (sized to the slot's current scale)
-	/// and returns it, with the point the swept shape starts from: origin moved by the collider's
-	/// scaled offset.
+	/// and returns it, with the point the swept shape starts from: origin moved by where the shape
+	/// sits from the slot.
 	/// </summary>
 	private ref TShape PrepareSweep(in float3 origin, out float3 localOffset)
 	{
@@ -17,9 +17,7 @@ public abstract partial class PrimitiveShapeCollider<TShape>
 			throw new System.InvalidOperationException($"{this} has no shape in the simulation to sweep (disabled or inactive)");
 		}
 		ref TShape shape = ref GetShape(out float3 shapeOffset);
-		float3 offset = Offset.Value;
-		ProcessColliderOffset(ref offset);
-		localOffset = origin + Slot.GlobalRotation * (offset + shapeOffset);
+		localOffset = origin + Slot.GlobalRotation * (RegisteredOffset + shapeOffset);
 		return ref shape;
 	}
 }

@@ -74,6 +74,10 @@ public class PhysicsTests
 		box.Slot.LocalScale = new float3(2f, 2f, 2f);
 		world.Update();
 		Assert.Equal(2f, world.Physics.RaycastOne(in origin, in forward).Value.Distance, 3);
+		// The offset is in the slot's space, so it scales with it too.
+		box.Offset.Value = new float3(0f, 0f, -0.5f);
+		world.Update();
+		Assert.Equal(1f, world.Physics.RaycastOne(in origin, in forward).Value.Distance, 3);
 		// Rays pass through triggers unless they ask for them.
 		box.Type.Value = ColliderType.Trigger;
 		world.Update();
