@@ -293,7 +293,10 @@ public abstract class Collider : Component, ICollider
 		IColliderOwner owner = ColliderOwner;
 		bool ownerChanged = owner != null && (owner.ShapeChanged || owner.MetadataChanged || owner.EntityChanged);
 		bool scaleChanged = (owner?.ListenToScaleChanges ?? true) && _registeredScale != Slot.GlobalScale;
-		if (BepuEntityAllocated && (!active || ownerChanged || scaleChanged || ShapeChanged || ColliderType != _registeredType))
+		// The character and ray flags are checked here too, for shapes whose ShapeChanged leaves
+		// out the base's.
+		bool flagsChanged = CharacterCollider.WasChanged || IgnoreRaycasts.WasChanged;
+		if (BepuEntityAllocated && (!active || ownerChanged || scaleChanged || flagsChanged || ShapeChanged || ColliderType != _registeredType))
 		{
 			RemoveEntity();
 		}

@@ -9,6 +9,17 @@ namespace FenrefenEngine;
 public partial class ConeCollider
 {
 	/// <summary>
+	/// Height and Radius edits are taken once the shape is rebuilt, so they don't rebuild it again
+	/// every update.
+	/// </summary>
+	protected override void ClearShapeChanged()
+	{
+		base.ClearShapeChanged();
+		Height.WasChanged = false;
+		Radius.WasChanged = false;
+	}
+
+	/// <summary>
 	/// A cone along the slot's Y axis, centred on its half height: a hull of the apex and
 	/// CONVEX_HULL_POINTS points around the base circle.
 	/// </summary>
