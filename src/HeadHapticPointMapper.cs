@@ -3,7 +3,7 @@ using Elements.Core;
 
 namespace FenrefenEngine;
 
-public class HeadHapticPointMapper : HapticPointMapper
+public partial class HeadHapticPointMapper : HapticPointMapper
 {
     public readonly Sync<float3> HeadSize;
 

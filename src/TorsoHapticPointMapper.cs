@@ -2,7 +2,7 @@
 
 namespace FenrefenEngine;
 
-public class TorsoHapticPointMapper : BoneChainHapticPointMapper
+public partial class TorsoHapticPointMapper : BoneChainHapticPointMapper
 {
     public readonly Sync<float> LowerWidth;
 
