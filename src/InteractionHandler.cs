@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// through the stream driver.
 /// </summary>
 [Category("Interaction/Handlers")]
-public class InteractionHandler : UserRootComponent, IVibrationDevice
+public class InteractionHandler : UserRootComponent, IVibrationDeviceComponent
 {
 	/// <summary>
 	/// Seconds within which a second press counts as a double click.
