@@ -93,7 +93,7 @@ public class CharacterColliderSetterTool : BuilderActionTool
 		}
 		if (list2.Count > 0)
 		{
-			HighlightHelper.FlashHighlight(list2, new colorX(0.2f, 1f, 0.2f), 0.5f, preserveMaterial: true);
+			HighlightHelper.FlashHighlight(list2, new colorX(0.2f, 1f, 0.2f), 0.5f);
 			HapticHelper.TryVibrateLong(Slot, 1.0);
 		}
 		// The borrowed list goes back to the pool on every path after borrowing.
