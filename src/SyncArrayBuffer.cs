@@ -20,6 +20,11 @@ public readonly struct SyncArrayBuffer<T>
 
 	public Span<T> Span => data == null ? Span<T>.Empty : data.AsSpan(0, count);
 
+	/// <summary>
+	/// The array itself (it may be longer than count), for readers that mustn't change it.
+	/// </summary>
+	public T[] ReadOnlyArray => data;
+
 	public T this[int index] => index >= 0 && index < count ? data[index] : throw new ArgumentOutOfRangeException(nameof(index));
 
 	/// <summary>
