@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 /// for their duration (one update when none is given), for whatever shows them; the log
 /// messages go to the engine log with the world's name.
 /// </summary>
-public class DebugManager
+public partial class DebugManager
 {
 	public enum ShapeType
 	{
