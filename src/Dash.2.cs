@@ -516,6 +516,41 @@ public static partial class OfficialAssets
 						return __uri_WorldUploader;
 					}
 				}
+				private static Uri __uri_ContentHub = null!;
+				private static Uri __uri_ExitApp = null!;
+				private static Uri __uri_Folder = null!;
+				private static Uri __uri_FreeformDashOff = null!;
+				private static Uri __uri_FreeformDashOn = null!;
+				private static Uri __uri_Friends = null!;
+				private static Uri __uri_HamburgerMenu = null!;
+				private static Uri __uri_Inventory = null!;
+				private static Uri __uri_LeaveWorld = null!;
+				private static Uri __uri_Login = null!;
+				private static Uri __uri_Logout = null!;
+				private static Uri __uri_MagnifyingGlass = null!;
+				private static Uri __uri_Migration = null!;
+				private static Uri __uri_Monitor = null!;
+				private static Uri __uri_MyWorlds = null!;
+				private static Uri __uri_NameplatesAll = null!;
+				private static Uri __uri_NameplatesHide = null!;
+				private static Uri __uri_NameplatesNonContacts = null!;
+				private static Uri __uri_NavigationHub = null!;
+				private static Uri __uri_NewWorld = null!;
+				private static Uri __uri_OverwriteWorld = null!;
+				private static Uri __uri_Profile = null!;
+				private static Uri __uri_SaveWorld = null!;
+				private static Uri __uri_SaveWorldAs = null!;
+				private static Uri __uri_SaveWorldCopy = null!;
+				private static Uri __uri_SessionHost = null!;
+				private static Uri __uri_SessionMenu = null!;
+				private static Uri __uri_SessionSettings = null!;
+				private static Uri __uri_Settings = null!;
+				private static Uri __uri_Tools = null!;
+				private static Uri __uri_Tophat = null!;
+				private static Uri __uri_VivePuck = null!;
+				private static Uri __uri_WorldBrowser = null!;
+				private static Uri __uri_WorldUploader = null!;
+				private static Uri __uri_Worlds = null!;
 			}
 			/// <summary>
 			/// Static URI accessors for assets in the "General" official assets directory
