@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading.Tasks;
 using SkyFrost.Base;
 using Elements.Core;
+using Renderite.Shared;
 
 namespace FenrefenEngine
 {

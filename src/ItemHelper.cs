@@ -34,6 +34,11 @@ public static partial class ItemHelper
 	public static int THUMBNAIL_QUALITY => 85;
 
 	/// <summary>
+	/// The size of the thumbnails made for saved items, in pixels.
+	/// </summary>
+	public static int2 THUMBNAIL_SIZE => new int2(256, 256);
+
+	/// <summary>
 	/// Returns null when saving was not allowed. The returned task covers the asset upload; the
 	/// record is already saved locally.
 	/// </summary>

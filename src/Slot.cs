@@ -490,21 +490,29 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 		return null;
 	}
 
-	public List<T> GetComponentsInChildren<T>(Predicate<T> filter = null, bool includeLocal = false, bool excludeDisabled = false) where T : class
+	/// <summary>
+	/// The components of type T here and in the children; without includeInactive, inactive
+	/// slots and what is under them are skipped.
+	/// </summary>
+	public List<T> GetComponentsInChildren<T>(Predicate<T> filter = null, bool includeLocal = false, bool excludeDisabled = false, bool includeInactive = true) where T : class
 	{
 		List<T> list = new List<T>();
-		GetComponentsInChildren(list, filter, includeLocal, excludeDisabled);
+		GetComponentsInChildren(list, filter, includeLocal, excludeDisabled, includeInactive);
 		return list;
 	}
 
-	public void GetComponentsInChildren<T>(List<T> results, Predicate<T> filter = null, bool includeLocal = false, bool excludeDisabled = false) where T : class
+	public void GetComponentsInChildren<T>(List<T> results, Predicate<T> filter = null, bool includeLocal = false, bool excludeDisabled = false, bool includeInactive = true) where T : class
 	{
+		if (!includeInactive && !IsActive)
+		{
+			return;
+		}
 		GetComponents(results, filter, excludeDisabled);
 		foreach (Slot child in children)
 		{
 			if (includeLocal || !child.IsLocalElement || IsLocalElement)
 			{
-				child.GetComponentsInChildren(results, filter, includeLocal, excludeDisabled);
+				child.GetComponentsInChildren(results, filter, includeLocal, excludeDisabled, includeInactive);
 			}
 		}
 	}
