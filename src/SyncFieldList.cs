@@ -47,20 +47,6 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		}
 	}
 
-	/// <summary>
-	/// Removes the first element holding the value; returns whether there was one.
-	/// </summary>
-	public bool Remove(T value)
-	{
-		int index = IndexOf(value);
-		if (index < 0)
-		{
-			return false;
-		}
-		RemoveAt(index);
-		return true;
-	}
-
 	public bool Contains(T value)
 	{
 		return IndexOf(value) >= 0;
