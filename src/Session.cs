@@ -62,6 +62,7 @@ public class Session : IDisposable
 			session.Dispose();
 			return null;
 		}
+		world.IsSynchronized = true;
 		session.Sync.StartSyncLoop(isHost: true);
 		return session;
 	}

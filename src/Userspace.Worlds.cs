@@ -25,6 +25,7 @@ public partial class Userspace
 			try
 			{
 				World world = engine.WorldManager.StartLocal(settings.InitWorld);
+				StartWorldSession(world, settings);
 				if (settings.AutoFocus)
 				{
 					engine.WorldManager.FocusWorld(world);
@@ -47,4 +48,9 @@ public partial class Userspace
 		}
 		return started.Task;
 	}
+
+	/// <summary>
+	/// A world opened for others (an access level above private) is hosted as a session.
+	/// </summary>
+	static partial void StartWorldSession(World world, WorldStartSettings settings);
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Elements.Core;
 
 namespace FenrefenEngine;
@@ -61,5 +63,28 @@ public partial class World
 	public string DeobfuscateString(string str)
 	{
 		return str;
+	}
+
+	partial void BeginSessionUpdate()
+	{
+		Session?.Sync.StopProcessing();
+	}
+
+	partial void EndSessionUpdate()
+	{
+		Session?.Sync.ResumeProcessing();
+	}
+
+	/// <summary>
+	/// Hosts the world as a session on its transports (at the given ports, or the defaults), so
+	/// that other engines can join it.
+	/// </summary>
+	public Session StartSession(Dictionary<string, ushort> ports = null)
+	{
+		if (Session != null)
+		{
+			throw new InvalidOperationException("The world is already in a session");
+		}
+		return Session.NewSession(this, ports);
 	}
 }

@@ -549,6 +549,7 @@ public partial class World : IWorldElement
 		}
 		updateDepth++;
 		Stopwatch updateStopwatch = Stopwatch.StartNew();
+		BeginSessionUpdate();
 		try
 		{
 			Time.Update();
@@ -603,8 +604,17 @@ public partial class World : IWorldElement
 		{
 			updateDepth--;
 			LastUpdateTime = updateStopwatch.Elapsed.TotalSeconds;
+			EndSessionUpdate();
 		}
 	}
+
+	/// <summary>
+	/// The session (if the world has one) stops applying received messages while the world
+	/// updates, and sends the update's changes after it.
+	/// </summary>
+	partial void BeginSessionUpdate();
+
+	partial void EndSessionUpdate();
 
 	private int RunStage(RefreshStage stage, Func<int> run)
 	{
