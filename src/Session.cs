@@ -41,6 +41,10 @@ public class Session : IDisposable
 	{
 		World = world;
 		world.Session = this;
+		if (!world.Permissions.PermissionHandlingInitialized)
+		{
+			world.Permissions.InitializePermissionHandling();
+		}
 		Crypto = new SessionCryptoHelper(this);
 		Messages = new SessionMessageManager(this);
 		Connections = new SessionConnectionManager(this);

@@ -82,6 +82,38 @@ public class SessionConnection : IDisposable
 	{
 		Manager = manager;
 		Connection = connection;
+		connection.Closed += OnClosed;
+	}
+
+	/// <summary>
+	/// A closed connection goes through the sync loop, which removes its user from the world.
+	/// </summary>
+	private void OnClosed(IConnection connection)
+	{
+		if (!Manager.Session.IsDisposed)
+		{
+			Manager.Session.Sync.EnqueueForSyncProcessing(new DisconnectMessage(connection));
+		}
+	}
+
+	/// <summary>
+	/// A kick or ban request that passed the permission checks is carried out: a banned user's
+	/// fingerprint is banned from the world, and the connection closes, which removes the user.
+	/// </summary>
+	private void OnRemovalRequested(IChangeable changeable)
+	{
+		World.Permissions.RunAfterValidations(delegate
+		{
+			if (User == null || User.IsDestroyed || (User.kickRequest.Value == User.KickRequestState.None && !User.banRequest.Value))
+			{
+				return;
+			}
+			if (User.banRequest.Value)
+			{
+				BanManager.Ban(new UserFingerprint(User), WorldRecordId);
+			}
+			Manager.TriggerFatalFailure(Connection, User.banRequest.Value ? "Banned" : "Kicked");
+		});
 	}
 
 	/// <summary>
@@ -290,6 +322,8 @@ public class SessionConnection : IDisposable
 		PermissionSet role = RoleOverride != null ? World.Permissions.FindRoleByName(RoleOverride) : null;
 		User.Role = World.Permissions.FilterRole(role ?? World.Permissions.GetDefaultRole(User));
 		Manager.LinkConnectionToUser(this);
+		User.kickRequest.Changed += OnRemovalRequested;
+		User.banRequest.Changed += OnRemovalRequested;
 		HandshakeState = State.Granted;
 		ControlMessage grant = new ControlMessage(ControlMessage.Message.JoinGrant);
 		grant.Data.Add("ReferenceID", (ulong)User.ReferenceID);

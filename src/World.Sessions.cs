@@ -70,9 +70,17 @@ public partial class World
 		Session?.Sync.StopProcessing();
 	}
 
+	/// <summary>
+	/// The changes of the update (and those received before it) are validated against the users'
+	/// roles before the session sends them on.
+	/// </summary>
 	partial void EndSessionUpdate()
 	{
-		Session?.Sync.ResumeProcessing();
+		if (Session != null)
+		{
+			Permissions.RunValidations();
+			Session.Sync.ResumeProcessing();
+		}
 	}
 
 	/// <summary>
