@@ -351,18 +351,12 @@ public partial class World
 	}
 
 	/// <summary>
-	/// Waits (on the joining thread) until the host grants the join or the world fails.
+	/// The world waits for the host to grant the join; the joiner goes on with the handshake, and
+	/// the grant (or a failure) ends the wait.
 	/// </summary>
 	public void WaitForJoinGrant()
 	{
 		InitState = InitializationState.WaitingForJoinGrant;
-		lock (joinGrantLock)
-		{
-			while (!joinGranted && State != WorldState.Failed)
-			{
-				System.Threading.Monitor.Wait(joinGrantLock, 100);
-			}
-		}
 	}
 
 	/// <summary>

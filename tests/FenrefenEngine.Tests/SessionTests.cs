@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using FenrefenEngine;
+using SkyFrost.Base;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// A world hosted as a session and joined over the engine's LNL transport on loopback. Bans are
+/// kept in the settings, which every engine of the process shares, so these run one after another
+/// with the userspace tests.
+/// </summary>
+[Collection("Userspace")]
+public class SessionTests
+{
+	private static async Task<Engine> StartEngine()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World userspace = Userspace.UserspaceWorld;
+		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
+		{
+			userspace.RunSynchronously(delegate
+			{
+				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+			});
+		}
+		await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>() != null);
+		return engine;
+	}
+
+	/// <summary>
+	/// Runs engine updates, giving the network threads time between them, until the condition
+	/// holds or ten seconds passed.
+	/// </summary>
+	private static async Task<bool> UpdateUntil(Engine engine, Func<bool> condition)
+	{
+		for (int i = 0; i < 1000 && !condition(); i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+		return condition();
+	}
+
+	/// <summary>
+	/// A world open to anyone, hosted on an LNL port the system picks; its loopback address.
+	/// </summary>
+	private static Uri Host(World world)
+	{
+		world.AccessLevel = SessionAccessLevel.Anyone;
+		Session session = world.StartSession();
+		LNL_Listener listener = session.Connections.Listener.Listeners.OfType<LNL_Listener>().First();
+		return new Uri($"lnl://127.0.0.1:{listener.Port}");
+	}
+
+	[Fact]
+	public async Task JoinJob_JoinerByUrlIsGrantedAndLeavingRemovesItsUser()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Uri address = Host(host);
+		Assert.True(host.IsSynchronized);
+
+		_ = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		Assert.Equal(engine.LocalDB.MachineID, joined.MachineID);
+		Assert.Equal(engine.LocalUserName, joined.UserName);
+		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection connection));
+
+		connection.Close();
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
+		Assert.True(joined.IsDestroyed);
+	}
+
+	[Fact]
+	public async Task BanJob_BannedUserIsRemovedAndRefusedWhenJoiningAgain()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Uri address = Host(host);
+		_ = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		UserFingerprint fingerprint = new UserFingerprint(joined);
+		try
+		{
+			host.RunSynchronously(joined.Ban);
+			Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
+			Assert.True(BanManager.IsBanned(fingerprint));
+
+			Task<bool> rejoin = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
+			Assert.True(await UpdateUntil(engine, () => rejoin.IsCompleted));
+			Assert.False(await rejoin);
+			Assert.Equal(1, host.UserCount);
+		}
+		finally
+		{
+			BanManager.RemoveBan(fingerprint);
+		}
+	}
+}
