@@ -297,6 +297,7 @@ namespace FenrefenEngine
       if (!ProcessMessage((SyncMessage) _initialState, 0UL))
         return;
       InitialStateLoaded = true;
+      World.AssignJoinedLocalUser(Connections.LocalUserID);
       World.InitializeAllocationForLocalUser();
       World.StartRunning();
 

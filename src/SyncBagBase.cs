@@ -495,8 +495,8 @@ public abstract class SyncBagBase<K, T> : CollaborativeSyncElement, IEnumerable<
 	/// <param name="inboundMessage"></param>
 	protected override void InternalDecodeFull(BinaryReader reader, BinaryMessageBatch inboundMessage)
 	{
-		// Entries are added to whatever the bag already holds, and a duplicate key throws from the
-		// dictionary Add.
+		// Entries are added to whatever the bag already holds; a key it holds already (an element a
+		// joining world made the same way as its host, such as the root slot) keeps its element.
 		var elementSetCount = (uint)reader.Read7BitEncoded();
 
 		for (var i = 0; i < elementSetCount; i++)
@@ -504,7 +504,8 @@ public abstract class SyncBagBase<K, T> : CollaborativeSyncElement, IEnumerable<
 			var key = this.DecodeKey(reader);
 			var element = this.DecodeElement(reader);
 			// sync is false so the received contents are not echoed back in the next delta.
-			this.InternalAdd(key, element, false, false, true);
+			if (!this.elements.ContainsKey(key))
+				this.InternalAdd(key, element, false, false, true);
 		}
 	}
 

@@ -95,4 +95,13 @@ public partial class World
 		}
 		return Session.NewSession(this, ports);
 	}
+
+	/// <summary>
+	/// A joined world's own user is the one the host made for it (by its RefID in the grant), once
+	/// the host's state is in; the host's user stays the host.
+	/// </summary>
+	internal void AssignJoinedLocalUser(RefID userId)
+	{
+		LocalUser = TryGetUser(userId) ?? throw new InvalidOperationException($"The host's state has no user {userId}");
+	}
 }

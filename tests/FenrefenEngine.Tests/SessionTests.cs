@@ -106,4 +106,36 @@ public class SessionTests
 			BanManager.RemoveBan(fingerprint);
 		}
 	}
+
+	[Fact]
+	public async Task SyncJob_JoinerTakesTheHostsWorldAndFieldChangesReachTheOtherSide()
+	{
+		Engine engine = await StartEngine();
+		Slot box = null;
+		World host = Userspace.StartLocal(delegate(World w)
+		{
+			box = w.AddSlot("Box");
+		});
+		Uri address = Host(host);
+		World joiner = engine.WorldManager.StartLocal();
+		Task<bool> join = Session.JoinSession(joiner, new Uri[1] { address });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		Assert.False(joiner.IsAuthority);
+		Assert.Equal(2, joiner.UserCount);
+		Assert.NotSame(joiner.HostUser, joiner.LocalUser);
+		Slot copy = Assert.IsType<Slot>(joiner.ReferenceController.GetObjectOrNull(box.ReferenceID));
+		Assert.Equal("Box", copy.Name);
+
+		host.RunSynchronously(delegate
+		{
+			box.Name = "Moved";
+		});
+		Assert.True(await UpdateUntil(engine, () => copy.Name == "Moved"));
+		joiner.RunSynchronously(delegate
+		{
+			copy.Name = "Back";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "Back"));
+	}
 }
