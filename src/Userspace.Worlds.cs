@@ -16,7 +16,9 @@ public partial class Userspace
 	{
 		if (settings.InitWorld == null)
 		{
-			throw new NotSupportedException($"Can't open the world from {settings}: joining sessions and loading records need the session layer");
+			Task<World> joined = null;
+			JoinWorldSession(settings, ref joined);
+			return joined ?? throw new NotSupportedException($"Can't open the world from {settings}: joining sessions and loading records need the session layer");
 		}
 		Engine engine = Current.Engine;
 		TaskCompletionSource<World> started = new TaskCompletionSource<World>();
@@ -53,4 +55,9 @@ public partial class Userspace
 	/// A world opened for others (an access level above private) is hosted as a session.
 	/// </summary>
 	static partial void StartWorldSession(World world, WorldStartSettings settings);
+
+	/// <summary>
+	/// Settings with session addresses (and no world to build) join the session they lead to.
+	/// </summary>
+	static partial void JoinWorldSession(WorldStartSettings settings, ref Task<World> joined);
 }
