@@ -28,6 +28,11 @@ public class WorldConfiguration : SyncObject
 
 	public readonly Sync<float> AwayKickMinutes;
 
+	/// <summary>
+	/// The key a ContactsPlus session is broadcast under, to the contacts of its users.
+	/// </summary>
+	public readonly Sync<string> BroadcastKey;
+
 	private readonly Dictionary<IField, object> validValues = new Dictionary<IField, object>();
 
 	private bool restoring;
