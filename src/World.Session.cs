@@ -380,6 +380,9 @@ public partial class World
 		GrantJoin();
 		IsAuthority = false;
 		IsSynchronized = true;
+		// The state versions are the authority's from here on; those this world counted while it
+		// waited would hold its changes back at the host.
+		stateVersion = 0;
 		InitState = InitializationState.InitializingDataModel;
 		State = WorldState.Initializing;
 	}
