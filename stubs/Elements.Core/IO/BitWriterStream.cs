@@ -6,22 +6,18 @@ using System.IO;
 namespace Elements.Core
 {
 	/// <summary>
-	/// Writes through to the stream it wraps, so the bytes are there as soon as they're written.
+	/// A stream over another one that goes one way only and can't seek.
 	/// </summary>
-	public class BitWriterStream : Stream
+	public abstract class BitStream : Stream
 	{
-		private readonly Stream inner;
+		protected readonly Stream inner;
 
-		public BitWriterStream(Stream inner)
+		protected BitStream(Stream inner)
 		{
 			this.inner = inner;
 		}
 
-		public override bool CanRead => false;
-
 		public override bool CanSeek => false;
-
-		public override bool CanWrite => true;
 
 		public override long Length => inner.Length;
 
@@ -30,12 +26,6 @@ namespace Elements.Core
 			get => inner.Position;
 			set => throw new NotSupportedException();
 		}
-
-		public override void Write(byte[] buffer, int offset, int count) => inner.Write(buffer, offset, count);
-
-		public override void Flush() => inner.Flush();
-
-		public override int Read(byte[] buffer, int offset, int count) => throw new NotSupportedException();
 
 		public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
 
@@ -52,30 +42,37 @@ namespace Elements.Core
 	}
 
 	/// <summary>
+	/// Writes through to the stream it wraps, so the bytes are there as soon as they're written.
+	/// </summary>
+	public class BitWriterStream : BitStream
+	{
+		public BitWriterStream(Stream inner) : base(inner)
+		{
+		}
+
+		public override bool CanRead => false;
+
+		public override bool CanWrite => true;
+
+		public override void Write(byte[] buffer, int offset, int count) => inner.Write(buffer, offset, count);
+
+		public override void Flush() => inner.Flush();
+
+		public override int Read(byte[] buffer, int offset, int count) => throw new NotSupportedException();
+	}
+
+	/// <summary>
 	/// Reads from the stream it wraps.
 	/// </summary>
-	public class BitReaderStream : Stream
+	public class BitReaderStream : BitStream
 	{
-		private readonly Stream inner;
-
-		public BitReaderStream(Stream inner)
+		public BitReaderStream(Stream inner) : base(inner)
 		{
-			this.inner = inner;
 		}
 
 		public override bool CanRead => true;
 
-		public override bool CanSeek => false;
-
 		public override bool CanWrite => false;
-
-		public override long Length => inner.Length;
-
-		public override long Position
-		{
-			get => inner.Position;
-			set => throw new NotSupportedException();
-		}
 
 		public override int Read(byte[] buffer, int offset, int count) => inner.Read(buffer, offset, count);
 
@@ -84,18 +81,5 @@ namespace Elements.Core
 		}
 
 		public override void Write(byte[] buffer, int offset, int count) => throw new NotSupportedException();
-
-		public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
-
-		public override void SetLength(long value) => throw new NotSupportedException();
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				inner.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }
