@@ -41,6 +41,10 @@ public class Session : IDisposable
 	{
 		World = world;
 		world.Session = this;
+		if (!world.Permissions.PermissionHandlingInitialized)
+		{
+			world.Permissions.InitializePermissionHandling();
+		}
 		Crypto = new SessionCryptoHelper(this);
 		Messages = new SessionMessageManager(this);
 		Connections = new SessionConnectionManager(this);
@@ -62,6 +66,7 @@ public class Session : IDisposable
 			session.Dispose();
 			return null;
 		}
+		world.IsSynchronized = true;
 		session.Sync.StartSyncLoop(isHost: true);
 		return session;
 	}
