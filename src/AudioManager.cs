@@ -49,6 +49,14 @@ namespace FenrefenEngine
 			EffectsInlet = _space.AddAudioInlet();
 
 			Audio.AudioUpdate += World.UpdateManager.RunAudioUpdates;
+			Audio.AudioInputAdded += AudioConfigurationChanged;
+			Audio.DefaultAudioInputChanged += AudioConfigurationChanged;
+		}
+
+		// Devices come and go on their drivers' threads; the world hears of it on its own.
+		private void AudioConfigurationChanged(AudioInput input)
+		{
+			World.RunSynchronously(World.UpdateManager.RunAudioConfigurationChanged);
 		}
 
 		public void Update()
@@ -253,6 +261,8 @@ namespace FenrefenEngine
 			// Listeners and outputs still linked are not unlinked here; their native parts go with
 			// the space.
 			Audio.AudioUpdate -= World.UpdateManager.RunAudioUpdates;
+			Audio.AudioInputAdded -= AudioConfigurationChanged;
+			Audio.DefaultAudioInputChanged -= AudioConfigurationChanged;
 			Simulator.RemoveSpace(_space);
 		}
 	}

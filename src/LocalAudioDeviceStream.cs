@@ -49,7 +49,7 @@ public class LocalAudioDeviceStream : Component, IWorldAudioDataSource, IAudioDa
 		}
 		else
 		{
-			num = Elements.Core.MathX.Clamp(num, 0, base.AudioSystem.AudioInputCount);
+			num = Elements.Core.MathX.Clamp(num, 0, base.AudioSystem.AudioInputCount - 1);
 		}
 		// Resubscribe only when the device or the raw/filtered choice changes, so the handler is
 		// never attached twice.
@@ -58,7 +58,7 @@ public class LocalAudioDeviceStream : Component, IWorldAudioDataSource, IAudioDa
 			// Detach from the old device first, since the unsubscribe uses lastDeviceIndex and
 			// lastFilteredData.
 			UnregisterEvents();
-			if (num >= 0)
+			if (num >= 0 && num < base.AudioSystem.AudioInputCount)
 			{
 				if (UseFilteredData.Value)
 				{

@@ -136,6 +136,20 @@ public class UpdateManager
 		}
 	}
 
+	/// <summary>
+	/// Tells the registered updatables that the audio devices changed.
+	/// </summary>
+	public void RunAudioConfigurationChanged()
+	{
+		IAudioUpdatable[] updatables;
+		lock (audioUpdatables)
+			updatables = audioUpdatables.ToArray();
+		foreach (IAudioUpdatable updatable in updatables)
+		{
+			updatable.InternalRunAudioConfigurationChanged();
+		}
+	}
+
 	private void Run(IUpdatable updatable, Action action)
 	{
 		NestCurrentlyUpdating(updatable);

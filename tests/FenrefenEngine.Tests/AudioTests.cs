@@ -113,4 +113,21 @@ public class AudioTests
 		Assert.Equal(1f, visemes.Silence.Value, 3);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task DevicesJob_NoDevicesReported_LocalInputStreamSelectsNoneAndIsSilent()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		Assert.Equal(0, engine.AudioSystem.AudioInputCount);
+		Assert.Null(engine.AudioSystem.DefaultAudioInput);
+		Assert.Equal(-1, engine.AudioSystem.FindAudioInputIndex(world, "Microphone", false, true));
+
+		Slot slot = world.AddSlot("Microphone");
+		LocalAudioDeviceStream stream = slot.AttachComponent<LocalAudioDeviceStream>();
+		slot.AttachComponent<AudioOutput>().Source.Target = stream;
+		Assert.Equal(0f, await MixedLevel(engine, listener));
+		// A failing update would have disabled it
+		Assert.True(stream.Enabled);
+		await engine.Shutdown();
+	}
 }
