@@ -8,6 +8,11 @@ using Xunit;
 
 namespace FenrefenEngine.Tests;
 
+/// <summary>
+/// Outputs play at the volumes of the audio settings, which every engine of the process shares,
+/// so these run one after another with the userspace tests.
+/// </summary>
+[Collection("Userspace")]
 public class AudioTests
 {
 	private static async Task<(Engine engine, World world, AudioListener listener)> StartAsync()
@@ -15,6 +20,18 @@ public class AudioTests
 		Engine engine = new Engine();
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
 		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World userspace = Userspace.UserspaceWorld;
+		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
+		{
+			userspace.RunSynchronously(delegate
+			{
+				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+			});
+		}
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<AudioVolumeSettings>() == null; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
 		World world = Userspace.StartLocal(null);
 		AudioListener listener = world.AddSlot("Ear").AttachComponent<AudioListener>();
 		return (engine, world, listener);
