@@ -16,9 +16,14 @@ public class BufferDenoiser<S> where S : unmanaged, IAudioSample<S>
 	/// <summary>
 	/// How fast the floor rises back when the level stays above it, per block.
 	/// </summary>
-	private const float FLOOR_RISE = 1.002f;
+	private const float FLOOR_RISE = 1.005f;
 
-	private float _floor = -1f;
+	private const float MIN_FLOOR = 1e-5f;
+
+	/// <summary>
+	/// Starts at about -60 dB, a quiet room through a microphone.
+	/// </summary>
+	private float _floor = 0.001f;
 
 	private float _gain = 1f;
 
@@ -34,9 +39,10 @@ public class BufferDenoiser<S> where S : unmanaged, IAudioSample<S>
 				energy += amplitude * amplitude;
 			}
 			float level = MathF.Sqrt(energy / block.Length);
-			_floor = _floor < 0f || level < _floor ? level : _floor * FLOOR_RISE;
+			// Kept above digital silence, so the floor can still rise from it
+			_floor = MathF.Max(level < _floor ? level : _floor * FLOOR_RISE, MIN_FLOOR);
 			// At twice the floor or less the block is noise; from four times the floor on, signal
-			float target = _floor <= 0f ? 1f : MathX.Clamp01((level / _floor - 2f) / 2f);
+			float target = MathX.Clamp01((level / _floor - 2f) / 2f);
 			float from = _gain;
 			for (int i = 0; i < block.Length; i++)
 				block[i] = block[i].Multiply(MathX.Lerp(from, target, (i + 1f) / block.Length));

@@ -147,4 +147,34 @@ public class AudioTests
 		Assert.True(stream.Enabled);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task RecordingJob_InputPassesTheVoiceFiltersIntoTheRecordingFromTheFirstLoudSample()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AudioInput input = new AudioInput("Test input", "test", engine.InputInterface, AudioInputType.CaptureDevice, false);
+		input.SetSampleRate(engine.AudioSystem.SampleRate);
+		AudioInputRecorder recorder = new AudioInputRecorder(input, new WavEncodeSettings(), null, 0.05f);
+		recorder.StartRecording(false);
+
+		// 10 ms chunks as a device hands them over: 0.1 s of silence, then 0.5 s of a 0.5 sine
+		StereoSample[] chunk = new StereoSample[480];
+		double position = 0;
+		StereoSample last = default;
+		for (int i = 0; i < 60; i++)
+		{
+			for (int j = 0; j < chunk.Length; j++)
+				chunk[j] = StereoSample.FromMono(i < 10 ? 0f : 0.5f * MathF.Sin((i * chunk.Length + j) * 0.0576f));
+			input.WriteSamples<StereoSample>(chunk, ref position, ref last);
+		}
+		AudioX audio = recorder.FinishRecording();
+
+		Assert.InRange(audio.SampleCount, 50 * 480 - 10, 50 * 480);
+		float peak = 0f;
+		foreach (float sample in audio.RawSamples.AsSpan(0, audio.SampleCount))
+			peak = MathF.Max(peak, MathF.Abs(sample));
+		// Normalization raises the voice toward full scale but never past it
+		Assert.InRange(peak, 0.8f, 1.0001f);
+		await engine.Shutdown();
+	}
 }
