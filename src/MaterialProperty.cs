@@ -26,6 +26,14 @@ public class MaterialProperty
 	}
 
 	/// <summary>
+	/// A property of the name, so the static property fields can be declared from their names.
+	/// </summary>
+	public static implicit operator MaterialProperty(string name)
+	{
+		return new MaterialProperty(name);
+	}
+
+	/// <summary>
 	/// Lets the property stand in as its slot number; throws until Initialize has run.
 	/// </summary>
 	public static implicit operator int(MaterialProperty property)

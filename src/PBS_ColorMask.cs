@@ -185,7 +185,7 @@ public abstract class PBS_ColorMask : SingleShaderMaterialProvider
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
-		writer.UpdateInstancing(using_instancing: true, ref _lastInstancing);
+		writer.UpdateInstancing(true, ref _lastInstancing);
 		// Both flags are cleared before SetBlendMode, so the blend mode and queue are pushed once
 		// per change. A RenderQueue change alone also reapplies the blend mode.
 		if (Transparent.WasChanged || RenderQueue.WasChanged)

@@ -151,7 +151,7 @@ public abstract class PBS_RimMaterial : MaterialProvider
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
-		writer.UpdateInstancing(enable: true, ref _lastInstancing);
+		writer.UpdateInstancing(true, ref _lastInstancing);
 		// RenderQueue alone changing also reapplies the blend mode, since the queue is set
 		// together with it. Both flags are cleared here so the next update does not repeat the
 		// work.

@@ -172,7 +172,7 @@ public abstract class PBS_StencilMaterial : MaterialProvider, IUIX_Material, IAs
 	{
 		// Instancing is always requested. _lastInstancing remembers the last value sent, so the
 		// writer only resends it after a change.
-		writer.UpdateInstancing(value: true, ref _lastInstancing);
+		writer.UpdateInstancing(true, ref _lastInstancing);
 		writer.UpdateRenderQueue(RenderQueue);
 		writer.UpdateColor(_Color, AlbedoColor);
 		// A missing albedo or emission texture falls back to the dark checker texture. A missing

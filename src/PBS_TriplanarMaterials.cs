@@ -277,7 +277,7 @@ public abstract class PBS_TriplanarMaterial : MaterialProvider, IPBS_Material, I
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
-		writer.UpdateInstancing(value: true, ref _lastInstancing);
+		writer.UpdateInstancing(true, ref _lastInstancing);
 		// A change to either field reapplies the blend mode together with the render queue. Both
 		// flags are cleared first, so the update happens once per change.
 		if (Transparent.WasChanged || RenderQueue.WasChanged)

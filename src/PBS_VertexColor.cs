@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// occlusion, culling, alpha and render-queue settings; subclasses pick the shader and add the
 /// specular or metallic inputs.
 /// </summary>
-public abstract class PBS_VertexColor : MaterialProvider, IPBS_Material, IMaterialProvider, IComponent, IComponentBase, IWorldElement, IDestroyable, IUpdatable, IWorker, IChangeable, IAudioUpdatable, IInitializable, ILinkable, ICullingMaterial
+public abstract class PBS_VertexColor : MaterialProvider, IPBS_Material, IComponent, IComponentBase, IWorldElement, IDestroyable, IUpdatable, IWorker, IChangeable, IAudioUpdatable, IInitializable, ILinkable, ICullingMaterial
 {
 	private static MaterialProperty _Cull = "_Cull";
 
@@ -285,7 +285,7 @@ public abstract class PBS_VertexColor : MaterialProvider, IPBS_Material, IMateri
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
-		writer.UpdateInstancing(changeState: true, ref _lastInstancing);
+		writer.UpdateInstancing(true, ref _lastInstancing);
 		writer.UpdateCulling(_Cull, Culling);
 		// An unset albedo or emission texture falls back to the dark checker texture. The
 		// occlusion map has no fallback.

@@ -5,10 +5,10 @@ using Elements.Core;
 namespace FenrefenEngine;
 
 [Category("Assets/Materials/Text")]
-public class TextUnlitMaterial : SingleShaderMaterialProvider, ITextMaterial, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
+public partial class TextUnlitMaterial : SingleShaderMaterialProvider, ITextMaterial, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
 	/// <summary>
-	/// Compensation constant for the range; it is not used in the code shown.
+	/// Scales the atlas pixel range into the range the shader takes.
 	/// </summary>
 	public const float RANGE_COMPENSATION = 0.25f;
 
