@@ -30,7 +30,7 @@ public class MaterialUpdateData
     {
         // The providers are engine objects, so handling is moved off the background thread and
         // onto the world.
-        _world.RunSynchronously(RunCompleted, executeInUpdate: false);
+        _world.RunSynchronously(RunCompleted);
     }
 
     private void RunCompleted()

@@ -272,7 +272,7 @@ public abstract class PBS_DistanceLerpMaterial : MaterialProvider, ICullingMater
 				span[i] = point.Position.Value;
 				// Tints are converted to the render system's material colour profile before
 				// upload.
-				span2[i] = point.Tint.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
+				span2[i] = (float4)point.Tint.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
 			}
 			// The full 16-entry arrays are sent, so slots past the point count are zeroed rather
 			// than left undefined.

@@ -378,29 +378,29 @@ public abstract class PBS_MultiUV_Material : SingleShaderMaterialProvider, IPBS_
 	{
 		writer.UpdateInstancing(enabled: true, ref _lastInstancing);
 		writer.UpdateCulling(_Cull, Culling);
-		writer.UpdateColor(_Color, in AlbedoColor);
+		writer.UpdateColor(_Color, AlbedoColor);
 		writer.UpdateTexture(_MainTex, AlbedoTexture, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default, AssetManager.DarkCheckerTexture);
-		writer.UpdateST(_MainTex_ST, in AlbedoScale, in AlbedoOffset);
+		writer.UpdateST(_MainTex_ST, AlbedoScale, AlbedoOffset);
 		writer.UpdateInt(_AlbedoUV, AlbedoUV);
-		writer.UpdateColor(_EmissionColor, in EmissiveColor);
+		writer.UpdateColor(_EmissionColor, EmissiveColor);
 		writer.UpdateTexture(_EmissionMap, EmissiveMap, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default, AssetManager.DarkCheckerTexture);
-		writer.UpdateST(_EmissionMap_ST, in EmissionMapScale, in EmissionMapOffset);
+		writer.UpdateST(_EmissionMap_ST, EmissionMapScale, EmissionMapOffset);
 		writer.UpdateInt(_EmissionUV, EmissionMapUV);
 		writer.UpdateNormalMap(_NormalMap, NormalMap);
 		writer.UpdateFloat(_NormalScale, NormalScale);
-		writer.UpdateST(_NormalMap_ST, in NormalMapScale, in NormalMapOffset);
+		writer.UpdateST(_NormalMap_ST, NormalMapScale, NormalMapOffset);
 		writer.UpdateInt(_NormalUV, NormalMapUV);
 		// Unlike the colour and emission slots, the occlusion slot passes no DarkCheckerTexture
 		// fallback.
 		writer.UpdateTexture(_OcclusionMap, OcclusionMap, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default);
-		writer.UpdateST(_OcclusionMap_ST, in OcclusionMapScale, in OcclusionMapOffset);
+		writer.UpdateST(_OcclusionMap_ST, OcclusionMapScale, OcclusionMapOffset);
 		writer.UpdateInt(_OcclusionUV, OcclusionMapUV);
 		writer.UpdateTexture(_SecondaryAlbedo, SecondaryAlbedoTexture, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default, AssetManager.DarkCheckerTexture);
-		writer.UpdateST(_SecondaryAlbedo_ST, in SecondaryAlbedoScale, in SecondaryAlbedoOffset);
+		writer.UpdateST(_SecondaryAlbedo_ST, SecondaryAlbedoScale, SecondaryAlbedoOffset);
 		writer.UpdateInt(_SecondaryAlbedoUV, SecondaryAlbedoUV);
-		writer.UpdateColor(_SecondaryEmissionColor, in SecondaryEmissiveColor);
+		writer.UpdateColor(_SecondaryEmissionColor, SecondaryEmissiveColor);
 		writer.UpdateTexture(_SecondaryEmissionMap, SecondaryEmissiveMap, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default, AssetManager.DarkCheckerTexture);
-		writer.UpdateST(_SecondaryEmissionMap_ST, in SecondaryEmissionMapScale, in SecondaryEmissionMapOffset);
+		writer.UpdateST(_SecondaryEmissionMap_ST, SecondaryEmissionMapScale, SecondaryEmissionMapOffset);
 		writer.UpdateInt(_SecondaryEmissionUV, SecondaryEmissionMapUV);
 		writer.UpdateFloat(_AlphaClip, AlphaClip);
 		writer.UpdateFloat(_OffsetFactor, OffsetFactor);

@@ -108,7 +108,7 @@ public class PBS_MultiUV_Metallic : PBS_MultiUV_Material, IPBS_Metallic, IPBS_Ma
 		writer.UpdateFloat(_Metallic, Metallic);
 		writer.UpdateFloat(_Glossiness, Smoothness);
 		writer.UpdateTexture(_MetallicMap, MetallicMap, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default);
-		writer.UpdateST(_MetallicMap_ST, in MetallicMapScale, in MetallicMapOffset);
+		writer.UpdateST(_MetallicMap_ST, MetallicMapScale, MetallicMapOffset);
 		writer.UpdateInt(_MetallicUV, MetallicMapUV);
 	}
 
@@ -117,7 +117,7 @@ public class PBS_MultiUV_Metallic : PBS_MultiUV_Material, IPBS_Metallic, IPBS_Ma
 	protected override void OnLoading(DataTreeNode node, LoadControl control)
 	{
 		base.OnLoading(node, control);
-		bool? featureFlag = control.GetFeatureFlag("ColorManagement");
+		int? featureFlag = control.GetFeatureFlag("ColorManagement");
 		if (!featureFlag.HasValue)
 		{
 			// It is deferred to OnLoaded so it acts on the value that was just read, not on the

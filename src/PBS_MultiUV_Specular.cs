@@ -43,7 +43,7 @@ public class PBS_MultiUV_Specular : PBS_MultiUV_Material, IPBS_Specular, IPBS_Ma
 		{
 			// The rebuilt colour is always tagged sRGB, whatever profile the previous value
 			// carried.
-			SpecularColor.Value = new colorX(in SpecularColor.Value.rgb, value, global::Renderite.Shared.ColorProfile.sRGB);
+			SpecularColor.Value = new colorX(SpecularColor.Value.rgb, value, global::Renderite.Shared.ColorProfile.sRGB);
 		}
 	}
 
@@ -112,9 +112,9 @@ public class PBS_MultiUV_Specular : PBS_MultiUV_Material, IPBS_Specular, IPBS_Ma
 	{
 		// The shared properties and the render queue are written first, then the specular ones.
 		base.UpdateMaterial(ref writer);
-		writer.UpdateColor(_SpecularColor, in SpecularColor);
+		writer.UpdateColor(_SpecularColor, SpecularColor);
 		writer.UpdateTexture(_SpecularMap, SpecularMap, global::Renderite.Shared.ColorProfile.sRGB, ColorProfileRequirement.Default);
-		writer.UpdateST(_SpecularMap_ST, in SpecularMapScale, in SpecularMapOffset);
+		writer.UpdateST(_SpecularMap_ST, SpecularMapScale, SpecularMapOffset);
 		writer.UpdateInt(_SpecularUV, SpecularMapUV);
 	}
 

@@ -90,6 +90,11 @@ public class ShaderKeywords
 		}
 	}
 
+	public void UpdateKeyword(string keyword, bool state, ref bool? lastState)
+	{
+		UpdateKeyword(keyword, ref lastState, state);
+	}
+
 	public void UpdateKeyword(string keyword, ref bool? lastState, bool state)
 	{
 		// Compares against a cached value; a null lastState always differs from a bool, so the
