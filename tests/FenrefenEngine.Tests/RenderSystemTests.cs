@@ -37,4 +37,35 @@ public class RenderSystemTests
 		Assert.Equal(100, render.AllocateBuffer(100).SizeBytes);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task RendererLink_RenderableSlotGetsTransform_FreedWithItsRenderer_FrameTasksRunAfterFrame()
+	{
+		Engine engine = new Engine();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		await engine.Initialize(folder, new LaunchOptions());
+		World world = engine.WorldManager.StartLocal();
+		RenderSystem render = engine.RenderSystem;
+		Assert.True(render.HasRenderer);
+
+		Slot slot = world.AddSlot("Box");
+		MeshRenderer renderer = slot.AttachComponent<MeshRenderer>();
+		renderer.Mesh.Target = slot.AttachComponent<BoxMesh>();
+		bool frameDone = false;
+		render.Finalizer.RegisterFrameCompleteTask(() => frameDone = true);
+		for (int i = 0; i < 200 && !renderer.IsRenderableAllocated; i++)
+		{
+			engine.RunUpdateLoop(0.016f);
+			await Task.Delay(5);
+		}
+		Assert.True(frameDone);
+		Assert.Equal(HeadlessRenderer.IDENTIFIER, render.RendererName);
+		Assert.True(renderer.IsRenderableAllocated);
+		Assert.True(slot.RenderTransformIndex >= 0);
+
+		renderer.Destroy();
+		engine.RunUpdateLoop(0.016f);
+		Assert.False(slot.IsRenderTransformAllocated);
+		await engine.Shutdown();
+	}
 }
