@@ -880,40 +880,5 @@ public static partial class OfficialAssets
             return __uri_PBSStencil;
         }
     }
-
-    /// <summary>
-    /// These fields follow the same naming rule as the ones above: __uri_ plus the exact property
-    /// name. A getter added for any of them should check and fill only its own field.
-    /// </summary>
-    private static global::System.Uri __uri_PBSStencilSpecular;
-    private static global::System.Uri __uri_PBSTriplanar;
-    private static global::System.Uri __uri_PBSTriplanarSpecular;
-    private static global::System.Uri __uri_PBSTriplanarTransparent;
-    private static global::System.Uri __uri_PBSTriplanarTransparentSpecular;
-    private static global::System.Uri __uri_PBSVertexColorTransparent;
-    private static global::System.Uri __uri_PBSVertexColorTransparentSpecular;
-    private static global::System.Uri __uri_PBSVoronoiCrystal;
-    private static global::System.Uri __uri_Pixelate;
-    private static global::System.Uri __uri_Pixelate_PerObject;
-    private static global::System.Uri __uri_Posterize;
-    private static global::System.Uri __uri_ProceduralSkybox;
-    private static global::System.Uri __uri_Projection360;
-    private static global::System.Uri __uri_Reflection;
-    private static global::System.Uri __uri_Refract;
-    private static global::System.Uri __uri_Refract_PerObject;
-    private static global::System.Uri __uri_TextUnlit;
-    private static global::System.Uri __uri_TextureDebug;
-    private static global::System.Uri __uri_Threshold;
-    private static global::System.Uri __uri_UI_CircleSegment;
-    private static global::System.Uri __uri_UI_TextUnlit;
-    private static global::System.Uri __uri_UI_Unlit;
-    private static global::System.Uri __uri_Unlit;
-    private static global::System.Uri __uri_UnlitDistanceLerp;
-    private static global::System.Uri __uri_UVRect;
-    private static global::System.Uri __uri_VolumeUnlit;
-    private static global::System.Uri __uri_Wireframe;
-    private static global::System.Uri __uri_WireframeDoubleSided;
-    private static global::System.Uri __uri_XSToon2_0;
-    private static global::System.Uri __uri_XSToon2_0_Outlined;
   }
 }
