@@ -90,6 +90,54 @@ public static class SlotPositioning
 		return relativePositioner;
 	}
 
+	/// <summary>
+	/// The principal axis of the slot's space that points most nearly where a body faces, from the
+	/// global positions of its hands, hips and head: forward is across from the right hand to the
+	/// left and up from the hips to the head.
+	/// </summary>
+	public static float3 GuessForwardAxis(Slot space, in float3 rightHand, in float3 leftHand, in float3 hips, in float3 head)
+	{
+		float3 right = rightHand - leftHand;
+		float3 up = head - hips;
+		float3 forward = space.GlobalDirectionToLocal(MathX.Cross(right, up));
+		float3 abs = MathX.Abs(forward);
+		if (abs.x >= abs.y && abs.x >= abs.z)
+		{
+			return new float3(MathX.Sign(forward.x), 0f, 0f);
+		}
+		if (abs.y >= abs.z)
+		{
+			return new float3(0f, MathX.Sign(forward.y), 0f);
+		}
+		return new float3(0f, 0f, MathX.Sign(forward.z));
+	}
+
+	/// <summary>
+	/// Casts along the direction from the slot (starting checkOffset behind it, reaching maxDistance
+	/// ahead) and, on a hit that passes the filter, lays the slot flat on the surface: its up along
+	/// the surface normal, offset from it by offset, keeping its heading. The slot's own colliders
+	/// are never hit. False, leaving the slot as it is, when nothing is hit.
+	/// </summary>
+	public static bool PlaceFlat(Slot slot, float3 direction, float maxDistance, float offset, float checkOffset, Predicate<ICollider> filter = null)
+	{
+		direction = direction.Normalized;
+		float3 origin = slot.GlobalPosition - direction * checkOffset;
+		RaycastHit? hit = slot.World.Physics.RaycastOne(in origin, in direction, maxDistance + checkOffset, (ICollider c) => !c.Slot.IsChildOf(slot, includeSelf: true) && (filter == null || filter(c)));
+		if (!hit.HasValue)
+		{
+			return false;
+		}
+		float3 up = hit.Value.Normal;
+		float3 forward = slot.Forward - up * MathX.Dot(slot.Forward, up);
+		if (forward.SqrMagnitude < 1E-06f)
+		{
+			forward = slot.Up - up * MathX.Dot(slot.Up, up);
+		}
+		slot.GlobalRotation = floatQ.LookRotation(forward.Normalized, up);
+		slot.GlobalPosition = hit.Value.Point + up * offset;
+		return true;
+	}
+
 	public static void SetGlobalTransform(this Slot slot, Transform transform)
 	{
 		slot.GlobalPosition = transform.position;

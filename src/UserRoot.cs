@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// register with it, and it tells where the user's head, view and feet are.
 /// </summary>
 [SingleInstancePerSlot]
-public class UserRoot : Component
+public partial class UserRoot : Component
 {
 	/// <summary>
 	/// The points of the user that things are placed at.
@@ -65,6 +65,8 @@ public class UserRoot : Component
 		set
 		{
 			_activeUser.Target = value;
+			// Registered at once, so the user's Root is this root for the builders that follow.
+			UpdateUserRegistration();
 		}
 	}
 
