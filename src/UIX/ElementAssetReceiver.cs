@@ -33,7 +33,7 @@ namespace FenrefenEngine.UIX
             {
                 // Searches each grabbed slot and its children, and stops at the first match, so
                 // later items are never checked.
-                foreach (var referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>(null, false, false, null))
+                foreach (var referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>(null, false, false))
                 {
                     var assetProvider = referenceSource.UntypedReference as IAssetProvider<A>;
                     if (assetProvider != null)
@@ -76,7 +76,7 @@ namespace FenrefenEngine.UIX
             
             foreach (var grabbable in items)
             {
-                foreach (var referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>(null, false, false, null))
+                foreach (var referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>(null, false, false))
                 {
                     // Only the first source whose reference is a T is used; the remaining sources
                     // and items are ignored.
