@@ -47,6 +47,14 @@ namespace Elements.Assets
 
 		public static Span<S> AsAudioBuffer<S>(this float[] buffer, int offset = 0, int count = -1) where S : unmanaged, IAudioSample<S> => AsAudioBuffer<S>(buffer.AsSpan(), offset, count);
 
+		/// <summary>Blends from this sample to the other, by t from 0 to 1.</summary>
+		public static S LerpTo<S>(this S from, in S to, float t) where S : unmanaged, IAudioSample<S> => S.Lerp(from, to, t);
+
+		/// <summary>
+		/// Samples seen as their interleaved floats.
+		/// </summary>
+		public static Span<float> AsSampleBuffer<S>(this Span<S> samples) where S : unmanaged, IAudioSample<S> => MemoryMarshal.Cast<S, float>(samples);
+
 		public static Span<MonoSample> AsMonoBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<MonoSample>(buffer, offset, count);
 
 		public static Span<MonoSample> AsMonoBuffer(this float[] buffer, int offset = 0, int count = -1) => AsAudioBuffer<MonoSample>(buffer.AsSpan(), offset, count);
@@ -54,6 +62,8 @@ namespace Elements.Assets
 		public static Span<StereoSample> AsStereoBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<StereoSample>(buffer, offset, count);
 
 		public static Span<StereoSample> AsStereoBuffer(this float[] buffer, int offset = 0, int count = -1) => AsAudioBuffer<StereoSample>(buffer.AsSpan(), offset, count);
+
+		public static ReadOnlySpan<StereoSample> AsStereoBuffer(this ReadOnlySpan<float> buffer) => MemoryMarshal.Cast<float, StereoSample>(buffer);
 
 		public static Span<QuadSample> AsQuadBuffer(this Span<float> buffer, int offset = 0, int count = -1) => AsAudioBuffer<QuadSample>(buffer, offset, count);
 

@@ -1,4 +1,4 @@
-// Replacement for Elements.Core's SingleItemEnumerable: a sequence of one item.
+// Replacement for Elements.Core: SingleItemEnumerable, a sequence of one item without a list.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -6,16 +6,16 @@ namespace Elements.Core
 {
 	public readonly struct SingleItemEnumerable<T> : IEnumerable<T>
 	{
-		private readonly T _item;
+		private readonly T item;
 
 		public SingleItemEnumerable(T item)
 		{
-			_item = item;
+			this.item = item;
 		}
 
 		public IEnumerator<T> GetEnumerator()
 		{
-			yield return _item;
+			yield return item;
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
