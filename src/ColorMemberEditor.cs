@@ -39,6 +39,6 @@ public class ColorMemberEditor : ColorMemberEditorBase
         colorToColorX.Target.Target = valueField.Value;
         colorToColorX.SourceColor.Target = (IField<color>)_target.Target;
         colorToColorX.WriteBack.Value = true;
-        ColorDialogHelper.SpawnColorDialog(slot, valueField.Value, Continuous.Value, enableProfiles: true, enableHDR: true, _colorDialog);
+        ColorDialogHelper.SpawnColorDialog(slot, valueField.Value, Continuous.Value, true, true, _colorDialog);
     }
 }

@@ -49,28 +49,28 @@ public abstract class ColorMemberEditorBase : MemberEditor
         }
         ui.Style.FlexibleWidth = 10f;
         // Channel paths are the member path plus ColorPath plus ".r", ".g", ".b" or ".a".
-        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".r", manualUpdate: true);
+        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".r", Continuous.Value);
         ui.Style.FlexibleWidth = -1f;
         if (Labels.Value)
         {
             ui.Text("G");
         }
         ui.Style.FlexibleWidth = 10f;
-        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".g", manualUpdate: true);
+        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".g", Continuous.Value);
         ui.Style.FlexibleWidth = -1f;
         if (Labels.Value)
         {
             ui.Text("B");
         }
         ui.Style.FlexibleWidth = 10f;
-        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".b", manualUpdate: true);
+        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".b", Continuous.Value);
         ui.Style.FlexibleWidth = -1f;
         if (Labels.Value)
         {
             ui.Text("A");
         }
         ui.Style.FlexibleWidth = 10f;
-        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".a", manualUpdate: true);
+        ui.PrimitiveMemberEditor(_target.Target, _path + ColorPath + ".a", Continuous.Value);
         ui.Style.FlexibleWidth = -1f;
         if (Vertical.Value)
         {

@@ -41,7 +41,7 @@ public class ColorXMemberEditor : ColorMemberEditorBase
         {
             // Unlike plain color, the target already holds a colorX, so the dialog edits it
             // directly without a conversion bridge.
-            ColorDialogHelper.SpawnColorDialog(LocalUserSpace.AddSlot("Color Dialog"), (IField<colorX>)_target.Target, Continuous.Value, enableProfiles: true, enableHDR: true, _colorDialog);
+            ColorDialogHelper.SpawnColorDialog(LocalUserSpace.AddSlot("Color Dialog"), (IField<colorX>)_target.Target, Continuous.Value, true, true, _colorDialog);
         }
     }
 

@@ -256,7 +256,7 @@ public class ListEditor : Component
         for (int i = 0; i < Slot.ChildrenCount; i++)
         {
             // Disabled buttons are also searched, so a hidden button still maps to its row.
-            if (Slot.GetChildAt(i).GetComponentsInChildren<UIX.Button>(null, excludeDisabled: false).Any((UIX.Button b) => b == button))
+            if (Slot.GetChildAt(i).GetComponentsInChildren<UIX.Button>((Predicate<UIX.Button>)null, excludeDisabled: false).Any((UIX.Button b) => b == button))
             {
                 return i;
             }

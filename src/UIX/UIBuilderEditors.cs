@@ -52,11 +52,10 @@ public static class UIBuilderEditors
 		return ui.MemberEditor<NullableMemberEditor>(field, path);
 	}
 
-	public static QuaternionMemberEditor QuaternionMemberEditor(this UIBuilder ui, IField? field, string? path = null, bool vertical = false)
+	public static QuaternionMemberEditor QuaternionMemberEditor(this UIBuilder ui, IField? field, string? path = null, bool vertical = false, bool continuousChanges = true)
 	{
-		// Continuous is left at its default of true; only the layout direction is configured
-		// before Setup.
-		return ui.MemberEditor<QuaternionMemberEditor>(field, path, preSetup: (e) =>
+		// Only the layout direction is configured before Setup.
+		return ui.MemberEditor<QuaternionMemberEditor>(field, path, continuousChanges, (e) =>
 		{
 			e.Vertical.Value = vertical;
 		});
