@@ -288,7 +288,7 @@ public static class SyncMemberEditorBuilder
             ui.Style.MinHeight = (coeffCount * height) + (((coeffCount - 1) * 4));
         }
 
-        Panel panel = ui.Panel();
+        RectTransform panel = ui.Panel();
         LayoutElement layoutElement = panel.Slot.GetComponent<LayoutElement>();
 
         // Reset in case worked on above
@@ -400,7 +400,7 @@ public static class SyncMemberEditorBuilder
     {
         // List and Array are different because list has its own visuals, as array are hidden in list, but not dictionary.
 
-        Panel panel = ui.Panel();
+        RectTransform panel = ui.Panel();
         LayoutElement layoutElement = panel.Slot.GetComponent<LayoutElement>();
 
         ui.Style.MinHeight = 24f;
@@ -415,7 +415,7 @@ public static class SyncMemberEditorBuilder
 
     private static void BuildDictionary(ISyncDictionary dictionary, string name, FieldInfo fieldInfo, UIBuilder ui, float labelSize)
     {
-        Panel panel = ui.Panel();
+        RectTransform panel = ui.Panel();
         LayoutElement layoutElement = panel.Slot.GetComponent<LayoutElement>();
 
         ui.Style.MinHeight = 24f;

@@ -8,6 +8,13 @@ namespace Elements.Core
 		/// <summary>Whether the type is one of SphericalHarmonicsL1..L4 of some coefficient type.</summary>
 		public static bool IsSphericalHarmonicsType(this Type type) => type.GetSphericalHarmonicsOrder() > 0;
 
+		/// <summary>The coefficients of a SphericalHarmonicsLn type, (n + 1)^2; 0 for any other type.</summary>
+		public static int GetSphericalHarmonicsCoefficientCount(this Type type)
+		{
+			int order = type.GetSphericalHarmonicsOrder();
+			return order == 0 ? 0 : (order + 1) * (order + 1);
+		}
+
 		/// <summary>The order (1 to 4) of a SphericalHarmonicsLn type, 0 for any other type.</summary>
 		public static int GetSphericalHarmonicsOrder(this Type type)
 		{
