@@ -32,6 +32,14 @@ public class ContactsDialog : Component
 		ui.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 	}
 
+	/// <summary>
+	/// Selects the signed-in user's contact with the user id (none when it is not a contact).
+	/// </summary>
+	public void SelectContact(string userId)
+	{
+		SelectedContact = Cloud?.Contacts.GetContact(userId);
+	}
+
 	protected override void OnStart()
 	{
 		base.OnStart();

@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// </summary>
 [Category(new string[] { "Hidden" })]
 [GloballyRegistered]
-public class UserspaceRadiantDash : Component
+public partial class UserspaceRadiantDash : Component
 {
 	public static readonly colorX DEFAULT_BACKGROUND = new colorX(0.1f, 0.1f, 0.12f, 0.9f);
 
