@@ -217,7 +217,7 @@ public class NotificationPanel : Component
                 }
                 else
                 {
-                    AddNotification(contact.UserId, LocaleHelper.GetLocalized(this, "Notifications.IsOnline"), null, RadiantUI_Constants.Dark.GREEN, (_settings?.UserOnline.Value ?? false) ? NotificationType.Full : 0, "N/A", null, null);
+                    AddNotification(contact.UserId, LocaleHelper.GetLocalized(this, "Notifications.IsOnline"), null, RadiantUI_Constants.Dark.GREEN, _settings?.UserOnline.Value ?? 0, "N/A", null, null);
                 }
             });
         }
@@ -246,19 +246,19 @@ public class NotificationPanel : Component
         {
             switch (message.MessageType)
             {
-                case MessageType.Text:
+                case SkyFrost.Base.MessageType.Text:
                     {
                         AddNotification(message.SenderId, message.Content, null, _settings?.Message.Value ?? 0, _notificationClip.Target);
                         break;
                     }
-                case MessageType.SessionInvite:
+                case SkyFrost.Base.MessageType.SessionInvite:
                     {
                         SessionInfo sessionInfo = message.ExtractContent<SessionInfo>();
                         Uri.TryCreate(sessionInfo.ThumbnailUrl, UriKind.Absolute, out var sessionThumbnail);
                         AddNotification(message.SenderId, LocaleHelper.GetLocalized(this, "Notifications.ReceivedInvite", "<b>{0}</b>") + " " + sessionInfo.Name, sessionThumbnail, RadiantUI_Constants.Dark.YELLOW, _settings?.Invite.Value ?? 0, "N/A", null, _inviteClip.Target);
                         break;
                     }
-                case MessageType.InviteRequest:
+                case SkyFrost.Base.MessageType.InviteRequest:
                     {
                         InviteRequest inviteRequest = message.ExtractContent<InviteRequest>();
                         if (!inviteRequest.IsGranted)
@@ -277,14 +277,14 @@ public class NotificationPanel : Component
 
                         break;
                     }
-                case MessageType.Object:
+                case SkyFrost.Base.MessageType.Object:
                     {
                         Record record = message.ExtractContent<Record>();
                         Uri.TryCreate(record.ThumbnailURI, UriKind.Absolute, out var recordThumbnail);
                         AddNotification(message.SenderId, LocaleHelper.GetLocalized(this, "Notifications.ReceivedItem", "<b>{0}</b>") + " " + record.Name, recordThumbnail, _settings?.Message.Value ?? 0, _notificationClip.Target);
                         break;
                     }
-                case MessageType.Sound:
+                case SkyFrost.Base.MessageType.Sound:
                     AddNotification(message.SenderId, LocaleHelper.GetLocalized(this, "Notifications.VoiceMessage", "<b>{0}</b>"), OfficialAssets.Graphics.Icons.Voice.Normal, RadiantUI_Constants.Dark.CYAN, _settings?.Message.Value ?? 0, "N/A", null, _notificationClip.Target);
                     break;
             }

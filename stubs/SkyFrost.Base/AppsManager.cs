@@ -74,6 +74,19 @@ public class AppsManager
 }
 
 /// <summary>
+/// A request, sent as a message, that a user be invited into a session: asked by the user who
+/// wants in, or forwarded for them by another; granted once the invite went out.
+/// </summary>
+public class InviteRequest
+{
+	public string RequestingFromUserId { get; set; }
+
+	public string UsernameToInvite { get; set; }
+
+	public bool IsGranted { get; set; }
+}
+
+/// <summary>
 /// Requests of other users to be invited into the signed-in user's sessions, as messages.
 /// </summary>
 public class InviteRequestManager
