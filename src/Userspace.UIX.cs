@@ -20,6 +20,16 @@ public partial class Userspace
 	private static int _activeSaveTaskCount;
 
 	/// <summary>
+	/// The userspace holds the user's settings and the dash with its screens.
+	/// </summary>
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		Slot.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+		Slot.AddSlot("Radiant Dash").AttachComponent<UserspaceRadiantDash>();
+	}
+
+	/// <summary>
 	/// Whether the dash's facets can be moved and resized, shared by every world's edit mode toggle.
 	/// </summary>
 	public static bool UserInterfaceEditMode
