@@ -35,6 +35,6 @@ public static class AvatarHelper
 					});
 				});
 			}
-		}, inUpdates: false);
+		});
 	}
 }

@@ -28,7 +28,7 @@ public static class ScreenHelper
         {
             viewPos = world.LocalUserViewPosition;
             viewRot = world.LocalUserViewRotation;
-            viewScale = world.LocalUserViewScale;
+            viewScale = float3.One * world.LocalUserViewScale;
             return;
         }
         viewPos = screen.ViewPosition;
@@ -103,6 +103,24 @@ public class FirstPersonTargettingController : TargettingControllerBase<ScreenCa
             // not turn the view.
             Inputs.Look.Active = InputInterface.IsCursorLocked;
         }
+    }
+
+    /// <summary>
+    /// Turns the view by the look input (pitch held between the vertical limits) and puts it at
+    /// the simulated head.
+    /// </summary>
+    public override void OnBeforeHeadUpdate()
+    {
+        if (Inputs is not null)
+        {
+            float2 look = Inputs.Look.CurrentValue;
+            _horizontalAngle += look.x;
+            _verticalAngle = MathX.Clamp(_verticalAngle + look.y, MinVerticalAngle.Value, MaxVerticalAngle.Value);
+        }
+        ViewPosition = Controller.Head.Target?.HeadPosition ?? ViewPosition;
+        ViewRotation = floatQ.Euler(-_verticalAngle, _horizontalAngle, 0f);
+        HeadDirection = ViewRotation * float3.Forward;
+        ForwardDirection = floatQ.Euler(0f, _horizontalAngle, 0f) * float3.Forward;
     }
 
     public override void OnAfterHeadUpdate()

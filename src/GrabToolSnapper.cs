@@ -12,6 +12,21 @@ public class GrabToolSnapper : Component, IGrabEventReceiver
     /// </summary>
     public readonly Sync<float3> Offset;
 
+    /// <summary>
+    /// Snaps the grabbed object into the hand: turned as the hand and placed so its Offset point
+    /// (in its own space) sits where the hand holds.
+    /// </summary>
+    public void OnGrabbed(IGrabbable grabbable)
+    {
+        Slot held = grabbable.Slot;
+        if (held.Parent == null || held.Parent != grabbable.Grabber?.HolderSlot)
+        {
+            return;
+        }
+        held.LocalRotation = floatQ.Identity;
+        held.LocalPosition = -(Offset.Value * held.LocalScale);
+    }
+
     public void OnReleased(IGrabbable grabbable)
     {
     }

@@ -38,6 +38,27 @@ public class HeadSimulator : Component
 		HeadRotation = floatQ.Identity;
 	}
 
+	/// <summary>
+	/// While the screen is active, holds a standing head (at the user's eye height, from their
+	/// height setting or 1.75 m) over where the head was when the screen took over, lowered toward
+	/// half that height by the crouch input; height changes are smoothed. The neck is 0.1 m below.
+	/// </summary>
+	protected override void OnCommonUpdate()
+	{
+		base.OnCommonUpdate();
+		if (_inputs == null)
+		{
+			return;
+		}
+		CrouchLerp = MathX.Clamp01(_inputs.Crouch.CurrentValue);
+		float userHeight = base.InputInterface.UserHeight;
+		float eyeHeight = (userHeight > 0.8f ? userHeight : 1.75f) - 0.1f;
+		float target = MathX.Lerp(eyeHeight, eyeHeight * 0.5f, CrouchLerp);
+		_lastHeight = _lastHeight <= 0f ? target : MathX.SmoothDamp(_lastHeight, target, ref _heightVelocity, 1f / HEIGHT_SMOOTH_TIME, HEIGHT_MAX_SPEED, base.Time.Delta);
+		HeadPosition = _rootOffset + new float3(0f, _lastHeight, 0f);
+		NeckPosition = HeadPosition - new float3(0f, 0.1f, 0f);
+	}
+
 	public void ScreenActivated(ScreenController controller)
 	{
 		// Keeps only the horizontal part of the head position; height is handled apart.

@@ -1,3 +1,4 @@
+using System.Linq;
 using Elements.Core;
 namespace FenrefenEngine;
 

@@ -1,4 +1,5 @@
 using Elements.Core;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using System;
 using System.Linq;

@@ -23,6 +23,8 @@ public partial class SnapPlane : Component, IPointSnappable, IUIInterface
 
     public float3 UI_Center => Slot.ComputeBoundingBox().Center;
 
+    public float2 UI_Size => Slot.ComputeBoundingBox().Size.xy;
+
     protected override void OnAwake()
     {
         Normal.Value = float3.Forward;

@@ -12,7 +12,7 @@ namespace FenrefenEngine
     /// Base for view controllers. Controller is set only between ActivateController and
     /// DeactivateController, and is null otherwise.
     /// </summary>
-    public abstract class TargettingControllerBase : UserRootComponent, IViewTargettingController, IInteractionOriginSource, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IInputUpdateReceiver
+    public abstract partial class TargettingControllerBase : UserRootComponent, IViewTargettingController, IInteractionOriginSource, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, IInputUpdateReceiver
     {
         public abstract bool ShowLaser
         {

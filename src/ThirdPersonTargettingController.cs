@@ -119,6 +119,37 @@ namespace FenrefenEngine
                 this._distanceOffset = 2f;
             }
         }
+        /// <summary>
+        /// Turns the orbit by the look input (pitch held between the vertical limits); the head
+        /// stays at the simulated head, looking the way the camera does.
+        /// </summary>
+        public override void OnBeforeHeadUpdate()
+        {
+            if (this.Inputs != null)
+            {
+                float2 look = this.Inputs.Look.CurrentValue;
+                this._horizontalAngle += look.x;
+                this._verticalAngle = MathX.Clamp(this._verticalAngle + look.y, this.MinVerticalAngle.Value, this.MaxVerticalAngle.Value);
+            }
+            this.ViewPosition = base.Controller.Head.Target?.HeadPosition ?? this.ViewPosition;
+            this.ViewRotation = floatQ.Euler(-this._verticalAngle, this._horizontalAngle, 0f);
+            this._headDirection = this.ViewRotation * float3.Forward;
+            this._forwardDirection = floatQ.Euler(0f, this._horizontalAngle, 0f) * float3.Forward;
+            this.HeadDirection = this._headDirection;
+            this.ForwardDirection = this._forwardDirection;
+        }
+
+        /// <summary>
+        /// Moves the camera back from the head by the smoothed orbit distance and sideways by the
+        /// smoothed pan offset.
+        /// </summary>
+        public override void OnAfterHeadUpdate()
+        {
+            floatQ rotation = base.Controller.ActualHeadRotation;
+            this.ViewPosition = base.Controller.ActualHeadPosition - rotation * float3.Forward * this._smoothDistanceOffset + rotation * float3.Right * this._smoothHorizontalOffset;
+            this.ViewRotation = rotation;
+        }
+
         public override void ActivateController(ScreenController controller, IViewTargettingController lastTargetting, in float3 viewPosition, in floatQ viewRotation)
         {
             base.ActivateController(controller, lastTargetting, in viewPosition, in viewRotation);

@@ -9,6 +9,16 @@ namespace Elements.Core
 {
 	public static class TypeHelper
 	{
+		/// <summary>
+		/// Whether the type is the given one or derives from it (or implements it).
+		/// </summary>
+		public static bool InheritsFrom(this Type type, Type baseType) => baseType != null && baseType.IsAssignableFrom(type);
+
+		/// <summary>
+		/// Whether the type is a quaternion (floatQ or doubleQ).
+		/// </summary>
+		public static bool IsQuaternionType(this Type type) => type == typeof(floatQ) || type == typeof(doubleQ);
+
 		public static bool IsNullable(this Type type) => Nullable.GetUnderlyingType(type) != null;
 
 		/// <summary>
