@@ -33,7 +33,7 @@ public abstract class BuilderActionTool : Tool
 
 	public override void GenerateMenuItems(InteractionHandler tool, ContextMenu menu)
 	{
-		menu.AddItem("", OfficialAssets.Common.Icons.Up_Arrow, colorX.White).SetupToggle(ApplyToObjectRoot, new OptionDescription<bool>(value: true, "Tools.GrabbableSetter.ApplyToRoot", colorX.Green, OfficialAssets.Common.Icons.Up_Arrow), new OptionDescription<bool>(value: true, "Tools.GrabbableSetter.AppyToHit", colorX.Red, OfficialAssets.Common.Icons.Down_Arrow));
+		menu.AddItem("", OfficialAssets.Common.Icons.Up_Arrow, colorX.White).SetupToggle(ApplyToObjectRoot, new OptionDescription<bool>(reference: true, "Tools.GrabbableSetter.ApplyToRoot", colorX.Green, OfficialAssets.Common.Icons.Up_Arrow), new OptionDescription<bool>(reference: true, "Tools.GrabbableSetter.AppyToHit", colorX.Red, OfficialAssets.Common.Icons.Down_Arrow));
 	}
 
 	/// <summary>

@@ -91,6 +91,6 @@ public class GrabbableSetterTool : BuilderActionTool
 	public override void GenerateMenuItems(InteractionHandler tool, ContextMenu menu)
 	{
 		base.GenerateMenuItems(tool, menu);
-		menu.AddItem("", OfficialAssets.Common.Icons.Resize, colorX.White).SetupToggle(SetScalable, new OptionDescription<bool>(value: true, "Tools.GrabbableSetter.Scalable".AsLocaleKey(), colorX.Green, OfficialAssets.Graphics.Icons.Tool.SetScalable), new OptionDescription<bool>(value: true, "Tools.GrabbableSetter.NonScalable".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.SetNotScalable));
+		menu.AddItem("", OfficialAssets.Common.Icons.Resize, colorX.White).SetupToggle(SetScalable, new OptionDescription<bool>(reference: true, "Tools.GrabbableSetter.Scalable".AsLocaleKey(), colorX.Green, OfficialAssets.Graphics.Icons.Tool.SetScalable), new OptionDescription<bool>(reference: true, "Tools.GrabbableSetter.NonScalable".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.SetNotScalable));
 	}
 }

@@ -297,7 +297,7 @@ namespace FenrefenEngine
 			// beam.
 			StaticTexture2D staticTexture2D = _laserTexture.Target = this.Slot.AttachComponent<StaticTexture2D>();
 			staticTexture2D.FilterMode.Value = TextureFilterMode.Point;
-			attachedModel.material.Texture = staticTexture2D;
+			attachedModel.material.Texture.Target = staticTexture2D;
 			_laserMesh.Target = attachedModel.mesh;
 			_laserMaterial.Target = attachedModel.material;
 			_laserTexture.Target = staticTexture2D;
@@ -326,8 +326,8 @@ namespace FenrefenEngine
 			material.FrontTintColor.Value = new colorX(1f, 1f, ColorProfile.sRGB);
 			material.BehindTintColor.Value = new colorX(1f, 0.5f, ColorProfile.sRGB);
 			material.BlendMode.Value = BlendMode.Alpha;
-			_cursorTexture.Target = SlotAssets.AttachTexture(cursorRoot, InteractionCursor.DEFAULT_ICON, generateMipmaps: true, anisoLevel: false, forceExactVariant: false, readable: false, TextureWrapMode.Clamp);
-			material.Texture = _cursorTexture.Target;
+			_cursorTexture.Target = SlotAssets.AttachTexture(cursorRoot, InteractionCursor.DEFAULT_ICON, true, false, false, false, TextureWrapMode.Clamp);
+			material.Texture.Target = _cursorTexture.Target;
 			_cursorTexture.Target.FilterMode.Value = TextureFilterMode.Anisotropic;
 			_cursorFrontTint.Target = material.FrontTintColor;
 			_cursorBehindTint.Target = material.BehindTintColor;
@@ -510,7 +510,7 @@ namespace FenrefenEngine
 		private void UpdateLaserTexture(float scale, float speed, Uri texture)
 		{
 			_laserTextureSpeed.Value = speed;
-			_laserMaterial.Target.TextureScale = new float2(1f, scale);
+			_laserMaterial.Target.TextureScale.Value = new float2(1f, scale);
 			_laserTexture.Target.URL.Value = texture;
 		}
 

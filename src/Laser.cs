@@ -45,6 +45,17 @@ public class Laser : Component
 		}
 	}
 
+	/// <summary>
+	/// Colors the beam: its body, its glow and its rim take the color.
+	/// </summary>
+	public void SetColor(colorX color)
+	{
+		PBS_RimMetallic material = _material.Target;
+		material.AlbedoColor.Value = color;
+		material.EmissiveColor.Value = color;
+		material.RimColor.Value = color;
+	}
+
 	protected override void OnAttach()
 	{
 		AttachedModel<SegmentMesh, PBS_RimMetallic> obj = Slot.AttachMesh<SegmentMesh, PBS_RimMetallic>();

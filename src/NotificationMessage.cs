@@ -18,6 +18,22 @@ public static class NotificationMessage
 	}
 
 	/// <summary>
+	/// Shows the message in the focused world, distance (scaled with the user) in front of the
+	/// local user's view. Does nothing without a focused world.
+	/// </summary>
+	public static void SpawnTextMessage(LocaleString message, colorX color, float distance = 0.5f, float showTime = 3f, float size = 0.35f, float floatUpTime = 0.5f, float floatUpDistance = 0.15f, float textOutline = 0.2f)
+	{
+		World world = Engine.Current?.WorldManager.FocusedWorld;
+		if (world == null)
+		{
+			return;
+		}
+		float scale = world.LocalUserViewScale;
+		float3 point = world.LocalUserViewPosition + world.LocalUserViewRotation * float3.Forward * (distance * scale);
+		SpawnTextMessage(world, point, message, color, showTime, size * scale, floatUpTime, floatUpDistance * scale, textOutline);
+	}
+
+	/// <summary>
 	/// Shows the message on a small canvas at the slot (on the slot itself with useSlot, else on a
 	/// new slot at its place): it floats up, stays for showTime and is then removed with its slot.
 	/// </summary>

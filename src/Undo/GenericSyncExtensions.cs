@@ -209,12 +209,12 @@ public static class SetReferenceExtensions
         return reference.DoSetReference(a => a.Update(reference), forceNew);
     }
 
-    public static IUndoable CreateUndoPoint(this ISyncRef reference, bool clear = false)
+    public static IUndoable CreateUndoPoint(this ISyncRef reference, bool forceNew = false)
     {
         var type = reference.GetType().GetGenericArgumentsFromClass(typeof(SyncRef<>));
         var extension = typeof(SetReferenceExtensions).GetGenericMethod(nameof(CreateUndoPoint), BindingFlags.Public | BindingFlags.Static, type);
 
-        return (IUndoable)extension.Invoke(null, [reference, clear]);
+        return (IUndoable)extension.Invoke(null, [reference, forceNew]);
     }
 }
 
