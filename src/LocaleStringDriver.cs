@@ -29,6 +29,7 @@ public class LocaleStringDriver : Component
 	/// </summary>
 	public LocaleString LocaleString
 	{
+		get => new LocaleString(Key.Value, Format.Value, isLocaleKey: true);
 		set
 		{
 			Key.Value = value.content;

@@ -35,6 +35,9 @@ namespace Elements.Core
 			return 2f * MathF.Acos(Min(dot, 1f)) * Rad2Deg;
 		}
 
+		/// <summary>The rotation raised to a power: the same axis, the angle times the power.</summary>
+		public static floatQ Pow(this in floatQ q, float power) => SlerpUnclamped(floatQ.Identity, q, power);
+
 		/// <summary>Spherical interpolation along the shorter arc, t clamped to 0..1.</summary>
 		public static floatQ Slerp(in floatQ a, in floatQ b, float t) => SlerpUnclamped(a, b, Clamp01(t));
 
