@@ -142,7 +142,7 @@ public class BillboardBrushTool : PointBrushTool
 		_pointMesh.Points.Append(_pointMesh.Slot.GlobalPointToLocal(in point));
 		if (UseColor.Value)
 		{
-			_pointMesh.Colors.Append(in color);
+			_pointMesh.Colors.Append(color);
 		}
 		if (UseRotation.Value)
 		{
@@ -150,11 +150,11 @@ public class BillboardBrushTool : PointBrushTool
 		}
 		if (UseSize.Value)
 		{
-			_pointMesh.Sizes.Append(in size);
+			_pointMesh.Sizes.Append(size);
 		}
 		if (UseUV.Value)
 		{
-			_pointMesh.UVs.Append(in uv);
+			_pointMesh.UVs.Append(uv);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Elements.Assets;
 using Elements.Core;
 using Elements.Data;
@@ -331,7 +332,7 @@ public partial class GeometryLineBrushTool : BrushTool
 		// A group removed mid-stroke gets no colliders, but the reference is kept.
 		if (!(_strokeGroup == null) && !_strokeGroup.IsRemoved)
 		{
-			MultiLineMesh[] componentsInChildren = _strokeGroup.GetComponentsInChildren<MultiLineMesh>();
+			List<MultiLineMesh> componentsInChildren = _strokeGroup.GetComponentsInChildren<MultiLineMesh>();
 			foreach (MultiLineMesh multiLineMesh in componentsInChildren)
 			{
 				multiLineMesh.Slot.AttachComponent<MeshCollider>().Mesh.Target = multiLineMesh;

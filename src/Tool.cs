@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// In the world, a tool is an item that you can hold in your hand that lets you interact with things in a specific way.
 /// </summary>
-public abstract class Tool : Component, ITool, ITouchable, IMaterialApplyPolicy
+public abstract partial class Tool : Component, ITool, ITouchable, IMaterialApplyPolicy
 {
     /// <summary>
     /// The link to the item that this tool mounts on when held.
