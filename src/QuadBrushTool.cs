@@ -5,7 +5,7 @@ using Elements.Data;
 namespace FenrefenEngine;
 
 [OldTypeName("FenrefenEngine.QuadBrushTip")]
-public class QuadBrushTool : PointBrushTool
+public partial class QuadBrushTool : PointBrushTool
 {
 	public readonly Sync<float3> Pivot;
 

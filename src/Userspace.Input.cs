@@ -54,4 +54,22 @@ public partial class Userspace
 			return null;
 		}
 	}
+
+	/// <summary>
+	/// The grabber when it holds something; else its linked grabber in userspace when that one
+	/// does (things held in the dash stay with the hand); null when neither holds anything.
+	/// </summary>
+	public static Grabber TryGetGrabberWithItems(Grabber grabber)
+	{
+		if (grabber == null)
+		{
+			return null;
+		}
+		if (grabber.IsHoldingObjects)
+		{
+			return grabber;
+		}
+		Grabber linked = grabber.LinkingKey != null ? TryGetWorldGrabber(UserspaceWorld, grabber.LinkingKey) : null;
+		return linked != null && linked != grabber && linked.IsHoldingObjects ? linked : null;
+	}
 }

@@ -144,6 +144,25 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void BrushStroke_SpawnsAnUndoableGroupWithAPointPerStep()
+	{
+		World world = NewWorld();
+		ConvexHullBrushTool brush = world.AddSlot("Brush").AttachComponent<ConvexHullBrushTool>();
+		brush.OnPrimaryPress();
+		brush.Slot.LocalPosition = new float3(0.1f, 0f, 0f);
+		brush.OnPrimaryHold();
+		// Below the minimum point distance the stroke gets no new point.
+		brush.Slot.LocalPosition = new float3(0.11f, 0f, 0f);
+		brush.OnPrimaryHold();
+		brush.OnPrimaryRelease();
+		Slot group = world.RootSlot.FindChild((Slot s) => s.Name == "Convex Hull");
+		Assert.NotNull(group);
+		Assert.Equal(12, group.GetComponent<ConvexHullMesh>().Points.Count);
+		world.Undo();
+		Assert.True(group.IsRemoved);
+	}
+
+	[Fact]
 	public void LocomotionPermissions_ClampScaleAndBlockListedModules()
 	{
 		World world = NewWorld();
