@@ -298,7 +298,7 @@ public static class MaterialHelper
     /// langword="true"/>, changes can be reverted using the standard undo mechanism; otherwise, changes are applied
     /// directly.</param>
     /// <returns>The number of material references that were replaced.</returns>
-    public static int ReplaceAll(Slot root, IAssetProvider<Material> oldMaterial, IAssetProvider<Material> newMaterial, bool respectPolicy, bool undoable)
+    public static int ReplaceAll(Slot root, IAssetProvider<Material> oldMaterial, IAssetProvider<Material> newMaterial, bool respectPolicy = true, bool undoable = true)
     {
         // Returns the count produced by the traversal. The last delegate prunes slots carrying an
         // UndoManager, so those subtrees are never changed.

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using FenrefenEngine.Undo;
 using FenrefenEngine.UIX;
+using FenrefenEngine.CommonAvatar;
 
 namespace FenrefenEngine;
 
@@ -464,7 +465,7 @@ public class MaterialTool : OrbCartridgeTool
 	private void CreateMaterial(IButton button, ButtonEventData eventData)
 	{
 		Slot slot = LocalUserSpace.AddSlot("Create Dialog");
-		slot.AttachComponent<DevCreateNewForm>(runOnAttachCodeInitByDefault: true, delegate(DevCreateNewForm form)
+		slot.AttachComponent<DevCreateNewForm>(runOnAttachBehavior: true, delegate(DevCreateNewForm form)
 		{
 			form.CategoryRoot.Value = "Materials";
 		});
@@ -480,7 +481,7 @@ public class MaterialTool : OrbCartridgeTool
 		{
 			slot.AttachComponent<ReferenceProxy>().Reference.Target = root;
 		}
-		slot.AttachComponent<DevCreateNewForm>(runOnAttachCodeInitByDefault: true, delegate(DevCreateNewForm form)
+		slot.AttachComponent<DevCreateNewForm>(runOnAttachBehavior: true, delegate(DevCreateNewForm form)
 		{
 			form.CategoryRoot.Value = "Materials";
 			form.OnCreated.Target = RunConversion;

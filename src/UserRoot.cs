@@ -43,7 +43,7 @@ public partial class UserRoot : Component
 	/// </summary>
 	public readonly SyncRef<AudioListener> PrimaryListener;
 
-	public readonly SyncRef<AvatarRenderSettings> RenderSettings;
+	public readonly SyncRef<IRenderSettingsSource> RenderSettings;
 
 	public readonly SyncRef<ScreenController> ScreenController;
 
