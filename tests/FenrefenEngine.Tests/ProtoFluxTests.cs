@@ -326,6 +326,9 @@ public class ProtoFluxTests
 		Assert.Equal(typeof(ContinuationRelay), ProtoFluxHelper.MapNode("ImpulseRelay", "LogiX").GetNodeType());
 		Assert.Equal(typeof(DynamicImpulseReceiver), ProtoFluxHelper.MapNode("DynamicImpulseReceiver", "LogiX.Actions").GetNodeType());
 		Assert.True(ProtoFluxHelper.MapNode("NoSuchNodeAnywhere", "LogiX").IsNull);
+		Assert.True(LegacyProtoFluxMapping.ShouldMap("Add_Float"));
+		Assert.False(LegacyProtoFluxMapping.ShouldMap("ValueField"));
+		Assert.False(LegacyProtoFluxMapping.ShouldMap("NoSuchNodeAnywhere"));
 		Assert.Equal(typeof(ValueConstant<int>), ProtoFluxHelper.GetInputNode(typeof(int)));
 		Assert.Equal(typeof(ObjectConstant<string>), ProtoFluxHelper.GetInputNode(typeof(string)));
 		Assert.Equal(typeof(ValueFieldDrive<float>), ProtoFluxHelper.GetDriverNode(typeof(float)));
