@@ -22,6 +22,8 @@ public class ParticleSystem : Component
 
 	private IParticleRenderer _renderer;
 
+	private Slot _rendererSlot;
+
 	private bool _renderersActive = true;
 
 	/// <summary>The binding to the native simulation; null until the system starts and after it is disposed.</summary>
@@ -106,6 +108,10 @@ public class ParticleSystem : Component
 		{
 			_renderersActive = active;
 			manager.SetRenderersActive(active);
+			if (_rendererSlot != null && !_rendererSlot.IsRemoved)
+			{
+				_rendererSlot.ActiveSelf = active;
+			}
 		}
 		if (style != null)
 		{
@@ -118,8 +124,9 @@ public class ParticleSystem : Component
 			return;
 		}
 		manager.NativeSystem.Simulate(Time.Delta);
-		manager.UpdateVisuals(OnVisualsSubmitted);
-		_renderer?.UpdateVisuals(manager, OnVisualsSubmitted);
+		// The renderers keep track of their own submissions, so nothing waits on them here.
+		manager.UpdateVisuals(null);
+		_renderer?.UpdateVisuals(manager, null);
 	}
 
 	/// <summary>Sets up the style's main renderer for this system, dropping the previous one.</summary>
@@ -129,7 +136,8 @@ public class ParticleSystem : Component
 		{
 			renderer = null;
 		}
-		if (renderer == _renderer)
+		// A renderer whose render slot was removed gets a new one, as the module renderers do.
+		if (renderer == _renderer && (renderer == null || !_rendererSlot.IsRemoved))
 		{
 			return;
 		}
@@ -138,14 +146,11 @@ public class ParticleSystem : Component
 			_renderer.Unregister(Manager);
 		}
 		_renderer = renderer;
-		if (renderer != null)
+		_rendererSlot = renderer?.SetupVisuals(Manager);
+		if (_rendererSlot != null)
 		{
-			renderer.SetupVisuals(Manager).ActiveSelf = ShouldBeActive;
+			_rendererSlot.ActiveSelf = ShouldBeActive;
 		}
-	}
-
-	private void OnVisualsSubmitted(IParticleRenderer renderer)
-	{
 	}
 
 	protected override void OnDispose()
