@@ -489,10 +489,15 @@ public partial class World : IWorldElement
 
 	/// <summary>
 	/// Runs the action in the world's next update (as the updatable's code, when given), or right
-	/// away when asked to and already inside the world's update.
+	/// away when asked to and already inside the world's update. A destroyed world drops it unless
+	/// told to take it even so.
 	/// </summary>
-	public void RunSynchronously(Action action, bool immediatellyIfPossible = false, IUpdatable updatable = null)
+	public void RunSynchronously(Action action, bool immediatellyIfPossible = false, IUpdatable updatable = null, bool evenIfDestroyed = false)
 	{
+		if (IsDestroyed && !evenIfDestroyed)
+		{
+			return;
+		}
 		if (immediatellyIfPossible && updateDepth > 0 && Coroutines.IsOnWorldThread)
 		{
 			RunAction(action, updatable);
@@ -558,12 +563,17 @@ public partial class World : IWorldElement
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
 			input?.Update();
+			foreach (User user in users.Values)
+			{
+				user.UpdateStreams();
+			}
 			LastDirtyNodes = 0;
 			LastRebuiltNodeGroups = 0;
 			LastUpdatedDriveNodes = 0;
 			LastCommonUpdates = RunStage(RefreshStage.Updates, UpdateManager.RunUpdates);
 			dynamicBones?.Update();
 			LastChanges = RunStage(RefreshStage.Changes, UpdateManager.RunChanges);
+			physics?.Update();
 			if (protoFlux != null)
 			{
 				protoFlux.RebuildAndCleanup();
@@ -863,6 +873,7 @@ public partial class World : IWorldElement
 		render?.Dispose();
 		protoFlux?.Dispose();
 		assetManager?.Dispose();
+		physics?.Dispose();
 		WorldDestroyed?.Invoke(this);
 		WorldManager?.WorldDestroyed(this);
 	}

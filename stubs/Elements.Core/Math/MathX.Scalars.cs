@@ -192,6 +192,9 @@ namespace Elements.Core
 		/// <summary>Within epsilon of each other.</summary>
 		public static bool Approximately(this double a, double b, double epsilon = (double)1e-6) => Math.Abs(a - b) <= epsilon;
 
+		/// <summary>Whether the value lies within min and max, both included.</summary>
+		public static bool IsBetween(this double value, double min, double max) => value >= min && value <= max;
+
 		/// <summary>Neither NaN nor infinite.</summary>
 		public static bool IsValid(this double value) => double.IsFinite(value);
 
@@ -207,6 +210,9 @@ namespace Elements.Core
 		public static double PingPong(this double value, double length) => length - Math.Abs(Repeat(value, length * 2) - length);
 
 		public static double Floor(this double value) => Math.Floor(value);
+
+		/// <summary>The part above the floor: 2.25 gives 0.25, -0.25 gives 0.75.</summary>
+		public static double Frac(this double value) => value - Math.Floor(value);
 
 		public static double Ceil(this double value) => Math.Ceiling(value);
 
