@@ -6,8 +6,8 @@ namespace FenrefenEngine;
 public partial class BoxPointGenerator : Component, IPointGenerator
 {
 	// Synced setting, returned at index 3 by GetSyncMember.
-	public readonly Sync<float3> Size;
+	public Sync<float3> Size;
 
 	// Synced setting, returned at index 4 by GetSyncMember.
-	public readonly Sync<bool> Shell;
+	public Sync<bool> Shell;
 }

@@ -6,8 +6,8 @@ namespace FenrefenEngine;
 public partial class CirclePointGenerator : Component, IPointGenerator
 {
 	// Synced setting, returned at index 3 by GetSyncMember.
-	public readonly Sync<float> Radius;
+	public Sync<float> Radius;
 
 	// Synced setting, returned at index 4 by GetSyncMember.
-	public readonly Sync<bool> Shell;
+	public Sync<bool> Shell;
 }

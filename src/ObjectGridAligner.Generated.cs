@@ -7,22 +7,6 @@ using Elements.Data;
 using FenrefenEngine;
 using FenrefenEngine.CommonAvatar;
 using FenrefenEngine.LogiX;
-using FenrefenEngine.LogiX.Async;
-using FenrefenEngine.LogiX.Audio;
-using FenrefenEngine.LogiX.Animation;
-using FenrefenEngine.LogiX.ReferenceNodes;
-using FenrefenEngine.LogiX.Assets;
-using FenrefenEngine.LogiX.Data;
-using FenrefenEngine.LogiX.References;
-using FenrefenEngine.LogiX.Display;
-using FenrefenEngine.LogiX.Actions;
-using FenrefenEngine.LogiX.WorldModel;
-using FenrefenEngine.LogiX.Network;
-using FenrefenEngine.LogiX.Operators;
-using FenrefenEngine.LogiX.String;
-using FenrefenEngine.LogiX.Control;
-using FenrefenEngine.LogiX.Input;
-using FenrefenEngine.LogiX.Math.Arithmetic;
 using ProtoFlux.Core;
 namespace FenrefenEngine;
 
@@ -53,9 +37,9 @@ partial class ObjectGridAligner
 
 	public class Item : SyncObject
 	{
-		public readonly SyncRef<Slot> Root;
+		public SyncRef<Slot> Root;
 
-		public readonly FieldDrive<float3> PositionDrive;
+		public FieldDrive<float3> PositionDrive;
 
 		/// <summary>
 		/// Plain fields, not sync members, and not returned by GetSyncMember.

@@ -10,43 +10,43 @@ public partial class ObjectGridAligner : AutoAddChildrenBase
 	/// <summary>
 	/// How many items in a single row (direction specified by the Row Axis), before moving to the next row.
 	/// </summary>
-	public readonly Sync<int> ItemsPerRow;
+	public Sync<int> ItemsPerRow;
 
 	/// <summary>
 	/// The size of a single cell.
 	/// </summary>
-	public readonly Sync<float2> CellSize;
+	public Sync<float2> CellSize;
 
 	/// <summary>
 	/// The speed at which the items are positioned in the grid.
 	/// </summary>
-	public readonly Sync<float> LerpSpeed;
+	public Sync<float> LerpSpeed;
 
 	/// <summary>
 	/// How should the grid first row be horizontally aligned.
 	/// </summary>
-	public readonly Sync<Align> HorizontalAlignment;
+	public Sync<Align> HorizontalAlignment;
 
 	/// <summary>
 	/// How should the grid first column be vertically aligned.
 	/// </summary>
-	public readonly Sync<Align> VerticalAlignment;
+	public Sync<Align> VerticalAlignment;
 
 	/// <summary>
 	/// The direction of the row axis.
 	/// </summary>
-	public readonly Sync<AxisDir> RowAxis;
+	public Sync<AxisDir> RowAxis;
 
 	/// <summary>
 	/// The direction of the column axis.
 	/// </summary>
-	public readonly Sync<AxisDir> ColumnAxis;
+	public Sync<AxisDir> ColumnAxis;
 
 	/// <summary>
 	/// The grid items list.
 	/// </summary>
 	[OldName("_gridItems")]
-	public readonly SyncList<Item> Items;
+	public SyncList<Item> Items;
 
 	public int ItemCount => Items.Count;
 

@@ -9,10 +9,10 @@ public partial class PositionDeltaDriver : Component
 
 	public readonly TransformRelayRef Target;
 
-	public readonly RootSpace VectorSpace;
+	public RootSpace VectorSpace;
 
-	public readonly Sync<bool> Normalized;
+	public Sync<bool> Normalized;
 
 	// The field this component drives with the offset between Origin and Target.
-	public readonly FieldDrive<float3> Vector;
+	public FieldDrive<float3> Vector;
 }

@@ -7,22 +7,6 @@ using Elements.Data;
 using FenrefenEngine;
 using FenrefenEngine.CommonAvatar;
 using FenrefenEngine.LogiX;
-using FenrefenEngine.LogiX.Async;
-using FenrefenEngine.LogiX.Audio;
-using FenrefenEngine.LogiX.Animation;
-using FenrefenEngine.LogiX.ReferenceNodes;
-using FenrefenEngine.LogiX.Assets;
-using FenrefenEngine.LogiX.Data;
-using FenrefenEngine.LogiX.References;
-using FenrefenEngine.LogiX.Display;
-using FenrefenEngine.LogiX.Actions;
-using FenrefenEngine.LogiX.WorldModel;
-using FenrefenEngine.LogiX.Network;
-using FenrefenEngine.LogiX.Operators;
-using FenrefenEngine.LogiX.String;
-using FenrefenEngine.LogiX.Control;
-using FenrefenEngine.LogiX.Input;
-using FenrefenEngine.LogiX.Math.Arithmetic;
 using ProtoFlux.Core;
 namespace FenrefenEngine;
 
@@ -33,9 +17,9 @@ partial class RandomObjectSpawner
 	/// </summary>
 	public class SpawnData : SyncObject
 	{
-		public readonly SyncRef<Slot> Template;
+		public SyncRef<Slot> Template;
 
-		public readonly Sync<float> Weight;
+		public Sync<float> Weight;
 
 		protected override void InitializeSyncMembers()
 		{

@@ -6,9 +6,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Transform" })]
 public partial class RandomObjectSpawner : Component
 {
-	public readonly SyncList<SpawnData> Templates;
+	public SyncList<SpawnData> Templates;
 
-	public readonly RootSpace SpawnSpace;
+	public RootSpace SpawnSpace;
 
 	protected override void OnAttach()
 	{
