@@ -370,8 +370,6 @@ public interface IUploader
 
 	Uri GenerateURL(string signature, string extension);
 }
-[DataModelType]
-public delegate void ItemCreated(DevCreateNewForm form, Slot root);
 public interface IUserJoinVerifier
 {
 	Task<JoinGrant?> VerifyJoinRequest(SessionConnection request);
@@ -604,8 +602,6 @@ public enum LaserHitClass
 	Allow,
 	Ignore
 }
-[DataModelType]
-public delegate void LegacyWorldItemAction(LegacyWorldItem item);
 [DataModelType]
 public delegate FenrefenEngine.UIX.ModalOverlay ModalOverlayConstructor(Slot root);
 [DataModelType]
