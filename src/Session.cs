@@ -45,6 +45,10 @@ public class Session : IDisposable
 		{
 			world.Permissions.InitializePermissionHandling();
 		}
+		world.WorldDestroyed += delegate
+		{
+			Dispose();
+		};
 		Crypto = new SessionCryptoHelper(this);
 		Messages = new SessionMessageManager(this);
 		Connections = new SessionConnectionManager(this);
