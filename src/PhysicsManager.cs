@@ -74,9 +74,19 @@ public class PhysicsManager : IDisposable
 		float dt = MathX.Min(World.Time.Delta, PhysicsSimulation.MAX_DELTA);
 		foreach (CharacterController character in CharacterControllers.ToArray())
 		{
-			character.Simulate(dt);
+			try
+			{
+				character.Simulate(dt);
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Exception moving {character}:\n{ex}");
+			}
 		}
 		UpdateColliders();
+		// The statics' tree is rebuilt after statics were added or removed, so queries can use it.
+		MainSimulation.Refine();
+		HapticSimulation.Refine();
 		PreUpdateTime = stopwatch.Elapsed.TotalMilliseconds;
 		stopwatch.Restart();
 		MainSimulation.RunTimestep();
@@ -196,9 +206,10 @@ public class PhysicsManager : IDisposable
 	}
 
 	/// <summary>
-	/// Adds the colliders that overlap the sphere to results.
+	/// Adds the colliders that overlap the sphere to results, triggers too unless told otherwise
+	/// (grabbing and snapping look for trigger colliders this way).
 	/// </summary>
-	public int SphereOverlap(in float3 center, float radius, List<ICollider> results, Predicate<ICollider> filter = null, bool hitTriggers = false)
+	public int SphereOverlap(in float3 center, float radius, List<ICollider> results, Predicate<ICollider> filter = null, bool hitTriggers = true)
 	{
 		Sphere sphere = new Sphere(MathX.Max(radius, PhysicsSimulation.MIN_SIZE));
 		float3 sweep = float3.Zero;

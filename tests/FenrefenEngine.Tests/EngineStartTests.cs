@@ -89,6 +89,50 @@ public class EngineStartTests
 	}
 
 	[Fact]
+	public async Task StartJob_PresetWorldBuildsItsSlotsAndUnknownPresetIsReported()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		WorldStartupParameters grid = new WorldStartupParameters { SessionName = "Grid", LoadWorldPresetName = "grid" };
+		Task<World> open = Userspace.OpenWorld(await grid.GenerateStartSettings(engine.PlatformProfile));
+		for (int i = 0; i < 3; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
+		World world = await open;
+		Assert.Same(world, engine.WorldManager.FocusedWorld);
+		Assert.NotNull(world.RootSlot.FindChild("Ground"));
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Skybox>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Light>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<CommonSpawnArea>());
+		Exception missing = await Assert.ThrowsAnyAsync<Exception>(() => new WorldStartupParameters { LoadWorldPresetName = "NoSuchPreset" }.GenerateStartSettings(engine.PlatformProfile));
+		Assert.Contains("NoSuchPreset", missing.Message);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task SaveWorld_KeepsTheWorldAsALocalRecordThatFetchesBack()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.StartLocal(w => w.AddSlot("Saved"));
+		Record record = world.CreateNewRecord(engine.LocalDB.LocalOwnerID);
+		Task<Record> save = Userspace.SaveWorld(world, record);
+		for (int i = 0; i < 600 && !save.IsCompleted; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(5);
+		}
+		Assert.Same(record, await save);
+		Assert.Same(record, world.CorrespondingRecord);
+		Assert.True(Userspace.CanSave(world));
+		SkyFrost.Base.CloudResult<Record> fetched = await engine.RecordManager.FetchRecord(record.GetUrl(engine.PlatformProfile));
+		Assert.Equal(record.AssetURI, fetched.Entity.AssetURI);
+		Assert.Equal(1, fetched.Entity.Version.LocalVersion);
+		Assert.True(File.Exists((await engine.LocalDB.TryFetchAssetRecordAsync(record.AssetURI)).path));
+		Assert.False((await engine.RecordManager.SaveRecord(new Record { OwnerId = "U-Someone", RecordId = "R-Item" })).saved);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task LocalDB_KeepsMachineIdentityAndVariablesAcrossRuns()
 	{
 		string folder = NewFolder();
