@@ -544,6 +544,7 @@ public partial class World
 		Set(HostUser?.UserSessionId, info.HostUserSessionId, v => info.HostUserSessionId = v);
 		Set(HostUser?.MachineID, info.HostMachineId, v => info.HostMachineId = v);
 		Set(HostUser?.UserName, info.HostUsername, v => info.HostUsername = v);
+		Set(HostUser?.ThumbnailUrl.Value?.ToString(), info.ThumbnailUrl, v => info.ThumbnailUrl = v);
 		Set(Engine?.UniverseId, info.UniverseId, v => info.UniverseId = v);
 		Set(Engine.VersionNumber, info.AppVersion, v => info.AppVersion = v);
 		Set(Engine?.InputInterface?.HeadOutputDevice == Renderite.Shared.HeadOutputDevice.Headless, info.HeadlessHost, v => info.HeadlessHost = v);
