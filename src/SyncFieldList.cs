@@ -47,6 +47,20 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		}
 	}
 
+	/// <summary>
+	/// Removes the first field holding the value; false when none does.
+	/// </summary>
+	public bool Remove(T value)
+	{
+		int index = IndexOf(value);
+		if (index < 0)
+		{
+			return false;
+		}
+		RemoveAt(index);
+		return true;
+	}
+
 	public bool Contains(T value)
 	{
 		return IndexOf(value) >= 0;
