@@ -27,7 +27,7 @@ public class RelaySettings : SettingComponent<RelaySettings>
         RelayPriorityEntry entry = (RelayPriorityEntry)item;
         DataFeedOrderedItem<int> feedItem = new DataFeedOrderedItem<int>();
         // Label reads as the name followed by the address in smaller text.
-        feedItem.InitBase(entry.EntryID.Value, null, null, entry.EntryID.Value + " <size=75%>(" + entry.RelayIP.Value + ")</size>", null, null, delegate(IField<bool> f)
+        feedItem.InitBase(entry.EntryID.Value, null, null, entry.EntryID.Value + " <size=75%>(" + entry.RelayIP.Value + ")</size>", (System.Uri)null, null, delegate(IField<bool> f)
         {
             f.SyncWithSetting<bool, RelaySettings>("IsAvailable", "GetEntry", feedItem.ItemKey);
         });
