@@ -32,10 +32,19 @@ public class Session : IDisposable
 
 	public bool IsDisposed { get; private set; }
 
+	/// <summary>
+	/// The round trip time of the last ping answered.
+	/// </summary>
+	public TimeSpan Latency { get; internal set; }
+
 	private Session(World world)
 	{
 		World = world;
 		world.Session = this;
+		if (!world.Permissions.PermissionHandlingInitialized)
+		{
+			world.Permissions.InitializePermissionHandling();
+		}
 		Crypto = new SessionCryptoHelper(this);
 		Messages = new SessionMessageManager(this);
 		Connections = new SessionConnectionManager(this);
@@ -57,6 +66,7 @@ public class Session : IDisposable
 			session.Dispose();
 			return null;
 		}
+		world.IsSynchronized = true;
 		session.Sync.StartSyncLoop(isHost: true);
 		return session;
 	}

@@ -82,6 +82,38 @@ public class SessionConnection : IDisposable
 	{
 		Manager = manager;
 		Connection = connection;
+		connection.Closed += OnClosed;
+	}
+
+	/// <summary>
+	/// A closed connection goes through the sync loop, which removes its user from the world.
+	/// </summary>
+	private void OnClosed(IConnection connection)
+	{
+		if (!Manager.Session.IsDisposed)
+		{
+			Manager.Session.Sync.EnqueueForSyncProcessing(new DisconnectMessage(connection));
+		}
+	}
+
+	/// <summary>
+	/// A kick or ban request that passed the permission checks is carried out: a banned user's
+	/// fingerprint is banned from the world, and the connection closes, which removes the user.
+	/// </summary>
+	private void OnRemovalRequested(IChangeable changeable)
+	{
+		World.Permissions.RunAfterValidations(delegate
+		{
+			if (User == null || User.IsDestroyed || (User.kickRequest.Value == User.KickRequestState.None && !User.banRequest.Value))
+			{
+				return;
+			}
+			if (User.banRequest.Value)
+			{
+				BanManager.Ban(new UserFingerprint(User), WorldRecordId);
+			}
+			Manager.TriggerFatalFailure(Connection, User.banRequest.Value ? "Banned" : "Kicked");
+		});
 	}
 
 	/// <summary>
@@ -161,7 +193,7 @@ public class SessionConnection : IDisposable
 		}
 		challenge.Data.Add("SystemCompatibilityHash", GlobalTypeRegistry.SystemCompatibilityHash);
 		DataTreeList assemblies = new DataTreeList();
-		foreach (AssemblyTypeRegistry registry in GlobalTypeRegistry.DataModelAssemblies)
+		foreach (AssemblyTypeRegistry registry in World.Types.Assemblies)
 		{
 			DataTreeDictionary assembly = new DataTreeDictionary();
 			assembly.Add("Name", registry.AssemblyName);
@@ -218,7 +250,7 @@ public class SessionConnection : IDisposable
 		string sessionId = World.SessionId;
 		SessionCryptoHelper crypto = Manager.Session.Crypto;
 		byte[] machineSignature = Convert.FromBase64String(message.Data.ExtractOrThrow<string>("MachineIdentitySignature"));
-		if (!crypto.VerifyToken(identityToken, sessionId, host: false, machineSignature, machineKey))
+		if (!crypto.VerifyToken(identityToken, sessionId, isHost: false, machineSignature, machineKey))
 		{
 			Reject("World.Error.FailedAuthentication");
 			return;
@@ -227,7 +259,7 @@ public class SessionConnection : IDisposable
 		{
 			string cloudSignature = message.Data.ExtractOrDefault<string>("CloudIdentitySignature");
 			CloudResult<RSAParametersData> publicKey = await Engine.Cloud.Users.GetPublicKey(UserID, UserSessionID).ConfigureAwait(false);
-			if (cloudSignature == null || !publicKey.IsOK || !crypto.VerifyToken(identityToken, sessionId, host: false, Convert.FromBase64String(cloudSignature), publicKey.Entity))
+			if (cloudSignature == null || !publicKey.IsOK || !crypto.VerifyToken(identityToken, sessionId, isHost: false, Convert.FromBase64String(cloudSignature), publicKey.Entity))
 			{
 				Reject("World.Error.FailedAuthentication");
 				return;
@@ -290,6 +322,8 @@ public class SessionConnection : IDisposable
 		PermissionSet role = RoleOverride != null ? World.Permissions.FindRoleByName(RoleOverride) : null;
 		User.Role = World.Permissions.FilterRole(role ?? World.Permissions.GetDefaultRole(User));
 		Manager.LinkConnectionToUser(this);
+		User.kickRequest.Changed += OnRemovalRequested;
+		User.banRequest.Changed += OnRemovalRequested;
 		HandshakeState = State.Granted;
 		ControlMessage grant = new ControlMessage(ControlMessage.Message.JoinGrant);
 		grant.Data.Add("ReferenceID", (ulong)User.ReferenceID);

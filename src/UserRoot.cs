@@ -43,7 +43,7 @@ public partial class UserRoot : Component
 	/// </summary>
 	public readonly SyncRef<AudioListener> PrimaryListener;
 
-	public readonly SyncRef<AvatarRenderSettings> RenderSettings;
+	public readonly SyncRef<IRenderSettingsSource> RenderSettings;
 
 	public readonly SyncRef<ScreenController> ScreenController;
 
@@ -65,6 +65,8 @@ public partial class UserRoot : Component
 		set
 		{
 			_activeUser.Target = value;
+			// Registered at once, so the user's Root is this root for the builders that follow.
+			UpdateUserRegistration();
 		}
 	}
 
