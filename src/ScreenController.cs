@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// the machine of the user it belongs to, while the engine is in screen mode.
 /// </summary>
 [Category("Users/Common Avatar System/Screen")]
-public class ScreenController : UserRootComponent
+public partial class ScreenController : UserRootComponent
 {
 	public readonly SyncRef<IViewTargettingController> ActiveTargetting;
 
