@@ -4,7 +4,7 @@ using FenrefenEngine.Undo;
 namespace FenrefenEngine;
 
 [Category(new string[] { "Hidden" })]
-public class AxisTranslationGizmo : Gizmo
+public partial class AxisTranslationGizmo : Gizmo
 {
 	public readonly Sync<float3> Axis;
 
