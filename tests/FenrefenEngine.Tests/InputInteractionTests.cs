@@ -163,6 +163,23 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void SlotGizmo_ArrowDragMovesTheSlotAlongItsAxis()
+	{
+		World world = NewWorld();
+		Slot target = world.AddSlot("Target");
+		SlotGizmo gizmo = (SlotGizmo)target.GetGizmo();
+		Assert.Same(gizmo, target.TryGetGizmo());
+		world.Update();
+		AxisTranslationGizmo x = gizmo.Slot.FindChild("X").GetComponent<AxisTranslationGizmo>();
+		x.BeginInteraction(target, new float3(0.05f, 0f, 0f), float3.Forward);
+		// A ray passing 0.3 along x: only the part along the arrow's axis moves the slot.
+		x.UpdateInteraction(new float3(0.3f, 0.2f, -1f), float3.Forward);
+		x.EndInteraction();
+		Assert.Equal(0.25f, target.LocalPosition.x, 3);
+		Assert.Equal(0f, target.LocalPosition.y, 3);
+	}
+
+	[Fact]
 	public void LocomotionPermissions_ClampScaleAndBlockListedModules()
 	{
 		World world = NewWorld();
