@@ -26,9 +26,17 @@ public partial class ConeMesh : ProceduralMesh
 
 	private int sides;
 
-	public float3 TopPoint => base.Slot.LocalPointToGlobal(in LocalTopPoint);
+	/// <summary>
+	/// The cone stands centered on the slot along its Y axis, so its tip (or top cap) is half the
+	/// height up and its base half the height down.
+	/// </summary>
+	public float3 LocalTopPoint => new float3(0f, Height.Value * 0.5f, 0f);
 
-	public float3 BottomPoint => base.Slot.LocalPointToGlobal(in LocalBottomPoint);
+	public float3 LocalBottomPoint => new float3(0f, Height.Value * -0.5f, 0f);
+
+	public float3 TopPoint => base.Slot.LocalPointToGlobal(LocalTopPoint);
+
+	public float3 BottomPoint => base.Slot.LocalPointToGlobal(LocalBottomPoint);
 
 	protected override void PrepareAssetUpdateData()
 	{

@@ -1,3 +1,4 @@
+using Renderite.Shared;
 using System;
 using System.IO;
 using System.Threading.Tasks;

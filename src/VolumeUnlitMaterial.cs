@@ -259,20 +259,20 @@ public class VolumeUnlitMaterial : SingleShaderMaterialProvider
 		{
 			// The previous count's keyword is cleared first so at most one SLICEn is on. With no
 			// planes, none is on.
-			keywords.SetKeyword("SLICE" + _lastSliceCount, value: false);
+			keywords.SetKeyword("SLICE" + _lastSliceCount, false);
 			if (num > 0)
 			{
-				keywords.SetKeyword("SLICE" + num, value: true);
+				keywords.SetKeyword("SLICE" + num, true);
 			}
 			_lastSliceCount = num;
 		}
 		if (num2 != _lastHighlightCount || keywords.NeedsInitialization)
 		{
 			// Same single-keyword rule as the slices, for HIGHLIGHTn.
-			keywords.SetKeyword("HIGHLIGHT" + _lastHighlightCount, value: false);
+			keywords.SetKeyword("HIGHLIGHT" + _lastHighlightCount, false);
 			if (num2 > 0)
 			{
-				keywords.SetKeyword("HIGHLIGHT" + num2, value: true);
+				keywords.SetKeyword("HIGHLIGHT" + num2, true);
 			}
 			_lastHighlightCount = num2;
 		}
@@ -327,7 +327,7 @@ public class VolumeUnlitMaterial : SingleShaderMaterialProvider
 			span5[j] = highlight.Range.Value;
 			// Highlight colours are converted by hand to the render system's profile, because they
 			// bypass UpdateColor.
-			span6[j] = highlight.Color.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
+			span6[j] = (float4)highlight.Color.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
 		}
 	}
 
