@@ -58,6 +58,22 @@ public abstract partial class ProceduralTexture3DBase : ProceduralAssetProvider<
 	{
 	}
 
+	/// <summary>
+	/// Makes a new bitmap when the size, format or profile asked for changed, the old one released.
+	/// A size without volume leaves no bitmap.
+	/// </summary>
+	private void PrepareBitmap()
+	{
+		int3 size = GenerateSize;
+		TextureFormat format = GenerateFormat;
+		if (tex3D != null && tex3D.Size == size && tex3D.Format == format && tex3D.Profile == Profile.Value)
+		{
+			return;
+		}
+		tex3D?.Buffer?.Dispose();
+		tex3D = size.x > 0 && size.y > 0 && size.z > 0 ? new Bitmap3D(size.x, size.y, size.z, format, mipMaps: false, Profile.Value, null, Engine.RenderSystem.HasRenderer ? Engine.RenderSystem : null) : null;
+	}
+
 	/// <summary>Runs after the texture data has been updated; does nothing.</summary>
 	private void PostprocessTexture()
 	{	
