@@ -115,7 +115,15 @@ public partial class RenderSystem
 				continue;
 			}
 			RenderManager render = world.Render;
-			render.ComputeRenderUpdate();
+			// A world whose update fails still sends what it staged, so the others render on.
+			try
+			{
+				render.ComputeRenderUpdate();
+			}
+			catch (Exception ex)
+			{
+				UniLog.Error($"Exception computing the render update of {world.Name}:\n{ex}");
+			}
 			frame.renderSpaces.Add(render.CollectRenderUpdate(frame.renderTasks));
 		}
 		LastFrameGenerationTime = (float)stopwatch.Elapsed.TotalSeconds;
