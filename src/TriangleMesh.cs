@@ -78,10 +78,10 @@ public class TriangleMesh : ProceduralMesh
 
 	public override void CreateCollider()
 	{
-		TriangleCollider triangleCollider = base.Slot.AttachComponent<TriangleCollider>(initialize: true);
-		triangleCollider.A.DriveFrom(Vertex2.Position, updateOnce: false, initializeLoop: false, loopIfUndriven: true);
-		triangleCollider.B.DriveFrom(Vertex1.Position, updateOnce: false, initializeLoop: false, loopIfUndriven: true);
-		triangleCollider.C.DriveFrom(Vertex0.Position, updateOnce: false, initializeLoop: false, loopIfUndriven: true);
+		TriangleCollider triangleCollider = base.Slot.AttachComponent<TriangleCollider>();
+		triangleCollider.A.DriveFrom(Vertex2.Position);
+		triangleCollider.B.DriveFrom(Vertex1.Position);
+		triangleCollider.C.DriveFrom(Vertex0.Position);
 	}
 
 	protected override void PrepareAssetUpdateData()
