@@ -91,7 +91,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             primitives.Add(new TypePair(type.GetNiceName(), type));
         }
 
-        primitives.Add(new TypePair("dummy", typeof(Renderite.Shared.dummy)));
+        primitives.Add(new TypePair("dummy", typeof(dummy)));
         primitives.Add(new TypePair("object", typeof(object)));
         primitives.Sort((TypePair a, TypePair b) => -a.lowerCaseName.Length.CompareTo(b.lowerCaseName.Length));
     }
