@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.PhotonDust;
@@ -8,6 +11,14 @@ namespace FenrefenEngine.Tests;
 
 public class ParticleTests
 {
+	/// <summary>An initialized engine (the renderers ask its render system) and a local world.</summary>
+	private static async Task<World> StartAsync()
+	{
+		Engine engine = new Engine();
+		await engine.Initialize(Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions());
+		return engine.WorldManager.StartLocal();
+	}
+
 	private static ParticleSystem NewSystem(World world, out ParticleStyle style)
 	{
 		Slot slot = world.AddSlot("Particles");
@@ -39,9 +50,9 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public void EmissionJob_AnEmitterEmitsAtItsRateAndAForceMovesTheParticles()
+	public async Task EmissionJob_AnEmitterEmitsAtItsRateAndAForceMovesTheParticles()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = await StartAsync();
 		ParticleSystem system = NewSystem(world, out ParticleStyle style);
 		style.AddModule<SpeedConstantInitializer>().Value.Value = 0f;
 		style.AddModule<PositionSimulatorModule>();
@@ -63,9 +74,9 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public void LifetimeJob_ColorChangesAsParticlesAgeAndTheyDieAtTheirLifetime()
+	public async Task LifetimeJob_ColorChangesAsParticlesAgeAndTheyDieAtTheirLifetime()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = await StartAsync();
 		ParticleSystem system = NewSystem(world, out ParticleStyle style);
 		style.AddModule<LifetimeConstantInitializer>().Value.Value = 0.3f;
 		ColorOverLifetimeStartEnd fade = style.AddModule<ColorOverLifetimeStartEnd>();
@@ -82,9 +93,9 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public void SubEmitterJob_ABirthSubEmitterSpawnsIntoItsTargetSystem()
+	public async Task SubEmitterJob_ABirthSubEmitterSpawnsIntoItsTargetSystem()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = await StartAsync();
 		ParticleSystem source = NewSystem(world, out ParticleStyle style);
 		ParticleSystem target = NewSystem(world, out _);
 		ParticleBirthSubEmitter sub = style.AddModule<ParticleBirthSubEmitter>();
@@ -99,9 +110,9 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public void LegacyJob_TheTrailsAdapterTurnsTheLegacyModeIntoTrailsOrRibbons()
+	public async Task LegacyJob_TheTrailsAdapterTurnsTheLegacyModeIntoTrailsOrRibbons()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = await StartAsync();
 		NewSystem(world, out ParticleStyle style);
 		ParticleTrailsModule trails = style.AddModule<ParticleTrailsModule>();
 		ParticleRibbonsModule ribbons = style.AddModule<ParticleRibbonsModule>();
