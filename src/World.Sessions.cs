@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Elements.Core;
 
 namespace FenrefenEngine;
@@ -61,5 +63,45 @@ public partial class World
 	public string DeobfuscateString(string str)
 	{
 		return str;
+	}
+
+	partial void BeginSessionUpdate()
+	{
+		Session?.Sync.StopProcessing();
+	}
+
+	/// <summary>
+	/// The changes of the update (and those received before it) are validated against the users'
+	/// roles before the session sends them on.
+	/// </summary>
+	partial void EndSessionUpdate()
+	{
+		if (Session != null)
+		{
+			Permissions.RunValidations();
+			Session.Sync.ResumeProcessing();
+		}
+	}
+
+	/// <summary>
+	/// Hosts the world as a session on its transports (at the given ports, or the defaults), so
+	/// that other engines can join it.
+	/// </summary>
+	public Session StartSession(Dictionary<string, ushort> ports = null)
+	{
+		if (Session != null)
+		{
+			throw new InvalidOperationException("The world is already in a session");
+		}
+		return Session.NewSession(this, ports);
+	}
+
+	/// <summary>
+	/// A joined world's own user is the one the host made for it (by its RefID in the grant), once
+	/// the host's state is in; the host's user stays the host.
+	/// </summary>
+	internal void AssignJoinedLocalUser(RefID userId)
+	{
+		LocalUser = TryGetUser(userId) ?? throw new InvalidOperationException($"The host's state has no user {userId}");
 	}
 }

@@ -1,25 +1,29 @@
-// Replacement for Elements.Core: UnitFormatting, sizes written for people to read.
+// Replacement for Elements.Core: UnitFormatting, sizes written for people.
 using System.Globalization;
 
 namespace Elements.Core
 {
 	public static class UnitFormatting
 	{
-		private static readonly string[] ByteUnits = { "B", "KB", "MB", "GB", "TB", "PB" };
+		private static readonly string[] BYTE_UNITS = { "B", "KB", "MB", "GB", "TB", "PB" };
 
 		/// <summary>
-		/// The byte count in the largest unit (by 1024s) that keeps it at least 1, e.g. "1.5 MB".
+		/// The byte count in the largest unit (steps of 1024) that keeps it at 1 or more, with up to
+		/// the given decimals: 1536 gives "1.5 KB".
 		/// </summary>
-		public static string FormatBytes(this long bytes, int decimals = 2)
+		public static string FormatBytes(double bytes, int decimals = 1)
 		{
-			double value = bytes;
 			int unit = 0;
-			while (System.Math.Abs(value) >= 1024 && unit < ByteUnits.Length - 1)
+			while (System.Math.Abs(bytes) >= 1024.0 && unit < BYTE_UNITS.Length - 1)
 			{
-				value /= 1024;
+				bytes /= 1024.0;
 				unit++;
 			}
-			return value.ToString("0." + new string('#', decimals), CultureInfo.InvariantCulture) + " " + ByteUnits[unit];
+			return System.Math.Round(bytes, decimals).ToString(CultureInfo.InvariantCulture) + " " + BYTE_UNITS[unit];
 		}
+
+		public static string FormatBytes(this long bytes, int decimals = 1) => FormatBytes((double)bytes, decimals);
+
+		public static string FormatBytes(this int bytes, int decimals = 1) => FormatBytes((double)bytes, decimals);
 	}
 }
