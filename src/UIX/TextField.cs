@@ -8,7 +8,22 @@ public class TextField : UIComponent, IButtonPressReceiver
 {
 	public readonly SyncRef<TextEditor> Editor;
 
-	public Text? Text => Editor.Target?.Text.Target as Text;
+	/// <summary>The text this field edits; setting it gives the field an editor first when it has none.</summary>
+	public Text? Text
+	{
+		get
+		{
+			return Editor.Target?.Text.Target as Text;
+		}
+		set
+		{
+			if (Editor.Target == null)
+			{
+				Editor.Target = Slot.AttachComponent<TextEditor>();
+			}
+			Editor.Target.Text.Target = value;
+		}
+	}
 
 	public string TargetString
 	{
