@@ -37,7 +37,6 @@ public class BillboardParticleRenderer : PointParticleRenderer<BillboardParticle
 		base.SetupVisuals(data);
 		data.renderer = data.root.AttachComponent<BillboardRenderBufferRenderer>();
 		data.renderer.Buffer.Target = data.buffer;
-		UpdateRenderer(data);
 	}
 
 	protected override void UpdateRenderer(BillboardRenderData data)

@@ -24,7 +24,6 @@ public class MeshParticleRenderer : PointParticleRenderer<MeshParticleRenderer.M
 		base.SetupVisuals(data);
 		data.renderer = data.root.AttachComponent<MeshRenderBufferRenderer>();
 		data.renderer.Buffer.Target = data.buffer;
-		UpdateRenderer(data);
 	}
 
 	protected override void UpdateRenderer(MeshRenderData data)

@@ -43,7 +43,7 @@ public abstract class ParticleRenderer<D> : Component, IParticleRenderer where D
 		return manager.BindingSystem.TargetSpace;
 	}
 
-	/// <summary>Attaches the render components to data.root.</summary>
+	/// <summary>Attaches the render components to data.root; UpdateRenderer follows.</summary>
 	protected abstract void SetupVisuals(D data);
 
 	/// <summary>Hands the current particles to the render components.</summary>
@@ -71,6 +71,7 @@ public abstract class ParticleRenderer<D> : Component, IParticleRenderer where D
 		};
 		_data[manager] = data;
 		SetupVisuals(data);
+		UpdateRenderer(data);
 		if (_lastSpaces.TryGetValue(manager, out Slot oldSpace) && oldSpace != space)
 		{
 			RendererSpaceChanged(data, oldSpace, space);
