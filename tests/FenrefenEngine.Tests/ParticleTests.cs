@@ -110,7 +110,7 @@ public class ParticleTests
 	}
 
 	[Fact]
-	public async Task LegacyJob_TheTrailsAdapterTurnsTheLegacyModeIntoTrailsOrRibbons()
+	public async Task LegacyJob_AdaptersTurnTheLegacyTrailModeAndMeshIntoModulesAndTheRenderer()
 	{
 		World world = await StartAsync();
 		NewSystem(world, out ParticleStyle style);
@@ -131,5 +131,18 @@ public class ParticleTests
 		world.Update();
 		Assert.True(trails.Enabled);
 		Assert.False(ribbons.Enabled);
+
+		BillboardParticleRenderer billboards = style.Slot.AttachComponent<BillboardParticleRenderer>();
+		MeshParticleRenderer meshes = style.Slot.AttachComponent<MeshParticleRenderer>();
+		LegacyRendererSwitcher switcher = style.Slot.AttachComponent<LegacyRendererSwitcher>();
+		switcher.BillboardRenderer.Target = billboards;
+		switcher.MeshRenderer.Target = meshes;
+		switcher.RendererDrive.Target = style.Renderer;
+		switcher.ParticleMesh.Target = meshes.Mesh;
+		world.Update();
+		Assert.Same(billboards, style.Renderer.Target);
+		meshes.Mesh.Target = style.Slot.AttachComponent<BoxMesh>();
+		world.Update();
+		Assert.Same(meshes, style.Renderer.Target);
 	}
 }
