@@ -48,21 +48,15 @@ public class ProtoFluxCallTarget : Component
 
 public class ProtoFluxTests
 {
-	private static readonly object initLock = new object();
-
-	/// <summary>Loads the node plug-ins and registers the node components once per test run.</summary>
+	/// <summary>
+	/// An initialized engine (which loads the node plug-ins and registers the node components once
+	/// per process; the wires' meshes and materials ask its render system) and a local world.
+	/// </summary>
 	private static World NewWorld()
 	{
-		lock (initLock)
-		{
-			if (ProtoFluxHelper.DynamicImpulseHandler == null)
-			{
-				System.Reflection.Assembly.Load("ProtoFlux.Nodes.FenrefenEngine");
-				Type[] bindings = System.Reflection.Assembly.Load("ProtoFluxBindings").GetTypes();
-				ProtoFluxHelper.Initialize(typeof(ProtoFluxNode).Assembly.GetTypes().Concat(bindings).ToArray());
-			}
-		}
-		return new Engine().WorldManager.StartLocal();
+		Engine engine = new Engine();
+		engine.Initialize(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions()).GetAwaiter().GetResult();
+		return engine.WorldManager.StartLocal();
 	}
 
 	private static T Node<T>(Slot root, string name) where T : ProtoFluxNode, new()
