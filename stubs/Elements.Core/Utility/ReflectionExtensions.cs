@@ -75,7 +75,7 @@ namespace Elements.Core
 		/// The generic method of the name with as many type parameters as given, made with those
 		/// type arguments; null when there is none.
 		/// </summary>
-		public static MethodInfo GetGenericMethod(this Type type, string name, BindingFlags flags, Type[] typeArguments)
+		public static MethodInfo GetGenericMethod(this Type type, string name, BindingFlags flags, params Type[] typeArguments)
 		{
 			foreach (MethodInfo method in type.GetMethods(flags))
 			{
