@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Elements.Core;
+using Renderite.Shared;
+using SkyFrost.Base;
 namespace FenrefenEngine;
 
 public static class SlotHelper
