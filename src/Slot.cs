@@ -868,11 +868,26 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 		}
 	}
 
-	public void DestroyChildren(bool sendDestroyingEvent = true)
+	/// <summary>
+	/// Destroys the children the filter takes (all without one), keeping the assets others still
+	/// use when asked to; local children of a non-local slot only with includeLocal.
+	/// </summary>
+	public void DestroyChildren(bool preserveAssets = false, bool sendDestroyingEvent = true, bool includeLocal = true, Predicate<Slot> filter = null)
 	{
 		foreach (Slot child in new List<Slot>(children))
 		{
-			child.Destroy(sendDestroyingEvent);
+			if ((filter != null && !filter(child)) || (!includeLocal && child.IsLocalElement && !IsLocalElement))
+			{
+				continue;
+			}
+			if (preserveAssets)
+			{
+				child.DestroyPreservingAssets(null, sendDestroyingEvent);
+			}
+			else
+			{
+				child.Destroy(sendDestroyingEvent);
+			}
 		}
 	}
 

@@ -38,6 +38,19 @@ public class SyncRefList<T, R> : SyncElementList<R>, ISyncRefList<T> where T : c
 	}
 
 	/// <summary>
+	/// Adds the target unless the list has it already; returns whether it was added.
+	/// </summary>
+	public bool AddUnique(T target)
+	{
+		if (Contains(target))
+		{
+			return false;
+		}
+		Add(target);
+		return true;
+	}
+
+	/// <summary>
 	/// Adds the targets the list doesn't have yet, each once.
 	/// </summary>
 	public void AddRangeUnique(IEnumerable<T> targets)
