@@ -27,6 +27,6 @@ public class RelativePositioner : Component
 	// own children.
 	private bool filter(IBounded bounded)
 	{
-		return !bounded.Slot.IsChildOf(base.Slot, excludeSelf: true);
+		return !bounded.Slot.IsChildOf(base.Slot);
 	}
 }
