@@ -7,5 +7,5 @@ public partial class Engine
 	/// <summary>
 	/// The machine the engine runs on.
 	/// </summary>
-	public ISystemInfo SystemInfo => systemInfo ??= new HeadlessSystemInfo(this);
+	public ISystemInfo SystemInfo => systemInfo ??= new StandaloneSystemInfo(this);
 }

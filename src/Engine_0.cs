@@ -359,6 +359,11 @@ public partial class Engine
 		WorkProcessor.ResetProcessedCount();
 		UpdateIndex++;
 		TotalEngineUpdateTime = (float)updateStopwatch.Elapsed.TotalSeconds;
+		if (SystemInfo is StandaloneSystemInfo standalone)
+		{
+			standalone.UpdateFinished(delta, TotalEngineUpdateTime);
+			PerfStats.Update(standalone);
+		}
 	}
 
 	/// <summary>
