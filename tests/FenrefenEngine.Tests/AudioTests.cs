@@ -8,6 +8,11 @@ using Xunit;
 
 namespace FenrefenEngine.Tests;
 
+/// <summary>
+/// Outputs play at the volumes of the audio settings, which every engine of the process shares,
+/// so these run one after another with the userspace tests.
+/// </summary>
+[Collection("Userspace")]
 public class AudioTests
 {
 	private static async Task<(Engine engine, World world, AudioListener listener)> StartAsync()
@@ -15,6 +20,18 @@ public class AudioTests
 		Engine engine = new Engine();
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
 		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World userspace = Userspace.UserspaceWorld;
+		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
+		{
+			userspace.RunSynchronously(delegate
+			{
+				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+			});
+		}
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<AudioVolumeSettings>() == null; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
 		World world = Userspace.StartLocal(null);
 		AudioListener listener = world.AddSlot("Ear").AttachComponent<AudioListener>();
 		return (engine, world, listener);
@@ -111,6 +128,53 @@ public class AudioTests
 		await MixedLevel(engine, listener);
 		Assert.Equal(0f, meter.Volume.Value);
 		Assert.Equal(1f, visemes.Silence.Value, 3);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task DevicesJob_NoDevicesReported_LocalInputStreamSelectsNoneAndIsSilent()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		Assert.Equal(0, engine.AudioSystem.AudioInputCount);
+		Assert.Null(engine.AudioSystem.DefaultAudioInput);
+		Assert.Equal(-1, engine.AudioSystem.FindAudioInputIndex(world, "Microphone", false, true));
+
+		Slot slot = world.AddSlot("Microphone");
+		LocalAudioDeviceStream stream = slot.AttachComponent<LocalAudioDeviceStream>();
+		slot.AttachComponent<AudioOutput>().Source.Target = stream;
+		Assert.Equal(0f, await MixedLevel(engine, listener));
+		// A failing update would have disabled it
+		Assert.True(stream.Enabled);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task RecordingJob_InputPassesTheVoiceFiltersIntoTheRecordingFromTheFirstLoudSample()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AudioInput input = new AudioInput("Test input", "test", engine.InputInterface, AudioInputType.CaptureDevice, false);
+		input.SetSampleRate(engine.AudioSystem.SampleRate);
+		AudioInputRecorder recorder = new AudioInputRecorder(input, new WavEncodeSettings(), null, 0.05f);
+		recorder.StartRecording(false);
+
+		// 10 ms chunks as a device hands them over: 0.1 s of silence, then 0.5 s of a 0.5 sine
+		StereoSample[] chunk = new StereoSample[480];
+		double position = 0;
+		StereoSample last = default;
+		for (int i = 0; i < 60; i++)
+		{
+			for (int j = 0; j < chunk.Length; j++)
+				chunk[j] = StereoSample.FromMono(i < 10 ? 0f : 0.5f * MathF.Sin((i * chunk.Length + j) * 0.0576f));
+			input.WriteSamples<StereoSample>(chunk, ref position, ref last);
+		}
+		AudioX audio = recorder.FinishRecording();
+
+		Assert.InRange(audio.SampleCount, 50 * 480 - 10, 50 * 480);
+		float peak = 0f;
+		foreach (float sample in audio.RawSamples.AsSpan(0, audio.SampleCount))
+			peak = MathF.Max(peak, MathF.Abs(sample));
+		// Normalization raises the voice toward full scale but never past it
+		Assert.InRange(peak, 0.8f, 1.0001f);
 		await engine.Shutdown();
 	}
 }
