@@ -64,17 +64,6 @@ public class SyncRefList<T, R> : SyncElementList<R>, ISyncRefList<T> where T : c
 		}
 	}
 
-	/// <summary>
-	/// Adds the target unless the list has it already.
-	/// </summary>
-	public void AddUnique(T target)
-	{
-		if (!Contains(target))
-		{
-			Add(target);
-		}
-	}
-
 	public void Insert(int index, T target)
 	{
 		Insert(index).Target = target;

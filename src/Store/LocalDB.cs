@@ -255,15 +255,6 @@ public class LocalDB : IDisposable
 		return result.hasValue ? result.value : defaultValue;
 	}
 
-	/// <summary>
-	/// The variable's value, or the given default when it is missing or holds another type.
-	/// </summary>
-	public async Task<T> ReadVariableAsync<T>(string path, T defaultValue)
-	{
-		VariableResult<T> result = await TryReadVariableAsync<T>(path).ConfigureAwait(continueOnCapturedContext: false);
-		return result.hasValue ? result.value : defaultValue;
-	}
-
 	public Task<VariableResult<T>> TryReadVariableAsync<T>(string path)
 	{
 		string text;
