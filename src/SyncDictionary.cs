@@ -164,6 +164,14 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 		return keys.Count;
 	}
 
+	/// <summary>
+	/// Removes the entries whose values the predicate takes; returns how many.
+	/// </summary>
+	public int RemoveAll(Predicate<T> match)
+	{
+		return RemoveAll((KeyValuePair<K, T> pair) => match(pair.Value));
+	}
+
 	int ISyncDictionary.RemoveAll(Predicate<KeyValuePair<object, ISyncMember>> predicate)
 	{
 		return RemoveAll((KeyValuePair<K, T> pair) => predicate(new KeyValuePair<object, ISyncMember>(pair.Key, pair.Value)));

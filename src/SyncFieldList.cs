@@ -47,6 +47,15 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		}
 	}
 
+	/// <summary>
+	/// Removes every element holding the value; returns how many.
+	/// </summary>
+	public int RemoveAll(T value)
+	{
+		EqualityComparer<T> comparer = EqualityComparer<T>.Default;
+		return RemoveAll((Sync<T> field) => comparer.Equals(field.Value, value));
+	}
+
 	public bool Contains(T value)
 	{
 		return IndexOf(value) >= 0;
