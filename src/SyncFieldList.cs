@@ -7,7 +7,7 @@ namespace FenrefenEngine;
 /// A list of values, each held in its own field so it can be driven or referenced on its own.
 /// Enumerates the values.
 /// </summary>
-public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
+public class SyncFieldList<T> : SyncElementList<Sync<T>>, IReadOnlyList<T>
 {
 	public new T this[int index]
 	{
@@ -45,6 +45,20 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		{
 			Add(value);
 		}
+	}
+
+	/// <summary>
+	/// Removes the first element holding the value; returns whether there was one.
+	/// </summary>
+	public bool Remove(T value)
+	{
+		int index = IndexOf(value);
+		if (index < 0)
+		{
+			return false;
+		}
+		RemoveAt(index);
+		return true;
 	}
 
 	/// <summary>

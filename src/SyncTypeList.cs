@@ -30,7 +30,12 @@ public class SyncTypeList : SyncElementList<SyncType>, IEnumerable<Type>
 
 	public bool Contains(Type type)
 	{
-		return elements.Exists(e => e.Value == type);
+		return IndexOf(type) >= 0;
+	}
+
+	public int IndexOf(Type type)
+	{
+		return elements.FindIndex(e => e.Value == type);
 	}
 
 	public new IEnumerator<Type> GetEnumerator()
