@@ -7,7 +7,7 @@ namespace FenrefenEngine;
 /// A list of values, each held in its own field so it can be driven or referenced on its own.
 /// Enumerates the values.
 /// </summary>
-public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
+public class SyncFieldList<T> : SyncElementList<Sync<T>>, IReadOnlyList<T>
 {
 	public new T this[int index]
 	{
@@ -48,7 +48,7 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 	}
 
 	/// <summary>
-	/// Removes the first field holding the value; false when none does.
+	/// Removes the first element holding the value; returns whether there was one.
 	/// </summary>
 	public bool Remove(T value)
 	{
@@ -59,6 +59,15 @@ public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
 		}
 		RemoveAt(index);
 		return true;
+	}
+
+	/// <summary>
+	/// Removes every element holding the value; returns how many.
+	/// </summary>
+	public int RemoveAll(T value)
+	{
+		EqualityComparer<T> comparer = EqualityComparer<T>.Default;
+		return RemoveAll((Sync<T> field) => comparer.Equals(field.Value, value));
 	}
 
 	public bool Contains(T value)
