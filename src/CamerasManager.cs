@@ -41,7 +41,7 @@ public class CamerasManager : ChangesHandlingRenderableComponentManager<Camera, 
 		state.useTransformScale = camera.UseTransformScale;
 		state.nearClip = camera.NearClipping;
 		state.farClip = camera.FarClipping;
-		state.clearMode = (CameraClearMode)(int)camera.Clear;
+		state.clearMode = camera.Clear;
 		state.backgroundColor = (float4)camera.ClearColor.Value.ToProfile(ColorProfile.sRGB);
 		state.viewport = camera.Viewport.Value;
 		state.depth = camera.Depth;
