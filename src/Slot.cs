@@ -556,7 +556,16 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 	/// <summary>
 	/// The local transform as a matrix: translation, rotation and scale relative to the parent.
 	/// </summary>
-	public float4x4 TRS => float4x4.Transform(LocalPosition, LocalRotation, LocalScale);
+	public float4x4 TRS
+	{
+		get => float4x4.Transform(LocalPosition, LocalRotation, LocalScale);
+		set
+		{
+			LocalPosition = value.DecomposedPosition;
+			LocalRotation = value.DecomposedRotation;
+			LocalScale = value.DecomposedScale;
+		}
+	}
 
 	public float4x4 LocalToGlobal
 	{
