@@ -21,4 +21,16 @@ public class LayerComponentManager : RenderableComponentManager<LayerComponent, 
 	{
 		addedLayers.Add(renderable);
 	}
+
+	protected override void FillUpdates(LayerUpdate update)
+	{
+		SharedMemoryBlockLease<LayerType> lease = RenderSystem.AllocateBlock<LayerType>(addedLayers.Count, headerContent: true, this);
+		System.Span<LayerType> span = lease.AccessData();
+		for (int i = 0; i < addedLayers.Count; i++)
+		{
+			span[i] = addedLayers[i].LayerType;
+		}
+		update.layerAssignments = lease?.Descriptor ?? default(SharedMemoryBufferDescriptor<LayerType>);
+		addedLayers.Clear();
+	}
 }

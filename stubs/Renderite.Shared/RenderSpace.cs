@@ -320,6 +320,8 @@ namespace Renderite.Shared
 
 	public class LayerUpdate : RenderablesUpdate
 	{
+		/// <summary>The layer type of each renderable added this frame, in the order of the additions.</summary>
+		public SharedMemoryBufferDescriptor<LayerType> layerAssignments;
 	}
 
 	public class BillboardRenderBufferUpdate : RenderablesStateUpdate<BillboardRenderBufferState>
