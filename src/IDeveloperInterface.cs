@@ -1,8 +1,8 @@
 namespace FenrefenEngine;
 
 /// <summary>
-/// Marks a component as developer tooling: its hierarchy is left out of reflection probe bakes and
-/// its canvases take only the touches developer permissions allow.
+/// Marks the components of developer tools (inspectors, wizards): their slots count as developer
+/// content, which touch permissions can block.
 /// </summary>
 public interface IDeveloperInterface : IComponent
 {
