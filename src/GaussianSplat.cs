@@ -117,7 +117,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
           FileStream input = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
           try
           {
-            gaussianData = new GaussianCloud((Stream) input, allocator);
+            gaussianData = new GaussianCloud((System.IO.Stream) input, allocator);
           }
           finally
           {
@@ -271,7 +271,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
         // The callback is set before the command is sent, so HandleResult finds it even if the
         // renderer replies immediately.
         gaussianSplat._onUpdated = (AssetIntegrated) (changed => resultReady.SetResult(changed));
-        this.RenderSystem.SendAssetUpdate((RendererCommand) format);
+        this.RenderSystem.SendAssetUpdate(format);
         await resultReady.Task.ConfigureAwait(false);
       }
       finally
@@ -296,7 +296,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
       this.MemoryUsage += block.SizeBytes;
       using (FileStream fileStream = System.IO.File.OpenRead(file))
       {
-        using (LZ4Stream lz4Stream = new LZ4Stream((Stream) fileStream, CompressionMode.Decompress))
+        using (LZ4Stream lz4Stream = new LZ4Stream((System.IO.Stream) fileStream, CompressionMode.Decompress))
         {
           int num = size;
           while (num > 0)
@@ -320,7 +320,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
     // released.
     UnloadGaussianSplat command = new UnloadGaussianSplat();
     command.assetId = this.AssetId;
-    this.RenderSystem.SendAssetUpdate((RendererCommand) command);
+    this.RenderSystem.SendAssetUpdate(command);
     this._splatColors?.Unload();
     this._splatColors = (Texture2D) null;
     base.Unload();
@@ -358,7 +358,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
       raw.colorsBuffer = GaussianSplat.GetDescriptor<byte>(cloud.ColorDataBuffer, (Span<byte>) cloud.RawColorData);
       raw.alphasBuffer = GaussianSplat.GetDescriptor<float>(cloud.AlphasBuffer, (Span<float>) cloud.Alphas);
       this._onUpdated = onUpdated;
-      this.RenderSystem.SendAssetUpdate((RendererCommand) raw);
+      this.RenderSystem.SendAssetUpdate(raw);
     }
     else
       onUpdated(false);
