@@ -77,7 +77,7 @@ public class WorldLoadProgress : Component
 				if (item.TotalBytes > 0)
 				{
 					num += item.TotalBytes;
-					num2 += item.DownloadedBytes;
+					num2 += item.ReceivedBytes;
 				}
 			}
 			toDownloadBytes = num;
