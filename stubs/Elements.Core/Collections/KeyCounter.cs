@@ -14,6 +14,9 @@ namespace Elements.Core
 		/// <summary>The number of keys with a count.</summary>
 		public int KeyCount => _counts.Count;
 
+		/// <summary>The key's count; zero for a key never counted.</summary>
+		public int this[T key] => _counts.TryGetValue(key, out int count) ? count : 0;
+
 		/// <summary>Adds the amount to the key's count and returns the new count.</summary>
 		public int Add(T key, int amount)
 		{
