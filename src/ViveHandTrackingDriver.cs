@@ -81,8 +81,8 @@ public partial class ViveHandTrackingDriver
 			LeftHand = new Hand(inputInterface, Chirality.Left, PRIORITY);
 			RightHand = new Hand(inputInterface, Chirality.Right, PRIORITY);
 
-			LeftHand.SetTracking(false, skeletonTracking: true);
-			RightHand.SetTracking(false, skeletonTracking: true);
+			LeftHand.SetTracking(false, forceUpdate: true);
+			RightHand.SetTracking(false, forceUpdate: true);
 
 			registered = true;
 		}
@@ -140,6 +140,48 @@ public partial class ViveHandTrackingDriver
 		// data.
 		UpdateHand(LeftHand, TrackingEnabled ? state.left : null, underLeft);
 		UpdateHand(RightHand, TrackingEnabled ? state.right : null, underRight);
+	}
+
+	/// <summary>
+	/// Places the hand from the runtime's state (head space): the wrist in tracking space, unless
+	/// another tracked device holds that hand, and the finger segments in wrist space. Without
+	/// tracked metacarpals, each finger's metacarpal lies MetacarpalLerp of the way from the wrist
+	/// to its proximal joint.
+	/// </summary>
+	private void UpdateHand(Hand hand, HandState state, ITrackedDevice underDevice)
+	{
+		if (state == null || !state.isTracking)
+		{
+			hand.SetTracking(false);
+			return;
+		}
+		hand.SetTracking(true, hasForearm: false, hasPalm: false);
+		hand.TracksMetacarpals = state.tracksMetacarpals;
+		float3 wristPosition = matrix.TransformPoint3x4(state.wristPosition);
+		floatQ wristRot = rotation * state.wristRotation;
+		hand.Wrist.IsTracking = underDevice == null;
+		hand.Wrist.RawPosition = wristPosition;
+		hand.Wrist.RawRotation = wristRot;
+		wristMatrix = float4x4.Transform(wristPosition, wristRot, float3.One).Inverse * matrix;
+		wristRotation = wristRot.Inverted * rotation;
+		for (BodyNode node = BodyNode.LeftThumb_Metacarpal; node <= BodyNode.LeftPinky_Tip; node++)
+		{
+			int index = node - BodyNode.LeftThumb_Metacarpal;
+			FingerSegment segment = hand[node.GetSide(hand.Chirality)];
+			segment.RawPosition = Transform(state.segmentPositions[index]);
+			segment.RawRotation = wristRotation * state.segmentRotations[index];
+		}
+		if (!state.tracksMetacarpals)
+		{
+			foreach (Finger finger in hand)
+			{
+				if (finger.FingerType != FingerType.Thumb)
+				{
+					finger.Metacarpal.RawPosition = float3.Zero.Lerp(finger.Proximal.RawPosition, MetacarpalLerp);
+					finger.Metacarpal.RawRotation = finger.Proximal.RawRotation;
+				}
+			}
+		}
 	}
 
 	/// <summary>
