@@ -29,6 +29,9 @@ public class TrackerSettings : SettingComponent<TrackerSettings>
 
 		public readonly Sync<floatQ> MappedRotation;
 
+		/// <summary>Holds the tracker where it is: its driver stops passing on new poses.</summary>
+		public readonly Sync<bool> FreezeTracking;
+
 		public MappingTarget MappingTargets
 		{
 			get
