@@ -5,7 +5,8 @@ namespace FenrefenEngine;
 
 /// <summary>
 /// Has the renderer compute the order 2 spherical harmonics of a reflection probe's cubemap, e.g.
-/// to light the world ambiently from it. Recomputed whenever a field changes.
+/// to light the world ambiently from it. Computed when it gets its render index and when it is
+/// pointed at another probe.
 /// </summary>
 [Category(new string[] { "Rendering" })]
 public class ReflectionProbeSH2 : RenderableComponent
@@ -18,11 +19,17 @@ public class ReflectionProbeSH2 : RenderableComponent
 	/// <summary>True while queued for the next batch of tasks.</summary>
 	internal bool RenderRegistered { get; set; }
 
+	private ReflectionProbe _computedProbe;
+
+	/// <summary>
+	/// Computes anew when pointed at another probe (not when its own result changes).
+	/// </summary>
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		if (IsRenderingSupported && IsRenderableAllocated)
+		if (IsRenderingSupported && IsRenderableAllocated && Probe.Target != _computedProbe)
 		{
+			_computedProbe = Probe.Target;
 			Render.ReflectionProbeSH2s.ScheduleRender(this);
 		}
 	}
