@@ -146,6 +146,18 @@ namespace FenrefenEngine
 		}
 
 		/// <summary>
+		/// Updates the four D-pad buttons and the D-pad axis they make: right and up are positive.
+		/// </summary>
+		private void UpdateDPad(bool up, bool right, bool down, bool left, float deltaTime)
+		{
+			DPadUp.UpdateState(up);
+			DPadRight.UpdateState(right);
+			DPadDown.UpdateState(down);
+			DPadLeft.UpdateState(left);
+			DPad.UpdateValue(new float2((right ? 1 : 0) - (left ? 1 : 0), (up ? 1 : 0) - (down ? 1 : 0)), deltaTime);
+		}
+
+		/// <summary>
 		/// Adds default bindings for each known input group. Any other group only logs a warning
 		/// and gets nothing.
 		/// </summary>
@@ -161,25 +173,25 @@ namespace FenrefenEngine
 					// ContextMenuInputs.Select uses the same pair, so change both together.
 					ih.Interact.AddBinding(InputNode.PrimarySecondary
 						(
-							input: InputNode.ToDigital(InputNode.Analog(RightTrigger), 0.6f, 0.4f)
+							primary: InputNode.ToDigital(InputNode.Analog(RightTrigger), 0.6f, 0.4f)
 						),
 						this);
 					ih.Strength.AddBinding(InputNode.PrimarySecondary
 						(
-							input: InputNode.Analog(RightTrigger)
+							primary: InputNode.Analog(RightTrigger)
 						),
 						this);
 					ih.Grab.AddBinding(InputNode.PrimarySecondary
 						(
-							input: InputNode.Digital(RightBumper)
+							primary: InputNode.Digital(RightBumper)
 						),
 						this);
 					ih.Menu.AddBinding(InputNode.PrimarySecondary(
-						input: InputNode.Digital(Y)
+						primary: InputNode.Digital(Y)
 						),
 						this);
 					ih.Secondary.AddBinding(InputNode.PrimarySecondary(
-						input: InputNode.Digital(X)
+						primary: InputNode.Digital(X)
 						),
 						this);
 					break;
@@ -190,19 +202,19 @@ namespace FenrefenEngine
 				case LaserHoldInputs lhi:
 					lhi.Align.AddBinding(
 						InputNode.PrimarySecondary(
-							input: InputNode.Digital(RightThumbstickClick)
+							primary: InputNode.Digital(RightThumbstickClick)
 						),
 						this
 					);
 					lhi.Slide.AddBinding(
 						InputNode.PrimarySecondary(
-							input: InputNode.Y(InputNode.Analog2D(RightThumbstick))
+							primary: InputNode.Y(InputNode.Analog2D(RightThumbstick))
 						),
 						this
 					);
 					lhi.Rotate.AddBinding(
 						InputNode.PrimarySecondary(
-				  			input: InputNode.X(InputNode.Analog2D(RightThumbstick))
+				  			primary: InputNode.X(InputNode.Analog2D(RightThumbstick))
 						),
 						this
 					);
@@ -269,7 +281,7 @@ namespace FenrefenEngine
 		{
 			return new VR_SingleLocomotionTurn
 			(
-				inputAxis: InputNode.X(InputNode.Analog2D(RightThumbstick))
+				axis: InputNode.X(InputNode.Analog2D(RightThumbstick))
 			);
 		}
 
