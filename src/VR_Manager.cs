@@ -278,7 +278,7 @@ namespace FenrefenEngine
         if (state.hasBoundHand)
         {
           handMapping = Input.CreateDevice<MappableTrackedObject>(genericDevice2.Name + " - Hand");
-          handMapping.Initialize(handMapping.Name, BodyNodeExtensions.GetSide(BodyNode.LeftHand, state.side), MappingTarget.VR, state.handPosition, state.handRotation);
+          handMapping.Initialize(handMapping.Name, BodyNode.LeftHand.GetSide(state.side), MappingTarget.VR, state.handPosition, state.handRotation);
           // A negative priority lets other hand sources take precedence over this
           // controller-derived hand mapping.
           handMapping.Priority = -10;
