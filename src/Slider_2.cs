@@ -131,6 +131,35 @@ public partial class Slider : Draggable
         referenceParent.Target = Slot.Parent;
     }
 
+    /// <summary>
+    /// The local position that keeps the grab point under the reference, clamped to Range around
+    /// Origin. With snap, a snap position within its MaxDistance wins (the nearest one), else the
+    /// offset from Origin is rounded to SnapIncrement when that is positive.
+    /// </summary>
+    private float3 ComputeNewPosition(Slot reference, bool snap = false)
+    {
+        float3 pos = Slot.Parent.GlobalPointToLocal(reference.GlobalPosition - Slot.LocalVectorToGlobal(posOffset.Value));
+        if (snap)
+        {
+            float best = float.MaxValue;
+            float3? snapped = null;
+            foreach (SnapPosition snapPosition in SnapPositions)
+            {
+                float distance = MathX.Distance(pos, snapPosition.Position.Value);
+                if (distance <= snapPosition.MaxDistance.Value && distance < best)
+                {
+                    best = distance;
+                    snapped = snapPosition.Position.Value;
+                }
+            }
+            if (snapped.HasValue)
+                pos = snapped.Value;
+            else if (SnapIncrement.Value > 0f)
+                pos = Origin.Value + MathX.Round((pos - Origin.Value) / SnapIncrement.Value) * SnapIncrement.Value;
+        }
+        return MathX.Clamp(pos, Origin.Value - Range.Value, Origin.Value + Range.Value);
+    }
+
     public class SnapPosition : SyncObject
     {
         public readonly Sync<float3> Position;
