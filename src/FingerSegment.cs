@@ -1,3 +1,4 @@
+using Elements.Core;
 using Renderite.Shared;
 
 namespace FenrefenEngine;
@@ -67,6 +68,16 @@ public class FingerSegment : TrackedObject
 	/// </summary>
 	public float Width { get; set; }
 
+	/// <summary>
+	/// Points the segment at the next one, keeping the wrist's up; the tip, with no next segment,
+	/// takes the rotation of the one before it.
+	/// </summary>
+	public void ComputeRotationFromPosition()
+	{
+		FingerSegment next = NextSegment;
+		RawRotation = next == null ? PreviousSegment.RawRotation : floatQ.LookRotation((next.RawPosition - RawPosition).Normalized, Hand.Wrist.RawRotation * float3.Up);
+	}
+
 	public FingerSegment(Finger finger, FingerSegmentType segmentType, int priority)
 	{
 		Priority = priority;
@@ -77,7 +88,7 @@ public class FingerSegment : TrackedObject
 
 		// Finger and Hand must be assigned first, because both the body node and registration read
 		// them. Registration uses the body node name as the device name.
-		CorrespondingBodyNode = finger.FingerType.ComposeFinger(segmentType, Hand.Chirality, true);
+		CorrespondingBodyNode = finger.FingerType.ComposeFinger(segmentType, Hand.Chirality);
 		InputInterface.InitDeviceFields(this);
 
 		Hand.Input.RegisterInputDevice(this, CorrespondingBodyNode.ToString());
