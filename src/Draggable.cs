@@ -209,7 +209,7 @@ public abstract class Draggable : Component, IGrabbable, IInteractionTarget
 			}
 			// Undo state is recorded before any drives are taken, so it holds the pre-grab
 			// transform for the usable channels only.
-			this.Slot.CreateTransformUndoState(propagateToChildren: false, CanUsePosition, CanUseRotation, CanUseScale);
+			this.Slot.CreateTransformUndoState(parent: false, CanUsePosition, CanUseRotation, CanUseScale);
 			_grabber.Target = grabber;
 			_holdSlot.Target = holdSlot;
 			// With DontDrive set, no drives are taken and UpdateTransform writes through whatever
