@@ -21,6 +21,9 @@ public class QuadMesh : ProceduralMesh
 	/// <summary>Adds a back face, so the quad shows from both sides.</summary>
 	public readonly Sync<bool> DualSided;
 
+	/// <summary>The vertex color of the quad.</summary>
+	public readonly Sync<colorX> Color;
+
 	private Quad front;
 
 	private Quad back;
@@ -35,12 +38,15 @@ public class QuadMesh : ProceduralMesh
 
 	private bool _dualSided;
 
+	private colorX _color;
+
 	protected override void OnAwake()
 	{
 		base.OnAwake();
 		Rotation.Value = floatQ.Identity;
 		Size.Value = float2.One;
 		UVScale.Value = float2.One;
+		Color.Value = colorX.White;
 	}
 
 	protected override void PrepareAssetUpdateData()
@@ -50,6 +56,7 @@ public class QuadMesh : ProceduralMesh
 		_uvScale = ScaleUVWithSize.Value ? UVScale.Value * _size : UVScale.Value;
 		_uvOffset = UVOffset.Value;
 		_dualSided = DualSided.Value;
+		_color = Color.Value;
 	}
 
 	protected override void ClearMeshData()
@@ -93,6 +100,7 @@ public class QuadMesh : ProceduralMesh
 		quad.Size = _size;
 		quad.UVScale = _uvScale;
 		quad.UVOffset = _uvOffset;
+		quad.Color = _color;
 		quad.Update();
 	}
 
