@@ -196,6 +196,43 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
+	{
+		World world = NewWorld();
+		InputInterface input = world.Engine.InputInterface;
+		List<GamepadState> pads = new List<GamepadState> { new GamepadState { displayName = "Pad", dPadUp = true, dPadLeft = true } };
+		input.UpdateInputs(new FrameStartData { gamepads = pads }, 0.016f);
+		StandardGamepad pad = input.GetDevice<StandardGamepad>();
+		Assert.True(pad.DPadUp.Held);
+		Assert.Equal(new float2(-1f, 1f), pad.DPad.Value);
+
+		input.UpdateInputs(new FrameStartData { gamepads = pads, window = new WindowState { isWindowFocused = false } }, 0.016f);
+		Assert.False(pad.DPadUp.Held);
+		Assert.Equal(float2.Zero, pad.DPad.Value);
+	}
+
+	[Fact]
+	public void Slider_FollowsTheGrabberWithinItsRange()
+	{
+		World world = NewWorld();
+		Slot item = world.AddSlot("Slider");
+		Slider slider = item.AttachComponent<Slider>();
+		slider.Range.Value = new float3(1f, 0f, 0f);
+		Slot hand = world.AddSlot("Hand");
+		hand.LocalPosition = new float3(0f, 0f, -1f);
+		Grabber grabber = hand.AttachComponent<Grabber>();
+		world.Update();
+
+		Assert.True(grabber.Grab(slider));
+		hand.LocalPosition = new float3(0.5f, 2f, -1f);
+		world.Update();
+		Assert.Equal(new float3(0.5f, 0f, 0f), item.LocalPosition);
+		hand.LocalPosition = new float3(3f, 0f, -1f);
+		world.Update();
+		Assert.Equal(new float3(1f, 0f, 0f), item.LocalPosition);
+	}
+
+	[Fact]
 	public void AnalogToDigital_HasHysteresis()
 	{
 		ConstantInput<float> value = new ConstantInput<float>(0f);
