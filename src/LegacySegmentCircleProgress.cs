@@ -5,7 +5,7 @@ namespace FenrefenEngine;
 
 [Category("Hidden")]
 [OldTypeHash(1199995741462380606L)]
-public class LegacySegmentCircleProgress : Component
+public partial class LegacySegmentCircleProgress : Component
 {
     public readonly Sync<ProgressStage> Stage;
 
@@ -70,7 +70,7 @@ public class LegacySegmentCircleProgress : Component
         RunSynchronously(delegate
         {
             LocaleHelper.SetLocalized(_detailText.Target.Text, progressInfo);
-            LocaleHelper.SetLocalized(_progressText.Target.Text, "*", percent);
+            _progressText.Target.Text.Value = percent < 0f ? "..." : MathX.RoundToInt(percent * 100f) + "%";
             LocaleHelper.SetLocalized(_detailText.Target.Text, detailInfo);
         });
     }

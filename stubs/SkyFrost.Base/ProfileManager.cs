@@ -21,7 +21,8 @@ public enum FavoriteEntity
 	NoticeDisplay,
 	ProgressBar,
 	VideoStream,
-	AudioStream
+	AudioStream,
+	ColorPicker
 }
 
 public class ProfileManager
