@@ -18,7 +18,7 @@ public static class EntityHelper
 	{
 		_ = slot.Engine;
 		I val = null;
-		EntityInterfacePreference universeEntityPreference = Engine.Config.UniverseEntityPreference;
+		EntityInterfacePreference universeEntityPreference = slot.Engine.Config.UniverseEntityPreference;
 		EntitySpawner<I>[] spawners = null;
 		if (slot.Engine.InUniverse)
 		{
