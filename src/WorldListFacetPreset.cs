@@ -5,7 +5,7 @@ using FenrefenEngine.UIX;
 
 namespace FenrefenEngine;
 
-public class WorldListFacetPreset : FacetPreset
+public partial class WorldListFacetPreset : FacetPreset
 {
     /// <summary>
     /// Raising this rebuilds saved panels of a lower type version on load.
