@@ -16,7 +16,9 @@ public partial class Userspace
 	{
 		if (settings.InitWorld == null)
 		{
-			throw new NotSupportedException($"Can't open the world from {settings}: joining sessions and loading records need the session layer");
+			Task<World> joined = null;
+			JoinWorldSession(settings, ref joined);
+			return joined ?? throw new NotSupportedException($"Can't open the world from {settings}: joining sessions and loading records need the session layer");
 		}
 		Engine engine = Current.Engine;
 		TaskCompletionSource<World> started = new TaskCompletionSource<World>();
@@ -25,6 +27,7 @@ public partial class Userspace
 			try
 			{
 				World world = engine.WorldManager.StartLocal(settings.InitWorld);
+				StartWorldSession(world, settings);
 				if (settings.AutoFocus)
 				{
 					engine.WorldManager.FocusWorld(world);
@@ -47,4 +50,14 @@ public partial class Userspace
 		}
 		return started.Task;
 	}
+
+	/// <summary>
+	/// A world opened for others (an access level above private) is hosted as a session.
+	/// </summary>
+	static partial void StartWorldSession(World world, WorldStartSettings settings);
+
+	/// <summary>
+	/// Settings with session addresses (and no world to build) join the session they lead to.
+	/// </summary>
+	static partial void JoinWorldSession(WorldStartSettings settings, ref Task<World> joined);
 }

@@ -24,7 +24,7 @@ namespace Elements.Core
 			return values.GetValue(index);
 		}
 
-		public static E ShiftEnum<E>(this E value, int delta, bool circular = true) where E : struct, Enum
+		public static E ShiftEnum<E>(this E value, int delta, bool circular = true) where E : Enum
 		{
 			return (E)ShiftEnum((IConvertible)value, delta, circular);
 		}

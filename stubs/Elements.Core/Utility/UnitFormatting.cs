@@ -21,5 +21,9 @@ namespace Elements.Core
 			}
 			return System.Math.Round(bytes, decimals).ToString(CultureInfo.InvariantCulture) + " " + BYTE_UNITS[unit];
 		}
+
+		public static string FormatBytes(this long bytes, int decimals = 1) => FormatBytes((double)bytes, decimals);
+
+		public static string FormatBytes(this int bytes, int decimals = 1) => FormatBytes((double)bytes, decimals);
 	}
 }
