@@ -7,7 +7,7 @@ namespace FenrefenEngine;
 /// A list of values, each held in its own field so it can be driven or referenced on its own.
 /// Enumerates the values.
 /// </summary>
-public class SyncFieldList<T> : SyncElementList<Sync<T>>, IEnumerable<T>
+public class SyncFieldList<T> : SyncElementList<Sync<T>>, IReadOnlyList<T>
 {
 	public new T this[int index]
 	{

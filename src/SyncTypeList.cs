@@ -33,6 +33,14 @@ public class SyncTypeList : SyncElementList<SyncType>, IEnumerable<Type>
 		return elements.Exists(e => e.Value == type);
 	}
 
+	/// <summary>
+	/// The index of the first element holding the type, -1 when none does.
+	/// </summary>
+	public int IndexOf(Type type)
+	{
+		return elements.FindIndex(e => e.Value == type);
+	}
+
 	public new IEnumerator<Type> GetEnumerator()
 	{
 		foreach (SyncType field in elements)
