@@ -250,8 +250,10 @@ public class UserspaceTests
 		// The shutdown waits for the exit tasks.
 		Assert.False(engine.ShutdownRequested);
 		saved.SetResult(true);
+		// Other exit tasks (the dash's workspace saving) run in the userspace world's updates.
 		for (int i = 0; i < 100 && !engine.ShutdownRequested; i++)
 		{
+			Update(engine, 1);
 			await Task.Delay(10);
 		}
 		Assert.True(engine.ShutdownRequested);
