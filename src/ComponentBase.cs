@@ -207,7 +207,7 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 			return;
 		}
 		IsStarted = true;
-		if (this is Component { UserspaceOnly: true } && !World.IsUserspace())
+		if (this is Component { UserspaceOnly: true, IsInUserspaceWorld: false })
 		{
 			Destroy();
 			return;
