@@ -108,6 +108,11 @@ public class LegacyPanel :
   /// </summary>
   public float3 UI_Center => !this._lastBounds.IsValid ? this.Slot.GlobalPosition : this.Slot.LocalPointToGlobal(this._lastBounds.Center);
 
+  /// <summary>
+  /// The computed bounds' width and height at the panel's global scale; zero before any bounds.
+  /// </summary>
+  public float2 UI_Size => !this._lastBounds.IsValid ? float2.Zero : (this._lastBounds.Size * this.Slot.GlobalScale).xy;
+
   public LegacyPanel.TitleButton AddButton(
     colorX color,
     Uri iconTexture,
