@@ -7,10 +7,4 @@ public abstract partial class Component
 	/// starts.
 	/// </summary>
 	public virtual bool UserspaceOnly => false;
-
-	/// <summary>
-	/// Whether the component's world is a userspace world: the one of the current userspace, or
-	/// one that holds a Userspace (where several engines run in one process).
-	/// </summary>
-	internal bool IsInUserspaceWorld => World.IsUserspace() || World.RootSlot.GetComponentInChildren<Userspace>() != null;
 }

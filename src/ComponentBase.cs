@@ -207,7 +207,8 @@ public abstract class ComponentBase<C> : Worker, IComponentBase, IWorldEventRece
 			return;
 		}
 		IsStarted = true;
-		if (this is Component { UserspaceOnly: true, IsInUserspaceWorld: false })
+		// A world that holds a Userspace counts too, for when several engines run in one process.
+		if (this is Component { UserspaceOnly: true } && !World.IsUserspace() && World.RootSlot.GetComponentInChildren<Userspace>() == null)
 		{
 			Destroy();
 			return;
