@@ -1,4 +1,4 @@
-// Replacement for the external link library's shared entry point (ResoniteLink.LinkInterface):
+// Replacement for the external link library's shared entry point (LinkInterface):
 // only the serializer options both ends of the link use and the assembly version the engine reports.
 using System.Reflection;
 using System.Text.Json;

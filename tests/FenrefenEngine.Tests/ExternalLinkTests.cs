@@ -17,7 +17,7 @@ namespace FenrefenEngine.Tests;
 /// <summary>
 /// Drives the external link of a local world through a real websocket, as a client program does.
 /// </summary>
-public class ResoniteLinkTests : IDisposable
+public class ExternalLinkTests : IDisposable
 {
 	private const string VALUE_ARGUMENT = "[FenrefenEngine]FenrefenEngine.CallbackValueArgument<int>";
 
@@ -31,7 +31,7 @@ public class ResoniteLinkTests : IDisposable
 
 	private readonly ClientWebSocket socket = new ClientWebSocket();
 
-	public ResoniteLinkTests()
+	public ExternalLinkTests()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
