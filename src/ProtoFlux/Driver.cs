@@ -1,5 +1,4 @@
 using FenrefenEngine.Undo;
-using FenrefenEngine.UIX2;
 using Elements.Core;
 using ProtoFlux.Runtimes.Execution.Nodes.Actions;
 

@@ -18,7 +18,7 @@ public class AsyncMethodProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
     public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
     public global::ProtoFlux.Core.ValueInput<T7> Arg7;
 
-    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are evaluated in order Arg0 to Arg7 before the call, so an unconnected input
         // passes default(T), which is null for the reference inputs.

@@ -18,7 +18,7 @@ public class AsyncMethodProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
     public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
     public global::ProtoFlux.Core.ValueInput<T7> Arg7;
 
-    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // All inputs are read before the call, in order; unconnected inputs pass default(T), null
         // for the reference ones.

@@ -54,7 +54,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// All eight inputs are read before the call, in order Arg0 to Arg7, so each input is
         /// evaluated once per run even if the method later ignores it.
         /// </summary>
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -88,7 +88,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -134,7 +134,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));

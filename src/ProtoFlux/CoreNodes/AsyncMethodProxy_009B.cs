@@ -53,7 +53,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// All eight arguments are captured before the call, so later changes to the inputs during
         /// the await do not reach this invocation.
         /// </summary>
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -87,7 +87,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -127,7 +127,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));

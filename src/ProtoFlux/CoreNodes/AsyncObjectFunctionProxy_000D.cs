@@ -4,17 +4,10 @@ using FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes;
 using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
 using Elements.Core;
-using ProtoFlux.Nodes.FenrefenEngine.Assets;
 using FenrefenEngine;
-using ProtoFlux.Nodes.FenrefenEngine.Users;
 using ProtoFlux.Nodes.Core;
-using ProtoFlux.Nodes.FenrefenEngine.ProtoFlux;
 using FenrefenEngine.ProtoFlux;
-using ProtoFlux.Nodes.FenrefenEngine.Avatar;
-using ProtoFlux.Nodes.FenrefenEngine.Locomotion;
-using ProtoFlux.Nodes.FenrefenEngine.General;
 using FenrefenEngine.ProtoFlux.Runtimes.Execution;
-using ProtoFlux.Nodes.FenrefenEngine.Assets.Audio;
 
 namespace FenrefenEngine.ProtoFlux.CoreNodes;
 

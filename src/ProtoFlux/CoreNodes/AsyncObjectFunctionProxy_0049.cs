@@ -26,7 +26,7 @@ public class AsyncObjectFunctionProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7, TResu
         Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
     }
 
-    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read in order Arg0 to Arg7; an unconnected reference input yields null, which
         // is passed on to the method.

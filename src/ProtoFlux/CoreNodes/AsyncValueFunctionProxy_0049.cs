@@ -26,7 +26,7 @@ public class AsyncValueFunctionProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7, TResul
         Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
     }
 
-    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // All eight inputs are read from the context before the call, in order; unconnected inputs
         // fall back to default(T).

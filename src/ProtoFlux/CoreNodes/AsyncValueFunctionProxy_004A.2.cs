@@ -26,7 +26,7 @@ public class AsyncValueFunctionProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7, TResul
         Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
     }
 
-    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read in order Arg0 to Arg7 before the call; unconnected ones fall back to
         // default(T).

@@ -7,7 +7,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// changing the matching input kind too.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-	public class AsyncValueFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
+	public class AsyncValueFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
 		where T0 : unmanaged
 		where T1 : unmanaged
 		where T2 : unmanaged
@@ -42,7 +42,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// upstream evaluation happen in that order, and all of them happen before the bound method
 		/// runs.
 		/// </summary>
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -77,7 +77,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// ObjectOutput and may be a reference type or null.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-	public class AsyncObjectFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
+	public class AsyncObjectFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
 		where T0 : unmanaged
 		where T1 : unmanaged
 		where T2 : unmanaged
@@ -97,7 +97,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -124,7 +124,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// the _0068 classes above, where T0 is unmanaged.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Method Proxy")]
-	public class SyncMethodProxy_0069<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>>
+	public class SyncMethodProxy_0069<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -142,7 +142,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -167,7 +167,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// call that reads the inputs.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Function Proxy")]
-	public class SyncValueFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+	public class SyncValueFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -187,7 +187,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -213,7 +213,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// ObjectOutput.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Function Proxy")]
-	public class SyncObjectFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+	public class SyncObjectFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -232,7 +232,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -257,7 +257,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// awaited.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Async Method Proxy")]
-	public class AsyncMethodProxy_0069<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>>
+	public class AsyncMethodProxy_0069<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -275,7 +275,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -299,7 +299,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// and T4 are ValueInputs.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-	public class AsyncValueFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
+	public class AsyncValueFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -319,7 +319,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -345,7 +345,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// be null.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-	public class AsyncObjectFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
+	public class AsyncObjectFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>>
 		where T1 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -364,7 +364,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -388,7 +388,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// T1, T3, T5 and T6 are ObjectInputs.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Method Proxy")]
-	public class SyncMethodProxy_006A<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>>
+	public class SyncMethodProxy_006A<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>>
 		where T0 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -406,7 +406,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);
@@ -429,7 +429,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 	/// to a ValueOutput.
 	/// </summary>
 	[global::ProtoFlux.Core.NodeName("Function Proxy")]
-	public class SyncValueFunctionProxy_006A<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelOperators.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
+	public class SyncValueFunctionProxy_006A<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>>
 		where T0 : unmanaged
 		where T2 : unmanaged
 		where T4 : unmanaged
@@ -449,7 +449,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context);
 			T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context);

@@ -14,7 +14,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes;
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
 public class AsyncObjectFunctionProxy_0016<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
 		where T0 : unmanaged
 where T3 : unmanaged
 where T5 : unmanaged
@@ -60,7 +60,7 @@ Result = new(this);
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Method Proxy", false)]
 public class SyncMethodProxy_0017<T0, T1, T2, T3, T4, T5>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5>>
 		where T3 : unmanaged
 where T5 : unmanaged
 {
@@ -98,7 +98,7 @@ public SyncMethodProxy_0017()
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
 public class SyncValueFunctionProxy_0017<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
 		where T3 : unmanaged
 where T5 : unmanaged
 where TResult : unmanaged
@@ -133,7 +133,7 @@ Result = new(this);
 
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
 public class SyncObjectFunctionProxy_0017<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
 		where T3 : unmanaged
 where T5 : unmanaged
 {
@@ -166,7 +166,7 @@ Result = new(this);
 
 [global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy", false)]
 public class AsyncMethodProxy_0017<T0, T1, T2, T3, T4, T5>
-		: global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>>
 		where T3 : unmanaged
 where T5 : unmanaged
 {
@@ -201,7 +201,7 @@ public AsyncMethodProxy_0017()
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
 public class AsyncValueFunctionProxy_0017<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
 		where T3 : unmanaged
 where T5 : unmanaged
 where TResult : unmanaged
@@ -239,7 +239,7 @@ Result = new(this);
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
 public class AsyncObjectFunctionProxy_0017<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task<TResult>>>
 		where T3 : unmanaged
 where T5 : unmanaged
 {
@@ -276,7 +276,7 @@ Result = new(this);
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Method Proxy", false)]
 public class SyncMethodProxy_0018<T0, T1, T2, T3, T4, T5>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Action<T0, T1, T2, T3, T4, T5>>
 		where T0 : unmanaged
 where T1 : unmanaged
 where T2 : unmanaged
@@ -310,7 +310,7 @@ public SyncMethodProxy_0018()
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
 public class SyncValueFunctionProxy_0018<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
 		where T0 : unmanaged
 where T1 : unmanaged
 where T2 : unmanaged
@@ -349,7 +349,7 @@ Result = new(this);
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
 public class SyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, T5, TResult>
-		: global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<Func<T0, T1, T2, T3, T4, T5, TResult>>
 		where T0 : unmanaged
 where T1 : unmanaged
 where T2 : unmanaged
@@ -387,7 +387,7 @@ Result = new(this);
 /// </summary>
 [global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy", false)]
 public class AsyncMethodProxy_0018<T0, T1, T2, T3, T4, T5>
-		: global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>>
+		: global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<Func<T0, T1, T2, T3, T4, T5, Task>>
 		where T0 : unmanaged
 where T1 : unmanaged
 where T2 : unmanaged

@@ -25,7 +25,7 @@ public class AsyncValueFunctionProxy_V2<T0, T1, T2, T3, T4, T5, TResult> : globa
 	/// Reads the six inputs, awaits the wrapped function, then writes its result. Because inputs
 	/// are read before the first await, later changes to them do not reach this call.
 	/// </summary>
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// All six inputs are read once, in order 0 to 5, before the method is called, so the
 		// method never sees a value that changed partway through the call. Each falls back to
@@ -67,7 +67,7 @@ public class AsyncObjectFunctionProxy_V2<T0, T1, T2, T3, T4, T5, TResult> : glob
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -101,7 +101,7 @@ public class SyncMethodProxy_V01<T0, T1, T2, T3, T4, T5> : global::FenrefenEngin
 	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
-	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// The inputs are evaluated in declared order, each falling back to default(T) when
 		// Evaluate yields no value. The method then gets all six values at once.
@@ -132,7 +132,7 @@ public class SyncValueFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : globa
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -167,7 +167,7 @@ public class SyncObjectFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glob
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -199,7 +199,7 @@ public class AsyncMethodProxy_V01<T0, T1, T2, T3, T4, T5> : global::FenrefenEngi
 	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -227,7 +227,7 @@ public class AsyncValueFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glob
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -261,7 +261,7 @@ public class AsyncObjectFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glo
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -293,7 +293,7 @@ public class SyncMethodProxy_V1<T0, T1, T2, T3, T4, T5> : global::FenrefenEngine
 	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
-	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -320,7 +320,7 @@ public class SyncValueFunctionProxy_V1<T0, T1, T2, T3, T4, T5, TResult> : global
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -353,7 +353,7 @@ public class SyncObjectFunctionProxy_V1<T0, T1, T2, T3, T4, T5, TResult> : globa
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
@@ -385,7 +385,7 @@ public class AsyncMethodProxy_V1<T0, T1, T2, T3, T4, T5> : global::FenrefenEngin
 	public global::ProtoFlux.Core.ObjectInput<T4> Arg4;
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
 		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));

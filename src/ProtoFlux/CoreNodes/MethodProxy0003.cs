@@ -7,8 +7,6 @@ using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
 using ProtoFlux.Runtimes.Execution.Nodes;
 using ProtoFlux.Runtimes.Execution.Nodes.Actions;
-using ProtoFlux.Runtimes.Execution.Nodes.Async;
-using ProtoFlux.Runtimes.Execution.Nodes.Async.Actions;
 
 namespace FenrefenEngine.ProtoFlux.CoreNodes;
 

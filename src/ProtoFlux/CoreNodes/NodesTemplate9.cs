@@ -4,7 +4,6 @@ using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.Store;
 using ProtoFlux.Core;
-using ProtoFlux.Nodes.FenrefenEngine;
 using ProtoFlux;
 using ProtoFlux.Runtimes.Execution;
 

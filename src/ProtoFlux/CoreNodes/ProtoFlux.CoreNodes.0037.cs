@@ -3,7 +3,6 @@ using FenrefenEngine;
 using FenrefenEngine.ProtoFlux;
 using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
-using ProtoFluxBindings;
 using Renderite.Shared;
 
 namespace FenrefenEngine.ProtoFlux.CoreNodes;

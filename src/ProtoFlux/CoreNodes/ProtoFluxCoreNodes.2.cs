@@ -3,7 +3,7 @@ using ProtoFlux.Runtimes.Execution;
 namespace FenrefenEngine.ProtoFlux.CoreNodes;
 
 [global::ProtoFlux.Core.NodeNameAttribute("Method Proxy")]
-public class SyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>> where T0 : unmanaged where T3 : unmanaged
+public class SyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>> where T0 : unmanaged where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -13,7 +13,7 @@ public class SyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefen
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 
-	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// Inputs are evaluated in argument order, 0 to 6, before the call. Any side effects of
 		// evaluating the inputs happen in that order and before the method runs.
@@ -31,7 +31,7 @@ public class SyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefen
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy")]
-public class SyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
+public class SyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -46,7 +46,7 @@ public class SyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	/// </summary>
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -70,7 +70,7 @@ public class SyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy")]
-public class SyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T3 : unmanaged
+public class SyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T0 : unmanaged where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -81,7 +81,7 @@ public class SyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -103,7 +103,7 @@ public class SyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> :
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy")]
-public class AsyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>> where T0 : unmanaged where T3 : unmanaged
+public class AsyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>> where T0 : unmanaged where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -117,7 +117,7 @@ public class AsyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefe
 	/// All seven inputs are evaluated before the method is called. The inputs are read at the start
 	/// of Execute, not at some later point inside the wrapped method.
 	/// </summary>
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -133,7 +133,7 @@ public class AsyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefe
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy")]
-public class AsyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
+public class AsyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T3 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -144,7 +144,7 @@ public class AsyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -167,7 +167,7 @@ public class AsyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> :
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy")]
-public class AsyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T3 : unmanaged
+public class AsyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -178,7 +178,7 @@ public class AsyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -201,7 +201,7 @@ public class AsyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, TResult> 
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Method Proxy")]
-public class SyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>> where T3 : unmanaged
+public class SyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6>> where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -211,7 +211,7 @@ public class SyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefen
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 
-	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -225,7 +225,7 @@ public class SyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefen
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy")]
-public class SyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T3 : unmanaged where TResult : unmanaged
+public class SyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T3 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -236,7 +236,7 @@ public class SyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -256,7 +256,7 @@ public class SyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy")]
-public class SyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T3 : unmanaged
+public class SyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult>> where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -267,7 +267,7 @@ public class SyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);
@@ -287,7 +287,7 @@ public class SyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, TResult> :
 }
 
 [global::ProtoFlux.Core.NodeNameAttribute("Async Method Proxy")]
-public class AsyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>> where T3 : unmanaged
+public class AsyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task>> where T3 : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 	public global::ProtoFlux.Core.ObjectInput<T1> Arg1;
@@ -297,7 +297,7 @@ public class AsyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefe
 	public global::ProtoFlux.Core.ObjectInput<T5> Arg5;
 	public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg = Arg0.Evaluate(context);
 		T1 arg2 = Arg1.Evaluate(context);

@@ -38,7 +38,7 @@ public class SyncObjectFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read in declaration order, Arg0 through Arg6, and passed positionally, so the
         // order of the inputs must match the delegate's parameter order.
@@ -87,7 +87,7 @@ public class AsyncMethodProxy_006F<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Every input is read before the method is invoked and before any await, so later changes
         // to the inputs cannot affect a call already in progress.
@@ -137,7 +137,7 @@ public class AsyncValueFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // All seven inputs are read before the first await, so they reflect the context as it
         // stood when the node started, not when the task finishes.
@@ -192,7 +192,7 @@ public class AsyncObjectFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are captured up front, before awaiting, so the values passed match the context at
         // the moment of invocation.
@@ -242,7 +242,7 @@ public class SyncMethodProxy_0070<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 
     protected override void Execute(
         System.Action<T0, T1, T2, T3, T4, T5, T6> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         T0 arg = Arg0.Evaluate(context);
         T1 arg2 = Arg1.Evaluate(context);
@@ -289,7 +289,7 @@ public class SyncValueFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         T0 arg = Arg0.Evaluate(context);
         T1 arg2 = Arg1.Evaluate(context);
@@ -337,7 +337,7 @@ public class SyncObjectFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         T0 arg = Arg0.Evaluate(context);
         T1 arg2 = Arg1.Evaluate(context);
@@ -380,7 +380,7 @@ public class AsyncMethodProxy_0070<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // All inputs are evaluated before the await so that they reflect the context at the start
         // of execution.
@@ -428,7 +428,7 @@ public class AsyncValueFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         T0 arg = Arg0.Evaluate(context);
         T1 arg2 = Arg1.Evaluate(context);
@@ -478,7 +478,7 @@ public class AsyncObjectFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async global::System.Threading.Tasks.Task Execute(
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
-        global::FenrefenEngine.FenrefenEngineContext context)
+        global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         T0 arg = Arg0.Evaluate(context);
         T1 arg2 = Arg1.Evaluate(context);

@@ -5,7 +5,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes;
 /// kinds, except T2 and T4, which are unmanaged and read through ValueInput ports.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Method Proxy")]
-public class AsyncMethodProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task>> where T2 : unmanaged where T4 : unmanaged
+public class AsyncMethodProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task>> where T2 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 
@@ -27,7 +27,7 @@ public class AsyncMethodProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
 
 	public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// Each input is read with default(T) as the fallback, so for the object ports an
 		// unconnected input reaches the method as null, and a value port yields the type's zero
@@ -50,7 +50,7 @@ public class AsyncMethodProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
 /// that is exposed through a value output.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-public class AsyncValueFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged where TResult : unmanaged
+public class AsyncValueFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 
@@ -77,7 +77,7 @@ public class AsyncValueFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 		Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
 	}
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
@@ -101,7 +101,7 @@ public class AsyncValueFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 /// sharing the display name with the value variant.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-public class AsyncObjectFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged
+public class AsyncObjectFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T2 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ObjectInput<T0> Arg0;
 
@@ -126,7 +126,7 @@ public class AsyncObjectFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 		Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
 	}
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
@@ -148,7 +148,7 @@ public class AsyncObjectFunctionProxy_00EB<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 /// and the rest are object ports.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Method Proxy")]
-public class SyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
+public class SyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -166,7 +166,7 @@ public class SyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fenr
 
 	public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
 
-	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// An unconnected value port supplies default(T), for example 0 for an int, and an object
 		// port supplies null.
@@ -188,7 +188,7 @@ public class SyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fenr
 /// layout matches SyncMethodProxy_00EC.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Function Proxy")]
-public class SyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where TResult : unmanaged
+public class SyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -213,7 +213,7 @@ public class SyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 		Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
 	}
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
@@ -234,7 +234,7 @@ public class SyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 /// A synchronous function with an unconstrained TResult exposed through an object output.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Function Proxy")]
-public class SyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
+public class SyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -259,7 +259,7 @@ public class SyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 		Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
 	}
 
-	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
@@ -279,7 +279,7 @@ public class SyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 /// T4 are the value ports.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Method Proxy")]
-public class AsyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
+public class AsyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -297,7 +297,7 @@ public class AsyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
 
 	public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		// All eight inputs are evaluated before the call starts, so none of them is re-read after
 		// the await.
@@ -318,7 +318,7 @@ public class AsyncMethodProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fen
 /// An asynchronous function with an unmanaged TResult and the 00EC parameter layout.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-public class AsyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where TResult : unmanaged
+public class AsyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged where TResult : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -343,7 +343,7 @@ public class AsyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 		Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
 	}
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
@@ -364,7 +364,7 @@ public class AsyncValueFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 /// through an object output.
 /// </summary>
 [global::ProtoFlux.Core.NodeName("Async Function Proxy")]
-public class AsyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
+public class AsyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : global::FenrefenEngine.ProtoFlux.CoreNodes.DataModelAsyncMethodProxy<global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>>> where T0 : unmanaged where T1 : unmanaged where T4 : unmanaged
 {
 	public global::ProtoFlux.Core.ValueInput<T0> Arg0;
 
@@ -389,7 +389,7 @@ public class AsyncObjectFunctionProxy_00EC<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 		Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
 	}
 
-	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
 		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
 		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));

@@ -22,7 +22,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// which is null for object inputs and zero for value inputs, and the wrapped method has to
 		/// accept that.
 		/// </summary>
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -55,7 +55,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// and always belongs to this node.
 		/// </summary>
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -89,7 +89,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
 		public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -122,7 +122,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// Inputs are still evaluated synchronously before the first await, so they reflect the
 		/// state at the moment the node starts and not when the task finishes.
 		/// </summary>
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -150,7 +150,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
 		public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -181,7 +181,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
 		public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -215,7 +215,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// Inputs are read in argument order, with default(T) used for any that give no value, and
 		/// then the method is called once.
 		/// </summary>
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -241,7 +241,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
 		public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -272,7 +272,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T3> Arg3;
 		public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -306,7 +306,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// Every input is read before the await, so any changes made while the task is running are
 		/// not seen.
 		/// </summary>
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -332,7 +332,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// <summary>
 		/// The awaited value is written to Result only after the task succeeds.
 		/// </summary>
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -362,7 +362,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// <summary>
 		/// The awaited object result is written as returned, with null allowed.
 		/// </summary>
-		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));
@@ -395,7 +395,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// Inputs are read in order, defaults fill in for any that give no value, and then the
 		/// method is called; there is no output to write.
 		/// </summary>
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 p_arg_0000 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T0>(Arg0, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T0));
 			T1 p_arg_0001 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate<T1>(Arg1, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context, default(T1));

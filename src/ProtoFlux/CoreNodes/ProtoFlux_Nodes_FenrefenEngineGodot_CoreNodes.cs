@@ -4,7 +4,6 @@ using Renderite.Shared;
 using ProtoFlux.Runtimes.Execution;
 using ProtoFlux.Runtimes.Execution.Nodes;
 using ProtoFlux.Core;
-using ProtoFlux.Nodes.FenrefenEngineGodot;
 using System.Threading.Tasks;
 // ReSharper disable InconsistentNaming
 namespace FenrefenEngine.ProtoFlux.CoreNodes

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Elements.Core;
 using ProtoFlux.Core;
-using ProtoFlux.Nodes.FenrefenEngine.Core;
 using ProtoFlux.Runtimes.Execution;
 
 namespace FenrefenEngine.ProtoFlux.CoreNodes;

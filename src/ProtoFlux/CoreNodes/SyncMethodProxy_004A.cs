@@ -18,7 +18,7 @@ public class SyncMethodProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7> : global::Fenr
     public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
     public global::ProtoFlux.Core.ValueInput<T7> Arg7;
 
-    protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read in order before the call; an unconnected input gives default(T), null
         // for T1, T3 and T6.

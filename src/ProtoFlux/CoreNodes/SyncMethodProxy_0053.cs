@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Elements.Core;
 using Elements.Data;
-using FenrefenEngine.FenrefenEngineProtoFluxWrappers;
+using ExecutionContext = ProtoFlux.Runtimes.Execution.ExecutionContext;
 using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
 

@@ -52,7 +52,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// Inputs are evaluated in order Arg0 to Arg7 before the call, and the method runs inline
         /// on the calling thread with no await.
         /// </summary>
-        protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -84,7 +84,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-        protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));
@@ -127,7 +127,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public global::ProtoFlux.Core.ObjectInput<T7> Arg7;
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-        protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.Runtimes.Execution.FenrefenEngineContext context)
+        protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
             T0 resArg0 = Arg0.Evaluate(context, default(T0));
             T1 resArg1 = Arg1.Evaluate(context, default(T1));

@@ -6,7 +6,6 @@ using Elements.Assets;
 using FenrefenEngine.ProtoFlux.CoreNodes;
 using FenrefenEngine.ProtoFlux;
 using ProtoFlux.Core;
-using ProtoFlux.Nodes.FenrefenEngine;
 using ProtoFlux.Runtimes.Execution;
 namespace FenrefenEngine.ProtoFlux.CoreNodes;
 

@@ -27,7 +27,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// All seven inputs are evaluated in order 0 to 6 before the call, so any side effects of
 		/// upstream evaluation happen first and the delegate sees one consistent snapshot.
 		/// </summary>
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -62,7 +62,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ValueInput<T5> Arg5;
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -92,7 +92,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -130,7 +130,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);

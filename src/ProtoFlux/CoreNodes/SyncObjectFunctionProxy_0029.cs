@@ -5,7 +5,6 @@ using Elements.Core;
 using Elements.Quantity;
 using SkyFrost.Base;
 using ProtoFlux.Core;
-using ProtoFlux.Nodes.FenrefenEngine;
 using ProtoFlux.Runtimes.Execution;
 using ProtoFlux.Runtimes.Execution.Nodes;
 using FenrefenEngine;

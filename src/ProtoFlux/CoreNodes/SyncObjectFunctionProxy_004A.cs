@@ -25,7 +25,7 @@ public class SyncObjectFunctionProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7, TResul
         Result = new global::ProtoFlux.Core.ObjectOutput<TResult>(this);
     }
 
-    protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read in order before the call; reference inputs T1, T3 and T6 can arrive as
         // null when unconnected.

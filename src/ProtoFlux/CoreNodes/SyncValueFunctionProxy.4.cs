@@ -26,7 +26,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// The delegate's return is discarded because Action returns nothing; the node has no
 		/// output.
 		/// </summary>
-		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -57,7 +57,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// Evaluation order 0 to 6 is fixed and precedes the call; reordering these lines would
 		/// change the order in which upstream nodes run.
 		/// </summary>
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -97,7 +97,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -130,7 +130,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ValueInput<T5> Arg5;
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -158,7 +158,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);
@@ -194,7 +194,7 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public global::ProtoFlux.Core.ObjectInput<T6> Arg6;
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 
-		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.FenrefenEngineContext context)
+		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
 			T0 value = Arg0.Evaluate<T0>(context);
 			T1 value2 = Arg1.Evaluate<T1>(context);

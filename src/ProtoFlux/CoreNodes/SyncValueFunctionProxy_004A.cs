@@ -25,7 +25,7 @@ public class SyncValueFunctionProxy_004A<T0, T1, T2, T3, T4, T5, T6, T7, TResult
         Result = new global::ProtoFlux.Core.ValueOutput<TResult>(this);
     }
 
-    protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.FenrefenEngineContext context)
+    protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
         // Inputs are read Arg0 to Arg7 before the call; unconnected inputs become default(T).
         var arg0 = Arg0.Evaluate(context, default(T0)!);

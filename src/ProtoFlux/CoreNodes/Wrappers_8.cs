@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Elements.Core;
 using Elements.Assets;
 using FenrefenEngine.ProtoFlux;
-using FenrefenEngine.Slang;
 using ProtoFlux.Core;
 using ProtoFlux.Runtimes.Execution;
 using ProtoFlux.Runtimes.Execution.Nodes;

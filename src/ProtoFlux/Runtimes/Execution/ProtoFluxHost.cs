@@ -1,5 +1,4 @@
 using Elements.Core;
-using FenrefenEngine.Profiling;
 using FenrefenEngine.ProtoFlux.Runtimes.Execution;
 using System;
 using System.Collections.Generic;
