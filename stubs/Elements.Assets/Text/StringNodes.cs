@@ -182,7 +182,7 @@ namespace Elements.Assets
 			return true;
 		}
 
-		/// <summary>#RGB, #RGBA, #RRGGBB, #RRGGBBAA, or the name of one of colorX's colors.</summary>
+		/// <summary>#RGB, #RGBA, #RRGGBB, #RRGGBBAA, a registered colour constant, or the name of one of colorX's colors.</summary>
 		private static bool TryParseColor(string value, out colorX color)
 		{
 			value = value?.Trim().Trim('"') ?? "";
@@ -192,6 +192,10 @@ namespace Elements.Assets
 				colorX invalid = new colorX(float.NaN, float.NaN, float.NaN, float.NaN);
 				color = colorX.FromHexCode(value, invalid);
 				return !float.IsNaN(color.r);
+			}
+			if (StringColorNode.TryGetColorConstant(value, out color))
+			{
+				return true;
 			}
 			if (_namedColors == null)
 			{
