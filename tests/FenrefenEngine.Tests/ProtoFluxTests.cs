@@ -313,6 +313,31 @@ public class ProtoFluxTests
 	}
 
 	[Fact]
+	public void ToolJob_TheToolSpawnsNodesAndAWireDraggedFromAnInputGetsANodeThatFeedsIt()
+	{
+		World world = NewWorld();
+		ProtoFluxTool tool = world.AddSlot("Tool").AttachComponent<ProtoFluxTool>();
+		tool.SpawnNodeType.Value = typeof(ValueAdd<float>);
+		ValueAdd<float> add = Assert.IsType<ValueAdd<float>>(tool.SpawnNode());
+		ProtoFluxInputProxy inputA = add.GetVisual().Slot.GetComponentInChildren<ProtoFluxInputProxy>(p => p.ElementName.Value == "A");
+		tool.StartDraggingWire(inputA);
+		Assert.NotNull(inputA.ConnectPoint.Target.FindChild("TempWire"));
+
+		tool.OnSecondaryPress();
+		ValueConstant<float> input = Assert.IsType<ValueConstant<float>>(add.A.Target);
+		Assert.NotNull(input.GetVisual());
+		Assert.Null(inputA.ConnectPoint.Target.FindChild("TempWire"));
+		input.Value.Value = 4f;
+		add.B.Target = Constant(world.RootSlot, 5f);
+		ValueFieldDrive<float> drive = Node<ValueFieldDrive<float>>(world.RootSlot, "Drive");
+		drive.Value.Target = add;
+		TestComponent target = world.RootSlot.AttachComponent<TestComponent>();
+		Assert.True(drive.TrySetRootTarget(target.Value));
+		world.Update();
+		Assert.Equal(9f, target.Value.Value);
+	}
+
+	[Fact]
 	public void MappingJob_LegacyNodeNamesMapToNodeComponents()
 	{
 		NewWorld();
