@@ -5,6 +5,7 @@ using Elements.Quantity;
 using Renderite.Shared;
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace FenrefenEngine;
@@ -210,6 +211,8 @@ public partial class Engine
 	/// told to the progress, and logged with the verbose switch. Actions queued with
 	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
+	private static int librariesInitialized;
+
 	public async Task Initialize(string appPath, LaunchOptions options, IEngineInitProgress progress = null)
 	{
 		if (IsInitialized)
@@ -235,6 +238,11 @@ public partial class Engine
 		forceAprilFools = options.ForceAprilFools;
 		UniLog.Log($"Initializing Fenrefen Engine {VersionString} on {Platform}, {ProcessorCount} processors. App path: {AppPath}");
 		UniLog.Log($"Data path: {DataPath}, cache path: {CachePath}");
+		if (Interlocked.Exchange(ref librariesInitialized, 1) == 0)
+		{
+			// The libraries' setup is process-wide: the first engine of the process runs it.
+			LibraryInitializer.Initialize(this);
+		}
 		SetPhase("Local Database");
 		LocalDB = new Store.LocalDB(this, DataPath, CachePath);
 		await LocalDB.Initialize(options.LocalDatabaseExport).ConfigureAwait(continueOnCapturedContext: false);
