@@ -10,6 +10,7 @@ using Elements.Core;
 using SkyFrost.Base;
 using FenrefenEngine.UIX;
 using Elements.Data;
+using Elements.Assets;
 
 #nullable enable
 

@@ -27,7 +27,7 @@ public interface IEngineTextureVariantDescriptor : IEngineAssetVariantDescriptor
 /// <summary>
 /// Asset is typed as A, so callers get the concrete asset type without a cast.
 /// </summary>
-public interface IAssetProvider<A> : IAssetProvider, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable where A : IAsset
+public interface IAssetProvider<out A> : IAssetProvider, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable where A : IAsset
 {
 	A Asset { get; }
 }

@@ -55,9 +55,9 @@ public class LocomotionAnimationConfiguration : LocomotionAnimationParametersBas
         }
     }
 
-    protected override void OnBeforeLoad(DataTreeNode node, LoadControl control)
+    protected override void OnLoading(DataTreeNode node, LoadControl control)
     {
-        base.OnBeforeLoad(node, control);
+        base.OnLoading(node, control);
         // Data saved below version 2 is reset to defaults. Extra gaits reuse the last default: 5
         // saved gaits with 3 defaults take defaults 0, 1, 2, 2, 2.
         if (control.GetTypeVersion(GetType()) < Version)

@@ -22,7 +22,7 @@ public class AvatarObjectPermissions : PermissionsComponent
 			// defaulting to false.
 			if (Tags.List.Count == 0)
 			{
-				return base.World.Permissions.CheckAll((WorldPermissions p) => p.AllowSwappingAvatars, def: false, user);
+				return base.World.Permissions.CheckAll((WorldPermissions p) => p.AllowSwappingAvatars, user: user, noValidatorState: false);
 			}
 			return false;
 		}
