@@ -130,8 +130,8 @@ public partial class GripPoseReference : Component
 
 					OverlayFresnelMaterial material = slot.AttachComponent<OverlayFresnelMaterial>();
 					material.FarMaterial.Target = material.NearMaterial.Target = root.World.AssetManager.GradientMaterial;
-					material.NearColor.Value = new colorX(0f, 0.25f, 0.5f);
-					material.FarColor.Value = new colorX(0f, 1f, 1f);
+					material.FrontNearColor.Value = new colorX(0f, 0.25f, 0.5f);
+					material.FrontFarColor.Value = new colorX(0f, 1f, 1f);
 					material.Exponent.Value = 2f;
 
 					root.AttachMesh<BoxMesh, OverlayFresnelMaterial>().renderer.Material.Target = material;

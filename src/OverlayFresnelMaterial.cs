@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// near color (facing the viewer) to the far color (at the edges) by the exponent.
 /// </summary>
 [Category(new string[] { "Assets/Materials" })]
-public class OverlayFresnelMaterial : SingleShaderMaterialProvider
+public partial class OverlayFresnelMaterial : SingleShaderMaterialProvider
 {
 	public readonly Sync<colorX> FrontNearColor;
 
@@ -78,6 +78,8 @@ public class OverlayFresnelMaterial : SingleShaderMaterialProvider
 	protected override void UpdateKeywords(ShaderKeywords keywords)
 	{
 		SetBlendModeKeywords(keywords, BlendMode);
+		keywords.UpdateKeyword("_NEARTEX", NearMaterial);
+		keywords.UpdateKeyword("_FARTEX", FarMaterial);
 	}
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
@@ -87,6 +89,7 @@ public class OverlayFresnelMaterial : SingleShaderMaterialProvider
 		writer.UpdateColor(_FrontFarColor, FrontFarColor);
 		writer.UpdateColor(_BehindNearColor, BehindNearColor);
 		writer.UpdateColor(_BehindFarColor, BehindFarColor);
+		UpdateTextures(ref writer);
 		writer.UpdateFloat(_Exp, Exponent);
 		writer.UpdateFloat(_OffsetFactor, OffsetFactor);
 		writer.UpdateFloat(_OffsetUnits, OffsetUnits);

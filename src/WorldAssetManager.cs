@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// Counts assets per EngineAssetClass being loaded and loaded for one world, decides when the
 /// initial load is done, and queues provider changes to send to other users.
 /// </summary>
-public class WorldAssetManager : IDisposable
+public partial class WorldAssetManager : IDisposable
 {
 	public enum AssetChange
 	{
