@@ -266,4 +266,36 @@ public class AvatarTests
 		world.Update();
 		Assert.True(MathX.Distance(c.GlobalPosition, target.GlobalPosition) < 0.001f);
 	}
+
+	[Fact]
+	public void Nameplate_FollowsTheHeadAndTurnsUprightToTheViewer()
+	{
+		World world = NewWorld();
+		NewUser(world, out AvatarObjectSlot head);
+		world.LocalUser.Root.HeadSlot = head.Slot.Parent;
+		world.LocalUser.Root.Slot.LocalScale = new float3(2f, 2f, 2f);
+		Slot plate = world.AddSlot("Plate");
+		plate.LocalRotation = floatQ.Euler(0f, 90f, 0f);
+		NameplateHelper.SetupLookAtPositioner(plate, world.LocalUser, new float3(0f, 0.3f, 0f));
+		world.Update();
+		world.Update();
+		// The offset is in the user's root space (scaled by 2); the plate turns about up only.
+		AssertNear(new float3(0f, 4f, 0f), plate.GlobalPosition);
+		AssertNear(float3.Forward, plate.Forward);
+	}
+
+	[Fact]
+	public void TransformStreamDriver_OwnerWritesGoOutOnTheStream()
+	{
+		World world = NewWorld();
+		ValueStream<float3> stream = world.LocalUser.AddStream<ValueStream<float3>>();
+		Slot node = world.AddSlot("Node");
+		TransformStreamDriver driver = node.AttachComponent<TransformStreamDriver>();
+		driver.PositionStream.Target = stream;
+		driver.Position.Target = node.Position_Field;
+		node.LocalPosition = new float3(1f, 2f, 3f);
+		world.Update();
+		AssertNear(new float3(1f, 2f, 3f), node.LocalPosition);
+		AssertNear(new float3(1f, 2f, 3f), stream.Value);
+	}
 }

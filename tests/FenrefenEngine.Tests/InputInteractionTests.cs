@@ -14,6 +14,11 @@ public class InputInteractionTests
 		return new Engine().WorldManager.StartLocal();
 	}
 
+	private static void AssertNear(float3 expected, float3 actual)
+	{
+		Assert.True(MathX.Distance(expected, actual) < 0.0001f, $"expected {expected}, got {actual}");
+	}
+
 	/// <summary>
 	/// Feeds the renderer's desktop state for one frame, then updates the world (its input
 	/// bindings evaluate in the world update).
@@ -268,6 +273,26 @@ public class InputInteractionTests
 		Assert.Equal(1f, locked.Evaluate(in context));
 		a.Value = false;
 		Assert.Null(locked.Evaluate(in context));
+	}
+
+	[Fact]
+	public void NewTool_GetsGripPosesHoldingItAlongItsTip()
+	{
+		World world = NewWorld();
+		Slot toolSlot = world.AddSlot("Tool");
+		toolSlot.AttachComponent<BoxCollider>().Size.Value = new float3(0.05f, 0.05f, 0.4f);
+		toolSlot.AttachComponent<RawDataTool>();
+		for (int i = 0; i < 10; i++)
+		{
+			world.Update();
+		}
+		GripPoseReference left = toolSlot.FindChild("Left Grip Pose").GetComponent<GripPoseReference>();
+		Slot pose = left.Slot;
+		// The fingers point along the tool's forward and start on its axis.
+		AssertNear(float3.Forward, pose.LocalRotation * left.LocalForwardDirection);
+		float3 fingers = pose.LocalPosition + pose.LocalRotation * left.LocalFingerStartPosition;
+		Assert.True(MathX.Abs(fingers.x) < 0.0001f && MathX.Abs(fingers.y) < 0.0001f, fingers.ToString());
+		Assert.NotNull(toolSlot.FindChild("Right Grip Pose"));
 	}
 }
 
