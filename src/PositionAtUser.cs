@@ -18,8 +18,8 @@ public class PositionAtUser : Component
 	public readonly Sync<float3> TargetPositionOffset;
 
 	/// <summary>
-	/// Asks for the placement after the final pose of the update. The engine has no later pose
-	/// stage, so with the lowest update order it runs first in the next update, on that settled pose.
+	/// Asks for the placement after the final pose of the update. The engine has no separate pose
+	/// stage, so the placement runs in the common update either way.
 	/// </summary>
 	public readonly Sync<bool> RunAfterFinalPoseUpdate;
 
