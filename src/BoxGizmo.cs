@@ -163,6 +163,52 @@ public partial class BoxGizmo : Component, IDeveloperInterface
         SetCube(face, anchor, mask);
     }
 
+    /// <summary>
+    /// Reshapes the box so that the dragged handle (in this slot's local space) and the anchor (in
+    /// box space) bound it along the masked axes; the other axes keep their extent. With SizeOnly
+    /// the center stays and the box grows symmetrically around it. Drags closer than half a second
+    /// apart join one undo batch.
+    /// </summary>
+    private void SetCube(float3 localPoint, float3 anchor, bool3 mask)
+    {
+        float3 point = LocalPointToCube(localPoint);
+        BoundingBox box = TargetBox;
+        float3 oldCenter = box.Center;
+        float3 oldSize = box.Size;
+        float[] center = { oldCenter.x, oldCenter.y, oldCenter.z };
+        float[] size = { oldSize.x, oldSize.y, oldSize.z };
+        for (int i = 0; i < 3; i++)
+        {
+            if (!mask[i])
+            {
+                continue;
+            }
+            if (SizeOnly)
+            {
+                size[i] = 2f * MathX.Abs(point[i] - oldCenter[i]);
+            }
+            else
+            {
+                size[i] = MathX.Abs(point[i] - anchor[i]);
+                center[i] = (point[i] + anchor[i]) * 0.5f;
+            }
+        }
+        if (_lastUndoBatch == null || _lastUndoBatch.IsRemoved || Time.WorldTime - _lastChangeTime > 0.5)
+        {
+            _lastUndoBatch = World.BeginUndoBatch("Resize");
+            World.EndUndoBatch();
+        }
+        _lastChangeTime = Time.WorldTime;
+        World.SetActiveUndoBatch(_lastUndoBatch);
+        BoxSize.Target.UndoableSet(new float3(size[0], size[1], size[2]));
+        if (!SizeOnly)
+        {
+            float3 newCenter = new float3(center[0], center[1], center[2]);
+            BoxCenter.Target.UndoableSet(BoxSizeSpace.Space.LocalPointToSpace(newCenter, BoxCenterSpace.Space));
+        }
+        World.EndUndoBatch();
+    }
+
     protected override void OnCommonUpdate()
     {
         SetPointPositions();

@@ -200,8 +200,10 @@ public class HostAccessSettings : SettingComponent<HostAccessSettings>
 
         group.InitBase(
             address,
-            subitems: subitems,
-            name: address
+            null,
+            null,
+            address,
+            subitems: subitems
         );
 
         return group;

@@ -29,7 +29,7 @@ public abstract class LegacyWorldItem : Component
 
 	private string _lastId;
 
-	private RecordId _lastRecordId;
+	private RecordId? _lastRecordId;
 
 	protected SlimList<World> _openedWorlds;
 
@@ -102,7 +102,7 @@ public abstract class LegacyWorldItem : Component
 					{
 						try
 						{
-							bool flag = await Engine.LocalDB.GetVisitAsync(recordId.ToURL(Cloud.Platform)) != null;
+							bool flag = await Engine.LocalDB.GetVisitAsync(recordId.ToURL(Cloud.Platform).OriginalString) != null;
 							if (IsDestroyed)
 							{
 								UniLog.Warning("Running async continuation on a destroyed updatable. This shouldn't occur.");
@@ -115,7 +115,7 @@ public abstract class LegacyWorldItem : Component
 						}
 						catch (Exception ex2)
 						{
-							UniLog.Error("Exception getting visit status:\n" + ex2?.ToString() + "\nOn Item:\n" + base.ParentHierarchyToString());
+							UniLog.Error("Exception getting visit status:\n" + ex2?.ToString() + "\nOn Item:\n" + this.ParentHierarchyToString());
 						}
 					});
 					_lastRecordId = recordId;
@@ -130,7 +130,7 @@ public abstract class LegacyWorldItem : Component
 							// The id is captured before awaiting so a result for an id that was
 							// replaced during the fetch is dropped instead of overwriting the
 							// newer record.
-							RecordId fetchingId = _lastRecordId;
+							RecordId fetchingId = _lastRecordId.Value;
 							Record record = await Cloud.Records.RecordCache<Record>().Get(fetchingId);
 							if (_lastRecordId != fetchingId)
 							{

@@ -1,5 +1,5 @@
 using Elements.Core;
-using Enums.NET;
+using EnumsNET;
 using FenrefenEngine.Store;
 using FenrefenEngine.UIX;
 using SkyFrost.Base;

@@ -51,7 +51,7 @@ public class ListEditor : Component
             // The list is kept here so that OnDispose unsubscribes from the same list it
             // subscribed to, even if _targetList is retargeted later.
             _registeredList = _targetList.Target;
-            Slot.DestroyChildren(destroyingWorld: false, onlyIfBackuppable: true);
+            Slot.DestroyChildren(includeLocal: false);
             _targetList.Target.ElementsAdded += Target_ElementsAdded;
             _targetList.Target.ElementsRemoved += Target_ElementsRemoved;
             _targetList.Target.ListCleared += Target_ListCleared;
@@ -114,7 +114,7 @@ public class ListEditor : Component
         World?.RunSynchronously(
             () =>
             {
-                Slot.DestroyChildren(destroyingWorld: false, onlyIfBackuppable: true);
+                Slot.DestroyChildren(includeLocal: false);
             }
         );
     }

@@ -23,7 +23,7 @@ public abstract class WizardForm : Component
 	protected void Open(Action<UIBuilder> builder)
 	{
 		// The page is pushed before it is built, so Return later pops exactly this page.
-		path.Add(builder);
+		path.Add().Target = builder;
 		_contentRoot.Target.DestroyChildren();
 		UIBuilder uIBuilder = new UIBuilder(_contentRoot.Target);
 		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
@@ -43,7 +43,7 @@ public abstract class WizardForm : Component
 		}
 		else
 		{
-			action = path[path.Count - 1];
+			action = path[path.Count - 1].Target;
 		}
 		UIBuilder uIBuilder = new UIBuilder(_contentRoot.Target);
 		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);

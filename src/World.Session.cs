@@ -549,6 +549,7 @@ public partial class World
 		Set(Engine.VersionNumber, info.AppVersion, v => info.AppVersion = v);
 		Set(Engine?.InputInterface?.HeadOutputDevice == Renderite.Shared.HeadOutputDevice.Headless, info.HeadlessHost, v => info.HeadlessHost = v);
 		Set(UserCount, info.JoinedUsers, v => info.JoinedUsers = v);
+		Set(ParentSessionIds, info.ParentSessionIds, v => info.ParentSessionIds = v);
 		Set(AllUsers.Count((User u) => u.IsPresent), info.ActiveUsers, v => info.ActiveUsers = v);
 		HashSet<string> tags = new HashSet<string>(Tags);
 		if (!tags.SetEquals(info.Tags))

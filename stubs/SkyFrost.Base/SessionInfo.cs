@@ -130,6 +130,11 @@ public class SessionInfo
 	public bool HeadlessHost { get; set; }
 
 	/// <summary>
+	/// The sessions this one was opened from; null or empty for a top-level session.
+	/// </summary>
+	public List<string> ParentSessionIds { get; set; }
+
+	/// <summary>
 	/// The URLs under which the session can be joined, in order of preference.
 	/// </summary>
 	public List<string> SessionURLs { get; set; } = new List<string>();
