@@ -205,7 +205,7 @@ public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent
 		target.FlatFaceScale.Value = 1.2f;
 		// At full swell the faces extrude by half the radius.
 		target.FlatFaceExtrude.Value = MathX.SmoothStep(_expand) * 0.5f * Radius;
-		Style.UpdateMaterial(target2, base.Slot, OverrideColor, IsEnabled, isDisabled: false);
+		Style.UpdateMaterial(target2, base.Slot, OverrideColor, IsEnabled, flat: false);
 		// Scales the alpha that Style.UpdateMaterial just set, so the fade applies on top of the
 		// style.
 		target2.AlbedoColor.Value = new colorX(target2.AlbedoColor.Value.rgb, target2.AlbedoColor.Value.a * (1f - num));

@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// text fills the bounds centered on it.
 /// </summary>
 [Category(new string[] { "Rendering" })]
-public class TextRenderer : ProceduralMesh
+public partial class TextRenderer : ProceduralMesh, IText
 {
 	public const string FONT_DATA_MANAGER_KEY = "__FONT_DATA_MANAGER";
 
@@ -159,6 +159,7 @@ public class TextRenderer : ProceduralMesh
 		renderManager.VerticalAutoSize = VerticalAutoSize.Value;
 		renderManager.AutoSizeMin = AutoSizeMin.Value;
 		renderManager.AutoSizeMax = AutoSizeMax.Value;
+		PrepareEditData();
 		if (fontChanged)
 		{
 			renderManager.MarkFontChanged();
