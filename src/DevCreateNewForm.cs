@@ -302,7 +302,7 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 	{
 		s.StartTask(async delegate
 		{
-			return await s.SpawnEntity<ColorDialogInterface>(FavoriteEntity.SettingsColorDialog);
+			return await s.SpawnEntity<ColorDialogInterface>(FavoriteEntity.ColorPicker, null);
 		});
 	}
 
@@ -354,7 +354,7 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 	{
 		await slot.StartTask(async delegate
 		{
-			if ((await slot.LoadEntity<C>(slot.Engine.Cloud.Platform.GetInventoryItemUri(path))) == null)
+			if ((await EntityHelper.LoadEntity<C>(slot, slot.Engine.Cloud.Platform.GetInventoryItemUri(path))) == null)
 			{
 				slot.AttachComponent<C>();
 				SlotPositioning.PositionInFrontOfUser(slot, float3.Backward);
