@@ -87,6 +87,12 @@ public abstract class LegacyFieldBase : LegacyUIElement, ILegacyUIElement
 
 	protected virtual float RightSpace => 0f;
 
+	/// <summary>
+	/// Whether touching the middle bar edits its text; otherwise the touch goes to
+	/// <see cref="OnCenterTouched"/>.
+	/// </summary>
+	protected virtual bool TextEditable => true;
+
 	public colorX OverrideColor
 	{
 		get => Color_Field.Value;
@@ -143,10 +149,17 @@ public abstract class LegacyFieldBase : LegacyUIElement, ILegacyUIElement
 		Slot textSlot = Slot.AddSlot("Text");
 		_textSlot.Target = textSlot;
 		_textRenderer.Target = SetupText(textSlot, _textBounds);
-		_textEditor.Target = Slot.AttachComponent<TextEditor>();
-		_textEditor.Target.Text.Target = _textRenderer.Target;
-		// Touching the middle bar starts editing its text.
-		Slot.AttachComponent<TouchableTextField>();
+		if (TextEditable)
+		{
+			_textEditor.Target = Slot.AttachComponent<TextEditor>();
+			_textEditor.Target.Text.Target = _textRenderer.Target;
+			// Touching the middle bar starts editing its text.
+			Slot.AttachComponent<TouchableTextField>();
+		}
+		else
+		{
+			Slot.AttachComponent<TouchEventRelay>().Touched.Target = CenterTouched;
+		}
 		if (HasLeft)
 		{
 			SetupSide(Slot.AddSlot("Left"), LeftMesh, LeftText, LeftInteractive, _leftOffset, _meshLeft, _leftTextRenderer, _textLeftBounds, _leftTextPosition, _colliderLeftSize, LeftTouched);
@@ -268,6 +281,16 @@ public abstract class LegacyFieldBase : LegacyUIElement, ILegacyUIElement
 
 	protected virtual void OnRightTouched(ITouchable touchable, in TouchEventInfo touchInfo)
 	{
+	}
+
+	protected virtual void OnCenterTouched(ITouchable touchable, in TouchEventInfo touchInfo)
+	{
+	}
+
+	[SyncMethod(typeof(Delegate), null)]
+	private void CenterTouched(ITouchable touchable, in TouchEventInfo touchInfo)
+	{
+		OnCenterTouched(touchable, in touchInfo);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
