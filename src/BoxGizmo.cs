@@ -167,7 +167,7 @@ public partial class BoxGizmo : Component, IDeveloperInterface
     /// Reshapes the box so that the dragged handle (in this slot's local space) and the anchor (in
     /// box space) bound it along the masked axes; the other axes keep their extent. With SizeOnly
     /// the center stays and the box grows symmetrically around it. Drags closer than half a second
-    /// apart join one undo batch.
+    /// apart are one undo step.
     /// </summary>
     private void SetCube(float3 localPoint, float3 anchor, bool3 mask)
     {
@@ -193,20 +193,24 @@ public partial class BoxGizmo : Component, IDeveloperInterface
                 center[i] = (point[i] + anchor[i]) * 0.5f;
             }
         }
+        // A drag's first move records the values before it; undoing restores them.
         if (_lastUndoBatch == null || _lastUndoBatch.IsRemoved || Time.WorldTime - _lastChangeTime > 0.5)
         {
             _lastUndoBatch = World.BeginUndoBatch("Resize");
+            BoxSize.Target.CreateUndoPoint(forceNew: true);
+            if (!SizeOnly)
+            {
+                BoxCenter.Target.CreateUndoPoint(forceNew: true);
+            }
             World.EndUndoBatch();
         }
         _lastChangeTime = Time.WorldTime;
-        World.SetActiveUndoBatch(_lastUndoBatch);
-        BoxSize.Target.UndoableSet(new float3(size[0], size[1], size[2]));
+        BoxSize.Target.Value = new float3(size[0], size[1], size[2]);
         if (!SizeOnly)
         {
             float3 newCenter = new float3(center[0], center[1], center[2]);
-            BoxCenter.Target.UndoableSet(BoxSizeSpace.Space.LocalPointToSpace(newCenter, BoxCenterSpace.Space));
+            BoxCenter.Target.Value = BoxSizeSpace.Space.LocalPointToSpace(newCenter, BoxCenterSpace.Space);
         }
-        World.EndUndoBatch();
     }
 
     protected override void OnCommonUpdate()
