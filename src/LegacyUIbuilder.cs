@@ -310,7 +310,7 @@ public partial class LegacyUIbuilder
 	/// The collider's offset and size are driven from the rendered mesh bounds, so the touch area
 	/// follows the mesh whatever its shape.
 	/// </summary>
-	public AttachedTouchAreaMesh<MESH, MATERIAL> TouchAreaMesh<MESH, MATERIAL>() where MESH : Component, IAssetProvider<Mesh>, new() where MATERIAL : Component, IAssetProvider<Material>, new()
+	public AttachedTouchAreaMesh<MESH, MATERIAL> TouchAreaMesh<MESH, MATERIAL>() where MESH : ProceduralMesh, new() where MATERIAL : MaterialProvider, new()
 	{
 		Slot element = AddElement("TouchArea");
 		AttachedModel<MESH, MATERIAL> model = SlotMeshes.AttachMesh<MESH, MATERIAL>(element);
