@@ -163,6 +163,56 @@ public partial class BoxGizmo : Component, IDeveloperInterface
         SetCube(face, anchor, mask);
     }
 
+    /// <summary>
+    /// Reshapes the box so that the dragged handle (in this slot's local space) and the anchor (in
+    /// box space) bound it along the masked axes; the other axes keep their extent. With SizeOnly
+    /// the center stays and the box grows symmetrically around it. Drags closer than half a second
+    /// apart are one undo step.
+    /// </summary>
+    private void SetCube(float3 localPoint, float3 anchor, bool3 mask)
+    {
+        float3 point = LocalPointToCube(localPoint);
+        BoundingBox box = TargetBox;
+        float3 oldCenter = box.Center;
+        float3 oldSize = box.Size;
+        float[] center = { oldCenter.x, oldCenter.y, oldCenter.z };
+        float[] size = { oldSize.x, oldSize.y, oldSize.z };
+        for (int i = 0; i < 3; i++)
+        {
+            if (!mask[i])
+            {
+                continue;
+            }
+            if (SizeOnly)
+            {
+                size[i] = 2f * MathX.Abs(point[i] - oldCenter[i]);
+            }
+            else
+            {
+                size[i] = MathX.Abs(point[i] - anchor[i]);
+                center[i] = (point[i] + anchor[i]) * 0.5f;
+            }
+        }
+        // A drag's first move records the values before it; undoing restores them.
+        if (_lastUndoBatch == null || _lastUndoBatch.IsRemoved || Time.WorldTime - _lastChangeTime > 0.5)
+        {
+            _lastUndoBatch = World.BeginUndoBatch("Resize");
+            BoxSize.Target.CreateUndoPoint(forceNew: true);
+            if (!SizeOnly)
+            {
+                BoxCenter.Target.CreateUndoPoint(forceNew: true);
+            }
+            World.EndUndoBatch();
+        }
+        _lastChangeTime = Time.WorldTime;
+        BoxSize.Target.Value = new float3(size[0], size[1], size[2]);
+        if (!SizeOnly)
+        {
+            float3 newCenter = new float3(center[0], center[1], center[2]);
+            BoxCenter.Target.Value = BoxSizeSpace.Space.LocalPointToSpace(newCenter, BoxCenterSpace.Space);
+        }
+    }
+
     protected override void OnCommonUpdate()
     {
         SetPointPositions();
