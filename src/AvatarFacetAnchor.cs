@@ -24,7 +24,7 @@ public class AvatarFacetAnchor : Component, IAvatarObjectComponent
         }
 
         // Skips values that are not a valid combination of FacetAnchorPoint flags.
-        if (!EnumsNET.Enums.IsValid(FacetAnchorPoint.Value, EnumValidation.FlagComposition))
+        if (!EnumsNET.Enums.IsValid(FacetAnchorPoint.Value, EnumValidation.IsValidFlagCombination))
         {
             return;
         }

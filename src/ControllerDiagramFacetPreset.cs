@@ -15,6 +15,8 @@ public class ControllerDiagramFacetPreset : FacetPreset
 
 	private Uri _lastUrl;
 
+	protected override float2 DefaultSize => new float2(768f, 512f);
+
 	protected override float2? AspectRatio => new float2(3f, 2f);
 
 	protected override void Build(Facet facet, Slot root, int? oldVersion)

@@ -458,7 +458,7 @@ namespace FenrefenEngine
                         // and then written back; changing the copy alone would not update the
                         // dictionary.
                         group.ShouldMigrate = checkbox.IsChecked;
-                        _groupsToMigrate.Replace(checkbox.Slot.Name, group);
+                        _groupsToMigrate[checkbox.Slot.Name] = group;
                     }
                 }
             }

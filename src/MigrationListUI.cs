@@ -31,7 +31,7 @@ public class MigrationListUI : Component
         if (ui == null)
         {
             ui = new UIBuilder(root);
-            RadiantUI_Constants.SetupDefaultStyle(ui, silverMode: false);
+            RadiantUI_Constants.SetupDefaultStyle(ui);
         }
     }
 

@@ -29,7 +29,7 @@ namespace FenrefenEngine
 			// overrides compound display names.
 			if (imperialUnit != null)
 			{
-				ImperialConfiguration = new UnitConfiguration(imperialUnit, imperialFormatNumber, imperialCompoundSeparator, imperialFormatUnits, compoundOverrideDisplayNames: true, compoundUseLongNames);
+				ImperialConfiguration = new UnitConfiguration(imperialUnit, imperialFormatNumber, imperialCompoundSeparator, imperialFormatUnits, compoundOverrideNames: true, compoundUseLongNames);
 			}
 		}
 	}

@@ -1396,11 +1396,13 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 
 	/// <summary>
 	/// Loads a saved object (<see cref="SaveObject"/>) into this slot: its data, components and
-	/// children, and the assets it came with on a child "Assets" slot.
+	/// children, and the assets it came with on the assets slot (a child "Assets" slot when none).
+	/// The slot keeps its parent (unless told not to) and, when told, its own transform; the type
+	/// filter leaves out the components whose type it refuses.
 	/// </summary>
-	public void LoadObject(DataTreeDictionary node, IRecord record = null)
+	public void LoadObject(DataTreeDictionary node, IRecord record = null, Slot assetsSlot = null, bool keepTransform = false, bool keepParent = true, Predicate<Type> typeFilter = null)
 	{
-		LoadControl control = new LoadControl(World, new ReferenceTranslator(), default(VersionNumber), record);
+		LoadControl control = new LoadControl(World, new ReferenceTranslator(), default(VersionNumber), record, typeFilter);
 		control.TryLoadVersion(node);
 		control.LoadTypeData(node.TryGetList("Types"), node.TryGetDictionary("TypeVersions"));
 		DataTreeDictionary featureFlags = node.TryGetDictionary("FeatureFlags");
@@ -1411,10 +1413,13 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 		control.InitializeLoaders();
 		control.SetLoadRoot(this);
 		Slot parent = Parent;
+		float3 position = LocalPosition;
+		floatQ rotation = LocalRotation;
+		float3 scale = LocalScale;
 		DataTreeList assets = node.TryGetList("Assets");
 		if (assets != null && assets.Count > 0)
 		{
-			Slot assetsSlot = AddSlot("Assets");
+			assetsSlot ??= AddSlot("Assets");
 			foreach (DataTreeNode asset in assets)
 			{
 				WorkerSaveLoad.WorkerData data = WorkerSaveLoad.ExtractWorker(asset, control);
@@ -1425,18 +1430,24 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 			}
 		}
 		Load(node["Object"], control);
-		if (Parent != parent)
+		if (keepParent && Parent != parent)
 		{
 			SetParent(parent, keepGlobalTransform: false);
+		}
+		if (keepTransform)
+		{
+			LocalPosition = position;
+			LocalRotation = rotation;
+			LocalScale = scale;
 		}
 		control.FinishLoad();
 	}
 
 	/// <summary>
-	/// Gathers the saved object at the URL and loads it into this slot; false when it can't be
-	/// had or read.
+	/// Gathers the saved object at the URL and loads it into this slot (as <see cref="LoadObject"/>);
+	/// false when it can't be had or read.
 	/// </summary>
-	public async Task<bool> LoadObjectAsync(Uri url, IRecord record = null)
+	public async Task<bool> LoadObjectAsync(Uri url, IRecord record = null, Slot assetsSlot = null, bool keepTransform = false, bool keepParent = true, Predicate<Type> typeFilter = null)
 	{
 		if (url == null)
 		{
@@ -1467,7 +1478,7 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 			}
 			try
 			{
-				LoadObject(node, record);
+				LoadObject(node, record, assetsSlot, keepTransform, keepParent, typeFilter);
 				loaded.TrySetResult(true);
 			}
 			catch (Exception ex)

@@ -227,29 +227,99 @@ public static class SlotPositioning
 	/// </summary>
 	public static void PositionInFrontOfUser(this Slot slot, float3? faceDirection = null, float3? offset = null, float distance = 0.7f, User user = null, bool matchRotation = false, bool silent = false)
 	{
+		if (GetPointInFrontOfUser(user ?? slot.LocalUser, out float3 point, out floatQ rotation, faceDirection, offset, distance, matchRotation))
+		{
+			slot.GlobalPosition = point;
+			if (faceDirection.HasValue)
+			{
+				slot.GlobalRotation = rotation;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The global point and rotation PositionInFrontOfUser gives a slot; with no facing axis the
+	/// rotation is the head's. False (and both left default) when the user has no root.
+	/// </summary>
+	public static bool GetPointInFrontOfUser(User user, out float3 point, out floatQ rotation, float3? faceDirection = null, float3? offset = null, float distance = 0.7f, bool matchRotation = false)
+	{
+		UserRoot root = user?.Root;
+		point = default(float3);
+		rotation = floatQ.Identity;
+		if (root == null)
+		{
+			return false;
+		}
+		float scale = root.GlobalScale;
+		floatQ headRotation = matchRotation ? root.HeadRotation : root.HeadFacingRotation;
+		float3 head = root.HeadPosition;
+		point = head + headRotation * float3.Forward * (distance * scale);
+		if (offset.HasValue)
+		{
+			point += headRotation * (offset.Value * scale);
+		}
+		rotation = headRotation;
+		if (faceDirection.HasValue)
+		{
+			float3 toHead = head - point;
+			if (toHead.SqrMagnitude < 1E-08f)
+			{
+				toHead = headRotation * float3.Backward;
+			}
+			rotation = floatQ.LookRotation(toHead.Normalized, headRotation * float3.Up) * floatQ.FromToRotation(faceDirection.Value, float3.Forward);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Drops the slot straight down (along the user root's up) onto the ground of the user's root
+	/// (the local user when none), keeping its place across.
+	/// </summary>
+	public static void FloorAtUserRoot(Slot slot, User user = null)
+	{
+		Slot root = (user ?? slot.LocalUser)?.Root?.Slot;
+		if (root != null)
+		{
+			float3 local = root.GlobalPointToLocal(slot.GlobalPosition);
+			slot.GlobalPosition = root.LocalPointToGlobal(new float3(local.x, 0f, local.z));
+		}
+	}
+
+	/// <summary>
+	/// Turns the slot about the user root's up so its axis points at the user's head (the local
+	/// user when none), staying upright.
+	/// </summary>
+	public static void PointAtUserHead(Slot slot, float3 axis, User user = null)
+	{
 		UserRoot root = (user ?? slot.LocalUser)?.Root;
 		if (root == null)
 		{
 			return;
 		}
-		float scale = root.GlobalScale;
-		floatQ headRotation = matchRotation ? root.HeadRotation : root.HeadFacingRotation;
-		float3 head = root.HeadPosition;
-		float3 position = head + headRotation * float3.Forward * (distance * scale);
-		if (offset.HasValue)
+		float3 up = root.Slot.Up;
+		float3 toHead = root.HeadPosition - slot.GlobalPosition;
+		toHead -= up * MathX.Dot(toHead, up);
+		if (toHead.SqrMagnitude < 1E-08f)
 		{
-			position += headRotation * (offset.Value * scale);
+			toHead = root.HeadFacingRotation * float3.Backward;
 		}
-		slot.GlobalPosition = position;
-		if (faceDirection.HasValue)
+		slot.GlobalRotation = floatQ.LookRotation(toHead.Normalized, up) * floatQ.FromToRotation(axis, float3.Forward);
+	}
+
+	/// <summary>
+	/// Lays the slots out in a square-ish grid of rows (filled left to right, top to bottom)
+	/// centered on the global point, in the plane of the orientation's right and up, spacing apart.
+	/// </summary>
+	public static void ArrangeInGrid(IList<Slot> slots, float3 point, floatQ orientation, float spacing = 0.125f)
+	{
+		int columns = MathX.CeilToInt(MathX.Sqrt(slots.Count));
+		int rows = columns == 0 ? 0 : (slots.Count + columns - 1) / columns;
+		for (int i = 0; i < slots.Count; i++)
 		{
-			float3 toHead = head - position;
-			if (toHead.SqrMagnitude < 1E-08f)
-			{
-				toHead = headRotation * float3.Backward;
-			}
-			floatQ look = floatQ.LookRotation(toHead.Normalized, headRotation * float3.Up);
-			slot.GlobalRotation = look * floatQ.FromToRotation(faceDirection.Value, float3.Forward);
+			float x = (i % columns - (columns - 1) * 0.5f) * spacing;
+			float y = ((rows - 1) * 0.5f - i / columns) * spacing;
+			slots[i].GlobalPosition = point + orientation * new float3(x, y, 0f);
+			slots[i].GlobalRotation = orientation;
 		}
 	}
 }

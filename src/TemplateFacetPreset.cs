@@ -16,6 +16,11 @@ public abstract class TemplateFacetPreset : FacetPreset
 
 	protected abstract string TemplateName { get; }
 
+	/// <summary>
+	/// The size of the placeholder facet until the template replaces it; the loaded facet keeps it.
+	/// </summary>
+	protected override float2 DefaultSize => new float2(256f, 256f);
+
 	protected override float2 MinSize => float2.Zero;
 
 	protected override float2 MaxSize => float2.MaxValue;

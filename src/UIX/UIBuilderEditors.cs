@@ -1,4 +1,6 @@
 using System;
+using System.Numerics;
+using Elements.Quantity;
 
 #nullable enable
 namespace FenrefenEngine.UIX;
@@ -101,5 +103,19 @@ public static class UIBuilderEditors
 		// choice.
 		memberEditor.Continuous.Value = continuous;
 		return memberEditor;
+	}
+
+	/// <summary>
+	/// A text field editing a quantity (stored as T in its base unit) from min to max; with
+	/// nullIfZero a zero shows no text.
+	/// </summary>
+	public static QuantityTextEditorParser<U, T> QuantityField<U, T>(this UIBuilder ui, U min, U max, bool nullIfZero = false) where U : unmanaged, IQuantity<U> where T : unmanaged, INumber<T>
+	{
+		TextField textField = ui.TextField(null, undo: false, null, parseRTF: false);
+		QuantityTextEditorParser<U, T> parser = textField.Slot.AttachComponent<QuantityTextEditorParser<U, T>>();
+		parser.MinValue.Value = T.CreateSaturating(min.BaseValue);
+		parser.MaxValue.Value = T.CreateSaturating(max.BaseValue);
+		parser.NullIfZero = nullIfZero;
+		return parser;
 	}
 }

@@ -85,7 +85,7 @@ public class AccountMigrationTask
 
 	public MigrationState State { get; set; }
 
-	public DateTime CreatedOn { get; set; }
+	public DateTimeOffset CreatedOn { get; set; }
 
 	public DateTime? StartedOn { get; set; }
 

@@ -50,7 +50,45 @@ namespace Elements.Core
 		/// <summary>The result; waits for it when the job has not finished yet.</summary>
 		public T Result => TypedTask.Result;
 
-		public void SetResult(T result) => _source.SetResult(result);
+		private Action<T> _onResultDone;
+
+		/// <summary>
+		/// Runs with the result on the thread that sets it; at once when the job has finished.
+		/// </summary>
+		public event Action<T> OnResultDone
+		{
+			add
+			{
+				lock (_source)
+				{
+					if (!task.IsCompletedSuccessfully)
+					{
+						_onResultDone += value;
+						return;
+					}
+				}
+				value(Result);
+			}
+			remove
+			{
+				lock (_source)
+				{
+					_onResultDone -= value;
+				}
+			}
+		}
+
+		public void SetResult(T result)
+		{
+			Action<T> handlers;
+			lock (_source)
+			{
+				_source.SetResult(result);
+				handlers = _onResultDone;
+				_onResultDone = null;
+			}
+			handlers?.Invoke(result);
+		}
 
 		public void SetException(Exception exception) => _source.SetException(exception);
 

@@ -1,0 +1,10 @@
+namespace FenrefenEngine;
+
+/// <summary>
+/// The template side of a data feed item that stands for one session (a DataFeedEntity of its SessionInfo): the item's
+/// name, description and icon are shown as for any feed item.
+/// </summary>
+[Category(new string[] { "Radiant UI/Data Feeds/Interfaces" })]
+public class SessionInfoItemInterface : FeedItemInterface
+{
+}
