@@ -291,6 +291,89 @@ public class UserspaceTests
 		Assert.Equal(new float2(100f, 10f), placed.OffsetMin.Value);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task PasteJob_SavedObjectLandsInTheTargetWorldUnderItsSourcesParentOrTheUsersSpace()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World userspace = Userspace.UserspaceWorld;
+		World world = null;
+		userspace.RunSynchronously(() => world = Userspace.StartLocal(delegate { }));
+		Update(engine, 2);
+		Slot container = null;
+		Slot source = null;
+		SavedGraph graph = null;
+		world.RunSynchronously(delegate
+		{
+			container = world.AddSlot("Container");
+			source = container.AddSlot("Source");
+			source.AttachComponent<ValueField<int>>().Value.Value = 7;
+			graph = source.SaveObject(DependencyHandling.CollectAssets);
+		});
+		Update(engine, 2);
+		float3 position = new float3(1f, 2f, 3f);
+		Job<Slot> underParent = Userspace.Paste(graph, source, position, floatQ.Identity, float3.One, world);
+		Job<Slot> intoUserSpace = Userspace.Paste(graph, null, position, floatQ.Identity, float3.One, world);
+		Update(engine, 2);
+		Assert.True(underParent.IsCompleted && intoUserSpace.IsCompleted);
+		Slot pasted = underParent.Result;
+		Assert.Same(container, pasted.Parent);
+		Assert.Equal(7, pasted.GetComponent<ValueField<int>>().Value.Value);
+		Assert.Equal(WorldManager.TransferPoint(in position, userspace, world), pasted.GlobalPosition);
+		Assert.Same(world.LocalUserSpace, intoUserSpace.Result.Parent);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public void QuantityField_ReadsUnitsClampsOrRefusesAndShowsTheCompoundUnits()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		QuantityTextEditorParser<Elements.Quantity.Time, double> parser = FenrefenEngine.UIX.UIBuilderEditors.QuantityField<Elements.Quantity.Time, double>(ui, new Elements.Quantity.Time(0.0), new Elements.Quantity.Time(7200.0));
+		parser.DefaultUnit.Value = "minute";
+		parser.CompoundFormatUnits.Add("h");
+		parser.CompoundFormatUnits.Add("min");
+		TextEditor editor = parser.TextEditor;
+		void Finish(string text)
+		{
+			editor.TargetString = text;
+			parser.EditingFinished(editor);
+		}
+		Finish("1h 30min");
+		Assert.Equal(5400.0, parser.ParsedValue.Value);
+		Assert.Equal("1 h 30 min", editor.TargetString);
+		Finish("45");
+		Assert.Equal(2700.0, parser.ParsedValue.Value);
+		Finish("5h");
+		Assert.Equal(7200.0, parser.ParsedValue.Value);
+		parser.IgnoreOutOfRange.Value = true;
+		Finish("1h");
+		Finish("5h");
+		Assert.Equal(3600.0, parser.ParsedValue.Value);
+		Assert.Equal("1 h 0 min", editor.TargetString);
+	}
+
+	[Fact]
+	public void DataPreset_AppliesItsValuesAndIsActiveOnlyWhileTheTargetsHoldThem()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		Slot slot = world.AddSlot("Preset");
+		ValueField<int> field = slot.AttachComponent<ValueField<int>>();
+		DataPresetValue<int> entry = slot.AttachComponent<DataPresetValue<int>>();
+		entry.TargetField.Target = field.Value;
+		entry.PresetValue.Value = 4;
+		DataPreset preset = slot.AttachComponent<DataPreset>();
+		preset.Entries.Add(entry);
+		world.Update();
+		Assert.False(preset.IsActive.Value);
+		preset.SetActive();
+		world.Update();
+		Assert.Equal(4, field.Value.Value);
+		Assert.True(preset.IsActive.Value);
+		field.Value.Value = 5;
+		world.Update();
+		Assert.False(preset.IsActive.Value);
+	}
 }
 
 /// <summary>
