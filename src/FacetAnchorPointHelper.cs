@@ -9,10 +9,10 @@ public static class FacetAnchorPointHelper
     /// Checks if the point is a view point
     /// </summary>
     /// <param name="point">The point to check</param>
-    /// <returns>True if it's either <see cref="FacetAnchorPoint.HMDEyeLeft"/> or <see cref="FacetAnchorPoint.HMDEyeRight"/></returns>
+    /// <returns>True if it's either <see cref="FacetAnchorPoint.ViewFront"/> or <see cref="FacetAnchorPoint.ViewBottom"/></returns>
     public static bool IsView(this FacetAnchorPoint point)
     {
-        return point is FacetAnchorPoint.HMDEyeLeft or FacetAnchorPoint.HMDEyeRight;
+        return point is FacetAnchorPoint.ViewFront or FacetAnchorPoint.ViewBottom;
     }
 
     /// <summary>
