@@ -14,7 +14,7 @@ namespace FenrefenEngine;
 /// attached.
 /// </summary>
 [Category(new string[] { "Hidden" })]
-public class TutorialScreen : RadiantDashScreen
+public partial class TutorialScreen : RadiantDashScreen
 {
 	public enum Screen
 	{
@@ -313,7 +313,7 @@ public class TutorialScreen : RadiantDashScreen
 	[SyncMethod(typeof(Delegate), null)]
 	private void OnCreateAccount(IButton button, ButtonEventData eventData)
 	{
-		ModalOverlay overlay = base.Slot.OpenModalOverlay(new float2(0.4f, 0.9f), "Tutorial.Welcome.AccountCreate".AsLocaleKey());
+		RectTransform overlay = base.Slot.OpenModalOverlay(new float2(0.4f, 0.9f), "Tutorial.Welcome.AccountCreate".AsLocaleKey());
 		overlay.Slot.AttachComponent<LoginDialog>(true, delegate(LoginDialog dialog)
 		{
 			dialog.RegisterOnly.Value = true;
@@ -323,7 +323,7 @@ public class TutorialScreen : RadiantDashScreen
 	[SyncMethod(typeof(Delegate), null)]
 	private void OnLoginAccount(IButton button, ButtonEventData eventData)
 	{
-		ModalOverlay overlay = base.Slot.OpenModalOverlay(new float2(0.4f, 0.9f));
+		RectTransform overlay = base.Slot.OpenModalOverlay(new float2(0.4f, 0.9f));
 		overlay.Slot.AttachComponent<LoginDialog>();
 	}
 

@@ -13,7 +13,7 @@ public class ModalChoiceItem
 
 	public ButtonEventHandler callback;
 
-	public ModalChoiceItem(in LocaleString label, Uri icon, ButtonEventHandler callback)
+	public ModalChoiceItem(in LocaleString label, Uri icon, ButtonEventHandler callback = null)
 	{
 		this.label = label;
 		this.icon = icon;
