@@ -11,7 +11,7 @@ namespace FenrefenEngine
 
 		public readonly UnitConfiguration? ImperialConfiguration;
 
-		public QuantityAttribute(Type quantityType, string defaultUnit, string? formatNumber = null, string? compoundSeparator = null, string[]? compoundFormatUnits = null, bool compoundOverrideNames = false, bool compoundUseLongNames = false, string? imperialUnit = null, string? imperialFormatNumber = null, string? imperialCompoundSeparator = null, string[]? imperialFormatUnits = null)
+		public QuantityAttribute(Type quantityType, string defaultUnit, string formatNumber, string? compoundSeparator = null, string[]? compoundFormatUnits = null, bool compoundOverrideNames = false, bool compoundUseLongNames = false, string? imperialUnit = null, string? imperialFormatNumber = null, string? imperialCompoundSeparator = null, string[]? imperialFormatUnits = null)
 		{
 			// Reference types are rejected first, so only structs that implement IQuantity pass
 			// both checks.
