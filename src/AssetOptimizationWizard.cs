@@ -184,7 +184,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 						if (System.IO.File.Exists(path))
 						{
 							using System.IO.FileStream fstream = System.IO.File.OpenRead(path);
-							format = (await MimeDetective.MimeTypes.GetFileTypeAsync((System.IO.Stream)fstream))?.Extension?.ToLower();
+							format = (await MimeDetective.Extensions.StreamExtensions.GetFileTypeAsync(fstream))?.Extension?.ToLower();
 						}
 						UniLog.Log($"{provider.URL.Value}, format: {format}");
 						// Files already in one of these formats are left alone. Others are
@@ -247,7 +247,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 					await staticMesh.Process(delegate(MeshX m)
 					{
 						m.RecalculateTangentsMikktspace();
-					}, null, prefer32Bit: false);
+					}, null);
 				}
 			}
 			button.LabelText = "Done!";
@@ -270,7 +270,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 					await staticMesh.Process(delegate(MeshX m)
 					{
 						m.RecalculateNormals();
-					}, null, prefer32Bit: false);
+					}, null);
 				}
 			}
 			button.LabelText = "Done!";
@@ -293,7 +293,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 					await staticMesh.Process(delegate(MeshX m)
 					{
 						m.RecalculateNormalsMerged(0.001);
-					}, null, prefer32Bit: false);
+					}, null);
 				}
 			}
 			button.LabelText = "Done!";

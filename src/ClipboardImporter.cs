@@ -149,6 +149,6 @@ public class ClipboardImporter : Component
 		slot.PersistentSelf = false;
 		slot.PositionInFrontOfUser(float3.Backward, null, 0.7f, null, matchRotation: true, silent: true);
 		// Holding left Shift changes how the batch is imported.
-		BatchFolderImporter.BatchImport(slot, import, base.InputInterface.GetKey(Key.Shift_L));
+		BatchFolderImporter.BatchImport(slot, import, base.InputInterface.GetKey(Key.LeftShift));
 	}
 }

@@ -186,7 +186,7 @@ public partial class ImageImportDialog : ImportDialog
 	{
 		if (CanInteract)
 		{
-			_layout.Value = StereoLayout.Horizontal_LR;
+			_layout.Value = StereoLayout.Horizontal;
 			RunImport();
 		}
 	}
@@ -196,7 +196,7 @@ public partial class ImageImportDialog : ImportDialog
 	{
 		if (CanInteract)
 		{
-			_layout.Value = StereoLayout.Horizontal_RL;
+			_layout.Value = StereoLayout.HorizontalInverted;
 			RunImport();
 		}
 	}
@@ -206,7 +206,7 @@ public partial class ImageImportDialog : ImportDialog
 	{
 		if (CanInteract)
 		{
-			_layout.Value = StereoLayout.Vertical_LR;
+			_layout.Value = StereoLayout.Vertical;
 			RunImport();
 		}
 	}
@@ -216,7 +216,7 @@ public partial class ImageImportDialog : ImportDialog
 	{
 		if (CanInteract)
 		{
-			_layout.Value = StereoLayout.Vertical_RL;
+			_layout.Value = StereoLayout.VerticalInverted;
 			RunImport();
 		}
 	}

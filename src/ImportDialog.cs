@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine.UIX;
 
@@ -71,5 +73,41 @@ public abstract class ImportDialog : WizardForm
 		// Resetting to -1 keeps the 100 flexible width from carrying over to later elements.
 		ui.Style.FlexibleWidth = -1f;
 		ui.NestOut();
+	}
+
+	/// <summary>
+	/// Imports every path through the given import, each on a slot of its own in a grid where the
+	/// dialog stands, each one undoable once it succeeds, and closes the dialog.
+	/// </summary>
+	protected void ImportPaths(Func<Slot, ImportItem, Task<Result>> import)
+	{
+		float3 position = Slot.GlobalPosition;
+		floatQ rotation = Slot.GlobalRotation;
+		float scale = World.LocalUserGlobalScale;
+		int rowSize = MathX.Max(1, MathX.CeilToInt(MathX.Sqrt(Paths.Count)));
+		int index = 0;
+		foreach (ImportItem item in Paths)
+		{
+			Slot slot = LocalUserSpace.AddSlot(item.itemName ?? "Import");
+			float3 cell = UniversalImporter.GridOffset(ref index, rowSize);
+			slot.GlobalPosition = position + rotation * (cell * (UniversalImporter.GRID_SPACING * scale));
+			slot.GlobalRotation = rotation;
+			slot.LocalScale *= scale;
+			UniversalImporter.UndoableImport(slot, () => import(slot, item));
+		}
+		Slot.Destroy();
+	}
+
+	[SyncMethod(typeof(Delegate), null)]
+	protected void AsRawFile(IButton button, ButtonEventData eventData)
+	{
+		if (CanInteract)
+		{
+			ImportPaths(async (slot, item) =>
+			{
+				await UniversalImporter.ImportRawFile(slot, item);
+				return Result.Success();
+			});
+		}
 	}
 }

@@ -52,7 +52,7 @@ public class OpenLipSyncContext : IDisposable
         var result = backend.Initialize(sampleRate, simulationFrameSize);
 
         UniLog.Log($"OpenLipSync init {sampleRate} Hz (buffer length: {simulationFrameSize}) result: {result}");
-        IsInitialized = result == Result.Success;
+        IsInitialized = result == global::OpenLipSync.Inference.OVRCompat.Result.Success;
 
         if (!IsInitialized)
         {
@@ -62,7 +62,7 @@ public class OpenLipSyncContext : IDisposable
         // On failure _context may stay 0. Update uses a zero context to mean "store the smoothing
         // only".
         result = backend.CreateContext(ref _context, ContextProviders.Enhanced_with_Laughter, sampleRate, true);
-        if (result != Result.Success)
+        if (result != global::OpenLipSync.Inference.OVRCompat.Result.Success)
         {
             UniLog.Log($"Failed to create context for OpenLipSync: {result}");
             IsInitialized = false;

@@ -12,7 +12,7 @@ public static class OptimizerHelper
     /// </summary>
     public static bool AllowOptimization(this Slot slot)
     {
-        var markedBlock = slot.GetComponentInParents<AssetOptimizationBlock>(allowInactive: true);
+        var markedBlock = slot.GetComponentInParents<AssetOptimizationBlock>(includeInactive: true);
         return markedBlock == null;
     }
 }

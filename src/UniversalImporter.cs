@@ -7,6 +7,7 @@ using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.CommonAvatar;
 using FenrefenEngine.Store;
+using FenrefenEngine.Undo;
 using MimeDetective;
 using SkyFrost.Base;
 using Renderite.Shared;
@@ -87,7 +88,7 @@ public static partial class UniversalImporter
 
         // Path is the local cache path from the asset record, so MIME detection always reads local
         // bytes, even when the item came only as an asset URI.
-        FileType fileType = MimeTypes.GetFileType(new FileInfo(path));
+        FileType fileType = new FileInfo(path).GetFileType();
 
         await default(ToWorld);
 

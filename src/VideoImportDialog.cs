@@ -155,7 +155,7 @@ public class VideoImportDialog : ImportDialog
         {
             // Horizontal buttons map to SideBySide and RightLeft, vertical ones to TopBottom and
             // BottomTop. LR or RL names the eye order.
-            _stereoLayout.Value = StereoLayout.SideBySide;
+            _stereoLayout.Value = StereoLayout.Horizontal;
             RunImport();
         }
     }
@@ -165,7 +165,7 @@ public class VideoImportDialog : ImportDialog
     {
         if (CanInteract)
         {
-            _stereoLayout.Value = StereoLayout.RightLeft;
+            _stereoLayout.Value = StereoLayout.HorizontalInverted;
             RunImport();
         }
     }
@@ -175,7 +175,7 @@ public class VideoImportDialog : ImportDialog
     {
         if (CanInteract)
         {
-            _stereoLayout.Value = StereoLayout.TopBottom;
+            _stereoLayout.Value = StereoLayout.Vertical;
             RunImport();
         }
     }
@@ -185,7 +185,7 @@ public class VideoImportDialog : ImportDialog
     {
         if (CanInteract)
         {
-            _stereoLayout.Value = StereoLayout.BottomTop;
+            _stereoLayout.Value = StereoLayout.VerticalInverted;
             RunImport();
         }
     }

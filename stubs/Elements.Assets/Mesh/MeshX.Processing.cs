@@ -26,9 +26,10 @@ namespace Elements.Assets
 
 		/// <summary>
 		/// Normals from the area-weighted normals of the triangles around each vertex. With merged,
-		/// vertices at the same position share one normal (smooth across UV seams).
+		/// vertices at the same position share one normal (smooth across UV seams); with an epsilon
+		/// above zero, positions that round to the same multiple of it count as the same.
 		/// </summary>
-		private void ComputeNormals(float3[] positions, float3[] target, bool merged)
+		private void ComputeNormals(float3[] positions, float3[] target, bool merged, double epsilon = 0)
 		{
 			Array.Clear(target, 0, _vertexCount);
 			foreach (TriangleSubmesh submesh in TriangleSubmeshes)
@@ -45,14 +46,16 @@ namespace Elements.Assets
 			}
 			if (merged)
 			{
+				float3 Key(in float3 p) => epsilon > 0 ? new float3((float)Math.Round(p.x / epsilon), (float)Math.Round(p.y / epsilon), (float)Math.Round(p.z / epsilon)) : p;
 				Dictionary<float3, float3> sums = new Dictionary<float3, float3>();
 				for (int i = 0; i < _vertexCount; i++)
 				{
-					sums[positions[i]] = sums.TryGetValue(positions[i], out float3 sum) ? sum + target[i] : target[i];
+					float3 key = Key(positions[i]);
+					sums[key] = sums.TryGetValue(key, out float3 sum) ? sum + target[i] : target[i];
 				}
 				for (int i = 0; i < _vertexCount; i++)
 				{
-					target[i] = sums[positions[i]];
+					target[i] = sums[Key(positions[i])];
 				}
 			}
 			for (int i = 0; i < _vertexCount; i++)
@@ -67,10 +70,10 @@ namespace Elements.Assets
 			ComputeNormals(_positions, _normals, false);
 		}
 
-		public void RecalculateNormalsMerged()
+		public void RecalculateNormalsMerged(double epsilon = 0)
 		{
 			HasNormals = true;
-			ComputeNormals(_positions, _normals, true);
+			ComputeNormals(_positions, _normals, true, epsilon);
 		}
 
 		/// <summary>
