@@ -60,20 +60,19 @@ public class CubemapCreator : Component, ICustomInspector
 		if (button != null)
 		{
 			button.Enabled = false;
-			button.LabelText = LocaleHelper.GetLocalized(this, "General.Creating", null, null);
+			button.LabelText = LocaleHelper.GetLocalized(this, "General.Creating");
 		}
 		StartTask(async delegate
 		{
 			Bitmap2D[] bitmaps = new Bitmap2D[6];
-			// Loading and converting six textures runs off the world thread; line 110 switches
-			// back before any component is touched.
+			// Loading the six textures and building the cubemap run off the world thread; the
+			// switch back comes before any component is touched.
 			await default(ToBackground);
-			List<Bitmap2D> pendingConversion = new List<Bitmap2D>();
 			for (int i = 0; i < 6; i++)
 			{
-				// Index order must match the face order used for bitmaps: 0 PosX, 1 NegX, 2 PosY,
-				// 3 NegY, 4 PosZ, 5 NegZ.
-				Uri file = Engine.Current.AssetManager.GetFile((i switch
+				// Index order matches BitmapCube.Face: 0 PosX, 1 NegX, 2 PosY, 3 NegY, 4 PosZ,
+				// 5 NegZ.
+				Texture2D texture = i switch
 				{
 					0 => PosX.Asset, 
 					1 => NegX.Asset, 
@@ -81,18 +80,8 @@ public class CubemapCreator : Component, ICustomInspector
 					3 => NegY.Asset, 
 					4 => PosZ.Asset, 
 					_ => NegZ.Asset, 
-				}).HashUrl, AuthenticationToken.None);
-				Bitmap2D converted = (await RequestReadableBitmapAsync(file)).ConvertTo(Channels);
-				bitmaps[i] = converted;
-				pendingConversion.Add(converted);
-			}
-			while (pendingConversion.Count > 0)
-			{
-				// Removes whichever conversion finishes first, so the loop ends only once all six
-				// are done, in any order.
-				Task<Bitmap2D> task = await Task.WhenAny(from c in pendingConversion
-					select c.WaitConversion());
-				pendingConversion.Remove(task.Result);
+				};
+				bitmaps[i] = await texture.GetReadableTextureData();
 			}
 			// Indices 4 and 5 hold PosZ and NegZ; a 90° setting turns them in opposite directions,
 			// while Default leaves both as loaded.
@@ -111,23 +100,28 @@ public class CubemapCreator : Component, ICustomInspector
 				bitmaps[4] = bitmaps[4].Rotate180();
 				bitmaps[5] = bitmaps[5].Rotate180();
 			}
-			string name = ProtoFluxHelper.CreateUniqueName("Cubemap");
-			Engine instance = Engine.Current;
+			// The faces take the first face's size; each pixel is copied as a color, so faces of
+			// other formats convert on the way.
+			int size = bitmaps[0].Size.x;
+			BitmapCube cubemap = new BitmapCube(size, size, Renderite.Shared.TextureFormat.RGBA32, false, bitmaps[0].Profile);
+			for (int f = 0; f < 6; f++)
+			{
+				for (int y = 0; y < size; y++)
+				{
+					for (int x = 0; x < size; x++)
+					{
+						cubemap.SetPixel(x, y, (BitmapCube.Face)f, bitmaps[f].GetPixel(x, y));
+					}
+				}
+			}
+			Uri url = await Engine.LocalDB.SaveAssetAsync(cubemap).ConfigureAwait(continueOnCapturedContext: false);
 			await default(ToWorld);
 			StaticCubemap staticCubemap = Slot.AttachComponent<StaticCubemap>();
-			staticCubemap.Slot.Name = name;
-			staticCubemap.AssetCreationSlot.Value = Slot;
-			staticCubemap.PosX.Target = PosX.Ref;
-			staticCubemap.NegX.Target = NegX.Ref;
-			staticCubemap.PosY.Target = PosY.Ref;
-			staticCubemap.NegY.Target = NegY.Ref;
-			staticCubemap.PosZ.Target = PosZ.Ref;
-			staticCubemap.NegZ.Target = NegZ.Ref;
-			staticCubemap.RunInBackground();
+			staticCubemap.URL.Value = url;
 			if (button != null)
 			{
 				button.Enabled = true;
-				button.LabelText = LocaleHelper.GetLocalized(this, "Wizard.CubemapCreator.Create", null, null);
+				button.LabelText = LocaleHelper.GetLocalized(this, "Wizard.CubemapCreator.Create");
 			}
 		});
 	}
