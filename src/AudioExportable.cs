@@ -43,7 +43,7 @@ public class AudioExportable : Component, IExportable
         // Only when the cached file has no extension is the type sniffed from its content.
         if (string.IsNullOrWhiteSpace(extension))
         {
-            extension = MimeTypes.GetFileType(new FileInfo(sourceFile))?.Extension;
+            extension = new FileInfo(sourceFile).GetFileType()?.Extension;
             // Sometimes Mime Detective returns multiple extensions, e.g. both opus and oga
             if (extension != null && extension.Contains(","))
                 extension = extension.Split(',')[0];

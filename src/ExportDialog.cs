@@ -131,7 +131,7 @@ public class ExportDialog : Component
             }
             catch (Exception e)
             {
-                UniLog.Error($"Exception when exporting:\n{e.PreprocessException()}", true);
+                UniLog.Error($"Exception when exporting:\n{DebugManager.PreprocessException(e)}", true);
                 error = true;
             }
 

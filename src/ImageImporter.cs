@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
-using FenrefenEngine.Interaction;
 using FenrefenEngine.Store;
 using Renderite.Shared;
 using File = System.IO.File;

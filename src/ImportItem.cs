@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Elements.Core;
 using Elements.Assets;
 
@@ -51,6 +52,32 @@ public readonly struct ImportItem
 		filePath = null;
 		inMemoryAsset = null;
 		extension = null;
+	}
+
+	/// <summary>
+	/// Waits, up to ten seconds, until the item's file can be opened for reading, as while another
+	/// program is still writing it. Returns at once for items without a file or whose file is gone.
+	/// </summary>
+	public void WaitForFile()
+	{
+		for (int tries = 0; filePath != null && tries < 100; tries++)
+		{
+			try
+			{
+				using (File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+				{
+					return;
+				}
+			}
+			catch (IOException)
+			{
+				if (!File.Exists(filePath))
+				{
+					return;
+				}
+				Thread.Sleep(100);
+			}
+		}
 	}
 
 	public override string ToString()

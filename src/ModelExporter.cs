@@ -38,7 +38,7 @@ public static class ModelExporter
 		/// Holds a read lock on the asset while the action runs. The task is recorded so that
 		/// AwaitAll waits for it.
 		/// </summary>
-		private Task EnqueueAssetJob<T>(T asset, Action<T> action) where T : class, IAsset
+		private Task EnqueueAssetJob<T>(T asset, Action<T> action) where T : Asset
 		{
 			var task = Task.Run(async () =>
 			{

@@ -1220,7 +1220,7 @@ public static partial class ModelImporter
                 }
                 else
                 {
-                    using Stream stream = new MemoryStream(et.CompressedData);
+                    using System.IO.Stream stream = new MemoryStream(et.CompressedData);
                     switch (data.settings.TextureConversion)
                     {
                         case TextureConversion.PNG:

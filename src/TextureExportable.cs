@@ -60,7 +60,7 @@ public partial class TextureExportable : Component, IExportable, IContextMenuIte
     private void CopyImage(IButton button, ButtonEventData eventData)
     {
         // The menu closes right away, before the slow copy starts.
-        LocalUser.CloseContextMenu();
+        LocalUser.CloseContextMenu(this);
         StartTask(async () =>
         {
             // Original data is fetched off the world thread. Only the clipboard call returns to

@@ -9,7 +9,7 @@ using StbImageWriteSharp;
 
 namespace Elements.Assets
 {
-	public static class TextureEncoder
+	public static partial class TextureEncoder
 	{
 		/// <summary>Writes the first mip level of a 2D bitmap as the image file its extension names.</summary>
 		public static void Encode(Bitmap2D bitmap, string path, int quality, bool convertToSupported)
