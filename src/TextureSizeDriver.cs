@@ -3,7 +3,7 @@ using Elements.Core;
 namespace FenrefenEngine;
 
 [Category(new string[] { "Transform/Drivers" })]
-public class TextureSizeDriver : Component
+public partial class TextureSizeDriver : Component
 {
 	public enum Mode
 	{

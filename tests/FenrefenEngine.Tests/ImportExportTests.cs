@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Elements.Assets;
+using Elements.Core;
+using FenrefenEngine;
+using Renderite.Shared;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class ImportExportTests
+{
+	private static async Task<(Engine engine, World world, string folder)> StartAsync()
+	{
+		Engine engine = new Engine();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		await engine.Initialize(folder, new LaunchOptions());
+		string files = Path.Combine(folder, "files");
+		Directory.CreateDirectory(files);
+		return (engine, engine.WorldManager.StartLocal(), files);
+	}
+
+	private static async Task UpdateUntil(World world, Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++)
+		{
+			world.Update();
+			await Task.Delay(10);
+		}
+		Assert.True(condition());
+	}
+
+	/// <summary>Imports the path through the engine's own import call and gives the slot it spawned.</summary>
+	private static async Task<Slot> ImportAsync(World world, string path, bool rawFile = false)
+	{
+		int count = world.LocalUserSpace.ChildrenCount;
+		Task task = UniversalImporter.Import(path, world, float3.Zero, floatQ.Identity, rawFile: rawFile);
+		await UpdateUntil(world, () => task.IsCompleted);
+		await task;
+		Assert.Equal(count + 1, world.LocalUserSpace.ChildrenCount);
+		return world.LocalUserSpace[count];
+	}
+
+	private static string WritePng(string folder, string name)
+	{
+		string file = Path.Combine(folder, name);
+		Bitmap2D bitmap = new Bitmap2D(8, 4, TextureFormat.RGBA32, mipMaps: false);
+		bitmap.SetPixel(2, 1, new color(1f, 0f, 0f, 1f));
+		bitmap.Save(file);
+		return file;
+	}
+
+	[Fact]
+	public async Task ImportImage_SpawnsTexturedQuadWithImageAspect_EvenWithoutImageExtension()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		Slot slot = await ImportAsync(world, WritePng(folder, "pixels.png"));
+		QuadMesh quad = slot.GetComponent<QuadMesh>();
+		Assert.Equal(new int2(8, 4), slot.GetComponent<StaticTexture2D>().Asset.Size);
+		Assert.Same(slot.GetComponent<StaticTexture2D>(), slot.GetComponent<UnlitMaterial>().Texture.Target);
+		await UpdateUntil(world, () => quad.Size.Value == new float2(1f, 0.5f));
+
+		// The class comes from the bytes when the extension tells nothing.
+		string file = Path.Combine(folder, "pixels.dat");
+		File.Move(WritePng(folder, "other.png"), file);
+		Assert.NotNull((await ImportAsync(world, file)).GetComponent<QuadMesh>());
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ImportText_SpawnsTextDisplay()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		string file = Path.Combine(folder, "notes.txt");
+		File.WriteAllText(file, "Buy <b>milk</b>");
+		Slot slot = await ImportAsync(world, file);
+		await UpdateUntil(world, () => slot.GetComponentInChildren<TextDisplayInterface>() != null);
+		TextDisplayInterface display = slot.GetComponentInChildren<TextDisplayInterface>();
+		Assert.Equal("notes.txt", display.Heading.Target.Value);
+		Assert.Equal("Buy <b>milk</b>", display.Text.Target.Value);
+		// Imported files show their text as written, not as rich text.
+		Assert.False(display.RTF.Target.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ImportAudio_SpawnsPlayerOfTheClip()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		string file = Path.Combine(folder, "beep.wav");
+		float[] samples = new float[4800];
+		for (int i = 0; i < samples.Length; i++)
+		{
+			samples[i] = MathF.Sin(i * 0.1f);
+		}
+		using (FileStream stream = File.Create(file))
+		{
+			AudioDecoder.WriteWav(stream, samples, samples.Length, 1, 48000);
+		}
+		Slot slot = await ImportAsync(world, file);
+		AudioPlayerInterface player = slot.GetComponentInChildren<AudioPlayerInterface>();
+		StaticAudioClip clip = slot.GetComponentInChildren<StaticAudioClip>();
+		Assert.NotNull(clip.URL.Value);
+		Assert.Equal(clip.URL.Value, player.URL.Target.Value);
+		// A clip under 10 seconds plays as a sound effect.
+		Assert.Equal(AudioTypeGroup.SoundEffect, slot.GetComponentInChildren<AudioOutput>().AudioTypeGroup.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ImportUrl_SpawnsHyperlink()
+	{
+		(Engine engine, World world, _) = await StartAsync();
+		Uri url = new Uri("https://example.com/page");
+		Slot slot = await ImportAsync(world, url.ToString());
+		await UpdateUntil(world, () => slot.GetComponentInChildren<HyperlinkDisplayInterface>()?.Url.Target?.Value == url);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ImportUnknownOrRawFile_SpawnsFileObject()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		string file = Path.Combine(folder, "data.xyz");
+		File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4, 5 });
+		Slot slot = await ImportAsync(world, file);
+		Assert.Equal("data.xyz", slot.GetComponent<FileMetadata>().Filename.Value);
+		Assert.NotNull(slot.GetComponent<StaticBinary>().URL.Value);
+		Assert.NotNull(slot.GetComponent<FileVisual>());
+
+		// Asked for a raw file, even a text file becomes a file object.
+		string text = Path.Combine(folder, "notes.txt");
+		File.WriteAllText(text, "hello");
+		Slot raw = await ImportAsync(world, text, rawFile: true);
+		Assert.Equal("notes.txt", raw.GetComponent<FileMetadata>().Filename.Value);
+		Assert.Null(raw.GetComponentInChildren<TextDisplayInterface>());
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ExportTexture_WritesPngAndJpg_RefusesExr()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		Slot slot = await ImportAsync(world, WritePng(folder, "pixels.png"));
+		TextureExportable exportable = slot.AttachComponent<TextureExportable>();
+		exportable.Texture.Target = slot.GetComponent<StaticTexture2D>();
+		string output = Path.Combine(folder, "out");
+		Directory.CreateDirectory(output);
+
+		Assert.True(await exportable.Export(output, "image", 0));
+		Bitmap2D png = TextureDecoder.Decode(Path.Combine(output, "image.png"));
+		Assert.Equal(new int2(8, 4), png.Size);
+		Assert.True(png.GetPixel(2, 1).r > 0.9f);
+		Assert.True(await exportable.Export(output, "image", 1));
+		Assert.True(File.Exists(Path.Combine(output, "image.jpg")));
+		Assert.False(await exportable.Export(output, "image", 2));
+		await engine.Shutdown();
+	}
+}
