@@ -622,7 +622,7 @@ public static partial class ModelImporter
     /// </summary>
     private static void SetupSnappable(Slot s)
     {
-        foreach (MeshRenderer item in s.GetComponentsInChildren<MeshRenderer>(null, false, false, null))
+        foreach (MeshRenderer item in s.GetComponentsInChildren<MeshRenderer>(null, false, false))
         {
             Snapper.MakeSnappable(SlotPositioning.CreatePivotAtCenter(item.Slot, false));
         }
