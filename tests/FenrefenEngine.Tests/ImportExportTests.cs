@@ -105,6 +105,13 @@ public class ImportExportTests
 		Assert.Equal(clip.URL.Value, player.URL.Target.Value);
 		// A clip under 10 seconds plays as a sound effect.
 		Assert.Equal(AudioTypeGroup.SoundEffect, slot.GetComponentInChildren<AudioOutput>().AudioTypeGroup.Value);
+
+		AudioExportable exportable = slot.AttachComponent<AudioExportable>();
+		exportable.Audio.Target = clip;
+		Assert.True(await exportable.Export(folder, "exported", 0));
+		using FileStream exported = File.OpenRead(Path.Combine(folder, "exported.wav"));
+		Assert.Equal(samples.Length, AudioDecoder.Decode(exported, "wav", out int channels, out int rate).Length);
+		Assert.Equal(48000, rate);
 		await engine.Shutdown();
 	}
 
@@ -155,6 +162,40 @@ public class ImportExportTests
 		Assert.True(await exportable.Export(output, "image", 1));
 		Assert.True(File.Exists(Path.Combine(output, "image.jpg")));
 		Assert.False(await exportable.Export(output, "image", 2));
+		await engine.Shutdown();
+	}
+
+	private static int Triangles(Slot root)
+	{
+		int count = 0;
+		foreach (MeshRenderer renderer in root.GetComponentsInChildren<MeshRenderer>())
+		{
+			count += renderer.Mesh.Asset.Data.TotalTriangleCount;
+		}
+		return count;
+	}
+
+	[Fact]
+	public async Task ImportObj_SpawnsNodesMeshesAndMaterials_ExportedObjImportsBack()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		File.WriteAllText(Path.Combine(folder, "model.mtl"), "newmtl Red\nKd 1 0 0\n");
+		string file = Path.Combine(folder, "model.obj");
+		File.WriteAllText(file, "mtllib model.mtl\nv 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nv 2 0 0\n" +
+			"o Quad\nusemtl Red\nf 1 2 3 4\no Tri\nf 2 5 3\n");
+		Slot model = await ImportAsync(world, file);
+		await UpdateUntil(world, () => model.GetComponentsInChildren<MeshRenderer>().TrueForAll(r => r.Mesh.IsAssetAvailable));
+		Assert.NotNull(model.FindChildInHierarchy("Quad"));
+		Assert.NotNull(model.FindChildInHierarchy("Tri"));
+		Assert.Equal(3, Triangles(model));
+		MeshRenderer quad = model.FindChildInHierarchy("Quad").GetComponent<MeshRenderer>();
+		Assert.Equal(new colorX(1f, 0f, 0f, 1f), ((IPBS_Material)quad.Materials[0]).AlbedoColor);
+
+		ModelExportable exportable = model.AttachComponent<ModelExportable>();
+		Assert.True(await exportable.Export(folder, "exported", 1));
+		Slot back = await ImportAsync(world, Path.Combine(folder, "exported.obj"));
+		await UpdateUntil(world, () => back.GetComponentsInChildren<MeshRenderer>().TrueForAll(r => r.Mesh.IsAssetAvailable));
+		Assert.Equal(3, Triangles(back));
 		await engine.Shutdown();
 	}
 }
