@@ -57,21 +57,15 @@ public static partial class UniversalImporter
 		string name = Path.GetFileName(file);
 		Slot slot = CreateAndPositionSlotForImport(world, name, transform);
 		ImportItem item = new ImportItem(file);
+		Task imported = null;
+		ImportWithImporter(assetClass, item, slot, ref imported);
+		if (imported != null)
+		{
+			await imported;
+			return;
+		}
 		switch (assetClass)
 		{
-		case AssetClass.Texture:
-			Result result = await ImageImporter.ImportImage(item, slot);
-			if (!result.IsSuccess)
-			{
-				UniLog.Warning($"Importing image {file} failed: {result.Message}");
-			}
-			break;
-		case AssetClass.Mesh:
-			await ModelImporter.ImportModelAsync(file, slot, ModelImportSettings.PBS());
-			break;
-		case AssetClass.GaussianSplat:
-			await GaussianSplatImporter.ImportSplatAsync(file, slot, new int3(1, 1, 1), encodeAsSPZ: false);
-			break;
 		case AssetClass.Audio:
 		{
 			Uri uri = await world.Engine.LocalDB.ImportLocalAssetAsync(file);
@@ -121,6 +115,15 @@ public static partial class UniversalImporter
 			break;
 		}
 	}
+
+	/// <summary>
+	/// Starts the import of an image, a model or a splat file onto the slot through its importer,
+	/// setting the task to it (left null for any other class). It is written in
+	/// UniversalImporter.Importers.cs, apart from the rest, so that the importer can do without
+	/// those three importers (and what they need) while they are not part of the build: the files
+	/// are then imported as raw files.
+	/// </summary>
+	static partial void ImportWithImporter(AssetClass assetClass, ImportItem item, Slot slot, ref Task task);
 
 	/// <summary>
 	/// A link to a record spawns what the record holds (a world orb, a saved object or an inventory
