@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 /// wrapped onto the mesh, as on a reflection probe's preview sphere).
 /// </summary>
 [Category(new string[] { "Assets/Materials/Unlit" })]
-public class Projection360Material : SingleShaderMaterialProvider
+public partial class Projection360Material : SingleShaderMaterialProvider
 {
 	public enum Mode
 	{
@@ -66,6 +66,7 @@ public class Projection360Material : SingleShaderMaterialProvider
 	{
 		keywords.UpdateKeyword("CUBEMAP", Cubemap);
 		keywords.UpdateKeyword("NORMAL", Projection.Value == Mode.Normal, ref _normalProjection);
+		keywords.UpdateKeyword("_STEREO_TEXTURE_TRANSFORM", StereoTextureTransform);
 	}
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
@@ -78,5 +79,7 @@ public class Projection360Material : SingleShaderMaterialProvider
 		writer.UpdateTexture(_MainTex, Texture);
 		writer.UpdateCubemap(_MainCube, Cubemap);
 		writer.UpdateFloat2(_FOV, FieldOfView);
+		writer.UpdateST(_LeftEye_ST, LeftEyeTextureScale, LeftEyeTextureOffset);
+		writer.UpdateST(_RightEye_ST, RightEyeTextureScale, RightEyeTextureOffset);
 	}
 }

@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// optionally times the vertex colors, with alpha clipping below the cutoff.
 /// </summary>
 [Category(new string[] { "Assets/Materials" })]
-public class UnlitMaterial : SingleShaderMaterialProvider, ICommonMaterial, IAssetProvider<Material>, IAssetProvider, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
+public partial class UnlitMaterial : SingleShaderMaterialProvider, ICommonMaterial, IAssetProvider<Material>, IAssetProvider, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
 {
 	public readonly Sync<colorX> TintColor;
 
@@ -142,6 +142,7 @@ public class UnlitMaterial : SingleShaderMaterialProvider, ICommonMaterial, IAss
 		keywords.UpdateKeyword("_TEXTURE", Texture);
 		keywords.UpdateKeyword("_TEXTURE_NORMALMAP", DecodeAsNormalMap);
 		keywords.UpdateKeyword("_VERTEXCOLORS", UseVertexColors);
+		keywords.UpdateKeyword("_STEREO_TEXTURE_TRANSFORM", StereoTextureTransform);
 	}
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
@@ -159,5 +160,7 @@ public class UnlitMaterial : SingleShaderMaterialProvider, ICommonMaterial, IAss
 		writer.UpdateZTest(_ZTest, ZTest);
 		writer.UpdateFloat(_OffsetFactor, OffsetFactor);
 		writer.UpdateFloat(_OffsetUnits, OffsetUnits);
+		writer.UpdateST(_LeftEye_ST, LeftEyeTextureScale, LeftEyeTextureOffset);
+		writer.UpdateST(_RightEye_ST, RightEyeTextureScale, RightEyeTextureOffset);
 	}
 }
