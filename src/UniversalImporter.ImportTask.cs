@@ -58,7 +58,18 @@ public static partial class UniversalImporter
 		Slot slot = CreateAndPositionSlotForImport(world, name, transform);
 		ImportItem item = new ImportItem(file);
 		Task imported = null;
-		ImportWithImporter(assetClass, item, slot, ref imported);
+		switch (assetClass)
+		{
+		case AssetClass.Texture:
+			ImportImageFile(item, slot, ref imported);
+			break;
+		case AssetClass.Mesh:
+			ImportModelFile(item, slot, ref imported);
+			break;
+		case AssetClass.GaussianSplat:
+			ImportSplatFile(item, slot, ref imported);
+			break;
+		}
 		if (imported != null)
 		{
 			await imported;
@@ -117,13 +128,17 @@ public static partial class UniversalImporter
 	}
 
 	/// <summary>
-	/// Starts the import of an image, a model or a splat file onto the slot through its importer,
-	/// setting the task to it (left null for any other class). It is written in
-	/// UniversalImporter.Importers.cs, apart from the rest, so that the importer can do without
-	/// those three importers (and what they need) while they are not part of the build: the files
-	/// are then imported as raw files.
+	/// These start the import of an image, a model or a splat file onto the slot through its
+	/// importer, setting the task to it. Each is written in a file of its own
+	/// (UniversalImporter.Images.cs, .Models.cs, .Splats.cs), so that the importer builds without
+	/// those importers (and what they need) while they are not part of the build: the task then
+	/// stays null and the file is imported as a raw file.
 	/// </summary>
-	static partial void ImportWithImporter(AssetClass assetClass, ImportItem item, Slot slot, ref Task task);
+	static partial void ImportImageFile(ImportItem item, Slot slot, ref Task task);
+
+	static partial void ImportModelFile(ImportItem item, Slot slot, ref Task task);
+
+	static partial void ImportSplatFile(ImportItem item, Slot slot, ref Task task);
 
 	/// <summary>
 	/// A link to a record spawns what the record holds (a world orb, a saved object or an inventory
