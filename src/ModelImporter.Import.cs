@@ -61,6 +61,7 @@ public static partial class ModelImporter
 		MeshX meshX = new MeshX();
 		List<int> submeshes = new List<int>();
 		bool flip = data.settings.Winding != Winding.Invert;
+		bool allNormals = true;
 		string name = string.Join(", ", meshIndices);
 		foreach (int index in meshIndices)
 		{
@@ -68,13 +69,14 @@ public static partial class ModelImporter
 			int first = meshX.VertexCount;
 			meshX.AddVertices(mesh.VertexCount);
 			meshX.HasNormals |= mesh.HasNormals;
+			allNormals &= mesh.HasNormals;
 			bool hasUV = mesh.TextureCoordinateChannels[0].Count == mesh.VertexCount && mesh.VertexCount > 0;
 			meshX.HasUV0s |= hasUV;
 			bool hasColors = data.settings.ImportVertexColors && mesh.VertexColorChannels[0].Count == mesh.VertexCount && mesh.VertexCount > 0;
 			meshX.HasColors |= hasColors;
 			for (int v = 0; v < mesh.VertexCount; v++)
 			{
-				meshX.RawPositions[first + v] = mesh.Vertices[v].ToEngine() * data.settings.Scale;
+				meshX.RawPositions[first + v] = mesh.Vertices[v].ToEngine();
 				if (mesh.HasNormals)
 				{
 					meshX.RawNormals[first + v] = mesh.Normals[v].ToEngine();
@@ -106,7 +108,7 @@ public static partial class ModelImporter
 			}
 			submeshes.Add((triangles != null ? 1 : 0) + (points != null ? 1 : 0));
 		}
-		if (data.settings.CalculateNormals || !meshX.HasNormals)
+		if (data.settings.CalculateNormals || !allNormals)
 		{
 			meshX.RecalculateNormals();
 		}
