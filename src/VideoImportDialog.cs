@@ -6,7 +6,7 @@ using FenrefenEngine.UIX;
 namespace FenrefenEngine;
 
 [Category(new[] { "UI/Dialogs" })]
-public class VideoImportDialog : ImportDialog
+public partial class VideoImportDialog : ImportDialog
 {
     private enum VideoType
     {
