@@ -198,4 +198,23 @@ public class ImportExportTests
 		Assert.Equal(3, Triangles(back));
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task BatchImport_FolderFilesTextAndLink_EachSpawnedAndRootRemoved()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		string dropped = Path.Combine(folder, "dropped");
+		Directory.CreateDirectory(Path.Combine(dropped, "sub"));
+		File.WriteAllBytes(Path.Combine(dropped, "a.xyz"), new byte[] { 1 });
+		File.WriteAllBytes(Path.Combine(dropped, "sub", "b.xyz"), new byte[] { 2 });
+		Slot root = world.AddSlot("Batch import");
+		int count = world.LocalUserSpace.ChildrenCount;
+		BatchFolderImporter.BatchImport(root, new[] { dropped, "note: buy milk", "https://example.com/" }, rawFiles: false);
+		await UpdateUntil(world, () => root.IsDestroyed);
+		// Two files from the folder and its subfolder, the link and the text.
+		Assert.Equal(count + 4, world.LocalUserSpace.ChildrenCount);
+		await UpdateUntil(world, () => world.LocalUserSpace.GetComponentsInChildren<TextDisplayInterface>().Exists(t => t.Text.Target?.Value == "note: buy milk"));
+		Assert.Equal(2, world.LocalUserSpace.GetComponentsInChildren<FileMetadata>().Count);
+		await engine.Shutdown();
+	}
 }
