@@ -281,6 +281,7 @@ internal static class ObjReader
 		{
 			Material material = new Material { Name = DEFAULT_MATERIAL };
 			material.ColorDiffuse = new Color4D(0.6f, 0.6f, 0.6f, 1f);
+			material.SetFloat(Material.OPACITY, 1f);
 			index = AddMaterial(state, material);
 		}
 		return index;
@@ -355,6 +356,9 @@ internal static class ObjReader
 			if (keyword == "newmtl")
 			{
 				material = new Material { Name = RestOfLine(rawLine, "newmtl") };
+				// As in Assimp, every material read has an opacity, fully opaque until "d" or "Tr"
+				// says otherwise.
+				material.SetFloat(Material.OPACITY, 1f);
 				AddMaterial(state, material);
 				continue;
 			}
