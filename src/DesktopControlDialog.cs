@@ -80,13 +80,13 @@ public partial class DesktopControlDialog : Component
         ui.HorizontalLayout(8f, 0f);
         // Four buttons laid out as a 2x2 grid matching the corners; the one equal to ButtonCorner
         // is tinted purple.
-        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.TopLeft, selected: selectedCorners, notSelected: notSelectedCorners);
-        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.TopRight, selected: selectedCorners, notSelected: notSelectedCorners);
+        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.TopLeft, enabled: selectedCorners, disabled: notSelectedCorners);
+        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.TopRight, enabled: selectedCorners, disabled: notSelectedCorners);
         ui.NestOut();
 
         ui.HorizontalLayout(8f, 0f);
-        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.BottomLeft, selected: selectedCorners, notSelected: notSelectedCorners);
-        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.BottomRight, selected: selectedCorners, notSelected: notSelectedCorners);
+        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.BottomLeft, enabled: selectedCorners, disabled: notSelectedCorners);
+        ui.Button("≡").SetupValueSetWithAdditiveTint(ButtonCorner, Corner.BottomRight, enabled: selectedCorners, disabled: notSelectedCorners);
         ui.NestOut();
         ui.NestOut();
         ui.NestOut();

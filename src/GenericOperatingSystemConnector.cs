@@ -94,7 +94,7 @@ namespace FenrefenEngine
                 // extension. If detection fails, the name has no extension.
                 if (string.IsNullOrEmpty(ext))
                 {
-                    var fileType = MimeDetective.MimeTypes.GetFileType(new FileInfo(file));
+                    var fileType = MimeDetective.FileInfoExtensions.GetFileType(new FileInfo(file));
                     if (fileType != null)
                         ext = "." + fileType.Extension;
                 }

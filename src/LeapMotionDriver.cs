@@ -137,10 +137,10 @@ public partial class LeapMotionDriver : IInputDriver, IInputDevice, IDisposable
 			LeftHand = new Hand(inputInterface, Chirality.Left, PRIORITY);
 			RightHand = new Hand(inputInterface, Chirality.Right, PRIORITY);
 
-			// The hands start out untracked, with skeleton tracking on, until a frame supplies a
-			// hand.
-			LeftHand.SetTracking(false, skeletonTracking: true);
-			RightHand.SetTracking(false, skeletonTracking: true);
+			// The hands start out untracked (forced, so every part is marked) until a frame
+			// supplies a hand.
+			LeftHand.SetTracking(false, forceUpdate: true);
+			RightHand.SetTracking(false, forceUpdate: true);
 
 			registered = true;
 		}

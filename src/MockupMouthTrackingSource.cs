@@ -219,13 +219,13 @@ public class MockupMouthTrackingSource : Component, IMouthTrackingSourceComponen
 			// values when the drives are set up.
 			control.OnLoaded(this, delegate
 			{
-				// Each right field is driven from its left twin, so an old single value shows on
-				// both sides; initial: true copies the current value right away.
-				MouthPoutRight.DriveFrom(MouthPoutLeft, fromChanges: false, toChanges: false, initial: true);
-				LipTopRightOverturn.DriveFrom(LipTopLeftOverturn, fromChanges: false, toChanges: false, initial: true);
-				LipBottomRightOverturn.DriveFrom(LipBottomLeftOverturn, fromChanges: false, toChanges: false, initial: true);
-				LipTopRightOverUnder.DriveFrom(LipTopLeftOverUnder, fromChanges: false, toChanges: false, initial: true);
-				LipBottomRightOverUnder.DriveFrom(LipBottomLeftOverUnder, fromChanges: false, toChanges: false, initial: true);
+				// Each right field is driven from its left twin (no write-back), so an old single
+				// value shows on both sides.
+				MouthPoutRight.DriveFrom(MouthPoutLeft);
+				LipTopRightOverturn.DriveFrom(LipTopLeftOverturn);
+				LipBottomRightOverturn.DriveFrom(LipBottomLeftOverturn);
+				LipTopRightOverUnder.DriveFrom(LipTopLeftOverUnder);
+				LipBottomRightOverUnder.DriveFrom(LipBottomLeftOverUnder);
 			});
 		}
 	}

@@ -121,6 +121,37 @@ public abstract class OSC_ValueHandler<T> : OSC_ValueHandler
     protected abstract void SetValue(T value);
     protected abstract T GetValue();
 
+    /// <summary>
+    /// The value as an OSC argument, the reverse of SetValue: colors as 8-bit channels (colorX in
+    /// sRGB), DateTime as a time tag, a byte as an int (OSC has no byte type), a null string as
+    /// OSC null.
+    /// </summary>
+    internal override object EncodeValue()
+    {
+        object value = GetValue();
+        switch (value)
+        {
+            case null:
+                return OscNull.Value;
+            case colorX colX:
+                return ToOscColor(colX.ToProfile(ColorProfile.sRGB).baseColor);
+            case color col:
+                return ToOscColor(col);
+            case DateTime time:
+                return OscTimeTag.FromDataTime(time);
+            case byte b:
+                return (int)b;
+            default:
+                return value;
+        }
+    }
+
+    private static OscColor ToOscColor(color c)
+    {
+        static byte Channel(float v) => (byte)(v.Clamp01() * 255f + 0.5f);
+        return new OscColor(Channel(c.r), Channel(c.g), Channel(c.b), Channel(c.a));
+    }
+
     internal override void SetValue(object value)
     {
         // OSC colors are carried as 8-bit channels and converted through color32; colorX is tagged

@@ -168,7 +168,7 @@ public class PhotoMetadata : AssetMetadata, IItemMetadataSource, IComponent, ICo
         if (!IsExported)
         {
             NotifyOfScreenshot();
-            LocalUser.CloseContextMenu();
+            LocalUser.CloseContextMenu(this);
         }
     }
 
@@ -176,7 +176,7 @@ public class PhotoMetadata : AssetMetadata, IItemMetadataSource, IComponent, ICo
     private void OnExportPhoto(IButton button, ButtonEventData eventData)
     {
         NotifyOfScreenshot(autoSave: false);
-        LocalUser.CloseContextMenu();
+        LocalUser.CloseContextMenu(this);
     }
 
     /// <summary>
