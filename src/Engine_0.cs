@@ -258,6 +258,7 @@ public partial class Engine
 		List<Task> cloud = new List<Task>();
 		StartCloud(options, cloud);
 		await Task.WhenAll(cloud).ConfigureAwait(continueOnCapturedContext: false);
+		await StartPlatform().ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
 		SetPhase("ProtoFlux");
@@ -361,6 +362,7 @@ public partial class Engine
 		{
 			UpdateAudio();
 			UpdateCloud();
+			PlatformInterface?.Update();
 		}
 		WorldManager.RunWorldUpdates();
 		RenderSystem?.FinishFrame();

@@ -17,11 +17,10 @@ namespace FenrefenEngine
     {
         public Engine Engine { get; private set; }
         /// <summary>
-        /// Never assigned in the shown code, so Initialize requires it to be set before it runs;
-        /// each entry must have a public parameterless constructor and implement
-        /// IPlatformConnector.
+        /// The connectors Initialize tries, in this order; each has a public parameterless
+        /// constructor and implements IPlatformConnector.
         /// </summary>
-        private static Type[] __connectorTypes;
+        private static Type[] __connectorTypes = new Type[] { typeof(SteamConnector), typeof(LinuxPlatformConnector) };
         private IPlatformConnector[] connectors;
 
         public string PlatformName => PrimaryConnector?.PlatformName;

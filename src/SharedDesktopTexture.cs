@@ -401,7 +401,7 @@ public class SharedDesktopTexture : SharedVideoTextureBase
         List<MediaMTX_Path> paths = new List<MediaMTX_Path>();
 
         paths.Add(await this.Engine.MultimediaServices.MediaMTX!
-                        .CreateVideoStreamingPath(this.RTSP_Path, this.IncludesAudio, canPublishOverride: true, MediaMTX_PublisherSource.Instance));
+                        .CreateVideoStreamingPath(this.RTSP_Path, this.IncludesAudio, offlineStream: true, MediaMTX_PublisherSource.Instance));
         return paths;
     }
 

@@ -105,8 +105,8 @@ public class SharedVideoTextureSink : SharedVideoTextureBase
         if (this.IsLocalUserOwner)
         {
             paths.Add(await this.Engine.MultimediaServices.MediaMTX!.CreateVideoStreamingPath(LocalRTSP_Path,
-                                                                                        audioPresent: true,
-                                                                                        canPublishOverride: true,
+                                                                                        hasAudio: true,
+                                                                                        offlineStream: true,
                                                                                         MediaMTX_PublisherSource.Instance));
         }
 
@@ -119,8 +119,8 @@ public class SharedVideoTextureSink : SharedVideoTextureBase
 
         paths.Add(await this.Engine.MultimediaServices.MediaMTX!
                         .CreateVideoStreamingPath(RTSP_Path,
-                                                                                            audioPresent: true,
-                                                                                            canPublishOverride: true,
+                                                                                            hasAudio: true,
+                                                                                            offlineStream: true,
                                                                                             publisherSource));
 
         return paths;

@@ -47,7 +47,7 @@ namespace FenrefenEngine
         public static bool Initialized { get; private set; }
         public static bool InitializationAttempted { get; private set; }
         public RichPresenceLevel RichPresencePreference { get; private set; } = RichPresenceLevel.Full;
-        public bool IsRichPresenceEnabled => RichPresencePreference > RichPresenceLevel.Disabled;
+        public bool IsRichPresenceEnabled => RichPresencePreference > RichPresenceLevel.None;
         public bool SaveScreenshots { get; private set; } = true;
         public bool ForceSteamVoiceOnRemotePlay { get; private set; }
 
@@ -190,9 +190,9 @@ namespace FenrefenEngine
 
         private void OnSteamSettingsChanged(SteamIntegrationSettings setting)
         {
-            // Dropping below PublicOnly clears what Steam already shows, since SetCurrentStatus
+            // Dropping to None clears what Steam already shows, since SetCurrentStatus
             // then stops updating it.
-            if (setting.RichPresence.Value < RichPresenceLevel.PublicOnly)
+            if (setting.RichPresence.Value < RichPresenceLevel.Basic)
             {
                 ClearCurrentStatus();
             }
@@ -266,9 +266,9 @@ namespace FenrefenEngine
             if (!Initialized) return;
             if (!IsRichPresenceEnabled) return;
 
-            // Below PublicAndFriends, every world is reported as private, regardless of the
+            // Below Full, every world is reported as private, regardless of the
             // world's own setting.
-            var hideWorldDetails = isPrivate || RichPresencePreference < RichPresenceLevel.PublicAndFriends;
+            var hideWorldDetails = isPrivate || RichPresencePreference < RichPresenceLevel.Full;
             var worldNameForSteam = hideWorldDetails ? "<private>" : world.RawName;
             var worldUserCount = hideWorldDetails ? 0 : world.UserCount;
             var worldSessionId = hideWorldDetails ? "<private>" : world.SessionId;
@@ -423,8 +423,8 @@ namespace FenrefenEngine
 
         private void GameRichPresenceJoinRequested(GameRichPresenceJoinRequested_t request)
         {
-            // Join requests are ignored when rich presence is below PublicOnly.
-            if (RichPresencePreference < RichPresenceLevel.PublicOnly)
+            // Join requests are ignored when rich presence is None.
+            if (RichPresencePreference < RichPresenceLevel.Basic)
             {
                 return;
             }

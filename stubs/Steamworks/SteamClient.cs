@@ -17,9 +17,45 @@ public static class SteamFriends
 	}
 }
 
+public enum EVoiceResult
+{
+	k_EVoiceResultOK = 0,
+	k_EVoiceResultNotRecording = 2,
+	k_EVoiceResultNoData = 3
+}
+
 public static class SteamUser
 {
 	public static CSteamID GetSteamID() => CSteamID.Nil;
+
+	/// <summary>
+	/// Voice is recorded by a running client only, so recording never starts.
+	/// </summary>
+	public static void StartVoiceRecording()
+	{
+	}
+
+	public static void StopVoiceRecording()
+	{
+	}
+
+	public static EVoiceResult GetAvailableVoice(out uint compressedBytes)
+	{
+		compressedBytes = 0;
+		return EVoiceResult.k_EVoiceResultNotRecording;
+	}
+
+	public static EVoiceResult GetVoice(bool wantCompressed, byte[] destBuffer, uint destBufferSize, out uint bytesWritten)
+	{
+		bytesWritten = 0;
+		return EVoiceResult.k_EVoiceResultNotRecording;
+	}
+
+	public static EVoiceResult DecompressVoice(byte[] compressed, uint compressedSize, byte[] destBuffer, uint destBufferSize, out uint bytesWritten, uint desiredSampleRate)
+	{
+		bytesWritten = 0;
+		return EVoiceResult.k_EVoiceResultNoData;
+	}
 }
 
 public static class SteamRemotePlay

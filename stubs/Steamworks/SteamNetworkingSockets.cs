@@ -36,6 +36,15 @@ public enum SteamNetworkingMessageSendFlags
 	k_nSteamNetworkingSend_Reliable = 8
 }
 
+/// <summary>
+/// The outcome of a Steam call (the values the engine tells apart).
+/// </summary>
+public enum EResult
+{
+	k_EResultOK = 1,
+	k_EResultInvalidParam = 8
+}
+
 public struct SteamNetworkingConfigValue_t
 {
 	public struct _ValueUnion
@@ -166,6 +175,16 @@ public static class SteamNetworkingSockets
 	/// -1, the answer for a poll group that does not exist.
 	/// </summary>
 	public static int ReceiveMessagesOnPollGroup(HSteamNetPollGroup pollGroup, IntPtr[] messages, int maxMessages) => -1;
+
+	/// <summary>
+	/// Queues data on a connection; no handle is ever valid here, so the answer is always invalid
+	/// parameter, as for a connection that does not exist.
+	/// </summary>
+	public static EResult SendMessageToConnection(HSteamNetConnection connection, IntPtr data, uint size, int sendFlags, out long messageNumber)
+	{
+		messageNumber = 0;
+		return EResult.k_EResultInvalidParam;
+	}
 
 	public static bool AcceptConnection(HSteamNetConnection connection) => false;
 

@@ -15,6 +15,11 @@ public class PathConf
 
 	public RTSPTransport? RtspTransport { get; set; }
 
+	/// <summary>
+	/// Where readers are sent when Source is "redirect".
+	/// </summary>
+	public string SourceRedirect { get; set; }
+
 	public bool? AlwaysAvailable { get; set; }
 
 	public List<AlwaysAvailableTrack> AlwaysAvailableTracks { get; set; }
