@@ -1,6 +1,5 @@
 using System;
 using Elements.Core;
-using FenrefenEngine.UIX2;
 using SkyFrost.Base;
 using static FenrefenEngine.IButton;
 

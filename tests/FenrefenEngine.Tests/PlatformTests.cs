@@ -1,0 +1,219 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Elements.Core;
+using FenrefenEngine;
+using Rug.Osc;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+/// <summary>
+/// OSC, video textures and the platform connectors. The host access settings are shared by every
+/// engine of the process, so these run one after another with the userspace tests.
+/// </summary>
+[Collection("Userspace")]
+public class PlatformTests
+{
+	private static async Task<(Engine engine, World world)> StartAsync()
+	{
+		Engine engine = new Engine();
+		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		World userspace = Userspace.UserspaceWorld;
+		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
+		{
+			userspace.RunSynchronously(delegate
+			{
+				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
+			});
+		}
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<HostAccessSettings>() == null; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+		}
+		return (engine, Userspace.StartLocal(null));
+	}
+
+	private static async Task Updates(Engine engine, int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+	}
+
+	private static int FreeUdpPort()
+	{
+		using UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+		return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+	}
+
+	private static OSC_Field<T> AddOscField<T>(Slot slot, OSC_Handler handler, string path, int index, IField<T> field)
+	{
+		OSC_Field<T> osc = slot.AttachComponent<OSC_Field<T>>();
+		osc.Handler.Target = handler;
+		osc.Path.Value = path;
+		osc.ArgumentIndex.Value = index;
+		osc.Field.Target = field;
+		return osc;
+	}
+
+	[Fact]
+	public async Task OscJob_ReceiverSetsFieldsFromAMessage_OnlyOnceThePortIsAllowed()
+	{
+		(Engine engine, World world) = await StartAsync();
+		int port = FreeUdpPort();
+		Slot slot = world.AddSlot("OSC");
+		OSC_Receiver receiver = slot.AttachComponent<OSC_Receiver>();
+		receiver.Port.Value = port;
+		receiver.HandlingUser.Target = world.LocalUser;
+		ValueField<float> value = slot.AttachComponent<ValueField<float>>();
+		ValueField<colorX> color = slot.AttachComponent<ValueField<colorX>>();
+		AddOscField(slot, receiver, "/avatar/value", 0, value.Value);
+		AddOscField(slot, receiver, "/avatar/value", 1, color.Value);
+
+		using UdpClient client = new UdpClient();
+		byte[] message = new OscMessage("/avatar/value", 0.75f, new OscColor(255, 0, 0, 255)).ToByteArray();
+		// Not allowed in the host access settings yet: nothing listens.
+		await Updates(engine, 20);
+		client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
+		await Updates(engine, 20);
+		Assert.False(receiver.IsListening.Value);
+		Assert.Equal(0f, value.Value.Value);
+
+		// The answer for a port is asked once, so the receiver moves to a port that is allowed.
+		receiver.Port.Value = FreeUdpPort();
+		Settings.GetActiveSetting<HostAccessSettings>().AllowOSC_Receiving(receiver.Port.Value, "test");
+		for (int i = 0; i < 200 && !receiver.IsListening.Value; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.True(receiver.IsListening.Value);
+		for (int i = 0; i < 200 && value.Value.Value != 0.75f; i++)
+		{
+			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, receiver.Port.Value));
+			await Updates(engine, 2);
+		}
+		Assert.Equal(0.75f, value.Value.Value);
+		Assert.Equal(new colorX(1f, 0f, 0f, 1f, Renderite.Shared.ColorProfile.sRGB), color.Value.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task OscJob_SenderSendsFieldValues_AsOneMessageWithNullsInTheGaps_AgainOnlyWhenChanged()
+	{
+		(Engine engine, World world) = await StartAsync();
+		using UdpClient listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+		int port = ((IPEndPoint)listener.Client.LocalEndPoint).Port;
+		Settings.GetActiveSetting<HostAccessSettings>().AllowOSC_Sending("127.0.0.1", port, "test");
+		Slot slot = world.AddSlot("OSC");
+		OSC_Sender sender = slot.AttachComponent<OSC_Sender>();
+		sender.URL.Value = new Uri($"osc://127.0.0.1:{port}");
+		sender.HandlingUser.Target = world.LocalUser;
+		ValueField<int> count = slot.AttachComponent<ValueField<int>>();
+		count.Value.Value = 7;
+		ValueField<colorX> color = slot.AttachComponent<ValueField<colorX>>();
+		color.Value.Value = new colorX(0f, 1f, 0f, 1f, Renderite.Shared.ColorProfile.sRGB);
+		AddOscField(slot, sender, "/out", 0, count.Value);
+		AddOscField(slot, sender, "/out", 2, color.Value);
+
+		Task<UdpReceiveResult> receive = listener.ReceiveAsync();
+		for (int i = 0; i < 300 && !receive.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.True(receive.IsCompleted);
+		OscMessage first = (OscMessage)OscPacket.Read(receive.Result.Buffer);
+		Assert.Equal("/out", first.Address);
+		Assert.Equal(3, first.Count);
+		Assert.Equal(7, first[0]);
+		Assert.Same(OscNull.Value, first[1]);
+		OscColor sent = (OscColor)first[2];
+		Assert.Equal((0, 255, 0, 255), (sent.R, sent.G, sent.B, sent.A));
+
+		// Unchanged values are not sent again; a change is.
+		receive = listener.ReceiveAsync();
+		await Updates(engine, 10);
+		Assert.False(receive.IsCompleted);
+		count.Value.Value = 8;
+		for (int i = 0; i < 300 && !receive.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.Equal(8, ((OscMessage)OscPacket.Read(receive.Result.Buffer))[0]);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task VideoJob_LocalFileReachesTheRenderer_ProviderReportsItReady_NewURLReloads()
+	{
+		(Engine engine, World world) = await StartAsync();
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mp4");
+		File.WriteAllBytes(file, new byte[16]);
+		Slot slot = world.AddSlot("Video");
+		VideoTextureProvider video = slot.AttachComponent<VideoTextureProvider>();
+		video.URL.Value = new Uri(file);
+		video.Play();
+		slot.AttachComponent<UnlitMaterial>().Texture.Target = video;
+		for (int i = 0; i < 200 && !video.IsAssetAvailable; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.True(video.IsAssetAvailable);
+		VideoTexture loaded = video.Asset;
+		Assert.True(loaded.IsLoaded);
+		Assert.Equal("Headless", loaded.PlaybackEngine);
+		Assert.True(video.IsPlaying);
+
+		video.URL.Value = new Uri(file + ".2");
+		await Updates(engine, 2);
+		Assert.NotSame(loaded, video.Asset);
+		video.URL.Value = null;
+		await Updates(engine, 2);
+		Assert.False(video.IsAssetAvailable);
+		Assert.Null(video.Asset);
+		File.Delete(file);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task PlatformJob_StartsWithTheLinuxConnector_SteamUnavailable_ScreenshotSavedToPictures()
+	{
+		(Engine engine, World world) = await StartAsync();
+		if (!OperatingSystem.IsLinux())
+		{
+			return;
+		}
+		PlatformInterface platform = engine.PlatformInterface;
+		Assert.Equal("Linux", platform.PlatformName);
+		Assert.Empty(platform.GetConnectors<SteamConnector>());
+		Assert.False(SteamConnector.Initialized);
+
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Settings.GetActiveSetting<OperatingSystemSettings>().KeepOriginalScreenshotFormat.Value = true;
+		await Updates(engine, 2);
+		string shot = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+		byte[] data = Guid.NewGuid().ToByteArray();
+		File.WriteAllBytes(shot, data);
+		string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), engine.Cloud.Platform.Name);
+		platform.NotifyOfScreenshot(world, shot, ScreenshotType.Mono, DateTime.UtcNow);
+		string saved = null;
+		for (int i = 0; i < 200 && saved == null; i++)
+		{
+			await Updates(engine, 1);
+			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.png").FirstOrDefault(f => File.ReadAllBytes(f).SequenceEqual(data)) : null;
+		}
+		Assert.NotNull(saved);
+		File.Delete(saved);
+		File.Delete(shot);
+		await engine.Shutdown();
+	}
+}
