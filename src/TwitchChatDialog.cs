@@ -4,6 +4,7 @@ using System.Linq;
 using TwitchLib.Client.Enums;
 using TwitchLib.Client.Models;
 using TwitchLib.Client.Events;
+using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.UIX;
 using FenrefenEngine.Undo;

@@ -63,6 +63,25 @@ namespace TwitchLib.Client.Models
 
 		public string Color { get; set; }
 	}
+
+	public class ChatMessage
+	{
+		public string Id { get; set; }
+
+		public string DisplayName { get; set; }
+
+		/// <summary>
+		/// The sender's name color as "#RRGGBB", or empty when they have not chosen one.
+		/// </summary>
+		public string ColorHex { get; set; }
+
+		public string Message { get; set; }
+
+		/// <summary>
+		/// The bits cheered with the message (0 for none).
+		/// </summary>
+		public int Bits { get; set; }
+	}
 }
 
 namespace TwitchLib.Client.Events
@@ -105,5 +124,15 @@ namespace TwitchLib.Client.Events
 	public class OnRaidNotificationArgs : EventArgs
 	{
 		public RaidNotification RaidNotification { get; set; }
+	}
+
+	public class OnMessageReceivedArgs : EventArgs
+	{
+		public ChatMessage ChatMessage { get; set; }
+	}
+
+	public class OnConnectionErrorArgs : EventArgs
+	{
+		public string Error { get; set; }
 	}
 }
