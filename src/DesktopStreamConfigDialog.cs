@@ -162,7 +162,7 @@ public class DesktopStreamConfigDialog : Component
 					try
 					{
 						// The fallback throws, so a failed spawn always ends in the catch below.
-						VideoStreamInterface videoInterface = await streamSlot.SpawnEntity<VideoStreamInterface>(SkyFrost.Base.FavoriteEntity.Stream, (Slot s) => throw new NotSupportedException("Fallback is not supported"));
+						VideoStreamInterface videoInterface = await streamSlot.SpawnEntity<VideoStreamInterface>(SkyFrost.Base.FavoriteEntity.VideoStream, (Slot s) => throw new NotSupportedException("Fallback is not supported"));
 						videoInterface.SetSource(desktop, desktop, desktop.EnabledField);
 						videoInterface.Slot.DestroyWhenDestroyed(desktop);
 						videoInterface.Slot.DestroyWhenUserLeaves(world.LocalUser);

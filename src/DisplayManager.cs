@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Elements.Core;
 using Renderite.Shared;
 
 namespace FenrefenEngine;
