@@ -182,6 +182,31 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task AbsentServicesJob_TwitchLeapAndLipSyncReportUnavailable_TheEngineRunsOn()
+	{
+		(Engine engine, World world) = await StartAsync();
+		TwitchInterface twitch = world.AddSlot("Twitch").AttachComponent<TwitchInterface>();
+		string error = null;
+		int connecting = 0;
+		twitch.OnConnecting += () => connecting++;
+		twitch.OnConnectionError += message => error = message;
+		twitch.Channel.Value = "somechannel";
+		await Updates(engine, 5);
+		Assert.Equal(1, connecting);
+		Assert.Contains("somechannel", error);
+
+		LeapMotionDriver leap = new LeapMotionDriver();
+		leap.RegisterInputs(engine.InputInterface);
+		leap.UpdateInputs(1f / 60f);
+		Assert.False(leap.IsDeviceActive);
+		leap.Dispose();
+
+		Assert.False(new OpenLipSyncContext(engine.AudioSystem.SampleRate, engine.AudioSystem.SimulationFrameSize).IsInitialized);
+		await Updates(engine, 2);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task PlatformJob_StartsWithTheLinuxConnector_SteamUnavailable_ScreenshotSavedToPictures()
 	{
 		(Engine engine, World world) = await StartAsync();
