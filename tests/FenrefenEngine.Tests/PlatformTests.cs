@@ -182,6 +182,51 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task PhotoJob_RenderedPhotoIsEncoded_AndSavedWithItsMetadataAsAJpegInPictures()
+	{
+		(Engine engine, World world) = await StartAsync();
+		if (!OperatingSystem.IsLinux())
+		{
+			return;
+		}
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Settings.GetActiveSetting<OperatingSystemSettings>().KeepOriginalScreenshotFormat.Value = false;
+		DateTime start = DateTime.Now.AddSeconds(-1);
+		RenderTask shot = new RenderTask(float3.Zero, floatQ.Identity);
+		shot.parameters.resolution = new int2(64, 32);
+		Task<Uri> rendered = world.Render.RenderToAsset(shot, "png", 90);
+		for (int i = 0; i < 300 && !rendered.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Slot photo = world.AddSlot("Photo");
+		photo.AttachComponent<StaticTexture2D>().URL.Value = await rendered;
+		PhotoMetadata metadata = photo.AttachComponent<PhotoMetadata>();
+		metadata.LocationName.Value = "Test World";
+		metadata.TimeTaken.Value = DateTime.UtcNow;
+		Assert.Equal("Photo in Test World", metadata.ItemName);
+		Task notified = metadata.NotifyOfScreenshot(autoSave: false);
+
+		string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), engine.Cloud.Platform.Name);
+		string saved = null;
+		for (int i = 0; i < 300 && saved == null; i++)
+		{
+			await Updates(engine, 1);
+			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.jpg").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+		}
+		Assert.True(notified.IsCompletedSuccessfully);
+		Assert.NotNull(saved);
+		byte[] jpeg = File.ReadAllBytes(saved);
+		Assert.Equal((byte)0xFF, jpeg[0]);
+		Assert.Equal((byte)0xD8, jpeg[1]);
+		File.Delete(saved);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task AbsentServicesJob_TwitchLeapAndLipSyncReportUnavailable_TheEngineRunsOn()
 	{
 		(Engine engine, World world) = await StartAsync();
