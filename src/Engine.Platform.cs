@@ -42,6 +42,11 @@ public partial class Engine
 		PlatformInterface platform = new PlatformInterface();
 		await platform.Initialize(this).ConfigureAwait(continueOnCapturedContext: false);
 		PlatformInterface = platform;
-		OnShutdown += platform.Dispose;
+		OnShutdown += delegate
+		{
+			// Cleared first: a disposed interface has no connectors left to update.
+			PlatformInterface = null;
+			platform.Dispose();
+		};
 	}
 }
