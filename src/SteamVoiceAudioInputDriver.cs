@@ -30,7 +30,7 @@ public class SteamVoiceAudioInputDriver
 	public void Initialize(SteamConnector connector)
 	{
 		Engine engine = connector.Engine;
-		_input = new AudioInput("Device.SteamVoice".AsLocaleKey(), SteamConnector.VOICE_DEVICE_ID, engine.InputInterface, AudioInputType.CaptureDevice, isDefault: false);
+		_input = new AudioInput(SteamConnector.VOICE_DEVICE_NAME, SteamConnector.VOICE_DEVICE_ID, engine.InputInterface, AudioInputType.CaptureDevice, isDefault: false);
 		_input.SetSampleRate(engine.AudioSystem.SampleRate);
 		_input.ActiveChanged += OnActiveChanged;
 		_input.Connected();
