@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// icon and a label; the summoner fills the menu after opening it, and closing clears it.
 /// </summary>
 [Category(new string[] { "Radiant UI/Context Menu" })]
-public class ContextMenu : Component
+public partial class ContextMenu : Component
 {
 	public enum MenuStateEnum
 	{

@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// the icon follows Sprite, or the sprite of SpriteURL when that is set.
 /// </summary>
 [Category(new string[] { "UIX/Interaction" })]
-public class ContextMenuItem : Component
+public partial class ContextMenuItem : Component
 {
 	public readonly SyncRef<IField<string>> Label;
 

@@ -68,7 +68,7 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 		{
 			// The first proxy whose delegate the target accepts wins, and the remaining items are
 			// ignored.
-			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>((Predicate<IDelegateProxy>)null, false, false, (Predicate<Slot>)null))
+			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>((Predicate<IDelegateProxy>)null, false, false))
 			{
 				if (componentsInChild.UntypedDelegate != null && _targetDelegate.Target.TrySet(componentsInChild.UntypedDelegate))
 				{

@@ -29,6 +29,16 @@ public partial class DelegateProxySource<T> : Component, IUIGrabbable, IComponen
 		return TryGrab(grabber, eventData, in globalPoint);
 	}
 
+	// Every grab carries the current delegate away on a new DelegateProxy; none is set, nothing.
+	public IGrabbable TryGrab(Component grabber, Canvas.InteractionData eventData, in float3 point)
+	{
+		if (Delegate.Target == null)
+		{
+			return null;
+		}
+		return DelegateProxy<T>.Construct(World, Delegate.Target);
+	}
+
 	protected override void InitializeSyncMembers()
 	{
 		base.InitializeSyncMembers();

@@ -1,5 +1,7 @@
 using Elements.Core;
 using FenrefenEngine.CommonAvatar;
+using FenrefenEngine.ProtoFlux;
+using FenrefenEngine.Undo;
 
 namespace FenrefenEngine;
 
@@ -13,6 +15,36 @@ public partial class ReferenceProxy : Component, IReferenceSource<IWorldElement>
 	IWorldElement IReferenceSource.UntypedReference => Reference.Target;
 
 	IWorldElement IReferenceSource<IWorldElement>.Reference => Reference.Target;
+
+	/// <summary>
+	/// A new grabbable proxy slot holding the reference, labelled with the target's name. A
+	/// protected proxy can only be saved by the local user.
+	/// </summary>
+	public static IGrabbable Construct(World world, IWorldElement target, bool protect)
+	{
+		Slot slot = world.AddSlot("ReferenceProxy");
+		slot.AttachComponent<ReferenceProxy>().Reference.Target = target;
+		if (protect)
+		{
+			slot.AttachComponent<SimpleAvatarProtection>();
+		}
+		return InspectorHelper.SetupProxyVisual(slot, target.Name ?? target.ToString(), target.GetType().GetTypeColor(), float3.Zero);
+	}
+
+	/// <summary>
+	/// With SpawnInstanceOnTrigger, a referenced slot is copied (as an undoable spawn) to where
+	/// the proxy is.
+	/// </summary>
+	public void Trigger()
+	{
+		if (!SpawnInstanceOnTrigger.Value || !(Reference.Target is Slot source) || source.IsRootSlot)
+		{
+			return;
+		}
+		Slot instance = source.Duplicate();
+		instance.GlobalPosition = base.Slot.GlobalPosition;
+		instance.CreateSpawnUndoPoint();
+	}
 
 	public static bool ShouldBeProtected(Slot uiRoot)
 	{

@@ -128,7 +128,7 @@ public class ReferenceUserOverride<T> : Component where T : class, IWorldElement
 		{
 			// Once destroyed, every user falls back to Default's target and per-user values are
 			// lost.
-			Target.Target.Value = Default;
+			Target.Target.Value = Default.Value;
 		}
 	}
 

@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// the method name), or a static method (its type and name). A delegate to anything else works
 /// on this machine only and is neither synced nor saved.
 /// </summary>
-public class SyncDelegate<T> : ConflictingSyncElement, ISyncDelegate where T : class, Delegate
+public partial class SyncDelegate<T> : ConflictingSyncElement, ISyncDelegate where T : class, Delegate
 {
 	private const BindingFlags METHOD_FLAGS = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 

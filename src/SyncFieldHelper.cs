@@ -8,7 +8,12 @@ public static class SyncFieldHelper
 {
 	public static bool TrySetTarget(this SyncRef<IField<string>> field, LocaleString? str)
 	{
-		return field.TrySetTarget<string>(str ?? default(LocaleString));
+		if (field.Target == null)
+		{
+			return false;
+		}
+		field.Target.AssignLocaleString(str ?? default(LocaleString));
+		return true;
 	}
 
 	public static bool TrySetTarget(this SyncRef<IField<Uri>> field, string value, UriKind kind = UriKind.RelativeOrAbsolute)

@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// element isn't there yet (loading, arriving over the network) is kept and resolved once the
 /// element registers.
 /// </summary>
-public class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable where T : class, IWorldElement
+public partial class SyncRef<T> : ConflictingSyncElement, ISyncRef<T>, ISyncRef, ISyncMember, IChangeable, IWorldElement, ILinkable, IInitializable where T : class, IWorldElement
 {
 	private RefID targetID;
 

@@ -33,11 +33,6 @@ public class SyncTypeList : SyncElementList<SyncType>, IEnumerable<Type>
 		return IndexOf(type) >= 0;
 	}
 
-	public int IndexOf(Type type)
-	{
-		return elements.FindIndex(e => e.Value == type);
-	}
-
 	/// <summary>
 	/// The index of the first element holding the type, -1 when none does.
 	/// </summary>

@@ -1,4 +1,5 @@
 using Elements.Core;
+using FenrefenEngine.ProtoFlux;
 
 namespace FenrefenEngine;
 
@@ -11,6 +12,16 @@ public class ValueProxy<T> : Component, IValueSource<T>
 	/// Only engine-primitive types are valid type arguments for this proxy.
 	/// </summary>
 	public static bool IsValidGenericType => Coder<T>.IsEnginePrimitive;
+
+	/// <summary>
+	/// A new grabbable proxy slot holding the value, labelled with it.
+	/// </summary>
+	public static IGrabbable Construct(World world, T value)
+	{
+		Slot slot = world.AddSlot("ValueProxy");
+		slot.AttachComponent<ValueProxy<T>>().Value.Value = value;
+		return InspectorHelper.SetupProxyVisual(slot, value?.ToString() ?? "null", typeof(T).GetTypeColor(), float3.Zero);
+	}
 
 	T IValueSource<T>.Value => Value.Value;
 

@@ -72,6 +72,29 @@ namespace FenrefenEngine
             }
         }
 
+        /// <summary>
+        /// Places the virtual child, through the drives, at the stored offsets from the virtual
+        /// parent. Nothing moves while the child is unlinked or has no parent.
+        /// </summary>
+        public void ForceUpdateChild()
+        {
+            Slot parent = VirtualChild?.Parent;
+            if (parent == null)
+            {
+                return;
+            }
+            Slot virtualParent = CurrentVirtualParent;
+            _targetPos.Target.Value = parent.GlobalPointToLocal(virtualParent.LocalPointToGlobal(LocalPosition.Value));
+            if (_targetRot.IsLinkValid)
+            {
+                _targetRot.Target.Value = parent.GlobalRotationToLocal(virtualParent.LocalRotationToGlobal(LocalRotation.Value));
+            }
+            if (_targetScl.IsLinkValid)
+            {
+                _targetScl.Target.Value = parent.GlobalScaleToLocal(virtualParent.LocalScaleToGlobal(LocalScale.Value));
+            }
+        }
+
         private void Unregister()
         {
             if (_registeredParent != null)

@@ -46,7 +46,7 @@ public class ReferenceReceiver : Component, IUIGrabReceiver
 		{
 			// The undo point is captured before any assignment so the original value can be
 			// restored.
-			undoPoint = reference.CreateUndoPoint(clear: true);
+			undoPoint = reference.CreateUndoPoint(forceNew: true);
 		}
 		foreach (IGrabbable item in items)
 		{
