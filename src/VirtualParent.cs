@@ -78,6 +78,13 @@ namespace FenrefenEngine
         /// </summary>
         public void ForceUpdateChild()
         {
+            // Moves of the parents call this outside of the component's update; the drives take
+            // its writes only as its code.
+            RunInUpdateScope(UpdateChild);
+        }
+
+        private void UpdateChild()
+        {
             Slot parent = VirtualChild?.Parent;
             if (parent == null)
             {
