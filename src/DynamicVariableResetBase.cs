@@ -30,12 +30,17 @@ public abstract class DynamicVariableResetBase<T> : Component
 	protected override void OnLoading(DataTreeNode node, LoadControl control)
 	{
 		base.OnLoading(node, control);
+		// A world load has the world as its root, a paste the slot the object goes into; a
+		// duplicate loads with no root and resets in OnDuplicate.
+		IWorldElement root = control.LoadRoot;
+		if (root == null)
+		{
+			return;
+		}
 		// The flags are read once the members have loaded, after the variables link (offset 0).
-		// A world load has the world as its root; anything else loads an object into a world.
-		bool worldLoad = control.LoadRoot is World;
 		control.OnLoaded(this, delegate
 		{
-			if (worldLoad ? ResetOnLoad.Value : ResetOnPaste.Value)
+			if (root is World ? ResetOnLoad.Value : ResetOnPaste.Value)
 			{
 				ResetVariable();
 			}

@@ -70,7 +70,7 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void VariableResetJob_DuplicateResetsItsOwnVariableOnly()
+	public void VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
 	{
 		World world = NewWorld();
 		Slot item = world.AddSlot("Item");
@@ -85,6 +85,16 @@ public class InspectorTests
 		world.Update();
 		Assert.Equal(0, copy.GetComponentInChildren<DynamicValueVariable<int>>().Value.Value);
 		Assert.Equal(5, count.Value.Value);
+
+		// Each trigger has its own flag: a duplicate is no paste, a paste no duplicate.
+		reset.ResetOnDuplicate.Value = false;
+		copy = item.Duplicate();
+		world.Update();
+		Assert.Equal(5, copy.GetComponentInChildren<DynamicValueVariable<int>>().Value.Value);
+		Slot pasted = world.AddSlot("Pasted");
+		pasted.LoadObject(item.SaveObject(DependencyHandling.BreakAll).Root);
+		world.Update();
+		Assert.Equal(0, pasted.GetComponentInChildren<DynamicValueVariable<int>>().Value.Value);
 	}
 
 	[Fact]
