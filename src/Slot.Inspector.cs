@@ -4,21 +4,30 @@ public partial class Slot
 {
 	/// <summary>
 	/// Copies the slot as <see cref="Duplicate(Slot, bool, DuplicationSettings)"/> does; a local
-	/// copy exists only on this machine, as do its children and components.
+	/// copy exists only on this machine, as do its children and components. With destroyOriginal
+	/// the source is destroyed once copied.
 	/// </summary>
-	public Slot Duplicate(Slot duplicateRoot, bool keepGlobalTransform, DuplicationSettings settings, bool duplicateAsLocal)
+	public Slot Duplicate(Slot duplicateRoot, bool keepGlobalTransform, DuplicationSettings settings, bool duplicateAsLocal = false, bool destroyOriginal = false)
 	{
+		Slot copy;
 		if (!duplicateAsLocal)
 		{
-			return Duplicate(duplicateRoot, keepGlobalTransform, settings);
+			copy = Duplicate(duplicateRoot, keepGlobalTransform, settings);
 		}
-		// What is added under a local slot is local: the copy is made under a local holder that
-		// sits at the parent's origin, then moved up to the parent.
-		Slot parent = duplicateRoot ?? currentParent ?? World.RootSlot;
-		Slot holder = parent.AddLocalSlot("Duplicate");
-		Slot copy = Duplicate(holder, keepGlobalTransform, settings);
-		copy.SetParent(parent, keepGlobalTransform: false);
-		holder.Destroy();
+		else
+		{
+			// What is added under a local slot is local: the copy is made under a local holder
+			// that sits at the parent's origin, then moved up to the parent.
+			Slot parent = duplicateRoot ?? currentParent ?? World.RootSlot;
+			Slot holder = parent.AddLocalSlot("Duplicate");
+			copy = Duplicate(holder, keepGlobalTransform, settings);
+			copy.SetParent(parent, keepGlobalTransform: false);
+			holder.Destroy();
+		}
+		if (destroyOriginal)
+		{
+			Destroy();
+		}
 		return copy;
 	}
 
