@@ -72,6 +72,36 @@ namespace FenrefenEngine
             }
         }
 
+        /// <summary>
+        /// Places the virtual child, through the drives, at the stored offsets from the virtual
+        /// parent. Nothing moves while the child is unlinked or has no parent.
+        /// </summary>
+        public void ForceUpdateChild()
+        {
+            // Moves of the parents call this outside of the component's update; the drives take
+            // its writes only as its code.
+            RunInUpdateScope(UpdateChild);
+        }
+
+        private void UpdateChild()
+        {
+            Slot parent = VirtualChild?.Parent;
+            if (parent == null)
+            {
+                return;
+            }
+            Slot virtualParent = CurrentVirtualParent;
+            _targetPos.Target.Value = parent.GlobalPointToLocal(virtualParent.LocalPointToGlobal(LocalPosition.Value));
+            if (_targetRot.IsLinkValid)
+            {
+                _targetRot.Target.Value = parent.GlobalRotationToLocal(virtualParent.LocalRotationToGlobal(LocalRotation.Value));
+            }
+            if (_targetScl.IsLinkValid)
+            {
+                _targetScl.Target.Value = parent.GlobalScaleToLocal(virtualParent.LocalScaleToGlobal(LocalScale.Value));
+            }
+        }
+
         private void Unregister()
         {
             if (_registeredParent != null)
