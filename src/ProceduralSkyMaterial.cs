@@ -64,6 +64,48 @@ public class ProceduralSkyMaterial : SingleShaderMaterialProvider, ISkyboxMateri
 		protected set => _propertyInitializationState = value;
 	}
 
+	// Unity's procedural sky defaults: a high quality sun disk over an earth-like atmosphere.
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		SunQuality.Value = SunType.HighQuality;
+		SunSize.Value = 0.04f;
+		AtmosphereThickness.Value = 1f;
+		SkyTint.Value = new colorX(0.5f);
+		GroundColor.Value = new colorX(0.369f, 0.349f, 0.341f);
+		Exposure.Value = 1.3f;
+	}
+
+	/// <summary>
+	/// The sun's values reach the material only through this; a turned or changed sun marks it
+	/// for an update.
+	/// </summary>
+	protected override void OnCommonUpdate()
+	{
+		base.OnCommonUpdate();
+		Light sun = Sun.Target;
+		if (sun != null && (sun.Intensity.Value != lastIntensity || sun.Color.Value != lastColor || sun.Slot.Forward != lastDirection))
+		{
+			MarkChangeDirty();
+		}
+	}
+
+	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
+	{
+		writer.UpdateFloat(_AtmosphereThickness, AtmosphereThickness);
+		writer.UpdateColor(_SkyTint, SkyTint);
+		writer.UpdateColor(_GroundColor, GroundColor);
+		writer.UpdateFloat(_Exposure, Exposure);
+		writer.UpdateFloat(_SunSize, SunSize);
+		Light sun = Sun.Target;
+		lastIntensity = sun?.Intensity.Value ?? 0f;
+		lastColor = sun?.Color.Value ?? colorX.Black;
+		lastDirection = sun?.Slot.Forward ?? float3.Down;
+		// The shader takes the sun's color times its intensity, and the direction towards the sun.
+		writer.SetColor(_SunColor, lastColor * lastIntensity);
+		writer.SetFloat4(_SunDirection, new float4(-lastDirection, 0f));
+	}
+
 	protected override void OnMaterialReinitialize()
 	{
 		base.OnMaterialReinitialize();

@@ -2,6 +2,7 @@ using System;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.UIX;
+using Renderite.Shared;
 
 namespace FenrefenEngine;
 
@@ -79,6 +80,21 @@ public partial class Skybox : Component, ICustomInspector
     {
         WorkerInspector.BuildInspectorUI(this, ui, null);
         ui.Button("Inspector.Skybox.SetActiveSkybox".AsLocaleKey(), SetActive);
+    }
+
+    /// <summary>
+    /// Lights the world ambiently from this skybox: a probe that renders only the sky whenever the
+    /// material changes, its harmonics, and an ambient light driven from them.
+    /// </summary>
+    public void SetupAmbientLight()
+    {
+        var probe = Slot.AttachComponent<ReflectionProbe>();
+        probe.ProbeType.Value = ReflectionProbeType.OnChanges;
+        probe.SkyboxOnly.Value = true;
+        probe.ChangesSources.Add().Target = Material.Target;
+        var sh2 = Slot.AttachComponent<ReflectionProbeSH2>();
+        sh2.Probe.Target = probe;
+        Slot.AttachComponent<AmbientLightSH2>().AmbientLight.DriveFrom(sh2.ComputedSH);
     }
 
     [SyncMethod(typeof(Delegate), null)]
