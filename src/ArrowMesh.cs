@@ -2,6 +2,7 @@ using System;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine.UIX;
+using Renderite.Shared;
 
 namespace FenrefenEngine;
 
@@ -72,6 +73,8 @@ public class ArrowMesh : ProceduralMesh
 
     private colorX _headColor;
 
+    private bool _sphereOnZero;
+
     /// <summary>
     /// Rescales head and minimal body sizes with the body radius, keeping their ratios; e.g. going
     /// from 0.0025 to 0.005 doubles a 0.0075 head radius to 0.015. A zero current body radius makes
@@ -125,6 +128,47 @@ public class ArrowMesh : ProceduralMesh
         _baseColor = BaseColor;
         _topColor = TopColor;
         _headColor = HeadColor;
+        _sphereOnZero = SphereOnZero;
+    }
+
+    /// <summary>
+    /// A zero vector gives a sphere of the head radius instead of the arrow when SphereOnZero is
+    /// set; swapping between the two changes the geometry.
+    /// </summary>
+    protected override void UpdateMeshData(MeshX meshx)
+    {
+        bool geometry = false;
+        if (_sphereOnZero && _vector == float3.Zero)
+        {
+            geometry = arrow != null || sphere == null;
+            arrow?.Remove();
+            arrow = null;
+            sphere ??= new IcoSphere(meshx, 1, false);
+            sphere.Radius = _headRadius;
+            sphere.Update();
+        }
+        else
+        {
+            geometry = sphere != null || arrow == null || arrow.Sides != _sides;
+            sphere?.Remove();
+            sphere = null;
+            arrow ??= new Arrow(meshx);
+            arrow.Vector = _vector;
+            arrow.Sides = _sides;
+            arrow.BodyRadius = _bodyRadius;
+            arrow.HeadRadius = _headRadius;
+            arrow.HeadLength = _headLength;
+            arrow.MinimalBodyLength = _minimalBodyLength;
+            arrow.BodyUVScale = _bodyUVscale;
+            arrow.BodyUVOffset = _bodyUVoffset;
+            arrow.HeadUVScale = _headUVscale;
+            arrow.HeadUVOffset = _headUVoffset;
+            arrow.BaseColor = _baseColor;
+            arrow.TopColor = _topColor;
+            arrow.HeadColor = _headColor;
+            arrow.Update();
+        }
+        uploadHint[MeshUploadHint.Flag.Geometry] = geometry;
     }
 
     protected override void ClearMeshData()
