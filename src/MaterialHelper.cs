@@ -370,4 +370,14 @@ public static class MaterialHelper
                 break;
         }
     }
+
+    /// <summary>
+    /// Drives the material's color field that the shader property names (the property without its
+    /// leading underscore, as "_TintColor" names TintColor) from the color. A material without
+    /// such a field is left alone and gives null.
+    /// </summary>
+    public static ValueCopy<colorX> DriveColorUserMat(this IField<colorX> color, MaterialProvider material, string property)
+    {
+        return material.TryGetField<colorX>(property.TrimStart('_')).DriveFrom(color);
+    }
 }

@@ -410,7 +410,7 @@ public static class RadiantUI_Constants
 			mat.ZTest.Value = ZTest.Less;
 			mat.ZWrite.Value = ZWrite.On;
 			mat.RenderQueue.Value = RenderQueue.Transparent;
-			mat.Culling.Value = Culling.Off;
+			mat.Sidedness.Value = Sidedness.Double;
 			mat.Texture.Value = GetLineGridCellTransparentTexture(world).GetReference<ITexture2D>();
 		}, 0) as SpriteProvider;
 	}

@@ -30,6 +30,15 @@ public class SpriteProvider : DynamicAssetProvider<Sprite>
 		FixedSize.Value = 8f;
 	}
 
+	/// <summary>
+	/// The material of type M beside the sprite, attached if there is none, for the graphics that
+	/// show it.
+	/// </summary>
+	public M SetupMaterial<M>() where M : MaterialProvider, new()
+	{
+		return base.Slot.GetComponentOrAttach<M>();
+	}
+
 	protected override void UpdateAsset(Sprite asset)
 	{
 		asset.Texture = Texture.Target;
