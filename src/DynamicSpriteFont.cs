@@ -200,6 +200,19 @@ public class DynamicSpriteFont : ProceduralFont
         return Glyphs.Any(g => g.SpriteName.Value == name);
     }
 
+    /// <summary>
+    /// Adds a glyph named name (written as a sprite tag in text) showing the image at url, size
+    /// times the text size.
+    /// </summary>
+    public SpriteGlyph AddSprite(string name, Uri url, float size = 1f)
+    {
+        SpriteGlyph glyph = Glyphs.Add();
+        glyph.SpriteName.Value = name;
+        glyph.SpriteURL.Value = url;
+        glyph.Size.Value = size;
+        return glyph;
+    }
+
     protected override bool UseAsyncUpdate => true;
 
     protected override void OnAwake()

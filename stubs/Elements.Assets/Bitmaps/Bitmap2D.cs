@@ -120,6 +120,51 @@ namespace Elements.Assets
 			return result;
 		}
 
+		/// <summary>
+		/// A copy turned a quarter turn clockwise (toRight) or counter-clockwise, rows counted
+		/// upwards; width and height swap.
+		/// </summary>
+		public Bitmap2D Rotate90(bool toRight, IBackingBufferAllocator allocator = null)
+		{
+			Bitmap2D result = new Bitmap2D(Size.y, Size.x, Format, HasMipMaps, Profile, FlipY, OriginalFormat, allocator);
+			for (int y = 0; y < Size.y; y++)
+			{
+				for (int x = 0; x < Size.x; x++)
+				{
+					int2 to = toRight ? new int2(y, Size.x - 1 - x) : new int2(Size.y - 1 - y, x);
+					CopyPixelTo(result, x, y, to.x, to.y);
+				}
+			}
+			if (result.HasMipMaps)
+			{
+				result.GenerateMipMaps();
+			}
+			return result;
+		}
+
+		/// <summary>A copy turned half a turn.</summary>
+		public Bitmap2D Rotate180(IBackingBufferAllocator allocator = null)
+		{
+			Bitmap2D result = new Bitmap2D(Size.x, Size.y, Format, HasMipMaps, Profile, FlipY, OriginalFormat, allocator);
+			for (int y = 0; y < Size.y; y++)
+			{
+				for (int x = 0; x < Size.x; x++)
+				{
+					CopyPixelTo(result, x, y, Size.x - 1 - x, Size.y - 1 - y);
+				}
+			}
+			if (result.HasMipMaps)
+			{
+				result.GenerateMipMaps();
+			}
+			return result;
+		}
+
+		private void CopyPixelTo(Bitmap2D target, int x, int y, int toX, int toY)
+		{
+			RawData.Slice(PixelOffset(x, y, 0, 0), PixelBytes).CopyTo(target.RawData.Slice(target.PixelOffset(toX, toY, 0, 0), PixelBytes));
+		}
+
 		/// <summary>A copy of a rectangle given in 0..1 of the image's size.</summary>
 		public Bitmap2D Crop(Rect rect, IBackingBufferAllocator allocator = null)
 		{
