@@ -38,6 +38,11 @@ public struct StripePoint : IEncodable, IEquatable<StripePoint>
 		writer.Write(width);
 	}
 
+	public bool Equals(StripePoint other)
+	{
+		return position == other.position && rotation == other.rotation && width == other.width;
+	}
+
 	public void Load(DataTreeNode node)
 	{
 		DataTreeDictionary dictionary = node as DataTreeDictionary;

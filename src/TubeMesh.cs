@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Elements.Assets;
 using Elements.Core;
+using Elements.Data;
 using Renderite.Shared;
 
 namespace FenrefenEngine;
@@ -36,6 +37,11 @@ public struct TubePoint : IEncodable, IEquatable<TubePoint>
 	{
 		writer.Write(position);
 		writer.Write(radius);
+	}
+
+	public bool Equals(TubePoint other)
+	{
+		return position == other.position && radius == other.radius;
 	}
 
 	public void Load(DataTreeNode node)

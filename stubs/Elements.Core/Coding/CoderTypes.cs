@@ -51,6 +51,10 @@ namespace Elements.Core
 				MethodInfo method = typeof(CoderTypes).GetMethod(nameof(NullableOps), BindingFlags.NonPublic | BindingFlags.Static);
 				return (CoderOps<T>)method.MakeGenericMethod(inner).Invoke(null, null);
 			}
+			if (type.IsValueType && typeof(IEncodable).IsAssignableFrom(type))
+			{
+				return EncodableOps<T>();
+			}
 			return null;
 		}
 
@@ -303,6 +307,23 @@ namespace Elements.Core
 			}
 			return s;
 		});
+
+		// A struct that codes itself: binary coding through IEncodable, nothing else.
+		private static CoderOps<T> EncodableOps<T>()
+		{
+			return new CoderOps<T>
+			{
+				IsEnginePrimitive = false,
+				Encode = (v, writer) => ((IEncodable)v).Encode(writer),
+				Decode = reader =>
+				{
+					IEncodable value = (IEncodable)default(T);
+					value.Decode(reader);
+					return (T)value;
+				},
+				Approximately = (a, b) => EqualityComparer<T>.Default.Equals(a, b)
+			};
+		}
 
 		private static CoderOps<T> EnumOps<T>()
 		{

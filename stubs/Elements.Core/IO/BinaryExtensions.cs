@@ -18,6 +18,18 @@ namespace Elements.Core
 		/// <summary>Reads what Write(float3) wrote.</summary>
 		public static float3 Read3D_Single(this BinaryReader reader) => new float3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
 
+		/// <summary>Writes x, y, z and w as four floats.</summary>
+		public static void Write(this BinaryWriter writer, in floatQ value)
+		{
+			writer.Write(value.x);
+			writer.Write(value.y);
+			writer.Write(value.z);
+			writer.Write(value.w);
+		}
+
+		/// <summary>Reads what Write(floatQ) wrote.</summary>
+		public static floatQ ReadSingleQ(this BinaryReader reader) => new floatQ(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
+
 		/// <summary>Writes the date with its kind (DateTime.ToBinary).</summary>
 		public static void Write(this BinaryWriter writer, DateTime value) => writer.Write(value.ToBinary());
 

@@ -10,7 +10,8 @@ namespace Elements.Core
 	/// <summary>
 	/// A primitive becomes a DataTreeValue. A struct (a vector, quaternion, color, matrix ...)
 	/// becomes a DataTreeList of its instance fields in declaration order, each turned the same
-	/// way, so `float3` saves as [x, y, z] and loads back from it.
+	/// way, so `float3` saves as [x, y, z] and loads back from it. An IEncodable saves and loads
+	/// itself.
 	/// </summary>
 	internal static class DataTreeStructs
 	{
@@ -25,6 +26,10 @@ namespace Elements.Core
 			if (value is DataTreeNode node)
 			{
 				return node;
+			}
+			if (value is IEncodable encodable)
+			{
+				return encodable.Save();
 			}
 			if (value == null || !IsStruct(value.GetType()))
 			{
@@ -48,6 +53,12 @@ namespace Elements.Core
 			if (underlying != null)
 			{
 				return node is DataTreeValue { IsNull: true } ? null : FromNode(node, underlying);
+			}
+			if (typeof(IEncodable).IsAssignableFrom(type))
+			{
+				IEncodable encodable = (IEncodable)Activator.CreateInstance(type);
+				encodable.Load(node);
+				return encodable;
 			}
 			if (!IsStruct(type))
 			{
