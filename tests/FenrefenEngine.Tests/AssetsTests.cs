@@ -137,4 +137,104 @@ public class AssetsTests
 		Assert.Null(small.CombineWith(clamped));
 		Assert.Equal(int2.Zero, TextureVariantDescriptorHelper.CombineResolutions(int2.Zero, new int2(64, 64)));
 	}
+
+	[Fact]
+	public async Task ArrowAndBevelMeshes_BuildFromTheirFields()
+	{
+		(Engine engine, World world) = await StartAsync();
+		ArrowMesh arrow = world.AddSlot("Arrow").AttachComponent<ArrowMesh>();
+		arrow.Vector.Value = new float3(0f, 0f, 1f);
+		BevelStripeMesh stripe = world.AddSlot("Stripe").AttachComponent<BevelStripeMesh>();
+		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable);
+
+		// Eight sides: body tube, two discs and the head cone; the tip ends the vector.
+		Assert.Equal(56, arrow.Asset.Data.VertexCount);
+		Assert.Equal(1f, arrow.Asset.Bounds.max.z, 3);
+		Assert.Equal(new float3(0.5f, 0.1f, 0.025f), stripe.Asset.Bounds.max);
+		Assert.Equal(0.2f, stripe.LeftSlantOffset, 4);
+
+		// A zero vector shows the head-sized sphere instead.
+		int version = arrow.Asset.Version;
+		arrow.Vector.Value = float3.Zero;
+		await UpdateUntil(world, () => arrow.Asset.Version > version);
+		Assert.Equal(80, arrow.Asset.Data.TotalTriangleCount);
+		Assert.Equal(ArrowMesh.DEFAULT_HEADRADIUS, arrow.Asset.Bounds.max.y, 4);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task RoundRect_DrawsTheSpritesTexture_FilledOrOutlined()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Sprite");
+		SpriteProvider sprite = slot.AttachComponent<SpriteProvider>();
+		RoundRect rect = slot.AttachComponent<RoundRect>();
+		Assert.Same(rect, sprite.Texture.Target);
+		await UpdateUntil(world, () => rect.IsAssetAvailable);
+		Assert.Equal(new int2(64, 64), rect.Asset.Size);
+		Assert.Equal(1f, rect.Asset.Data.GetPixel(32, 32).a, 2);
+		Assert.True(rect.Asset.Data.GetPixel(0, 0).a < 0.5f);
+
+		int version = rect.Asset.Version;
+		rect.OutlineThickness.Value = 2f;
+		await UpdateUntil(world, () => rect.Asset.Version > version);
+		Assert.Equal(0f, rect.Asset.Data.GetPixel(32, 32).a, 2);
+		Assert.Equal(1f, rect.Asset.Data.GetPixel(32, 0).a, 2);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task CirclePointGenerator_SpreadsSeededPointsInsideOrOnTheCircle()
+	{
+		(Engine engine, World world) = await StartAsync();
+		CirclePointGenerator circle = world.AddSlot("Circle").AttachComponent<CirclePointGenerator>();
+		circle.Radius.Value = 2f;
+		float3[] points = new float3[64], again = new float3[64];
+		circle.GeneratePoints(points, 0, 64, null, 7);
+		circle.GeneratePoints(again, 0, 64, null, 7);
+		Assert.Equal(points, again);
+		Assert.All(points, p => Assert.True(p.y == 0f && p.xz.Magnitude <= 2.0001f));
+		Assert.Contains(points, p => p.xz.Magnitude < 1.5f);
+
+		circle.Shell.Value = true;
+		circle.GeneratePoints(points, 0, 64, null, 7);
+		Assert.All(points, p => Assert.Equal(2f, p.xz.Magnitude, 3));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task MaterialReplaceAll_LeavesSubtreesWithAnUndoManagerAlone()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot root = world.AddSlot("Root");
+		UnlitMaterial oldMaterial = root.AttachComponent<UnlitMaterial>(), newMaterial = root.AttachComponent<UnlitMaterial>();
+		MeshRenderer outside = root.AddSlot("Outside").AttachComponent<MeshRenderer>();
+		Slot pruned = root.AddSlot("Pruned");
+		pruned.AttachComponent<UndoManager>();
+		MeshRenderer inside = pruned.AddSlot("Inside").AttachComponent<MeshRenderer>();
+		outside.Material.Target = oldMaterial;
+		inside.Material.Target = oldMaterial;
+
+		MaterialHelper.ReplaceAll(root, oldMaterial, newMaterial, respectPolicy: false, undoable: false);
+		Assert.Same(newMaterial, outside.Material.Target);
+		Assert.Same(oldMaterial, inside.Material.Target);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task SkyboxAmbientLight_IsDrivenFromTheSkysHarmonics()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Sky");
+		Skybox skybox = slot.AttachComponent<Skybox>();
+		skybox.Material.Target = slot.AttachComponent<ProceduralSkyMaterial>();
+		skybox.SetupAmbientLight();
+
+		ReflectionProbe probe = slot.GetComponent<ReflectionProbe>();
+		Assert.True(probe.SkyboxOnly.Value);
+		Assert.Same(skybox.Material.Target, probe.ChangesSources[0].Target);
+		Assert.Same(probe, slot.GetComponent<ReflectionProbeSH2>().Probe.Target);
+		Assert.True(slot.GetComponent<AmbientLightSH2>().AmbientLight.IsDriven);
+		await engine.Shutdown();
+	}
 }
