@@ -1,5 +1,6 @@
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
 using SkyFrost.Base;
 
 namespace FenrefenEngine;
@@ -38,6 +39,20 @@ public class BevelBoxMesh : ProceduralMesh
 	protected override void ClearMeshData()
 	{
 		box = null;
+	}
+
+	protected override void UpdateMeshData(MeshX meshx)
+	{
+		bool created = box == null;
+		if (created)
+		{
+			box = new BevelBox(meshx);
+		}
+		box.Size = _size;
+		box.Bevel = _bevel;
+		box.UVScale = _scaleUVwithSize ? _uvScale * _size : _uvScale;
+		box.Update();
+		uploadHint[MeshUploadHint.Flag.Geometry] = created;
 	}
 
 	protected override void OnAwake()

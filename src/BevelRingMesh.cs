@@ -1,5 +1,6 @@
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
 
 namespace FenrefenEngine;
 
@@ -65,6 +66,48 @@ public class BevelRingMesh : ProceduralMesh
 	protected override void ClearMeshData()
 	{
 		builder = null;
+	}
+
+	/// <summary>
+	/// Sweeps the cross-section (Width across, Thickness deep, its front edges beveled at 45
+	/// degrees like the bevel panels) around an arc of Radius in the XY plane, facing -Z, from
+	/// ArcOffset degrees on for Arc degrees. Tilt turns the cross-section about the arc (degrees).
+	/// A partial arc gets closed ends.
+	/// </summary>
+	protected override void UpdateMeshData(MeshX meshx)
+	{
+		SegmentedBuilder.Ends ends = _arc >= 360f ? SegmentedBuilder.Ends.Open : SegmentedBuilder.Ends.Closed;
+		bool rebuild = builder == null || builder.SegmentCount != _segments + 1 || builder.EndsType != ends;
+		if (rebuild)
+		{
+			builder?.Remove();
+			float x = _width * 0.5f, y = _thickness * 0.5f, bevel = MathX.Min(y, x);
+			builder = new ProfileSegmentedBuilder(meshx, new float2[]
+			{
+				new float2(-x, -y),
+				new float2(x, -y),
+				new float2(x, y - bevel),
+				new float2(x - bevel, y),
+				new float2(-x + bevel, y),
+				new float2(-x, y - bevel)
+			}, ends);
+			for (int i = 0; i <= _segments; i++)
+			{
+				builder.AddSegment();
+			}
+		}
+		floatQ tilt = floatQ.AxisAngle(float3.Forward, _tilt);
+		for (int i = 0; i <= _segments; i++)
+		{
+			float angle = (_arcOffset + _arc * i / _segments) * MathX.Deg2Rad;
+			float3 radial = new float3(MathX.Cos(angle), MathX.Sin(angle), 0f);
+			ProfileSegment segment = builder[i];
+			segment.Position = radial * _radius;
+			// The cross-section's X points away from the center and its Y towards -Z.
+			segment.Rotation = floatQ.LookRotation(new float3(0f - radial.y, radial.x, 0f), float3.Backward) * tilt;
+		}
+		builder.Update();
+		uploadHint[MeshUploadHint.Flag.Geometry] = rebuild;
 	}
 
 	protected override void OnLoading(DataTreeNode node, LoadControl control)
