@@ -106,6 +106,30 @@ namespace FenrefenEngine
             return barycentric;
         }
 
+        /// <summary>
+        /// Moves the selection to the point: around the ring it picks the hue at the point's
+        /// angle; in the triangle it puts the cursor there, kept inside the triangle.
+        /// </summary>
+        public void UpdateSelection(float2 localPoint, SelectionMode mode)
+        {
+            if (mode == SelectionMode.Hue)
+            {
+                Hue.Value = MathX.Repeat(MathX.Atan2(localPoint.y, localPoint.x) / (2 * MathX.PI), 1);
+            }
+            else if (mode == SelectionMode.ValueSaturation)
+            {
+                var weights = MathX.Max(GetBarycentricCoord(localPoint), float3.Zero);
+                float sum = weights.x + weights.y + weights.z;
+                CursorPosition.Value = sum > 0 ? weights / sum : new float3(1, 0, 0);
+            }
+        }
+
+        // A corner of the triangle at the angle (radians), on the circle of the radius.
+        private static float2 TrianglePoint(float angle, float radius)
+        {
+            return new float2(MathX.Cos(angle), MathX.Sin(angle)) * radius;
+        }
+
         // Inverts SetHSV: V = 1 - z and S = 1 - y / V. From (0.4, 0.4, 0.2) this gives V = 0.8 and
         // S = 1 - 0.4 / 0.8 = 0.5.
         public ColorHSV ComputeHSV()

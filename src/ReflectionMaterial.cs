@@ -86,6 +86,14 @@ namespace FenrefenEngine
             _lastColor = null;
         }
 
+        protected override void UpdateKeywords(ShaderKeywords keywords)
+        {
+            SetBlendModeKeywords(keywords, BlendMode);
+            keywords.UpdateKeyword("_NORMALMAP", NormalMap);
+            // The tint is applied only when it isn't plain white.
+            keywords.UpdateKeyword("_COLOR", TintColor.Value != colorX.White, ref _lastColor);
+        }
+
         protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
         {
             // Culling depends on both the blend mode and the sidedness, so a change to either

@@ -45,6 +45,12 @@ public partial class UVW_ProceduralTexture3D : ProceduralTexture3D
         tex3D.ForEachPixelUVW(ComputeVoxelColor);
     }
 
+    // The voxel's UVW, offset then scaled per axis, as RGB with full alpha.
+    private color ComputeVoxelColor(float3 uvw)
+    {
+        return new color((uvw + _valueOffset) * _valueMultiply, 1f);
+    }
+
     /// <summary>No extra resources to release beyond base behavior since the texture is regenerated from parameters each update.</summary>
     protected override void ClearTextureData()
     {

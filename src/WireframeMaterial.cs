@@ -1,5 +1,4 @@
 using Elements.Core;
-using FenrefenEngine.CommonAssets;
 
 namespace FenrefenEngine;
 

@@ -212,6 +212,8 @@ namespace Elements.Core
 		public static double Floor(this double value) => Math.Floor(value);
 
 		/// <summary>The part above the floor: 2.25 gives 0.25, -0.25 gives 0.75.</summary>
+		public static float Frac(this float value) => value - MathF.Floor(value);
+
 		public static double Frac(this double value) => value - Math.Floor(value);
 
 		public static double Ceil(this double value) => Math.Ceiling(value);
