@@ -50,9 +50,9 @@ public class SimplexTexture : ProceduralTexture
         tex2D.ForEachPixelUV(delegate(float2 uv)
         {
             // Samples at (uv + Offset) * Scale, e.g. uv (0.5, 0.5) with Scale (4, 4) samples (2,
-            // 2). ZOffset is added only when Use3D is set, and the clamped red channel becomes the
-            // pixel with alpha 1.
-            return new color(MathX.Clamp01((float3)Simplex.Noise3((uv + off) * scale) + ((!_3d) ? 0f : zoff)).R, 1f);
+            // 2). ZOffset is the third coordinate only when Use3D is set, and the clamped noise
+            // becomes a gray pixel with alpha 1.
+            return new color(MathX.Clamp01(MathX.SimplexNoise(new float3((uv + off) * scale, (!_3d) ? 0f : zoff))), 1f);
         });
     }
 
