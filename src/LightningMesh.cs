@@ -211,6 +211,20 @@ public partial class LightningMesh : ProceduralMesh
 			_builders.Clear();
 		}
 
+		/// <summary>
+		/// The next builder of this level in this update, made (and added set true) when the level
+		/// has fewer builders than that.
+		/// </summary>
+		internal ProfileSegmentedBuilder NextBuilder(MeshX meshx, int points, SegmentedBuilder.Topology topology, SegmentedBuilder.Ends ends, SegmentedBuilder.Shading shading, bool dualSided, ref bool added)
+		{
+			if (_currentBuilderIndex == _builders.Count)
+			{
+				_builders.Add(new ProfileSegmentedBuilder(meshx, points, topology, ends, shading, dualSided));
+				added = true;
+			}
+			return _builders[_currentBuilderIndex++];
+		}
+
 		internal bool CacheParameters()
 		{
 			// This compares the raw values against the clamped cache, so a Segments value below 2
