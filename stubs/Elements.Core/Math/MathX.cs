@@ -328,6 +328,9 @@ namespace Elements.Core
 			return valid ? value : fallback;
 		}
 
+		/// <summary>The rotation, or the identity when any of its numbers is NaN or infinite.</summary>
+		public static floatQ FilterInvalid(this in floatQ value) => value.IsValid ? value : floatQ.Identity;
+
 		/// <summary>One-dimensional simplex (gradient) noise, roughly in -1..1, smooth and repeating nowhere.</summary>
 		public static float SimplexNoise(float x)
 		{
