@@ -28,6 +28,6 @@ public class BooleanAssetDriver<A> : Component
         // Writes only while the drive link is valid. Otherwise the driven reference is left as it
         // was.
         if (Target.IsLinkValid)
-            Target.Target.Value = State.Value ? TrueTarget : FalseTarget;
+            Target.Target.Value = (State.Value ? TrueTarget : FalseTarget).Value;
     }
 }
