@@ -20,7 +20,9 @@ public abstract class SyncElementList<T> : CollaborativeSyncElement, ISyncList w
 
 	public Type ElementType => typeof(T);
 
-	public IEnumerable Elements => elements;
+	public IEnumerable<T> Elements => elements;
+
+	IEnumerable ISyncList.Elements => elements;
 
 	public override IEnumerable<ILinkable> LinkableChildren => elements;
 
