@@ -252,4 +252,20 @@ public static class SlotPositioning
 			slot.GlobalRotation = look * floatQ.FromToRotation(faceDirection.Value, float3.Forward);
 		}
 	}
+
+	/// <summary>
+	/// Lays the slots out in a square grid (row by row, as many columns as rows or one more)
+	/// centered on the global point and turned by the orientation, spacing apart.
+	/// </summary>
+	public static void ArrangeInGrid(List<Slot> slots, float3 point, floatQ orientation, float spacing = 0.15f)
+	{
+		int columns = MathX.Max(1, (int)MathX.Ceil(MathX.Sqrt(slots.Count)));
+		int rows = (slots.Count + columns - 1) / columns;
+		for (int i = 0; i < slots.Count; i++)
+		{
+			float3 offset = new float3((i % columns - (columns - 1) * 0.5f) * spacing, ((rows - 1) * 0.5f - i / columns) * spacing, 0f);
+			slots[i].GlobalPosition = point + orientation * offset;
+			slots[i].GlobalRotation = orientation;
+		}
+	}
 }

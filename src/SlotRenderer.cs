@@ -19,6 +19,32 @@ public static partial class SlotRenderer
         GetRenderPoint(slot, out globalPosition, out globalRotation, out _, out _, size, sourcePosition, fov);
     }
 
+    /// <summary>
+    /// A camera pose that frames the slot's bounds (their enclosing sphere fits the narrower of
+    /// the two fields of view for the size), looking at them from the side of sourcePosition
+    /// (global). The clip distances are where the bounds start in front of the camera and how
+    /// deep they are. A slot without bounds is framed as a point.
+    /// </summary>
+    public static void GetRenderPoint(this Slot slot, out float3 globalPosition, out floatQ globalRotation,
+        out float nearClip, out float farClip, int2 size, float3 sourcePosition, float fov = 60f)
+    {
+        BoundingBox bounds = slot.ComputeBoundingBox();
+        float3 center = bounds.IsValid ? bounds.Center : slot.GlobalPosition;
+        float radius = bounds.IsValid ? MathX.Max(bounds.Extents.Magnitude, 0.001f) : 0.1f;
+        float aspect = size.y > 0 ? (float)size.x / size.y : 1f;
+        float narrowest = MathX.Min(fov, MathX.HorizontalFOVFromVerical(fov, aspect));
+        float distance = radius / MathX.Sin(narrowest * 0.5f * MathX.Deg2Rad);
+        float3 direction = (center - sourcePosition).Normalized;
+        if (direction == float3.Zero)
+        {
+            direction = float3.Forward;
+        }
+        globalPosition = center - direction * distance;
+        globalRotation = floatQ.LookRotation(direction);
+        nearClip = MathX.Max(distance - radius, 0.001f);
+        farClip = radius * 2f;
+    }
+
     public static async Task<Uri> RenderToAsset(this Slot slot, int2 size, float3 sourcePosition, float fov = 60f,
         string format = "png", int quality = 80, List<Slot> excludeObjects = null)
     {
