@@ -77,6 +77,48 @@ namespace FenrefenEngine
                 AllTriangles.Add(quadTriangles.first);
                 AllTriangles.Add(quadTriangles.second);
             }
+
+            /// <summary>
+            /// The point at the angle (degrees) on the circle of the radius, in the XY plane.
+            /// </summary>
+            public static float3 ComputePoint(float angle, float radius)
+            {
+                float radians = angle * MathX.Deg2Rad;
+                return new float3(MathX.Cos(radians), MathX.Sin(radians), 0f) * radius;
+            }
+
+            /// <summary>
+            /// Spans the quad over the whole circle of the outer radius (facing -Z); the shader
+            /// cuts the segment out of it from the vertex data: UV0 the point in the plane, UV1
+            /// the start angle, arc (degrees), start radius and thickness, UV2 the border size
+            /// and corner radius, UV3 the border color and the vertex color the fill color.
+            /// </summary>
+            public override void Update()
+            {
+                MeshX mesh = AllVertices[0].Mesh;
+                for (int channel = 1; channel <= 3; channel++)
+                {
+                    if (mesh.GetUV_Dimension(channel) != 4)
+                    {
+                        mesh.SetUV_Dimension(channel, 4);
+                    }
+                }
+                float outer = RadiusEnd * Scale;
+                color fill = FillColor.ToProfile(mesh.Profile).baseColor;
+                float4 border = BorderColor.ToProfile(mesh.Profile).baseColor.rgba;
+                for (int i = 0; i < 4; i++)
+                {
+                    Vertex vertex = AllVertices[i];
+                    float2 corner = new float2(i >= 2 ? outer : -outer, i == 1 || i == 2 ? outer : -outer);
+                    vertex.Position = new float3(corner.x, corner.y, 0f);
+                    vertex.Normal = float3.Backward;
+                    vertex.UV0 = corner;
+                    vertex.SetUV(1, new float4(AngleStart, ArcAngle, RadiusStart * Scale, Thickness * Scale));
+                    vertex.SetUV(2, new float4(BorderSize * Scale, RoundedCornerRadius * Scale, 0f, 0f));
+                    vertex.SetUV(3, border);
+                    vertex.SetColor(ref fill);
+                }
+            }
         }
 
         [Range(0f, 2f, "0.00")]

@@ -31,6 +31,19 @@ public class Projection360PropertyBlock : MaterialPropertyBlockProvider
 		}
 	}
 
+	// The shader takes the field of view and its angle offset packed into one vector (fov x, fov y,
+	// offset x, offset y).
+	protected override void UpdateMaterialBlock(ref MaterialUpdateWriter writer)
+	{
+		writer.UpdateTexture(_MainTex, Texture);
+		if (PerspectiveFieldOfView.WasChanged || PerspectiveAngleOffset.WasChanged)
+		{
+			PerspectiveFieldOfView.WasChanged = false;
+			PerspectiveAngleOffset.WasChanged = false;
+			writer.SetFloat4(_PerspectiveFOV, new float4(PerspectiveFieldOfView.Value, PerspectiveAngleOffset.Value));
+		}
+	}
+
 	protected override void InitializeSyncMembers()
 	{
 		base.InitializeSyncMembers();

@@ -483,6 +483,17 @@ namespace Elements.Assets
 			return start;
 		}
 
+		/// <summary>Adds count vertices and appends their handles to the list.</summary>
+		public int AddVertices(int count, System.Collections.Generic.List<Vertex> vertices)
+		{
+			int start = AddVertices(count);
+			for (int i = 0; i < count; i++)
+			{
+				vertices.Add(new Vertex(this, start + i));
+			}
+			return start;
+		}
+
 		public Vertex GetVertex(int index)
 		{
 			if ((uint)index >= (uint)_vertexCount)

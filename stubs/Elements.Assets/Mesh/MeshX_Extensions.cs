@@ -8,14 +8,14 @@ namespace Elements.Assets
 		/// </summary>
 		public readonly struct QuadTriangles
 		{
-			public readonly Triangle First;
+			public readonly Triangle first;
 
-			public readonly Triangle Second;
+			public readonly Triangle second;
 
 			public QuadTriangles(Triangle first, Triangle second)
 			{
-				First = first;
-				Second = second;
+				this.first = first;
+				this.second = second;
 			}
 		}
 

@@ -22,6 +22,14 @@ namespace Elements.Assets
 
 		protected int triangleCount;
 
+		/// <summary>
+		/// The vertices and triangles of a shape that adds its own (through the MeshX constructor)
+		/// instead of taking runs.
+		/// </summary>
+		protected readonly System.Collections.Generic.List<Vertex> AllVertices = new System.Collections.Generic.List<Vertex>();
+
+		protected readonly System.Collections.Generic.List<Triangle> AllTriangles = new System.Collections.Generic.List<Triangle>();
+
 		public int VertexStart => vertexStart;
 
 		public int VertexCount => vertexCount;

@@ -35,7 +35,7 @@ namespace Elements.Assets
 
 		public Vertex OuterRingVertex(int index) => GetVertex(Segments + 1 + index);
 
-		public IEnumerable<Vertex> AllVertices
+		public new IEnumerable<Vertex> AllVertices
 		{
 			get
 			{
