@@ -10,4 +10,37 @@ public partial class SquarePointGenerator : Component, IPointGenerator
 
 	// Synced setting, returned at index 4 by GetSyncMember.
 	public Sync<bool> Shell;
+
+	/// <summary>
+	/// A random point of the square of Size around the slot in its local XZ plane, spread evenly
+	/// over its area (on its edge with Shell), in the given space (the world root without one).
+	/// </summary>
+	public float3 GeneratePoint(Slot space = null)
+	{
+		return base.Slot.LocalPointToSpace(Sample(() => RandomX.Range(0f, 1f)), space ?? base.World.RootSlot);
+	}
+
+	// The same seed gives the same points.
+	public void GeneratePoints(float3[] points, int offset, int count, Slot space = null, int? seed = null)
+	{
+		RandomXGenerator random = new RandomXGenerator(seed);
+		for (int i = offset; i < offset + count; i++)
+		{
+			points[i] = base.Slot.LocalPointToSpace(Sample(() => random.Range(0f, 1f)), space ?? base.World.RootSlot);
+		}
+	}
+
+	private float3 Sample(System.Func<float> next)
+	{
+		float2 half = Size.Value * 0.5f;
+		float2 p = new float2(next() * 2f - 1f, next() * 2f - 1f) * half;
+		if (Shell.Value)
+		{
+			// A point of the perimeter, each side as likely as its length.
+			float t = next() * (half.x + half.y);
+			float side = next() < 0.5f ? -1f : 1f;
+			p = t < half.x ? new float2(p.x, half.y * side) : new float2(half.x * side, p.y);
+		}
+		return new float3(p.x, 0f, p.y);
+	}
 }
