@@ -15,31 +15,16 @@ public partial class CirclePointGenerator : Component, IPointGenerator
 	/// A random point of the circle of Radius around the slot in its local XZ plane, spread evenly
 	/// over its area (on its edge with Shell), in the given space (the world root without one).
 	/// </summary>
-	public float3 GeneratePoint(Slot space = null)
-	{
-		return ToSpace(Sample(RandomX.Range(0f, 1f), RandomX.Range(0f, 1f)), space);
-	}
+	public float3 GeneratePoint(Slot space = null) => this.GeneratePoint(Sample, space);
 
 	// The same seed gives the same points.
-	public void GeneratePoints(float3[] points, int offset, int count, Slot space = null, int? seed = null)
-	{
-		RandomXGenerator random = new RandomXGenerator(seed);
-		for (int i = offset; i < offset + count; i++)
-		{
-			points[i] = ToSpace(Sample(random.Range(0f, 1f), random.Range(0f, 1f)), space);
-		}
-	}
+	public void GeneratePoints(float3[] points, int offset, int count, Slot space = null, int? seed = null) => this.GeneratePoints(Sample, points, offset, count, space, seed);
 
-	private float3 Sample(float u, float v)
+	private float3 Sample(System.Func<float> next)
 	{
 		// The square root keeps the density even over the area instead of crowding the center.
-		float distance = Radius.Value * (Shell.Value ? 1f : MathX.Sqrt(u));
-		float angle = v * MathX.PI * 2f;
+		float distance = Radius.Value * (Shell.Value ? 1f : MathX.Sqrt(next()));
+		float angle = next() * MathX.PI * 2f;
 		return new float3(MathX.Cos(angle) * distance, 0f, MathX.Sin(angle) * distance);
-	}
-
-	private float3 ToSpace(in float3 local, Slot space)
-	{
-		return base.Slot.LocalPointToSpace(in local, space ?? base.World.RootSlot);
 	}
 }

@@ -1,16 +1,13 @@
-using System;
 using Elements.Core;
-using Renderite.Shared;
 
 namespace FenrefenEngine;
 
 /// <summary>
-/// The flat lit toon shader: a color texture times the tint, a normal map, emission and an
-/// outline that is either its own color or that color tinted by the albedo, with alpha clipping
-/// below AlphaCutoff.
+/// The flat lit toon shader: a toon material whose outline is either its own color or that color
+/// tinted by the albedo, with alpha clipping below AlphaCutoff.
 /// </summary>
 [Category(new string[] { "Assets/Materials" })]
-public class FlatLitToonMaterial : SingleShaderMaterialProvider, ICommonMaterial
+public class FlatLitToonMaterial : ToonMaterial
 {
 	public enum OutlineStyle
 	{
@@ -19,61 +16,15 @@ public class FlatLitToonMaterial : SingleShaderMaterialProvider, ICommonMaterial
 		Colored
 	}
 
-	public readonly Sync<colorX> Color;
-
-	public readonly AssetRef<ITexture2D> MainTexture;
-
-	public readonly Sync<float2> MainTextureScale;
-
-	public readonly Sync<float2> MainTextureOffset;
-
-	public readonly AssetRef<ITexture2D> NormalMap;
-
-	public readonly Sync<float> NormalMapScale;
-
-	public readonly AssetRef<ITexture2D> EmissionMap;
-
-	public readonly Sync<float2> EmissionMapScale;
-
-	public readonly Sync<float2> EmissionMapOffset;
-
-	public readonly Sync<colorX> EmissionColor;
-
 	[Range(0f, 1f, "0.##")]
 	public readonly Sync<float> AlphaCutoff;
 
-	public readonly Sync<BlendMode> BlendMode;
-
-	public readonly Sync<ZWrite> ZWrite;
-
 	public readonly Sync<OutlineStyle> Outline;
 
-	public readonly Sync<colorX> OutlineColor;
-
-	public readonly Sync<float> OutlineWidth;
-
-	public readonly Sync<float> OffsetFactor;
-
-	public readonly Sync<float> OffsetUnits;
-
-	[DefaultValue(-1)]
-	public readonly Sync<int> RenderQueue;
-
-	private static MaterialProperty _Color = new MaterialProperty("_Color");
-
-	private static MaterialProperty _MainTex = new MaterialProperty("_MainTex");
-
-	private static MaterialProperty _MainTex_ST = new MaterialProperty("_MainTex_ST");
-
-	private static MaterialProperty _BumpMap = new MaterialProperty("_BumpMap");
-
-	private static MaterialProperty _BumpScale = new MaterialProperty("_BumpScale");
-
-	private static MaterialProperty _EmissionMap = new MaterialProperty("_EmissionMap");
-
-	private static MaterialProperty _EmissionMap_ST = new MaterialProperty("_EmissionMap_ST");
-
-	private static MaterialProperty _EmissionColor = new MaterialProperty("_EmissionColor");
+	[NonDrivable]
+	[NonPersistent]
+	[DontCopy]
+	protected readonly AssetRef<Shader> _shader;
 
 	private static MaterialProperty _Cutoff = new MaterialProperty("_Cutoff");
 
@@ -81,13 +32,11 @@ public class FlatLitToonMaterial : SingleShaderMaterialProvider, ICommonMaterial
 
 	private static MaterialProperty _outline_width = new MaterialProperty("_outline_width");
 
-	private static MaterialProperty _OffsetFactor = new MaterialProperty("_OffsetFactor");
-
-	private static MaterialProperty _OffsetUnits = new MaterialProperty("_OffsetUnits");
-
 	private static bool _propertyInitializationState;
 
-	protected override Uri ShaderURL => OfficialAssets.Shaders._06_23_2024.Flat_Lit_Toon;
+	protected override MaterialProperty OutlineColorProperty => _outline_color;
+
+	protected override MaterialProperty OutlineWidthProperty => _outline_width;
 
 	public override bool PropertiesInitialized
 	{
@@ -95,73 +44,21 @@ public class FlatLitToonMaterial : SingleShaderMaterialProvider, ICommonMaterial
 		protected set => _propertyInitializationState = value;
 	}
 
-	colorX ICommonMaterial.Color
-	{
-		get => Color;
-		set => Color.Value = value;
-	}
-
-	float2 ICommonMaterial.TextureScale
-	{
-		get => MainTextureScale;
-		set => MainTextureScale.Value = value;
-	}
-
-	float2 ICommonMaterial.TextureOffset
-	{
-		get => MainTextureOffset;
-		set => MainTextureOffset.Value = value;
-	}
-
-	float ICommonMaterial.NormalScale
-	{
-		get => NormalMapScale;
-		set => NormalMapScale.Value = value;
-	}
-
-	// The normal map shares the main texture's transform.
-	float2 ICommonMaterial.NormalTextureScale
-	{
-		get => MainTextureScale;
-		set { }
-	}
-
-	float2 ICommonMaterial.NormalTextureOffset
-	{
-		get => MainTextureOffset;
-		set { }
-	}
-
-	IAssetProvider<ITexture2D> ICommonMaterial.MainTexture
-	{
-		get => MainTexture.Target;
-		set => MainTexture.Target = value;
-	}
-
-	IAssetProvider<ITexture2D> ICommonMaterial.NormalMap
-	{
-		get => NormalMap.Target;
-		set => NormalMap.Target = value;
-	}
-
 	protected override void OnAwake()
 	{
 		base.OnAwake();
-		Color.Value = colorX.White;
-		MainTextureScale.Value = float2.One;
-		NormalMapScale.Value = 1f;
-		EmissionMapScale.Value = float2.One;
-		EmissionColor.Value = colorX.Black;
 		AlphaCutoff.Value = 0.5f;
-		BlendMode.Value = FenrefenEngine.BlendMode.Opaque;
-		OutlineColor.Value = colorX.Black;
 		OutlineWidth.Value = 0.2f;
-		RenderQueue.Value = -1;
+	}
+
+	protected override Shader GetShader()
+	{
+		return EnsureSharedShader(_shader, OfficialAssets.Shaders._06_23_2024.Flat_Lit_Toon).Asset;
 	}
 
 	protected override void UpdateKeywords(ShaderKeywords keywords)
 	{
-		SetBlendModeKeywords(keywords, BlendMode);
+		base.UpdateKeywords(keywords);
 		// Exactly one of the outline keywords is on.
 		keywords.SetKeyword("NO_OUTLINE", Outline.Value == OutlineStyle.None);
 		keywords.SetKeyword("TINTED_OUTLINE", Outline.Value == OutlineStyle.Tinted);
@@ -170,19 +67,7 @@ public class FlatLitToonMaterial : SingleShaderMaterialProvider, ICommonMaterial
 
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
-		UpdateBlendMode(ref writer, BlendMode, ZWrite, RenderQueue);
-		writer.UpdateColor(_Color, Color);
-		writer.UpdateTexture(_MainTex, MainTexture);
-		writer.UpdateST(_MainTex_ST, MainTextureScale, MainTextureOffset);
-		writer.UpdateNormalMap(_BumpMap, NormalMap);
-		writer.UpdateFloat(_BumpScale, NormalMapScale);
-		writer.UpdateTexture(_EmissionMap, EmissionMap);
-		writer.UpdateST(_EmissionMap_ST, EmissionMapScale, EmissionMapOffset);
-		writer.UpdateColor(_EmissionColor, EmissionColor);
+		base.UpdateMaterial(ref writer);
 		writer.UpdateFloat(_Cutoff, AlphaCutoff);
-		writer.UpdateColor(_outline_color, OutlineColor);
-		writer.UpdateFloat(_outline_width, OutlineWidth);
-		writer.UpdateFloat(_OffsetFactor, OffsetFactor);
-		writer.UpdateFloat(_OffsetUnits, OffsetUnits);
 	}
 }

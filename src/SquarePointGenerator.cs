@@ -15,20 +15,10 @@ public partial class SquarePointGenerator : Component, IPointGenerator
 	/// A random point of the square of Size around the slot in its local XZ plane, spread evenly
 	/// over its area (on its edge with Shell), in the given space (the world root without one).
 	/// </summary>
-	public float3 GeneratePoint(Slot space = null)
-	{
-		return base.Slot.LocalPointToSpace(Sample(() => RandomX.Range(0f, 1f)), space ?? base.World.RootSlot);
-	}
+	public float3 GeneratePoint(Slot space = null) => this.GeneratePoint(Sample, space);
 
 	// The same seed gives the same points.
-	public void GeneratePoints(float3[] points, int offset, int count, Slot space = null, int? seed = null)
-	{
-		RandomXGenerator random = new RandomXGenerator(seed);
-		for (int i = offset; i < offset + count; i++)
-		{
-			points[i] = base.Slot.LocalPointToSpace(Sample(() => random.Range(0f, 1f)), space ?? base.World.RootSlot);
-		}
-	}
+	public void GeneratePoints(float3[] points, int offset, int count, Slot space = null, int? seed = null) => this.GeneratePoints(Sample, points, offset, count, space, seed);
 
 	private float3 Sample(System.Func<float> next)
 	{
