@@ -4,10 +4,12 @@ public static partial class MaterialOptimizer
 {
 	private readonly partial struct MaterialBucketKey
 	{
-		/// <summary>Same texture (by reference), color and blend mode.</summary>
+		/// <summary>
+		/// The same texture (by reference), color and blend mode.
+		/// </summary>
 		public bool Equals(MaterialBucketKey other)
 		{
-			return MainTexture == other.MainTexture && BaseColor == other.BaseColor && BlendMode == other.BlendMode;
+			return MainTexture == other.MainTexture && BaseColor.Equals(other.BaseColor) && BlendMode == other.BlendMode;
 		}
 	}
 }
