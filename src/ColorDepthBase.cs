@@ -108,4 +108,37 @@ public abstract class ColorDepthBase : ProceduralMesh
 	protected override void ClearMeshData()
 	{
 	}
+
+	/// <summary>
+	/// Where the depth pixel at uv (0..1 across the texture) lies: its depth (times DepthScale
+	/// plus DepthOffset) along the pixel's ray, forward being +Z. The angles reach from the center
+	/// to the edges: perspective spreads the rays over their tangents, spherical over the angles.
+	/// </summary>
+	protected float3 ComputePoint(in float2 uv, float depth)
+	{
+		float distance = depth * _depthScale + _depthOffset;
+		float2 centered = uv * 2f - float2.One;
+		if (_projection == PointProjection.Spherical)
+		{
+			float longitude = centered.x * _horAngle;
+			float latitude = centered.y * _verAngle;
+			float ring = MathX.Cos(latitude);
+			return new float3(MathX.Sin(longitude) * ring, MathX.Sin(latitude), MathX.Cos(longitude) * ring) * distance;
+		}
+		return new float3(centered * _tanOfFOV, 1f) * distance;
+	}
+
+	/// <summary>The point of each depth pixel with its color (white without a color texture).</summary>
+	protected void ForEachPoint(Bitmap2D depthData, Bitmap2D colorData, Action<int, float3, color> point)
+	{
+		int2 size = depthData.Size;
+		for (int y = 0; y < size.y; y++)
+		{
+			for (int x = 0; x < size.x; x++)
+			{
+				float2 uv = new float2((x + 0.5f) / size.x, (y + 0.5f) / size.y);
+				point(y * size.x + x, ComputePoint(uv, depthData.GetPixel(x, y).r), colorData?.SampleUV(uv) ?? color.White);
+			}
+		}
+	}
 }
