@@ -1,5 +1,6 @@
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
 using FenrefenEngine.UIX;
 using System;
 using System.Collections.Generic;
@@ -161,7 +162,7 @@ public class ConstrainedDelaunayMesh : ProceduralMesh
 		{
 			WriteVertices(holeVertexOffset[h], _holesSnapshot[h]);
 		}
-		TriangleSubmesh submesh = meshx.TryGetSubmesh<TriangleSubmesh>(0);
+		TriangleSubmesh submesh = meshx;
 		submesh.Clear();
 		// Fewer than three outer vertices produce no triangles, though the vertices are still
 		// written.

@@ -82,7 +82,7 @@ public class ConvexHullMesh : ProceduralMesh
 			buffer = default(SyncArrayBuffer<float3>);
 			return;
 		}
-		TriangleSubmesh sm = meshx.TryGetSubmesh<TriangleSubmesh>(0);
+		TriangleSubmesh sm = meshx;
 		meshx.SetVertexCount(processedPoints.Count);
 		sm.SetCount(resultIndicies.Count / 3);
 		processedPoints.CopyTo(meshx.RawPositions, 0);

@@ -51,7 +51,7 @@ public class DebugTestMeshThroughput : ProceduralMesh
 		if (meshx.EnsureVertexCount(_count * 4))
 		{
 			added = true;
-			var submesh = meshx.TryGetSubmesh<TriangleSubmesh>(0);
+			TriangleSubmesh submesh = meshx;
 
 			submesh.Clear();
 			for (int i = 0; i < _count; i++)

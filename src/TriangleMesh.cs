@@ -106,7 +106,7 @@ public class TriangleMesh : ProceduralMesh
 		// normals without touching the front face.
 		meshx.SetVertexCount(_dualSided ? 6 : 3);
 		bool topologyChanged = false;
-		TriangleSubmesh submesh = meshx.TryGetSubmesh<TriangleSubmesh>(0);
+		TriangleSubmesh submesh = meshx;
 		int num = (_dualSided ? 2 : 1);
 		// Indices are rewritten only when the face count differs, which happens when DualSided
 		// toggles.
