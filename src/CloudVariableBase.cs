@@ -91,7 +91,7 @@ namespace FenrefenEngine
             Cloud.Session.UserUpdated += OnUserUpdated;
         }
 
-        private void OnUserUpdated(User obj)
+        private void OnUserUpdated(SkyFrost.Base.User obj)
         {
             // in case non-public variable owner, refresh state on user change
             if (Proxy?.Identity.ownerId != OwnerId)

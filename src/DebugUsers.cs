@@ -41,7 +41,7 @@ public class DebugUsers : Component
 			// wheel.
 			hue += 0.07f;
 			stringBuilder.Append($"<color={color.ToHexString(withAlpha: false)}>User: {user.UserName}, FPS: {user.FPS:F2}, latency: {user.Ping} ms, packet loss: {user.PacketLoss:P2}Down: {FormatSpeed(user.DownloadSpeed)} (max: {FormatSpeed(user.DownloadMax)}, total: {FormatSpeed(user.DownloadedBytes)}) - Up: {FormatSpeed(user.UploadSpeed)} (max: {FormatSpeed(user.UploadMax)}, total: {FormatSpeed(user.UploadedBytes)}), Stream Version: {user.StreamConfigurationVersion}");
-			foreach (var (key, value) in user.NetworkStats)
+			foreach (var (key, value) in user.NetworkStats.Elements)
 			{
 				// Every network stat is appended as key: value after the fixed fields.
 				stringBuilder.Append(", " + key + ": " + value.Element.ToString());

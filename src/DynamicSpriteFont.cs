@@ -200,6 +200,19 @@ public class DynamicSpriteFont : ProceduralFont
         return Glyphs.Any(g => g.SpriteName.Value == name);
     }
 
+    /// <summary>
+    /// Adds a glyph named <paramref name="name"/> showing the sprite at <paramref name="url"/>,
+    /// advancing the text by <paramref name="advance"/> of its size.
+    /// </summary>
+    public SpriteGlyph AddSprite(string name, Uri url, float advance)
+    {
+        var glyph = Glyphs.Add();
+        glyph.SpriteName.Value = name;
+        glyph.SpriteURL.Value = url;
+        glyph.Advance.Value = new float2(advance, glyph.Advance.Value.y);
+        return glyph;
+    }
+
     protected override bool UseAsyncUpdate => true;
 
     protected override void OnAwake()

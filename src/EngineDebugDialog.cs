@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Key = FenrefenEngine.Key;
+using Key = Renderite.Shared.Key;
 
 namespace FenrefenEngine
 {

@@ -498,7 +498,7 @@ public partial class LoginDialog : Component
         return true;
     }
 
-    private async Task AutoLoginWhenVerified(User user, string email, LoginAuthentication authentication, bool rememberLogin)
+    private async Task AutoLoginWhenVerified(SkyFrost.Base.User user, string email, LoginAuthentication authentication, bool rememberLogin)
     {
         if (user is null) throw new ArgumentNullException(nameof(user));
 

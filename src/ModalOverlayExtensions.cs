@@ -68,7 +68,7 @@ public static class ModalOverlayExtensions
     /// <param name="description">Modal description body</param>
     /// <param name="callback">Called when the "OK" button is pressed before closing the modal.</param>
     /// <returns>The (R)ect(T)ransform of the root of the modal used to fill out optional content.</returns>
-    public static RectTransform OpenModalMessageDialog(this Slot slot, LocaleString title, LocaleString description, ButtonEventHandler callback)
+    public static RectTransform OpenModalMessageDialog(this Slot slot, LocaleString title, LocaleString description, ButtonEventHandler callback = null)
     {
         RectTransform root = slot.OpenModalOverlay(new float2(0.5f, 0.4f));
         UIBuilder ui = new UIBuilder(root);

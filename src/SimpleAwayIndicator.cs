@@ -76,7 +76,7 @@ public partial class SimpleAwayIndicator : Component, IMeshBakeEventReceiver, IC
 	// user.
 	public static void SetupForHierarchy(Slot root, IAssetProvider<Material> awayMaterial, User user = null)
 	{
-		MeshRenderer[] componentsInChildren = root.GetComponentsInChildren<MeshRenderer>();
+		var componentsInChildren = root.GetComponentsInChildren<MeshRenderer>();
 		foreach (MeshRenderer meshRenderer in componentsInChildren)
 		{
 			SimpleAwayIndicator simpleAwayIndicator = meshRenderer.Slot.AttachComponent<SimpleAwayIndicator>();

@@ -19,7 +19,7 @@ public class UserLoginManager : Component
 
     public readonly SyncRef<Button> LoginLogoutButton;
 
-    private User _lastUser;
+    private SkyFrost.Base.User _lastUser;
     private bool _initialized;
     private bool _confirmLogout;
 

@@ -17,6 +17,14 @@ public struct BodyMemoryLocation
 	public int Index;
 }
 
+/// <summary>
+/// A set of bodies; the stand-in keeps only its size.
+/// </summary>
+public struct BodySet
+{
+	public int Count;
+}
+
 public class Bodies
 {
 	internal struct BodyState
@@ -53,6 +61,25 @@ public class Bodies
 	/// One past the largest handle value ever handed out.
 	/// </summary>
 	internal int HandleCount;
+
+	/// <summary>
+	/// The awake bodies (set 0).
+	/// </summary>
+	public BodySet ActiveSet
+	{
+		get
+		{
+			int count = 0;
+			for (int i = 0; i < HandleCount; i++)
+			{
+				if (States[i].Exists && HandleToLocation[i].SetIndex == 0)
+				{
+					count++;
+				}
+			}
+			return new BodySet { Count = count };
+		}
+	}
 
 	internal Bodies(Simulation simulation)
 	{

@@ -13,7 +13,7 @@ namespace BepuPhysics;
 /// normal, pushes overlapping bodies apart at a speed set by the pair's spring and capped by its
 /// maximum recovery velocity, and limits sliding by the friction coefficient. Contacts last one step.
 /// </summary>
-internal class ContactSolver
+public class ContactSolver
 {
 	private struct ContactConstraint
 	{
@@ -40,7 +40,14 @@ internal class ContactSolver
 
 	private readonly List<ContactConstraint> _constraints = new List<ContactConstraint>();
 
-	public ContactSolver(Simulation simulation, int iterationCount)
+	private int _lastConstraintCount;
+
+	/// <summary>
+	/// The contact constraints the last solve resolved.
+	/// </summary>
+	public int CountConstraints() => _lastConstraintCount;
+
+	internal ContactSolver(Simulation simulation, int iterationCount)
 	{
 		_simulation = simulation;
 		_iterationCount = iterationCount;
@@ -125,6 +132,7 @@ internal class ContactSolver
 				_constraints[i] = c;
 			}
 		}
+		_lastConstraintCount = _constraints.Count;
 		_constraints.Clear();
 	}
 }

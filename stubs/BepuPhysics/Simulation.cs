@@ -37,7 +37,7 @@ public partial class Simulation : IDisposable
 
 	public SimulationProfiler Profiler { get; } = new SimulationProfiler();
 
-	internal ContactSolver Solver { get; private set; }
+	public ContactSolver Solver { get; private set; }
 
 	private Simulation()
 	{
@@ -86,6 +86,7 @@ public partial class Simulation : IDisposable
 	/// </summary>
 	public void Sleep(IThreadDispatcher threadDispatcher = null)
 	{
+		Sleeper.LastIslandCount = 0;
 		for (int i = 0; i < Bodies.HandleCount; i++)
 		{
 			ref Bodies.BodyState state = ref Bodies.States[i];
@@ -102,6 +103,7 @@ public partial class Simulation : IDisposable
 			{
 				Bodies.HandleToLocation[i].SetIndex = 1;
 				state.Velocity = default;
+				Sleeper.LastIslandCount++;
 			}
 		}
 	}

@@ -38,6 +38,25 @@ public class Statics
 
 	internal int HandleCount;
 
+	/// <summary>
+	/// How many statics exist.
+	/// </summary>
+	public int Count
+	{
+		get
+		{
+			int count = 0;
+			for (int i = 0; i < HandleCount; i++)
+			{
+				if (States[i].Exists)
+				{
+					count++;
+				}
+			}
+			return count;
+		}
+	}
+
 	internal Statics(Simulation simulation)
 	{
 		_simulation = simulation;

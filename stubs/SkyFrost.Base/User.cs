@@ -113,6 +113,16 @@ public class User
 	public PublicBanType PublicBanType { get; set; }
 
 	/// <summary>
+	/// Whether the account ever supported the platform (shows a supporter badge).
+	/// </summary>
+	public bool HasSupported { get; set; }
+
+	/// <summary>
+	/// The earlier of this account's registration and that of the account it was migrated from.
+	/// </summary>
+	public DateTime EarliestRegistrationDate => MigratedData != null && MigratedData.RegistrationDate < RegistrationDate ? MigratedData.RegistrationDate : RegistrationDate;
+
+	/// <summary>
 	/// The kind of account to show: staff roles from the tags, otherwise a standard account of
 	/// the platform. Supporter tiers are never granted by this client.
 	/// </summary>

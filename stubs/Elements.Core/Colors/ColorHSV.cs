@@ -15,12 +15,12 @@ namespace Elements.Core
 		public float v;
 		public float a;
 
-		public ColorHSV(float h, float s, float v, float a = 1f)
+		public ColorHSV(float hue, float saturation, float value, float alpha = 1f)
 		{
-			this.h = h;
-			this.s = s;
-			this.v = v;
-			this.a = a;
+			h = hue;
+			s = saturation;
+			v = value;
+			a = alpha;
 		}
 
 		/// <summary>The hue, saturation and value of the color's sRGB numbers.</summary>

@@ -29,6 +29,16 @@ namespace Elements.Core
 			this.arguments = arguments;
 		}
 
+		/// <summary>
+		/// A copy of this string put into the given format ({0} stands for the text).
+		/// </summary>
+		public readonly LocaleString SetFormat(string format)
+		{
+			LocaleString copy = this;
+			copy.format = format;
+			return copy;
+		}
+
 		public static implicit operator LocaleString(string text)
 		{
 			return new LocaleString(text);
