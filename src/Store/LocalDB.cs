@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using Elements.Assets;
@@ -91,6 +92,31 @@ public class LocalDB : IDisposable
 
 		public string Json { get; set; }
 	}
+
+	/// <summary>
+	/// Writes the engine's own value types (vectors, colors, bounds...) to JSON in their binary
+	/// coding, as JSON sees none of their fields and would store them as {}.
+	/// </summary>
+	private sealed class CodedValueConverter : JsonConverterFactory
+	{
+		public override bool CanConvert(Type type) => type.IsValueType && !type.IsEnum && type.Assembly == typeof(float3).Assembly;
+
+		public override JsonConverter CreateConverter(Type type, JsonSerializerOptions options) => (JsonConverter)Activator.CreateInstance(typeof(Coded<>).MakeGenericType(type));
+
+		private sealed class Coded<T> : JsonConverter<T>
+		{
+			public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => Coder<T>.Decode(new BinaryReader(new MemoryStream(reader.GetBytesFromBase64())));
+
+			public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
+			{
+				MemoryStream stream = new MemoryStream();
+				Coder<T>.Encode(value, new BinaryWriter(stream));
+				writer.WriteBase64StringValue(stream.ToArray());
+			}
+		}
+	}
+
+	private static readonly JsonSerializerOptions ValueJson = new JsonSerializerOptions { Converters = { new CodedValueConverter() } };
 
 	public const string LOCAL_SCHEME = "local";
 
@@ -267,7 +293,7 @@ public class LocalDB : IDisposable
 		}
 		try
 		{
-			return Task.FromResult(new VariableResult<T>(JsonSerializer.Deserialize<T>(text)));
+			return Task.FromResult(new VariableResult<T>(JsonSerializer.Deserialize<T>(text, ValueJson)));
 		}
 		catch (JsonException)
 		{
@@ -286,7 +312,7 @@ public class LocalDB : IDisposable
 	{
 		lock (_lock)
 		{
-			tables.Variables[path] = value is string text ? text : JsonSerializer.Serialize(value);
+			tables.Variables[path] = value is string text ? text : JsonSerializer.Serialize(value, ValueJson);
 			Save();
 		}
 		return Task.CompletedTask;
@@ -602,7 +628,7 @@ public class LocalDB : IDisposable
 			tables.Metadata[metadata.AssetIdentifier] = new StoredMetadata
 			{
 				Type = metadata.GetType().AssemblyQualifiedName,
-				Json = JsonSerializer.Serialize(metadata, metadata.GetType())
+				Json = JsonSerializer.Serialize(metadata, metadata.GetType(), ValueJson)
 			};
 			Save();
 		}
@@ -628,7 +654,7 @@ public class LocalDB : IDisposable
 		{
 			return Task.FromResult<IAssetMetadata>(null);
 		}
-		return Task.FromResult((IAssetMetadata)JsonSerializer.Deserialize(stored.Json, type));
+		return Task.FromResult((IAssetMetadata)JsonSerializer.Deserialize(stored.Json, type, ValueJson));
 	}
 
 	/// <summary>

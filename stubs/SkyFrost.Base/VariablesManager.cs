@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Net;
 using System.Text.Json;
 using System.Threading.Tasks;
+using Elements.Core;
 
 namespace SkyFrost.Base;
 
@@ -87,6 +88,8 @@ public static class CloudVariableHelper
 			Uri uri => uri.ToString(),
 			Enum e => e.ToString(),
 			IFormattable formattable => formattable.ToString(null, CultureInfo.InvariantCulture),
+			// The engine's vectors, colors and quaternions in their text form: JSON sees none of their fields.
+			_ when Coder<T>.SupportsStringCoding => value.ToString(),
 			_ => JsonSerializer.Serialize(value)
 		};
 	}
@@ -113,6 +116,10 @@ public static class CloudVariableHelper
 		if (typeof(IConvertible).IsAssignableFrom(type))
 		{
 			return (T)Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+		if (Coder<T>.TryParse(text, out T parsed))
+		{
+			return parsed;
 		}
 		return JsonSerializer.Deserialize<T>(text);
 	}

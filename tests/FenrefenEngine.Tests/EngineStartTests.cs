@@ -141,6 +141,7 @@ public class EngineStartTests
 		string machineId = db.MachineID;
 		await db.WriteVariableAsync("Test.Flag", true);
 		await db.WriteVariableAsync("Test.Name", "grid");
+		await db.WriteVariableAsync("Test.Offset", new Elements.Core.float3(1f, 2.5f, -3f));
 		byte[] hash = SHA256.HashData(new byte[3] { 1, 2, 3 });
 		byte[] signature = db.SignHash(hash);
 		RSAParameters publicKey = new RSAParameters { Exponent = db.PublicKeyExponent, Modulus = db.PublicKeyModulus };
@@ -152,6 +153,7 @@ public class EngineStartTests
 		Assert.Equal("M-" + machineId, db.LocalOwnerID);
 		Assert.True(await db.ReadVariableAsync<bool>("Test.Flag"));
 		Assert.Equal("grid", await db.ReadVariableAsync("Test.Name"));
+		Assert.Equal(new Elements.Core.float3(1f, 2.5f, -3f), await db.ReadVariableAsync<Elements.Core.float3>("Test.Offset"));
 		Assert.Equal("fallback", await db.ReadVariableAsync("Test.Missing", "fallback"));
 		Assert.False((await db.TryReadVariableAsync<int>("Test.Missing")).hasValue);
 		Assert.True(LocalDB.MachineIdMatches(machineId, publicKey));
