@@ -16,7 +16,7 @@ public class ButtonUserProfileIconSet : Component, IButtonPressReceiver, ICompon
 		if (!(base.World != Userspace.UserspaceWorld) && !(base.Engine.Cloud.Session.CurrentUserID == null))
 		{
 			Grabber localUserGrabberWithItems = UserHelper.GetLocalUserGrabberWithItems(base.World, eventData.source.Slot);
-			UniLog.Log("Profile Icon Set: Grabber = " + localUserGrabberWithItems, verbose: false);
+			UniLog.Log("Profile Icon Set: Grabber = " + localUserGrabberWithItems);
 			if (localUserGrabberWithItems == null)
 			{
 				return;

@@ -220,7 +220,7 @@ public class RecordEditForm : Component
     private void Close()
     {
         // Does nothing if no enabled container is found on this slot or its parents.
-        Slot.GetComponentInParents<IUIContainer>(null, includeSelf: true, includeDisabled: false)?.CloseContainer();
+        Slot.GetComponentInParents<IUIContainer>(null, includeSelf: true, excludeDisabled: true)?.CloseContainer();
     }
 
     [SyncMethod(typeof(Delegate), null)]
