@@ -201,15 +201,15 @@ public class DynamicSpriteFont : ProceduralFont
     }
 
     /// <summary>
-    /// Adds a glyph named <paramref name="name"/> showing the sprite at <paramref name="url"/>,
-    /// advancing the text by <paramref name="advance"/> of its size.
+    /// Adds a glyph named name (written as a sprite tag in text) showing the image at url, size
+    /// times the text size.
     /// </summary>
-    public SpriteGlyph AddSprite(string name, Uri url, float advance)
+    public SpriteGlyph AddSprite(string name, Uri url, float size = 1f)
     {
-        var glyph = Glyphs.Add();
+        SpriteGlyph glyph = Glyphs.Add();
         glyph.SpriteName.Value = name;
         glyph.SpriteURL.Value = url;
-        glyph.Advance.Value = new float2(advance, glyph.Advance.Value.y);
+        glyph.Size.Value = size;
         return glyph;
     }
 

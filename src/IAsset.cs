@@ -10,4 +10,7 @@ public interface IAsset
 	Uri AssetURL { get; }
 
 	AssetLoadState LoadState { get; }
+
+	/// <summary>How far its download has come (0..1), null when it isn't downloading.</summary>
+	float? DownloadProgress { get; }
 }

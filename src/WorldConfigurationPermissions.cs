@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 })]
 public partial class WorldConfigurationPermissions : PermissionsComponent
 {
-    public readonly Sync<bool> AllowChanges;
+    public Sync<bool> AllowChanges;
 
     public bool CanChange => CanUserChange(LocalUser);
 
