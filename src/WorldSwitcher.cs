@@ -130,9 +130,9 @@ public class WorldSwitcher : Component
             _linesMesh.Target = lineSeparators;
 
             var worldOrb = orbRoot.AddSlot("World Orb");
-            // Y is always 1.8/3 = 0.6. X and Z shift with RNG.Value, so orbs differ slightly; a
+            // Y is always 1.8/3 = 0.6. X and Z shift with RandomX.Value, so orbs differ slightly; a
             // value of 0 gives 2.5/3 ≈ 0.833.
-            worldOrb.GlobalScale = 0.33333334f * new float3(RNG.Value + 2.5f, 1.8f, RNG.Value + 2.5f);
+            worldOrb.GlobalScale = 0.33333334f * new float3(RandomX.Value + 2.5f, 1.8f, RandomX.Value + 2.5f);
 
             var orbComponent = worldOrb.AttachComponent<WorldOrb>();
             orbComponent.Initialize(world.Name);
@@ -145,7 +145,7 @@ public class WorldSwitcher : Component
             
 
             var repulsionItem = orbRoot.AttachComponent<RepulsionTreeItem>();
-            repulsionItem.RepulsionForce.Value = 0.05f;
+            repulsionItem.Force.Value = 0.05f;
             repulsionItem.Radius.Value = 0.075f;
             repulsionItem.CenterRadius.Value = 0.025f;
 
@@ -167,7 +167,7 @@ public class WorldSwitcher : Component
             // This replaces the trigger set above, so the sound plays when spin speed drops below
             // its previous value.
             play.TriggerOn.Value = PlayAudioOnEvent.MatchFlags.CurrentSmallerThanPrevious;
-            play.Target.Target = orbComponent.Slot.Find("Sphere");
+            play.Target.Target = orbComponent.Slot.FindChild("Sphere");
             play.Current.DriveFrom(orbComponent.SpinSpeed);
 
             orbComponent.WorldName = world.State == World.WorldState.Initializing ? "Loading..." : world.Name;
@@ -189,8 +189,8 @@ public class WorldSwitcher : Component
             // makes the orb root follow the world's root slot.
             void InitOrb()
             {
-                orbComponent.LongPressEvent.SetTarget_Method(WorldOrbLongPressed);
-                orbComponent.TouchEvent.SetTarget_Method(WorldOrbTouched);
+                orbComponent.LongPressEvent.Target = WorldOrbLongPressed;
+                orbComponent.TouchEvent.Target = WorldOrbTouched;
                 orbComponent.Slot.Parent = _visualRoot.Target;
 
                 orbRoot.AttachComponent<CopyTransformFromWorld>().Source = world.RootSlot;
