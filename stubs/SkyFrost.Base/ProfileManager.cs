@@ -2,6 +2,7 @@
 // favorites (favorites are cloud variables of the user).
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading.Tasks;
 
 namespace SkyFrost.Base;
@@ -71,6 +72,29 @@ public class ProfileManager
 				_favorites.Remove(entity);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Replaces the signed-in user's profile, on their account and on the current user.
+	/// </summary>
+	public Task<CloudResult> UpdateProfile(UserProfile profile)
+	{
+		User user = CurrentUser;
+		if (user == null)
+		{
+			return Task.FromResult(CloudResult.Fail(HttpStatusCode.Unauthorized, "Not signed in"));
+		}
+		lock (Cloud.Store.Lock)
+		{
+			CloudAccount account = Cloud.Store.FindAccount(user.Id);
+			if (account == null)
+			{
+				return Task.FromResult(CloudResult.Fail(HttpStatusCode.NotFound, "User not found"));
+			}
+			account.User.Profile = profile.Clone();
+		}
+		user.Profile = profile.Clone();
+		return Task.FromResult(CloudResult.OK());
 	}
 
 	/// <summary>
