@@ -1,3 +1,4 @@
+using FenrefenEngine.Undo;
 using System;
 using System.IO;
 using System.Threading.Tasks;

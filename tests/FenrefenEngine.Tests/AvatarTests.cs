@@ -35,7 +35,7 @@ public class AvatarTests
 {
 	private static World NewWorld()
 	{
-		return new Engine().WorldManager.StartLocal();
+		return TestEngine.NewWorld();
 	}
 
 	private static void AssertNear(float3 expected, float3 actual)

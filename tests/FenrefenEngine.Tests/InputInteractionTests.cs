@@ -11,7 +11,7 @@ public class InputInteractionTests
 {
 	private static World NewWorld()
 	{
-		return new Engine().WorldManager.StartLocal();
+		return TestEngine.NewWorld();
 	}
 
 	private static void AssertNear(float3 expected, float3 actual)

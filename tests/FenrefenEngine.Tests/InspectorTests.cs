@@ -11,7 +11,7 @@ public class InspectorTests
 {
 	private static World NewWorld()
 	{
-		return new Engine().WorldManager.StartLocal();
+		return TestEngine.NewWorld();
 	}
 
 	[Fact]

@@ -18,7 +18,7 @@ public class LegacyUITests
 	[Fact]
 	public void TextFieldJob_TypingEditsTheTextAndTheHintShowsOnlyWhileEmpty()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		LegacyTextField field = world.AddSlot("Field").AttachComponent<LegacyTextField>();
 		field.TotalWidth = 0.4f;
 		field.HintText = "Name";
@@ -39,7 +39,7 @@ public class LegacyUITests
 	[Fact]
 	public void NumericUpDownJob_PlusStepsOncePerTouchAndStopsAtMax()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		LegacyNumericUpDown number = world.AddSlot("Number").AttachComponent<LegacyNumericUpDown>();
 		number.MinValue = 0f;
 		number.MaxValue = 1f;
@@ -60,7 +60,7 @@ public class LegacyUITests
 	[Fact]
 	public void ChoiceBarJob_ItemsSplitTheWidthAroundTheCenter()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		LegacyHorizontalChoiceBar bar = world.AddSlot("Bar").AttachComponent<LegacyHorizontalChoiceBar>();
 		bar.Width.Value = 0.9f;
 		bar.Spacing.Value = 0f;
@@ -80,7 +80,7 @@ public class LegacyUITests
 	[Fact]
 	public void UpdatesResumesTheTaskThatManyUpdatesLater()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		int update = 0;
 		int oneDone = -1;
 		int fiveDone = -1;
@@ -105,7 +105,7 @@ public class LegacyUITests
 	[Fact]
 	public void LightWizardScalesOnlyTheLightsUnderItsRoot()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		Slot root = world.AddSlot("Lights");
 		Light a = root.AddSlot("A").AttachComponent<Light>();
 		root.AddSlot("B").AttachComponent<Light>();

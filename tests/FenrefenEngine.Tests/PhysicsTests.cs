@@ -10,7 +10,7 @@ public class PhysicsTests
 {
 	private static World NewWorld()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		world.Update();
 		return world;
 	}

@@ -10,7 +10,7 @@ public class SceneDataTests
 {
 	private static World NewWorld()
 	{
-		return new Engine().WorldManager.StartLocal();
+		return TestEngine.NewWorld();
 	}
 
 	[Fact]

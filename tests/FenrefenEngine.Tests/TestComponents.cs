@@ -79,3 +79,20 @@ public class TestComponent : Component
 		Duplicates++;
 	}
 }
+
+/// <summary>
+/// Engines for the tests, initialized headless in a folder of their own as the start does.
+/// </summary>
+public static class TestEngine
+{
+	public static Engine Start()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }))).Wait();
+		return engine;
+	}
+
+	public static World NewWorld() => Start().WorldManager.StartLocal();
+}

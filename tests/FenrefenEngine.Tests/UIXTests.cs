@@ -15,7 +15,7 @@ public class UIXTests
 	/// </summary>
 	private static (World world, Canvas canvas, Text text, Button button) BuildPanel()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		Slot root = world.AddSlot("UI");
 		UIBuilder ui = new UIBuilder(root, 200f, 100f, 1f);
 		ui.VerticalLayout(0f, 10f, Alignment.TopLeft, forceExpandWidth: true, forceExpandHeight: false);
@@ -97,7 +97,7 @@ public class UIXTests
 	[Fact]
 	public void TextFieldJob_EditTypesAtCaretAndFinishesOnReturn()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
 		TextField field = ui.TextField("ab");
 		TextEditor editor = field.Editor.Target;
@@ -117,7 +117,7 @@ public class UIXTests
 	[Fact]
 	public void LayoutElementOfHigherPriorityDecidesTheMetric()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
 		ui.HorizontalLayout(0f, 0f, Alignment.TopLeft, forceExpandWidth: false, forceExpandHeight: true);
 		ui.Style.MinWidth = 50f;

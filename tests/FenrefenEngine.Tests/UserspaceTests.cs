@@ -327,7 +327,7 @@ public class UserspaceTests
 	[Fact]
 	public void QuantityField_ReadsUnitsClampsOrRefusesAndShowsTheCompoundUnits()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
 		QuantityTextEditorParser<Elements.Quantity.Time, double> parser = FenrefenEngine.UIX.UIBuilderEditors.QuantityField<Elements.Quantity.Time, double>(ui, new Elements.Quantity.Time(0.0), new Elements.Quantity.Time(7200.0));
 		parser.DefaultUnit.Value = "minute";
@@ -356,7 +356,7 @@ public class UserspaceTests
 	[Fact]
 	public void DataPreset_AppliesItsValuesAndIsActiveOnlyWhileTheTargetsHoldThem()
 	{
-		World world = new Engine().WorldManager.StartLocal();
+		World world = TestEngine.NewWorld();
 		Slot slot = world.AddSlot("Preset");
 		ValueField<int> field = slot.AttachComponent<ValueField<int>>();
 		DataPresetValue<int> entry = slot.AttachComponent<DataPresetValue<int>>();
