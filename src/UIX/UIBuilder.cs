@@ -432,9 +432,12 @@ public class UIBuilder
 		return component;
 	}
 
+	/// <summary>
+	/// A button with an empty label, for the caller to fill or drive.
+	/// </summary>
 	public Button Button()
 	{
-		return Button((LocaleString)(string)null);
+		return Button((LocaleString)"");
 	}
 
 	public Button Button(in LocaleString text)

@@ -151,6 +151,9 @@ public class SpawnOrDestroy : Component, IUndoable
         var elements = DependencyCollection.GetDependenciesAndReturn(ref dependencies);
         foreach (var iWorldElement in elements)
         {
+            // The collection holds the target itself too; it is saved as the root node above.
+            if (iWorldElement == ((IWorldElement)slot ?? component))
+                continue;
             // Each dependency is saved as a component and stored under "Assets", so missing assets
             // can be recreated on restore.
             dependencyNodes.Add(WorkerSaveLoad.SaveWorker(iWorldElement as Component, saveControl));

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.UIX;
@@ -9,15 +12,17 @@ namespace FenrefenEngine.Tests;
 
 public class InspectorTests
 {
-	private static World NewWorld()
+	private static async Task<World> NewWorld()
 	{
-		return new Engine().WorldManager.StartLocal();
+		Engine engine = new Engine();
+		await engine.Initialize(Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions());
+		return engine.WorldManager.StartLocal();
 	}
 
 	[Fact]
-	public void ReferenceJob_GrabbedProxyIsReceivedAsOneUndoStep_FailedDropLeavesNoStep()
+	public async Task ReferenceJob_GrabbedProxyIsReceivedAsOneUndoStep_FailedDropLeavesNoStep()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Target");
 		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
 		IGrabbable proxy = ReferenceProxy.Construct(world, target, protect: false);
@@ -33,9 +38,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void ReferenceProxyTrigger_SpawnsTheReferencedSlotAtTheProxy_Undoable()
+	public async Task ReferenceProxyTrigger_SpawnsTheReferencedSlotAtTheProxy_Undoable()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Original");
 		IGrabbable proxy = ReferenceProxy.Construct(world, target, protect: false);
 		proxy.Slot.LocalPosition = new float3(3f, 0f, 0f);
@@ -52,9 +57,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void MemberEditorJob_ReferenceMemberGetsAReferenceEditorShowingItsTarget()
+	public async Task MemberEditorJob_ReferenceMemberGetsAReferenceEditorShowingItsTarget()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Target");
 		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
 		holder.Target.Target = target;
@@ -70,9 +75,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
+	public async Task VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot item = world.AddSlot("Item");
 		item.AttachComponent<DynamicVariableSpace>().SpaceName.Value = "Item";
 		DynamicValueVariable<int> count = item.AddSlot("Count").AttachComponent<DynamicValueVariable<int>>();
@@ -98,9 +103,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void VirtualParentJob_ChildFollowsTheVirtualParentsMoves()
+	public async Task VirtualParentJob_ChildFollowsTheVirtualParentsMoves()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot parent = world.AddSlot("Parent");
 		Slot child = world.AddSlot("Child");
 		child.LocalPosition = new float3(0f, 1f, 0f);
