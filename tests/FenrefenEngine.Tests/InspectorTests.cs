@@ -118,4 +118,34 @@ public class InspectorTests
 		parent.LocalScale = new float3(2f, 2f, 2f);
 		Assert.Equal(2f, child.GlobalPosition.y, 4);
 	}
+
+	[Fact]
+	public async Task UserOverrideJob_LocalUserSeesItsOverride_WritesGoToIt()
+	{
+		World world = await NewWorld();
+		Slot a = world.AddSlot("A");
+		Slot b = world.AddSlot("B");
+		Slot c = world.AddSlot("C");
+		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
+		ReferenceUserOverride<Slot> userOverride = holder.Slot.AttachComponent<ReferenceUserOverride<Slot>>();
+		userOverride.Target.Target = holder.Target;
+		userOverride.Default.Target = a;
+		world.Update();
+		Assert.Equal(a, holder.Target.Target);
+		userOverride.SetOverride(world.LocalUser, b);
+		world.Update();
+		Assert.Equal(b, holder.Target.Target);
+		// A write to the driven reference goes into the local user's override, Default keeps its own.
+		holder.Target.Target = c;
+		world.Update();
+		Assert.Equal(c, holder.Target.Target);
+		Assert.Equal(a, userOverride.Default.Target);
+		userOverride.RemoveOverride(world.LocalUser);
+		world.Update();
+		Assert.Equal(a, holder.Target.Target);
+		// Removed, it leaves everyone the default.
+		userOverride.Default.Target = b;
+		userOverride.Destroy();
+		Assert.Equal(b, holder.Target.Target);
+	}
 }
