@@ -148,4 +148,21 @@ public class InspectorTests
 		userOverride.Destroy();
 		Assert.Equal(b, holder.Target.Target);
 	}
+
+	[Fact]
+	public async Task ContextMenuLocalActionItem_PressRunsTheActionThenClosesTheMenu()
+	{
+		World world = await NewWorld();
+		ContextMenu menu = world.AddSlot("Menu").AttachComponent<ContextMenu>();
+		await menu.OpenMenu(null, null);
+		int runs = 0;
+		ContextMenuItem item = menu.AddLocalActionItem("Run", null, colorX.White, delegate
+		{
+			runs++;
+		}).WithAutoClose();
+		item.Button.RequireLockInToPress.Value = false;
+		item.Button.ProcessEvent(new Canvas.InteractionData { hover = EventState.Begin, touch = EventState.Begin });
+		Assert.Equal(1, runs);
+		Assert.Equal(ContextMenu.MenuStateEnum.Closed, menu.MenuState);
+	}
 }
