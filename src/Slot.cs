@@ -980,6 +980,14 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 			copy.LocalScale = LocalScale;
 		}
 		settings?.RegisterCopy(this, copy);
+		if (settings?.ComponentFilter != null)
+		{
+			// The copies of the components the filter refuses go before any copy runs its duplicate code.
+			foreach (Component refused in copy.GetComponentsInChildren((Component c) => !settings.ComponentFilter(c), includeLocal: true))
+			{
+				refused.Destroy();
+			}
+		}
 		copy.ForeachComponentInChildren(delegate(Component c)
 		{
 			c.RunDuplicate();

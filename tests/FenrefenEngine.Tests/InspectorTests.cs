@@ -165,4 +165,23 @@ public class InspectorTests
 		Assert.Equal(1, runs);
 		Assert.Equal(ContextMenu.MenuStateEnum.Closed, menu.MenuState);
 	}
+
+	[Fact]
+	public async Task LocalDuplicate_IsLocalThroughout_FilteredComponentsLeftOut()
+	{
+		World world = await NewWorld();
+		Slot source = world.AddSlot("Source");
+		source.AttachComponent<TestComponent>();
+		source.AddSlot("Child").AttachComponent<TestComponent>();
+		source.AttachComponent<DynamicVariableSpace>();
+		Slot copy = source.Duplicate(null, false, new DuplicationSettings((Component c) => c is not TestComponent), duplicateAsLocal: true);
+		Assert.Equal(world.RootSlot, copy.Parent);
+		Assert.True(copy.IsLocalElement);
+		Assert.True(copy[0].IsLocalElement);
+		Assert.Null(copy.GetComponent<TestComponent>());
+		Assert.Null(copy[0].GetComponent<TestComponent>());
+		Assert.NotNull(copy.GetComponent<DynamicVariableSpace>());
+		Assert.NotNull(source.GetComponent<TestComponent>());
+		Assert.DoesNotContain(world.RootSlot.Children, (Slot s) => s.Name == "Duplicate");
+	}
 }
