@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
 using FenrefenEngine.UIX;
@@ -9,15 +12,17 @@ namespace FenrefenEngine.Tests;
 
 public class InspectorTests
 {
-	private static World NewWorld()
+	private static async Task<World> NewWorld()
 	{
-		return TestEngine.NewWorld();
+		Engine engine = new Engine();
+		await engine.Initialize(Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions());
+		return engine.WorldManager.StartLocal();
 	}
 
 	[Fact]
-	public void ReferenceJob_GrabbedProxyIsReceivedAsOneUndoStep_FailedDropLeavesNoStep()
+	public async Task ReferenceJob_GrabbedProxyIsReceivedAsOneUndoStep_FailedDropLeavesNoStep()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Target");
 		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
 		IGrabbable proxy = ReferenceProxy.Construct(world, target, protect: false);
@@ -33,9 +38,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void ReferenceProxyTrigger_SpawnsTheReferencedSlotAtTheProxy_Undoable()
+	public async Task ReferenceProxyTrigger_SpawnsTheReferencedSlotAtTheProxy_Undoable()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Original");
 		IGrabbable proxy = ReferenceProxy.Construct(world, target, protect: false);
 		proxy.Slot.LocalPosition = new float3(3f, 0f, 0f);
@@ -52,9 +57,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void MemberEditorJob_ReferenceMemberGetsAReferenceEditorShowingItsTarget()
+	public async Task MemberEditorJob_ReferenceMemberGetsAReferenceEditorShowingItsTarget()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot target = world.AddSlot("Target");
 		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
 		holder.Target.Target = target;
@@ -70,9 +75,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
+	public async Task VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot item = world.AddSlot("Item");
 		item.AttachComponent<DynamicVariableSpace>().SpaceName.Value = "Item";
 		DynamicValueVariable<int> count = item.AddSlot("Count").AttachComponent<DynamicValueVariable<int>>();
@@ -98,9 +103,9 @@ public class InspectorTests
 	}
 
 	[Fact]
-	public void VirtualParentJob_ChildFollowsTheVirtualParentsMoves()
+	public async Task VirtualParentJob_ChildFollowsTheVirtualParentsMoves()
 	{
-		World world = NewWorld();
+		World world = await NewWorld();
 		Slot parent = world.AddSlot("Parent");
 		Slot child = world.AddSlot("Child");
 		child.LocalPosition = new float3(0f, 1f, 0f);
@@ -112,5 +117,71 @@ public class InspectorTests
 		Assert.Equal(1f, child.GlobalPosition.y, 4);
 		parent.LocalScale = new float3(2f, 2f, 2f);
 		Assert.Equal(2f, child.GlobalPosition.y, 4);
+	}
+
+	[Fact]
+	public async Task UserOverrideJob_LocalUserSeesItsOverride_WritesGoToIt()
+	{
+		World world = await NewWorld();
+		Slot a = world.AddSlot("A");
+		Slot b = world.AddSlot("B");
+		Slot c = world.AddSlot("C");
+		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
+		ReferenceUserOverride<Slot> userOverride = holder.Slot.AttachComponent<ReferenceUserOverride<Slot>>();
+		userOverride.Target.Target = holder.Target;
+		userOverride.Default.Target = a;
+		world.Update();
+		Assert.Equal(a, holder.Target.Target);
+		userOverride.SetOverride(world.LocalUser, b);
+		world.Update();
+		Assert.Equal(b, holder.Target.Target);
+		// A write to the driven reference goes into the local user's override, Default keeps its own.
+		holder.Target.Target = c;
+		world.Update();
+		Assert.Equal(c, holder.Target.Target);
+		Assert.Equal(a, userOverride.Default.Target);
+		userOverride.RemoveOverride(world.LocalUser);
+		world.Update();
+		Assert.Equal(a, holder.Target.Target);
+		// Removed, it leaves everyone the default.
+		userOverride.Default.Target = b;
+		userOverride.Destroy();
+		Assert.Equal(b, holder.Target.Target);
+	}
+
+	[Fact]
+	public async Task ContextMenuLocalActionItem_PressRunsTheActionThenClosesTheMenu()
+	{
+		World world = await NewWorld();
+		ContextMenu menu = world.AddSlot("Menu").AttachComponent<ContextMenu>();
+		await menu.OpenMenu(null, null);
+		int runs = 0;
+		ContextMenuItem item = menu.AddLocalActionItem("Run", null, colorX.White, delegate
+		{
+			runs++;
+		}).WithAutoClose();
+		item.Button.RequireLockInToPress.Value = false;
+		item.Button.ProcessEvent(new Canvas.InteractionData { hover = EventState.Begin, touch = EventState.Begin });
+		Assert.Equal(1, runs);
+		Assert.Equal(ContextMenu.MenuStateEnum.Closed, menu.MenuState);
+	}
+
+	[Fact]
+	public async Task LocalDuplicate_IsLocalThroughout_FilteredComponentsLeftOut()
+	{
+		World world = await NewWorld();
+		Slot source = world.AddSlot("Source");
+		source.AttachComponent<TestComponent>();
+		source.AddSlot("Child").AttachComponent<TestComponent>();
+		source.AttachComponent<DynamicVariableSpace>();
+		Slot copy = source.Duplicate(null, false, new DuplicationSettings((Component c) => c is not TestComponent), duplicateAsLocal: true);
+		Assert.Equal(world.RootSlot, copy.Parent);
+		Assert.True(copy.IsLocalElement);
+		Assert.True(copy[0].IsLocalElement);
+		Assert.Null(copy.GetComponent<TestComponent>());
+		Assert.Null(copy[0].GetComponent<TestComponent>());
+		Assert.NotNull(copy.GetComponent<DynamicVariableSpace>());
+		Assert.NotNull(source.GetComponent<TestComponent>());
+		Assert.DoesNotContain(world.RootSlot.Children, (Slot s) => s.Name == "Duplicate");
 	}
 }
