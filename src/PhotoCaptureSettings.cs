@@ -34,7 +34,7 @@ public class PhotoCaptureSettings : SettingComponent<PhotoCaptureSettings>
     [SettingProperty]
     public readonly Sync<bool> CaptureStereo;
     [SettingProperty]
-    [Quantity(typeof(Distance),"mm")]
+    [Quantity(typeof(Distance),"mm", "0.00")]
     [Range(0.001f, 1, "0.00")]
     public readonly Sync<float> StereoSeparation;
 

@@ -60,9 +60,9 @@ public class TrackerController : Component
 				bool created;
 				// Streams are keyed by PublicID plus ".Pos" or ".Rot", so a reconnecting tracker
 				// reuses its streams. The configurators run only for newly created ones.
-				ValueStream<float3> streamOrAdd = localUser.GetStreamOrAdd<ValueStream<float3>>(tracker.PublicID + ".Pos", out created);
+				ValueStream<float3> streamOrAdd = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<float3>>(localUser, tracker.PublicID + ".Pos", out created);
 				bool created2;
-				ValueStream<floatQ> streamOrAdd2 = localUser.GetStreamOrAdd<ValueStream<floatQ>>(tracker.PublicID + ".Rot", out created2);
+				ValueStream<floatQ> streamOrAdd2 = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<floatQ>>(localUser, tracker.PublicID + ".Rot", out created2);
 				if (created)
 				{
 					PositionStreamConfigurator.Target?.Invoke(streamOrAdd, 2);

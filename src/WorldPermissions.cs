@@ -65,6 +65,11 @@ public static class WorldPermissionsExtensions
 		return world.Permissions.CheckAll((WorldPermissions p) => p.AllowSpawningObjects.Value);
 	}
 
+	public static bool CanSwapAvatar(this World world)
+	{
+		return world.Permissions.CheckAll((WorldPermissions p) => p.AllowSwappingAvatars.Value);
+	}
+
 	public static bool CanSpawnVideoStreams(this World world)
 	{
 		return world.Permissions.CheckAll((WorldPermissions p) => p.AllowVideoStreaming.Value);

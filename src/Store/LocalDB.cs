@@ -439,6 +439,19 @@ public class LocalDB : IDisposable
 	}
 
 	/// <summary>
+	/// Saves the gaussian splats in the format the extension names (spz, ply, or the engine's own
+	/// frsplt). The file is written in one step, so the progress only sees it end.
+	/// </summary>
+	public Task<Uri> SaveAssetAsync(GaussianCloud cloud, string extension, IProgressIndicator progress = null)
+	{
+		return SaveAssetAsync(extension, delegate(string path)
+		{
+			cloud.Save(path, extension);
+			progress?.Report(1f);
+		});
+	}
+
+	/// <summary>
 	/// Saves the audio clip as a WAVE file.
 	/// </summary>
 	public Task<Uri> SaveAssetAsync(AudioX audio)

@@ -149,9 +149,10 @@ namespace Elements.Assets
 			}
 		}
 
-		public static GaussianCloud LoadFromPLY(string file)
+		public static GaussianCloud LoadFromPLY(string file, IProgress<float> progress = null)
 		{
 			GaussianCloud cloud = new GaussianCloud(file);
+			progress?.Report(1f);
 			if (cloud.OriginalEncoding != GaussianCloudEncoding.PLY)
 			{
 				throw new FormatException("Not a PLY file: " + file);
@@ -275,12 +276,16 @@ namespace Elements.Assets
 			}
 		}
 
-		/// <summary>A new cloud of the splats (in order) for which keep is true.</summary>
-		public GaussianCloud Filter(Func<int, bool> keep)
+		/// <summary>A new cloud of the splats (in order) for which keep is true; progress (0..1) is reported every 65536 splats.</summary>
+		public GaussianCloud Filter(Func<int, bool> keep, IProgress<float> progress = null)
 		{
 			List<int> kept = new List<int>();
 			for (int i = 0; i < SplatCount; i++)
 			{
+				if ((i & 0xFFFF) == 0)
+				{
+					progress?.Report((float)i / SplatCount);
+				}
 				if (keep(i))
 				{
 					kept.Add(i);
@@ -300,34 +305,34 @@ namespace Elements.Assets
 			return result;
 		}
 
-		/// <summary>The splats whose centers lie outside a box (turned by orientation about its center).</summary>
-		public GaussianCloud ClipWithBoundingBox(BoundingBox bounds, floatQ orientation)
+		/// <summary>The splats whose centers lie inside a box (turned by orientation about its center); the rest are clipped away.</summary>
+		public GaussianCloud ClipWithBoundingBox(BoundingBox bounds, floatQ orientation, IProgress<float> progress = null)
 		{
 			floatQ inverse = orientation.Inverted;
 			float3 center = bounds.Center;
 			BoundingBox local = new BoundingBox(bounds.min - center, bounds.max - center);
-			return Filter(i => !local.Contains(inverse * (Positions[i] - center)));
+			return Filter(i => local.Contains(inverse * (Positions[i] - center)), progress);
 		}
 
-		public GaussianCloud ClipWithBoundingBox(BoundingBox bounds) => ClipWithBoundingBox(bounds, floatQ.Identity);
+		public GaussianCloud ClipWithBoundingBox(BoundingBox bounds, IProgress<float> progress = null) => ClipWithBoundingBox(bounds, floatQ.Identity, progress);
 
-		/// <summary>The splats whose centers lie outside a sphere.</summary>
-		public GaussianCloud ClipWithSphere(float3 center, float radius)
+		/// <summary>The splats whose centers lie inside a sphere.</summary>
+		public GaussianCloud ClipWithSphere(float3 center, float radius, IProgress<float> progress = null)
 		{
 			float squared = radius * radius;
-			return Filter(i => (Positions[i] - center).SqrMagnitude > squared);
+			return Filter(i => (Positions[i] - center).SqrMagnitude <= squared, progress);
 		}
 
-		/// <summary>The splats whose centers lie outside an upright (along its rotated y) cylinder centered on center.</summary>
-		public GaussianCloud ClipWithCylinder(float3 center, float radius, float height, floatQ orientation)
+		/// <summary>The splats whose centers lie inside an upright (along its rotated y) cylinder centered on center.</summary>
+		public GaussianCloud ClipWithCylinder(float3 center, float radius, float height, floatQ orientation, IProgress<float> progress = null)
 		{
 			floatQ inverse = orientation.Inverted;
 			float squared = radius * radius;
 			return Filter(i =>
 			{
 				float3 p = inverse * (Positions[i] - center);
-				return MathF.Abs(p.y) > height * 0.5f || p.x * p.x + p.z * p.z > squared;
-			});
+				return MathF.Abs(p.y) <= height * 0.5f && p.x * p.x + p.z * p.z <= squared;
+			}, progress);
 		}
 
 		/// <summary>Colors every splat by its index along a hue wheel (band 0; the other bands cleared).</summary>
