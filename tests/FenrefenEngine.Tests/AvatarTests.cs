@@ -245,6 +245,28 @@ public class AvatarTests
 	}
 
 	[Fact]
+	public void IKDraggableOffset_HandFollowsTheDraggedHandle()
+	{
+		World world = NewWorld();
+		Slot avatar = NewSkeleton(world, out BoneNode root);
+		VRIK ik = avatar.AttachComponent<VRIK>();
+		ik.Solver.BoneReferences.AssignFrom(BipedRig.ClassifyBiped(avatar, root));
+		ik.Solver.locomotion.Weight.Value = 0f;
+		ik.SolveIK();
+		Slot handle = world.AddSlot("Handle");
+		handle.GlobalPosition = new float3(-0.3f, 1.2f, 0.3f);
+		IKDraggableOffset drag = handle.AttachComponent<IKDraggableOffset>();
+		drag.Solver.Target = ik.Solver;
+		drag.PositionTarget.Target = ik.Solver.leftArm.IKPosition;
+		drag.RotationTarget.Target = ik.Solver.leftArm.IKRotation;
+		drag.Weight.Target = ik.Solver.leftArm.PositionWeight;
+		world.Update();
+		world.Update();
+		AssertNear(handle.GlobalPosition, ik.Solver.leftArm.IKPosition.Value);
+		Assert.True(MathX.Distance(ik.Solver.BoneReferences[BodyNode.LeftHand].GlobalPosition, handle.GlobalPosition) < 0.01f);
+	}
+
+	[Fact]
 	public void TrigonometricIK_EndReachesTheTarget()
 	{
 		World world = NewWorld();
