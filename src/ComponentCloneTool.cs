@@ -98,7 +98,7 @@ public class ComponentCloneTool : BuilderActionTool
 	public override void GenerateMenuItems(InteractionHandler tool, ContextMenu menu)
 	{
 		base.GenerateMenuItems(tool, menu);
-		menu.AddItem("", OfficialAssets.Common.Icons.Toggle, colorX.Orange).SetupToggle(EnsureSingleInstance, new OptionDescription<bool>(value: true, "Tools.ComponentClone.SingleInstanceOn".AsLocaleKey(), colorX.Green), new OptionDescription<bool>(value: false, "Tools.ComponentClone.SingleInstanceOff".AsLocaleKey(), colorX.Red));
+		menu.AddItem("", OfficialAssets.Common.Icons.Toggle, colorX.Orange).SetupToggle(EnsureSingleInstance, new OptionDescription<bool>(reference: true, "Tools.ComponentClone.SingleInstanceOn".AsLocaleKey(), colorX.Green), new OptionDescription<bool>(reference: false, "Tools.ComponentClone.SingleInstanceOff".AsLocaleKey(), colorX.Red));
 		menu.AddItem("Tools.ComponentClone.ClearTemplate".AsLocaleKey(), OfficialAssets.Common.Icons.Rubbish, colorX.Red, OnClearTemplate);
 	}
 
