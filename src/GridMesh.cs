@@ -1,5 +1,7 @@
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
+using System.Threading.Tasks;
 
 namespace FenrefenEngine;
 
@@ -50,6 +52,13 @@ public class GridMesh : ProceduralMesh
 		}
 	}
 
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		Size.Value = float2.One;
+		UVScale.Value = float2.One;
+	}
+
 	/// <summary>
 	/// Copies the synced values into plain fields so the asynchronous mesh update reads a stable
 	/// snapshot.
@@ -73,4 +82,54 @@ public class GridMesh : ProceduralMesh
 	}
 
 	protected override bool UseAsyncUpdate => true;
+
+	/// <summary>
+	/// The grid of points over Size, turned by Rotation; with a displacement texture each point is
+	/// pushed out of the grid (along its facing) by the texture's red at the point times the
+	/// magnitude. The grid is made anew when its point count or shading changes.
+	/// </summary>
+	protected override async Task UpdateMeshDataAsync(MeshX meshx)
+	{
+		bool rebuild = grid == null || grid.Points != _points || grid.FlatShading != _flatShading;
+		if (rebuild)
+		{
+			grid?.Remove();
+			grid = new Grid(meshx, _points, _flatShading);
+		}
+		grid.Size = _size;
+		grid.UVScale = _uvScale;
+		grid.UVOffset = _uvOffset;
+		grid.PointDisplacement = null;
+		Texture2D texture = DisplacementTexture.Asset;
+		Bitmap2D displacement = null;
+		bool locked = texture != null && _displacementMagnitude != 0f;
+		if (locked)
+		{
+			await texture.RequestReadLock(textureLock);
+			displacement = await texture.GetReadableTextureData();
+		}
+		try
+		{
+			if (displacement != null)
+			{
+				int2 points = _points;
+				float magnitude = _displacementMagnitude;
+				grid.PointDisplacement = (int2 p) => float3.Backward * (displacement.SampleUV(new float2((float)p.x / (points.x - 1), (float)p.y / (points.y - 1))).r * magnitude);
+			}
+			grid.Update();
+		}
+		finally
+		{
+			if (locked)
+			{
+				texture.ReleaseReadLock(textureLock);
+			}
+		}
+		for (int i = grid.VertexStart; i < grid.VertexStart + grid.VertexCount; i++)
+		{
+			meshx.RawPositions[i] = _rotation * meshx.RawPositions[i];
+			meshx.RawNormals[i] = _rotation * meshx.RawNormals[i];
+		}
+		uploadHint[MeshUploadHint.Flag.Geometry] = rebuild;
+	}
 }

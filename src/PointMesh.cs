@@ -88,6 +88,58 @@ public class PointMesh : ProceduralMesh
         invalidRange.Reset();
     }
 
+    /// <summary>
+    /// One point per entry of Points: its color (in ColorsProfile), UVs as UV0, size as UV1 and
+    /// rotation as UV2's x, each missing entry taking white, zero, one and zero. With Sort the
+    /// points are drawn farthest from SortPoint first.
+    /// </summary>
+    protected override void UpdateMeshData(MeshX meshx)
+    {
+        bool created = submesh == null;
+        if (created)
+        {
+            submesh = meshx.AddSubmesh<PointSubmesh>();
+        }
+        if (updateRange.needsUpdate)
+        {
+            int count = _points.count;
+            meshx.SetVertexCount(count);
+            meshx.HasColors = true;
+            meshx.SetUV_Dimension(0, 4);
+            meshx.SetUV_Dimension(1, 2);
+            meshx.SetUV_Dimension(2, 2);
+            float4[] uvs = meshx.GetRawUVs_4D(0);
+            float2[] sizes = meshx.GetRawUVs(1);
+            float2[] rotations = meshx.GetRawUVs(2);
+            for (int i = updateRange.index; i < updateRange.endIndex && i < count; i++)
+            {
+                meshx.RawPositions[i] = _points[i];
+                meshx.RawColors[i] = new colorX(_colors.GetElement(i, color.White), _colorsProfile).ToProfile(meshx.Profile).baseColor;
+                uvs[i] = _uvs.GetElement(i, float4.Zero);
+                sizes[i] = _sizes.GetElement(i, float2.One);
+                rotations[i] = new float2(_rotations.GetElement(i, 0f), 0f);
+            }
+            created |= submesh.Count != count;
+            submesh.SetCountAndSequence(count);
+            _lastSortPoint = new float3(float.NaN, float.NaN, float.NaN);
+        }
+        if (_sort && _sortPoint != _lastSortPoint)
+        {
+            _lastSortPoint = _sortPoint;
+            int count = submesh.Count;
+            _sortDistances = _sortDistances.EnsureSize(count);
+            for (int i = 0; i < count; i++)
+            {
+                // Negated, so the farthest point sorts first.
+                _sortDistances[i] = -(meshx.RawPositions[i] - _sortPoint).SqrMagnitude;
+            }
+            _comparer ??= Comparer<int>.Create(CompareSortDistances);
+            submesh.SetCountAndSequence(count);
+            Array.Sort(submesh.RawIndicies, 0, count, _comparer);
+        }
+        uploadHint[MeshUploadHint.Flag.Geometry] = created;
+    }
+
     protected override void ClearMeshData()
     {
         invalidRange.InvalidateWhole();
