@@ -139,19 +139,22 @@ public class AssetsTests
 	}
 
 	[Fact]
-	public async Task ArrowAndBevelMeshes_BuildFromTheirFields()
+	public async Task ArrowBevelAndRampMeshes_BuildFromTheirFields()
 	{
 		(Engine engine, World world) = await StartAsync();
 		ArrowMesh arrow = world.AddSlot("Arrow").AttachComponent<ArrowMesh>();
 		arrow.Vector.Value = new float3(0f, 0f, 1f);
 		BevelStripeMesh stripe = world.AddSlot("Stripe").AttachComponent<BevelStripeMesh>();
-		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable);
+		RampMesh ramp = world.AddSlot("Ramp").AttachComponent<RampMesh>();
+		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable && ramp.IsAssetAvailable);
 
 		// Eight sides: body tube, two discs and the head cone; the tip ends the vector.
 		Assert.Equal(56, arrow.Asset.Data.VertexCount);
 		Assert.Equal(1f, arrow.Asset.Bounds.max.z, 3);
 		Assert.Equal(new float3(0.5f, 0.1f, 0.025f), stripe.Asset.Bounds.max);
 		Assert.Equal(0.2f, stripe.LeftSlantOffset, 4);
+		Assert.Equal(8, ramp.Asset.Data.TotalTriangleCount);
+		Assert.Equal(new float3(0.25f, 1f, 1f), ramp.Asset.Bounds.max);
 
 		// A zero vector shows the head-sized sphere instead.
 		int version = arrow.Asset.Version;
