@@ -68,4 +68,41 @@ public class BentTubeMesh : ProceduralMesh
         _startColor = StartPointColor;
         _endColor = EndPointColor;
     }
+
+    /// <summary>
+    /// A tube of Segments points along the curve that leaves StartPoint heading for
+    /// DirectTargetPoint and bends to end at ActualTargetPoint (a quadratic curve whose middle
+    /// control point lies towards the direct target, half the distance to the actual one out),
+    /// colored from the start color to the end color.
+    /// </summary>
+    protected override void UpdateMeshData(MeshX meshx)
+    {
+        bool rebuild = tube == null || tube.Points != _sides || tube.EndsType != _ends || tube.ShadingType != _shading;
+        if (rebuild)
+        {
+            tube?.Remove();
+            tube = new TubeBuilder(meshx, _sides, _ends, _shading, suppressAborted: false);
+        }
+        while (tube.SegmentCount < _segments)
+        {
+            tube.AddSegment();
+        }
+        while (tube.SegmentCount > _segments)
+        {
+            tube.RemoveLastSegment();
+        }
+        tube.AutoOrientSegments = true;
+        float reach = (_actualTarget - _startPoint).Magnitude * 0.5f;
+        float3 control = _startPoint + (_directTarget - _startPoint).Normalized * reach;
+        for (int i = 0; i < _segments; i++)
+        {
+            float t = (float)i / (_segments - 1);
+            TubeSegment segment = tube[i];
+            segment.Position = MathX.Lerp(MathX.Lerp(_startPoint, control, t), MathX.Lerp(control, _actualTarget, t), t);
+            segment.Radius = _radius;
+            segment.Color = MathX.Lerp(_startColor, _endColor, t);
+        }
+        tube.Update();
+        uploadHint[Renderite.Shared.MeshUploadHint.Flag.Geometry] = rebuild;
+    }
 }

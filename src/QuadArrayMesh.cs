@@ -78,4 +78,41 @@ public class QuadArrayMesh : ProceduralMesh
 		// After clearing, every quad counts as changed and is rebuilt.
 		invalidRange.InvalidateWhole();
 	}
+
+	/// <summary>
+	/// One quad per entry of Points, centered on it, Sizes big (one without), turned by Rotations
+	/// and colored by Colors (in ColorsProfile); UVs give each quad's UV offset (xy) and scale
+	/// (zw), the whole texture without. Only the changed range is rewritten.
+	/// </summary>
+	protected override void UpdateMeshData(MeshX meshx)
+	{
+		bool created = submesh == null;
+		submesh ??= meshx;
+		if (!updateRange.needsUpdate)
+		{
+			return;
+		}
+		int count = _points.count;
+		bool rebuild = meshx.EnsureVertexCount(count * 4) || created;
+		if (rebuild)
+		{
+			submesh.SetCount(count * 2);
+			for (int i = 0; i < count; i++)
+			{
+				submesh.SetTriangle(i * 2, i * 4, i * 4 + 1, i * 4 + 2);
+				submesh.SetTriangle(i * 2 + 1, i * 4, i * 4 + 2, i * 4 + 3);
+			}
+		}
+		meshx.HasColors = true;
+		int start = rebuild ? 0 : updateRange.index;
+		int end = rebuild ? count : MathX.Min(count, updateRange.endIndex);
+		for (int i = start; i < end; i++)
+		{
+			float4 uv = _uvs.GetElement(i, new float4(0f, 0f, 1f, 1f));
+			Quad.SetQuad(meshx, i * 4, _points[i], _rotations.GetElement(i, floatQ.Identity), float2.Zero, _sizes.GetElement(i, float2.One), new float2(uv.z, uv.w), uv.xy);
+			color c = new colorX(_colors.GetElement(i, color.White), _colorsProfile).ToProfile(meshx.Profile).baseColor;
+			System.Array.Fill(meshx.RawColors, c, i * 4, 4);
+		}
+		uploadHint[MeshUploadHint.Flag.Geometry] = rebuild;
+	}
 }

@@ -1,5 +1,6 @@
 using Elements.Assets;
 using Elements.Core;
+using Renderite.Shared;
 
 namespace FenrefenEngine;
 
@@ -50,6 +51,51 @@ public class TubeBoxMesh : ProceduralMesh
 
 	// Builds one straight tube from a to b with the same radius at both ends. segments must be
 	// allocated and index must be in range.
+	/// <summary>
+	/// The box's twelve edges as tubes (made anew when the tube's point count changes).
+	/// </summary>
+	protected override void UpdateMeshData(MeshX meshx)
+	{
+		bool rebuild = segments == null || segments[0].Points != _sides;
+		if (rebuild)
+		{
+			if (segments != null)
+			{
+				foreach (TubeBuilder builder in segments)
+				{
+					builder.Remove();
+				}
+			}
+			segments = new TubeBuilder[12];
+			for (int i = 0; i < segments.Length; i++)
+			{
+				segments[i] = new TubeBuilder(meshx, _sides, SegmentedBuilder.Ends.Closed);
+				segments[i].AddSegment();
+				segments[i].AddSegment();
+			}
+		}
+		foreach (TubeBuilder builder in segments)
+		{
+			builder.UVScale = _uvScale;
+			builder.UVOffset = _uvOffset;
+			builder.AutoOrientSegments = true;
+		}
+		float3 half = Size.Value * 0.5f;
+		int index = 0;
+		// Along each axis, the four edges at the corners of the other two.
+		for (int axis = 0; axis < 3; axis++)
+		{
+			for (int corner = 0; corner < 4; corner++)
+			{
+				float3 a = new float3((corner & 1) == 0 ? -1f : 1f, (corner & 2) == 0 ? -1f : 1f, -1f);
+				float3 from = axis == 0 ? new float3(-1f, a.x, a.y) : (axis == 1 ? new float3(a.x, -1f, a.y) : new float3(a.x, a.y, -1f));
+				float3 to = axis == 0 ? new float3(1f, a.x, a.y) : (axis == 1 ? new float3(a.x, 1f, a.y) : new float3(a.x, a.y, 1f));
+				SetSegment(index++, from * half, to * half);
+			}
+		}
+		uploadHint[MeshUploadHint.Flag.Geometry] = rebuild;
+	}
+
 	private void SetSegment(int index, in float3 a, in float3 b)
 	{
 		TubeBuilder tubeBuilder = segments[index];
