@@ -71,6 +71,60 @@ public class MultiSegmentMesh : ProceduralMesh
         }
     }
 
+    /// <summary>
+    /// A capped tube of Sides points from each segment's point A to its point B; FlipNormalDirection
+    /// turns them inside out. The tubes are made anew when Sides changes.
+    /// </summary>
+    protected override void UpdateMeshData(MeshX meshx)
+    {
+        bool rebuild = sides != lastSides;
+        lastSides = sides;
+        for (int i = 0; i < segmentBuilders.Count; i++)
+        {
+            SegmentData data = segmentBuilders[i];
+            if (data.builder != null && (rebuild || i >= segmentCount))
+            {
+                data.builder.Remove();
+                data.builder = null;
+            }
+            if (i >= segmentCount)
+            {
+                continue;
+            }
+            if (data.builder == null)
+            {
+                data.builder = new TubeBuilder(meshx, sides, SegmentedBuilder.Ends.Closed, SegmentedBuilder.Shading.Smooth, suppressAborted: false);
+                data.builder.AutoOrientSegments = true;
+                data.point0 = data.builder.AddSegment();
+                data.point1 = data.builder.AddSegment();
+                rebuild = true;
+            }
+            data.point0.Position = data.pos0;
+            data.point1.Position = data.pos1;
+            data.point0.Radius = data.point1.Radius = data.radius;
+            data.builder.Update();
+            if (FlipNormalDirection.Value)
+            {
+                TurnInsideOut(meshx, data.builder);
+            }
+        }
+        segmentBuilders.RemoveRange(segmentCount, segmentBuilders.Count - segmentCount);
+        uploadHint[Renderite.Shared.MeshUploadHint.Flag.Geometry] = rebuild;
+    }
+
+    private static void TurnInsideOut(MeshX meshx, TubeBuilder builder)
+    {
+        for (int v = builder.VertexStart; v < builder.VertexStart + builder.VertexCount; v++)
+        {
+            meshx.RawNormals[v] = -meshx.RawNormals[v];
+        }
+        int[] indicies = builder.Submesh.RawIndicies;
+        for (int t = builder.TriangleStart; t < builder.TriangleStart + builder.TriangleCount; t++)
+        {
+            (indicies[t * 3 + 1], indicies[t * 3 + 2]) = (indicies[t * 3 + 2], indicies[t * 3 + 1]);
+        }
+    }
+
     private class SegmentData
     {
         public TubeBuilder builder;
