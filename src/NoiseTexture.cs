@@ -50,6 +50,30 @@ public class NoiseTexture : ProceduralTexture
     {
     }
 
+    /// <summary>
+    /// White noise from Seed (the same seed gives the same pixels): each value, moved by Bias and
+    /// then scaled by Gain around the middle (clamped to 0..1 with Clamp), is a channel, or with
+    /// Monochrome picks between MonochromeMin and MonochromeMax.
+    /// </summary>
+    protected override void UpdateTextureData(Bitmap2D tex2D)
+    {
+        Random random = new Random(Seed.Value);
+        bool monochrome = Monochrome.Value;
+        float Next()
+        {
+            float v = ((float)random.NextDouble() + _bias - 0.5f) * _gain + 0.5f;
+            return _clamp ? MathX.Clamp01(v) : v;
+        }
+        for (int y = 0; y < tex2D.Size.y; y++)
+        {
+            for (int x = 0; x < tex2D.Size.x; x++)
+            {
+                color c = monochrome ? _min + (_max - _min) * Next() : new color(Next(), Next(), Next(), 1f);
+                tex2D.SetPixel(x, y, in c);
+            }
+        }
+    }
+
     protected override void OnAwake()
     {
         base.OnAwake();
