@@ -86,5 +86,18 @@ namespace Elements.Core
 			}
 			return null;
 		}
+
+		/// <summary>The types nested in the type, and those nested in them, all the way down.</summary>
+		public static System.Collections.Generic.IEnumerable<Type> GetAllNestedTypes(this Type type)
+		{
+			foreach (Type nested in type.GetNestedTypes())
+			{
+				yield return nested;
+				foreach (Type deeper in nested.GetAllNestedTypes())
+				{
+					yield return deeper;
+				}
+			}
+		}
 	}
 }
