@@ -33,6 +33,9 @@ public class DocumentPageTexture : ProceduralTextureBase
 
     private Rect _pageRegion;
 
+    /// <summary>A square of Size pixels.</summary>
+    protected override int2 GenerateSize => new int2(_size, _size);
+
     /// <summary>Whether mipmap levels are generated from the rendered bitmap after each update.</summary>
     protected override bool GenerateMipmaps => Mipmaps;
 
