@@ -84,7 +84,8 @@ public partial class Skybox : Component, ICustomInspector
 
     /// <summary>
     /// Lights the world ambiently from this skybox: a probe that renders only the sky whenever the
-    /// material changes, its harmonics, and an ambient light driven from them.
+    /// material changes, its harmonics, and an ambient light that takes each result of them (the
+    /// value copies can't drive harmonics, which aren't engine primitives).
     /// </summary>
     public void SetupAmbientLight()
     {
@@ -94,7 +95,8 @@ public partial class Skybox : Component, ICustomInspector
         probe.ChangesSources.Add().Target = Material.Target;
         var sh2 = Slot.AttachComponent<ReflectionProbeSH2>();
         sh2.Probe.Target = probe;
-        Slot.AttachComponent<AmbientLightSH2>().AmbientLight.DriveFrom(sh2.ComputedSH);
+        var light = Slot.AttachComponent<AmbientLightSH2>();
+        sh2.ComputedSH.OnValueChange += field => light.AmbientLight.Value = field.Value;
     }
 
     [SyncMethod(typeof(Delegate), null)]

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using Xunit;
 
@@ -142,10 +143,18 @@ public class AssetsTests
 	public async Task ArrowBevelAndRampMeshes_BuildFromTheirFields()
 	{
 		(Engine engine, World world) = await StartAsync();
-		ArrowMesh arrow = world.AddSlot("Arrow").AttachComponent<ArrowMesh>();
+		// A mesh is generated while a renderer uses it.
+		T Rendered<T>() where T : ProceduralMesh, new()
+		{
+			Slot slot = world.AddSlot(typeof(T).Name);
+			T mesh = slot.AttachComponent<T>();
+			slot.AttachComponent<MeshRenderer>().Mesh.Target = mesh;
+			return mesh;
+		}
+		ArrowMesh arrow = Rendered<ArrowMesh>();
 		arrow.Vector.Value = new float3(0f, 0f, 1f);
-		BevelStripeMesh stripe = world.AddSlot("Stripe").AttachComponent<BevelStripeMesh>();
-		RampMesh ramp = world.AddSlot("Ramp").AttachComponent<RampMesh>();
+		BevelStripeMesh stripe = Rendered<BevelStripeMesh>();
+		RampMesh ramp = Rendered<RampMesh>();
 		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable && ramp.IsAssetAvailable);
 
 		// Eight sides: body tube, two discs and the head cone; the tip ends the vector.
@@ -225,7 +234,7 @@ public class AssetsTests
 	}
 
 	[Fact]
-	public async Task SkyboxAmbientLight_IsDrivenFromTheSkysHarmonics()
+	public async Task SkyboxAmbientLight_TakesTheSkysHarmonics()
 	{
 		(Engine engine, World world) = await StartAsync();
 		Slot slot = world.AddSlot("Sky");
@@ -237,7 +246,9 @@ public class AssetsTests
 		Assert.True(probe.SkyboxOnly.Value);
 		Assert.Same(skybox.Material.Target, probe.ChangesSources[0].Target);
 		Assert.Same(probe, slot.GetComponent<ReflectionProbeSH2>().Probe.Target);
-		Assert.True(slot.GetComponent<AmbientLightSH2>().AmbientLight.IsDriven);
+		SphericalHarmonicsL2<colorX> sky = new SphericalHarmonicsL2<colorX> { sh0 = colorX.Red };
+		slot.GetComponent<ReflectionProbeSH2>().ComputedSH.Value = sky;
+		Assert.Equal(colorX.Red, slot.GetComponent<AmbientLightSH2>().AmbientLight.Value.sh0);
 		await engine.Shutdown();
 	}
 }
