@@ -61,7 +61,8 @@ namespace Elements.Assets
 			{
 				case Texture2DVariantDescriptor tex2D:
 				{
-					if (!tex2D.TextureCompression.IsRaw())
+					TextureFormat blocks = tex2D.TextureCompression.ToFormat(null);
+					if (!tex2D.TextureCompression.IsRaw() && !BlockCompressor.CanCompress(blocks))
 					{
 						return null;
 					}
@@ -75,6 +76,10 @@ namespace Elements.Assets
 						bitmap = bitmap.GetRescaled(new int2(tex2D.Width, tex2D.Height));
 					}
 					bitmap = (Bitmap2D)Prepare(bitmap, tex2D.TextureCompression, tex2D.ColorPreprocess, tex2D.AlphaPreprocess, tex2D.MipMaps);
+					if (!tex2D.TextureCompression.IsRaw())
+					{
+						bitmap = BlockCompressor.Compress(bitmap, blocks);
+					}
 					using (FileStream stream = File.Create(path))
 					{
 						bitmap.SaveRaw(stream);
