@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using Xunit;
 
@@ -140,19 +141,30 @@ public class AssetsTests
 	}
 
 	[Fact]
-	public async Task ArrowAndBevelMeshes_BuildFromTheirFields()
+	public async Task ArrowBevelAndRampMeshes_BuildFromTheirFields()
 	{
 		(Engine engine, World world) = await StartAsync();
-		ArrowMesh arrow = world.AddSlot("Arrow").AttachComponent<ArrowMesh>();
+		// A mesh is generated while a renderer uses it.
+		T Rendered<T>() where T : ProceduralMesh, new()
+		{
+			Slot slot = world.AddSlot(typeof(T).Name);
+			T mesh = slot.AttachComponent<T>();
+			slot.AttachComponent<MeshRenderer>().Mesh.Target = mesh;
+			return mesh;
+		}
+		ArrowMesh arrow = Rendered<ArrowMesh>();
 		arrow.Vector.Value = new float3(0f, 0f, 1f);
-		BevelStripeMesh stripe = world.AddSlot("Stripe").AttachComponent<BevelStripeMesh>();
-		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable);
+		BevelStripeMesh stripe = Rendered<BevelStripeMesh>();
+		RampMesh ramp = Rendered<RampMesh>();
+		await UpdateUntil(world, () => arrow.IsAssetAvailable && stripe.IsAssetAvailable && ramp.IsAssetAvailable);
 
 		// Eight sides: body tube, two discs and the head cone; the tip ends the vector.
 		Assert.Equal(56, arrow.Asset.Data.VertexCount);
 		Assert.Equal(1f, arrow.Asset.Bounds.max.z, 3);
 		Assert.Equal(new float3(0.5f, 0.1f, 0.025f), stripe.Asset.Bounds.max);
 		Assert.Equal(0.2f, stripe.LeftSlantOffset, 4);
+		Assert.Equal(8, ramp.Asset.Data.TotalTriangleCount);
+		Assert.Equal(new float3(0.25f, 1f, 1f), ramp.Asset.Bounds.max);
 
 		// A zero vector shows the head-sized sphere instead.
 		int version = arrow.Asset.Version;
@@ -223,7 +235,7 @@ public class AssetsTests
 	}
 
 	[Fact]
-	public async Task SkyboxAmbientLight_IsDrivenFromTheSkysHarmonics()
+	public async Task SkyboxAmbientLight_TakesTheSkysHarmonics()
 	{
 		(Engine engine, World world) = await StartAsync();
 		Slot slot = world.AddSlot("Sky");
@@ -235,7 +247,9 @@ public class AssetsTests
 		Assert.True(probe.SkyboxOnly.Value);
 		Assert.Same(skybox.Material.Target, probe.ChangesSources[0].Target);
 		Assert.Same(probe, slot.GetComponent<ReflectionProbeSH2>().Probe.Target);
-		Assert.True(slot.GetComponent<AmbientLightSH2>().AmbientLight.IsDriven);
+		SphericalHarmonicsL2<colorX> sky = new SphericalHarmonicsL2<colorX> { sh0 = colorX.Red };
+		slot.GetComponent<ReflectionProbeSH2>().ComputedSH.Value = sky;
+		Assert.Equal(colorX.Red, slot.GetComponent<AmbientLightSH2>().AmbientLight.Value.sh0);
 		await engine.Shutdown();
 	}
 }
