@@ -105,6 +105,12 @@ public abstract partial class Worker : IWorker
 					{
 						continue;
 					}
+					// A private field that is neither readonly nor made by the type's generated
+					// InitializeSyncMembers only caches or points back at a worker held elsewhere
+					if (!field.IsInitOnly && !field.IsPublic && t.GetMethod(nameof(InitializeSyncMembers), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null)
+					{
+						continue;
+					}
 					MemberInfo info = new MemberInfo
 					{
 						field = field,
