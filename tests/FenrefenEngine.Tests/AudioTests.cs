@@ -169,7 +169,8 @@ public class AudioTests
 		}
 		AudioX audio = recorder.FinishRecording();
 
-		Assert.InRange(audio.SampleCount, 50 * 480 - 10, 50 * 480);
+		// The denoiser fades in from silence over one block, so the first loud sample lies within its 128 samples
+		Assert.InRange(audio.SampleCount, 50 * 480 - 128, 50 * 480);
 		float peak = 0f;
 		foreach (float sample in audio.RawSamples.AsSpan(0, audio.SampleCount))
 			peak = MathF.Max(peak, MathF.Abs(sample));
