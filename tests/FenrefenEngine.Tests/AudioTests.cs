@@ -32,7 +32,9 @@ public class AudioTests
 		{
 			engine.RunUpdateLoop(1f / 60f);
 		}
-		World world = Userspace.StartLocal(null);
+		// This engine's own world manager: Userspace.StartLocal goes to the engine started last in the process
+		World world = engine.WorldManager.StartLocal();
+		engine.WorldManager.FocusWorld(world);
 		AudioListener listener = world.AddSlot("Ear").AttachComponent<AudioListener>();
 		return (engine, world, listener);
 	}
