@@ -32,7 +32,9 @@ public class AudioTests
 		{
 			engine.RunUpdateLoop(1f / 60f);
 		}
-		World world = Userspace.StartLocal(null);
+		// This engine's own world manager: Userspace.StartLocal goes to the engine started last in the process
+		World world = engine.WorldManager.StartLocal();
+		engine.WorldManager.FocusWorld(world);
 		AudioListener listener = world.AddSlot("Ear").AttachComponent<AudioListener>();
 		return (engine, world, listener);
 	}
@@ -169,7 +171,8 @@ public class AudioTests
 		}
 		AudioX audio = recorder.FinishRecording();
 
-		Assert.InRange(audio.SampleCount, 50 * 480 - 10, 50 * 480);
+		// The denoiser fades in from silence over one block, so the first loud sample lies within its 128 samples
+		Assert.InRange(audio.SampleCount, 50 * 480 - 128, 50 * 480);
 		float peak = 0f;
 		foreach (float sample in audio.RawSamples.AsSpan(0, audio.SampleCount))
 			peak = MathF.Max(peak, MathF.Abs(sample));
