@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using Xunit;
 
@@ -25,7 +26,7 @@ public class ImportExportTests
 	{
 		for (int i = 0; i < 500 && !condition(); i++)
 		{
-			world.Update();
+			world.Engine.RunUpdateLoop(1f / 60f);
 			await Task.Delay(10);
 		}
 		Assert.True(condition());
@@ -34,6 +35,8 @@ public class ImportExportTests
 	/// <summary>Imports the path through the engine's own import call and gives the slot it spawned.</summary>
 	private static async Task<Slot> ImportAsync(World world, string path, bool rawFile = false)
 	{
+		// An import leaves an undo point, and the first one in a world adds its undo manager.
+		world.GetUndoManager();
 		int count = world.LocalUserSpace.ChildrenCount;
 		Task task = UniversalImporter.Import(path, world, float3.Zero, floatQ.Identity, rawFile: rawFile);
 		await UpdateUntil(world, () => task.IsCompleted);
