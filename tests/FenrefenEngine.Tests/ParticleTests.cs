@@ -65,7 +65,8 @@ public class ParticleTests
 		{
 			Assert.True(position.y < 0f);
 		}
-		Assert.NotNull(system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>()?.Buffer.Target);
+		// The render components sit on a local slot of the system's space.
+		Assert.NotNull(system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>(includeLocal: true)?.Buffer.Target);
 
 		ParticleSystem rated = NewSystem(world, out _);
 		rated.AddEmitter<PointEmitter>().Rate.Value = 100f;

@@ -28,7 +28,8 @@ public class RenderSystemTests
 		Assert.NotEqual(frame.BlockBytesStart, kept.BlockBytesStart);
 		Assert.Equal(96, render.SharedMemory.TotalUsedBytes);
 
-		engine.RunUpdateLoop(0.016f);
+		// The frame's end (the worlds' own updates would allocate blocks of their own).
+		render.FinishFrame();
 		Assert.Equal(32, render.SharedMemory.TotalUsedBytes);
 		kept.Dispose();
 		kept.Dispose();
@@ -45,6 +46,8 @@ public class RenderSystemTests
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
 		await engine.Initialize(folder, new LaunchOptions());
 		World world = engine.WorldManager.StartLocal();
+		// Worlds in the background send no render updates.
+		engine.WorldManager.FocusWorld(world);
 		RenderSystem render = engine.RenderSystem;
 		Assert.True(render.HasRenderer);
 
