@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Threading.Tasks;
 using Elements.Assets;
@@ -36,13 +37,15 @@ public class ImportExportTests
 	private static async Task<Slot> ImportAsync(World world, string path, bool rawFile = false)
 	{
 		// An import leaves an undo point, and the first one in a world adds its undo manager.
+		// The world's local slot may appear beside it at any time.
 		world.GetUndoManager();
-		int count = world.LocalUserSpace.ChildrenCount;
+		Slot[] Spawned() => world.LocalUserSpace.Children.Where(c => !c.IsLocalElement).ToArray();
+		int count = Spawned().Length;
 		Task task = UniversalImporter.Import(path, world, float3.Zero, floatQ.Identity, rawFile: rawFile);
 		await UpdateUntil(world, () => task.IsCompleted);
 		await task;
-		Assert.Equal(count + 1, world.LocalUserSpace.ChildrenCount);
-		return world.LocalUserSpace[count];
+		Assert.Equal(count + 1, Spawned().Length);
+		return Spawned()[count];
 	}
 
 	private static string WritePng(string folder, string name)
