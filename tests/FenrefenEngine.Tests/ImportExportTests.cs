@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Renderite.Shared;
 using Xunit;
 
@@ -25,7 +27,7 @@ public class ImportExportTests
 	{
 		for (int i = 0; i < 500 && !condition(); i++)
 		{
-			world.Update();
+			world.Engine.RunUpdateLoop(1f / 60f);
 			await Task.Delay(10);
 		}
 		Assert.True(condition());
@@ -34,12 +36,16 @@ public class ImportExportTests
 	/// <summary>Imports the path through the engine's own import call and gives the slot it spawned.</summary>
 	private static async Task<Slot> ImportAsync(World world, string path, bool rawFile = false)
 	{
-		int count = world.LocalUserSpace.ChildrenCount;
+		// An import leaves an undo point, and the first one in a world adds its undo manager.
+		// The world's local slot may appear beside it at any time.
+		world.GetUndoManager();
+		Slot[] Spawned() => world.LocalUserSpace.Children.Where(c => !c.IsLocalElement).ToArray();
+		int count = Spawned().Length;
 		Task task = UniversalImporter.Import(path, world, float3.Zero, floatQ.Identity, rawFile: rawFile);
 		await UpdateUntil(world, () => task.IsCompleted);
 		await task;
-		Assert.Equal(count + 1, world.LocalUserSpace.ChildrenCount);
-		return world.LocalUserSpace[count];
+		Assert.Equal(count + 1, Spawned().Length);
+		return Spawned()[count];
 	}
 
 	private static string WritePng(string folder, string name)
