@@ -79,7 +79,8 @@ internal static class BindingEmitter
 		ConstructorInfo baseConstructor = typeof(ProtoFluxNode<>).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, Type.EmptyTypes);
 		ILGenerator il = type.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, Type.EmptyTypes).GetILGenerator();
 		il.Emit(OpCodes.Ldarg_0);
-		il.Emit(OpCodes.Call, TypeBuilder.GetConstructor(baseType, baseConstructor));
+		// The base of a non-generic node's component is a closed type of its own, not one built on the component.
+		il.Emit(OpCodes.Call, nodeParameters.Length > 0 ? TypeBuilder.GetConstructor(baseType, baseConstructor) : baseType.GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, Type.EmptyTypes));
 		il.Emit(OpCodes.Ret);
 		return type.CreateType();
 	}

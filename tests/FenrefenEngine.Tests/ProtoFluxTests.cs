@@ -98,7 +98,7 @@ public class ProtoFluxTests
 		world.Update();
 		Assert.True(drive.IsBuilt);
 		Assert.Same(add.Group, drive.Group);
-		Assert.Equal(5, drive.Group.Nodes.Count);
+		Assert.Equal(6, drive.Group.Nodes.Count);
 		Assert.Equal(50f, target.Value.Value);
 
 		a.Value.Value = 7f;
