@@ -73,6 +73,20 @@ public class Button : InteractionElement, IButton
 		ClearFocusOnPress.Value = true;
 	}
 
+	/// <summary>
+	/// A button attached beside an image (its background) drives the image's tint from its state,
+	/// starting from the tint it has.
+	/// </summary>
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		Image? background = Slot.GetComponent<Image>();
+		if (background != null)
+		{
+			SetupBackgroundColor(background.Tint);
+		}
+	}
+
 	protected override void OnPressed(ButtonEventData eventData)
 	{
 		if (ClearFocusOnPress.Value)

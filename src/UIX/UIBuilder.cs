@@ -558,8 +558,7 @@ public class UIBuilder
 			background.Material.Target = World.GetDefaultUI_ZWrite();
 		}
 		Button button = slot.AttachComponent<Button>();
-		InteractionElement.ColorDriver colorDriver = button.ColorDrivers.Add();
-		colorDriver.ColorDrive.Target = background.Tint;
+		InteractionElement.ColorDriver colorDriver = button.ColorDrivers[0];
 		colorDriver.SetColors(in tint);
 		if (Style.DisabledColor.HasValue)
 		{
@@ -700,8 +699,7 @@ public class UIBuilder
 		background.NineSliceSizing.Value = Style.NineSliceSizing;
 		TextField textField = slot.AttachComponent<TextField>();
 		Button button = slot.AttachComponent<Button>();
-		InteractionElement.ColorDriver colorDriver = button.ColorDrivers.Add();
-		colorDriver.ColorDrive.Target = background.Tint;
+		InteractionElement.ColorDriver colorDriver = button.ColorDrivers[0];
 		colorDriver.SetColors(Style.ButtonColor);
 		Nest();
 		PushStyle();
