@@ -109,6 +109,7 @@ public class UserspaceTests
 		{
 			source = SettingSwitchSource.EnsureSettingSwitchSource<DebugSettingSwitchSource>(world);
 			source.DebugSwitch.Value = true;
+			root.CreateOverride(new List<SettingSwitchValue> { source.CurrentValue });
 			SettingManager manager = world.GetGloballyRegisteredComponent<SettingManagersManager>().LocalSettings.Target;
 			CursorSettings over = manager.GetSetting<CursorSettings>(new List<SettingSwitchValue> { source.CurrentValue });
 			over.CursorScale.Value = 3f;
