@@ -2,7 +2,6 @@ using FenrefenEngine.ProtoFlux;
 using Leap;
 using Renderite.Shared;
 using System;
-using Elements.Assets;
 using Elements.Core;
 
 namespace FenrefenEngine;
