@@ -20,7 +20,7 @@ public class BooleanReferenceDriver<T> : Component where T : class, IWorldElemen
 		// untouched.
 		if (TargetReference.IsLinkValid)
 		{
-			TargetReference.Target.Value = State.Value ? TrueTarget : FalseTarget;
+			TargetReference.Target.Target = State.Value ? TrueTarget.Target : FalseTarget.Target;
 		}
 	}
 }

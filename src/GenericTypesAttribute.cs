@@ -45,6 +45,14 @@ public class GenericTypesAttribute : Attribute
 	{
 	}
 
+	/// <summary>
+	/// The group's types and the listed ones.
+	/// </summary>
+	public GenericTypesAttribute(Group group, params Type[] types)
+		: this(TypeMode.Types, GetTypes(group).Concat(types).ToArray())
+	{
+	}
+
 	public GenericTypesAttribute(TypeMode mode, params Type[] types)
 	{
 		Mode = mode;

@@ -45,7 +45,7 @@ public abstract class ParentData<T> : Component, IParentData<T>
                 {
                     l.UpdateLink();
                 }
-            }, includeDisabled: false);
+            }, excludeDisabled: true);
         }
     }
 

@@ -59,7 +59,7 @@ public abstract class ParentDataLink<T> : Component
     {
         IParentData<T> parentData = Slot.Parent.GetComponent<IParentData<T>>(
             (IParentData<T> d) => d.Tag == MatchTag.Value,
-            includeLocal: false);
+            excludeDisabled: false);
         // The callback moves only when the source changes, so at most one source holds it at a
         // time.
         if (parentData != LinkedData)

@@ -1,4 +1,5 @@
 using System;
+using Elements.Core;
 
 namespace FenrefenEngine;
 

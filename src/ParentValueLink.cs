@@ -1,3 +1,5 @@
+using Elements.Core;
+
 namespace FenrefenEngine;
 
 [GenericTypes(GenericTypesAttribute.Group.EnginePrimitives)]

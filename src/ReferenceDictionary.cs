@@ -1,3 +1,5 @@
+using Elements.Core;
+
 namespace FenrefenEngine;
 
 /// <summary>

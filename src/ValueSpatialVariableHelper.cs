@@ -139,5 +139,21 @@ public static class ValueSpatialVariableHelper {
         finally {
             Pool.Return(ref results);
         }
-    }   
+    }
+
+    /// <summary>
+    /// The rate of change of the sampled value along each of the three axes at the point, per unit
+    /// of the axis vector: central differences over samplingDistance to each side.
+    /// </summary>
+    public static (T x, T y, T z) SampleSpatialVariablePartialDerivative<T>(this World world, string name, in float3 point, in float3 right, in float3 up, in float3 forward, float samplingDistance, ValueSpatialVariableMode mode, T baseValue) {
+        return (Difference(world, name, point, right, samplingDistance, mode, baseValue),
+            Difference(world, name, point, up, samplingDistance, mode, baseValue),
+            Difference(world, name, point, forward, samplingDistance, mode, baseValue));
+    }
+
+    private static T Difference<T>(World world, string name, in float3 point, in float3 axis, float distance, ValueSpatialVariableMode mode, T baseValue) {
+        var ahead = world.SampleNumericValueSpatialVariable(name, point + axis * distance, mode, baseValue);
+        var behind = world.SampleNumericValueSpatialVariable(name, point - axis * distance, mode, baseValue);
+        return Coder<T>.Scale(Coder<T>.Sub(ahead, behind), 0.5 / distance);
+    }
 }
