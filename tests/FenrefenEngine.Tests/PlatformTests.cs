@@ -12,6 +12,15 @@ using Xunit;
 namespace FenrefenEngine.Tests;
 
 /// <summary>
+/// The userspace and settings are shared by every engine of the process: the tests that use them
+/// run one after another, and apart from the tests of other collections (which start engines too).
+/// </summary>
+[CollectionDefinition("Userspace", DisableParallelization = true)]
+public class UserspaceCollection
+{
+}
+
+/// <summary>
 /// OSC, video textures and the platform connectors. The host access settings are shared by every
 /// engine of the process, so these run one after another with the userspace tests.
 /// </summary>
@@ -31,7 +40,8 @@ public class PlatformTests
 				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
 			});
 		}
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<HostAccessSettings>() == null; i++)
+		// Engines of other tests stay alive: wait until this engine's own settings are the active ones.
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<HostAccessSettings>()?.Engine != engine; i++)
 		{
 			engine.RunUpdateLoop(1f / 60f);
 		}
@@ -204,7 +214,7 @@ public class PlatformTests
 		{
 			return;
 		}
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine; i++)
 		{
 			await Updates(engine, 1);
 		}
@@ -278,7 +288,7 @@ public class PlatformTests
 		Assert.Empty(platform.GetConnectors<SteamConnector>());
 		Assert.False(SteamConnector.Initialized);
 
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine; i++)
 		{
 			await Updates(engine, 1);
 		}
