@@ -28,7 +28,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.BooleanParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(bool)));
+                    fieldType: typeof(bool)));
                 break;
             
             case nameof(SByte):
@@ -39,7 +39,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.SByteParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(sbyte)));
+                    fieldType: typeof(sbyte)));
                 break;        
 
             case nameof(Int16):
@@ -50,7 +50,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.Int16Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(short)));
+                    fieldType: typeof(short)));
                 break;  
             
             case nameof(Int32):
@@ -61,7 +61,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.Int32Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(int)));
+                    fieldType: typeof(int)));
                 break;  
             
             case nameof(Int64):
@@ -72,7 +72,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.Int64Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(long)));
+                    fieldType: typeof(long)));
                 break;  
             
             case nameof(Byte):
@@ -83,7 +83,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.ByteParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(byte)));
+                    fieldType: typeof(byte)));
                 break;  
             
             case nameof(UInt16):
@@ -94,7 +94,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.UInt16Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(ushort)));
+                    fieldType: typeof(ushort)));
                 break;  
             
             case nameof(UInt32):
@@ -105,7 +105,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.UInt32Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(uint)));
+                    fieldType: typeof(uint)));
                 break;  
             
             case nameof(UInt64):
@@ -116,7 +116,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.UInt64Parser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(ulong)));
+                    fieldType: typeof(ulong)));
                 break;  
             
             case nameof(Single):
@@ -127,7 +127,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.SingleParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(float)));
+                    fieldType: typeof(float)));
                 break;  
             
             case nameof(Double):
@@ -138,7 +138,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.DoubleParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(double)));
+                    fieldType: typeof(double)));
                 break;
             
             // Rotations are edited as Euler angles. Each box rebuilds the quaternion from its own
@@ -170,7 +170,7 @@ public static class FieldExtractor
                 list.Add(new StringFieldAccessor(
                     target => (string)target,
                     (value, _) => value,
-                    valueType: typeof(string)));
+                    fieldType: typeof(string)));
                 break;
             
             case nameof(Uri):
@@ -181,7 +181,7 @@ public static class FieldExtractor
                         PrimitiveTryParsers.UriParser(value, out var result);
                         return result;
                     },
-                    valueType: typeof(Uri), isPrimitive: false));
+                    fieldType: typeof(Uri), continuous: false));
                 break;
             
             case nameof(Type):
@@ -189,7 +189,7 @@ public static class FieldExtractor
                 list.Add(new StringFieldAccessor(
                     target => target?.ToString(),
                     (value, _) => value,
-                    valueType: typeof(Type), isPrimitive: false));
+                    fieldType: typeof(Type), continuous: false));
                 break;
             
             default:

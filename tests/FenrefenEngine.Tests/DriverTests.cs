@@ -86,4 +86,18 @@ public class DriverTests
 		world.Update();
 		Assert.Equal(-1f, target.Value.Value);
 	}
+
+	[Fact]
+	public void ExtractorJob_AccessorsReadAndSetEachComponentAsText_BadTextChangesNothing()
+	{
+		List<FieldAccessor> accessors = FieldExtractor.ExtractFields(typeof(float3));
+		Assert.Equal(3, accessors.Count);
+		StringFieldAccessor y = (StringFieldAccessor)accessors[1];
+		Assert.Equal("2.5", y.GetField(new float3(1f, 2.5f, 3f)));
+		Assert.Equal(new float3(1f, 5f, 3f), y.SetField("5", new float3(1f, 2.5f, 3f)));
+		Assert.Null(y.SetField("five", new float3(1f, 2.5f, 3f)));
+
+		StringFieldAccessor flag = (StringFieldAccessor)Assert.Single(FieldExtractor.ExtractFields(typeof(bool)));
+		Assert.Equal(true, flag.SetField("True", false));
+	}
 }
