@@ -20,7 +20,7 @@ public abstract class CaptureThumbnailSource : Component, IWorldSessionThumbnail
 
 	public Task<Bitmap2D> GetThumbnail(int2 size)
 	{
-		return CaptureThumbnail(base.World, size, Slot.GlobalPosition, Slot.GlobalRotation, ExcludeUsers, Overlay.Target, VerifyOverlay);
+		return CaptureThumbnail(base.World, size, Slot.GlobalPosition, Slot.GlobalRotation, ExcludeUsers, Overlay.Asset, VerifyOverlay);
 	}
 
 	/// <summary>

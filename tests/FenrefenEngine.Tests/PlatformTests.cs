@@ -252,6 +252,20 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task ThumbnailJob_WorldCaptureRendersAPanoramaOfTheAskedSize()
+	{
+		(Engine engine, World world) = await StartAsync();
+		WorldCaptureThumbnailSource source = world.AddSlot("Thumbnail").AttachComponent<WorldCaptureThumbnailSource>();
+		Task<Elements.Assets.Bitmap2D> thumbnail = source.GetThumbnail(new int2(64, 32));
+		for (int i = 0; i < 300 && !thumbnail.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.Equal(new int2(64, 32), (await thumbnail).Size);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task AbsentServicesJob_TwitchAndLeapReportUnavailable_TheEngineRunsOn()
 	{
 		(Engine engine, World world) = await StartAsync();
