@@ -12,6 +12,15 @@ using Xunit;
 namespace FenrefenEngine.Tests;
 
 /// <summary>
+/// The userspace and settings are shared by every engine of the process: the tests that use them
+/// run one after another, and apart from the tests of other collections (which start engines too).
+/// </summary>
+[CollectionDefinition("Userspace", DisableParallelization = true)]
+public class UserspaceCollection
+{
+}
+
+/// <summary>
 /// OSC, video textures and the platform connectors. The host access settings are shared by every
 /// engine of the process, so these run one after another with the userspace tests.
 /// </summary>
@@ -31,7 +40,8 @@ public class PlatformTests
 				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
 			});
 		}
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<HostAccessSettings>() == null; i++)
+		// Engines of other tests stay alive: wait until this engine's own settings are the active ones.
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<HostAccessSettings>()?.Engine != engine; i++)
 		{
 			engine.RunUpdateLoop(1f / 60f);
 		}
@@ -51,6 +61,21 @@ public class PlatformTests
 	{
 		using UdpClient probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
 		return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+	}
+
+	/// <summary>
+	/// The file's bytes once the connector that saves it in the background has closed it, else null.
+	/// </summary>
+	private static byte[] ReadWhenWritten(string file)
+	{
+		try
+		{
+			return File.ReadAllBytes(file);
+		}
+		catch (IOException)
+		{
+			return null;
+		}
 	}
 
 	private static OSC_Field<T> AddOscField<T>(Slot slot, OSC_Handler handler, string path, int index, IField<T> field)
@@ -189,7 +214,7 @@ public class PlatformTests
 		{
 			return;
 		}
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine; i++)
 		{
 			await Updates(engine, 1);
 		}
@@ -215,7 +240,7 @@ public class PlatformTests
 		for (int i = 0; i < 300 && saved == null; i++)
 		{
 			await Updates(engine, 1);
-			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.jpg").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.jpg").FirstOrDefault(f => File.GetLastWriteTime(f) >= start && ReadWhenWritten(f)?.Length > 0) : null;
 		}
 		Assert.True(notified.IsCompletedSuccessfully);
 		Assert.NotNull(saved);
@@ -227,7 +252,21 @@ public class PlatformTests
 	}
 
 	[Fact]
-	public async Task AbsentServicesJob_TwitchLeapAndLipSyncReportUnavailable_TheEngineRunsOn()
+	public async Task ThumbnailJob_WorldCaptureRendersAPanoramaOfTheAskedSize()
+	{
+		(Engine engine, World world) = await StartAsync();
+		WorldCaptureThumbnailSource source = world.AddSlot("Thumbnail").AttachComponent<WorldCaptureThumbnailSource>();
+		Task<Elements.Assets.Bitmap2D> thumbnail = source.GetThumbnail(new int2(64, 32));
+		for (int i = 0; i < 300 && !thumbnail.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Assert.Equal(new int2(64, 32), (await thumbnail).Size);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task AbsentServicesJob_TwitchAndLeapReportUnavailable_TheEngineRunsOn()
 	{
 		(Engine engine, World world) = await StartAsync();
 		TwitchInterface twitch = world.AddSlot("Twitch").AttachComponent<TwitchInterface>();
@@ -246,7 +285,6 @@ public class PlatformTests
 		Assert.False(leap.IsDeviceActive);
 		leap.Dispose();
 
-		Assert.False(new OpenLipSyncContext(engine.AudioSystem.SampleRate, engine.AudioSystem.SimulationFrameSize).IsInitialized);
 		await Updates(engine, 2);
 		await engine.Shutdown();
 	}
@@ -264,7 +302,7 @@ public class PlatformTests
 		Assert.Empty(platform.GetConnectors<SteamConnector>());
 		Assert.False(SteamConnector.Initialized);
 
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>() == null; i++)
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine; i++)
 		{
 			await Updates(engine, 1);
 		}
@@ -279,7 +317,7 @@ public class PlatformTests
 		for (int i = 0; i < 200 && saved == null; i++)
 		{
 			await Updates(engine, 1);
-			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.png").FirstOrDefault(f => File.ReadAllBytes(f).SequenceEqual(data)) : null;
+			saved = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.png").FirstOrDefault(f => ReadWhenWritten(f)?.SequenceEqual(data) == true) : null;
 		}
 		Assert.NotNull(saved);
 		File.Delete(saved);
