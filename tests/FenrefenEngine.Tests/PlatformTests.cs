@@ -12,15 +12,6 @@ using Xunit;
 namespace FenrefenEngine.Tests;
 
 /// <summary>
-/// The userspace and settings are shared by every engine of the process: the tests that use them
-/// run one after another, and apart from the tests of other collections (which start engines too).
-/// </summary>
-[CollectionDefinition("Userspace", DisableParallelization = true)]
-public class UserspaceCollection
-{
-}
-
-/// <summary>
 /// OSC, video textures and the platform connectors. The host access settings are shared by every
 /// engine of the process, so these run one after another with the userspace tests.
 /// </summary>

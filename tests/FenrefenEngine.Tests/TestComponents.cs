@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using FenrefenEngine;
 
+// The engine's statics (Engine.Current, Userspace, the settings, the exit tasks) are one per process,
+// as the program has one engine: the tests run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FenrefenEngine.Tests;
 
 /// <summary>

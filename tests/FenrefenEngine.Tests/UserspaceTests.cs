@@ -10,16 +10,6 @@ using Xunit;
 namespace FenrefenEngine.Tests;
 
 /// <summary>
-/// The userspace world's settings and dash are reached through statics shared by every engine of
-/// the process (Settings, Userspace.Current), so these tests run one after another, apart from the
-/// other tests' engines.
-/// </summary>
-[CollectionDefinition("Userspace", DisableParallelization = true)]
-public class UserspaceCollection
-{
-}
-
-/// <summary>
 /// Settings, locale, data feeds and the dash of the userspace world.
 /// </summary>
 [Collection("Userspace")]
