@@ -67,8 +67,8 @@ public partial class Userspace : Component
 	}
 
 	/// <summary>
-	/// Closes the world; the focus goes to another open world. The userspace
-	/// world itself is not closed this way.
+	/// Closes the world in the userspace world's update (not amid the closed world's own); the
+	/// focus goes to another open world. The userspace world itself is not closed this way.
 	/// </summary>
 	public static Task ExitWorld(World world)
 	{
@@ -81,7 +81,7 @@ public partial class Userspace : Component
 			throw new InvalidOperationException("The userspace world can't be exited");
 		}
 		TaskCompletionSource<bool> done = new TaskCompletionSource<bool>();
-		world.RunSynchronously(delegate
+		UserspaceWorld.RunSynchronously(delegate
 		{
 			WorldManager manager = world.WorldManager;
 			world.Destroy();
