@@ -22,6 +22,16 @@ public abstract class ProceduralTexture : ProceduralTextureBase
     /// </summary>
     protected override TextureFormat GenerateFormat => Engine.RenderSystem.EnsureCompatibleFormat(Format);
 
+    /// <summary>
+    /// A texture is generated 128 pixels square in RGBA32 unless its subclass or user asks otherwise.
+    /// </summary>
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+        Size.Value = new int2(128, 128);
+        Format.Value = TextureFormat.RGBA32;
+    }
+
     protected override void GenerateErrorIndication()
     {
         TextureDecoder.FillErrorTexture(tex2D);
