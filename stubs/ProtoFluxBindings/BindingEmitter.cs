@@ -16,7 +16,13 @@ namespace ProtoFluxBindings;
 
 internal static class BindingEmitter
 {
-	private static readonly ModuleBuilder module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("ProtoFluxBindings.Generated"), AssemblyBuilderAccess.Run).DefineDynamicModule("ProtoFluxBindings.Generated");
+	// The runtime takes longer to create each type the more its dynamic module holds (the 3,000
+	// components took 15 s in one module), so they are made in modules of a hundred.
+	private const int TYPES_PER_MODULE = 100;
+
+	private static ModuleBuilder module;
+
+	private static int moduleTypes;
 
 	/// <summary>
 	/// Whether a component can carry every member of the node: a public top-level node without
@@ -37,6 +43,11 @@ internal static class BindingEmitter
 	{
 		string name = node.Name;
 		string ns = "FenrefenEngine.ProtoFlux.Runtimes.Execution.Nodes" + SubNamespace(node.Namespace);
+		if (module == null || moduleTypes++ == TYPES_PER_MODULE)
+		{
+			moduleTypes = 1;
+			module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("ProtoFluxBindings.Generated"), AssemblyBuilderAccess.Run).DefineDynamicModule("ProtoFluxBindings.Generated");
+		}
 		TypeBuilder type = module.DefineType(ns + "." + name, TypeAttributes.Public | TypeAttributes.Class);
 		Type[] nodeParameters = node.IsGenericTypeDefinition ? node.GetGenericArguments() : Type.EmptyTypes;
 		Dictionary<Type, Type> map = new Dictionary<Type, Type>();
