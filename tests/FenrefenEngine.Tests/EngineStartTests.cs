@@ -110,6 +110,21 @@ public class EngineStartTests
 	}
 
 	[Fact]
+	public async Task StartJob_LocalHomeLoadsTheShippedWorld()
+	{
+		string folder = NewFolder();
+		Directory.CreateDirectory(Path.Combine(folder, "RuntimeData"));
+		File.Copy(Path.Combine(AppContext.BaseDirectory, "RuntimeData", "Local.bin"), Path.Combine(folder, "RuntimeData", "Local.bin"));
+		Engine engine = await StartEngine(folder);
+		World world = Userspace.StartLocal(WorldPresets.LocalHome());
+		engine.RunUpdateLoop(1f / 60f);
+		Assert.NotNull(world.RootSlot.FindChild("Platform")?.GetComponent<CylinderCollider>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Light>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<CommonSpawnArea>()?.SpawnPointGenerator.Target);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task SaveWorld_KeepsTheWorldAsALocalRecordThatFetchesBack()
 	{
 		Engine engine = await StartEngine(NewFolder());
