@@ -67,8 +67,8 @@ public partial class Userspace : Component
 	}
 
 	/// <summary>
-	/// Closes the world in the userspace world's update (not amid the closed world's own); the
-	/// focus goes to another open world. The userspace world itself is not closed this way.
+	/// Closes the world in the engine's next update, before the worlds update (not amid the closed
+	/// world's own); the focus goes to another open world. The userspace world itself is not closed this way.
 	/// </summary>
 	public static Task ExitWorld(World world)
 	{
@@ -81,7 +81,7 @@ public partial class Userspace : Component
 			throw new InvalidOperationException("The userspace world can't be exited");
 		}
 		TaskCompletionSource<bool> done = new TaskCompletionSource<bool>();
-		UserspaceWorld.RunSynchronously(delegate
+		world.Engine.GlobalCoroutineManager.Post(delegate
 		{
 			WorldManager manager = world.WorldManager;
 			world.Destroy();
@@ -95,7 +95,7 @@ public partial class Userspace : Component
 			}
 			UniLog.Log("Exited world " + world.Name);
 			done.SetResult(true);
-		});
+		}, null);
 		return done.Task;
 	}
 }
