@@ -13,6 +13,16 @@ using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine.Tests;
 
+/// <summary>
+/// The userspace and the current engine are the process's own: these tests, which start worlds
+/// through them, run apart from the other classes' engines.
+/// </summary>
+[CollectionDefinition("Engine start", DisableParallelization = true)]
+public class EngineStartCollection
+{
+}
+
+[Collection("Engine start")]
 public class EngineStartTests
 {
 	private class PhaseLog : IEngineInitProgress
