@@ -13,6 +13,16 @@ using Record = FenrefenEngine.Store.Record;
 
 namespace FenrefenEngine.Tests;
 
+/// <summary>
+/// The userspace and the current engine are the process's own: these tests, which start worlds
+/// through them, run apart from the other classes' engines.
+/// </summary>
+[CollectionDefinition("Engine start", DisableParallelization = true)]
+public class EngineStartCollection
+{
+}
+
+[Collection("Engine start")]
 public class EngineStartTests
 {
 	private class PhaseLog : IEngineInitProgress
@@ -106,6 +116,21 @@ public class EngineStartTests
 		Assert.NotNull(world.RootSlot.GetComponentInChildren<CommonSpawnArea>());
 		Exception missing = await Assert.ThrowsAnyAsync<Exception>(() => new WorldStartupParameters { LoadWorldPresetName = "NoSuchPreset" }.GenerateStartSettings(engine.PlatformProfile));
 		Assert.Contains("NoSuchPreset", missing.Message);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task StartJob_LocalHomeLoadsTheShippedWorld()
+	{
+		string folder = NewFolder();
+		Directory.CreateDirectory(Path.Combine(folder, "RuntimeData"));
+		File.Copy(Path.Combine(AppContext.BaseDirectory, "RuntimeData", "Local.bin"), Path.Combine(folder, "RuntimeData", "Local.bin"));
+		Engine engine = await StartEngine(folder);
+		World world = Userspace.StartLocal(WorldPresets.LocalHome());
+		engine.RunUpdateLoop(1f / 60f);
+		Assert.NotNull(world.RootSlot.FindChild("Platform")?.GetComponent<CylinderCollider>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<Light>());
+		Assert.NotNull(world.RootSlot.GetComponentInChildren<CommonSpawnArea>()?.SpawnPointGenerator.Target);
 		await engine.Shutdown();
 	}
 
