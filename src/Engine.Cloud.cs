@@ -66,7 +66,6 @@ public partial class Engine
 		PlatformProfile = config.Platform ?? PlatformProfile.Default;
 		config.Platform = PlatformProfile;
 		Cloud = await EngineSkyFrostInterface.Create(this, UID, config).ConfigureAwait(continueOnCapturedContext: false);
-		SessionAnnouncer = new SessionAnnouncer(this);
 		UniLog.Log($"Cloud interface started for {PlatformProfile.Name}{(InUniverse ? ", universe " + Universe.Name : "")}");
 	}
 
