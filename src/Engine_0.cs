@@ -206,8 +206,8 @@ public partial class Engine
 
 	/// <summary>
 	/// Sets the engine's parts going, in order: the local database, the asset manager, input
-	/// (which picks the head output device), audio, the cloud, the render system, then the userspace
-	/// world. Each phase is
+	/// (which picks the head output device), audio, the cloud, the network and the session
+	/// announcer, the platform, the render system, then the userspace world. Each phase is
 	/// told to the progress, and logged with the verbose switch. Actions queued with
 	/// <see cref="RunPostInit"/> run at the end.
 	/// </summary>
@@ -258,6 +258,9 @@ public partial class Engine
 		List<Task> cloud = new List<Task>();
 		StartCloud(options, cloud);
 		await Task.WhenAll(cloud).ConfigureAwait(continueOnCapturedContext: false);
+		SetPhase("Network");
+		NetworkManager = new NetworkManager(PlatformProfile, Config);
+		SessionAnnouncer = new SessionAnnouncer(this);
 		await StartPlatform().ConfigureAwait(continueOnCapturedContext: false);
 		SetPhase("Render System");
 		RenderSystem = new RenderSystem(this);
@@ -362,6 +365,7 @@ public partial class Engine
 		{
 			UpdateAudio();
 			UpdateCloud();
+			SessionAnnouncer.Update();
 			PlatformInterface?.Update();
 		}
 		WorldManager.RunWorldUpdates();
