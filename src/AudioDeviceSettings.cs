@@ -13,7 +13,7 @@ public abstract class AudioDeviceSettings<S> : SettingComponent<S> where S : Aud
 	[SettingSubcategoryList("EntryToItem", "Priority")]
 	public readonly SyncList<AudioDeviceEntry> DevicePriorities;
 
-	private DataFeedItem EntryToItem(ISyncMember item)
+	protected DataFeedItem EntryToItem(ISyncMember item)
 	{
 		AudioDeviceEntry entry = (AudioDeviceEntry)item;
 		DataFeedOrderedItem<int> feedItem = new DataFeedOrderedItem<int>();

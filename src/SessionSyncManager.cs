@@ -18,7 +18,7 @@ namespace FenrefenEngine
     private StreamMessage _syncWorldTime;
     private Dictionary<ulong, HashSet<RefID>> changesToConfirm = new Dictionary<ulong, HashSet<RefID>>();
     private List<User> newUsersToInitialize = new List<User>();
-    private ManualResetEventSlim lastProcessingStopped = new ManualResetEventSlim(true);
+    private ManualResetEventSlim lastProcessingStopped = new ManualResetEventSlim(false);
     private AutoResetEvent syncThreadEvent = new AutoResetEvent(false);
     private AutoResetEvent syncThreadInitEvent = new AutoResetEvent(false);
     private AutoResetEvent worldUpdateFinished = new AutoResetEvent(false);
@@ -62,6 +62,12 @@ namespace FenrefenEngine
 
     public bool StopProcessingFlag => stopProcessing;
 
+    /// <summary>
+    /// Whether the sync thread runs: the host's from the start of the session, a joiner's from
+    /// when its connection is up until the session ends.
+    /// </summary>
+    public bool IsSyncLoopRunning => syncThread.IsAlive;
+
 
     public SessionSyncManager(Session session)
     {
@@ -96,8 +102,9 @@ namespace FenrefenEngine
 
     internal void ResumeProcessing()
     {
-      // Blocks until RunMessageProcessing has returned for the previous round. The event starts
-      // set, so the first call does not block.
+      // Blocks until RunMessageProcessing has returned after the StopProcessing of this update,
+      // the first round too: a sync thread slow to wake must not find stopProcessing already
+      // cleared and go on processing while the update's lock is still held.
       lastProcessingStopped.Wait();
       lastProcessingStopped.Reset();
       World.ConnectorManager.DataModelLock(syncThread);

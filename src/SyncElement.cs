@@ -192,13 +192,31 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 	}
 
 	/// <summary>
-	/// Marks the element as changed since the last sync; the session collects dirty elements.
+	/// Whether the element is on its world's list of dirty elements, which the next delta collects.
+	/// </summary>
+	private bool isRegisteredDirty;
+
+	/// <summary>
+	/// Whether the element is taking a state received from the session right now.
+	/// </summary>
+	private bool isDecoding;
+
+	/// <summary>
+	/// Marks the element as changed since the last sync and puts it, once, on the world's list of
+	/// dirty elements that the session's next delta collects. Neither the values set in the init
+	/// phase (the encoding of what the element is in carries them) nor those received from the
+	/// session are changes to send.
 	/// </summary>
 	protected void InvalidateSyncElement()
 	{
-		if (GenerateSyncData)
+		if (GenerateSyncData && !IsInInitPhase && !isDecoding)
 		{
 			IsSyncDirty = true;
+			if (!isRegisteredDirty)
+			{
+				isRegisteredDirty = true;
+				World.SyncController.AddDirtySyncElement(this);
+			}
 		}
 	}
 
@@ -206,6 +224,7 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 	{
 		InternalClearDirty();
 		IsSyncDirty = false;
+		isRegisteredDirty = false;
 	}
 
 	public virtual string GetSyncMemberName(ISyncMember member)
@@ -275,7 +294,15 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 
 	public void DecodeFull(BinaryReader reader, BinaryMessageBatch inboundMessage)
 	{
-		InternalDecodeFull(reader, inboundMessage);
+		isDecoding = true;
+		try
+		{
+			InternalDecodeFull(reader, inboundMessage);
+		}
+		finally
+		{
+			isDecoding = false;
+		}
 	}
 
 	public void EncodeDelta(BinaryWriter writer, BinaryMessageBatch outboundMessage)
@@ -286,7 +313,15 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 
 	public void DecodeDelta(BinaryReader reader, BinaryMessageBatch inboundMessage)
 	{
-		InternalDecodeDelta(reader, inboundMessage);
+		isDecoding = true;
+		try
+		{
+			InternalDecodeDelta(reader, inboundMessage);
+		}
+		finally
+		{
+			isDecoding = false;
+		}
 	}
 
 	protected abstract void InternalEncodeFull(BinaryWriter writer, BinaryMessageBatch outboundMessage);

@@ -65,9 +65,20 @@ public partial class World
 		return str;
 	}
 
+	/// <summary>
+	/// Whether this update stopped its session's message processing, so that its end resumes it. A
+	/// joining world's session starts its sync loop only once its connection is up; until then
+	/// there is nothing to stop.
+	/// </summary>
+	private bool sessionProcessingStopped;
+
 	partial void BeginSessionUpdate()
 	{
-		Session?.Sync.StopProcessing();
+		sessionProcessingStopped = Session != null && Session.Sync.IsSyncLoopRunning;
+		if (sessionProcessingStopped)
+		{
+			Session.Sync.StopProcessing();
+		}
 	}
 
 	/// <summary>
@@ -76,7 +87,7 @@ public partial class World
 	/// </summary>
 	partial void EndSessionUpdate()
 	{
-		if (Session != null)
+		if (sessionProcessingStopped && Session != null)
 		{
 			Permissions.RunValidations();
 			Session.Sync.ResumeProcessing();
