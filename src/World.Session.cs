@@ -411,6 +411,8 @@ public partial class World
 			InitState = InitializationState.Failed;
 		}
 		State = WorldState.Failed;
+		// The session is over for this world: its changes are no longer recorded for it.
+		IsSynchronized = false;
 		GrantJoin();
 	}
 

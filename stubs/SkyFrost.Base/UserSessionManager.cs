@@ -114,7 +114,9 @@ public class UserSessionManager
 		InitialSessionActivationTime = now;
 		UserUpdated?.Invoke(user);
 		Cloud.Status.SignIn();
-		await Cloud.RunOnLogin().ConfigureAwait(false);
+		// The client's work after a sign-in (the engine's cloud settings and home world) goes on
+		// in the engine's updates; the sign-in is done once the session is open.
+		_ = Cloud.RunOnLogin();
 		return CloudResult<UserSession>.OK(session);
 	}
 
