@@ -64,9 +64,9 @@ namespace FenrefenEngine
 
     /// <summary>
     /// Whether the sync thread runs: the host's from the start of the session, a joiner's from
-    /// when its connection is up until the session ends.
+    /// when its connection is up until the session ends (its thread leaves when it next wakes).
     /// </summary>
-    public bool IsSyncLoopRunning => syncThread.IsAlive;
+    public bool IsSyncLoopRunning => syncThread.IsAlive && !Session.IsDisposed;
 
 
     public SessionSyncManager(Session session)
