@@ -12,7 +12,8 @@ namespace FenrefenEngine.Tests;
 /// <summary>
 /// A world hosted as a session and joined over the engine's LNL transport on loopback. Bans are
 /// kept in the settings, which every engine of the process shares, so these run one after another
-/// with the userspace tests.
+/// with the userspace tests, and each engine shuts down so that the next one's settings become the
+/// active ones.
 /// </summary>
 [Collection("Userspace")]
 public class SessionTests
@@ -78,6 +79,7 @@ public class SessionTests
 		connection.Close();
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
 		Assert.True(joined.IsDestroyed);
+		await engine.Shutdown();
 	}
 
 	[Fact]
@@ -104,6 +106,7 @@ public class SessionTests
 		finally
 		{
 			BanManager.RemoveBan(fingerprint);
+			await engine.Shutdown();
 		}
 	}
 
@@ -137,5 +140,6 @@ public class SessionTests
 			copy.Name = "Back";
 		});
 		Assert.True(await UpdateUntil(engine, () => box.Name == "Back"));
+		await engine.Shutdown();
 	}
 }
