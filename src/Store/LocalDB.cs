@@ -124,6 +124,8 @@ public class LocalDB : IDisposable
 
 	private Tables tables = new Tables();
 
+	private readonly Dictionary<string, List<Action>> variableListeners = new Dictionary<string, List<Action>>();
+
 	private RSA machineKey;
 
 	public Engine Engine { get; private set; }
@@ -315,7 +317,70 @@ public class LocalDB : IDisposable
 			tables.Variables[path] = value is string text ? text : JsonSerializer.Serialize(value, ValueJson);
 			Save();
 		}
+		NotifyVariableListeners(path);
 		return Task.CompletedTask;
+	}
+
+	public Task DeleteVariableAsync(string path)
+	{
+		bool removed;
+		lock (_lock)
+		{
+			removed = tables.Variables.Remove(path);
+			if (removed)
+			{
+				Save();
+			}
+		}
+		if (removed)
+		{
+			NotifyVariableListeners(path);
+		}
+		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// Calls the listener, on the writing thread, each time the variable is written or deleted.
+	/// </summary>
+	public void RegisterVariableListener(string path, Action listener)
+	{
+		lock (variableListeners)
+		{
+			if (!variableListeners.TryGetValue(path, out List<Action> listeners))
+			{
+				listeners = new List<Action>();
+				variableListeners.Add(path, listeners);
+			}
+			listeners.Add(listener);
+		}
+	}
+
+	public void UnregisterVariableListener(string path, Action listener)
+	{
+		lock (variableListeners)
+		{
+			if (variableListeners.TryGetValue(path, out List<Action> listeners) && listeners.Remove(listener) && listeners.Count == 0)
+			{
+				variableListeners.Remove(path);
+			}
+		}
+	}
+
+	private void NotifyVariableListeners(string path)
+	{
+		Action[] listeners;
+		lock (variableListeners)
+		{
+			if (!variableListeners.TryGetValue(path, out List<Action> list))
+			{
+				return;
+			}
+			listeners = list.ToArray();
+		}
+		foreach (Action listener in listeners)
+		{
+			listener();
+		}
 	}
 
 	private static string NormalizeExtension(string extension)

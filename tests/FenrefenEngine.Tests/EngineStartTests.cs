@@ -142,6 +142,12 @@ public class EngineStartTests
 		await db.WriteVariableAsync("Test.Flag", true);
 		await db.WriteVariableAsync("Test.Name", "grid");
 		await db.WriteVariableAsync("Test.Offset", new Elements.Core.float3(1f, 2.5f, -3f));
+		int changes = 0;
+		db.RegisterVariableListener("Test.Gone", () => changes++);
+		await db.WriteVariableAsync("Test.Gone", 5);
+		await db.DeleteVariableAsync("Test.Gone");
+		Assert.Equal(2, changes);
+		Assert.False((await db.TryReadVariableAsync<int>("Test.Gone")).hasValue);
 		byte[] hash = SHA256.HashData(new byte[3] { 1, 2, 3 });
 		byte[] signature = db.SignHash(hash);
 		RSAParameters publicKey = new RSAParameters { Exponent = db.PublicKeyExponent, Modulus = db.PublicKeyModulus };
