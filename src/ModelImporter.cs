@@ -622,7 +622,7 @@ public static partial class ModelImporter
     /// </summary>
     private static void SetupSnappable(Slot s)
     {
-        foreach (MeshRenderer item in s.GetComponentsInChildren<MeshRenderer>(null, false, false, null))
+        foreach (MeshRenderer item in s.GetComponentsInChildren<MeshRenderer>(null, false, false))
         {
             Snapper.MakeSnappable(SlotPositioning.CreatePivotAtCenter(item.Slot, false));
         }
@@ -1220,7 +1220,7 @@ public static partial class ModelImporter
                 }
                 else
                 {
-                    using Stream stream = new MemoryStream(et.CompressedData);
+                    using System.IO.Stream stream = new MemoryStream(et.CompressedData);
                     switch (data.settings.TextureConversion)
                     {
                         case TextureConversion.PNG:
