@@ -105,7 +105,16 @@ public class LocalDB : IDisposable
 
 		private sealed class Coded<T> : JsonConverter<T>
 		{
-			public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => Coder<T>.Decode(new BinaryReader(new MemoryStream(reader.GetBytesFromBase64())));
+			public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+			{
+				// Values stored before as {} (no fields) read as the default they held.
+				if (reader.TokenType != JsonTokenType.String)
+				{
+					reader.Skip();
+					return default;
+				}
+				return Coder<T>.Decode(new BinaryReader(new MemoryStream(reader.GetBytesFromBase64())));
+			}
 
 			public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
 			{
