@@ -105,7 +105,16 @@ public class LocalDB : IDisposable
 
 		private sealed class Coded<T> : JsonConverter<T>
 		{
-			public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => Coder<T>.Decode(new BinaryReader(new MemoryStream(reader.GetBytesFromBase64())));
+			public override T Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+			{
+				// Values stored before as {} (no fields) read as the default they held.
+				if (reader.TokenType != JsonTokenType.String)
+				{
+					reader.Skip();
+					return default;
+				}
+				return Coder<T>.Decode(new BinaryReader(new MemoryStream(reader.GetBytesFromBase64())));
+			}
 
 			public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
 			{
@@ -123,6 +132,8 @@ public class LocalDB : IDisposable
 	private readonly object _lock = new object();
 
 	private Tables tables = new Tables();
+
+	private readonly Dictionary<string, List<Action>> variableListeners = new Dictionary<string, List<Action>>();
 
 	private RSA machineKey;
 
@@ -315,7 +326,70 @@ public class LocalDB : IDisposable
 			tables.Variables[path] = value is string text ? text : JsonSerializer.Serialize(value, ValueJson);
 			Save();
 		}
+		NotifyVariableListeners(path);
 		return Task.CompletedTask;
+	}
+
+	public Task DeleteVariableAsync(string path)
+	{
+		bool removed;
+		lock (_lock)
+		{
+			removed = tables.Variables.Remove(path);
+			if (removed)
+			{
+				Save();
+			}
+		}
+		if (removed)
+		{
+			NotifyVariableListeners(path);
+		}
+		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// Calls the listener, on the writing thread, each time the variable is written or deleted.
+	/// </summary>
+	public void RegisterVariableListener(string path, Action listener)
+	{
+		lock (variableListeners)
+		{
+			if (!variableListeners.TryGetValue(path, out List<Action> listeners))
+			{
+				listeners = new List<Action>();
+				variableListeners.Add(path, listeners);
+			}
+			listeners.Add(listener);
+		}
+	}
+
+	public void UnregisterVariableListener(string path, Action listener)
+	{
+		lock (variableListeners)
+		{
+			if (variableListeners.TryGetValue(path, out List<Action> listeners) && listeners.Remove(listener) && listeners.Count == 0)
+			{
+				variableListeners.Remove(path);
+			}
+		}
+	}
+
+	private void NotifyVariableListeners(string path)
+	{
+		Action[] listeners;
+		lock (variableListeners)
+		{
+			if (!variableListeners.TryGetValue(path, out List<Action> list))
+			{
+				return;
+			}
+			listeners = list.ToArray();
+		}
+		foreach (Action listener in listeners)
+		{
+			listener();
+		}
 	}
 
 	private static string NormalizeExtension(string extension)
