@@ -95,8 +95,9 @@ public class SessionTests
 		try
 		{
 			host.RunSynchronously(joined.Ban);
-			Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
-			Assert.True(BanManager.IsBanned(fingerprint));
+			// The kick is immediate; the ban is written to the settings on the userspace world's
+			// next update.
+			Assert.True(await UpdateUntil(engine, () => host.UserCount == 1 && BanManager.IsBanned(fingerprint)));
 
 			Task<bool> rejoin = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
 			Assert.True(await UpdateUntil(engine, () => rejoin.IsCompleted));
