@@ -44,10 +44,17 @@ public class UpdateManager
 	/// </summary>
 	public IUpdatable CurrentlyUpdating => currentlyUpdating.Count > 0 ? currentlyUpdating.Peek() : null;
 
+	private User currentlyUpdatingUser;
+
 	/// <summary>
-	/// The user whose changes are being applied (set while processing another user's data).
+	/// The user whose changes are being applied: the one set while processing another user's data,
+	/// else the local user.
 	/// </summary>
-	public User CurrentlyUpdatingUser { get; set; }
+	public User CurrentlyUpdatingUser
+	{
+		get => currentlyUpdatingUser ?? World.LocalUser;
+		set => currentlyUpdatingUser = value;
+	}
 
 	/// <summary>
 	/// Raised when an updatable is marked for the changes stage.

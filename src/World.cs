@@ -559,7 +559,11 @@ public partial class World : IWorldElement
 		{
 			Time.Update();
 			debug?.Update();
-			LocalUser?.UpdateLocalState();
+			// A joined world's local user is written once the host's state is in.
+			if (State == WorldState.Running)
+			{
+				LocalUser?.UpdateLocalState();
+			}
 			LastSynchronousActions = RunStage(RefreshStage.SynchronousActions, RunSynchronousActions);
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);

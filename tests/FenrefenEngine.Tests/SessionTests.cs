@@ -44,7 +44,8 @@ public class SessionTests
 	{
 		for (int i = 0; i < 1000 && !condition(); i++)
 		{
-			engine.RunUpdateLoop(1f / 60f);
+			// Frame times vary, as a running program's do.
+			engine.RunUpdateLoop((1 + i % 2) / 60f);
 			await Task.Delay(10);
 		}
 		return condition();
@@ -141,6 +142,20 @@ public class SessionTests
 			copy.Name = "Back";
 		});
 		Assert.True(await UpdateUntil(engine, () => box.Name == "Back"));
+
+		// The host's own changes pass its permission checks: a copy follows its source.
+		ValueField<float> source = null;
+		ValueField<float> target = null;
+		host.RunSynchronously(delegate
+		{
+			source = box.AttachComponent<ValueField<float>>();
+			target = box.AttachComponent<ValueField<float>>();
+			ValueCopy<float> valueCopy = box.AttachComponent<ValueCopy<float>>();
+			valueCopy.Source.Target = source.Value;
+			valueCopy.Target.Target = target.Value;
+			source.Value.Value = 3f;
+		});
+		Assert.True(await UpdateUntil(engine, () => target?.Value.Value == 3f));
 		await engine.Shutdown();
 	}
 }
