@@ -20,7 +20,7 @@ public static class TypeImprintHelper
 		{
 			if (type.IsPrimitive || Coder.IsEnginePrimitive(type))
 			{
-				string value = Elements.Core.TypeHelper.TryGetAlias(type);
+				string value = TypeManager.TryGetAlias(type);
 				// A primitive without an alias throws rather than writing a gap into the output.
 				if (value == null)
 				{
