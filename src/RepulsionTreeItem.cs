@@ -14,7 +14,7 @@ namespace FenrefenEngine
     /// the authority keeps these links.
     /// </summary>
     [Category(new string[] { "UI/Repultion Tree" })]
-    public class RepulsionTreeItem : Component, IRepulsionTreeNode, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
+    public partial class RepulsionTreeItem : Component, IRepulsionTreeNode, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable
     {
         [DefaultValue(1f)]
         public readonly Sync<float> Force;

@@ -49,12 +49,12 @@ namespace FenrefenEngine
             };
             // Pushes the current item away from the given point with strength otherForce /
             // distance^FalloffPower. The distance is floored at (item Radius + simulator Radius) *
-            // item Radius. For example, radii 0.2 and 0.3 give a floor of 0.1, so with power 2 and
+            // item Radius, or minDistance when larger. For example, radii 0.2 and 0.3 give a floor of 0.1, so with power 2 and
             // force 1 the push is at most 100.
-            Action<float3, float> applyForce = delegate(float3 otherPos, float otherForce)
+            Action<float3, float, float> applyForce = delegate(float3 otherPos, float otherForce, float minDistance)
             {
                 float num = MathX.Distance(in _currentItem.NodePosition, in otherPos);
-                float num2 = (_currentItem.Radius + this.Radius) * _currentItem.Radius;
+                float num2 = MathX.Max((_currentItem.Radius + this.Radius) * _currentItem.Radius, minDistance);
                 if (num < num2)
                 {
                     num = num2;
@@ -63,7 +63,7 @@ namespace FenrefenEngine
             };
             Action<RepulsionTreeItem> cachedSimulation = delegate(RepulsionTreeItem other)
             {
-                applyForce(other.NodePosition, other.Force);
+                applyForce(other.NodePosition, other.Force, 0f);
             };
             Action<RepulsionTreeItem> cachedUpdate = delegate(RepulsionTreeItem node)
             {
@@ -82,8 +82,8 @@ namespace FenrefenEngine
                     {
                         _currentItem = allItems[i];
                         // Repulsion from the root at the local origin, using the simulator's
-                        // Force.
-                        applyForce(float3.Zero, this.Force);
+                        // Force, at no nearer than the item's CenterRadius.
+                        applyForce(float3.Zero, this.Force, _currentItem.CenterRadius);
                         // Passing the current item as block skips it and its whole subtree, so it
                         // is repelled only by items outside its own branch.
                         this.ForeachRepulsionItem(cachedSimulation, null, _currentItem);

@@ -5,6 +5,11 @@ namespace FenrefenEngine;
 public partial class Slot
 {
 	/// <summary>
+	/// Whether the slot has been set up in its world.
+	/// </summary>
+	public bool IsInitialized => World != null;
+
+	/// <summary>
 	/// Moves the component (of any slot) to this slot: a copy with its member values is attached
 	/// here, references to the component and its members go to the copy, and the original is
 	/// destroyed. Returns the copy.

@@ -9,6 +9,10 @@ namespace FenrefenEngine
 	public enum TouchType
 	{
 		Physical,
-		Remote
+		Remote,
+		/// <summary>
+		/// A touch from outside the canvas the touchable belongs to.
+		/// </summary>
+		OutsideCanvas
 	}
 }

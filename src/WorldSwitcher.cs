@@ -11,7 +11,7 @@ namespace FenrefenEngine;
 /// to date only on the authority.
 /// </summary>
 [Category("Hidden")]
-public class WorldSwitcher : Component
+public partial class WorldSwitcher : Component
 {
     public const float SIZE_RATIO = 0.33333334f;
     public const float REPULSION_FORCE = 0.05f;
@@ -118,7 +118,8 @@ public class WorldSwitcher : Component
 
             DualLodController orbLodController = orbMarkerSlot.AttachComponent<DualLodController>();
             orbLodController.FirstLodScreenSize.Value = 0.03f;
-            StaticMeshRenderer orbSizeIndicator = orbMarkerSlot.AttachComponent<StaticMeshRenderer>();
+            MeshRenderer orbSizeIndicator = orbMarkerSlot.AttachComponent<MeshRenderer>();
+            orbSizeIndicator.Mesh.Target = orbMesh;
             orbMarkerSlot.AttachComponent<SwitchLayerOnLODGroup>().FarLayer.Value = orbLodController.FarOnlyTag;
             orbMarkerSlot.AttachComponent<SwitchLayerOnLODGroup>().MidLayer.Value = orbLodController.FarOnlyTag;
 
@@ -194,7 +195,7 @@ public class WorldSwitcher : Component
                 orbComponent.Slot.Parent = _visualRoot.Target;
 
                 orbRoot.AttachComponent<CopyTransformFromWorld>().Source = world.RootSlot;
-                decoupler.InvertDecoupledParent.RunSynchronously(() => decoupler.InvertDecoupledParent.Value = true, false);
+                decoupler.RunSynchronously(() => decoupler.InvertDecoupledParent.Value = true, false);
             }
 
             if(orbComponent.Slot.IsInitialized)
@@ -259,7 +260,7 @@ public class WorldSwitcher : Component
         if (_slider.Target.IsGrabbed) return;
         // We want targeted things to ignore our touches
         if (touch.source.Slot.IsChildOf(IgnoreTouchesFrom.Target)) return;
-        if (touch.type == EventType.OutsideCanvas) return;
+        if (touch.type == TouchType.OutsideCanvas) return;
 
         // Switching happens only on touch end with no long-press progress, so a long press never
         // also switches worlds.
