@@ -19,12 +19,6 @@ public class DualLodController : Component
 	/// </summary>
 	public string FarOnlyTag => "FarOnly";
 
-	protected override void OnAwake()
-	{
-		base.OnAwake();
-		MarkChangeDirty();
-	}
-
 	protected override void OnChanges()
 	{
 		LODGroup group = Slot.GetComponent<LODGroup>();
