@@ -21,6 +21,16 @@ public class InteractiveCamera : Component
 
 	public readonly SyncRef<Camera> MainCamera;
 
+	/// <summary>
+	/// The anchor the camera stands at in World mode.
+	/// </summary>
+	public readonly SyncRef<InteractiveCameraAnchor> ActiveAnchor;
+
+	/// <summary>
+	/// The local user's camera control that last focused this camera; its values shape the framing.
+	/// </summary>
+	public InteractiveCameraControl Control;
+
 	private const float SMOOTH_SPEED = 5f;
 
 	private const float GROUP_RADIUS = 3f;
@@ -32,6 +42,16 @@ public class InteractiveCamera : Component
 		{
 			return;
 		}
+		InteractiveCameraControl control = Control != null && !Control.IsRemoved ? Control : null;
+		if (control != null)
+		{
+			ApplyControl(control);
+		}
+		if (PositioningMode.Value != CameraPositioningMode.World && ActiveAnchor.Target != null)
+		{
+			ActiveAnchor.Target.InUse.Value = false;
+			ActiveAnchor.Target = null;
+		}
 		UserRoot target = (FrameTargetUser.Target ?? simulating).Root;
 		if (target == null || simulating.Root == null)
 		{
@@ -42,36 +62,87 @@ public class InteractiveCamera : Component
 		switch (PositioningMode.Value)
 		{
 			case CameraPositioningMode.SmoothFirstPerson:
-				position = simulating.Root.ViewPosition;
 				rotation = simulating.Root.ViewRotation;
+				position = simulating.Root.ViewPosition + rotation * new float3(0f, 0f, control?.FirstPersonOffset.Value ?? 0f);
+				if (control != null)
+				{
+					rotation *= floatQ.Euler(control.FirstPersonPitch.Value, 0f, control.FirstPersonRoll.Value);
+				}
 				break;
 			case CameraPositioningMode.ThirdPerson:
-				position = target.HeadPosition + target.HeadFacingRotation * new float3(0f, 0.3f, -1.5f);
+			{
+				float3 offset = new float3(0f, 0.3f + (control?.HeightOffset.Value ?? 0f), 0f - (control?.Distance.Value ?? 1.5f));
+				position = target.HeadPosition + target.HeadFacingRotation * floatQ.AxisAngle(float3.Up, control?.AnglePosition.Value ?? 0f) * offset;
 				rotation = floatQ.LookRotation(target.HeadPosition - position);
 				break;
+			}
 			case CameraPositioningMode.Group:
 			{
 				float3 center = float3.Zero;
 				int count = 0;
 				foreach (User user in World.AllUsers)
 				{
-					if (user.Root != null && MathX.Distance(user.Root.HeadPosition, target.HeadPosition) <= GROUP_RADIUS)
+					if (user.Root == null)
+					{
+						continue;
+					}
+					bool near = MathX.Distance(user.Root.HeadPosition, target.HeadPosition) <= GROUP_RADIUS;
+					if (control?.FramesInGroup(user, near) ?? near)
 					{
 						center += user.Root.HeadPosition;
 						count++;
 					}
+				}
+				if (count == 0)
+				{
+					// Every user near the framed one is excluded: the camera holds still.
+					return;
 				}
 				center /= count;
 				position = center + target.HeadFacingRotation * new float3(0f, 0.5f, 2.5f);
 				rotation = floatQ.LookRotation(center - position);
 				break;
 			}
+			case CameraPositioningMode.World when ActiveAnchor.Target != null:
+				Slot.GlobalPosition = ActiveAnchor.Target.Slot.GlobalPosition;
+				Slot.GlobalRotation = ActiveAnchor.Target.Slot.GlobalRotation;
+				return;
 			default:
 				return;
 		}
 		float lerp = MathX.Clamp01(Time.Delta * SMOOTH_SPEED);
 		Slot.GlobalPosition = MathX.Lerp(Slot.GlobalPosition, position, lerp);
 		Slot.GlobalRotation = MathX.Slerp(Slot.GlobalRotation, rotation, lerp);
+	}
+
+	/// <summary>
+	/// Takes the control's field of view, mirroring and framing target; another user is framed
+	/// only where the world allows it.
+	/// </summary>
+	private void ApplyControl(InteractiveCameraControl control)
+	{
+		if (MainCamera.Target != null)
+		{
+			MainCamera.Target.FieldOfView.Value = control.FieldOfView.Value;
+		}
+		BlitToDisplay display = Slot.GetComponentInParents<BlitToDisplay>();
+		if (display != null)
+		{
+			display.FlipHorizontally.Value = control.Mirror.Value;
+		}
+		string id = control.FramingTargetOverride.Value;
+		User framed = null;
+		if (id != null && World.CanCameraFrameOtherUsers())
+		{
+			foreach (User user in World.AllUsers)
+			{
+				if (user.UserID == id || user.MachineID == id)
+				{
+					framed = user;
+				}
+			}
+		}
+		FrameTargetUser.Target = framed;
 	}
 }
 

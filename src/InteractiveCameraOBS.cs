@@ -173,7 +173,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenConnectPage(Slide slide)
 	{
 		UIBuilder uIBuilder = SwapPanel(slide);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 		uIBuilder.Style.PreferredHeight = 32f;
@@ -197,7 +197,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenErrorPage(string error)
 	{
 		UIBuilder uIBuilder = SwapPanel(Slide.Left);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.Style.PreferredHeight = 32f;
 		uIBuilder.Style.MinHeight = 32f;
@@ -304,7 +304,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenConnectedPanel()
 	{
 		UIBuilder uIBuilder = SwapPanel(Slide.Left);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 		uIBuilder.Style.PreferredHeight = 32f;
