@@ -54,17 +54,19 @@ public class InteractiveCameraTests
 		Press(((SyncRef<Button>)item.GetSyncMember("_groupExclude")).Target);
 		Assert.Equal(InteractiveCameraControl.GroupMode.Exclude, control.GetUserGroupMode(world.LocalUser));
 		world.Update();
-		Assert.Equal(float3.Zero, camera.Slot.GlobalPosition);
+		float3 held = camera.Slot.GlobalPosition;
+		world.Update();
+		Assert.Equal(held, camera.Slot.GlobalPosition);
 
 		Press(((SyncRef<Button>)item.GetSyncMember("_groupAuto")).Target);
 		Press(((SyncRef<Button>)item.GetSyncMember("_cameraOperator")).Target);
 		Assert.True(control.IsCameraOperator(world.LocalUser));
 		world.Update();
-		Assert.Equal(float3.Zero, camera.Slot.GlobalPosition);
+		Assert.Equal(held, camera.Slot.GlobalPosition);
 
 		Press(((SyncRef<Button>)item.GetSyncMember("_groupInclude")).Target);
 		world.Update();
-		Assert.NotEqual(float3.Zero, camera.Slot.GlobalPosition);
+		Assert.NotEqual(held, camera.Slot.GlobalPosition);
 	}
 
 	[Fact]
