@@ -28,8 +28,23 @@ public class InteractiveCameraControlAnchors : LegacyCanvasPanel
 
 	protected readonly SyncRef<Text> _noAnchorMessage;
 
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		UIBuilder ui = new UIBuilder(base.Canvas);
+		ui.VerticalLayout(4f);
+		_uiRoot.Target = ui.Root;
+	}
+
 	protected override void OnCommonUpdate()
 	{
+		// The buttons and the message go into the list that OnAttach made.
+		if (uiBuilder == null)
+		{
+			uiBuilder = new UIBuilder(_uiRoot.Target);
+			RadiantUI_Constants.SetupDefaultStyle(uiBuilder);
+			uiBuilder.Style.MinHeight = 32f;
+		}
 		World focusedWorld = this.Engine.WorldManager.FocusedWorld;
 		// Refreshes when focus moves to another world, and otherwise at most every 0.25 s of world
 		// time.

@@ -114,6 +114,12 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 		});
 	}
 
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		OpenConnectPage(Slide.None);
+	}
+
 	private void Obs_RecordingStateChanged(object sender, RecordStateChangedEventArgs args)
 	{
 		// Compares against the previous state before it is overwritten below. This makes the start

@@ -28,6 +28,14 @@ public class InteractiveCameraUserControl : LegacyCanvasPanel
 		base.OnAwake();
 	}
 
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		UIBuilder ui = new UIBuilder(base.Canvas);
+		ui.VerticalLayout(4f);
+		_uiRoot.Target = ui.Root;
+	}
+
 	protected override void OnCommonUpdate()
 	{
 		base.OnCommonUpdate();
