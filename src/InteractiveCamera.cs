@@ -4,8 +4,9 @@ namespace FenrefenEngine;
 
 /// <summary>
 /// A camera that its simulating user moves by a positioning mode: smoothly through their own eyes,
-/// behind the framed user, or facing the group around them. In the World and Manual modes it stays
-/// where it was put.
+/// behind the framed user, or facing the group around them. In the World mode it stands at its
+/// active anchor; without one, and in the Manual mode, it stays where it was put. A camera control
+/// of the local user shapes the framing.
 /// </summary>
 [Category("Media")]
 public class InteractiveCamera : Component
