@@ -114,6 +114,12 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 		});
 	}
 
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		OpenConnectPage(Slide.None);
+	}
+
 	private void Obs_RecordingStateChanged(object sender, RecordStateChangedEventArgs args)
 	{
 		// Compares against the previous state before it is overwritten below. This makes the start
@@ -173,7 +179,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenConnectPage(Slide slide)
 	{
 		UIBuilder uIBuilder = SwapPanel(slide);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 		uIBuilder.Style.PreferredHeight = 32f;
@@ -197,7 +203,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenErrorPage(string error)
 	{
 		UIBuilder uIBuilder = SwapPanel(Slide.Left);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.Style.PreferredHeight = 32f;
 		uIBuilder.Style.MinHeight = 32f;
@@ -304,7 +310,7 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 	private void OpenConnectedPanel()
 	{
 		UIBuilder uIBuilder = SwapPanel(Slide.Left);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder, forceBackground: false);
+		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.VerticalLayout(4f);
 		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 		uIBuilder.Style.PreferredHeight = 32f;
