@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 /// Each constructor sets exactly one source: an in-memory asset, a file path or an asset URI.
 /// ToString checks them in that order.
 /// </summary>
-public readonly struct ImportItem
+public readonly partial struct ImportItem
 {
 	public readonly string itemName;
 

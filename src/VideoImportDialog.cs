@@ -45,7 +45,7 @@ public partial class VideoImportDialog : ImportDialog
     [SyncMethod(typeof(Action<UIBuilder>), new string[] { })]
     protected override void OpenRoot(UIBuilder ui)
     {
-        ui = SetupSection(ui, "Importer.Video.Prompt".AsLocaleKey(), forceNoScale: false);
+        ui = SetupSection(ui, "Importer.Video.Prompt".AsLocaleKey(), backButton: false);
         SetupVertical(ui);
         ui.Button("Importer.Video.Regular".AsLocaleKey(), Preset_Video);
         ui.Button("Importer.Video.360".AsLocaleKey(), Preset_360);
@@ -139,8 +139,8 @@ public partial class VideoImportDialog : ImportDialog
     [SyncMethod(typeof(Action<UIBuilder>), new string[] { })]
     private void MenuStereoLayout(UIBuilder ui)
     {
-        // The submenus pass forceNoScale true while the root menu passes false.
-        ui = SetupSection(ui, "Importer.ImageVideo.LayoutPrompt".AsLocaleKey(), forceNoScale: true);
+        // The submenus have a back button while the root menu has none.
+        ui = SetupSection(ui, "Importer.ImageVideo.LayoutPrompt".AsLocaleKey(), backButton: true);
         SetupVertical(ui);
         ui.Button("Importer.ImageVideo.LayoutHorizontalLR".AsLocaleKey(), Preset_HorizontalLR);
         ui.Button("Importer.ImageVideo.LayoutHorizontalRL".AsLocaleKey(), Preset_HorizontalRL);
@@ -193,7 +193,7 @@ public partial class VideoImportDialog : ImportDialog
     [SyncMethod(typeof(Action<UIBuilder>), new string[] { })]
     private void MenuDepthPreset(UIBuilder ui)
     {
-        ui = SetupSection(ui, "Depth Preset", forceNoScale: true);
+        ui = SetupSection(ui, "Depth Preset", backButton: true);
         SetupVertical(ui);
         ui.Button("Default", Preset_DepthDefault);
         ui.Button("PFCapture (vertical)", Preset_DepthPFCapture);
@@ -251,7 +251,7 @@ public partial class VideoImportDialog : ImportDialog
             VideoPlayerInterface videoPlayerInterface;
             // Files ending in .tif or .tiff, in any letter case, get the TIFF player instead of
             // the URI-based video player.
-            if (item.Filename.EndsWith(".Tiff", StringComparison.OrdinalIgnoreCase) || item.Filename.EndsWith(".Tif", StringComparison.OrdinalIgnoreCase))
+            if (item.itemName.EndsWith(".Tiff", StringComparison.OrdinalIgnoreCase) || item.itemName.EndsWith(".Tif", StringComparison.OrdinalIgnoreCase))
             {
                 videoPlayerInterface = slot.AttachComponent<TIFFPlayerInterface>();
             }
@@ -305,7 +305,7 @@ public partial class VideoImportDialog : ImportDialog
             else if (type == VideoType.Regular)
             {
                 UnlitMaterial uxmaterial = slot.AttachComponent<UnlitMaterial>();
-                uxmaterial.CutoffEnabled.Value = true;
+                uxmaterial.BlendMode.Value = BlendMode.Cutout;
                 VideoTextureProvider videoTextureProvider3 = slot.AttachComponent<VideoTextureProvider>();
                 videoTextureProvider3.VideoTexture.Target = videoPlayerInterface;
                 uxmaterial.Texture.Target = videoTextureProvider3;

@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// playback state; with Stream on the video is live and has no end.
 /// </summary>
 [Category(new string[] { "Assets" })]
-public class VideoTextureProvider : AssetProvider<VideoTexture>, ITexture2DProvider, IWorldAudioDataSource, IPlayable
+public partial class VideoTextureProvider : AssetProvider<VideoTexture>, ITexture2DProvider, IWorldAudioDataSource, IPlayable
 {
 	public readonly Sync<Uri> URL;
 
@@ -37,12 +37,12 @@ public class VideoTextureProvider : AssetProvider<VideoTexture>, ITexture2DProvi
 
 	private bool _ready;
 
-	public override VideoTexture Asset => _video;
+	public override VideoTexture Asset => VideoTexture.Target != null ? VideoTexture.Asset : _video;
 
 	/// <summary>
 	/// True once the renderer reported the video ready, not when the load is sent.
 	/// </summary>
-	public override bool IsAssetAvailable => _ready;
+	public override bool IsAssetAvailable => VideoTexture.Target != null ? VideoTexture.IsAssetAvailable : _ready;
 
 	ITexture2D IAssetProvider<ITexture2D>.Asset => Asset;
 
@@ -117,6 +117,12 @@ public class VideoTextureProvider : AssetProvider<VideoTexture>, ITexture2DProvi
 	/// </summary>
 	protected override void UpdateAsset()
 	{
+		if (VideoTexture.Target != null)
+		{
+			FreeAsset();
+			RelayVideo();
+			return;
+		}
 		if (_video != null && _loadedURL != URL.Value)
 		{
 			FreeAsset();
