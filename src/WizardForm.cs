@@ -20,6 +20,17 @@ public abstract class WizardForm : Component
 
 	protected abstract void OpenRoot(UIBuilder ui);
 
+	/// <summary>
+	/// Builds the form's panel, its title over a canvas of CanvasSize, and opens the root page in it.
+	/// </summary>
+	protected override void OnAttach()
+	{
+		base.OnAttach();
+		UIBuilder ui = RadiantUI_Panel.SetupPanel(Slot, Title, CanvasSize, pinButton: false, closeButton: true);
+		_contentRoot.Target = ui.Root;
+		OpenRoot(ui);
+	}
+
 	protected void Open(Action<UIBuilder> builder)
 	{
 		// The page is pushed before it is built, so Return later pops exactly this page.
