@@ -32,7 +32,8 @@ public class SessionTests
 				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
 			});
 		}
-		await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>() != null);
+		// Until this engine's settings are made, the active ones may be an earlier engine's.
+		await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>()?.World == userspace);
 		return engine;
 	}
 
