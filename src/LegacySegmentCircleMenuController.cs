@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace FenrefenEngine
 {
-    [Elements.Data.OldTypeHash(-4506947364147782698L)]
-    [Elements.Data.OldTypeName("FenrefenEngine.LegacyLogoMenuController", null)]
+    [OldTypeHash(-4506947364147782698L)]
+    [OldTypeName("FenrefenEngine.LegacyLogoMenuController", null)]
     [Category(new string[] { "Hidden" })]
     public partial class LegacySegmentCircleMenuController : Component
     {

@@ -314,7 +314,7 @@ public static class LegacySettingsConversion
 						s.AllowHTTP_Requests(host, 443, "Legacy Setting");
 					}
 				}
-				else if (value == HostAccessPermission.Blocked)
+				else if (value == HostAccessPermission.Denied)
 				{
 					// Blocking with no port passes null, which covers the host without naming a
 					// port.

@@ -6,7 +6,7 @@ namespace FenrefenEngine;
 
 [OldTypeHash(2279751573415010471L)]
 [Category(new string[] { "Rendering/Visuals" })]
-public class LegacyUIStyle : Component
+public partial class LegacyUIStyle : Component
 {
 	public readonly Sync<colorX> Color;
 
