@@ -48,6 +48,27 @@ public class LegacyTests
 	}
 
 	[Fact]
+	public async Task CircleMenu_RingItemsTakeTheSlotsTheExpandedMeshGivesThem()
+	{
+		World world = TestEngine.NewWorld();
+		LegacySegmentCircleMenuController menu = world.AddSlot("Menu").AttachComponent<LegacySegmentCircleMenuController>();
+		for (int i = 0; i < 4; i++)
+		{
+			menu.AddMenuItem(inCircle: true);
+		}
+		menu.LogoMenuMesh.ExpandLerp.Value = 1f;
+		for (int i = 0; i < 500 && menu.LogoMenuMesh.GetItemShowLerp(0) < 0.99f; i++)
+		{
+			world.Update();
+			await Task.Delay(10);
+		}
+		world.Update();
+		LegacySegmentCircleMenuController.Item item = menu.GetCircleItem(3);
+		Assert.Equal(menu.LogoMenuMesh.GetItemPosition(3), item.IconRoot.Target.LocalPosition);
+		Assert.Equal(menu.LogoMenuMesh.MenuSegmentMinSize, item.IconRoot.Target.LocalScale.x, 3);
+	}
+
+	[Fact]
 	public void SessionOrbsJob_ListedSessionsGetOrbsOnThePlateAndEndedOnesLoseThem()
 	{
 		World world = TestEngine.NewWorld();
@@ -67,6 +88,21 @@ public class LegacyTests
 		WorldOrb left = Assert.Single(orbs.Slot.GetComponentsInChildren<WorldOrb>());
 		Assert.Equal("S-two", left.WorldName);
 		Assert.Equal(2, left.ActiveUsers.Value);
+	}
+
+	[Fact]
+	public void SessionOrbs_AtMaxOrbsOnlyTheBusiestSessionsGetOne()
+	{
+		World world = TestEngine.NewWorld();
+		LegacySessionOrbsController orbs = world.AddSlot("Orbs").AttachComponent<LegacySessionOrbsController>();
+		orbs.MaxOrbs.Value = 1;
+		Update(world, 2);
+		for (int i = 1; i <= 2; i++)
+		{
+			world.Engine.Cloud.Sessions.UpdateSessionInfo(new SessionInfo { SessionId = "S-" + i, Name = "S-" + i, ActiveUsers = i, AccessLevel = SessionAccessLevel.Anyone, SessionURLs = new List<string> { "lnl://127.0.0.1/" + i } });
+		}
+		Update(world, 3);
+		Assert.Equal("S-2", Assert.Single(orbs.Slot.GetComponentsInChildren<WorldOrb>()).WorldName);
 	}
 
 	[Fact]
