@@ -8,7 +8,7 @@ namespace FenrefenEngine;
 /// Drives a size and centre from a bounded source, with padding and a scale factor.
 /// </summary>
 [Category(["Transform/Drivers"])]
-public class BoundingBoxDriver : Component
+public partial class BoundingBoxDriver : Component
 {
     public readonly RelayRef<IBounded> BoundedSource;
     public readonly FieldDrive<float3> Size;

@@ -106,6 +106,30 @@ public class LegacyTests
 	}
 
 	[Fact]
+	public async Task TouchAreaBounds_TheColliderFollowsTheMeshRenderersBoundsWithPadding()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("TouchArea");
+		BoxMesh box = slot.AttachComponent<BoxMesh>();
+		MeshRenderer renderer = slot.AttachComponent<MeshRenderer>();
+		renderer.Mesh.Target = box;
+		BoxCollider collider = slot.AttachComponent<BoxCollider>();
+		BoundingBoxDriver driver = slot.AttachComponent<BoundingBoxDriver>();
+		driver.BoundedSource.Target = renderer;
+		driver.Size.Target = collider.Size;
+		driver.Center.Target = collider.Offset;
+		driver.Padding.Value = new float3(0.1f, 0.1f, 0.1f);
+		box.Size.Value = new float3(1f, 2f, 3f);
+		for (int i = 0; i < 500 && !MathX.Approximately(collider.Size.Value, new float3(1.2f, 2.2f, 3.2f), 0.001f); i++)
+		{
+			world.Update();
+			await Task.Delay(10);
+		}
+		Assert.True(MathX.Approximately(collider.Size.Value, new float3(1.2f, 2.2f, 3.2f), 0.001f), collider.Size.Value.ToString());
+		Assert.Equal(float3.Zero, collider.Offset.Value);
+	}
+
+	[Fact]
 	public async Task MeshVisibilityJob_TheToolHidesAndShowsTheMeshItPointsAtAndFlashesIt()
 	{
 		World world = TestEngine.NewWorld();
