@@ -470,14 +470,11 @@ namespace FenrefenEngine
 				// an external "specular" texture was matched; it never applies when pbsUnlit is
 				// set.
 				bool detectedSpecular = !pbsUnlit && ((float)shininess >= 40f || assimp.HasColorSpecular || textures.Any((TextureMapping t) => t.external == "specular"));
-				PBS_Material pbs = ((!pbsUnlit) ? ((PBS_Material)slot.AttachComponent(typeof(PBS_Material<METALLIC, SPECULAR>), runOnAttachBehavior: true, delegate(Component material)
-				{
-					((PBS_Material<METALLIC, SPECULAR>)material).PreferSpecular.Value = (preferSpecular ? true : detectedSpecular);
-				})) : ((PBS_Material)slot.AttachComponent(typeof(UnlitPBS_Material<METALLIC, SPECULAR>), runOnAttachBehavior: true, delegate(Component material)
-				{
-					((UnlitPBS_Material<METALLIC, SPECULAR>)material).PreferSpecular.Value = (preferSpecular ? true : detectedSpecular);
-				})));
-				IPBS_Metallic engineMetallic = ((IPBS_Material)pbs).Metallic;
+				// The material takes the specular workflow when it is preferred or detected, the
+				// metallic one otherwise (no material renders PBS unlit: pbsUnlit only keeps the
+				// detection off).
+				PBS_Material pbs = (PBS_Material)((preferSpecular || detectedSpecular) ? (Component)slot.AttachComponent<SPECULAR>() : slot.AttachComponent<METALLIC>());
+				IPBS_Metallic engineMetallic = pbs as IPBS_Metallic;
 				if (assimp.HasColorDiffuse && settings.ImportAlbedoColor)
 				{
 					if (pbs is IPBS_Specular albedoSpecular)
@@ -485,16 +482,16 @@ namespace FenrefenEngine
 						// The material opacity is multiplied into the alpha of the diffuse color;
 						// the specular check comes first, so a material implementing both
 						// interfaces gets the specular path.
-						albedoSpecular.Albedo.Value = assimp.ColorDiffuse.ToEngine().MulA((float)opacity);
+						albedoSpecular.AlbedoColor = assimp.ColorDiffuse.ToEngine().MulA((float)opacity);
 					}
 					else if (pbs is IPBS_Metallic albedoMetallic)
 					{
-						albedoMetallic.Albedo.Value = assimp.ColorDiffuse.ToEngine().MulA((float)opacity);
+						albedoMetallic.AlbedoColor = assimp.ColorDiffuse.ToEngine().MulA((float)opacity);
 					}
 				}
 				if (assimp.HasColorSpecular && pbs is IPBS_Specular specularColorMaterial)
 				{
-					specularColorMaterial.SpecularColor.Value = assimp.ColorSpecular.ToEngine();
+					specularColorMaterial.SpecularColor = assimp.ColorSpecular.ToEngine();
 				}
 				if (assimp.HasColorEmissive && settings.ImportEmissive)
 				{
@@ -504,7 +501,14 @@ namespace FenrefenEngine
 				{
 					// Shininess is scaled into smoothness by dividing by 512, so 256 gives 0.5 and
 					// any value above 512 goes past 1.
-					pbs.Smoothness.Value = (float)shininess / 512f;
+					if (pbs is IPBS_Metallic smoothMetallic)
+					{
+						smoothMetallic.Smoothness = (float)shininess / 512f;
+					}
+					else if (pbs is IPBS_Specular smoothSpecular)
+					{
+						smoothSpecular.Smoothness = (float)shininess / 512f;
+					}
 				}
 				if (settings.GenerateRandomMaterialColors)
 				{
@@ -512,16 +516,17 @@ namespace FenrefenEngine
 					{
 						// Random colors are set after the imported diffuse color, so they replace
 						// it when both are enabled.
-						randomSpecular.Albedo.Value = RandomX.RGB.MulA((float)opacity);
+						randomSpecular.AlbedoColor = RandomX.RGB.MulA((float)opacity);
 					}
 					else if (pbs is IPBS_Metallic randomMetallic)
 					{
-						randomMetallic.Albedo.Value = RandomX.RGB.MulA((float)opacity);
+						randomMetallic.AlbedoColor = RandomX.RGB.MulA((float)opacity);
 					}
 				}
 				TextureMapping roughness = textures.Find((TextureMapping t) => !t.IsExternal && t.assimp.TextureType == TextureType.Roughness);
 				TextureMapping metallic = textures.Find((TextureMapping t) => !t.IsExternal && t.assimp.TextureType == TextureType.Metalness);
-				if (roughness.engineProvider != null || metallic.engineProvider != null)
+				// The packed map is a metallic one, so a specular material leaves these textures out.
+				if (engineMetallic != null && (roughness.engineProvider != null || metallic.engineProvider != null))
 				{
 					// Roughness and metalness entries are dropped before the texture loop because
 					// they are applied only through the packed texture set at the end of the task.
@@ -559,7 +564,7 @@ namespace FenrefenEngine
 						// when it is absent) and alpha as one minus the roughness red channel, so
 						// roughness 0.3 becomes smoothness 0.7; with no roughness texture the
 						// alpha is 0.
-						packed.ForEachPixelUV((float2 uv) => new color(in ((metallicTex?.SampleUV(in uv).rgb) ?? float3.Zero), 1f - (roughnessTex?.SampleUV(in uv).r ?? 1f)));
+						packed.ForEachPixelUV((float2 uv) => new color((metallicTex?.SampleUV(in uv).rgb) ?? float3.Zero, 1f - (roughnessTex?.SampleUV(in uv).r ?? 1f)));
 						// Saving runs off the world thread; the switch back to the world comes
 						// afterwards because setting URL and MetallicMap must happen on the world
 						// thread.
@@ -585,14 +590,14 @@ namespace FenrefenEngine
 					switch (tex.assimp.TextureType)
 					{
 					case TextureType.Diffuse:
-						pbs.AlbedoTexture = tex.engineProvider;
+						pbs.AlbedoTexture.Target = tex.engineProvider;
 						if (!settings.CalculateTextureAlpha)
 						{
 							break;
 						}
 						OnTextureTransparent(tex.engineProvider, delegate
 						{
-							pbs.BlendMode = BlendMode.Cutout;
+							pbs.BlendMode.Value = BlendMode.Cutout;
 						});
 						break;
 					case TextureType.Emissive:
@@ -627,7 +632,7 @@ namespace FenrefenEngine
 						// cutout blending.
 						OnTextureTransparent(tex.engineProvider, delegate
 						{
-							pbs.BlendMode = BlendMode.Cutout;
+							pbs.BlendMode.Value = BlendMode.Cutout;
 						});
 						break;
 					case TextureType.Lightmap:

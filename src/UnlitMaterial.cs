@@ -142,6 +142,7 @@ public partial class UnlitMaterial : SingleShaderMaterialProvider, ICommonMateri
 		keywords.UpdateKeyword("_TEXTURE", Texture);
 		keywords.UpdateKeyword("_TEXTURE_NORMALMAP", DecodeAsNormalMap);
 		keywords.UpdateKeyword("_VERTEXCOLORS", UseVertexColors);
+		keywords.UpdateKeyword("_BILLBOARD_GEOMETRY", UseBillboardGeometry);
 		keywords.UpdateKeyword("_STEREO_TEXTURE_TRANSFORM", StereoTextureTransform);
 	}
 
