@@ -144,7 +144,7 @@ public partial class ColorTool : Tool
 		{
 			// Passing _colorDialog stores the spawned dialog so the next press can find and close
 			// it.
-			ColorDialogHelper.SpawnColorDialog(World.AddSlot("Color Dialog"), Color, spawnActive: true, useRGB: false, visualLinear: true, _colorDialog);
+			ColorDialogHelper.SpawnColorDialog(World.AddSlot("Color Dialog"), Color, continuous: true, alpha: false, hdr: true, _colorDialog);
 		}
 		else
 		{

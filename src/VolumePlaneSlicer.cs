@@ -1,3 +1,4 @@
+using System;
 using Elements.Core;
 using Elements.Assets;
 using FenrefenEngine.UIX;
@@ -54,7 +55,7 @@ public class VolumePlaneSlicer : Component, ITouchable, IGrabEventReceiver
             return;
         }
         Slot slot = LocalUserSpace.AddSlot("Color Dialog");
-        ColorDialogHelper.SpawnColorDialog(slot, HighlightColor, hsv: true, monitor: false, alpha: true, _colorDialog);
+        ColorDialogHelper.SpawnColorDialog(slot, HighlightColor, continuous: true, alpha: true, hdr: false, _colorDialog);
         LocalUser.CloseContextMenu(this);
     }
 

@@ -61,6 +61,9 @@ namespace Elements.Core
 		/// <summary>The color as sRGB.</summary>
 		public colorX ToRGB() => new colorX(ToColor(h, s, v, a), ColorProfile.sRGB);
 
+		/// <summary>The color in the profile, its sRGB numbers converted (as the color was taken in).</summary>
+		public colorX ToRGB(ColorProfile profile) => ToRGB().ToProfile(profile);
+
 		public static explicit operator color(in ColorHSV hsv) => ToColor(hsv.h, hsv.s, hsv.v, hsv.a);
 
 		/// <summary>The fully saturated, full value color of the hue (sRGB numbers).</summary>
