@@ -67,7 +67,7 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 	{
 		// The material must exist before the icon setups, because each icon mesh is attached with
 		// it.
-		_iconMaterial.Target = base.Slot.AttachComponent<OverlayFresnelMaterial>(runOnAttachAfterInit: true, null);
+		_iconMaterial.Target = base.Slot.AttachComponent<OverlayFresnelMaterial>(runOnAttachBehavior: true, null);
 		Slot slot = base.Slot.AddSlot("PointIcon");
 		Slot slot2 = base.Slot.AddSlot("SpotIcon");
 		Slot slot3 = base.Slot.AddSlot("DirectionalIcon");
