@@ -13,7 +13,7 @@ namespace FenrefenEngine;
 /// step.
 /// </summary>
 [Category(new string[] { "Tools/Brushes" })]
-public abstract class BrushTool : Tool
+public abstract partial class BrushTool : Tool
 {
 	public readonly SyncRef<IAssetProvider<Material>> CurrentMaterial;
 

@@ -100,7 +100,7 @@ public class MaterialTool : OrbCartridgeTool
 				Slot rebindRoot = slot;
 				switch (ReplacementMode.Value)
 				{
-				case AssetToolReplacementMode.Object:
+				case AssetToolReplacementMode.Ray:
 				case AssetToolReplacementMode.Area:
 				{
 					// The nearest enabled policy up the hierarchy decides; a disabled policy is
@@ -128,7 +128,7 @@ public class MaterialTool : OrbCartridgeTool
 					break;
 				}
 				case AssetToolReplacementMode.SceneGlobal:
-				case AssetToolReplacementMode.ObjectRoot:
+				case AssetToolReplacementMode.ObjectGlobal:
 				{
 					// Both modes replace every use of the hit material under a root rather than
 					// only the hit renderer; SceneGlobal widens the root to the whole world.
@@ -388,13 +388,13 @@ public class MaterialTool : OrbCartridgeTool
 		Sync<AssetToolReplacementMode> replacementMode = ReplacementMode;
 		List<OptionDescription<AssetToolReplacementMode>> obj = new List<OptionDescription<AssetToolReplacementMode>>
 		{
-			new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Object, "Tools.Material.RayMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.RayMode)
+			new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Ray, "Tools.Material.RayMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.RayMode)
 		};
 		colorX? tint = null;
 		obj.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Area, "Tools.Material.AreaMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.AreaMode, null, tint));
 		List<OptionDescription<AssetToolReplacementMode>> list = obj;
 		tint = null;
-		list.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.ObjectRoot, "Tools.Material.ObjectMode".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.MaterialObject, null, tint));
+		list.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.ObjectGlobal, "Tools.Material.ObjectMode".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.MaterialObject, null, tint));
 		List<OptionDescription<AssetToolReplacementMode>> list2 = obj;
 		tint = null;
 		list2.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.SceneGlobal, "Tools.Material.SceneMode".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.MaterialScene, null, tint));
