@@ -7,7 +7,7 @@ namespace FenrefenEngine;
 
 [Category(new string[] { "Tools" })]
 [OldTypeName("FenrefenEngine.GlueTip")]
-public class GlueTool : Tool
+public partial class GlueTool : Tool
 {
 	private const float GLUE_OFFSET = 0.75f;
 	public readonly Sync<Glue.Mode> GlueMode;
@@ -43,7 +43,7 @@ public class GlueTool : Tool
 				if (componentInChildren?.Reference.Target is Slot root)
 				{
 					// Skinned meshes are converted only in BakeSkinnedMeshes mode.
-					MeshBaker.BakeMeshes(root, active: true, includeInactive: true, suppressContinue: false, convertSkinnedMeshes: GlueMode.Value == Glue.Mode.BakeSkinnedMeshes);
+					MeshBaker.BakeMeshes(root, destroyOriginal: true, undoable: true, includeInactive: true, skinnedMeshMode: GlueMode.Value == Glue.Mode.BakeSkinnedMeshes);
 					// The return skips drying and clearing, so active glues stay in the list after
 					// a bake.
 					componentInChildren.Slot.Destroy();

@@ -7,7 +7,7 @@ namespace FenrefenEngine
     {
         public readonly DriveRef<FresnelMaterial> Material;
         public readonly SyncRef<Glue> Glue;
-        public readonly FieldHook<float3> Scale;
+        public readonly FieldDrive<float3> Scale;
         protected readonly Sync<float3> BaseScale;
 
         protected override void OnStart()
