@@ -544,7 +544,7 @@ public class MaterialTool : OrbCartridgeTool
 	private void SetupAreaIndicator()
 	{
 		// Setup needs the tip to parent the indicator and the ring control under it.
-		if (TipReference == null)
+		if (TipReference.Target == null)
 		{
 			return;
 		}
