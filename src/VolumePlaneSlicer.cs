@@ -25,6 +25,7 @@ public class VolumePlaneSlicer : Component, ITouchable, IGrabEventReceiver
         HighlightColor.Value = colorX.Red;
         HighlightRange.Value = 0.02f;
         Slot.WorldTransformChanged += Slot_WorldTransformChanged;
+        Mode.OnValueChange += ModeChanged;
     }
 
     private void Slot_WorldTransformChanged(Slot slot)

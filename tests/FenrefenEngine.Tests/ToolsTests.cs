@@ -133,7 +133,7 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void VolumePlaneSlicer_JoinsTheVisualizersNearbyOnce()
+	public void VolumePlaneSlicer_TurnedOnJoinsTheVisualizersNearbyOnce()
 	{
 		World world = TestEngine.NewWorld();
 		Slot volume = world.AddSlot("Volume");
@@ -143,7 +143,9 @@ public class ToolsTests
 		world.AddSlot("Far").AttachComponent<SlicingVolumeVisualizer>().Slot.AttachComponent<BoxCollider>().Slot.LocalPosition = new float3(5f, 0f, 0f);
 		VolumePlaneSlicer slicer = world.AddSlot("Plane").AttachComponent<VolumePlaneSlicer>();
 		world.Update();
-		slicer.RegisterWithNearbyVisualizers();
+		// Turned on, the plane joins what is near it.
+		slicer.Mode.Value = VolumePlaneMode.Slice;
+		Assert.Equal(1, visualizer.Slicers.Count);
 		slicer.RegisterWithNearbyVisualizers();
 		Assert.Equal(1, visualizer.Slicers.Count);
 		Assert.Same(slicer, visualizer.Slicers[0]);
