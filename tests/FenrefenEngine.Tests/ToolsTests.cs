@@ -111,6 +111,26 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void GeometryLineBrush_SizeRingScalesTheLineItDraws()
+	{
+		World world = TestEngine.NewWorld();
+		GeometryLineBrushTool brush = world.AddSlot("Brush").AttachComponent<GeometryLineBrushTool>();
+		world.Update();
+		// A quarter turn of the size ring grows the line by a quarter.
+		Slot ring = brush.Slot.FindChild("Ring Control").FindChild("Ring");
+		ring.LocalRotation = floatQ.AxisAngle(float3.Forward, 90f);
+		world.Update();
+		Assert.Equal(0.025f, brush.LineStyle.MaxSize.Value, 4);
+		brush.OnPrimaryPress();
+		brush.Slot.LocalPosition = new float3(0.1f, 0f, 0f);
+		brush.OnPrimaryHold();
+		brush.OnPrimaryRelease();
+		MultiLineMesh mesh = world.RootSlot.FindChild((Slot s) => s.Name == "Brush Strokes").GetComponentInChildren<MultiLineMesh>();
+		Assert.Equal(2, mesh.Lines[0].Positions.Count);
+		Assert.Equal(0.025f, mesh.Lines[0].Scales[1], 4);
+	}
+
+	[Fact]
 	public void LightGizmo_ShowsTheLightsTypeAndItsRimSetsTheSpotAngle()
 	{
 		World world = TestEngine.NewWorld();
