@@ -3,7 +3,7 @@ using Elements.Core;
 namespace FenrefenEngine;
 
 [Category(new string[] { "Assets/Procedural Meshes" })]
-public class CurvePoint : Component
+public partial class CurvePoint : Component
 {
 	public readonly TransformRelayRef LeftTangentSource;
 
