@@ -460,6 +460,9 @@ namespace Elements.Core
 
 		public static float Abs(this float value) => value < 0 ? (float)(-value) : value;
 
+		/// <summary>How far apart two numbers are.</summary>
+		public static float Distance(this float a, float b) => Abs(a - b);
+
 		public static double Min(this double a, double b) => a < b ? a : b;
 
 		public static double Max(this double a, double b) => a > b ? a : b;
