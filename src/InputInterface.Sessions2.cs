@@ -4,17 +4,20 @@ namespace FenrefenEngine;
 
 public partial class InputInterface
 {
+	private Action<bool> _vrActiveChanged;
+
 	/// <summary>
-	/// Raised when VR turns on or off. The head output device is chosen at start and never changes,
-	/// so nothing raises it: listeners are not kept.
+	/// Raised when VR turns on or off, with whether it is now on.
 	/// </summary>
 	public event Action<bool> VRActiveChanged
 	{
 		add
 		{
+			_vrActiveChanged += value;
 		}
 		remove
 		{
+			_vrActiveChanged -= value;
 		}
 	}
 }

@@ -15,7 +15,27 @@ public partial class InputInterface
 	/// </summary>
 	public HeadOutputDevice HeadOutputDevice { get; private set; }
 
-	public bool VR_Active => HeadOutputDevice.IsVR();
+	private bool _vrActive;
+
+	/// <summary>
+	/// On at start with a VR head output device; switching it (the screen/VR toggle) raises
+	/// <see cref="VRActiveChanged"/>.
+	/// </summary>
+	public bool VR_Active
+	{
+		get
+		{
+			return _vrActive;
+		}
+		set
+		{
+			if (_vrActive != value)
+			{
+				_vrActive = value;
+				_vrActiveChanged?.Invoke(value);
+			}
+		}
+	}
 
 	public bool ScreenActive => HeadOutputDevice == HeadOutputDevice.Screen || HeadOutputDevice == HeadOutputDevice.Screen360;
 
@@ -23,5 +43,6 @@ public partial class InputInterface
 	{
 		Engine = engine;
 		HeadOutputDevice = headOutputDevice;
+		_vrActive = headOutputDevice.IsVR();
 	}
 }

@@ -449,7 +449,7 @@ public partial class User : ContainerWorker<UserComponent>
 	}
 
 	/// <summary>
-	/// The local user's figures that change as the world runs: its frame rate and presence.
+	/// The local user's figures that change as the world runs: its frame rate, presence and VR.
 	/// </summary>
 	internal void UpdateLocalState()
 	{
@@ -458,6 +458,10 @@ public partial class User : ContainerWorker<UserComponent>
 			fps.Value = 1f / World.Time.SmoothDelta;
 		}
 		isPresentInWorld.Value = IsPresent && World.Focus == World.WorldFocus.Focused;
+		if (Engine.InputInterface != null)
+		{
+			vrActive.Value = Engine.InputInterface.VR_Active;
+		}
 	}
 	protected readonly Sync<string> userName;
 
