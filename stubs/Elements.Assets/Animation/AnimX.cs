@@ -25,7 +25,8 @@ namespace Elements.Assets
 			[nameof(CurveFloatAnimationTrack)] = typeof(CurveFloatAnimationTrack),
 			[nameof(CurveFloat3AnimationTrack)] = typeof(CurveFloat3AnimationTrack),
 			[nameof(CurveFloatQAnimationTrack)] = typeof(CurveFloatQAnimationTrack),
-			[nameof(CurveColorAnimationTrack)] = typeof(CurveColorAnimationTrack)
+			[nameof(CurveColorAnimationTrack)] = typeof(CurveColorAnimationTrack),
+			[nameof(DiscreteStringAnimationTrack)] = typeof(DiscreteStringAnimationTrack)
 		};
 
 		private readonly List<AnimationTrack> _tracks = new List<AnimationTrack>();
