@@ -33,7 +33,7 @@ public abstract class ProceduralGaussianSplat : ProceduralAssetProvider<Gaussian
     private void PrepareGaussianSplatUpdate()
     {
         if (cloud == null)
-            cloud = new GaussianCloud(0, ColorType);
+            cloud = new GaussianCloud(0, ColorType, Engine.RenderSystem.HasRenderer ? Engine.RenderSystem : null);
     }
 
     protected sealed override void UpdateAssetData(GaussianSplat asset)

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Elements.Core;
 
@@ -191,7 +192,7 @@ namespace Elements.Assets
 		/// <summary>The color data as values of T, which must be as large as a splat's color data.</summary>
 		public Span<T> ColorData<T>() where T : unmanaged
 		{
-			if (Marshal.SizeOf<T>() != ColorStride)
+			if (Unsafe.SizeOf<T>() != ColorStride)
 			{
 				throw new ArgumentException($"{typeof(T)} doesn't match the {ColorType} color data of {ColorStride} bytes");
 			}
