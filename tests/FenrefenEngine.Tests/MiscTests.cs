@@ -189,6 +189,24 @@ public class MiscTests
 	}
 
 	[Fact]
+	public async Task DiagnosticGaussianSplat_BuildsItsSplats_ColorsConvertedFromTheirProfileToSRGB()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Splats");
+		DiagnosticGaussianSplat splats = slot.AttachComponent<DiagnosticGaussianSplat>();
+		DiagnosticGaussianSplat.SplatData splat = splats.Splats.Add();
+		splat.Position.Value = new float3(1f, 2f, 3f);
+		SphericalHarmonicsL3<color> colors = default;
+		colors[0] = new color(0.5f, 0.5f, 0.5f, 1f);
+		splat.Colors.Value = colors;
+		slot.AttachComponent<GaussianSplatRenderer>().GaussianSplat.Target = splats;
+		await UpdateUntil(world, () => splats.Asset?.Data?.SplatCount == 1);
+		GaussianCloud cloud = splats.Asset.Data;
+		Assert.Equal(new float3(1f, 2f, 3f), cloud.Positions[0]);
+		Assert.Equal(0.7354f, cloud.ColorData<SphericalHarmonicsL3<PixelRGB_Float>>()[0][0].g, 3);
+	}
+
+	[Fact]
 	public void ViolentAprilFoolsExplosion_DestroyedItemsRenderersBloatWithCopiedMaterials()
 	{
 		World world = TestEngine.NewWorld();
