@@ -37,7 +37,10 @@ public partial class InputInterface
 		}
 	}
 
-	public bool ScreenActive => HeadOutputDevice == HeadOutputDevice.Screen || HeadOutputDevice == HeadOutputDevice.Screen360;
+	/// <summary>
+	/// In front of a screen: a screen device, or a VR one with VR switched off; not while VR is on.
+	/// </summary>
+	public bool ScreenActive => !VR_Active && (HeadOutputDevice == HeadOutputDevice.Screen || HeadOutputDevice == HeadOutputDevice.Screen360 || HeadOutputDevice.IsVR());
 
 	public InputInterface(Engine engine, HeadOutputDevice headOutputDevice)
 	{
