@@ -67,6 +67,10 @@ public class MiscTests
 		world.Update();
 		AssertNear(new float3(0f, -0.1f, 0f), a.LocalPosition);
 		AssertNear(new float3(-0.25f, -0.5f, 0f), b.LocalPosition);
+		// Excluded bounds take no room: b is a point below a and the separation.
+		aligner.ExcludeList.Add(b.GetComponent<BoxCollider>());
+		world.Update();
+		AssertNear(new float3(-0.5f, -0.3f, 0f), b.LocalPosition);
 	}
 
 	[Fact]
