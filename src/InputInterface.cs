@@ -15,13 +15,37 @@ public partial class InputInterface
 	/// </summary>
 	public HeadOutputDevice HeadOutputDevice { get; private set; }
 
-	public bool VR_Active => HeadOutputDevice.IsVR();
+	private bool _vrActive;
 
-	public bool ScreenActive => HeadOutputDevice == HeadOutputDevice.Screen || HeadOutputDevice == HeadOutputDevice.Screen360;
+	/// <summary>
+	/// On at start with a VR head output device; switching it (the screen/VR toggle) raises
+	/// <see cref="VRActiveChanged"/>.
+	/// </summary>
+	public bool VR_Active
+	{
+		get
+		{
+			return _vrActive;
+		}
+		set
+		{
+			if (_vrActive != value)
+			{
+				_vrActive = value;
+				_vrActiveChanged?.Invoke(value);
+			}
+		}
+	}
+
+	/// <summary>
+	/// In front of a screen: a screen device, or a VR one with VR switched off; not while VR is on.
+	/// </summary>
+	public bool ScreenActive => !VR_Active && (HeadOutputDevice == HeadOutputDevice.Screen || HeadOutputDevice == HeadOutputDevice.Screen360 || HeadOutputDevice.IsVR());
 
 	public InputInterface(Engine engine, HeadOutputDevice headOutputDevice)
 	{
 		Engine = engine;
 		HeadOutputDevice = headOutputDevice;
+		_vrActive = headOutputDevice.IsVR();
 	}
 }
