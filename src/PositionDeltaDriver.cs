@@ -5,9 +5,9 @@ namespace FenrefenEngine;
 [Category(new string[] { "Transform/Drivers" })]
 public partial class PositionDeltaDriver : Component
 {
-	public readonly TransformRelayRef Origin;
+	public TransformRelayRef Origin;
 
-	public readonly TransformRelayRef Target;
+	public TransformRelayRef Target;
 
 	public RootSpace VectorSpace;
 

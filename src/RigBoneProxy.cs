@@ -28,7 +28,7 @@ namespace FenrefenEngine
                 // the front at half alpha.
                 mat.FrontNearColor.Value = value.SetA(0f);
                 mat.FrontFarColor.Value = value;
-                mat.SetBehindColorFromFront((c) => c.MulA(0.5f));
+                mat.SetBehindColorFromFront(0.5f);
             }
         }
 
@@ -40,7 +40,7 @@ namespace FenrefenEngine
             var visualLink = Slot.AddSlot("LinkVisual");
 
             var mat =  visualself.AttachComponent<OverlayFresnelMaterial>();
-            mat.BlendMode.Value = Elements.Assets.BlendMode.Alpha;
+            mat.BlendMode.Value = BlendMode.Alpha;
             var sphere = SlotMeshes.AttachSphere(visualself, 0.05f, mat);
 
             var boneMesh = SlotMeshes.AttachMesh<RigBoneMesh>(visualLink, mat);
