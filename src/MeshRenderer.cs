@@ -9,7 +9,7 @@ namespace FenrefenEngine;
 /// materials and their property blocks by asset id, sent again whenever any of them changes.
 /// </summary>
 [Category(new string[] { "Rendering" })]
-public class MeshRenderer : RenderableComponent, IRenderable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, ICustomInspector
+public partial class MeshRenderer : RenderableComponent, IRenderable, IComponent, IComponentBase, IDestroyable, IWorker, IWorldElement, IUpdatable, IChangeable, IAudioUpdatable, IInitializable, ILinkable, ICustomInspector
 {
 	public readonly AssetRef<Mesh> Mesh;
 
