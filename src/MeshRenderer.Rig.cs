@@ -11,8 +11,9 @@ public partial class MeshRenderer
 	/// <summary>
 	/// Skins this renderer's mesh to the rig's bones as they stand now: each vertex is bound
 	/// wholly to the bone whose link (from the bone to each of its child bones, or the bone's own
-	/// point for an end bone) lies nearest. The skinned mesh is saved as a new asset, and a skinned
-	/// mesh renderer with it, the same materials and the rig's bones takes this renderer's place.
+	/// point for an end bone) lies nearest, a child's where it ties with its parent's. The skinned
+	/// mesh is saved as a new asset, and a skinned mesh renderer with it, the same materials and
+	/// the rig's bones takes this renderer's place.
 	/// </summary>
 	public Task AutoRig(Rig rig)
 	{
@@ -80,7 +81,7 @@ public partial class MeshRenderer
 				foreach ((int bone, float3 a, float3 b) link in links)
 				{
 					float distance = MathX.Distance(point, ClosestOnLink(link.a, link.b, point));
-					if (distance < best)
+					if (distance <= best)
 					{
 						best = distance;
 						nearest = link.bone;

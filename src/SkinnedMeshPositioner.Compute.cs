@@ -19,14 +19,6 @@ public partial class SkinnedMeshPositioner
         LocalScale.Value = float3.One;
     }
 
-    protected override void OnAttach()
-    {
-        base.OnAttach();
-        PositionDrive.Target = Slot.Position_Field;
-        RotationDrive.Target = Slot.Rotation_Field;
-        ScaleDrive.Target = Slot.Scale_Field;
-    }
-
     /// <summary>
     /// Keeps the slot on the deformed triangle: at the barycentric point, offset and turned by
     /// LocalPosition and LocalRotation in the triangle's frame, with LocalScale as its own scale.
@@ -62,7 +54,8 @@ public partial class SkinnedMeshPositioner
     /// <summary>
     /// Finds the point of the deformed mesh nearest to the slot and takes its triangle, the
     /// barycentric coordinate and the slot's current pose relative to that triangle's frame, so
-    /// the slot stays where it is and then follows the mesh. False when the mesh can't be used.
+    /// the slot stays where it is and then follows the mesh (its transform driven from then on,
+    /// unless the drives already have targets). False when the mesh can't be used.
     /// </summary>
     private async Task<bool> ComputeParameters()
     {
@@ -73,6 +66,8 @@ public partial class SkinnedMeshPositioner
         }
         SkinnedMeshRenderer skin = Skin.Target!;
         float3 target = skin.Slot.GlobalPointToLocal(Slot.GlobalPosition);
+        floatQ rotation = skin.Slot.GlobalRotationToLocal(Slot.GlobalRotation);
+        float3 scale = Slot.LocalScale;
         int[] allBones = new int[mesh.BoneCount];
         for (int i = 0; i < allBones.Length; i++)
         {
@@ -117,9 +112,12 @@ public partial class SkinnedMeshPositioner
         UpdateBoneTransforms(mesh, _boneIndexes);
         ComputeFrame(mesh, out float3 point, out floatQ frame);
         floatQ inverse = frame.Inverted;
-        LocalPosition.Value = inverse * (skin.Slot.GlobalPointToLocal(Slot.GlobalPosition) - point);
-        LocalRotation.Value = inverse * skin.Slot.GlobalRotationToLocal(Slot.GlobalRotation);
-        LocalScale.Value = Slot.LocalScale;
+        LocalPosition.Value = inverse * (target - point);
+        LocalRotation.Value = inverse * rotation;
+        LocalScale.Value = scale;
+        PositionDrive.Target ??= Slot.Position_Field;
+        RotationDrive.Target ??= Slot.Rotation_Field;
+        ScaleDrive.Target ??= Slot.Scale_Field;
         return true;
     }
 

@@ -1,0 +1,155 @@
+using System;
+using System.Reflection;
+using System.Threading.Tasks;
+using Elements.Core;
+using Xunit;
+
+namespace FenrefenEngine.Tests;
+
+public class RigAndSpawnTests
+{
+	private static async Task RunUntil(World world, Func<bool> condition)
+	{
+		for (int i = 0; i < 500 && !condition(); i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(5);
+		}
+		Assert.True(condition());
+	}
+
+	private static void AssertNear(float3 expected, float3 actual)
+	{
+		Assert.True(MathX.Distance(expected, actual) < 0.001f, $"expected {expected}, got {actual}");
+	}
+
+	/// <summary>A box skinned by the rig tool to a rig of two bones, one at each end of it.</summary>
+	private static async Task<(SkinnedMeshRenderer skin, Slot upper)> RigBox(World world)
+	{
+		Slot model = world.AddSlot("Model");
+		BoxMesh box = model.AttachComponent<BoxMesh>();
+		box.Size.Value = new float3(0.2f, 1f, 0.2f);
+		MeshRenderer renderer = model.AttachMesh(box, null);
+		RigTool tool = world.AddSlot("Tool").AttachComponent<RigTool>();
+		Rig rig = model.AttachComponent<Rig>();
+		Slot lower = model.AddSlot("Lower");
+		lower.LocalPosition = new float3(0f, -0.5f, 0f);
+		Slot upper = lower.AddSlot("Upper");
+		upper.LocalPosition = new float3(0f, 0.75f, 0f);
+		rig.Bones.Add(lower);
+		rig.Bones.Add(upper);
+		tool.SelectRig(rig);
+		await RunUntil(world, () => renderer.Mesh.IsAssetAvailable);
+		Task rigging = renderer.AutoRig(rig);
+		await RunUntil(world, () => rigging.IsCompleted && model.GetComponent<SkinnedMeshRenderer>()?.IsLoaded == true);
+		return (model.GetComponent<SkinnedMeshRenderer>(), upper);
+	}
+
+	[Fact]
+	public async Task RigTool_GrowsABoneAtItsTip_AndSkinsAMeshToTheRig()
+	{
+		World world = TestEngine.NewWorld();
+		(SkinnedMeshRenderer skin, Slot upper) = await RigBox(world);
+		Assert.True(skin.Slot.GetComponent<MeshRenderer>() == skin);
+		Assert.Equal(new[] { upper.Parent, upper }, skin.Bones);
+		Elements.Assets.MeshX mesh = skin.MeshData;
+		// The top face is nearest the upper bone's link end, the bottom face the lower bone.
+		for (int v = 0; v < mesh.VertexCount; v++)
+		{
+			mesh.RawBoneBindings[v].GetBinding(0, out int bone, out float weight);
+			Assert.Equal(1f, weight);
+			Assert.Equal(mesh.RawPositions[v].y > 0f ? 1 : 0, bone);
+		}
+
+		RigTool tool = world.RootSlot.FindChild((Slot s) => s.Name == "Tool").GetComponent<RigTool>();
+		tool.SelectBone(upper.GetComponent<RigBoneProxy>());
+		tool.Slot.LocalPosition = new float3(0.3f, 1f, 0f);
+		tool.OnPrimaryPress();
+		Slot grown = tool.SelectedBone.Target.Slot;
+		Assert.Same(upper, grown.Parent);
+		Assert.Contains(grown, tool.CurrentRig.Target.Bones);
+		AssertNear(tool.Tip, grown.GlobalPosition);
+	}
+
+	[Fact]
+	public async Task SkinnedMeshPositioner_StaysOnTheSurface_AsTheBoneMoves()
+	{
+		World world = TestEngine.NewWorld();
+		(SkinnedMeshRenderer skin, Slot upper) = await RigBox(world);
+		Slot pin = world.AddSlot("Pin");
+		pin.GlobalPosition = new float3(0f, 0.55f, 0f);
+		SkinnedMeshPositioner positioner = pin.AttachComponent<SkinnedMeshPositioner>();
+		positioner.Skin.Target = skin;
+		MethodInfo compute = typeof(SkinnedMeshPositioner).GetMethod("ComputeParameters", BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes);
+		Task<bool> computing = positioner.StartTask(() => (Task<bool>)compute.Invoke(positioner, null));
+		await RunUntil(world, () => computing.IsCompleted);
+		Assert.True(await computing);
+		// The nearest surface is the top face, 0.05 below the pin.
+		Assert.Equal(0.05f, positioner.LocalPosition.Value.Magnitude, 4);
+		world.Engine.RunUpdateLoop(1f / 60f);
+		AssertNear(new float3(0f, 0.55f, 0f), pin.GlobalPosition);
+		upper.LocalPosition += new float3(0.4f, 0f, 0f);
+		world.Engine.RunUpdateLoop(1f / 60f);
+		AssertNear(new float3(0.4f, 0.55f, 0f), pin.GlobalPosition);
+	}
+
+	[Fact]
+	public void Consumable_IsConsumedByTheUserWhoseHeadComesNear()
+	{
+		World world = TestEngine.NewWorld();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		world.LocalUser.Root.HeadSlot = head;
+		head.LocalPosition = new float3(0f, 1.7f, 0.5f);
+		Slot food = world.AddSlot("Food");
+		food.LocalPosition = new float3(0f, 1.7f, 0f);
+		Consumable consumable = food.AttachComponent<Consumable>();
+		consumable.Stages[0].ConsumeTime.Value = 0.02f;
+		consumable.DestroyOnConsumed.Value = true;
+		for (int i = 0; i < 20; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+		}
+		Assert.Null(consumable.CurrentlyConsumingUser.Target);
+		// Within the start threshold (0.09) it starts; between it and the radius it goes on.
+		head.LocalPosition = new float3(0f, 1.7f, 0.05f);
+		for (int i = 0; i < 6 && consumable.CurrentlyConsumingUser.Target == null; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+		}
+		Assert.Same(world.LocalUser, consumable.CurrentlyConsumingUser.Target);
+		head.LocalPosition = new float3(0f, 1.7f, 0.095f);
+		for (int i = 0; i < 50 && !food.IsRemoved; i++)
+		{
+			System.Threading.Thread.Sleep(5);
+			world.Engine.RunUpdateLoop(1f / 60f);
+		}
+		Assert.True(food.IsRemoved);
+	}
+
+	[Fact]
+	public void SpawnArc_SeatsUsersEitherSideOfTheCentre_FacingIt()
+	{
+		World world = TestEngine.NewWorld();
+		SpawnArc arc = world.AddSlot("Arc").AttachComponent<SpawnArc>();
+		arc.Radius.Value = 2f;
+		arc.UsersPerArc.Value = 2;
+		float3 Spawn(out Slot userSlot)
+		{
+			userSlot = world.AddSlot("User");
+			UserRoot root = userSlot.AttachComponent<UserRoot>();
+			root.ActiveUser = world.LocalUser;
+			root.HeadSlot = userSlot.AddSlot("Head");
+			arc.Spawn(root);
+			return root.HeadPosition;
+		}
+		float3 side = floatQ.AxisAngle(float3.Up, 5f) * new float3(0f, 0f, 2f);
+		AssertNear(side, Spawn(out Slot first));
+		Assert.Same(arc.Slot, first.Parent);
+		AssertNear(-side.Normalized, first.Forward);
+		AssertNear(new float3(-side.x, 0f, side.z), Spawn(out _));
+		// The third user starts the next arc, a row higher.
+		AssertNear(side + new float3(0f, 0.3f, 0f), Spawn(out _));
+	}
+}
