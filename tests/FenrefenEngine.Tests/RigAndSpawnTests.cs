@@ -152,4 +152,84 @@ public class RigAndSpawnTests
 		// The third user starts the next arc, a row higher.
 		AssertNear(side + new float3(0f, 0.3f, 0f), Spawn(out _));
 	}
+
+	[Fact]
+	public void ScaleElement_TouchSelectsIt_AndItsGroupGrowsItAndShrinksTheRest()
+	{
+		World world = TestEngine.NewWorld();
+		Slot row = world.AddSlot("Row");
+		ScaleGroup group = row.AttachComponent<ScaleGroup>();
+		group.SmoothSpeed.Value = 100f;
+		ScaleElement a = row.AddSlot("A").AttachComponent<ScaleElement>();
+		ScaleElement b = row.AddSlot("B").AttachComponent<ScaleElement>();
+		TouchSource finger = world.AddSlot("Finger").AttachComponent<TestTouchSource>();
+		void Touch() => a.OnTouch(new TouchEventInfo(EventState.Begin, EventState.Begin, float3.Zero, float3.Zero, float3.Forward, TouchType.Physical, finger));
+		void Settle()
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				System.Threading.Thread.Sleep(2);
+				world.Engine.RunUpdateLoop(1f / 60f);
+			}
+		}
+		Touch();
+		Assert.Same(a, group.SelectedElement.Target);
+		Settle();
+		AssertNear(float3.One * 1.5f, a.Slot.LocalScale);
+		AssertNear(float3.One * 0.75f, b.Slot.LocalScale);
+		// A second touch on the selected element clears the selection: all go back to one.
+		Touch();
+		Settle();
+		AssertNear(float3.One, a.Slot.LocalScale);
+		AssertNear(float3.One, b.Slot.LocalScale);
+	}
+
+	[Fact]
+	public void PositionDeltaDriver_DrivesTheOffsetInItsSpace_AsTheTargetMoves()
+	{
+		World world = TestEngine.NewWorld();
+		Slot origin = world.AddSlot("Origin");
+		origin.LocalPosition = new float3(1f, 0f, 0f);
+		Slot target = world.AddSlot("Target");
+		target.LocalPosition = new float3(1f, 2f, 4f);
+		Slot space = world.AddSlot("Space");
+		space.LocalScale = float3.One * 2f;
+		Slot output = world.AddSlot("Output");
+		PositionDeltaDriver driver = world.AddSlot("Driver").AttachComponent<PositionDeltaDriver>();
+		driver.Origin.Target = origin;
+		driver.Target.Target = target;
+		driver.VectorSpace.LocalSpace.Target = space;
+		driver.Vector.Target = output.Position_Field;
+		world.Update();
+		AssertNear(new float3(0f, 1f, 2f), output.LocalPosition);
+		target.LocalPosition = new float3(1f, 0f, 3f);
+		driver.Normalized.Value = true;
+		world.Update();
+		AssertNear(float3.Forward, output.LocalPosition);
+	}
+
+	[Fact]
+	public async Task Animator_PlaysTheClipsTracksOntoItsFields()
+	{
+		World world = TestEngine.NewWorld();
+		Elements.Assets.AnimX clip = new Elements.Assets.AnimX(2f, "Move");
+		Elements.Assets.CurveFloat3AnimationTrack track = clip.AddTrack<Elements.Assets.CurveFloat3AnimationTrack>();
+		track.InsertKeyFrame(float3.Zero, 0f);
+		track.InsertKeyFrame(new float3(0f, 4f, 0f), 2f);
+		string file = System.IO.Path.Combine(world.Engine.LocalDB.TemporaryPath, "move.animx");
+		System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+		clip.SaveToFile(file);
+		Slot slot = world.AddSlot("Animated");
+		StaticAnimationProvider provider = slot.AttachComponent<StaticAnimationProvider>();
+		provider.URL.Value = new Uri(file);
+		Animator animator = slot.AttachComponent<Animator>();
+		animator.Clip.Target = provider;
+		animator.Fields.Add(slot.Position_Field);
+		animator.Fields.Add(slot.Rotation_Field);
+		animator.Playback.Position = 0.5f;
+		await RunUntil(world, () => slot.LocalPosition.y > 0f);
+		AssertNear(new float3(0f, 1f, 0f), slot.LocalPosition);
+		// The second field has no track: it is left alone.
+		Assert.Equal(floatQ.Identity, slot.LocalRotation);
+	}
 }
