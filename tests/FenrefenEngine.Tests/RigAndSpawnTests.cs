@@ -232,4 +232,38 @@ public class RigAndSpawnTests
 		// The second field has no track: it is left alone.
 		Assert.Equal(floatQ.Identity, slot.LocalRotation);
 	}
+
+	[Fact]
+	public void SlideLocomotion_PutsTheFeetOnTheGround_TheColliderToolSwapsItForWalkRun()
+	{
+		World world = TestEngine.NewWorld();
+		Slot floor = world.AddSlot("Floor");
+		floor.LocalPosition = new float3(0f, -0.5f, 0f);
+		floor.AttachComponent<BoxCollider>().Size.Value = new float3(10f, 1f, 10f);
+		Slot user = world.AddSlot("User");
+		user.LocalPosition = new float3(0f, 0.4f, 0f);
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		head.LocalPosition = new float3(0f, 1.7f, 0f);
+		world.LocalUser.Root.HeadSlot = head;
+		LocomotionController controller = user.AddSlot("Locomotion").AttachComponent<LocomotionController>();
+		SlideLocomotion slide = controller.LocomotionModulesRoot.AddSlot("Slide").AttachComponent<SlideLocomotion>();
+		controller.LocomotionModules.Add(slide);
+		controller.ActiveModuleIndex.Value = 0;
+		for (int i = 0; i < 3; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+		}
+		AssertNear(float3.Zero, user.GlobalPosition);
+		Assert.Same(floor.GetComponent<BoxCollider>(), controller.CurrentGroundCollider);
+
+		CommonAvatarBuilder builder = world.AddSlot("Builder").AttachComponent<CommonAvatarBuilder>();
+		Slot modules = builder.LocomotionModules.Target;
+		modules.AddSlot("Slide").AttachComponent<SlideLocomotion>();
+		int walks = modules.GetComponentsInChildren<PhysicalLocomotion>().Count;
+		CharacterColliderSetterTool tool = world.AddSlot("Tool").AttachComponent<CharacterColliderSetterTool>();
+		typeof(CharacterColliderSetterTool).GetMethod("EnsureWalkRun", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { null, null });
+		Assert.Null(modules.GetComponentInChildren<SlideLocomotion>());
+		Assert.Equal(walks, modules.GetComponentsInChildren<PhysicalLocomotion>().Count);
+	}
 }
