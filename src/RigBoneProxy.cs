@@ -4,7 +4,7 @@ using FenrefenEngine.ProtoFlux;
 namespace FenrefenEngine
 {
     [Category(new string[] { "Hidden" })]
-    public class RigBoneProxy : Component
+    public partial class RigBoneProxy : Component
     {
         public readonly SyncRef<Rig> Rig;
         public readonly SyncRef<Slot> ParentBone;

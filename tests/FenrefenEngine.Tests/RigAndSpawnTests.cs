@@ -61,6 +61,9 @@ public class RigAndSpawnTests
 			Assert.Equal(mesh.RawPositions[v].y > 0f ? 1 : 0, bone);
 		}
 
+		// The upper bone's proxy draws its link down to the lower bone.
+		Slot link = upper.FindChild((Slot s) => s.Name == "LinkVisual");
+		AssertNear(upper.Parent.GlobalPosition, link.LocalPointToGlobal(float3.Forward));
 		RigTool tool = world.RootSlot.FindChild((Slot s) => s.Name == "Tool").GetComponent<RigTool>();
 		tool.SelectBone(upper.GetComponent<RigBoneProxy>());
 		tool.Slot.LocalPosition = new float3(0.3f, 1f, 0f);
