@@ -6,7 +6,6 @@ using Elements.Core;
 using Elements.Data;
 using FenrefenEngine;
 using FenrefenEngine.CommonAvatar;
-using FenrefenEngine.LogiX;
 using ProtoFlux.Core;
 namespace FenrefenEngine;
 

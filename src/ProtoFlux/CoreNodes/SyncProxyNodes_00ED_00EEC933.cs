@@ -1,7 +1,6 @@
 using System;
 using FenrefenEngine;
 using FenrefenEngine.CommonAvatar;
-using FenrefenEngine.LogiX;
 using FenrefenEngine.ProtoFlux;
 using FenrefenEngine.ProtoFlux.Runtimes.Execution;
 using ProtoFlux.Core;
