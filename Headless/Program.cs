@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Elements.Core;
@@ -96,8 +98,29 @@ public static class Program
 		// The worlds start as a task of the engine's own, continuing in its updates.
 		engine.GlobalCoroutineManager.StartTask(() => StartWorlds(engine, config, options.ConfigFile));
 		RunUpdates(engine);
+		await SaveOnExit(engine);
 		await engine.Shutdown();
 		return 0;
+	}
+
+	/// <summary>
+	/// Saves the worlds started with SaveOnExit over their records, the engine updating until the
+	/// saves are done.
+	/// </summary>
+	private static async Task SaveOnExit(Engine engine)
+	{
+		List<World> worlds = new List<World>();
+		engine.WorldManager.GetWorlds(worlds);
+		Task saves = Task.WhenAll(worlds.Where((World w) => w.SaveOnExit && w.CorrespondingRecord != null).Select((World w) => Userspace.SaveWorld(w, w.CorrespondingRecord)));
+		while (!saves.IsCompleted)
+		{
+			engine.RunUpdateLoop((float)(1.0 / UPDATE_RATE));
+			await Task.Delay(TimeSpan.FromSeconds(1.0 / UPDATE_RATE));
+		}
+		if (saves.IsFaulted)
+		{
+			UniLog.Error("Saving on exit failed: " + saves.Exception);
+		}
 	}
 
 	/// <summary>
