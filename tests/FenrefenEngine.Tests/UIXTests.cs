@@ -132,4 +132,58 @@ public class UIXTests
 		// The flexible element takes what is left.
 		Assert.Equal(new Rect(50f, 0f, 150f, 100f), second.RectTransform.LocalComputeRect);
 	}
+
+	[Fact]
+	public void PressJob_TouchOnCheckboxAndRadioChangesTheirValues()
+	{
+		World world = TestEngine.NewWorld();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		ui.VerticalLayout(0f, 10f, Alignment.TopLeft, forceExpandWidth: true, forceExpandHeight: false);
+		ui.Style.MinHeight = 30f;
+		ui.Style.PreferredHeight = 30f;
+		Checkbox checkbox = ui.Checkbox("Check");
+		ValueField<int> choice = world.AddSlot("Choice").AttachComponent<ValueField<int>>();
+		ValueRadio<int> radio = ui.ValueRadio("Two", choice.Value, 2);
+		RunUntil(world, () => radio.Slot.GetComponent<RectTransform>().LocalCommitedRect.height > 0f);
+		TouchSource source = world.AddSlot("Pointer").AttachComponent<RelayTouchSource>();
+		// The rows' centres are (100, 75) and (100, 45), (0, 25) and (0, -5) on the canvas.
+		float3 onCheckbox = new float3(0f, 25f, 0f);
+		float3 onRadio = new float3(0f, -5f, 0f);
+		ui.Canvas.ProcessTouchEvent(Touch(source, EventState.Begin, EventState.Begin, in onCheckbox));
+		ui.Canvas.ProcessTouchEvent(Touch(source, EventState.End, EventState.End, in onCheckbox));
+		Assert.True(checkbox.IsChecked);
+		Assert.False(radio.IsSelected);
+		ui.Canvas.ProcessTouchEvent(Touch(source, EventState.Begin, EventState.Begin, in onRadio));
+		ui.Canvas.ProcessTouchEvent(Touch(source, EventState.End, EventState.End, in onRadio));
+		Assert.Equal(2, choice.Value.Value);
+		Assert.True(radio.IsSelected);
+		Assert.True(checkbox.IsChecked);
+	}
+
+	[Fact]
+	public void ScrollJob_DragMovesTheContentOverItsExcess()
+	{
+		World world = TestEngine.NewWorld();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		ScrollRect scroll = ui.ScrollArea();
+		ui.VerticalLayout(0f, 0f, Alignment.TopLeft, forceExpandWidth: true, forceExpandHeight: false);
+		ui.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
+		ui.Style.MinHeight = 30f;
+		ui.Style.PreferredHeight = 30f;
+		for (int i = 0; i < 10; i++)
+		{
+			ui.Image(colorX.White);
+		}
+		RunUntil(world, () => scroll.RectTransform.LocalCommitedRect.height > 0f);
+		// 300 of content in a viewport of 100: 200 to scroll over, the top shown first.
+		Assert.Equal(300f, scroll.RectTransform.LocalComputeRect.height);
+		Assert.Equal(-200f, scroll.RectTransform.GraphicsChunk.ComittedOffset.y);
+		TouchSource source = world.AddSlot("Pointer").AttachComponent<RelayTouchSource>();
+		float3 start = float3.Zero;
+		float3 moved = new float3(0f, 50f, 0f);
+		Assert.True(ui.Canvas.ProcessTouchEvent(Touch(source, EventState.Begin, EventState.Begin, in start)));
+		ui.Canvas.ProcessTouchEvent(Touch(source, EventState.Stay, EventState.Stay, in moved));
+		Assert.Equal(new float2(0f, 0.25f), scroll.NormalizedPosition.Value);
+		RunUntil(world, () => scroll.RectTransform.GraphicsChunk.ComittedOffset.y == -150f);
+	}
 }
