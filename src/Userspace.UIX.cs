@@ -20,13 +20,15 @@ public partial class Userspace
 	private static int _activeSaveTaskCount;
 
 	/// <summary>
-	/// The userspace holds the user's settings and the dash with its screens.
+	/// The userspace holds the user's settings, the dash with its screens and the facet anchors
+	/// that toggle it.
 	/// </summary>
 	protected override void OnAttach()
 	{
 		base.OnAttach();
 		Slot.AddSlot("Settings").AttachComponent<SettingManagersManager>();
-		Slot.AddSlot("Radiant Dash").AttachComponent<UserspaceRadiantDash>();
+		UserspaceRadiantDash dash = Slot.AddSlot("Radiant Dash").AttachComponent<UserspaceRadiantDash>();
+		Slot.AddSlot("Facet Anchors").AttachComponent<UserspaceFacetAnchorsManager>().Dash.Target = dash;
 	}
 
 	/// <summary>

@@ -93,19 +93,14 @@ public partial class UserspaceFacetAnchorsManager
 	}
 
 	/// <summary>
-	/// Each root goes to the pose the user's avatar gives its point (relative to the user, so the
-	/// same in userspace). A point is open while the anchors are used, it has a pose and its
-	/// override state (else Open) says so; opening and closing scale it over 1/AnimSpeed seconds.
-	/// Points without a pose stay hidden.
+	/// Each root goes to the pose the user's avatar gives its point, relative to the local user's
+	/// root in the avatar's world, carried over into this world. A point is open while the anchors
+	/// are used, it has a pose and its override state (else Open) says so; opening and closing
+	/// scale it over 1/AnimSpeed seconds. Points without a pose stay hidden, one losing it where it was.
 	/// </summary>
 	protected override void OnCommonUpdate()
 	{
 		base.OnCommonUpdate();
-		Slot userRoot = LocalUserRoot?.Slot;
-		if (userRoot == null)
-		{
-			return;
-		}
 		float step = Time.Delta * AnimSpeed.Value;
 		foreach (Data data in Anchors)
 		{
@@ -121,17 +116,18 @@ public partial class UserspaceFacetAnchorsManager
 			{
 				hasPose = Userspace.FacetAnchorPoses.TryGetValue(point, out pose);
 			}
-			bool open = UseFacetAnchors.Value && hasPose && (pose.overrideState ?? Open.Value);
+			Slot userRoot = hasPose ? pose.world.LocalUser?.Root?.Slot : null;
+			bool open = UseFacetAnchors.Value && userRoot != null && (pose.overrideState ?? Open.Value);
 			int index = (int)point;
 			_openLerp[index] = MathX.Clamp01(_openLerp[index] + (open ? step : -step));
 			root.ActiveSelf = _openLerp[index] > 0f;
-			if (!root.ActiveSelf)
+			if (!root.ActiveSelf || userRoot == null)
 			{
 				continue;
 			}
-			root.GlobalPosition = userRoot.LocalPointToGlobal(in pose.position);
-			root.GlobalRotation = userRoot.LocalRotationToGlobal(in pose.rotation);
-			root.GlobalScale = userRoot.LocalScaleToGlobal(float3.One * (pose.scale * MathX.SmoothStep(_openLerp[index])));
+			root.GlobalPosition = WorldManager.TransferPoint(userRoot.LocalPointToGlobal(in pose.position), pose.world, World);
+			root.GlobalRotation = WorldManager.TransferRotation(userRoot.LocalRotationToGlobal(in pose.rotation), pose.world, World);
+			root.GlobalScale = WorldManager.TransferScale(userRoot.LocalScaleToGlobal(float3.One * (pose.scale * MathX.SmoothStep(_openLerp[index]))), pose.world, World);
 		}
 	}
 }

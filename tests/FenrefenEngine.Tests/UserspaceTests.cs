@@ -26,15 +26,7 @@ public class UserspaceTests
 	{
 		Engine engine = new Engine();
 		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
-		World userspace = Userspace.UserspaceWorld;
-		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
-		{
-			userspace.RunSynchronously(delegate
-			{
-				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
-			});
-		}
-		// The managers attach, start, and make the settings active over the first updates.
+		// The userspace attaches the setting managers; they attach, start, and make the settings active over the first updates.
 		Update(engine, 6);
 		return engine;
 	}
@@ -185,15 +177,6 @@ public class UserspaceTests
 		Engine engine = await StartEngine(NewFolder());
 		World world = Userspace.UserspaceWorld;
 		UserspaceRadiantDash dash = world.GetRadiantDash();
-		if (dash == null)
-		{
-			world.RunSynchronously(delegate
-			{
-				world.AddSlot("Dash").AttachComponent<UserspaceRadiantDash>();
-			});
-			Update(engine, 2);
-			dash = world.GetRadiantDash();
-		}
 		Update(engine, 5);
 		List<RadiantDashScreen> screens = new List<RadiantDashScreen>();
 		dash.Dash.GetScreens(screens);
@@ -238,17 +221,23 @@ public class UserspaceTests
 		await engine.Shutdown();
 	}
 
-	// Exit tasks are registered process-wide; the dash workspaces of the other tests' engines, which
-	// are never shut down nor updated again, register saves that never finish, so the shutdown is
-	// never requested in a shared test process. It passes run alone.
-	[Fact(Skip = "Waits on the exit tasks of other tests' engines, never shut down")]
+	// Exit tasks are registered process-wide, as the program has one engine; the workspaces of the
+	// other tests' engines, never shut down nor updated again, register saves that never finish, so
+	// they are set aside while this engine exits.
+	[Fact]
 	public async Task ExitJob_ExitRunsTheExitTasksAndShutsTheEngineDown()
 	{
 		Engine engine = await StartEngine(NewFolder());
+		List<Func<Task>> registered = (List<Func<Task>>)typeof(Userspace).GetField("_exitTasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		List<Func<Task>> others = registered.Where(t => t.Target is Worker w && w.Engine != engine).ToList();
+		others.ForEach(Userspace.UnregisterExitTask);
 		TaskCompletionSource<bool> saved = new TaskCompletionSource<bool>();
 		Func<Task> exitTask = () => saved.Task;
 		Userspace.RegisterExitTask(exitTask);
-		Userspace.ExitApp(saveWorlds: false);
+		// The exit screen's button that exits without saving the worlds.
+		ExitScreen exit = Userspace.UserspaceWorld.GetRadiantDash().Dash.GetScreen<ExitScreen>();
+		FenrefenEngine.UIX.ButtonRelay discard = exit.Slot.GetComponentsInChildren<FenrefenEngine.UIX.ButtonRelay>().Single(b => b.ButtonPressed.Target?.Method.Name == "OnExitAndDiscard");
+		discard.Pressed(discard.Slot.GetComponent<FenrefenEngine.UIX.Button>(), default);
 		await Task.Delay(50);
 		// The shutdown waits for the exit tasks.
 		Assert.False(engine.ShutdownRequested);
@@ -261,6 +250,50 @@ public class UserspaceTests
 		}
 		Assert.True(engine.ShutdownRequested);
 		Userspace.UnregisterExitTask(exitTask);
+		others.ForEach(Userspace.RegisterExitTask);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task FacetAnchors_UserspaceAnchorsFollowTheirPoseAndCloseWithoutIt()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		UserspaceFacetAnchorsManager anchors = world.GetGloballyRegisteredComponent<UserspaceFacetAnchorsManager>();
+		Assert.Same(world.GetRadiantDash(), anchors.Dash.Target);
+		Slot root = anchors.GetRoot(FacetAnchorPoint.LeftHandTop);
+		// The anchor's workspace starts with its default grid of facets.
+		Assert.NotNull(root.GetComponentInChildren<GridContainer>());
+		Assert.False(root.ActiveSelf);
+		// The avatar's world, its user's root moved and scaled.
+		World avatarWorld = null;
+		world.RunSynchronously(() => avatarWorld = Userspace.StartLocal(delegate { }));
+		Update(engine, 1);
+		avatarWorld.RunSynchronously(delegate
+		{
+			Slot user = avatarWorld.AddSlot("User");
+			user.AttachComponent<UserRoot>().ActiveUser = avatarWorld.LocalUser;
+			user.LocalPosition = new float3(5f, 0f, 0f);
+			user.LocalScale = new float3(2f, 2f, 2f);
+		});
+		Update(engine, 1);
+		float3 position = new float3(0.1f, 1f, 0.2f);
+		Userspace.SetFacetAnchorPose(FacetAnchorPoint.LeftHandTop, position, floatQ.Identity, 1f, true, avatarWorld);
+		// Opening takes 1/AnimSpeed seconds of the world's time.
+		for (int i = 0; i < 200 && root.GlobalScale.x < 1.999f; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		Assert.Equal(new float3(5.2f, 2f, 0.4f), root.GlobalPosition);
+		Assert.Equal(2f, root.GlobalScale.x, 3);
+		Userspace.ClearFacetAnchorPose(FacetAnchorPoint.LeftHandTop, avatarWorld);
+		for (int i = 0; i < 200 && root.ActiveSelf; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		Assert.False(root.ActiveSelf);
 		await engine.Shutdown();
 	}
 
