@@ -570,6 +570,19 @@ public partial class World
 			info.SessionUsers = sessionUsers;
 			changed = true;
 		}
+		// What a joining engine checks its own types against (IsCompatible): the world's data model
+		// assemblies and the hash of the set, as the join challenge sends them.
+		Set(GlobalTypeRegistry.SystemCompatibilityHash, info.SystemCompatibilityHash, v => info.SystemCompatibilityHash = v);
+		if (info.DataModelAssemblies == null)
+		{
+			info.DataModelAssemblies = Types.Assemblies.Select((AssemblyTypeRegistry r) => new AssemblyInfo
+			{
+				Name = r.AssemblyName,
+				CompatibilityHash = r.CompatibilityHash
+			}).ToList();
+			info.CompatibilityHash = Convert.ToBase64String(CryptoHelper.HashData(System.Text.Encoding.UTF8.GetBytes(string.Join(";", info.DataModelAssemblies.Select((AssemblyInfo a) => a.Name + ":" + a.CompatibilityHash)))));
+			changed = true;
+		}
 		if (CorrespondingWorldId != null && RecordId.TryParse(CorrespondingWorldId, out RecordId worldId))
 		{
 			Set<RecordId?>(worldId, info.CorrespondingWorldId, v => info.CorrespondingWorldId = v);

@@ -171,6 +171,49 @@ public class UserspaceTests
 		await engine.Shutdown();
 	}
 
+	private static async Task<List<DataFeedItem>> Items(IDataFeed feed, string search, object viewData = null)
+	{
+		List<DataFeedItem> items = new List<DataFeedItem>();
+		await foreach (DataFeedItem item in feed.Enumerate(Array.Empty<string>(), Array.Empty<string>(), search, viewData))
+		{
+			items.Add(item);
+		}
+		return items;
+	}
+
+	[Fact]
+	public async Task DataFeedJob_WorldsAndTheirUsersAreListedAndASearchNarrowsThem()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World userspace = Userspace.UserspaceWorld;
+		World alpha = null;
+		WorldsDataFeed worlds = null;
+		WorldUsersFeed users = null;
+		userspace.RunSynchronously(delegate
+		{
+			alpha = Userspace.StartLocal(delegate { });
+			alpha.Name = "Alpha Base";
+			Userspace.StartLocal(delegate { }).Name = "Beta Lab";
+			worlds = userspace.AddSlot("Worlds").AttachComponent<WorldsDataFeed>();
+		});
+		Update(engine, 2);
+		alpha.RunSynchronously(() => users = alpha.AddSlot("Users").AttachComponent<WorldUsersFeed>());
+		Update(engine, 2);
+		// The worlds come with the sessions they announce.
+		List<string> all = (await Items(worlds, null, worlds.RegisterViewData())).Select(i => i.Label.content).ToList();
+		Assert.Contains("Alpha Base", all);
+		Assert.Contains("Beta Lab", all);
+		Assert.Equal(new string[1] { "Alpha Base" }, (await Items(worlds, "alpha", worlds.RegisterViewData())).Select(i => i.Label.content));
+		List<string> notAlpha = (await Items(worlds, "-alpha", worlds.RegisterViewData())).Select(i => i.Label.content).ToList();
+		Assert.Contains("Beta Lab", notAlpha);
+		Assert.DoesNotContain("Alpha Base", notAlpha);
+		string name = alpha.LocalUser.UserName;
+		Assert.Equal(new string[1] { name }, (await Items(users, null)).Select(i => i.Label.content));
+		Assert.Equal(new string[1] { name }, (await Items(users, " " + name.Substring(1).ToUpperInvariant())).Select(i => i.Label.content));
+		Assert.Empty(await Items(users, name + "x"));
+		await engine.Shutdown();
+	}
+
 	[Fact]
 	public async Task DashJob_UserspaceDashHasItsScreensAndSwitchesBetweenThem()
 	{
