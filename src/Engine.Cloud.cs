@@ -66,6 +66,8 @@ public partial class Engine
 		PlatformProfile = config.Platform ?? PlatformProfile.Default;
 		config.Platform = PlatformProfile;
 		Cloud = await EngineSkyFrostInterface.Create(this, UID, config).ConfigureAwait(continueOnCapturedContext: false);
+		// The app's and the platform's names and links that every locale string may name.
+		LocaleResource.UpdateGlobalLocaleArguments(this);
 		UniLog.Log($"Cloud interface started for {PlatformProfile.Name}{(InUniverse ? ", universe " + Universe.Name : "")}");
 	}
 

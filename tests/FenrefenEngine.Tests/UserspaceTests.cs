@@ -22,10 +22,12 @@ public class UserspaceTests
 		return path;
 	}
 
-	private static async Task<Engine> StartEngine(string folder)
+	private static async Task<Engine> StartEngine(string folder, string localeDirectory = null)
 	{
 		Engine engine = new Engine();
-		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		LaunchOptions options = LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" });
+		options.LocaleDirectory = localeDirectory;
+		await engine.Initialize(folder, options);
 		// The userspace attaches the setting managers; they attach, start, and make the settings active over the first updates.
 		Update(engine, 6);
 		return engine;
@@ -130,6 +132,29 @@ public class UserspaceTests
 		Assert.Equal("{count} items {braces}", resource.Format("Only.English", null));
 		Assert.Null(resource.Format("Missing.Key", null));
 		Assert.Equal("de", Elements.Assets.LocaleResource.GetMainLanguage("de-AT"));
+	}
+
+	[Fact]
+	public async Task LocaleJob_EngineLocaleFallsBackToEnglishAndFormatsWithTheAppsArguments()
+	{
+		Engine engine = await StartEngine(NewFolder(), Path.Combine(AppContext.BaseDirectory, "Locale"));
+		World world = Userspace.UserspaceWorld;
+		Task update = Settings.UpdateActiveSettingAsync<LocaleSettings>(s => s.PrimaryInterfaceLocaleCode.Value = "de-AT");
+		Update(engine, 2);
+		await update;
+		StaticLocaleProvider locale = null;
+		world.RunSynchronously(() => locale = world.RootSlot.GetCoreLocale());
+		for (int i = 0; i < 200 && locale?.Asset?.Data == null; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		// No German file is shipped: the English one answers.
+		Assert.Equal("en", locale.Asset.Data.GetKeyLocaleCode("Dash.Exit.ThankYou"));
+		Assert.Equal("Thank you for using " + engine.AppName + "!", world.RootSlot.GetLocalized("Dash.Exit.ThankYou"));
+		Assert.Equal("Thank you for using Ada!", world.RootSlot.GetLocalized("Dash.Exit.ThankYou", null, "appName", "Ada"));
+		Assert.Equal("Missing.Key", world.RootSlot.GetLocalized("Missing.Key"));
+		await engine.Shutdown();
 	}
 
 	[Fact]
