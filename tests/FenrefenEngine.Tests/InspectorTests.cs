@@ -75,6 +75,43 @@ public class InspectorTests
 	}
 
 	[Fact]
+	public async Task MemberEditorJob_PrimitiveEnumColourAndRangedMembersGetEditorsThatWriteThem()
+	{
+		World world = await NewWorld();
+		Light light = world.AddSlot("Light").AttachComponent<Light>();
+		Slot root = world.AddSlot("Inspector");
+		UIBuilder ui = new UIBuilder(root, 400f, 400f, 1f);
+		ui.VerticalLayout(4f);
+		SyncMemberEditorBuilder.Build(light.Intensity, "Intensity", null, ui);
+		SyncMemberEditorBuilder.Build(light.LightType, "LightType", null, ui);
+		SyncMemberEditorBuilder.Build(light.Color, "Color", null, ui);
+		Slot ranged = root.AddSlot("Ranged");
+		UIBuilder rangedUI = new UIBuilder(ranged);
+		// A member with a range gets a slider over it.
+		SyncMemberEditorBuilder.Build(light.Range, "Range", typeof(FacetAnchorsSettings).GetField(nameof(FacetAnchorsSettings.AnimationSpeed)), rangedUI);
+		world.Update();
+		Assert.Single(root.GetComponentsInChildren<ColorXMemberEditor>());
+		TextEditor editor = root.GetComponentsInChildren<PrimitiveMemberEditor>()[0].Slot.GetComponentInChildren<TextEditor>();
+		editor.Focus(world.LocalUser);
+		editor.SelectAll();
+		editor.Type("2.5");
+		editor.Defocus(world.LocalUser);
+		Assert.Equal(2.5f, light.Intensity.Value);
+		var type = light.LightType.Value;
+		// The light type is built before the colour, whose profile has an enum editor too.
+		ButtonRelay next = root.GetComponentsInChildren<ButtonRelay>().First((ButtonRelay r) => r.ButtonPressed.Target?.Method.Name == "IncrementEnum");
+		next.Pressed(next.Slot.GetComponent<Button>(), default);
+		Assert.NotEqual(type, light.LightType.Value);
+		world.Update();
+		Assert.Contains(root.GetComponentsInChildren<Text>(), (Text t) => t.Content.Value == light.LightType.Value.ToString());
+		Slider<float> slider = ranged.GetComponentInChildren<Slider<float>>();
+		Assert.Equal(0.5f, slider.Min.Value);
+		Assert.Equal(20f, slider.Max.Value);
+		slider.Value.Value = 3f;
+		Assert.Equal(3f, light.Range.Value);
+	}
+
+	[Fact]
 	public async Task VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
 	{
 		World world = await NewWorld();
