@@ -186,4 +186,26 @@ public class UIXTests
 		Assert.Equal(new float2(0f, 0.25f), scroll.NormalizedPosition.Value);
 		RunUntil(world, () => scroll.RectTransform.GraphicsChunk.ComittedOffset.y == -150f);
 	}
+
+	[Fact]
+	public void ArcLayoutSplitsTheRingIntoSegmentsCenteredOnTheirGaps()
+	{
+		World world = TestEngine.NewWorld();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 200f, 1f);
+		ui.Root.AttachComponent<ArcLayout>().ProportionalSize.Value = false;
+		OutlinedArc[] arcs = new OutlinedArc[4];
+		for (int i = 0; i < 4; i++)
+		{
+			arcs[i] = ui.Next("Arc").AttachComponent<OutlinedArc>();
+		}
+		RunUntil(world, () => arcs[3].RectTransform.LocalCommitedRect.width > 0f);
+		// 360 degrees less a 2 degree gap per item: 88 each, starting half a gap in.
+		float degree = MathF.PI / 180f;
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal(88f * degree, arcs[i].ComputeArc, 4);
+			Assert.Equal((1f + 90f * i) * degree, arcs[i].ComputeOffset, 4);
+			Assert.Equal(new Rect(0f, 0f, 200f, 200f), arcs[i].RectTransform.LocalComputeRect);
+		}
+	}
 }
