@@ -22,19 +22,13 @@ public class UserspaceTests
 		return path;
 	}
 
-	private static async Task<Engine> StartEngine(string folder)
+	private static async Task<Engine> StartEngine(string folder, string localeDirectory = null)
 	{
 		Engine engine = new Engine();
-		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
-		World userspace = Userspace.UserspaceWorld;
-		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
-		{
-			userspace.RunSynchronously(delegate
-			{
-				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
-			});
-		}
-		// The managers attach, start, and make the settings active over the first updates.
+		LaunchOptions options = LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" });
+		options.LocaleDirectory = localeDirectory;
+		await engine.Initialize(folder, options);
+		// The userspace attaches the setting managers; they attach, start, and make the settings active over the first updates.
 		Update(engine, 6);
 		return engine;
 	}
@@ -141,6 +135,29 @@ public class UserspaceTests
 	}
 
 	[Fact]
+	public async Task LocaleJob_EngineLocaleFallsBackToEnglishAndFormatsWithTheAppsArguments()
+	{
+		Engine engine = await StartEngine(NewFolder(), Path.Combine(AppContext.BaseDirectory, "Locale"));
+		World world = Userspace.UserspaceWorld;
+		Task update = Settings.UpdateActiveSettingAsync<LocaleSettings>(s => s.PrimaryInterfaceLocaleCode.Value = "de-AT");
+		Update(engine, 2);
+		await update;
+		StaticLocaleProvider locale = null;
+		world.RunSynchronously(() => locale = world.RootSlot.GetCoreLocale());
+		for (int i = 0; i < 200 && locale?.Asset?.Data == null; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		// No German file is shipped: the English one answers.
+		Assert.Equal("en", locale.Asset.Data.GetKeyLocaleCode("Dash.Exit.ThankYou"));
+		Assert.Equal("Thank you for using " + engine.AppName + "!", world.RootSlot.GetLocalized("Dash.Exit.ThankYou"));
+		Assert.Equal("Thank you for using Ada!", world.RootSlot.GetLocalized("Dash.Exit.ThankYou", null, "appName", "Ada"));
+		Assert.Equal("Missing.Key", world.RootSlot.GetLocalized("Missing.Key"));
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public void Locale_ShippedEnglishFileLoadsAndNamesTheSettingsCategories()
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Locale", "en.json");
@@ -179,21 +196,55 @@ public class UserspaceTests
 		await engine.Shutdown();
 	}
 
+	private static async Task<List<DataFeedItem>> Items(IDataFeed feed, string search, object viewData = null)
+	{
+		List<DataFeedItem> items = new List<DataFeedItem>();
+		await foreach (DataFeedItem item in feed.Enumerate(Array.Empty<string>(), Array.Empty<string>(), search, viewData))
+		{
+			items.Add(item);
+		}
+		return items;
+	}
+
+	[Fact]
+	public async Task DataFeedJob_WorldsAndTheirUsersAreListedAndASearchNarrowsThem()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World userspace = Userspace.UserspaceWorld;
+		World alpha = null;
+		WorldsDataFeed worlds = null;
+		WorldUsersFeed users = null;
+		userspace.RunSynchronously(delegate
+		{
+			alpha = Userspace.StartLocal(delegate { });
+			alpha.Name = "Alpha Base";
+			Userspace.StartLocal(delegate { }).Name = "Beta Lab";
+			worlds = userspace.AddSlot("Worlds").AttachComponent<WorldsDataFeed>();
+		});
+		Update(engine, 2);
+		alpha.RunSynchronously(() => users = alpha.AddSlot("Users").AttachComponent<WorldUsersFeed>());
+		Update(engine, 2);
+		// The worlds come with the sessions they announce.
+		List<string> all = (await Items(worlds, null, worlds.RegisterViewData())).Select(i => i.Label.content).ToList();
+		Assert.Contains("Alpha Base", all);
+		Assert.Contains("Beta Lab", all);
+		Assert.Equal(new string[1] { "Alpha Base" }, (await Items(worlds, "alpha", worlds.RegisterViewData())).Select(i => i.Label.content));
+		List<string> notAlpha = (await Items(worlds, "-alpha", worlds.RegisterViewData())).Select(i => i.Label.content).ToList();
+		Assert.Contains("Beta Lab", notAlpha);
+		Assert.DoesNotContain("Alpha Base", notAlpha);
+		string name = alpha.LocalUser.UserName;
+		Assert.Equal(new string[1] { name }, (await Items(users, null)).Select(i => i.Label.content));
+		Assert.Equal(new string[1] { name }, (await Items(users, " " + name.Substring(1).ToUpperInvariant())).Select(i => i.Label.content));
+		Assert.Empty(await Items(users, name + "x"));
+		await engine.Shutdown();
+	}
+
 	[Fact]
 	public async Task DashJob_UserspaceDashHasItsScreensAndSwitchesBetweenThem()
 	{
 		Engine engine = await StartEngine(NewFolder());
 		World world = Userspace.UserspaceWorld;
 		UserspaceRadiantDash dash = world.GetRadiantDash();
-		if (dash == null)
-		{
-			world.RunSynchronously(delegate
-			{
-				world.AddSlot("Dash").AttachComponent<UserspaceRadiantDash>();
-			});
-			Update(engine, 2);
-			dash = world.GetRadiantDash();
-		}
 		Update(engine, 5);
 		List<RadiantDashScreen> screens = new List<RadiantDashScreen>();
 		dash.Dash.GetScreens(screens);
@@ -238,17 +289,23 @@ public class UserspaceTests
 		await engine.Shutdown();
 	}
 
-	// Exit tasks are registered process-wide; the dash workspaces of the other tests' engines, which
-	// are never shut down nor updated again, register saves that never finish, so the shutdown is
-	// never requested in a shared test process. It passes run alone.
-	[Fact(Skip = "Waits on the exit tasks of other tests' engines, never shut down")]
+	// Exit tasks are registered process-wide, as the program has one engine; the workspaces of the
+	// other tests' engines, never shut down nor updated again, register saves that never finish, so
+	// they are set aside while this engine exits.
+	[Fact]
 	public async Task ExitJob_ExitRunsTheExitTasksAndShutsTheEngineDown()
 	{
 		Engine engine = await StartEngine(NewFolder());
+		List<Func<Task>> registered = (List<Func<Task>>)typeof(Userspace).GetField("_exitTasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		List<Func<Task>> others = registered.Where(t => t.Target is Worker w && w.Engine != engine).ToList();
+		others.ForEach(Userspace.UnregisterExitTask);
 		TaskCompletionSource<bool> saved = new TaskCompletionSource<bool>();
 		Func<Task> exitTask = () => saved.Task;
 		Userspace.RegisterExitTask(exitTask);
-		Userspace.ExitApp(saveWorlds: false);
+		// The exit screen's button that exits without saving the worlds.
+		ExitScreen exit = Userspace.UserspaceWorld.GetRadiantDash().Dash.GetScreen<ExitScreen>();
+		FenrefenEngine.UIX.ButtonRelay discard = exit.Slot.GetComponentsInChildren<FenrefenEngine.UIX.ButtonRelay>().Single(b => b.ButtonPressed.Target?.Method.Name == "OnExitAndDiscard");
+		discard.Pressed(discard.Slot.GetComponent<FenrefenEngine.UIX.Button>(), default);
 		await Task.Delay(50);
 		// The shutdown waits for the exit tasks.
 		Assert.False(engine.ShutdownRequested);
@@ -261,6 +318,50 @@ public class UserspaceTests
 		}
 		Assert.True(engine.ShutdownRequested);
 		Userspace.UnregisterExitTask(exitTask);
+		others.ForEach(Userspace.RegisterExitTask);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task FacetAnchors_UserspaceAnchorsFollowTheirPoseAndCloseWithoutIt()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		UserspaceFacetAnchorsManager anchors = world.GetGloballyRegisteredComponent<UserspaceFacetAnchorsManager>();
+		Assert.Same(world.GetRadiantDash(), anchors.Dash.Target);
+		Slot root = anchors.GetRoot(FacetAnchorPoint.LeftHandTop);
+		// The anchor's workspace starts with its default grid of facets.
+		Assert.NotNull(root.GetComponentInChildren<GridContainer>());
+		Assert.False(root.ActiveSelf);
+		// The avatar's world, its user's root moved and scaled.
+		World avatarWorld = null;
+		world.RunSynchronously(() => avatarWorld = Userspace.StartLocal(delegate { }));
+		Update(engine, 1);
+		avatarWorld.RunSynchronously(delegate
+		{
+			Slot user = avatarWorld.AddSlot("User");
+			user.AttachComponent<UserRoot>().ActiveUser = avatarWorld.LocalUser;
+			user.LocalPosition = new float3(5f, 0f, 0f);
+			user.LocalScale = new float3(2f, 2f, 2f);
+		});
+		Update(engine, 1);
+		float3 position = new float3(0.1f, 1f, 0.2f);
+		Userspace.SetFacetAnchorPose(FacetAnchorPoint.LeftHandTop, position, floatQ.Identity, 1f, true, avatarWorld);
+		// Opening takes 1/AnimSpeed seconds of the world's time.
+		for (int i = 0; i < 200 && root.GlobalScale.x < 1.999f; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		Assert.Equal(new float3(5.2f, 2f, 0.4f), root.GlobalPosition);
+		Assert.Equal(2f, root.GlobalScale.x, 3);
+		Userspace.ClearFacetAnchorPose(FacetAnchorPoint.LeftHandTop, avatarWorld);
+		for (int i = 0; i < 200 && root.ActiveSelf; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		Assert.False(root.ActiveSelf);
 		await engine.Shutdown();
 	}
 
