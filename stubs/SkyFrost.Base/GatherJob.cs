@@ -116,8 +116,8 @@ public class GatherJob
 
 	/// <summary>
 	/// Fetches the data and calls <see cref="FinishGathering"/> with the file, or
-	/// <see cref="Fail"/>. DB URIs are written from the store to the temporary folder, file
-	/// URIs are used in place.
+	/// <see cref="Fail"/>. DB URIs are written from the store to the temporary folder, and file
+	/// URIs copied there: the gathered file is moved on to where it is kept.
 	/// </summary>
 	protected virtual async Task RunDownload()
 	{
@@ -126,7 +126,10 @@ public class GatherJob
 		{
 			if (File.Exists(URL.LocalPath))
 			{
-				FinishGathering(URL.LocalPath);
+				Directory.CreateDirectory(TemporaryPath);
+				string copy = Path.Combine(TemporaryPath, Guid.NewGuid().ToString("N") + Path.GetExtension(URL.LocalPath));
+				File.Copy(URL.LocalPath, copy);
+				FinishGathering(copy);
 			}
 			else
 			{

@@ -252,4 +252,68 @@ public class AssetsTests
 		Assert.Equal(colorX.Red, slot.GetComponent<AmbientLightSH2>().AmbientLight.Value.sh0);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task ProceduralAudioJob_SineClipComputesWholePeriodsOfItsWave()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Sine");
+		SineWaveClip clip = slot.AttachComponent<SineWaveClip>();
+		clip.Frequency.Value = 100f;
+		clip.Amplitude.Value = 0.5f;
+		slot.AttachComponent<AudioClipPlayer>().Clip.Target = clip;
+		await UpdateUntil(world, () => clip.IsAssetAvailable);
+
+		AudioX data = clip.Asset.Data;
+		Assert.Equal(data.SampleRate, data.SampleCount);
+		// A quarter period in, the wave is at its top.
+		Assert.Equal(0.5f, data.RawSamples[data.SampleRate / 400], 3);
+		await engine.Shutdown();
+	}
+
+	private static string CopyFont(Engine engine)
+	{
+		string file = Path.Combine(engine.LocalDB.TemporaryPath, "font.ttf");
+		Directory.CreateDirectory(engine.LocalDB.TemporaryPath);
+		File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", file);
+		return file;
+	}
+
+	[Fact]
+	public async Task StaticProvidersJob_LoadMeshAudioAndFontFromLocalFiles_MissingMeshFails()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Directory.CreateDirectory(engine.LocalDB.TemporaryPath);
+		string meshFile = Path.Combine(engine.LocalDB.TemporaryPath, "tri.meshx");
+		MeshX meshx = new MeshX();
+		meshx.AddSubmesh<TriangleSubmesh>().AddTriangle(meshx.AddVertex(float3.Zero), meshx.AddVertex(float3.Right), meshx.AddVertex(float3.Up));
+		meshx.SaveToFile(meshFile);
+		string wavFile = Path.Combine(engine.LocalDB.TemporaryPath, "beep.wav");
+		using (FileStream stream = File.Create(wavFile))
+		{
+			AudioDecoder.WriteWav(stream, new float[2400], 2400, 1, 48000);
+		}
+
+		Slot slot = world.AddSlot("Static");
+		StaticMesh mesh = slot.AttachComponent<StaticMesh>();
+		mesh.URL.Value = new Uri(meshFile);
+		slot.AttachComponent<MeshRenderer>().Mesh.Target = mesh;
+		StaticAudioClip clip = slot.AttachComponent<StaticAudioClip>();
+		clip.URL.Value = new Uri(wavFile);
+		slot.AttachComponent<AudioClipPlayer>().Clip.Target = clip;
+		StaticFont font = slot.AttachComponent<StaticFont>();
+		font.URL.Value = new Uri(CopyFont(engine));
+		await UpdateUntil(world, () => mesh.IsAssetAvailable && clip.IsAssetAvailable && font.IsAssetAvailable);
+		Assert.Equal(1, mesh.Asset.Data.TotalTriangleCount);
+		Assert.Equal(0.05, clip.Asset.Data.Duration, 3);
+		Assert.Equal("DejaVu Sans", font.Asset.Data.Name);
+		// The files loaded from stay where they are.
+		Assert.True(File.Exists(meshFile) && File.Exists(wavFile));
+
+		StaticMesh missing = slot.AddSlot("Missing").AttachComponent<StaticMesh>();
+		missing.URL.Value = new Uri(Path.Combine(engine.LocalDB.TemporaryPath, "missing.meshx"));
+		missing.Slot.AttachComponent<MeshRenderer>().Mesh.Target = missing;
+		await UpdateUntil(world, () => missing.RawAsset?.LoadState == AssetLoadState.Failed);
+		await engine.Shutdown();
+	}
 }
