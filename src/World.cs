@@ -593,6 +593,8 @@ public partial class World : IWorldElement
 				assetManager.Update();
 				assetManager.SendAssetProviderChanges();
 			}
+			// The materials whose changes were queued go to the renderer in one batch.
+			render?.Materials?.ProcessUpdate();
 			if (audio != null)
 			{
 				Stopwatch audioStopwatch = Stopwatch.StartNew();

@@ -316,4 +316,46 @@ public class AssetsTests
 		await UpdateUntil(world, () => missing.RawAsset?.LoadState == AssetLoadState.Failed);
 		await engine.Shutdown();
 	}
+
+	[Fact]
+	public async Task TextJob_LaysOutGlyphQuadsIntoItsMesh_DrawnWithTheFontsAtlasMaterial()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Text");
+		StaticFont font = slot.AttachComponent<StaticFont>();
+		font.URL.Value = new Uri(CopyFont(engine));
+		FontChain chain = slot.AttachComponent<FontChain>();
+		chain.MainFont.Target = font;
+		TextRenderer text = slot.AttachComponent<TextRenderer>();
+		text.Font.Target = chain;
+		text.Text.Value = "Hi A";
+		MeshRenderer renderer = slot.GetComponent<MeshRenderer>();
+		// The mesh is laid out again once the font is in and its glyphs are drawn.
+		await UpdateUntil(world, () => text.IsAssetAvailable && text.Asset.Bounds.Size.x > 0f && renderer.Materials.Count > 0);
+
+		// Two triangles for each of the three visible glyphs, in one line centered on the slot.
+		Assert.Equal(6, text.Asset.Data.TotalTriangleCount);
+		Assert.True(text.Asset.Bounds.max.x > 0f && text.Asset.Bounds.min.x < 0f);
+		Assert.Equal(1, renderer.Materials.Count);
+		Assert.IsType<TextUnlitMaterial>(renderer.Materials[0]);
+		Assert.NotSame(text.Material.Target, renderer.Materials[0]);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task MaterialJob_QueuedUpdatesAreProcessed_MaterialsOfAKindShareTheirShader()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Boxes");
+		UnlitMaterial first = slot.AttachComponent<UnlitMaterial>(), second = slot.AttachComponent<UnlitMaterial>();
+		slot.AttachComponent<MeshRenderer>().Material.Target = first;
+		slot.AttachComponent<MeshRenderer>().Material.Target = second;
+		// Writing an update begins with the material's shader.
+		await UpdateUntil(world, () => first._shader.Target != null && second._shader.Target != null);
+		Assert.Same(first._shader.Target, second._shader.Target);
+		StaticShader shader = (StaticShader)first._shader.Target;
+		Assert.Equal(OfficialAssets.Shaders.Unlit, shader.URL.Value);
+		Assert.Equal("Shaders", shader.Slot.Name);
+		await engine.Shutdown();
+	}
 }
