@@ -39,6 +39,8 @@ public class ImportExportTests
 		// An import leaves an undo point, and the first one in a world adds its undo manager.
 		// The world's local slot may appear beside it at any time.
 		world.GetUndoManager();
+		// So does the Assets slot, where a spawned material's shader goes.
+		_ = world.AssetsSlot;
 		Slot[] Spawned() => world.LocalUserSpace.Children.Where(c => !c.IsLocalElement).ToArray();
 		int count = Spawned().Length;
 		Task task = UniversalImporter.Import(path, world, float3.Zero, floatQ.Identity, rawFile: rawFile);
@@ -214,6 +216,7 @@ public class ImportExportTests
 		File.WriteAllBytes(Path.Combine(dropped, "a.xyz"), new byte[] { 1 });
 		File.WriteAllBytes(Path.Combine(dropped, "sub", "b.xyz"), new byte[] { 2 });
 		Slot root = world.AddSlot("Batch import");
+		_ = world.AssetsSlot;
 		int count = world.LocalUserSpace.ChildrenCount;
 		BatchFolderImporter.BatchImport(root, new[] { dropped, "note: buy milk", "https://example.com/" }, rawFiles: false);
 		await UpdateUntil(world, () => root.IsDestroyed);
@@ -221,6 +224,35 @@ public class ImportExportTests
 		Assert.Equal(count + 4, world.LocalUserSpace.ChildrenCount);
 		await UpdateUntil(world, () => world.LocalUserSpace.GetComponentsInChildren<TextDisplayInterface>().Exists(t => t.Text.Target?.Value == "note: buy milk"));
 		Assert.Equal(2, world.LocalUserSpace.GetComponentsInChildren<FileMetadata>().Count);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ImportJpeg_SpawnsQuadOfTheImagesSize()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		string file = Path.Combine(folder, "photo.jpg");
+		TextureEncoder.Encode(new Bitmap2D(6, 12, TextureFormat.RGBA32, mipMaps: false), file, 95, convertToSupported: true);
+		Slot slot = await ImportAsync(world, file);
+		Assert.Equal(new int2(6, 12), slot.GetComponent<StaticTexture2D>().Asset.Size);
+		QuadMesh quad = slot.GetComponent<QuadMesh>();
+		await UpdateUntil(world, () => quad.Size.Value == new float2(0.5f, 1f));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ExportText_WritesTheSourcesTextUnderTheName()
+	{
+		(Engine engine, World world, string folder) = await StartAsync();
+		Slot slot = world.AddSlot("Notes");
+		ValueField<string> field = slot.AttachComponent<ValueField<string>>();
+		TextExportable exportable = slot.AttachComponent<TextExportable>();
+		exportable.TextSource.Target = field.Value;
+		Assert.Equal(0, exportable.ExportTypeCount);
+		field.Value.Value = "Buy milk\nand bread";
+		Assert.Equal("Notes", exportable.ExportName);
+		Assert.True(await exportable.Export(folder, "notes", 0));
+		Assert.Equal("Buy milk\nand bread", File.ReadAllText(Path.Combine(folder, "notes.txt")));
 		await engine.Shutdown();
 	}
 }
