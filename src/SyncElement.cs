@@ -405,6 +405,11 @@ public abstract class SyncElement : ISyncMember, ISyncElement
 
 	public virtual void InheritLink(ILinkRef link)
 	{
+		// A member that can't be driven stays its owner's own while the owner is driven.
+		if (!IsDrivable && link.IsDriving)
+		{
+			return;
+		}
 		ILinkRef last = ActiveLink;
 		InheritedLink = link;
 		if (ActiveLink != last)
