@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Elements.Assets;
 using Elements.Core;
 using FenrefenEngine;
+using SkyFrost.Base;
 using Xunit;
 
 namespace FenrefenEngine.Tests;
@@ -178,6 +180,57 @@ public class AudioTests
 			peak = MathF.Max(peak, MathF.Abs(sample));
 		// Normalization raises the voice toward full scale but never past it
 		Assert.InRange(peak, 0.8f, 1.0001f);
+		await engine.Shutdown();
+	}
+	[Fact]
+	public async Task VoiceJob_AUsersOpusVoiceStreamIsEncodedSentAndDecodedOnTheHost()
+	{
+		(Engine engine, World host, AudioListener _) = await StartAsync();
+		host.AccessLevel = SessionAccessLevel.Anyone;
+		LNL_Listener lnl = host.StartSession().Connections.Listener.Listeners.OfType<LNL_Listener>().First();
+		World joiner = engine.WorldManager.StartLocal();
+		Task<bool> join = Session.JoinSession(joiner, new Uri[1] { new Uri($"lnl://127.0.0.1:{lnl.Port}") });
+		OpusStream<MonoSample> voice = null;
+		OpusStream<MonoSample> received = null;
+		for (int i = 0; i < 1000 && received == null; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+			if (join.IsCompleted && voice == null)
+			{
+				Assert.True(await join);
+				joiner.RunSynchronously(() => voice = CommonAvatarBuilder.GetStreamOrAdd<OpusStream<MonoSample>>(joiner.LocalUser, "Voice", out _));
+			}
+			if (voice != null)
+				received = host.ReferenceController.GetObjectOrNull(voice.ReferenceID) as OpusStream<MonoSample>;
+		}
+		Assert.NotNull(received);
+
+		// 0.2 s of a half-scale 600 Hz sine, in 10 ms chunks as the input hands them to the stream
+		MonoSample[] chunk = new MonoSample[480];
+		CircularBufferWriteState<MonoSample> state = default;
+		for (int i = 0; i < 20; i++)
+		{
+			for (int j = 0; j < chunk.Length; j++)
+				chunk[j] = new MonoSample(0.5f * MathF.Sin((i * chunk.Length + j) * 2f * MathF.PI * 600f / 48000f));
+			voice.Write<MonoSample>(chunk, ref state);
+		}
+		for (int i = 0; i < 500 && received.Samples < 9600; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+		Assert.Equal(9600, received.Samples);
+		Assert.Equal(10, received.TotalPacketCount);
+		Assert.Equal(0, received.LostPacketCount);
+
+		MonoSample[] decoded = new MonoSample[9600];
+		received.Read<MonoSample>(decoded, engine.AudioSystem.Simulator);
+		double sum = 0;
+		foreach (MonoSample sample in decoded.AsSpan(4800))
+			sum += sample.amplitude * sample.amplitude;
+		// The sine's RMS is 0.5 / sqrt(2), about 0.35; the lossy codec keeps it near that
+		Assert.InRange(Math.Sqrt(sum / 4800), 0.25, 0.45);
 		await engine.Shutdown();
 	}
 }
