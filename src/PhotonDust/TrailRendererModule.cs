@@ -35,7 +35,7 @@ public abstract class TrailRendererModule<M> : ParticleSystemRendererModule<M, T
         /// </summary>
         public TrailRenderBufferUpload GenerateUploadMessage()
         {
-            TrailRenderBufferUpload result = default(TrailRenderBufferUpload);
+            TrailRenderBufferUpload result = new TrailRenderBufferUpload();
             result.buffer = ((ITrailsModule)base.ModuleManager.NativeModule).RawData.Descriptor;
             result.trailsCount = ((ITrailsModule)base.ModuleManager.NativeModule).TrailCount;
             result.trailPointCount = ((ITrailsModule)base.ModuleManager.NativeModule).TrailPointCount;

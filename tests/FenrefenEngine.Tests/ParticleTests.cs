@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Elements.Core;
@@ -145,5 +146,41 @@ public class ParticleTests
 		meshes.Mesh.Target = style.Slot.AttachComponent<BoxMesh>();
 		world.Update();
 		Assert.Same(meshes, style.Renderer.Target);
+	}
+	[Fact]
+	public async Task TrailsJob_TrailsAndRibbonsBuildPointsAndTheirBuffersGoToTheRenderer()
+	{
+		Engine engine = new Engine();
+		await engine.Initialize(Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions());
+		World world = engine.WorldManager.StartLocal();
+		// Worlds in the background send no render updates.
+		engine.WorldManager.FocusWorld(world);
+		ParticleSystem system = NewSystem(world, out ParticleStyle style);
+		style.AddModule<SpeedConstantInitializer>().Value.Value = 2f;
+		style.AddModule<PositionSimulatorModule>();
+		style.Renderer.Target = style.Slot.AttachComponent<BillboardParticleRenderer>();
+		style.AddModule<ParticleTrailsModule>();
+		style.AddModule<ParticleRibbonsModule>();
+		Burst(system, 5);
+		for (int i = 0; i < 30; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+		Assert.Equal(5, system.Manager.Count);
+		global::PhotonDust.ParticleTrailsModule trails = system.Manager.TryGetModule<global::PhotonDust.ParticleTrailsModule>().NativeModule;
+		global::PhotonDust.ParticleRibbonsModule ribbons = system.Manager.TryGetModule<global::PhotonDust.ParticleRibbonsModule>().NativeModule;
+		// A trail per particle, one ribbon through them all, each of several points
+		Assert.Equal(5, trails.TrailCount);
+		Assert.True(trails.TrailPointCount > 10);
+		Assert.Equal(1, ribbons.TrailCount);
+		Assert.Equal(5, ribbons.TrailPointCount);
+
+		// The render components of the system and of both modules are allocated in the renderer
+		BillboardRenderBufferRenderer billboards = system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>(includeLocal: true);
+		Assert.True(billboards.IsRenderableAllocated);
+		Assert.NotNull(billboards.Buffer.Asset);
+		Assert.Equal(2, world.RootSlot.GetComponentsInChildren<TrailsRenderBufferRenderer>(includeLocal: true).Count(r => r.IsRenderableAllocated && r.Buffer.Asset != null));
+		await engine.Shutdown();
 	}
 }
