@@ -179,8 +179,8 @@ public class ParticleTests
 		// The render components of the system and of both modules are allocated in the renderer
 		BillboardRenderBufferRenderer billboards = system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>(includeLocal: true);
 		Assert.True(billboards.IsRenderableAllocated);
-		Assert.NotNull(billboards.Buffer.Asset);
-		Assert.Equal(2, world.RootSlot.GetComponentsInChildren<TrailsRenderBufferRenderer>(includeLocal: true).Count(r => r.IsRenderableAllocated && r.Buffer.Asset != null));
+		Assert.True(billboards.Buffer.Asset.AssetId >= 0);
+		Assert.Equal(2, world.RootSlot.GetComponentsInChildren<TrailsRenderBufferRenderer>(includeLocal: true).Count(r => r.IsRenderableAllocated && r.Buffer.Asset.AssetId >= 0));
 		await engine.Shutdown();
 	}
 }
