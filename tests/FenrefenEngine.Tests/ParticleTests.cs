@@ -84,12 +84,15 @@ public class ParticleTests
 		ColorOverLifetimeStartEnd fade = style.AddModule<ColorOverLifetimeStartEnd>();
 		fade.StartColor.Value = colorX.White;
 		fade.EndColor.Value = colorX.Black;
+		style.AddModule<SizeOverLifetimeStartEnd>();
 		Burst(system, 10);
 		Run(world, 3, 10);
 		Assert.Equal(10, system.Manager.Count);
 		float early = system.Manager.Colors[0].r;
+		float earlySize = system.Manager.Scales[0].x;
 		Run(world, 5, 30);
 		Assert.True(system.Manager.Count == 0 || system.Manager.Colors[0].r < early);
+		Assert.True(system.Manager.Count == 0 || system.Manager.Scales[0].x < earlySize);
 		Run(world, 5, 50);
 		Assert.Equal(0, system.Manager.Count);
 	}
@@ -109,6 +112,27 @@ public class ParticleTests
 		Run(world, 4);
 		Assert.Equal(4, source.Manager.Count);
 		Assert.Equal(12, target.Manager.Count);
+	}
+
+	[Fact]
+	public async Task SubEmitterJob_ADeathSubEmitterSpawnsWhenItsParticlesDie()
+	{
+		World world = await StartAsync();
+		ParticleSystem source = NewSystem(world, out ParticleStyle style);
+		ParticleSystem target = NewSystem(world, out _);
+		style.AddModule<LifetimeConstantInitializer>().Value.Value = 0.1f;
+		ParticleDeathSubEmitter sub = style.AddModule<ParticleDeathSubEmitter>();
+		sub.EmitMin.Value = 2;
+		sub.EmitMax.Value = 2;
+		sub.Parameters.Target.Target = target;
+		Run(world, 1);
+		Burst(source, 4);
+		Run(world, 2, 10);
+		Assert.Equal(4, source.Manager.Count);
+		Assert.Equal(0, target.Manager.Count);
+		Run(world, 5, 50);
+		Assert.Equal(0, source.Manager.Count);
+		Assert.Equal(8, target.Manager.Count);
 	}
 
 	[Fact]
