@@ -30,7 +30,8 @@ public class AudioTests
 				userspace.AddSlot("Settings").AttachComponent<SettingManagersManager>();
 			});
 		}
-		for (int i = 0; i < 100 && Settings.GetActiveSetting<AudioVolumeSettings>() == null; i++)
+		// Until this engine's settings are made, the active ones may be an earlier engine's
+		for (int i = 0; i < 100 && (Settings.GetActiveSetting<AudioVolumeSettings>()?.World != userspace || Settings.GetActiveSetting<UserRestrictionsSettings>()?.World != userspace); i++)
 		{
 			engine.RunUpdateLoop(1f / 60f);
 		}
