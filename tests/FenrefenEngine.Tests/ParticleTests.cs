@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -133,6 +134,64 @@ public class ParticleTests
 		Run(world, 5, 50);
 		Assert.Equal(0, source.Manager.Count);
 		Assert.Equal(8, target.Manager.Count);
+	}
+
+	/// <summary>The first dictionary in the tree that has the key.</summary>
+	private static DataTreeDictionary FindWith(DataTreeNode node, string key)
+	{
+		if (node is DataTreeDictionary dict)
+		{
+			if (dict.ContainsKey(key))
+				return dict;
+			foreach (var child in dict.Children)
+				if (FindWith(child.Value, key) is DataTreeDictionary found)
+					return found;
+		}
+		else if (node is DataTreeList list)
+		{
+			foreach (DataTreeNode child in list)
+				if (FindWith(child, key) is DataTreeDictionary found)
+					return found;
+		}
+		return null;
+	}
+
+	private static void AddLegacyField<T>(DataTreeDictionary dict, string name, T value)
+	{
+		DataTreeDictionary field = new DataTreeDictionary();
+		field.Add("Data", LoadSaveHelper.SaveValue(value));
+		dict.Add(name, field);
+	}
+
+	[Fact]
+	public async Task LegacyJob_AStyleSavedBeforeTheFeatureFlagConvertsThroughTheLegacyLoader()
+	{
+		World world = await StartAsync();
+		ParticleSystem system = NewSystem(world, out _);
+		system.AddEmitter<PointEmitter>().Rate.Value = 100f;
+		DataTreeDictionary saved = system.Slot.SaveObject(DependencyHandling.BreakAll).Root;
+		// A save of then: no feature flag, the particle types outside their namespace, the style's old fields
+		Assert.True(saved.TryGetDictionary("FeatureFlags").Remove("PhotonDust"));
+		List<DataTreeNode> types = saved.TryGetList("Types").Children;
+		for (int i = 0; i < types.Count; i++)
+			types[i] = new DataTreeValue(types[i].LoadString().Replace("FenrefenEngine.PhotonDust.", "FenrefenEngine."));
+		DataTreeDictionary style = FindWith(saved, "UseSystemLocalScale");
+		Assert.True(style.Remove("Modules"));
+		foreach (string name in new[] { "MinStartRotation", "MaxStartRotation", "MinStartAngularVelocity", "MaxStartAngularVelocity" })
+			AddLegacyField(style, name, 0f);
+		foreach (string name in new[] { "MinStartRotation3D", "MaxStartRotation3D", "MinStartAngularVelocity3D", "MaxStartAngularVelocity3D" })
+			AddLegacyField(style, name, float3.Zero);
+		AddLegacyField(style, "ParticleTrails", LegacyParticleTrailMode.Ribbon);
+
+		Slot loaded = world.AddSlot("Loaded");
+		loaded.LoadObject(saved);
+		ParticleStyle converted = loaded.GetComponent<ParticleStyle>();
+		Assert.NotNull(loaded.FindChild("INJECTED ParticleSystem LegacyAdapters").GetComponent<LegacyTrailsRibbonAdapter>());
+		Run(world, 10);
+		Assert.IsType<BillboardParticleRenderer>(converted.Renderer.Target);
+		Assert.True(((ParticleRibbonsModule)converted.Modules.First(m => m is ParticleRibbonsModule)).Enabled);
+		Assert.False(((ParticleTrailsModule)converted.Modules.First(m => m is ParticleTrailsModule)).Enabled);
+		Assert.True(loaded.GetComponent<ParticleSystem>().Manager.Count > 0);
 	}
 
 	[Fact]
