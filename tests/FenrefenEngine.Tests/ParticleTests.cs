@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Elements.Core;
@@ -83,12 +85,15 @@ public class ParticleTests
 		ColorOverLifetimeStartEnd fade = style.AddModule<ColorOverLifetimeStartEnd>();
 		fade.StartColor.Value = colorX.White;
 		fade.EndColor.Value = colorX.Black;
+		style.AddModule<SizeOverLifetimeStartEnd>();
 		Burst(system, 10);
 		Run(world, 3, 10);
 		Assert.Equal(10, system.Manager.Count);
 		float early = system.Manager.Colors[0].r;
+		float earlySize = system.Manager.Scales[0].x;
 		Run(world, 5, 30);
 		Assert.True(system.Manager.Count == 0 || system.Manager.Colors[0].r < early);
+		Assert.True(system.Manager.Count == 0 || system.Manager.Scales[0].x < earlySize);
 		Run(world, 5, 50);
 		Assert.Equal(0, system.Manager.Count);
 	}
@@ -108,6 +113,85 @@ public class ParticleTests
 		Run(world, 4);
 		Assert.Equal(4, source.Manager.Count);
 		Assert.Equal(12, target.Manager.Count);
+	}
+
+	[Fact]
+	public async Task SubEmitterJob_ADeathSubEmitterSpawnsWhenItsParticlesDie()
+	{
+		World world = await StartAsync();
+		ParticleSystem source = NewSystem(world, out ParticleStyle style);
+		ParticleSystem target = NewSystem(world, out _);
+		style.AddModule<LifetimeConstantInitializer>().Value.Value = 0.1f;
+		ParticleDeathSubEmitter sub = style.AddModule<ParticleDeathSubEmitter>();
+		sub.EmitMin.Value = 2;
+		sub.EmitMax.Value = 2;
+		sub.Parameters.Target.Target = target;
+		Run(world, 1);
+		Burst(source, 4);
+		Run(world, 2, 10);
+		Assert.Equal(4, source.Manager.Count);
+		Assert.Equal(0, target.Manager.Count);
+		Run(world, 5, 50);
+		Assert.Equal(0, source.Manager.Count);
+		Assert.Equal(8, target.Manager.Count);
+	}
+
+	/// <summary>The first dictionary in the tree that has the key.</summary>
+	private static DataTreeDictionary FindWith(DataTreeNode node, string key)
+	{
+		if (node is DataTreeDictionary dict)
+		{
+			if (dict.ContainsKey(key))
+				return dict;
+			foreach (var child in dict.Children)
+				if (FindWith(child.Value, key) is DataTreeDictionary found)
+					return found;
+		}
+		else if (node is DataTreeList list)
+		{
+			foreach (DataTreeNode child in list)
+				if (FindWith(child, key) is DataTreeDictionary found)
+					return found;
+		}
+		return null;
+	}
+
+	private static void AddLegacyField<T>(DataTreeDictionary dict, string name, T value)
+	{
+		DataTreeDictionary field = new DataTreeDictionary();
+		field.Add("Data", LoadSaveHelper.SaveValue(value));
+		dict.Add(name, field);
+	}
+
+	[Fact]
+	public async Task LegacyJob_AStyleSavedBeforeTheFeatureFlagConvertsThroughTheLegacyLoader()
+	{
+		World world = await StartAsync();
+		ParticleSystem system = NewSystem(world, out _);
+		system.AddEmitter<PointEmitter>().Rate.Value = 100f;
+		DataTreeDictionary saved = system.Slot.SaveObject(DependencyHandling.BreakAll).Root;
+		// A save of then: no feature flag, the particle types outside their namespace, the style's old fields
+		Assert.True(saved.TryGetDictionary("FeatureFlags").Remove("PhotonDust"));
+		List<DataTreeNode> types = saved.TryGetList("Types").Children;
+		for (int i = 0; i < types.Count; i++)
+			types[i] = new DataTreeValue(types[i].LoadString().Replace("FenrefenEngine.PhotonDust.", "FenrefenEngine."));
+		DataTreeDictionary style = FindWith(saved, "UseSystemLocalScale");
+		Assert.True(style.Remove("Modules"));
+		foreach (string name in new[] { "MinStartRotation", "MaxStartRotation", "MinStartAngularVelocity", "MaxStartAngularVelocity" })
+			AddLegacyField(style, name, 0f);
+		foreach (string name in new[] { "MinStartRotation3D", "MaxStartRotation3D", "MinStartAngularVelocity3D", "MaxStartAngularVelocity3D" })
+			AddLegacyField(style, name, float3.Zero);
+		AddLegacyField(style, "ParticleTrails", LegacyParticleTrailMode.Ribbon);
+
+		Slot loaded = world.AddSlot("Loaded");
+		loaded.LoadObject(saved);
+		ParticleStyle converted = loaded.GetComponent<ParticleStyle>();
+		Assert.NotNull(loaded.FindChild("INJECTED ParticleSystem LegacyAdapters").GetComponent<LegacyTrailsRibbonAdapter>());
+		Run(world, 10);
+		Assert.IsType<BillboardParticleRenderer>(converted.Renderer.Target);
+		Assert.True(((ParticleRibbonsModule)converted.Modules.First(m => m is ParticleRibbonsModule)).Enabled);
+		Assert.False(((ParticleTrailsModule)converted.Modules.First(m => m is ParticleTrailsModule)).Enabled);
+		Assert.True(loaded.GetComponent<ParticleSystem>().Manager.Count > 0);
 	}
 
 	[Fact]
@@ -145,5 +229,41 @@ public class ParticleTests
 		meshes.Mesh.Target = style.Slot.AttachComponent<BoxMesh>();
 		world.Update();
 		Assert.Same(meshes, style.Renderer.Target);
+	}
+	[Fact]
+	public async Task TrailsJob_TrailsAndRibbonsBuildPointsAndTheirBuffersGoToTheRenderer()
+	{
+		Engine engine = new Engine();
+		await engine.Initialize(Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N")), new LaunchOptions());
+		World world = engine.WorldManager.StartLocal();
+		// Worlds in the background send no render updates.
+		engine.WorldManager.FocusWorld(world);
+		ParticleSystem system = NewSystem(world, out ParticleStyle style);
+		style.AddModule<SpeedConstantInitializer>().Value.Value = 2f;
+		style.AddModule<PositionSimulatorModule>();
+		style.Renderer.Target = style.Slot.AttachComponent<BillboardParticleRenderer>();
+		style.AddModule<ParticleTrailsModule>();
+		style.AddModule<ParticleRibbonsModule>();
+		Burst(system, 5);
+		for (int i = 0; i < 30; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(10);
+		}
+		Assert.Equal(5, system.Manager.Count);
+		global::PhotonDust.ParticleTrailsModule trails = system.Manager.TryGetModule<global::PhotonDust.ParticleTrailsModule>().NativeModule;
+		global::PhotonDust.ParticleRibbonsModule ribbons = system.Manager.TryGetModule<global::PhotonDust.ParticleRibbonsModule>().NativeModule;
+		// A trail per particle, one ribbon through them all, each of several points
+		Assert.Equal(5, trails.TrailCount);
+		Assert.True(trails.TrailPointCount > 10);
+		Assert.Equal(1, ribbons.TrailCount);
+		Assert.Equal(5, ribbons.TrailPointCount);
+
+		// The render components of the system and of both modules are allocated in the renderer
+		BillboardRenderBufferRenderer billboards = system.Slot.GetComponentInChildren<BillboardRenderBufferRenderer>(includeLocal: true);
+		Assert.True(billboards.IsRenderableAllocated);
+		Assert.True(billboards.Buffer.Asset.AssetId >= 0);
+		Assert.Equal(2, world.RootSlot.GetComponentsInChildren<TrailsRenderBufferRenderer>(includeLocal: true).Count(r => r.IsRenderableAllocated && r.Buffer.Asset.AssetId >= 0));
+		await engine.Shutdown();
 	}
 }
