@@ -159,6 +159,101 @@ public class AvatarTests
 		AssertNear(new float3(0f, 1.7f, 0f), position);
 	}
 
+	[Fact]
+	public void UserReferenceAssigner_PointsAtTheWearerOnEquipAndClearsOnDequip()
+	{
+		World world = NewWorld();
+		AvatarManager manager = NewUser(world, out AvatarObjectSlot head);
+		world.Update();
+		Slot avatar = world.AddSlot("My Avatar");
+		AvatarPoseNode headNode = avatar.AddSlot("Head").AttachComponent<AvatarPoseNode>();
+		headNode.Node.Value = BodyNode.Head;
+		DebugHands hands = headNode.Slot.AttachComponent<DebugHands>();
+		hands.User.Target = null;
+		headNode.Slot.AttachComponent<AvatarUserReferenceAssigner>().References.Add(hands.User);
+
+		Assert.True(manager.Equip(avatar));
+		Assert.Same(world.LocalUser, hands.User.Target);
+		head.Dequip();
+		Assert.Null(hands.User.Target);
+	}
+
+	[Fact]
+	public void SmoothLerpFilter_SnapsToANewNodeThenTrailsItsMoves()
+	{
+		World world = NewWorld();
+		NewUser(world, out AvatarObjectSlot head);
+		Slot space = head.Slot.ActiveUserRoot.Slot;
+		head.Filters.Add(space.AddSlot("Smooth").AttachComponent<AvatarPoseSmoothLerp>(), 0);
+		world.Update();
+		head.GetFilteredPose(space, out float3 position, out floatQ _);
+		AssertNear(new float3(0f, 1.7f, 0f), position);
+
+		head.Slot.Parent.LocalPosition = new float3(1f, 1.7f, 0f);
+		System.Threading.Thread.Sleep(20);
+		world.Update();
+		head.GetFilteredPose(space, out position, out floatQ _);
+		Assert.InRange(position.x, 0.001f, 0.9f);
+		for (int i = 0; i < 100; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			world.Update();
+			head.GetFilteredPose(space, out position, out floatQ _);
+		}
+		Assert.True(MathX.Distance(new float3(1f, 1.7f, 0f), position) < 0.01f, $"got {position}");
+	}
+
+	[Fact]
+	public void EyeRotationDriver_EyesConvergeOnTheTargetWithinMaxSwing()
+	{
+		World world = NewWorld();
+		Slot head = world.AddSlot("Head");
+		EyeManager manager = head.AttachComponent<EyeManager>();
+		Slot root = head.AddSlot("Left Eye Root");
+		root.LocalPosition = new float3(-0.2f, 0f, 0f);
+		Slot eye = root.AddSlot("Left Eye");
+		EyeRotationDriver driver = head.AttachComponent<EyeRotationDriver>();
+		driver.EyeManager.Target = manager;
+		EyeRotationDriver.Eye left = driver.Eyes.Add();
+		left.Side.Value = EyeSide.Left;
+		left.Root.Target = root;
+		left.Rotation.Target = eye.Rotation_Field;
+		world.Update();
+		// The eye looks at the point 2 ahead of the head (about 5.7 degrees inward).
+		AssertNear(new float3(0.2f, 0f, 2f).Normalized, eye.Forward);
+
+		driver.MaxSwing.Value = 3f;
+		world.Update();
+		Assert.Equal(3f, MathX.Angle(float3.Forward, eye.Forward), 1);
+	}
+
+	[Fact]
+	public void ExpressionDriver_DrivesTheTrackedShapeAndRelaxesWithoutSource()
+	{
+		World world = NewWorld();
+		Slot face = world.AddSlot("Face");
+		MockupMouthTrackingSource mouth = face.AttachComponent<MockupMouthTrackingSource>();
+		mouth.JawOpen.Value = 0.5f;
+		TestComponent blendshape = face.AttachComponent<TestComponent>();
+		AvatarExpressionDriver driver = face.AttachComponent<AvatarExpressionDriver>();
+		driver.DataSource.Target = mouth;
+		AvatarExpressionDriver.ExpressionDriver jaw = driver.ExpressionDrivers.Add();
+		jaw.Expression.Value = AvatarExpression.JawOpen;
+		jaw.Max.Value = 0.8f;
+		jaw.Target.Target = blendshape.Value;
+		world.Update();
+		Assert.Equal(0.4f, blendshape.Value.Value, 3);
+
+		driver.DataSource.Target = null;
+		world.Update();
+		Assert.Equal(0f, blendshape.Value.Value, 3);
+		Assert.True(driver.Enabled);
+		mouth.JawOpen.Value = 1f;
+		driver.DataSource.Target = mouth;
+		world.Update();
+		Assert.Equal(0.8f, blendshape.Value.Value, 3);
+	}
+
 	/// <summary>
 	/// A T-posed humanoid skeleton (facing +z), named the way model files name bones.
 	/// </summary>

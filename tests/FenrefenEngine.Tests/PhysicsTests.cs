@@ -140,6 +140,29 @@ public class PhysicsTests
 	}
 
 	[Fact]
+	public void CharacterEventTrigger_FiresWhenACharacterWalksInAndOut()
+	{
+		World world = NewWorld();
+		AddBox(world, new float3(0f, -0.5f, 0f), new float3(20f, 1f, 20f));
+		BoxCollider zone = AddBox(world, new float3(1f, 1f, 0f), new float3(0.5f, 2f, 2f));
+		zone.Type.Value = ColliderType.StaticTrigger;
+		CharacterEventTrigger trigger = zone.Slot.AttachComponent<CharacterEventTrigger>();
+		List<string> events = new List<string>();
+		trigger.TriggerEntered.Add().Target = (float3 point) => events.Add("entered");
+		trigger.TriggerLeft.Add().Target = (float3 point) => events.Add("left");
+		Slot body = world.AddSlot("Character");
+		body.GlobalPosition = new float3(0f, 0.5f, 0f);
+		CharacterController character = body.AttachComponent<CharacterController>();
+		character.SimulatingUser.Target = world.LocalUser;
+		Run(world, 0.3f);
+		Assert.Empty(events);
+		character.LinearVelocity = new float3(2f, 0f, 0f);
+		Run(world, 1.5f);
+		Assert.True(body.GlobalPosition.x > 1.6f, $"at {body.GlobalPosition}");
+		Assert.Equal(new[] { "entered", "left" }, events);
+	}
+
+	[Fact]
 	public void DynamicBoneChain_TrailsItsMovedRoot_KeepingBoneLengths()
 	{
 		World world = NewWorld();
