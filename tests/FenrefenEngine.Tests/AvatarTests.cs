@@ -340,6 +340,47 @@ public class AvatarTests
 	}
 
 	[Fact]
+	public void VRIK_UntrackedFeetStayPlantedThenAFootStepsAfterTheBody()
+	{
+		World world = NewWorld();
+		Slot avatar = NewSkeleton(world, out BoneNode root);
+		BipedRig rig = BipedRig.ClassifyBiped(avatar, root);
+		VRIK ik = avatar.AttachComponent<VRIK>();
+		ik.Solver.BoneReferences.AssignFrom(rig);
+		// Untracked feet have no weight of their own (as the avatar sets them): the locomotion plants them.
+		foreach (IKSolverVR.Leg leg in new[] { ik.Solver.leftLeg, ik.Solver.rightLeg })
+		{
+			leg.PositionWeight.Value = 0f;
+			leg.RotationWeight.Value = 0f;
+		}
+		ik.Solver.spine.IKPositionHead.Value = new float3(0f, 1.6f, 0f);
+		ik.SolveIK();
+		Slot leftFoot = rig.TryGetBone(BodyNode.LeftFoot);
+		Slot rightFoot = rig.TryGetBone(BodyNode.RightFoot);
+		float3 planted = leftFoot.GlobalPosition;
+
+		// A small lean leaves the feet where they stand.
+		ik.Solver.spine.IKPositionHead.Value = new float3(0f, 1.6f, 0.05f);
+		for (int i = 0; i < 10; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			world.Update();
+			ik.SolveIK();
+		}
+		Assert.True(MathX.Distance(planted, leftFoot.GlobalPosition) < 0.01f);
+
+		// Walked a metre ahead, the feet step after the body (the foot further from its place first).
+		ik.Solver.spine.IKPositionHead.Value = new float3(0f, 1.6f, 1f);
+		for (int i = 0; i < 100; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			world.Update();
+			ik.SolveIK();
+		}
+		Assert.True(MathX.Max(leftFoot.GlobalPosition.z, rightFoot.GlobalPosition.z) > 0.8f, $"feet at {leftFoot.GlobalPosition}, {rightFoot.GlobalPosition}");
+	}
+
+	[Fact]
 	public void IKDraggableOffset_HandFollowsTheDraggedHandle()
 	{
 		World world = NewWorld();
