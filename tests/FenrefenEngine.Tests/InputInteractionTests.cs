@@ -201,6 +201,33 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void NoclipLocomotion_HeldWFliesTheUserAlongTheHead()
+	{
+		World world = NewWorld();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		head.LocalPosition = new float3(0f, 1.7f, 0f);
+		head.LocalRotation = floatQ.AxisAngle(float3.Up, 90f);
+		world.LocalUser.Root.HeadSlot = head;
+		LocomotionController controller = user.AddSlot("Locomotion").AttachComponent<LocomotionController>();
+		NoclipLocomotion noclip = controller.LocomotionModulesRoot.AddSlot("Noclip").AttachComponent<NoclipLocomotion>();
+		noclip.MaxSpeed.Value = 1f;
+		controller.LocomotionModules.Add(noclip);
+		controller.ActiveModuleIndex.Value = 0;
+		Frame(world);
+		Frame(world);
+		Assert.Equal(float3.Zero, user.GlobalPosition);
+		for (int i = 0; i < 10; i++)
+		{
+			Frame(world, Key.W);
+		}
+		float3 moved = user.GlobalPosition;
+		Assert.True(MathX.Distance(moved.Normalized, head.Forward) < 0.001f, moved.ToString());
+		Assert.True(moved.Magnitude > 0f && moved.Magnitude <= 1f, moved.ToString());
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();

@@ -170,4 +170,54 @@ public class ToolsTests
 		Assert.Equal(1, visualizer.Slicers.Count);
 		Assert.Same(slicer, visualizer.Slicers[0]);
 	}
+	[Fact]
+	public void ShapeTool_PressSpawnsTheActiveShapeAtTheTip_SecondaryCyclesTheShape()
+	{
+		World world = TestEngine.NewWorld();
+		ShapeTool tool = world.AddSlot("Shape Tool").AttachComponent<ShapeTool>();
+		tool.Slot.LocalPosition = new float3(1f, 0f, 0f);
+		world.Update();
+		tool.OnPrimaryPress();
+		tool.OnPrimaryRelease();
+		Slot cube = world.RootSlot.FindChild("Cube");
+		Assert.True(MathX.Approximately(cube.GlobalPosition, tool.Tip, 0.0001f));
+		Assert.Equal(cube.GetComponent<BoxMesh>().Size.Value, cube.GetComponent<BoxCollider>().Size.Value);
+		Assert.True(cube.GetComponent<Grabbable>().Scalable.Value);
+		world.Undo();
+		Assert.True(cube.IsRemoved);
+		// The saved tool holds a preview per shape (protected list): only the active one shows.
+		SyncList<SyncRef<Slot>> previews = (SyncList<SyncRef<Slot>>)typeof(ShapeTool).GetField("shapes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tool);
+		foreach (ShapeTool.Shape shape in System.Enum.GetValues<ShapeTool.Shape>())
+		{
+			previews.Add().Target = tool.Slot.AddSlot(shape.ToString());
+		}
+		tool.OnSecondaryPress();
+		Assert.Equal(ShapeTool.Shape.Sphere, tool.ActiveShape);
+		Assert.True(previews[1].Target.ActiveSelf);
+		Assert.False(previews[0].Target.ActiveSelf);
+	}
+
+	[Fact]
+	public void ObjectSlicerTool_PressMakesThePointedMaterialsSliceMaterialsThatASlicerCuts()
+	{
+		World world = TestEngine.NewWorld();
+		Slot box = world.AddSlot("Box");
+		box.LocalPosition = new float3(0f, 0f, 1f);
+		PBS_Metallic metallic = box.AttachComponent<PBS_Metallic>();
+		metallic.AlbedoColor.Value = colorX.Green;
+		box.AttachMesh<BoxMesh>(metallic);
+		MeshRenderer renderer = box.GetComponent<MeshRenderer>();
+		box.AttachComponent<BoxCollider>().Size.Value = float3.One * 0.1f;
+		ObjectSlicerTool tool = world.AddSlot("Slicer Tool").AttachComponent<ObjectSlicerTool>();
+		world.Update();
+		tool.OnPrimaryPress();
+		PBS_SliceMetallic slice = Assert.IsType<PBS_SliceMetallic>(renderer.Material.Target);
+		Assert.Equal(colorX.Green, slice.AlbedoColor.Value);
+		Slot slicer = world.RootSlot.FindChild("Slicer");
+		slicer.LocalPosition = new float3(0f, 0.02f, 1f);
+		world.Update();
+		Assert.Equal(1, slice.Slicers.Count);
+		Assert.True(MathX.Approximately(slice.Slicers[0].Position.Value, new float3(0f, 0.02f, 1f), 0.0001f));
+		Assert.True(MathX.Approximately(slice.Slicers[0].Normal.Value, slicer.Forward, 0.0001f));
+	}
 }
