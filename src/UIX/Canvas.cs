@@ -530,6 +530,9 @@ public class Canvas : Component, ITouchable, IBounded
 		{
 			if (chunk.IsEnabled && chunk.IsComputeDirty)
 			{
+				// The chunk's mesh is reused: its last upload must finish before it is computed
+				// (and uploaded) again.
+				await chunk.WaitForLastUpload().ConfigureAwait(continueOnCapturedContext: false);
 				chunk.ClearComputeDirty();
 				_computedChunks.Add(chunk);
 				tasks.Add(chunk.ComputeGraphics());

@@ -34,6 +34,91 @@ public class InputInteractionTests
 		world.Update();
 	}
 
+	/// <summary>
+	/// One desktop frame with the mouse buttons held as given.
+	/// </summary>
+	private static void MouseFrame(World world, bool left, bool right)
+	{
+		FrameStartData data = new FrameStartData
+		{
+			mouse = new MouseState { isActive = true, leftButtonState = left, rightButtonState = right },
+			keyboard = new KeyboardState()
+		};
+		world.Engine.InputInterface.UpdateInputs(data, 0.016f);
+		world.Update();
+	}
+
+	/// <summary>
+	/// The local user's right hand, built as the avatar builder builds it, its laser along +Z.
+	/// </summary>
+	private static InteractionHandler AddRightHand(World world)
+	{
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		InteractionHandlerStreamDriver driver = user.AttachComponent<InteractionHandlerStreamDriver>();
+		driver.Setup(Chirality.Right, world.LocalUser, 2u, 0u);
+		InteractionHandler hand = user.AddSlot("Right Hand").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
+		hand.Side.Value = Chirality.Right;
+		hand.InitializeTool(driver, itemShelves: false, startDisabled: false);
+		return hand;
+	}
+
+	[Fact]
+	public void LaserGrab_RightMouseHoldsThePointedObjectAtTheLaserAsTheHandMoves()
+	{
+		World world = NewWorld();
+		Slot box = world.AddSlot("Box");
+		box.LocalPosition = new float3(0f, 0f, 2f);
+		box.AttachComponent<BoxCollider>().Size.Value = float3.One * 0.2f;
+		Grabbable grabbable = box.AttachComponent<Grabbable>();
+		InteractionHandler hand = AddRightHand(world);
+		for (int i = 0; i < 3; i++)
+		{
+			MouseFrame(world, left: false, right: false);
+		}
+		Assert.Same(grabbable, hand.Laser.CurrentInteractionTarget);
+		MouseFrame(world, left: false, right: true);
+		Assert.True(grabbable.IsGrabbed);
+		Assert.True(hand.IsLaserGrabbing);
+		hand.Slot.LocalPosition = new float3(1f, 0.5f, 0f);
+		MouseFrame(world, left: false, right: true);
+		Assert.True(MathX.Distance(new float3(1f, 0.5f, 2f), box.GlobalPosition) < 0.01f, box.GlobalPosition.ToString());
+		MouseFrame(world, left: false, right: false);
+		Assert.False(grabbable.IsGrabbed);
+		Assert.False(hand.IsLaserGrabbing);
+		Assert.Same(world.RootSlot, box.Parent);
+		Assert.True(MathX.Distance(new float3(1f, 0.5f, 2f), box.GlobalPosition) < 0.01f, box.GlobalPosition.ToString());
+	}
+
+	[Fact]
+	public void LaserPress_LeftMouseOnACanvasButtonPressesIt()
+	{
+		World world = NewWorld();
+		Slot panel = world.AddSlot("Panel");
+		panel.LocalPosition = new float3(0f, 0f, 1f);
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(panel, 100f, 100f, 0.01f);
+		FenrefenEngine.UIX.Button button = ui.Button("Press");
+		int pressed = 0;
+		int released = 0;
+		button.LocalPressed += (IButton b, ButtonEventData e) => pressed++;
+		button.LocalReleased += (IButton b, ButtonEventData e) => released++;
+		InteractionHandler hand = AddRightHand(world);
+		for (int i = 0; i < 200 && button.RectTransform.LocalCommitedRect.height <= 0f; i++)
+		{
+			MouseFrame(world, left: false, right: false);
+			System.Threading.Thread.Sleep(2);
+		}
+		MouseFrame(world, left: false, right: false);
+		Assert.Equal(0, pressed);
+		MouseFrame(world, left: true, right: false);
+		MouseFrame(world, left: true, right: false);
+		Assert.Equal(1, pressed);
+		Assert.True(button.IsPressed.Value);
+		MouseFrame(world, left: false, right: false);
+		MouseFrame(world, left: false, right: false);
+		Assert.Equal(1, released);
+	}
+
 	[Fact]
 	public void KeyPress_MapsThroughBindingsToAction()
 	{
