@@ -313,6 +313,39 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void VirtualKeyboard_KeyTypesIntoTheFocusedField_ShiftForOneKey_OnlyFromTheUsersOwnSource()
+	{
+		World world = NewWorld();
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		FenrefenEngine.UIX.TextField field = ui.TextField("ab");
+		FocusManagerExtensions.Focus(field.Editor.Target);
+		Frame(world);
+		Assert.True(field.Editor.Target.IsEditing);
+		VirtualKeyboard keyboard = world.AddSlot("Keyboard").AttachComponent<VirtualKeyboard>();
+		VirtualKey key = keyboard.Slot.AddSlot("Q").AttachComponent<VirtualKey>();
+		key.AppendString.Value = "q";
+		key.ShiftAppendString.Value = "Q";
+		TestTouchSource finger = world.AddSlot("Finger").AttachComponent<TestTouchSource>();
+		ButtonEventData press = new ButtonEventData(finger, float3.Zero, float2.Zero, float2.Zero);
+		void Tap()
+		{
+			key.Pressed(null, press);
+			key.Released(null, press);
+			Frame(world);
+		}
+		// A source the world could move, not the user's own, types nothing.
+		Tap();
+		Assert.Equal("ab", field.TargetString);
+		finger.SafeTouchSource = true;
+		keyboard.ShiftActive.Value = true;
+		Tap();
+		Assert.Equal("abQ", field.TargetString);
+		Assert.False(keyboard.ShiftActive.Value);
+		Tap();
+		Assert.Equal("abQq", field.TargetString);
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();
