@@ -346,6 +346,43 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void HapticPointSampler_InsideAVibratingVolume_ThePointYieldsItsVibration()
+	{
+		World world = NewWorld();
+		InputInterface input = world.Engine.InputInterface;
+		// A controller's point, as the VR manager registers it.
+		HapticPoint point = new HapticPoint(input, 0.05f, new ControllerHapticPosition(Chirality.Right));
+		input.RegisterHapticPoint(point);
+		Slot volume = world.AddSlot("Volume");
+		volume.AttachComponent<BoxCollider>().Size.Value = float3.One * 0.5f;
+		HapticVolume haptic = volume.AttachComponent<HapticVolume>();
+		haptic.Sensation.Value = SensationClass.Vibration;
+		haptic.Intensity.Value = 0.6f;
+		HapticPointSampler sampler = world.AddSlot("Sampler").AttachComponent<HapticPointSampler>();
+		sampler.Radius.Value = 0.05f;
+		sampler.HapticPointIndex.Value = input.HapticPointCount - 1;
+		sampler.Slot.LocalPosition = new float3(3f, 0f, 0f);
+		void Run()
+		{
+			for (int i = 0; i < 5; i++)
+			{
+				System.Threading.Thread.Sleep(20);
+				world.Update();
+			}
+			point.SampleSources(0f);
+		}
+		Run();
+		Assert.Equal(0f, point.Vibration);
+		sampler.Slot.LocalPosition = new float3(0.1f, 0f, 0f);
+		Run();
+		Assert.Equal(0.6f, point.Vibration, 4);
+		Assert.Equal(0f, point.Force);
+		sampler.Slot.LocalPosition = new float3(3f, 0f, 0f);
+		Run();
+		Assert.Equal(0f, point.Vibration);
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();
