@@ -299,6 +299,8 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			userPoseController.ScreenController.Target = screenController;
 		}
 		userSlot.AttachComponent<TrackingOffsetCompensator>();
+		// The haptic point mappers of the controllers and body link to the manager on the root.
+		userSlot.AttachComponent<HapticManager>();
 		Slot slot = userSlot;
 		HeadOutputDevice headDevice = user.HeadDevice;
 		List<ControllerInfo> list = new List<ControllerInfo>

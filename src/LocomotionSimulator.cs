@@ -465,23 +465,23 @@ public class LocomotionSimulator
     /// List of body parameter configurations, sorted by their reference speeds, to simulate
     /// the body while adapting to movement speed
     /// </summary>
-    private List<LocomotionGaitParameters> _parameters;
+    private List<LocomotionGaitParameters> _parameters = new List<LocomotionGaitParameters>();
     #endregion
 
     #region INBODY
     /// <summary>
     /// Store external left position while Fingers is using simulation
     /// </summary>
-    private List<float3> _leftBasePositions;
+    private List<float3> _leftBasePositions = new List<float3>();
     /// <summary>
     /// Parallel to _leftBasePositions, with one rotation per position index.
     /// </summary>
-    private List<floatQ> _leftBaseRotations;
+    private List<floatQ> _leftBaseRotations = new List<floatQ>();
     /// <summary>
     /// Store external right position while Fingers is using simulation
     /// </summary>
-    private List<float3> _rightBasePositions;
-    private List<floatQ> _rightBaseRotations;
+    private List<float3> _rightBasePositions = new List<float3>();
+    private List<floatQ> _rightBaseRotations = new List<floatQ>();
     #endregion
 
     #region VARIABLES
@@ -505,9 +505,9 @@ public class LocomotionSimulator
     private float3 _intermediateHeadLookDirection;
     private float _headLookAdjustmentAge;
 
-    private List<LocomotionFoot> _feet;
-    private List<LocomotionHand> _hands;
-    private List<LocomotionFoot> _feetToMove;
+    private List<LocomotionFoot> _feet = new List<LocomotionFoot>();
+    private List<LocomotionHand> _hands = new List<LocomotionHand>();
+    private List<LocomotionFoot> _feetToMove = new List<LocomotionFoot>();
     #endregion
 
     #region PROPERTIES

@@ -383,6 +383,29 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void BuiltDevices_MapANewControllerHapticPointToASamplerOnThatSide()
+	{
+		World world = NewWorld();
+		Slot user = world.AddSlot("User");
+		UserRoot root = user.AttachComponent<UserRoot>();
+		root.ActiveUser = world.LocalUser;
+		CommonAvatarBuilder builder = world.AddSlot("Builder").AttachComponent<CommonAvatarBuilder>();
+		builder.BuildDevices(world.LocalUser, root, user, out Slot _, out List<InteractionHandler> _);
+		world.Update();
+		world.Engine.InputInterface.RegisterHapticPoint(new HapticPoint(world.Engine.InputInterface, 0.05f, new ControllerHapticPosition(Chirality.Right)));
+		for (int i = 0; i < 3; i++)
+		{
+			world.Update();
+		}
+		// The right controller's mapper places a sampler of the point under that controller.
+		ControllerHapticPointMapper right = user.FindChild("RightController").GetComponent<ControllerHapticPointMapper>();
+		HapticPointSampler sampler = right.Slot.FindChild("HapticPointSampler")?.GetComponent<HapticPointSampler>();
+		Assert.NotNull(sampler);
+		Assert.Null(user.FindChild("LeftController").FindChild("HapticPointSampler"));
+		Assert.Equal(0.05f, sampler.Radius.Value);
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();
