@@ -406,6 +406,33 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void ScreenController_F5SwitchesFirstAndThirdPerson_F6TheFreeformCameraAndBack()
+	{
+		// An engine in front of a screen (the tests' engine is headless, with no screen).
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "screen" }))).Wait();
+		World world = engine.WorldManager.StartLocal();
+		Assert.True(engine.InputInterface.ScreenActive);
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		ScreenController screen = user.AttachComponent<ScreenController>();
+		Frame(world);
+		Assert.Same(screen.FirstPerson.Target, screen.CurrentTargetting);
+		Frame(world, Key.F5);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+		Frame(world, Key.F5);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+		Frame(world);
+		Frame(world, Key.F6);
+		Assert.Same(screen.Freeform.Target, screen.CurrentTargetting);
+		Frame(world);
+		Frame(world, Key.F6);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();
