@@ -433,6 +433,44 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void TeleportLocomotion_StickForwardAndBackPutsTheFeetWhereTheViewPoints()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "SteamVR" }))).Wait();
+		World world = engine.WorldManager.StartLocal();
+		Slot floor = world.AddSlot("Floor");
+		floor.LocalPosition = new float3(0f, -0.5f, 0f);
+		floor.AttachComponent<BoxCollider>().Size.Value = new float3(20f, 1f, 20f);
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		head.LocalPosition = new float3(0f, 2f, 0f);
+		head.LocalRotation = floatQ.AxisAngle(float3.Right, 45f);
+		world.LocalUser.Root.HeadSlot = head;
+		LocomotionController controller = user.AddSlot("Locomotion").AttachComponent<LocomotionController>();
+		TeleportLocomotion teleport = controller.LocomotionModulesRoot.AddSlot("Teleport").AttachComponent<TeleportLocomotion>();
+		controller.LocomotionModules.Add(teleport);
+		controller.ActiveModuleIndex.Value = 0;
+		void Frame(float stick)
+		{
+			IndexControllerState right = new IndexControllerState { deviceID = "Right", side = Chirality.Right, bodyNode = BodyNode.RightController, isTracking = true, rotation = floatQ.Identity, joystickRaw = new float2(0f, stick) };
+			engine.InputInterface.UpdateInputs(new FrameStartData { vr = new VR_InputsState { controllers = new List<VR_ControllerState> { right } } }, 0.016f);
+			world.Update();
+		}
+		Frame(0f);
+		Frame(0f);
+		Frame(1f);
+		Frame(1f);
+		Assert.Equal(float3.Zero, user.GlobalPosition);
+		Frame(0f);
+		Frame(0f);
+		// The view looks 45 degrees down from 2 up: it meets the floor 2 ahead.
+		Assert.True(MathX.Distance(new float3(0f, 0f, 2f), world.LocalUser.Root.FeetPosition) < 0.01f, world.LocalUser.Root.FeetPosition.ToString());
+	}
+
+	[Fact]
 	public void Gamepad_DPadMakesTheAxis_UnfocusedWindowReleasesIt()
 	{
 		World world = NewWorld();
