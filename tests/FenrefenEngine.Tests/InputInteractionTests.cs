@@ -34,6 +34,91 @@ public class InputInteractionTests
 		world.Update();
 	}
 
+	/// <summary>
+	/// One desktop frame with the mouse buttons held as given.
+	/// </summary>
+	private static void MouseFrame(World world, bool left, bool right)
+	{
+		FrameStartData data = new FrameStartData
+		{
+			mouse = new MouseState { isActive = true, leftButtonState = left, rightButtonState = right },
+			keyboard = new KeyboardState()
+		};
+		world.Engine.InputInterface.UpdateInputs(data, 0.016f);
+		world.Update();
+	}
+
+	/// <summary>
+	/// The local user's right hand, built as the avatar builder builds it, its laser along +Z.
+	/// </summary>
+	private static InteractionHandler AddRightHand(World world)
+	{
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		InteractionHandlerStreamDriver driver = user.AttachComponent<InteractionHandlerStreamDriver>();
+		driver.Setup(Chirality.Right, world.LocalUser, 2u, 0u);
+		InteractionHandler hand = user.AddSlot("Right Hand").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
+		hand.Side.Value = Chirality.Right;
+		hand.InitializeTool(driver, itemShelves: false, startDisabled: false);
+		return hand;
+	}
+
+	[Fact]
+	public void LaserGrab_RightMouseHoldsThePointedObjectAtTheLaserAsTheHandMoves()
+	{
+		World world = NewWorld();
+		Slot box = world.AddSlot("Box");
+		box.LocalPosition = new float3(0f, 0f, 2f);
+		box.AttachComponent<BoxCollider>().Size.Value = float3.One * 0.2f;
+		Grabbable grabbable = box.AttachComponent<Grabbable>();
+		InteractionHandler hand = AddRightHand(world);
+		for (int i = 0; i < 3; i++)
+		{
+			MouseFrame(world, left: false, right: false);
+		}
+		Assert.Same(grabbable, hand.Laser.CurrentInteractionTarget);
+		MouseFrame(world, left: false, right: true);
+		Assert.True(grabbable.IsGrabbed);
+		Assert.True(hand.IsLaserGrabbing);
+		hand.Slot.LocalPosition = new float3(1f, 0.5f, 0f);
+		MouseFrame(world, left: false, right: true);
+		Assert.True(MathX.Distance(new float3(1f, 0.5f, 2f), box.GlobalPosition) < 0.01f, box.GlobalPosition.ToString());
+		MouseFrame(world, left: false, right: false);
+		Assert.False(grabbable.IsGrabbed);
+		Assert.False(hand.IsLaserGrabbing);
+		Assert.Same(world.RootSlot, box.Parent);
+		Assert.True(MathX.Distance(new float3(1f, 0.5f, 2f), box.GlobalPosition) < 0.01f, box.GlobalPosition.ToString());
+	}
+
+	[Fact]
+	public void LaserPress_LeftMouseOnACanvasButtonPressesIt()
+	{
+		World world = NewWorld();
+		Slot panel = world.AddSlot("Panel");
+		panel.LocalPosition = new float3(0f, 0f, 1f);
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(panel, 100f, 100f, 0.01f);
+		FenrefenEngine.UIX.Button button = ui.Button("Press");
+		int pressed = 0;
+		int released = 0;
+		button.LocalPressed += (IButton b, ButtonEventData e) => pressed++;
+		button.LocalReleased += (IButton b, ButtonEventData e) => released++;
+		InteractionHandler hand = AddRightHand(world);
+		for (int i = 0; i < 200 && button.RectTransform.LocalCommitedRect.height <= 0f; i++)
+		{
+			MouseFrame(world, left: false, right: false);
+			System.Threading.Thread.Sleep(2);
+		}
+		MouseFrame(world, left: false, right: false);
+		Assert.Equal(0, pressed);
+		MouseFrame(world, left: true, right: false);
+		MouseFrame(world, left: true, right: false);
+		Assert.Equal(1, pressed);
+		Assert.True(button.IsPressed.Value);
+		MouseFrame(world, left: false, right: false);
+		MouseFrame(world, left: false, right: false);
+		Assert.Equal(1, released);
+	}
+
 	[Fact]
 	public void KeyPress_MapsThroughBindingsToAction()
 	{
@@ -198,6 +283,191 @@ public class InputInteractionTests
 		Assert.True(permissions.CanUseLocomotion(null, world.LocalUser));
 		permissions.LocomotionModules.Add(typeof(NoclipLocomotion));
 		Assert.False(permissions.CanUseLocomotion(noclip, world.LocalUser));
+	}
+
+	[Fact]
+	public void NoclipLocomotion_HeldWFliesTheUserAlongTheHead()
+	{
+		World world = NewWorld();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		head.LocalPosition = new float3(0f, 1.7f, 0f);
+		head.LocalRotation = floatQ.AxisAngle(float3.Up, 90f);
+		world.LocalUser.Root.HeadSlot = head;
+		LocomotionController controller = user.AddSlot("Locomotion").AttachComponent<LocomotionController>();
+		NoclipLocomotion noclip = controller.LocomotionModulesRoot.AddSlot("Noclip").AttachComponent<NoclipLocomotion>();
+		noclip.MaxSpeed.Value = 1f;
+		controller.LocomotionModules.Add(noclip);
+		controller.ActiveModuleIndex.Value = 0;
+		Frame(world);
+		Frame(world);
+		Assert.Equal(float3.Zero, user.GlobalPosition);
+		for (int i = 0; i < 10; i++)
+		{
+			Frame(world, Key.W);
+		}
+		float3 moved = user.GlobalPosition;
+		Assert.True(MathX.Distance(moved.Normalized, head.Forward) < 0.001f, moved.ToString());
+		Assert.True(moved.Magnitude > 0f && moved.Magnitude <= 1f, moved.ToString());
+	}
+
+	[Fact]
+	public void VirtualKeyboard_KeyTypesIntoTheFocusedField_ShiftForOneKey_OnlyFromTheUsersOwnSource()
+	{
+		World world = NewWorld();
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		FenrefenEngine.UIX.TextField field = ui.TextField("ab");
+		FocusManagerExtensions.Focus(field.Editor.Target);
+		Frame(world);
+		Assert.True(field.Editor.Target.IsEditing);
+		VirtualKeyboard keyboard = world.AddSlot("Keyboard").AttachComponent<VirtualKeyboard>();
+		VirtualKey key = keyboard.Slot.AddSlot("Q").AttachComponent<VirtualKey>();
+		key.AppendString.Value = "q";
+		key.ShiftAppendString.Value = "Q";
+		TestTouchSource finger = world.AddSlot("Finger").AttachComponent<TestTouchSource>();
+		ButtonEventData press = new ButtonEventData(finger, float3.Zero, float2.Zero, float2.Zero);
+		void Tap()
+		{
+			key.Pressed(null, press);
+			key.Released(null, press);
+			Frame(world);
+		}
+		// A source the world could move, not the user's own, types nothing.
+		Tap();
+		Assert.Equal("ab", field.TargetString);
+		finger.SafeTouchSource = true;
+		keyboard.ShiftActive.Value = true;
+		Tap();
+		Assert.Equal("abQ", field.TargetString);
+		Assert.False(keyboard.ShiftActive.Value);
+		Tap();
+		Assert.Equal("abQq", field.TargetString);
+	}
+
+	[Fact]
+	public void HapticPointSampler_InsideAVibratingVolume_ThePointYieldsItsVibration()
+	{
+		World world = NewWorld();
+		InputInterface input = world.Engine.InputInterface;
+		// A controller's point, as the VR manager registers it.
+		HapticPoint point = new HapticPoint(input, 0.05f, new ControllerHapticPosition(Chirality.Right));
+		input.RegisterHapticPoint(point);
+		Slot volume = world.AddSlot("Volume");
+		volume.AttachComponent<BoxCollider>().Size.Value = float3.One * 0.5f;
+		HapticVolume haptic = volume.AttachComponent<HapticVolume>();
+		haptic.Sensation.Value = SensationClass.Vibration;
+		haptic.Intensity.Value = 0.6f;
+		HapticPointSampler sampler = world.AddSlot("Sampler").AttachComponent<HapticPointSampler>();
+		sampler.Radius.Value = 0.05f;
+		sampler.HapticPointIndex.Value = input.HapticPointCount - 1;
+		sampler.Slot.LocalPosition = new float3(3f, 0f, 0f);
+		void Run()
+		{
+			for (int i = 0; i < 5; i++)
+			{
+				System.Threading.Thread.Sleep(20);
+				world.Update();
+			}
+			point.SampleSources(0f);
+		}
+		Run();
+		Assert.Equal(0f, point.Vibration);
+		sampler.Slot.LocalPosition = new float3(0.1f, 0f, 0f);
+		Run();
+		Assert.Equal(0.6f, point.Vibration, 4);
+		Assert.Equal(0f, point.Force);
+		sampler.Slot.LocalPosition = new float3(3f, 0f, 0f);
+		Run();
+		Assert.Equal(0f, point.Vibration);
+	}
+
+	[Fact]
+	public void BuiltDevices_MapANewControllerHapticPointToASamplerOnThatSide()
+	{
+		World world = NewWorld();
+		Slot user = world.AddSlot("User");
+		UserRoot root = user.AttachComponent<UserRoot>();
+		root.ActiveUser = world.LocalUser;
+		CommonAvatarBuilder builder = world.AddSlot("Builder").AttachComponent<CommonAvatarBuilder>();
+		builder.BuildDevices(world.LocalUser, root, user, out Slot _, out List<InteractionHandler> _);
+		world.Update();
+		world.Engine.InputInterface.RegisterHapticPoint(new HapticPoint(world.Engine.InputInterface, 0.05f, new ControllerHapticPosition(Chirality.Right)));
+		for (int i = 0; i < 3; i++)
+		{
+			world.Update();
+		}
+		// The right controller's mapper places a sampler of the point under that controller.
+		ControllerHapticPointMapper right = user.FindChild("RightController").GetComponent<ControllerHapticPointMapper>();
+		HapticPointSampler sampler = right.Slot.FindChild("HapticPointSampler")?.GetComponent<HapticPointSampler>();
+		Assert.NotNull(sampler);
+		Assert.Null(user.FindChild("LeftController").FindChild("HapticPointSampler"));
+		Assert.Equal(0.05f, sampler.Radius.Value);
+	}
+
+	[Fact]
+	public void ScreenController_F5SwitchesFirstAndThirdPerson_F6TheFreeformCameraAndBack()
+	{
+		// An engine in front of a screen (the tests' engine is headless, with no screen).
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "screen" }))).Wait();
+		World world = engine.WorldManager.StartLocal();
+		Assert.True(engine.InputInterface.ScreenActive);
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		ScreenController screen = user.AttachComponent<ScreenController>();
+		Frame(world);
+		Assert.Same(screen.FirstPerson.Target, screen.CurrentTargetting);
+		Frame(world, Key.F5);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+		Frame(world, Key.F5);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+		Frame(world);
+		Frame(world, Key.F6);
+		Assert.Same(screen.Freeform.Target, screen.CurrentTargetting);
+		Frame(world);
+		Frame(world, Key.F6);
+		Assert.Same(screen.ThirdPerson.Target, screen.CurrentTargetting);
+	}
+
+	[Fact]
+	public void TeleportLocomotion_StickForwardAndBackPutsTheFeetWhereTheViewPoints()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		Engine engine = new Engine();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "SteamVR" }))).Wait();
+		World world = engine.WorldManager.StartLocal();
+		Slot floor = world.AddSlot("Floor");
+		floor.LocalPosition = new float3(0f, -0.5f, 0f);
+		floor.AttachComponent<BoxCollider>().Size.Value = new float3(20f, 1f, 20f);
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		head.LocalPosition = new float3(0f, 2f, 0f);
+		head.LocalRotation = floatQ.AxisAngle(float3.Right, 45f);
+		world.LocalUser.Root.HeadSlot = head;
+		LocomotionController controller = user.AddSlot("Locomotion").AttachComponent<LocomotionController>();
+		TeleportLocomotion teleport = controller.LocomotionModulesRoot.AddSlot("Teleport").AttachComponent<TeleportLocomotion>();
+		controller.LocomotionModules.Add(teleport);
+		controller.ActiveModuleIndex.Value = 0;
+		void Frame(float stick)
+		{
+			IndexControllerState right = new IndexControllerState { deviceID = "Right", side = Chirality.Right, bodyNode = BodyNode.RightController, isTracking = true, rotation = floatQ.Identity, joystickRaw = new float2(0f, stick) };
+			engine.InputInterface.UpdateInputs(new FrameStartData { vr = new VR_InputsState { controllers = new List<VR_ControllerState> { right } } }, 0.016f);
+			world.Update();
+		}
+		Frame(0f);
+		Frame(0f);
+		Frame(1f);
+		Frame(1f);
+		Assert.Equal(float3.Zero, user.GlobalPosition);
+		Frame(0f);
+		Frame(0f);
+		// The view looks 45 degrees down from 2 up: it meets the floor 2 ahead.
+		Assert.True(MathX.Distance(new float3(0f, 0f, 2f), world.LocalUser.Root.FeetPosition) < 0.01f, world.LocalUser.Root.FeetPosition.ToString());
 	}
 
 	[Fact]
