@@ -255,4 +255,72 @@ public class EngineStartTests
 		Assert.Equal("Grid 2", Assert.Single(records).Name);
 		await engine.Shutdown();
 	}
+
+	/// <summary>
+	/// Runs engine updates until the task, which waits on them, completes.
+	/// </summary>
+	private static async Task<T> RunUntil<T>(Engine engine, Task<T> task)
+	{
+		await RunUntil(engine, (Task)task);
+		return await task;
+	}
+
+	private static async Task RunUntil(Engine engine, Task task)
+	{
+		for (int i = 0; i < 1200 && !task.IsCompleted; i++)
+		{
+			engine.RunUpdateLoop(1f / 60f);
+			await Task.Delay(5);
+		}
+		await task;
+	}
+
+	[Fact]
+	public async Task SaveAsOwnerJob_StartSavesTheWorldAndTheNextStartLoadsItFromItsRecordUrl()
+	{
+		string folder = NewFolder();
+		Engine engine = await StartEngine(folder);
+		WorldStartupParameters start = new WorldStartupParameters { LoadWorldPresetName = "Grid", SaveAsOwner = SaveAsOwner.Machine };
+		World world = await RunUntil(engine, Userspace.OpenWorld(await start.GenerateStartSettings(engine.PlatformProfile)));
+		world.RunSynchronously(() => world.AddSlot("Kept"));
+		engine.RunUpdateLoop(1f / 60f);
+		await RunUntil(engine, start.SetWorldParameters(world));
+		Assert.Null(start.SaveAsOwner);
+		Assert.StartsWith(engine.PlatformProfile.RecordScheme + ":///M-" + engine.LocalDB.MachineID + "/", start.LoadWorldURL);
+		await engine.Shutdown();
+
+		engine = await StartEngine(folder);
+		world = await RunUntil(engine, Userspace.OpenWorld(await start.GenerateStartSettings(engine.PlatformProfile)));
+		Assert.NotNull(world.RootSlot.FindChild("Kept"));
+		Assert.NotNull(world.RootSlot.FindChild("Ground"));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task ExportSwitchesJob_WriteTheDatabaseOutAllOrTheMachinesOwn()
+	{
+		string folder = NewFolder();
+		Engine engine = await StartEngine(folder);
+		await engine.LocalDB.WriteVariableAsync("Test.Exported", "yes");
+		Assert.True(await engine.LocalDB.StoreRecordAsync(new Record { OwnerId = engine.LocalDB.LocalOwnerID, RecordId = "R-Mine", Name = "Mine" }));
+		Assert.True(await engine.LocalDB.StoreRecordAsync(new Record { OwnerId = "U-Other", RecordId = "R-Theirs", Name = "Theirs" }));
+		await engine.Shutdown();
+
+		string all = Path.Combine(folder, "all.json");
+		string machine = Path.Combine(folder, "machine.json");
+		foreach ((string flag, string path) in new[] { ("-exportdatabaseall", all), ("-exportdatabasemachine", machine) })
+		{
+			engine = new Engine();
+			await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[4] { "-device", "headless", flag, path }));
+			await engine.Shutdown();
+		}
+		string allText = File.ReadAllText(all);
+		Assert.Contains("Test.Exported", allText);
+		Assert.Contains("R-Mine", allText);
+		Assert.Contains("R-Theirs", allText);
+		string machineText = File.ReadAllText(machine);
+		Assert.DoesNotContain("Test.Exported", machineText);
+		Assert.Contains("R-Mine", machineText);
+		Assert.DoesNotContain("R-Theirs", machineText);
+	}
 }

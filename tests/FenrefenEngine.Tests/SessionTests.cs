@@ -33,17 +33,19 @@ public class SessionTests
 			});
 		}
 		// Until this engine's settings are made, the active ones may be an earlier engine's.
-		await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>()?.World == userspace);
+		Assert.True(await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>()?.World == userspace));
 		return engine;
 	}
 
 	/// <summary>
 	/// Runs engine updates, giving the network threads time between them, until the condition
-	/// holds or ten seconds passed.
+	/// holds or a minute passed: a loaded machine gives the network threads less time, so the
+	/// wait is counted in time, not in updates.
 	/// </summary>
 	private static async Task<bool> UpdateUntil(Engine engine, Func<bool> condition)
 	{
-		for (int i = 0; i < 1000 && !condition(); i++)
+		System.Diagnostics.Stopwatch time = System.Diagnostics.Stopwatch.StartNew();
+		for (int i = 0; time.Elapsed < TimeSpan.FromMinutes(1) && !condition(); i++)
 		{
 			// Frame times vary, as a running program's do.
 			engine.RunUpdateLoop((1 + i % 2) / 60f);
@@ -53,11 +55,14 @@ public class SessionTests
 	}
 
 	/// <summary>
-	/// A world open to anyone, hosted on an LNL port the system picks; its loopback address.
+	/// A world open to anyone, hosted on an LNL port the system picks; its loopback address. It is
+	/// hidden from listing, so that it is not announced on the local network: the tests' traffic
+	/// stays on loopback.
 	/// </summary>
 	private static Uri Host(World world)
 	{
 		world.AccessLevel = SessionAccessLevel.Anyone;
+		world.HideFromListing = true;
 		Session session = world.StartSession();
 		LNL_Listener listener = session.Connections.Listener.Listeners.OfType<LNL_Listener>().First();
 		return new Uri($"lnl://127.0.0.1:{listener.Port}");
@@ -71,14 +76,16 @@ public class SessionTests
 		Uri address = Host(host);
 		Assert.True(host.IsSynchronized);
 
-		_ = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
+		World joiner = engine.WorldManager.StartLocal();
+		_ = Session.JoinSession(joiner, new Uri[1] { address });
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
 		User joined = host.AllUsers.Single((User u) => !u.IsHost);
 		Assert.Equal(engine.LocalDB.MachineID, joined.MachineID);
 		Assert.Equal(engine.LocalUserName, joined.UserName);
-		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection connection));
+		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection _));
 
-		connection.Close();
+		// The joiner leaves by closing its world.
+		joiner.Destroy();
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
 		Assert.True(joined.IsDestroyed);
 		await engine.Shutdown();
