@@ -71,6 +71,9 @@ public class Session : IDisposable
 			return null;
 		}
 		world.IsSynchronized = true;
+		// The host takes its default role (the owner's, in a world it may save), as a joiner
+		// takes its own when granted: joiners' roles are capped at it.
+		world.HostUser.Role = world.Permissions.GetDefaultRole(world.HostUser);
 		session.Sync.StartSyncLoop(isHost: true);
 		return session;
 	}

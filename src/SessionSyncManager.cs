@@ -92,10 +92,13 @@ namespace FenrefenEngine
         throw new ArgumentException("Provided full batch is not initial state");
       if (_initialState != null)
         throw new ArgumentException("Initial state has already been provided");
-      _initialStateDecoded = new TaskCompletionSource<bool>();
+      // Awaited through a local: the sync thread may decode the state and clear the field before
+      // this line reads it again.
+      TaskCompletionSource<bool> decoded = new TaskCompletionSource<bool>();
+      _initialStateDecoded = decoded;
       _initialState = fullBatch;
       syncThreadEvent.Set();
-      return await _initialStateDecoded.Task;
+      return await decoded.Task;
     }
 
     internal void ScheduleSyncWorldTime(StreamMessage message) => _syncWorldTime = message;

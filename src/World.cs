@@ -864,8 +864,7 @@ public partial class World : IWorldElement
 	}
 
 	/// <summary>
-	/// Destroys the world: its slots and users go, its session closes its connections, and it
-	/// leaves its world manager.
+	/// Destroys the world: its slots and users go, and it leaves its world manager.
 	/// </summary>
 	public void Destroy()
 	{
@@ -883,7 +882,6 @@ public partial class World : IWorldElement
 		}
 		ResoniteLink?.Dispose();
 		ResoniteLink = null;
-		Session?.Dispose();
 		input?.Dispose();
 		audio?.Dispose();
 		render?.Dispose();

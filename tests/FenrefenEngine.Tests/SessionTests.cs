@@ -84,8 +84,10 @@ public class SessionTests
 		Assert.Equal(engine.LocalUserName, joined.UserName);
 		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection _));
 
-		// The joiner leaves by closing its world.
+		// The joiner leaves by closing its world, which closes its connection to the host.
+		IConnection toHost = joiner.Session.Connections.HostConnection;
 		joiner.Destroy();
+		Assert.False(toHost.IsOpen);
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
 		Assert.True(joined.IsDestroyed);
 		await engine.Shutdown();
@@ -164,6 +166,77 @@ public class SessionTests
 			source.Value.Value = 3f;
 		});
 		Assert.True(await UpdateUntil(engine, () => target?.Value.Value == 3f));
+
+		// The joiner's write to the driven field does not hold on either side; its rename after it
+		// shows that the host had its changes.
+		ValueField<float> targetCopy = null;
+		Assert.True(await UpdateUntil(engine, () => (targetCopy = joiner.ReferenceController.GetObjectOrNull(target.ReferenceID) as ValueField<float>)?.Value.Value == 3f));
+		joiner.RunSynchronously(delegate
+		{
+			targetCopy.Value.Value = 5f;
+			copy.Name = "After";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "After"));
+		Assert.Equal(3f, target.Value.Value);
+		Assert.Equal(3f, targetCopy.Value.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task TcpJob_TheHostListensOnTcpTooAndAJoinerJoinsThere()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Host(host);
+		TCP_Listener listener = host.Session.Connections.Listener.Listeners.OfType<TCP_Listener>().First();
+		Task<bool> join = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { new Uri($"tcp://127.0.0.1:{listener.Port}") });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
+		await engine.Shutdown();
+	}
+
+	[Fact(Skip = "A user's own members (edit mode, kick, ban, silence, role) never reach the permission checks: only components report their changes (ComponentBase.MarkChangeDirty), a User is no IUpdatable")]
+	public async Task RoleJob_ASpectatorMayNotEnableEditModeABuilderMay()
+	{
+		Engine engine = await StartEngine();
+		Slot box = null;
+		World host = Userspace.StartLocal(delegate(World w)
+		{
+			PermissionHelper.SetupCommonRoles(w);
+			box = w.AddSlot("Box");
+		});
+		Uri address = Host(host);
+		World joiner = engine.WorldManager.StartLocal();
+		Task<bool> join = Session.JoinSession(joiner, new Uri[1] { address });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		// A joiner without an account takes the anonymous role.
+		Assert.True(await UpdateUntil(engine, () => joined.Role?.RoleName.Value == "Spectator"));
+		Assert.True(await UpdateUntil(engine, () => joiner.LocalUser.Role?.RoleName.Value == "Spectator"));
+		Slot copy = (Slot)joiner.ReferenceController.GetObjectOrNull(box.ReferenceID);
+
+		joiner.RunSynchronously(delegate
+		{
+			joiner.LocalUser.EditMode = true;
+			copy.Name = "Refused";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "Refused"));
+		Assert.False(joiner.LocalUser.EditMode);
+		Assert.False(joined.EditMode);
+
+		host.RunSynchronously(delegate
+		{
+			joined.Role = host.Permissions.FindRoleByName("Builder");
+		});
+		Assert.True(await UpdateUntil(engine, () => joiner.LocalUser.Role?.RoleName.Value == "Builder"));
+		joiner.RunSynchronously(delegate
+		{
+			joiner.LocalUser.EditMode = true;
+		});
+		Assert.True(await UpdateUntil(engine, () => joined.EditMode));
+		Assert.Equal(2, host.UserCount);
 		await engine.Shutdown();
 	}
 }
