@@ -7,8 +7,51 @@ namespace FenrefenEngine;
 /// The user as the session sees it: whether it takes the others' streams, and the setup of a user
 /// that joined over the network.
 /// </summary>
-public partial class User
+public partial class User : IUpdatable
 {
+	/// <summary>
+	/// A change to the user's members reports the user changed, as a component's does, so that the
+	/// permission controller validates it against the changing user's role.
+	/// </summary>
+	protected override void SyncMemberChanged(IChangeable member)
+	{
+		if (IsChangeDirty || IsRemoved || World == null)
+		{
+			return;
+		}
+		IsChangeDirty = true;
+		World.UpdateManager.RegisterChanged(this);
+	}
+
+	public event Action<IChangeable> Changed;
+
+	public bool IsChangeDirty { get; private set; }
+
+	public int LastChangeUpdateIndex { get; private set; }
+
+	bool IUpdatable.IsStarted => true;
+
+	int IUpdatable.UpdateOrder => 0;
+
+	void IUpdatable.InternalRunStartup()
+	{
+	}
+
+	void IUpdatable.InternalRunUpdate()
+	{
+	}
+
+	void IUpdatable.InternalRunApplyChanges(int changeUpdateIndex)
+	{
+		IsChangeDirty = false;
+		LastChangeUpdateIndex = changeUpdateIndex;
+		Changed?.Invoke(this);
+	}
+
+	void IUpdatable.InternalRunDestruction()
+	{
+	}
+
 	/// <summary>
 	/// The user's machine has its world set up and takes the streams of the others.
 	/// </summary>

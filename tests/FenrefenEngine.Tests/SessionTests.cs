@@ -196,7 +196,7 @@ public class SessionTests
 		await engine.Shutdown();
 	}
 
-	[Fact(Skip = "A user's own members (edit mode, kick, ban, silence, role) never reach the permission checks: only components report their changes (ComponentBase.MarkChangeDirty), a User is no IUpdatable")]
+	[Fact]
 	public async Task RoleJob_ASpectatorMayNotEnableEditModeABuilderMay()
 	{
 		Engine engine = await StartEngine();
