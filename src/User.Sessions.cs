@@ -10,12 +10,13 @@ namespace FenrefenEngine;
 public partial class User : IUpdatable
 {
 	/// <summary>
-	/// A change to the user's members reports the user changed, as a component's does, so that the
-	/// permission controller validates it against the changing user's role.
+	/// A change to the user's members reports the user changed, so that the permission controller
+	/// validates it against the changing user's role. Each change is reported, also when the user
+	/// is already dirty from another user's change: the controller skips what it has queued.
 	/// </summary>
 	protected override void SyncMemberChanged(IChangeable member)
 	{
-		if (IsChangeDirty || IsRemoved || World == null)
+		if (IsRemoved || World == null)
 		{
 			return;
 		}

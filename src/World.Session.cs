@@ -553,6 +553,32 @@ public partial class World
 		Set(UserCount, info.JoinedUsers, v => info.JoinedUsers = v);
 		Set(ParentSessionIds, info.ParentSessionIds, v => info.ParentSessionIds = v);
 		Set(AllUsers.Count((User u) => u.IsPresent), info.ActiveUsers, v => info.ActiveUsers = v);
+		// What a joiner checks to tell whether it can join: the data model of the world's assemblies.
+		Set(GlobalTypeRegistry.SystemCompatibilityHash, info.SystemCompatibilityHash, v => info.SystemCompatibilityHash = v);
+		string assemblies = string.Join(";", Types.Assemblies.Select((AssemblyTypeRegistry r) => r.AssemblyName + ":" + r.CompatibilityHash));
+		string compatibilityHash = Convert.ToBase64String(CryptoHelper.HashData(System.Text.Encoding.UTF8.GetBytes(assemblies)));
+		if (compatibilityHash != info.CompatibilityHash)
+		{
+			info.CompatibilityHash = compatibilityHash;
+			info.DataModelAssemblies = Types.Assemblies.Select((AssemblyTypeRegistry r) => new AssemblyInfo { Name = r.AssemblyName, CompatibilityHash = r.CompatibilityHash }).ToList();
+			changed = true;
+		}
+		// The addresses the session's listeners can be joined at, by which a session found by its
+		// ID is joined.
+		List<string> urls = new List<string>();
+		foreach (IListener listener in Session?.Connections?.Listener?.Listeners ?? new List<IListener>())
+		{
+			urls.AddRange(listener.LocalUris.Select((Uri u) => u.ToString()));
+			if (listener.GlobalUrisReady)
+			{
+				urls.AddRange(listener.GlobalUris.Select((Uri u) => u.ToString()));
+			}
+		}
+		if (!urls.SequenceEqual(info.SessionURLs))
+		{
+			info.SessionURLs = urls;
+			changed = true;
+		}
 		HashSet<string> tags = new HashSet<string>(Tags);
 		if (!tags.SetEquals(info.Tags))
 		{

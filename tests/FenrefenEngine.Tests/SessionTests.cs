@@ -183,6 +183,19 @@ public class SessionTests
 	}
 
 	[Fact]
+	public async Task FindJob_TheSessionIsFoundByItsIdWithTheAddressesItListensAt()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Host(host);
+		LNL_Listener listener = host.Session.Connections.Listener.Listeners.OfType<LNL_Listener>().Last();
+		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId) != null));
+		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant() }.GenerateStartSettings(engine, 1);
+		Assert.Contains(listener.LocalUris.Single(), found.URIs);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task TcpJob_TheHostListensOnTcpTooAndAJoinerJoinsThere()
 	{
 		Engine engine = await StartEngine();
