@@ -33,17 +33,19 @@ public class SessionTests
 			});
 		}
 		// Until this engine's settings are made, the active ones may be an earlier engine's.
-		await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>()?.World == userspace);
+		Assert.True(await UpdateUntil(engine, () => Settings.GetActiveSetting<UserRestrictionsSettings>()?.World == userspace));
 		return engine;
 	}
 
 	/// <summary>
 	/// Runs engine updates, giving the network threads time between them, until the condition
-	/// holds or ten seconds passed.
+	/// holds or a minute passed: a loaded machine gives the network threads less time, so the
+	/// wait is counted in time, not in updates.
 	/// </summary>
 	private static async Task<bool> UpdateUntil(Engine engine, Func<bool> condition)
 	{
-		for (int i = 0; i < 1000 && !condition(); i++)
+		System.Diagnostics.Stopwatch time = System.Diagnostics.Stopwatch.StartNew();
+		for (int i = 0; time.Elapsed < TimeSpan.FromMinutes(1) && !condition(); i++)
 		{
 			// Frame times vary, as a running program's do.
 			engine.RunUpdateLoop((1 + i % 2) / 60f);
@@ -53,11 +55,14 @@ public class SessionTests
 	}
 
 	/// <summary>
-	/// A world open to anyone, hosted on an LNL port the system picks; its loopback address.
+	/// A world open to anyone, hosted on an LNL port the system picks; its loopback address. It is
+	/// hidden from listing, so that it is not announced on the local network: the tests' traffic
+	/// stays on loopback.
 	/// </summary>
 	private static Uri Host(World world)
 	{
 		world.AccessLevel = SessionAccessLevel.Anyone;
+		world.HideFromListing = true;
 		Session session = world.StartSession();
 		LNL_Listener listener = session.Connections.Listener.Listeners.OfType<LNL_Listener>().First();
 		return new Uri($"lnl://127.0.0.1:{listener.Port}");
@@ -71,14 +76,18 @@ public class SessionTests
 		Uri address = Host(host);
 		Assert.True(host.IsSynchronized);
 
-		_ = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { address });
+		World joiner = engine.WorldManager.StartLocal();
+		_ = Session.JoinSession(joiner, new Uri[1] { address });
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
 		User joined = host.AllUsers.Single((User u) => !u.IsHost);
 		Assert.Equal(engine.LocalDB.MachineID, joined.MachineID);
 		Assert.Equal(engine.LocalUserName, joined.UserName);
-		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection connection));
+		Assert.True(host.Session.Connections.TryGetConnection(joined, out IConnection _));
 
-		connection.Close();
+		// The joiner leaves by closing its world, which closes its connection to the host.
+		IConnection toHost = joiner.Session.Connections.HostConnection;
+		joiner.Destroy();
+		Assert.False(toHost.IsOpen);
 		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
 		Assert.True(joined.IsDestroyed);
 		await engine.Shutdown();
@@ -157,6 +166,90 @@ public class SessionTests
 			source.Value.Value = 3f;
 		});
 		Assert.True(await UpdateUntil(engine, () => target?.Value.Value == 3f));
+
+		// The joiner's write to the driven field does not hold on either side; its rename after it
+		// shows that the host had its changes.
+		ValueField<float> targetCopy = null;
+		Assert.True(await UpdateUntil(engine, () => (targetCopy = joiner.ReferenceController.GetObjectOrNull(target.ReferenceID) as ValueField<float>)?.Value.Value == 3f));
+		joiner.RunSynchronously(delegate
+		{
+			targetCopy.Value.Value = 5f;
+			copy.Name = "After";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "After"));
+		Assert.Equal(3f, target.Value.Value);
+		Assert.Equal(3f, targetCopy.Value.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task FindJob_TheSessionIsFoundByItsIdWithTheAddressesItListensAt()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Host(host);
+		LNL_Listener listener = host.Session.Connections.Listener.Listeners.OfType<LNL_Listener>().Last();
+		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId) != null));
+		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant() }.GenerateStartSettings(engine, 1);
+		Assert.Contains(listener.LocalUris.Single(), found.URIs);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task TcpJob_TheHostListensOnTcpTooAndAJoinerJoinsThere()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Host(host);
+		TCP_Listener listener = host.Session.Connections.Listener.Listeners.OfType<TCP_Listener>().First();
+		Task<bool> join = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { new Uri($"tcp://127.0.0.1:{listener.Port}") });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 2));
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task RoleJob_ASpectatorMayNotEnableEditModeABuilderMay()
+	{
+		Engine engine = await StartEngine();
+		Slot box = null;
+		World host = Userspace.StartLocal(delegate(World w)
+		{
+			PermissionHelper.SetupCommonRoles(w);
+			box = w.AddSlot("Box");
+		});
+		Uri address = Host(host);
+		World joiner = engine.WorldManager.StartLocal();
+		Task<bool> join = Session.JoinSession(joiner, new Uri[1] { address });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		// A joiner without an account takes the anonymous role.
+		Assert.True(await UpdateUntil(engine, () => joined.Role?.RoleName.Value == "Spectator"));
+		Assert.True(await UpdateUntil(engine, () => joiner.LocalUser.Role?.RoleName.Value == "Spectator"));
+		Slot copy = (Slot)joiner.ReferenceController.GetObjectOrNull(box.ReferenceID);
+
+		joiner.RunSynchronously(delegate
+		{
+			joiner.LocalUser.EditMode = true;
+			copy.Name = "Refused";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "Refused"));
+		Assert.False(joiner.LocalUser.EditMode);
+		Assert.False(joined.EditMode);
+
+		host.RunSynchronously(delegate
+		{
+			joined.Role = host.Permissions.FindRoleByName("Builder");
+		});
+		Assert.True(await UpdateUntil(engine, () => joiner.LocalUser.Role?.RoleName.Value == "Builder"));
+		joiner.RunSynchronously(delegate
+		{
+			joiner.LocalUser.EditMode = true;
+		});
+		Assert.True(await UpdateUntil(engine, () => joined.EditMode));
+		Assert.Equal(2, host.UserCount);
 		await engine.Shutdown();
 	}
 }
