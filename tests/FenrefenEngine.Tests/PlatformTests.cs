@@ -243,6 +243,49 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task PhotoJob_ImportedAsScreenshot_TakesTheWorldsMetadata_SavedUnderItsTimeTaken()
+	{
+		(Engine engine, World world) = await StartAsync();
+		if (!OperatingSystem.IsLinux())
+		{
+			return;
+		}
+		for (int i = 0; i < 100 && Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Settings.GetActiveSetting<OperatingSystemSettings>().KeepOriginalScreenshotFormat.Value = false;
+		RenderTask shot = new RenderTask(float3.Zero, floatQ.Identity);
+		shot.parameters.resolution = new int2(32, 32);
+		Task<Uri> rendered = world.Render.RenderToAsset(shot, "png", 90);
+		for (int i = 0; i < 300 && !rendered.IsCompleted; i++)
+		{
+			await Updates(engine, 1);
+		}
+		Slot slot = world.AddSlot("Photo");
+		Uri asset = await rendered;
+		Task<Result> import = slot.StartTask(() => ImageImporter.ImportImage(new ImportItem(asset, "Photo"), slot, setupScreenshotMetadata: true));
+		PhotoMetadata metadata = null;
+		string saved = null;
+		string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), engine.Cloud.Platform.Name);
+		for (int i = 0; i < 300 && saved == null; i++)
+		{
+			await Updates(engine, 1);
+			metadata ??= slot.GetComponent<PhotoMetadata>();
+			string name = metadata?.TimeTaken.Value.ToLocalTime().ToString("yyyy-MM-dd HH.mm.ss");
+			saved = name != null && Directory.Exists(folder) ? Directory.GetFiles(folder, name + "*.jpg").FirstOrDefault(f => ReadWhenWritten(f)?.Length > 0) : null;
+		}
+		Assert.True(import.IsCompletedSuccessfully && import.Result.IsSuccess);
+		Assert.Equal(world.Name, metadata.LocationName.Value);
+		Assert.Same(world.LocalUser, metadata.TakenBy.Target);
+		Assert.Same(world.LocalUser, Assert.Single(metadata.UserInfos).User.Target);
+		Assert.NotNull(saved);
+		Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(saved).Take(2));
+		File.Delete(saved);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task ThumbnailJob_WorldCaptureRendersAPanoramaOfTheAskedSize()
 	{
 		(Engine engine, World world) = await StartAsync();
@@ -278,6 +321,18 @@ public class PlatformTests
 
 		await Updates(engine, 2);
 		await engine.Shutdown();
+	}
+
+	[Fact]
+	public void LipSyncJob_ABackendThatFailsToStart_LeavesTheContextUnavailable_AnalysisGivesZeros()
+	{
+		using OpenLipSyncContext context = new OpenLipSyncContext(0, 0);
+		Assert.False(context.IsInitialized);
+		context.Update(0.5f);
+		Assert.Equal(0.5f, context.Smoothing);
+		float[] analysis = Enumerable.Repeat(1f, (int)Viseme.COUNT).ToArray();
+		context.Analyze(new float[] { 0.5f, -0.5f }, analysis);
+		Assert.All(analysis, weight => Assert.Equal(0f, weight));
 	}
 
 	[Fact]
