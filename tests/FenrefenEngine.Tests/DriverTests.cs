@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using System.Threading;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.Undo;
 using Xunit;
 
 namespace FenrefenEngine.Tests;
 
 /// <summary>
-/// Drivers and relations: the wobblers, the boolean reference driver and the parent value links.
+/// Drivers and relations: copies, swizzles, random initializers, time drivers, dynamic and spatial
+/// variables, the parent value links and undo.
 /// </summary>
 public class DriverTests
 {
@@ -99,5 +101,211 @@ public class DriverTests
 
 		StringFieldAccessor flag = (StringFieldAccessor)Assert.Single(FieldExtractor.ExtractFields(typeof(bool)));
 		Assert.Equal(true, flag.SetField("True", false));
+	}
+	[Fact]
+	public void CopyJob_DriverFollowsItsSourceEachUpdate_StopsWhenDisabledOrRemoved()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Drivers");
+		TestComponent source = slot.AttachComponent<TestComponent>();
+		TestComponent target = slot.AttachComponent<TestComponent>();
+		ValueDriver<float> driver = slot.AttachComponent<ValueDriver<float>>();
+		driver.ValueSource.Target = source.Value;
+		driver.DriveTarget.Target = target.Value;
+		source.Value.Value = 2f;
+		world.Update();
+		Assert.Equal(2f, target.Value.Value);
+
+		driver.Enabled = false;
+		source.Value.Value = 3f;
+		world.Update();
+		Assert.Equal(2f, target.Value.Value);
+		driver.Enabled = true;
+		world.Update();
+		Assert.Equal(3f, target.Value.Value);
+
+		driver.Destroy();
+		Assert.False(target.Value.IsDriven);
+		source.Value.Value = 4f;
+		target.Value.Value = 7f;
+		world.Update();
+		Assert.Equal(7f, target.Value.Value);
+	}
+
+	[Fact]
+	public void SwizzleJob_DriverSetsTheChosenComponents()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Swizzled");
+		slot.LocalPosition = new float3(1f, 2f, 3f);
+		ValueField<float2> field = slot.AttachComponent<ValueField<float2>>();
+		Float3ToFloat2SwizzleDriver driver = field.Value.DriveFromXYZ(slot.Position_Field, 0, 2);
+		world.Update();
+		Assert.Equal(new float2(1f, 3f), field.Value.Value);
+		driver.X.Value = 1;
+		slot.LocalPosition = new float3(4f, 5f, 6f);
+		world.Update();
+		Assert.Equal(new float2(5f, 6f), field.Value.Value);
+	}
+
+	[Fact]
+	public void RandomJob_InitializerSetsTheCopysValueInItsRangeOnce()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Random");
+		TestComponent holder = slot.AttachComponent<TestComponent>();
+		RandomValueInitializer_float random = slot.AttachComponent<RandomValueInitializer_float>();
+		random.Target.Target = holder.Value;
+		random.Min.Value = 2f;
+		random.Max.Value = 3f;
+		world.Update();
+		Assert.Equal(0f, holder.Value.Value);
+
+		TestComponent copy = slot.Duplicate().GetComponent<TestComponent>();
+		float value = copy.Value.Value;
+		Assert.InRange(value, 2f, 3f);
+		world.Update();
+		world.Update();
+		Assert.Equal(value, copy.Value.Value);
+		Assert.Equal(0f, holder.Value.Value);
+	}
+
+	[Fact]
+	public void TimeJob_TimeCountTweenAndSmoothingMoveTheirTargetsOverUpdates()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Timed");
+		ValueField<int> count = slot.AttachComponent<ValueField<int>>();
+		TimeIntDriver time = slot.AttachComponent<TimeIntDriver>();
+		time.Scale.Value = 100f;
+		time.Target.Target = count.Value;
+		TestComponent tweened = slot.AttachComponent<TestComponent>();
+		tweened.Value.TweenTo(10f, 0.2f);
+		TestComponent smoothed = slot.AttachComponent<TestComponent>();
+		SmoothValue<float> smooth = slot.AttachComponent<SmoothValue<float>>();
+		smooth.Value.Target = smoothed.Value;
+		smooth.TargetValue.Value = 10f;
+
+		world.Update();
+		int firstCount = count.Value.Value;
+		Thread.Sleep(50);
+		world.Update();
+		Assert.True(count.Value.Value > firstCount);
+		Assert.InRange(tweened.Value.Value, 0.01f, 9.99f);
+		Assert.InRange(smoothed.Value.Value, 0.01f, 9.99f);
+		float halfway = smoothed.Value.Value;
+		for (int i = 0; i < 10; i++)
+		{
+			Thread.Sleep(30);
+			world.Update();
+		}
+		Assert.Equal(10f, tweened.Value.Value);
+		Assert.True(smoothed.Value.Value > halfway);
+	}
+
+	[Fact]
+	public void DynamicVariableJob_DriverAndFieldFindTheVariableInTheNearestSpace()
+	{
+		World world = TestEngine.NewWorld();
+		Slot outer = world.AddSlot("Outer");
+		outer.AttachComponent<DynamicVariableSpace>().SpaceName.Value = "S";
+		DynamicValueVariable<float> outerVariable = outer.AttachComponent<DynamicValueVariable<float>>();
+		outerVariable.VariableName.Value = "Speed";
+		outerVariable.Value.Value = 1f;
+		Slot space = outer.AddSlot("Inner");
+		space.AttachComponent<DynamicVariableSpace>().SpaceName.Value = "S";
+		DynamicValueVariable<float> variable = space.AddSlot("Variable").AttachComponent<DynamicValueVariable<float>>();
+		variable.VariableName.Value = "S/Speed";
+		variable.Value.Value = 4f;
+		Slot user = space.AddSlot("User");
+		TestComponent driven = user.AttachComponent<TestComponent>();
+		DynamicValueVariableDriver<float> driver = user.AttachComponent<DynamicValueVariableDriver<float>>();
+		driver.VariableName.Value = "S/Speed";
+		driver.Target.Target = driven.Value;
+		TestComponent linked = user.AttachComponent<TestComponent>();
+		DynamicField<float> field = user.AttachComponent<DynamicField<float>>();
+		field.VariableName.Value = "Speed";
+		field.TargetField.Target = linked.Value;
+		world.Update();
+		Assert.Equal(4f, driven.Value.Value);
+		Assert.Equal(4f, linked.Value.Value);
+
+		linked.Value.Value = 6f;
+		world.Update();
+		Assert.Equal(6f, variable.Value.Value);
+		Assert.Equal(6f, driven.Value.Value);
+		Assert.Equal(1f, outerVariable.Value.Value);
+	}
+
+	[Fact]
+	public void SpatialJob_DriverBlendsTheRegionsAroundItsPoint()
+	{
+		World world = TestEngine.NewWorld();
+		AddRegion(world, float3.Zero, 10f);
+		AddRegion(world, new float3(1f, 0f, 0f), 20f);
+		Slot probe = world.AddSlot("Probe");
+		probe.LocalPosition = new float3(0.5f, 0f, 0f);
+		TestComponent target = probe.AttachComponent<TestComponent>();
+		NumericValueSpatialVariableDriver<float> driver = probe.AttachComponent<NumericValueSpatialVariableDriver<float>>();
+		driver.VariableName.Value = "Heat";
+		driver.Mode.Value = ValueSpatialVariableMode.WeightedAverage;
+		driver.DefaultValue.Value = -1f;
+		driver.Drive.Target = target.Value;
+		world.Update();
+		world.Update();
+		Assert.Equal(15f, target.Value.Value, 3);
+
+		probe.LocalPosition = new float3(-0.5f, 0f, 0f);
+		world.Update();
+		Assert.Equal(10f, target.Value.Value, 3);
+		probe.LocalPosition = new float3(5f, 0f, 0f);
+		world.Update();
+		Assert.Equal(-1f, target.Value.Value);
+	}
+
+	private static void AddRegion(World world, float3 position, float value)
+	{
+		Slot slot = world.AddSlot("Region");
+		slot.LocalPosition = position;
+		BoxConstantValueSpatialVariable<float> region = slot.AttachComponent<BoxConstantValueSpatialVariable<float>>();
+		region.VariableName.Value = "Heat";
+		region.Size.Value = new float3(2f, 2f, 2f);
+		region.Value.Value = value;
+	}
+
+	[Fact]
+	public void UndoJob_SpawnAndDestroyAreUndoneAndRedone()
+	{
+		World world = TestEngine.NewWorld();
+		Slot spawned = world.AddSlot("Spawned");
+		spawned.AttachComponent<TestComponent>().Value.Value = 3f;
+		spawned.CreateSpawnUndoPoint();
+		world.Undo();
+		Assert.True(spawned.IsRemoved);
+		world.Redo();
+		Slot restored = WaitForChild(world, "Spawned");
+		Assert.Equal(3f, restored.GetComponent<TestComponent>().Value.Value);
+
+		restored.UndoableDestroy();
+		Assert.True(restored.IsRemoved);
+		world.Undo();
+		Assert.Equal(3f, WaitForChild(world, "Spawned").GetComponent<TestComponent>().Value.Value);
+		world.Redo();
+		Assert.Null(world.RootSlot.FindChild("Spawned"));
+	}
+
+	private static Slot WaitForChild(World world, string name)
+	{
+		for (int i = 0; i < 200; i++)
+		{
+			Slot slot = world.RootSlot.FindChild(name);
+			if (slot != null)
+			{
+				return slot;
+			}
+			Thread.Sleep(10);
+			world.Update();
+		}
+		return null;
 	}
 }

@@ -64,4 +64,34 @@ public class SaveLoadTests
 		Assert.Equal(typeof(TestComponent), world.Types.DecodeType(world.Types.EncodeType(typeof(TestComponent))));
 		Assert.Equal(typeof(Sync<float3>), world.Types.DecodeType("Sync<float3>"));
 	}
+	[Fact]
+	public void SaveLoadJob_SlotRoundTripsIntoAnotherWorld_ReferencesRemappedAndDependenciesCollected()
+	{
+		Engine engine = new Engine();
+		World world = engine.WorldManager.StartLocal();
+		Slot item = world.AddSlot("Item");
+		Slot child = item.AddSlot("Child");
+		TestComponent a = item.AttachComponent<TestComponent>();
+		TestComponent b = child.AttachComponent<TestComponent>();
+		TestComponent outside = world.AddSlot("Outside").AttachComponent<TestComponent>();
+		outside.Value.Value = 9f;
+		a.Value.Value = 2f;
+		a.Target.Target = child;
+		a.Other.Target = b;
+		b.Other.Target = outside;
+
+		SavedGraph saved = item.SaveObject(DependencyHandling.CollectAll);
+		World other = engine.WorldManager.StartLocal();
+		Slot loaded = other.AddSlot("Loaded");
+		loaded.LoadObject(saved.Root);
+		Assert.Equal("Item", loaded.Name);
+		TestComponent a2 = loaded.GetComponent<TestComponent>();
+		Slot child2 = loaded.FindChild("Child");
+		TestComponent b2 = child2.GetComponent<TestComponent>();
+		Assert.Equal(2f, a2.Value.Value);
+		Assert.Same(child2, a2.Target.Target);
+		Assert.Same(b2, a2.Other.Target);
+		Assert.Equal(9f, b2.Other.Target.Value.Value);
+		Assert.Same(other, b2.Other.Target.World);
+	}
 }
