@@ -15,6 +15,39 @@ public class UndoManager : Component
 
 	private BatchAction _activeBatch;
 
+	private UndoInputs _inputs;
+
+	/// <summary>
+	/// The undo and redo actions (Ctrl+Z and Ctrl+Y on a keyboard) take back and bring again the
+	/// local user's steps in this world.
+	/// </summary>
+	protected override void OnStart()
+	{
+		_inputs = new UndoInputs();
+		Input.RegisterInputGroup(_inputs, this, OnInputUpdate);
+	}
+
+	private void OnInputUpdate()
+	{
+		if (_inputs.Undo.Pressed)
+		{
+			Undo();
+		}
+		else if (_inputs.Redo.Pressed)
+		{
+			Redo();
+		}
+	}
+
+	protected override void OnDispose()
+	{
+		if (_inputs != null)
+		{
+			Input.UnregisterInputGroup(ref _inputs);
+		}
+		base.OnDispose();
+	}
+
 	private IEnumerable<IUndoable> LocalSteps()
 	{
 		for (int i = 0; i < Slot.ChildrenCount; i++)

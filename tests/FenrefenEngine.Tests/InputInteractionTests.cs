@@ -149,6 +149,20 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void UndoKeys_ControlZUndoesTheStep_ControlYRedoesIt()
+	{
+		World world = NewWorld();
+		Slot slot = world.AddSlot("Target");
+		slot.Position_Field.UndoableSet(new float3(1f, 0f, 0f));
+		Frame(world);
+		Frame(world, Key.Control, Key.Z);
+		Assert.Equal(float3.Zero, slot.LocalPosition);
+		Frame(world);
+		Frame(world, Key.Control, Key.Y);
+		Assert.Equal(new float3(1f, 0f, 0f), slot.LocalPosition);
+	}
+
+	[Fact]
 	public void BrushStroke_SpawnsAnUndoableGroupWithAPointPerStep()
 	{
 		World world = NewWorld();
