@@ -308,4 +308,26 @@ public class DriverTests
 		}
 		return null;
 	}
+	[Fact]
+	public void UserOverrideJob_LocalUserSeesItsValue_WritesMakeAnOverride_ClearingRestoresDefault()
+	{
+		World world = TestEngine.NewWorld();
+		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
+		holder.Value.Value = 2f;
+		ValueUserOverride<float> userOverride = holder.Value.OverrideForUser(world.LocalUser, 5f);
+		world.Update();
+		Assert.Equal(5f, holder.Value.Value);
+		Assert.Equal(2f, userOverride.Default.Value);
+
+		userOverride.RemoveOverride(world.LocalUser);
+		userOverride.CreateOverrideOnWrite.Value = true;
+		holder.Value.Value = 7f;
+		world.Update();
+		Assert.Equal(7f, holder.Value.Value);
+		Assert.Equal(2f, userOverride.Default.Value);
+
+		holder.Value.ClearUserOverrides();
+		Assert.Equal(2f, holder.Value.Value);
+		Assert.False(holder.Value.IsDriven);
+	}
 }
