@@ -330,4 +330,20 @@ public class DriverTests
 		Assert.Equal(2f, holder.Value.Value);
 		Assert.False(holder.Value.IsDriven);
 	}
+	[Fact]
+	public void CopyWriteBack_AWriteToTheTargetGoesToTheSource()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Copy");
+		TestComponent source = slot.AttachComponent<TestComponent>();
+		TestComponent target = slot.AttachComponent<TestComponent>();
+		target.Value.DriveFrom(source.Value, writeBack: true);
+		source.Value.Value = 2f;
+		world.Update();
+		Assert.Equal(2f, target.Value.Value);
+		target.Value.Value = 8f;
+		Assert.Equal(8f, source.Value.Value);
+		world.Update();
+		Assert.Equal(8f, target.Value.Value);
+	}
 }
