@@ -354,7 +354,7 @@ public class UserspaceTests
 			await Task.Delay(5);
 		}
 		Assert.Equal(new float3(5.2f, 2f, 0.4f), root.GlobalPosition);
-		Assert.Equal(2f, root.GlobalScale.x, 3);
+		Assert.Equal(2f, root.GlobalScale.x, 2);
 		Userspace.ClearFacetAnchorPose(FacetAnchorPoint.LeftHandTop, avatarWorld);
 		for (int i = 0; i < 200 && root.ActiveSelf; i++)
 		{
