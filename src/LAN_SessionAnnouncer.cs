@@ -25,6 +25,12 @@ public class LAN_SessionAnnouncer : IDisposable
 	/// </summary>
 	private const int PORT = 12512;
 
+	/// <summary>
+	/// Where the announcements go: this machine unless set to <see cref="IPAddress.Broadcast"/>
+	/// to reach the local network.
+	/// </summary>
+	public static IPAddress AnnounceAddress { get; set; } = IPAddress.Loopback;
+
 	private readonly object _lock = new object();
 
 	private UdpClient _client;
@@ -72,7 +78,7 @@ public class LAN_SessionAnnouncer : IDisposable
 					_client = new UdpClient();
 					_client.EnableBroadcast = true;
 				}
-				_client.Send(data, data.Length, new IPEndPoint(IPAddress.Broadcast, PORT));
+				_client.Send(data, data.Length, new IPEndPoint(AnnounceAddress, PORT));
 			}
 			catch (Exception ex) when (ex is SocketException || ex is ObjectDisposedException)
 			{
