@@ -68,6 +68,7 @@ namespace FenrefenEngine
             Action<RepulsionTreeItem> cachedUpdate = delegate(RepulsionTreeItem node)
             {
                 Slot slot = node.Slot;
+                node.NodePosition += node.NodeForce * this.Time.Delta;
                 float3 localPoint = node.NodePosition;
                 slot.GlobalPosition = this.Slot.LocalPointToGlobal(in localPoint);
             };
@@ -88,8 +89,8 @@ namespace FenrefenEngine
                         // is repelled only by items outside its own branch.
                         this.ForeachRepulsionItem(cachedSimulation, null, _currentItem);
                     }
-                    // Writes each NodePosition back to its slot, converted from simulator space to
-                    // global.
+                    // Moves each NodePosition by its force and writes it back to its slot, converted
+                    // from simulator space to global.
                     this.ForeachRepulsionItem(cachedUpdate, null, null);
                 }
                 yield return Context.WaitForNextUpdate();

@@ -251,6 +251,21 @@ public class MiscTests
 		Assert.Equal("Bye", track.Sample(5f));
 		Assert.Equal("", track.Sample(7f));
 	}
+
+	[Fact]
+	public async Task RepulsionTree_ItemsUnderTheSimulatorArePushedAwayFromItsRootAndEachOther()
+	{
+		World world = TestEngine.NewWorld();
+		Slot root = world.AddSlot("Tree");
+		root.AttachComponent<RepulsionTreeSimulator>();
+		Slot a = root.AddSlot("A");
+		a.LocalPosition = new float3(0.1f, 0f, 0f);
+		a.AttachComponent<RepulsionTreeItem>();
+		Slot b = root.AddSlot("B");
+		b.LocalPosition = new float3(-0.1f, 0f, 0f);
+		b.AttachComponent<RepulsionTreeItem>();
+		await UpdateUntil(world, () => a.LocalPosition.x > 0.2f && b.LocalPosition.x < -0.2f);
+	}
 }
 
 /// <summary>
