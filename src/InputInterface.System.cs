@@ -112,7 +112,8 @@ public partial class InputInterface
 
 	/// <summary>
 	/// The tracked device standing for that body node: a tracking one before one that isn't, then
-	/// the highest priority; null when no device maps to it.
+	/// the highest priority. A node no device maps to gets a device of its own that doesn't track,
+	/// as its callers read the device without checking for none.
 	/// </summary>
 	public ITrackedDevice GetBodyNode(BodyNode node)
 	{
@@ -127,6 +128,12 @@ public partial class InputInterface
 			{
 				best = tracked;
 			}
+		}
+		if (best == null)
+		{
+			TrackedObject placeholder = CreateDevice<TrackedObject>(node.ToString());
+			placeholder.CorrespondingBodyNode = node;
+			best = placeholder;
 		}
 		return best;
 	}

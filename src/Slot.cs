@@ -820,8 +820,8 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 		{
 			PrepareDestroy();
 		}
-		DestroyChildren(sendDestroyingEvent: false);
 		DestroyComponents();
+		DestroyChildren(sendDestroyingEvent: false);
 		if (IsRootSlot && !World.IsDestroyed)
 		{
 			return;

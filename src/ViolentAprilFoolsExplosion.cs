@@ -28,7 +28,7 @@ public class ViolentAprilFoolsExplosion : Component
 		AssetLoaderExtensions.ForceLoad<Material>(base.Slot.AttachComponent<PBS_DisplaceMetallic>());
 	}
 
-	protected override void OnPrepareDestroy()
+	protected override void OnDestroying()
 	{
 		// If the component is disabled, or any child forbids saving, deletion proceeds with no
 		// effect.
@@ -36,7 +36,7 @@ public class ViolentAprilFoolsExplosion : Component
 		{
 			return;
 		}
-		// Disabling first makes any later call return at the check above.
+		// Disabling first makes any later OnDestroying call return at the check above.
 		base.Enabled = false;
 		Slot root = base.World.AddSlot("Violent Explosion");
 		// Root is non-persistent, so the effect is never saved.
