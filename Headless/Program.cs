@@ -95,9 +95,13 @@ public static class Program
 			UniLog.Error($"The engine can't start: {ex.Message} (see the wiki: {ex.WikiPage})");
 			return 1;
 		}
+		// The machine has no sound device: the primary output's mix goes to a stand-in sink.
+		HeadlessAudioSink audioSink = new HeadlessAudioSink();
+		engine.AudioSystem.PrimaryOutput.Device = audioSink;
 		// The worlds start as a task of the engine's own, continuing in its updates.
 		engine.GlobalCoroutineManager.StartTask(() => StartWorlds(engine, config, options.ConfigFile));
 		RunUpdates(engine);
+		UniLog.Log($"Audio output: {audioSink.Frames} frames mixed, {audioSink.AudibleFrames} audible, peak {audioSink.Peak}");
 		await SaveOnExit(engine);
 		await engine.Shutdown();
 		return 0;
