@@ -10,4 +10,18 @@ public class RectTransformComputedProperties : Component
 	public readonly RawOutput<Rect> LocalComputeRect;
 
 	public readonly RawOutput<Rect> BoundingRect;
+
+	/// <summary>
+	/// Each update the outputs take the rects the canvas last computed for the target.
+	/// </summary>
+	protected override void OnCommonUpdate()
+	{
+		base.OnCommonUpdate();
+		RectTransform rect = Rect.Target;
+		if (rect != null)
+		{
+			LocalComputeRect.Value = rect.LocalComputeRect;
+			BoundingRect.Value = rect.BoundingRect;
+		}
+	}
 }

@@ -127,10 +127,12 @@ public class UIXTests
 		ui.Style.PreferredWidth = -1f;
 		ui.Style.FlexibleWidth = 1f;
 		Image second = ui.Image(colorX.White);
-		RunUntil(world, () => second.RectTransform.LocalCommitedRect.width > 0f);
+		RectTransformComputedProperties computed = second.Slot.AttachComponent<RectTransformComputedProperties>();
+		computed.Rect.Target = second.RectTransform;
+		RunUntil(world, () => computed.LocalComputeRect.Value.width > 0f);
 		Assert.Equal(50f, first.RectTransform.LocalComputeRect.width);
-		// The flexible element takes what is left.
-		Assert.Equal(new Rect(50f, 0f, 150f, 100f), second.RectTransform.LocalComputeRect);
+		// The flexible element takes what is left; the debug component shows its rect.
+		Assert.Equal(new Rect(50f, 0f, 150f, 100f), computed.LocalComputeRect.Value);
 	}
 
 	[Fact]
