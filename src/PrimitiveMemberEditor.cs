@@ -54,6 +54,7 @@ public class PrimitiveMemberEditor : MemberEditor
 		return value.ToString();
 	}
 
+	[SyncMethod(typeof(Delegate), null)]
 	public void EditingChanged(TextEditor editor)
 	{
 		if (Continuous.Value)
@@ -62,6 +63,7 @@ public class PrimitiveMemberEditor : MemberEditor
 		}
 	}
 
+	[SyncMethod(typeof(Delegate), null)]
 	public void EditingFinished(TextEditor editor)
 	{
 		TryWrite(editor.TargetString);

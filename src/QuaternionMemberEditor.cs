@@ -1,5 +1,6 @@
 namespace FenrefenEngine;
 
+using System;
 using System.Globalization;
 using Elements.Core;
 using UIX;
@@ -54,6 +55,7 @@ public class QuaternionMemberEditor : MemberEditor
 		}
 	}
 
+	[SyncMethod(typeof(Delegate), null)]
 	public void EditingChanged(TextEditor editor)
 	{
 		if (Continuous.Value)
@@ -62,6 +64,7 @@ public class QuaternionMemberEditor : MemberEditor
 		}
 	}
 
+	[SyncMethod(typeof(Delegate), null)]
 	public void EditingFinished(TextEditor editor)
 	{
 		Write();

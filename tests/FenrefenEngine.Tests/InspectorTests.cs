@@ -91,7 +91,10 @@ public class InspectorTests
 		SyncMemberEditorBuilder.Build(light.Range, "Range", typeof(FacetAnchorsSettings).GetField(nameof(FacetAnchorsSettings.AnimationSpeed)), rangedUI);
 		world.Update();
 		Assert.Single(root.GetComponentsInChildren<ColorXMemberEditor>());
-		TextEditor editor = root.GetComponentsInChildren<PrimitiveMemberEditor>()[0].Slot.GetComponentInChildren<TextEditor>();
+		PrimitiveMemberEditor primitive = root.GetComponentsInChildren<PrimitiveMemberEditor>()[0];
+		// The editor's handlers are sync methods, so the link can call them as the text editor does.
+		Assert.True(primitive.IndexOfSyncMethod((SyncMethodInfo m) => m.method.Name == "EditingFinished") >= 0);
+		TextEditor editor = primitive.Slot.GetComponentInChildren<TextEditor>();
 		editor.Focus(world.LocalUser);
 		editor.SelectAll();
 		editor.Type("2.5");
