@@ -10,7 +10,7 @@ namespace FenrefenEngine;
 /// <summary>
 /// Simulator of animations and movements for an user, as if they were a body but without having actual body tracking
 /// </summary>
-public class LocomotionSimulator
+public partial class LocomotionSimulator
 {
     //Feet settings
     #region SETTINGS

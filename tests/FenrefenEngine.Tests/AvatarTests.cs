@@ -381,6 +381,43 @@ public class AvatarTests
 	}
 
 	[Fact]
+	public void PoseController_UntrackedFeetStandThenStepAfterTheMovingUser()
+	{
+		World world = NewWorld();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		UserPoseController controller = user.AttachComponent<UserPoseController>();
+		Slot[] feet = new Slot[2];
+		BodyNode[] nodes = { BodyNode.LeftFoot, BodyNode.RightFoot };
+		for (int i = 0; i < 2; i++)
+		{
+			// A foot device that doesn't track: its node is simulated.
+			world.Engine.InputInterface.CreateDevice<TrackedObject>(nodes[i].ToString()).CorrespondingBodyNode = nodes[i];
+			TrackedDevicePositioner positioner = user.AddSlot(nodes[i].ToString()).AttachComponent<TrackedDevicePositioner>();
+			positioner.AutoBodyNode.Value = nodes[i];
+			positioner.PoseFilter.Target = controller;
+			feet[i] = positioner.Slot;
+		}
+		for (int i = 0; i < 10; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			world.Update();
+		}
+		// Standing, the feet rest on the floor either side of the user.
+		Assert.True(feet[0].GlobalPosition.x < -0.1f && feet[1].GlobalPosition.x > 0.1f, $"feet at {feet[0].GlobalPosition}, {feet[1].GlobalPosition}");
+		Assert.True(MathX.Abs(feet[0].GlobalPosition.y) < 0.01f);
+
+		// Walking a metre ahead, the feet step after the user.
+		for (int i = 0; i < 100; i++)
+		{
+			System.Threading.Thread.Sleep(20);
+			user.GlobalPosition = new float3(0f, 0f, MathX.Min(1f, i * 0.02f));
+			world.Update();
+		}
+		Assert.True(MathX.Min(feet[0].GlobalPosition.z, feet[1].GlobalPosition.z) > 0.7f, $"feet at {feet[0].GlobalPosition}, {feet[1].GlobalPosition}");
+	}
+
+	[Fact]
 	public void IKDraggableOffset_HandFollowsTheDraggedHandle()
 	{
 		World world = NewWorld();
