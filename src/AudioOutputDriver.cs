@@ -241,6 +241,7 @@ public abstract class AudioOutputDriver : IAudioDeviceOutput
         if (available < AudioSystem.OutputFrameSize && _refill) // Reader starved, stuck in refill
         {
             BufferUnderruns++;
+            AudioSystem.Engine.CountAudioRead(empty: true);
             return 0;
         }
 
@@ -250,6 +251,8 @@ public abstract class AudioOutputDriver : IAudioDeviceOutput
         // between reads.
         _readState.lastPosition = _readState.lastPosition.Frac();
 
-        return audioData.Read<StereoSample>(buffer, ref _readState, sampleRatio);
+        int read = audioData.Read<StereoSample>(buffer, ref _readState, sampleRatio);
+        AudioSystem.Engine.CountAudioRead(empty: read == 0);
+        return read;
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using Renderite.Shared;
 using SkyFrost.Base;
 
 namespace FenrefenEngine;
@@ -145,9 +147,122 @@ public partial class Engine
 	/// <summary>
 	/// Asset gather jobs since the engine started.
 	/// </summary>
-	public int TotalStartedGatherJobs { get; internal set; }
+	public int TotalStartedGatherJobs => _totalStartedGatherJobs;
 
-	public int TotalCompletedGatherJobs { get; internal set; }
+	public int TotalCompletedGatherJobs => _totalCompletedGatherJobs;
 
-	public int TotalFailedGatherJobs { get; internal set; }
+	public int TotalFailedGatherJobs => _totalFailedGatherJobs;
+
+	private int _totalStartedGatherJobs;
+
+	private int _totalCompletedGatherJobs;
+
+	private int _totalFailedGatherJobs;
+
+	// The counts of the frame running; audio devices and background uploads add to them from
+	// their own threads, and FinishFrameCounts moves them to the properties above.
+	private int _audioReads;
+
+	private int _emptyAudioReads;
+
+	private int _assetUpdates;
+
+	private int _textureUpdates;
+
+	private int _meshUpdates;
+
+	private int _materialUpdates;
+
+	private int _particleUploads;
+
+	private int _particleUploadCount;
+
+	private int _cameraRenders;
+
+	/// <summary>
+	/// Counts a read of an audio output device; an empty read got no samples.
+	/// </summary>
+	internal void CountAudioRead(bool empty)
+	{
+		Interlocked.Increment(ref _audioReads);
+		if (empty)
+		{
+			Interlocked.Increment(ref _emptyAudioReads);
+		}
+	}
+
+	/// <summary>
+	/// Counts an asset update sent to the renderer, by its kind: texture and mesh data, and the
+	/// particle buffers with the particles (or trails) they hold.
+	/// </summary>
+	internal void CountAssetUpdate(AssetCommand command)
+	{
+		Interlocked.Increment(ref _assetUpdates);
+		switch (command)
+		{
+			case SetTexture2DData:
+			case SetTexture3DData:
+			case SetCubemapData:
+				Interlocked.Increment(ref _textureUpdates);
+				break;
+			case MeshUploadData:
+				Interlocked.Increment(ref _meshUpdates);
+				break;
+			case PointRenderBufferUpload points:
+				Interlocked.Increment(ref _particleUploads);
+				Interlocked.Add(ref _particleUploadCount, points.count);
+				break;
+			case TrailRenderBufferUpload trails:
+				Interlocked.Increment(ref _particleUploads);
+				Interlocked.Add(ref _particleUploadCount, trails.trailsCount);
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Counts a batch of material updates sent to the renderer.
+	/// </summary>
+	internal void CountMaterialUpdates(MaterialsUpdateBatch batch)
+	{
+		Interlocked.Increment(ref _assetUpdates);
+		Interlocked.Add(ref _materialUpdates, batch.materialUpdateCount);
+	}
+
+	internal void CountCameraRenders(int count)
+	{
+		Interlocked.Add(ref _cameraRenders, count);
+	}
+
+	internal void CountGatherJobStarted()
+	{
+		Interlocked.Increment(ref _totalStartedGatherJobs);
+	}
+
+	internal void CountGatherJobFinished(bool success)
+	{
+		if (success)
+		{
+			Interlocked.Increment(ref _totalCompletedGatherJobs);
+		}
+		else
+		{
+			Interlocked.Increment(ref _totalFailedGatherJobs);
+		}
+	}
+
+	/// <summary>
+	/// Makes the counts of the frame just finished the ones shown, and starts counting the next.
+	/// </summary>
+	internal void FinishFrameCounts()
+	{
+		AudioReads = Interlocked.Exchange(ref _audioReads, 0);
+		EmptyAudioReads = Interlocked.Exchange(ref _emptyAudioReads, 0);
+		AssetUpdates = Interlocked.Exchange(ref _assetUpdates, 0);
+		TextureUpdates = Interlocked.Exchange(ref _textureUpdates, 0);
+		MeshUpdates = Interlocked.Exchange(ref _meshUpdates, 0);
+		MaterialUpdates = Interlocked.Exchange(ref _materialUpdates, 0);
+		ParticleUploads = Interlocked.Exchange(ref _particleUploads, 0);
+		ParticleUploadCount = Interlocked.Exchange(ref _particleUploadCount, 0);
+		CameraRenders = Interlocked.Exchange(ref _cameraRenders, 0);
+	}
 }

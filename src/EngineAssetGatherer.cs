@@ -90,6 +90,8 @@ public class EngineAssetGatherer
     private void InitGatherJob(EngineGatherJob job)
     {
         job.Initialize(Engine);
+        Engine.CountGatherJobStarted();
+        job.Task.ContinueWith(_ => Engine.CountGatherJobFinished(job.State == GatherJobState.Success), TaskContinuationOptions.ExecuteSynchronously);
     }
 
 

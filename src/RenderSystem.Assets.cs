@@ -123,11 +123,13 @@ public partial class RenderSystem
 
 	public void SendAssetUpdate(AssetCommand command)
 	{
+		Engine.CountAssetUpdate(command);
 		SendCommand(command, isBackground: true);
 	}
 
 	public void SendMaterialUpdate(MaterialsUpdateBatch batch)
 	{
+		Engine.CountMaterialUpdates(batch);
 		SendCommand(batch, isBackground: true);
 	}
 

@@ -126,6 +126,7 @@ public partial class RenderSystem
 			}
 			frame.renderSpaces.Add(render.CollectRenderUpdate(frame.renderTasks));
 		}
+		Engine.CountCameraRenders(frame.renderTasks.Count);
 		LastFrameGenerationTime = (float)stopwatch.Elapsed.TotalSeconds;
 		stopwatch.Restart();
 		SendCommand(frame, isBackground: false);

@@ -32,6 +32,7 @@ public partial class RenderSystem
 	{
 		SubmitFrame();
 		FinishFrameSharedMemory();
+		Engine.FinishFrameCounts();
 		FrameIndex++;
 	}
 }

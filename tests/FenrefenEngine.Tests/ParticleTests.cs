@@ -245,12 +245,18 @@ public class ParticleTests
 		style.AddModule<ParticleTrailsModule>();
 		style.AddModule<ParticleRibbonsModule>();
 		Burst(system, 5);
+		// Each frame counts the particle buffers it sent and the particles (and trails) in them
+		int uploads = 0, largest = 0;
 		for (int i = 0; i < 30; i++)
 		{
 			engine.RunUpdateLoop(1f / 60f);
+			uploads += engine.ParticleUploads;
+			largest = Math.Max(largest, engine.ParticleUploadCount);
 			await Task.Delay(10);
 		}
 		Assert.Equal(5, system.Manager.Count);
+		Assert.True(uploads > 3);
+		Assert.InRange(largest, 5, 11);
 		global::PhotonDust.ParticleTrailsModule trails = system.Manager.TryGetModule<global::PhotonDust.ParticleTrailsModule>().NativeModule;
 		global::PhotonDust.ParticleRibbonsModule ribbons = system.Manager.TryGetModule<global::PhotonDust.ParticleRibbonsModule>().NativeModule;
 		// A trail per particle, one ribbon through them all, each of several points
