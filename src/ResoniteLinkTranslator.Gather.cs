@@ -27,11 +27,12 @@ public partial class ResoniteLinkTranslator
 	/// <summary>
 	/// A slot is open to the link when it is alive, belongs to the link's world and is shared with
 	/// the session: local slots are private to this machine. A null slot (an element with no slot
-	/// above it) is not accessible.
+	/// above it, such as a user) passes: slots don't gate it, as the service's IsElementAccessible
+	/// treats it too.
 	/// </summary>
 	public bool CanProcessSlot(FenrefenEngine.Slot slot)
 	{
-		return slot != null && !slot.IsRemoved && slot.World == World && !slot.IsLocalElement;
+		return slot == null || (!slot.IsRemoved && slot.World == World && !slot.IsLocalElement);
 	}
 
 	/// <summary>

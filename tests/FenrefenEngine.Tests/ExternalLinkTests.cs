@@ -222,6 +222,17 @@ public class ExternalLinkTests : IDisposable
 	}
 
 	[Fact]
+	public void UserIdReadFromAReference_CanBeWrittenToAnotherReference()
+	{
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
+		string sync = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.UserInterfaceEditModeSync\"}}").GetProperty("entityId").GetString();
+		string user = Send("{\"$type\":\"getComponent\",\"messageID\":\"3\",\"componentID\":\"" + sync + "\"}").GetProperty("data").GetProperty("members").GetProperty("TargetUser").GetProperty("members").GetProperty("_user").GetProperty("targetID").GetString();
+		string reference = Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.CallbackRefArgument<[FenrefenEngine]FenrefenEngine.User>\"}}").GetProperty("entityId").GetString();
+		Assert.True(Send("{\"$type\":\"updateComponent\",\"messageID\":\"5\",\"data\":{\"id\":\"" + reference + "\",\"members\":{\"Reference\":{\"$type\":\"reference\",\"targetID\":\"" + user + "\"}}}}").GetProperty("success").GetBoolean());
+		Assert.Same(world.LocalUser, world.RootSlot.GetComponentInChildren<CallbackRefArgument<User>>().Reference.Target);
+	}
+
+	[Fact]
 	public void MalformedMessage_GetsErrorResponse_WithItsIdWhenReadable()
 	{
 		JsonElement unknown = Send("{\"$type\":\"noSuchMessage\",\"messageID\":\"m1\"}");
