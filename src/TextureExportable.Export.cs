@@ -9,9 +9,9 @@ namespace FenrefenEngine;
 public partial class TextureExportable
 {
 	/// <summary>
-	/// Writes the texture's original data as name.png or name.jpg (quality 95) in the folder. The
-	/// encoder here writes neither EXR nor LUT files, so those types export nothing and give false,
-	/// as does a texture whose data can't be read.
+	/// Writes the texture's original data as name.png, name.jpg (quality 95) or name.exr (linear,
+	/// keeping HDR values) in the folder. The encoder here writes no LUT files, so that type exports
+	/// nothing and gives false, as does a texture whose data can't be read.
 	/// </summary>
 	public async Task<bool> Export(string folder, string name, int exportType)
 	{
@@ -21,7 +21,7 @@ public partial class TextureExportable
 		{
 			return false;
 		}
-		if (extension != "png" && extension != "jpg")
+		if (extension != "png" && extension != "jpg" && extension != "exr")
 		{
 			UniLog.Warning("Can't export a texture as " + extension);
 			return false;

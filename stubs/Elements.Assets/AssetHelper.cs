@@ -33,7 +33,7 @@ namespace Elements.Assets
 					extensions[ext] = assetClass;
 				}
 			}
-			Add(AssetClass.Texture, "png", "jpg", "jpeg", "bmp", "tga", "gif", "psd", "hdr", "webp");
+			Add(AssetClass.Texture, "png", "jpg", "jpeg", "bmp", "tga", "gif", "psd", "hdr", "webp", "exr");
 			Add(AssetClass.Audio, "wav", "wave", "ogg", "oga", "mp3");
 			Add(AssetClass.Mesh, "obj");
 			Add(AssetClass.Font, "ttf", "otf");

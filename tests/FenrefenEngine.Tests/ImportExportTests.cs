@@ -68,6 +68,8 @@ public class ImportExportTests
 		Assert.Equal(new int2(8, 4), slot.GetComponent<StaticTexture2D>().Asset.Size);
 		Assert.Same(slot.GetComponent<StaticTexture2D>(), slot.GetComponent<UnlitMaterial>().Texture.Target);
 		await UpdateUntil(world, () => quad.Size.Value == new float2(1f, 0.5f));
+		// The collider follows the quad, with no depth (the swizzle's missing part, index -1).
+		await UpdateUntil(world, () => slot.GetComponent<BoxCollider>().Size.Value == new float3(1f, 0.5f, 0f));
 
 		// The class comes from the bytes when the extension tells nothing.
 		string file = Path.Combine(folder, "pixels.dat");
@@ -154,7 +156,7 @@ public class ImportExportTests
 	}
 
 	[Fact]
-	public async Task ExportTexture_WritesPngAndJpg_RefusesExr()
+	public async Task ExportTexture_WritesPngJpgAndExr()
 	{
 		(Engine engine, World world, string folder) = await StartAsync();
 		Slot slot = await ImportAsync(world, WritePng(folder, "pixels.png"));
@@ -169,7 +171,18 @@ public class ImportExportTests
 		Assert.True(png.GetPixel(2, 1).r > 0.9f);
 		Assert.True(await exportable.Export(output, "image", 1));
 		Assert.True(File.Exists(Path.Combine(output, "image.jpg")));
-		Assert.False(await exportable.Export(output, "image", 2));
+		Assert.True(await exportable.Export(output, "image", 2));
+		Bitmap2D exr = TextureDecoder.Decode(Path.Combine(output, "image.exr"));
+		Assert.Equal((new int2(8, 4), ColorProfile.Linear), (exr.Size, exr.Profile));
+		Assert.True(exr.GetPixel(2, 1).r > 0.9f && exr.GetPixel(3, 1).r < 0.1f);
+		// EXR keeps values above one, as the link's HDR texture import saves them.
+		Bitmap2D hdr = new Bitmap2D(3, 2, TextureFormat.RGBAHalf, false, ColorProfile.Linear);
+		hdr.SetPixel(1, 0, new color(4f, 0.5f, 0f, 1f));
+		hdr.Save(Path.Combine(output, "hdr.exr"));
+		Assert.Equal(new color(4f, 0.5f, 0f, 1f), TextureDecoder.Decode(Path.Combine(output, "hdr.exr")).GetPixel(1, 0));
+		// An HDR texture loads through its BC6H variant.
+		Assert.Equal(new int2(3, 2), (await ImportAsync(world, Path.Combine(output, "hdr.exr"))).GetComponent<StaticTexture2D>().Asset.Size);
+		Assert.False(await exportable.Export(output, "image", 3));
 		await engine.Shutdown();
 	}
 

@@ -385,8 +385,9 @@ namespace Elements.Assets
 
 		/// <summary>
 		/// Writes the first mip level as an image file of the kind its extension names (png, jpg,
-		/// bmp, tga, hdr). quality is for jpg (1..100). With convertToSupported, formats the file
-		/// kind can't hold are converted (to 8 bits per channel); without it they throw.
+		/// bmp, tga, webp, exr). quality is for jpg (1..100). With convertToSupported, formats the
+		/// file kind can't hold are converted (to 8 bits per channel; exr keeps them); without it they
+		/// throw.
 		/// </summary>
 		public void Save(string path, int quality = 90, bool convertToSupported = true)
 		{

@@ -1,4 +1,4 @@
-// Part of the replacement for Elements.Assets: block compression of 2D bitmaps (BC1, BC3, BC4, BC5, BC7).
+// Part of the replacement for Elements.Assets: block compression of 2D bitmaps (BC1, BC3, BC4, BC5, BC6H, BC7).
 using System;
 using Elements.Core;
 using Renderite.Shared;
@@ -12,7 +12,7 @@ namespace Elements.Assets
 	/// </summary>
 	public static class BlockCompressor
 	{
-		public static bool CanCompress(TextureFormat format) => format is TextureFormat.BC1 or TextureFormat.BC3 or TextureFormat.BC4 or TextureFormat.BC5 or TextureFormat.BC7;
+		public static bool CanCompress(TextureFormat format) => format is TextureFormat.BC1 or TextureFormat.BC3 or TextureFormat.BC4 or TextureFormat.BC5 or TextureFormat.BC6H or TextureFormat.BC7;
 
 		public static Bitmap2D Compress(Bitmap2D source, TextureFormat format)
 		{
@@ -23,6 +23,7 @@ namespace Elements.Assets
 			Bitmap2D result = new Bitmap2D(source.Size.x, source.Size.y, format, source.HasMipMaps, source.Profile, source.FlipY, source.OriginalFormat);
 			int blockBytes = format is TextureFormat.BC1 or TextureFormat.BC4 ? 8 : 16;
 			color32[] block = new color32[16];
+			color[] hdr = new color[16];
 			for (int level = 0; level < source.MipMapLevels; level++)
 			{
 				int2 size = source.MipMapSize(level);
@@ -35,7 +36,8 @@ namespace Elements.Assets
 						for (int i = 0; i < 16; i++)
 						{
 							// Edge blocks repeat the last row and column.
-							block[i] = (color32)source.GetPixel(Math.Min(bx * 4 + i % 4, size.x - 1), Math.Min(by * 4 + i / 4, size.y - 1), level);
+							hdr[i] = source.GetPixel(Math.Min(bx * 4 + i % 4, size.x - 1), Math.Min(by * 4 + i / 4, size.y - 1), level);
+							block[i] = (color32)hdr[i];
 						}
 						Span<byte> output = data.Slice((by * blocksX + bx) * blockBytes, blockBytes);
 						switch (format)
@@ -53,6 +55,9 @@ namespace Elements.Assets
 							case TextureFormat.BC5:
 								EncodeChannel(block, 0, output);
 								EncodeChannel(block, 1, output.Slice(8));
+								break;
+							case TextureFormat.BC6H:
+								EncodeHalfMode11(hdr, output);
 								break;
 							default:
 								EncodeMode6(block, output);
@@ -221,6 +226,106 @@ namespace Elements.Assets
 			}
 			Write(pbits[0], 1);
 			Write(pbits[1], 1);
+			Write(indices[0], 3);
+			for (int i = 1; i < 16; i++)
+			{
+				Write(indices[i], 4);
+			}
+			bytes.CopyTo(output);
+		}
+
+		// BC6H unsigned mode 11: RGB ends of 10 bits, a 4 bit index a pixel. The ends are kept as
+		// the decoder widens them (about 64 / 31 of a half's bits, which it scales back by 31 / 64).
+		private static void EncodeHalfMode11(color[] block, Span<byte> output)
+		{
+			int[][] pixels = new int[16][];
+			for (int i = 0; i < 16; i++)
+			{
+				pixels[i] = new int[3];
+				for (int ch = 0; ch < 3; ch++)
+				{
+					float v = ch == 0 ? block[i].r : ch == 1 ? block[i].g : block[i].b;
+					pixels[i][ch] = BitConverter.HalfToUInt16Bits((Half)Math.Clamp(v, 0f, 65504f)) * 64 / 31;
+				}
+			}
+			int a = 0, b = 0;
+			long farthest = -1;
+			for (int i = 0; i < 16; i++)
+			{
+				for (int j = i + 1; j < 16; j++)
+				{
+					long distance = 0;
+					for (int ch = 0; ch < 3; ch++)
+					{
+						long d = pixels[i][ch] - pixels[j][ch];
+						distance += d * d;
+					}
+					if (distance > farthest)
+					{
+						(a, b, farthest) = (i, j, distance);
+					}
+				}
+			}
+			int[][] ends = new int[2][];
+			int[][] values = new int[2][];
+			for (int e = 0; e < 2; e++)
+			{
+				ends[e] = new int[3];
+				values[e] = new int[3];
+				for (int ch = 0; ch < 3; ch++)
+				{
+					int q = Math.Min(pixels[e == 0 ? a : b][ch] >> 6, 1023);
+					ends[e][ch] = q;
+					values[e][ch] = q == 0 ? 0 : q == 1023 ? 0xFFFF : ((q << 16) + 0x8000) >> 10;
+				}
+			}
+			int[] indices = new int[16];
+			for (int i = 0; i < 16; i++)
+			{
+				long bestDistance = long.MaxValue;
+				for (int w = 0; w < 16; w++)
+				{
+					long distance = 0;
+					for (int ch = 0; ch < 3; ch++)
+					{
+						long d = ((64 - Weights4[w]) * values[0][ch] + Weights4[w] * values[1][ch] + 32 >> 6) - pixels[i][ch];
+						distance += d * d;
+					}
+					if (distance < bestDistance)
+					{
+						indices[i] = w;
+						bestDistance = distance;
+					}
+				}
+			}
+			if (indices[0] >= 8)
+			{
+				(ends[0], ends[1]) = (ends[1], ends[0]);
+				for (int i = 0; i < 16; i++)
+				{
+					indices[i] = 15 - indices[i];
+				}
+			}
+			byte[] bytes = new byte[16];
+			int position = 0;
+			void Write(int value, int count)
+			{
+				for (int bit = 0; bit < count; bit++, position++)
+				{
+					if ((value >> bit & 1) != 0)
+					{
+						bytes[position >> 3] |= (byte)(1 << (position & 7));
+					}
+				}
+			}
+			Write(0b00011, 5);
+			for (int e = 0; e < 2; e++)
+			{
+				for (int ch = 0; ch < 3; ch++)
+				{
+					Write(ends[e][ch], 10);
+				}
+			}
 			Write(indices[0], 3);
 			for (int i = 1; i < 16; i++)
 			{

@@ -1,4 +1,4 @@
-// Replacement for Elements.Assets' texture encoding: writes bitmaps as image files (handing on to StbImageWriteSharp for PNG, JPEG, BMP and TGA, and to SkiaSharp for WebP) and 3D / cube bitmaps in a raw LZ4 container.
+// Replacement for Elements.Assets' texture encoding: writes bitmaps as image files (handing on to StbImageWriteSharp for PNG, JPEG, BMP and TGA, to SkiaSharp for WebP, and to OpenExr.cs for EXR) and 3D / cube bitmaps in a raw LZ4 container.
 using System;
 using System.IO;
 using SkiaSharp;
@@ -21,6 +21,12 @@ namespace Elements.Assets
 
 		public static void Encode(Bitmap2D bitmap, Stream stream, string extension, int quality, bool convertToSupported)
 		{
+			if (extension == "exr")
+			{
+				// EXR keeps the linear HDR values, so it takes the bitmap as it is.
+				OpenExr.Write(bitmap, stream);
+				return;
+			}
 			bool alpha = extension != "jpg" && extension != "jpeg" && bitmap.Format.SupportsAlpha();
 			TextureFormat target = alpha ? TextureFormat.RGBA32 : TextureFormat.RGB24;
 			Bitmap2D source = bitmap;

@@ -35,13 +35,16 @@ namespace Elements.Core
 		{
 		}
 
-		/// <summary>Component by index: 0 is x, 1 is y and so on.</summary>
+		/// <summary>
+		/// Component by index: 0 is x, 1 is y and so on. Any other index gives the default: the
+		/// swizzle drivers read index -1 for a part the source lacks.
+		/// </summary>
 		public byte this[int index] => index switch
 		{
 			0 => x,
 			1 => y,
 			2 => z,
-			_ => throw new IndexOutOfRangeException($"byte3 has no component {index}")
+			_ => default
 		};
 
 		public byte2 xy => new byte2(x, y);

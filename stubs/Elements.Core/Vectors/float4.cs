@@ -51,14 +51,17 @@ namespace Elements.Core
 		{
 		}
 
-		/// <summary>Component by index: 0 is x, 1 is y and so on.</summary>
+		/// <summary>
+		/// Component by index: 0 is x, 1 is y and so on. Any other index gives the default: the
+		/// swizzle drivers read index -1 for a part the source lacks.
+		/// </summary>
 		public float this[int index] => index switch
 		{
 			0 => x,
 			1 => y,
 			2 => z,
 			3 => w,
-			_ => throw new IndexOutOfRangeException($"float4 has no component {index}")
+			_ => default
 		};
 
 		public float2 xy => new float2(x, y);

@@ -47,14 +47,17 @@ namespace Elements.Core
 		{
 		}
 
-		/// <summary>Component by index: 0 is x, 1 is y and so on.</summary>
+		/// <summary>
+		/// Component by index: 0 is x, 1 is y and so on. Any other index gives the default: the
+		/// swizzle drivers read index -1 for a part the source lacks.
+		/// </summary>
 		public sbyte this[int index] => index switch
 		{
 			0 => x,
 			1 => y,
 			2 => z,
 			3 => w,
-			_ => throw new IndexOutOfRangeException($"sbyte4 has no component {index}")
+			_ => default
 		};
 
 		public sbyte2 xy => new sbyte2(x, y);

@@ -43,13 +43,16 @@ namespace Elements.Core
 		{
 		}
 
-		/// <summary>Component by index: 0 is x, 1 is y and so on.</summary>
+		/// <summary>
+		/// Component by index: 0 is x, 1 is y and so on. Any other index gives the default: the
+		/// swizzle drivers read index -1 for a part the source lacks.
+		/// </summary>
 		public short this[int index] => index switch
 		{
 			0 => x,
 			1 => y,
 			2 => z,
-			_ => throw new IndexOutOfRangeException($"short3 has no component {index}")
+			_ => default
 		};
 
 		public short2 xy => new short2(x, y);

@@ -28,12 +28,15 @@ namespace Elements.Core
 		{
 		}
 
-		/// <summary>Component by index: 0 is x, 1 is y and so on.</summary>
+		/// <summary>
+		/// Component by index: 0 is x, 1 is y and so on. Any other index gives the default: the
+		/// swizzle drivers read index -1 for a part the source lacks.
+		/// </summary>
 		public ushort this[int index] => index switch
 		{
 			0 => x,
 			1 => y,
-			_ => throw new IndexOutOfRangeException($"ushort2 has no component {index}")
+			_ => default
 		};
 
 		public ushort2 xy => new ushort2(x, y);
