@@ -259,7 +259,9 @@ public class CoroutineManager
 	/// <summary>
 	/// Starts the coroutine: it runs now until it first yields, then continues as its yields ask
 	/// (next update, some updates or seconds later, in the background, after another coroutine or
-	/// a job). It ends when finished, stopped, or when its updatable is removed.
+	/// a job). It ends when finished, stopped, or when its updatable is removed. Started off the
+	/// world thread (a coroutine a background step yields), its first step waits for the next
+	/// update, as world code may not run beside the world's update.
 	/// </summary>
 	public Coroutine StartCoroutine(IEnumerator<Context> coroutine, IUpdatable updatable = null, Action<Coroutine> onDone = null)
 	{
@@ -270,7 +272,17 @@ public class CoroutineManager
 		handle.lastContext = Context.TargetContext.World;
 		handle.Done = onDone;
 		Interlocked.Increment(ref activeCoroutines);
-		Step(handle);
+		if (WorldThread != null && !IsOnWorldThread)
+		{
+			Post(delegate
+			{
+				Step(handle);
+			}, null);
+		}
+		else
+		{
+			Step(handle);
+		}
 		return new Coroutine(handle.id, handle);
 	}
 

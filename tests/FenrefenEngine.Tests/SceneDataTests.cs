@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
@@ -239,6 +240,32 @@ public class SceneDataTests
 		world.Update();
 		Assert.Contains("updates", log);
 		Assert.Equal("step2", log[^1] == "updates" ? log[^2] : log[^1]);
+	}
+
+	[Fact]
+	public void Coroutines_NestedInABackgroundStep_StartOnTheWorldThread()
+	{
+		World world = NewWorld();
+		TestComponent component = world.AddSlot().AttachComponent<TestComponent>();
+		world.Update();
+		List<bool> onWorld = new List<bool>();
+		IEnumerator<Context> Nested()
+		{
+			onWorld.Add(world.Coroutines.IsOnWorldThread);
+			yield break;
+		}
+		IEnumerator<Context> Outer()
+		{
+			yield return Context.ToBackground();
+			yield return Context.WaitFor(Nested());
+		}
+		component.StartCoroutine(Outer());
+		for (int i = 0; i < 200 && onWorld.Count == 0; i++)
+		{
+			Thread.Sleep(5);
+			world.Update();
+		}
+		Assert.Equal(new[] { true }, onWorld);
 	}
 
 	private static IEnumerator<Context> Steps(List<string> log)
