@@ -211,6 +211,14 @@ public class ImportExportTests
 		Assert.Equal(3, Triangles(model));
 		MeshRenderer quad = model.FindChildInHierarchy("Quad").GetComponent<MeshRenderer>();
 		Assert.Equal(new colorX(1f, 0f, 0f, 1f), ((IPBS_Material)quad.Materials[0]).AlbedoColor);
+		// The collider reads the mesh's collision variant, made from the imported mesh.
+		bool Hit(float z)
+		{
+			float3 origin = quad.Slot.LocalPointToGlobal(quad.Mesh.Asset.Bounds.Center + new float3(0.2f, 0.1f, z));
+			float3 direction = quad.Slot.LocalDirectionToGlobal(new float3(0f, 0f, -z));
+			return world.Physics.RaycastOne(in origin, in direction)?.Collider == quad.Slot.GetComponent<MeshCollider>();
+		}
+		await UpdateUntil(world, () => Hit(-2f) || Hit(2f));
 
 		ModelExportable exportable = model.AttachComponent<ModelExportable>();
 		Assert.True(await exportable.Export(folder, "exported", 1));

@@ -31,9 +31,9 @@ namespace Elements.Assets
 
 		/// <summary>
 		/// Makes the files of a descriptor's cloud chain from the asset's original file, up to
-		/// maxThreads at once, telling each result (file null when it can't be made: only raw
-		/// storage of textures is produced here). Files go into the output folder (the temporary
-		/// folder when null).
+		/// maxThreads at once, telling each result (file null when it can't be made: textures in raw
+		/// or block compressed storage and the physics forms of meshes are produced here). Files go
+		/// into the output folder (the temporary folder when null).
 		/// </summary>
 		public static void GenerateVariants(string baseFile, IAssetVariantDescriptor descriptor, int maxThreads, Action<GeneratedVariant> onGenerated, string outputFolder = null)
 		{
@@ -104,6 +104,16 @@ namespace Elements.Assets
 						return null;
 					}
 					((BitmapCube)Prepare(bitmap, cube.TextureCompression, cube.ColorPreprocess, cube.AlphaPreprocess, cube.MipMaps)).Save(path);
+					return path;
+				}
+				case MeshVariantDescriptor mesh when !mesh.OriginalAsset:
+				{
+					// The collision and hull forms are the mesh's geometry, which the physics
+					// engine builds its shapes from when it reads them.
+					using (FileStream source = File.OpenRead(baseFile))
+					{
+						new MeshX(source).SaveToFile(path);
+					}
 					return path;
 				}
 				default:
