@@ -124,9 +124,15 @@ public partial class AssetManager
 	/// </summary>
 	public async ValueTask<GatherResult> GatherAsset(Uri url, float priority = 0f, DB_Endpoint? overrideEndpoint = null)
 	{
-		if (url.Scheme == OFFICIAL_SCHEME)
+		// Official assets are in the asset database; those (and their variants) it does not hold
+		// yet are served as placeholders. One with none is gathered, and fails as a missing asset.
+		if (url.Scheme == OFFICIAL_SCHEME && !(await Cloud.Assets.GetGlobalAssetInfo(Cloud.Assets.DBSignature(url, onlyID: false)).ConfigureAwait(continueOnCapturedContext: false)).IsOK)
 		{
-			return new GatherResult(await GetOfficialAssetFile(url).ConfigureAwait(continueOnCapturedContext: false));
+			string placeholder = await GetOfficialAssetFile(url).ConfigureAwait(continueOnCapturedContext: false);
+			if (placeholder != null)
+			{
+				return new GatherResult(placeholder);
+			}
 		}
 		return await Gatherer.Gather(url, priority, overrideEndpoint).ConfigureAwait(continueOnCapturedContext: false);
 	}
@@ -159,7 +165,7 @@ public partial class AssetManager
 			return record.path;
 		}
 		bool fromCloud = assetURL.Scheme == Cloud?.Assets.DBScheme;
-		if (fromCloud && (!generateVariant || onlyExisting))
+		if (fromCloud)
 		{
 			string file = await GatherAssetFile(variantURL, priority).ConfigureAwait(continueOnCapturedContext: false);
 			if (file != null || onlyExisting)
@@ -227,7 +233,7 @@ public partial class AssetManager
 
 	/// <summary>
 	/// The blank placeholder standing in for an official asset, by the kind its extension names;
-	/// made once in the local cache.
+	/// made once in the local cache and kept in the asset database under the asset's URL.
 	/// </summary>
 	private async Task<string> GetOfficialAssetFile(Uri url)
 	{
@@ -248,28 +254,45 @@ public partial class AssetManager
 			case ".flac":
 				kind = "wav";
 				break;
+			case ".unityshader":
+				kind = "unityshader";
+				break;
 			default:
 				UniLog.Warning($"No placeholder for official asset {url}");
 				return null;
 		}
+		if (kind != "unityshader" && !string.IsNullOrEmpty(url.Query))
+		{
+			// Variants are made here from the placeholder; only a shader's variants (its compiled
+			// builds) are files of its own kind.
+			return null;
+		}
 		string path = Path.Combine(LocalDB.AssetCachePath, "OfficialPlaceholders", "blank." + kind);
-		if (File.Exists(path))
+		if (!File.Exists(path))
 		{
-			return path;
+			await default(ToBackground);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			// Written under another name first, so a concurrent request never reads half a file.
+			string temp = Path.Combine(Path.GetDirectoryName(path), Guid.NewGuid().ToString("N") + "." + kind);
+			if (kind == "png")
+			{
+				new Bitmap2D(4, 4, TextureFormat.RGBA32, mipMaps: false, ColorProfile.sRGB).Save(temp);
+			}
+			else if (kind == "wav")
+			{
+				WriteSilentWave(temp);
+			}
+			else
+			{
+				// A shader with no code: the renderer stand-in draws nothing.
+				File.WriteAllText(temp, "No shader code\n");
+			}
+			File.Move(temp, path, overwrite: true);
 		}
-		await default(ToBackground);
-		Directory.CreateDirectory(Path.GetDirectoryName(path));
-		// Written under another name first, so a concurrent request never reads half a file.
-		string temp = Path.Combine(Path.GetDirectoryName(path), Guid.NewGuid().ToString("N") + "." + kind);
-		if (kind == "png")
-		{
-			new Bitmap2D(4, 4, TextureFormat.RGBA32, mipMaps: false, ColorProfile.sRGB).Save(temp);
-		}
-		else
-		{
-			WriteSilentWave(temp);
-		}
-		File.Move(temp, path, overwrite: true);
+		// Kept in the asset database, which holds the official assets: later gathers, its checks
+		// (whether a shader is one it accepts) and saved records find it there.
+		string variant = string.IsNullOrEmpty(url.Query) ? null : url.Query.TrimStart('?');
+		await Cloud.Assets.CreateFileAssetUploadTask(Engine.PlatformProfile.GroupId, Cloud.Assets.DBSignature(url), variant, path, null, 0).UploadAssetData().ConfigureAwait(continueOnCapturedContext: false);
 		return path;
 	}
 

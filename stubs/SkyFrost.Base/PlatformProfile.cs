@@ -43,7 +43,11 @@ public class PlatformProfile : IPlatformProfile
 
 	public string SessionScheme { get; set; } = "fensession";
 
-	public string DBScheme { get; set; } = "fendb";
+	/// <summary>
+	/// The scheme the engine's own asset URLs (its official assets, shaders among them) are
+	/// written in: the platform's asset database holds them.
+	/// </summary>
+	public string DBScheme { get; set; } = "resdb";
 
 	public string ShortNamePrefix { get; set; } = "FEN";
 

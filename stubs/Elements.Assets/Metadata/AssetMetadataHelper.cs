@@ -9,7 +9,7 @@ namespace Elements.Assets
 		/// <summary>
 		/// Reads an asset file and fills metadata of type T from it: images (2D files, 3D and
 		/// cube bitmaps) and meshes are read; metadata that holds nothing of the file
-		/// (<see cref="DummyMetadata"/>) is only made; other kinds can't be computed here.
+		/// (<see cref="DummyMetadata"/>) and shaders' are only made; other kinds can't be computed here.
 		/// </summary>
 		public static T ComputeMetadata<T>(string file) where T : class, IAssetMetadata, new()
 		{
@@ -39,6 +39,10 @@ namespace Elements.Assets
 					}
 					break;
 				case DummyMetadata:
+					break;
+				case ShaderMetadata:
+					// A compiled shader's keyword groups are not read: it is taken as built in
+					// one variant.
 					break;
 				default:
 					throw new NotSupportedException($"Metadata {typeof(T).Name} can't be computed from a file");
