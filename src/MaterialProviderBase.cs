@@ -40,6 +40,17 @@ public abstract class MaterialProviderBase<A> : DynamicAssetProvider<A>, IMateri
 		element.WasChanged = true;
 	}
 
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		// A texture or shader that loads later is written only once its reference has changed
+		// (UpdateTexture, GenerateMaterialUpdate), which a reference learns by listening.
+		ForeachSyncMember(delegate(IAssetRef r)
+		{
+			r.ListenToAssetUpdates = true;
+		});
+	}
+
 	protected sealed override void AssetCreated(A asset)
 	{
 		if (assetUpdatedCallback == null)

@@ -356,6 +356,9 @@ public class AssetsTests
 		StaticShader shader = (StaticShader)first._shader.Target;
 		Assert.Equal(OfficialAssets.Shaders.Unlit, shader.URL.Value);
 		Assert.Equal("Shaders", shader.Slot.Name);
+		// The official shader loads offline, and the material gets its variant and is applied.
+		await UpdateUntil(world, () => shader.IsAssetAvailable && first.RequestedVariant != null && !first.WaitingForApply);
+		Assert.Equal(AssetLoadState.FullyLoaded, shader.Asset.LoadState);
 		await engine.Shutdown();
 	}
 }
