@@ -117,7 +117,7 @@ public class ReferenceController
 		}
 		if (objects.TryGetValue(element.ReferenceID, out var existing) && existing != element)
 		{
-			throw new InvalidOperationException($"RefID {element.ReferenceID} is already taken by {existing}, cannot register {element}");
+			throw new InvalidOperationException($"RefID {element.ReferenceID} is already taken by {existing.GetType().Name}, cannot register {element.GetType().Name}");
 		}
 		objects[element.ReferenceID] = element;
 	}

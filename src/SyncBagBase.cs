@@ -116,6 +116,14 @@ public abstract class SyncBagBase<K, T> : CollaborativeSyncElement, IEnumerable<
 	public bool Remove(K key) => this.InternalRemove(key, true, true);
 
 	/// <summary>
+	/// Removes an element based on the key
+	/// </summary>
+	/// <param name="key"></param>
+	/// <param name="dontSync">If this should not get synchronized</param>
+	/// <returns></returns>
+	public bool Remove(K key, bool dontSync) => this.InternalRemove(key, !dontSync, true);
+
+	/// <summary>
 	/// Removes an element
 	/// </summary>
 	/// <param name="element"></param>

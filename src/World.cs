@@ -433,7 +433,7 @@ public partial class World : IWorldElement
 		}
 		try
 		{
-			slots.Add(ReferenceController.PeekID(), slot, isNew: true);
+			slots.Add(ReferenceController.PeekID(), slot, isNew: true, dontSync: local);
 		}
 		finally
 		{
@@ -447,7 +447,7 @@ public partial class World : IWorldElement
 
 	internal void SlotRemoved(Slot slot)
 	{
-		slots.Remove(slot.ReferenceID);
+		slots.Remove(slot.ReferenceID, dontSync: slot.IsLocalElement);
 	}
 
 	private User CreateUser()

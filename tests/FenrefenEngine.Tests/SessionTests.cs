@@ -179,6 +179,17 @@ public class SessionTests
 		Assert.True(await UpdateUntil(engine, () => box.Name == "After"));
 		Assert.Equal(3f, target.Value.Value);
 		Assert.Equal(3f, targetCopy.Value.Value);
+
+		// A slot the joiner keeps local is not sent: the host, whose own local elements have the
+		// same IDs, goes on taking the joiner's changes.
+		Slot local = null;
+		joiner.RunSynchronously(delegate
+		{
+			local = copy.AddLocalSlot("Local");
+			copy.Name = "Local";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "Local"));
+		Assert.False(host.ReferenceController.GetObjectOrNull(local.ReferenceID) is Slot { Parent: null });
 		await engine.Shutdown();
 	}
 
