@@ -440,6 +440,7 @@ public partial class Engine
 		{
 			UniLog.Error("Exception in a shutdown task:\n" + all.Exception);
 		}
+		SessionAnnouncer?.Dispose();
 		LocalDB?.Dispose();
 		UniLog.Log("Engine shut down");
 		if (logWriter != null)

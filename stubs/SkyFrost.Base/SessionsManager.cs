@@ -1,6 +1,6 @@
 // Stand-in for the cloud client library (SkyFrost.Base): the list of known sessions. It holds the
-// sessions announced through this client (its own hosted sessions and the ones handed to it) in
-// memory; no other host can reach it.
+// sessions announced through this client (its own hosted sessions, those the engine hears announced
+// on the LAN and the ones handed to it) in memory; no cloud service reaches it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

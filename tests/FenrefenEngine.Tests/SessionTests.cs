@@ -200,8 +200,10 @@ public class SessionTests
 		World host = Userspace.StartLocal(null);
 		Host(host);
 		LNL_Listener listener = host.Session.Connections.Listener.Listeners.OfType<LNL_Listener>().Last();
-		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId) != null));
-		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant() }.GenerateStartSettings(engine, 1);
+		// Listed, it is announced to this machine, where the engine's LAN listener hears it.
+		host.HideFromListing = false;
+		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId)?.IsOnLAN == true));
+		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant(), LanOnly = true }.GenerateStartSettings(engine, 1);
 		Assert.Contains(listener.LocalUris.Single(), found.URIs);
 		await engine.Shutdown();
 	}
