@@ -12,6 +12,14 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 {
 	protected Dictionary<K, T> elements = new Dictionary<K, T>();
 
+	/// <summary>
+	/// The entries added and the keys removed since the last sync: a delta carries only these, so
+	/// that users adding different keys side by side don't drop each other's.
+	/// </summary>
+	private readonly List<KeyValuePair<K, T>> addedElements = new List<KeyValuePair<K, T>>();
+
+	private readonly List<K> removedKeys = new List<K>();
+
 	public int Count => elements.Count;
 
 	/// <summary>
@@ -77,6 +85,10 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 				element.EndInitPhase();
 			}
 			elements.Add(key, element);
+			if (GenerateSyncData && !IsInInitPhase)
+			{
+				addedElements.Add(new KeyValuePair<K, T>(key, element));
+			}
 			InvalidateSyncElement();
 		}
 		finally
@@ -129,6 +141,10 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 		try
 		{
 			elements.Remove(key);
+			if (GenerateSyncData && !IsInInitPhase)
+			{
+				removedKeys.Add(key);
+			}
 			InvalidateSyncElement();
 		}
 		finally
@@ -287,18 +303,65 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 		SyncElementChanged();
 	}
 
+	/// <summary>
+	/// The entries added (keys with their members' RefIDs), then the keys removed.
+	/// </summary>
 	protected override void InternalEncodeDelta(BinaryWriter writer, BinaryMessageBatch outboundMessage)
 	{
-		InternalEncodeFull(writer, outboundMessage);
+		writer.Write7BitEncoded((ulong)addedElements.Count);
+		foreach (KeyValuePair<K, T> pair in addedElements)
+		{
+			Coder<K>.Encode(pair.Key, writer);
+			writer.Write7BitEncoded((ulong)pair.Value.ReferenceID);
+		}
+		writer.Write7BitEncoded((ulong)removedKeys.Count);
+		foreach (K key in removedKeys)
+		{
+			Coder<K>.Encode(key, writer);
+		}
 	}
 
+	/// <summary>
+	/// Adds and removes what the delta names, in its order; the other entries stay as they are.
+	/// </summary>
 	protected override void InternalDecodeDelta(BinaryReader reader, BinaryMessageBatch inboundMessage)
 	{
-		InternalDecodeFull(reader, inboundMessage);
+		int added = (int)reader.Read7BitEncoded();
+		for (int i = 0; i < added; i++)
+		{
+			K key = Coder<K>.Decode(reader);
+			RefID id = (RefID)reader.Read7BitEncoded();
+			if (elements.TryGetValue(key, out var existing))
+			{
+				if (existing.ReferenceID == id)
+				{
+					continue;
+				}
+				existing.Dispose();
+			}
+			T element = new T();
+			World.ReferenceController.AllocationBlockBegin(in id);
+			element.Initialize(World, this);
+			element.EndInitPhase();
+			World.ReferenceController.AllocationBlockEnd();
+			elements[key] = element;
+		}
+		int removed = (int)reader.Read7BitEncoded();
+		for (int i = 0; i < removed; i++)
+		{
+			K key = Coder<K>.Decode(reader);
+			if (elements.Remove(key, out var element))
+			{
+				element.Dispose();
+			}
+		}
+		SyncElementChanged();
 	}
 
 	protected override void InternalClearDirty()
 	{
+		addedElements.Clear();
+		removedKeys.Clear();
 	}
 
 	public override void Dispose()

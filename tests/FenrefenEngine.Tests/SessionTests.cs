@@ -190,6 +190,13 @@ public class SessionTests
 		});
 		Assert.True(await UpdateUntil(engine, () => box.Name == "Local"));
 		Assert.False(host.ReferenceController.GetObjectOrNull(local.ReferenceID) is Slot { Parent: null });
+
+		// Both sides add network stats of the joiner's user at once: each keeps the other's.
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		host.RunSynchronously(() => joined.SetNetworkStatistic("Host", 1));
+		joiner.RunSynchronously(() => joiner.LocalUser.SetNetworkStatistic("Joiner", 2));
+		static bool Has(User user, string name, int value) => user.NetworkStats.TryGetElement(name, out SyncVar stat) && stat.TryGetValue(out int v) && v == value;
+		Assert.True(await UpdateUntil(engine, () => new User[2] { joined, joiner.LocalUser }.All((User u) => Has(u, "Host", 1) && Has(u, "Joiner", 2))));
 		await engine.Shutdown();
 	}
 
