@@ -155,11 +155,13 @@ public static class Program
 			{
 				WorldStartSettings settings = await parameters.GenerateStartSettings(engine.PlatformProfile);
 				World world = await Userspace.OpenWorld(settings);
-				await parameters.SetWorldParameters(world, delegate
+				// The parameters change the world's synced members: they are set in the world's own
+				// update, while its session's sync thread is held.
+				await world.Coroutines.StartTask(() => parameters.SetWorldParameters(world, delegate
 				{
 					config.Save(configPath);
 					return Task.CompletedTask;
-				});
+				}));
 				UniLog.Log($"World started: {world.Name}");
 			}
 			catch (Exception ex)
