@@ -179,6 +179,24 @@ public class SessionTests
 		Assert.True(await UpdateUntil(engine, () => box.Name == "After"));
 		Assert.Equal(3f, target.Value.Value);
 		Assert.Equal(3f, targetCopy.Value.Value);
+
+		// A slot the joiner keeps local is not sent: the host, whose own local elements have the
+		// same IDs, goes on taking the joiner's changes.
+		Slot local = null;
+		joiner.RunSynchronously(delegate
+		{
+			local = copy.AddLocalSlot("Local");
+			copy.Name = "Local";
+		});
+		Assert.True(await UpdateUntil(engine, () => box.Name == "Local"));
+		Assert.False(host.ReferenceController.GetObjectOrNull(local.ReferenceID) is Slot { Parent: null });
+
+		// Both sides add network stats of the joiner's user at once: each keeps the other's.
+		User joined = host.AllUsers.Single((User u) => !u.IsHost);
+		host.RunSynchronously(() => joined.SetNetworkStatistic("Host", 1));
+		joiner.RunSynchronously(() => joiner.LocalUser.SetNetworkStatistic("Joiner", 2));
+		static bool Has(User user, string name, int value) => user.NetworkStats.TryGetElement(name, out SyncVar stat) && stat.TryGetValue(out int v) && v == value;
+		Assert.True(await UpdateUntil(engine, () => new User[2] { joined, joiner.LocalUser }.All((User u) => Has(u, "Host", 1) && Has(u, "Joiner", 2))));
 		await engine.Shutdown();
 	}
 
@@ -189,8 +207,10 @@ public class SessionTests
 		World host = Userspace.StartLocal(null);
 		Host(host);
 		LNL_Listener listener = host.Session.Connections.Listener.Listeners.OfType<LNL_Listener>().Last();
-		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId) != null));
-		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant() }.GenerateStartSettings(engine, 1);
+		// Listed, it is announced to this machine, where the engine's LAN listener hears it.
+		host.HideFromListing = false;
+		Assert.True(await UpdateUntil(engine, () => engine.Cloud.Sessions.TryGetInfo(host.SessionId)?.IsOnLAN == true));
+		WorldStartSettings found = await new SessionJoinParameters { SessionID = host.SessionId.ToUpperInvariant(), LanOnly = true }.GenerateStartSettings(engine, 1);
 		Assert.Contains(listener.LocalUris.Single(), found.URIs);
 		await engine.Shutdown();
 	}
