@@ -508,6 +508,7 @@ public partial class World
 		UserLeft?.Invoke(user);
 		RaiseWorldEvent(WorldEvent.OnUserLeft, (IWorldEventReceiver r) => r.OnUserLeft(user));
 		users.Remove(user.ReferenceID);
+		userSpawns.Remove(user);
 		user.Dispose();
 	}
 

@@ -402,6 +402,29 @@ public partial class World : IWorldElement
 		eventReceivers.Remove(receiver);
 	}
 
+	/// <summary>
+	/// The authority spawns a user (the world's spawners give them a root) when it first sees them
+	/// without a root, and again once the root they had is gone (a respawn).
+	/// </summary>
+	private void SpawnUsers()
+	{
+		foreach (User user in new List<User>(users.Values))
+		{
+			if (user.Root != null)
+			{
+				userSpawns[user] = true;
+			}
+			else if (!userSpawns.TryGetValue(user, out bool hadRoot) || hadRoot)
+			{
+				RaiseWorldEvent(WorldEvent.OnUserSpawn, (IWorldEventReceiver r) => r.OnUserSpawn(user));
+				userSpawns[user] = user.Root != null;
+			}
+		}
+	}
+
+	// Whether each user had a root when last spawned or seen.
+	private readonly Dictionary<User, bool> userSpawns = new Dictionary<User, bool>();
+
 	private void RaiseWorldEvent(WorldEvent worldEvent, Action<IWorldEventReceiver> action)
 	{
 		foreach (IWorldEventReceiver receiver in eventReceivers.ToArray())
@@ -567,6 +590,10 @@ public partial class World : IWorldElement
 			LastSynchronousActions = RunStage(RefreshStage.SynchronousActions, RunSynchronousActions);
 			LastCoroutines = RunStage(RefreshStage.Coroutines, () => Coroutines.Update(Time.Delta));
 			RunStage(RefreshStage.Startups, UpdateManager.RunStartups);
+			if (IsAuthority && State == WorldState.Running)
+			{
+				SpawnUsers();
+			}
 			input?.Update();
 			foreach (User user in users.Values)
 			{

@@ -132,6 +132,19 @@ public class RigAndSpawnTests
 	}
 
 	[Fact]
+	public async Task SimpleUserSpawn_GivesAUserARootWhenTheWorldStarts_AndAnotherAfterARespawn()
+	{
+		Engine engine = TestEngine.Start("screen");
+		World world = engine.WorldManager.StartLocal();
+		world.AddSlot("Controllers").AttachComponent<SimpleUserSpawn>();
+		await RunUntil(world, () => world.LocalUser.Root != null);
+		UserRoot first = world.LocalUser.Root;
+		first.Slot.Destroy();
+		await RunUntil(world, () => world.LocalUser.Root != null && world.LocalUser.Root != first);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public void SpawnArc_SeatsUsersEitherSideOfTheCentre_FacingIt()
 	{
 		World world = TestEngine.NewWorld();

@@ -89,12 +89,12 @@ public class TestComponent : Component
 /// </summary>
 public static class TestEngine
 {
-	public static Engine Start()
+	public static Engine Start(string device = "headless")
 	{
 		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FenrefenEngineTests", System.Guid.NewGuid().ToString("N"));
 		System.IO.Directory.CreateDirectory(folder);
 		Engine engine = new Engine();
-		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }))).Wait();
+		System.Threading.Tasks.Task.Run(() => engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", device }))).Wait();
 		return engine;
 	}
 
