@@ -284,11 +284,7 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 			RefID id = (RefID)reader.Read7BitEncoded();
 			if (!elements.TryGetValue(key, out var element) || element.ReferenceID != id)
 			{
-				element = new T();
-				World.ReferenceController.AllocationBlockBegin(in id);
-				element.Initialize(World, this);
-				element.EndInitPhase();
-				World.ReferenceController.AllocationBlockEnd();
+				element = DecodeElement(id);
 			}
 			decoded.Add(key, element);
 		}
@@ -301,6 +297,19 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 		}
 		elements = decoded;
 		SyncElementChanged();
+	}
+
+	/// <summary>
+	/// A member received from another user, made under the RefID they gave it.
+	/// </summary>
+	private T DecodeElement(RefID id)
+	{
+		T element = new T();
+		World.ReferenceController.AllocationBlockBegin(in id);
+		element.Initialize(World, this);
+		element.EndInitPhase();
+		World.ReferenceController.AllocationBlockEnd();
+		return element;
 	}
 
 	/// <summary>
@@ -339,12 +348,7 @@ public class SyncDictionary<K, T> : CollaborativeSyncElement, ISyncDictionary wh
 				}
 				existing.Dispose();
 			}
-			T element = new T();
-			World.ReferenceController.AllocationBlockBegin(in id);
-			element.Initialize(World, this);
-			element.EndInitPhase();
-			World.ReferenceController.AllocationBlockEnd();
-			elements[key] = element;
+			elements[key] = DecodeElement(id);
 		}
 		int removed = (int)reader.Read7BitEncoded();
 		for (int i = 0; i < removed; i++)
