@@ -963,7 +963,8 @@ public partial class Slot : ContainerWorker<Component>, IWorldElement, IChangeab
 			{
 				foreach (ISyncRef reference in request.Value)
 				{
-					reference.Value = original;
+					// The copy goes under the parent asked for, not back under the original's.
+					reference.Value = reference == copy.ParentReference ? parent.ReferenceID : original;
 				}
 			}
 		}

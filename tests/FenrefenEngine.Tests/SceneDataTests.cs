@@ -54,6 +54,10 @@ public class SceneDataTests
 		Assert.Equal(7, drivenCopy.Numbers[0].Value);
 		Assert.Equal(sourceCopy.Value, duplicate[0].GetComponent<ValueCopy<float>>().Source.Target);
 		Assert.Equal(1, drivenCopy.Duplicates);
+		Slot other = world.AddSlot("Other");
+		Slot moved = parent.Duplicate(other);
+		Assert.Equal(other, moved.Parent);
+		Assert.Equal(moved, moved[0].GetComponent<TestComponent>().Target.Target);
 
 		source.Value.Value = 5f;
 		world.Update();
