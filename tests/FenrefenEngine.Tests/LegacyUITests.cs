@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
+using FenrefenEngine.UIX;
 using Xunit;
 
 namespace FenrefenEngine.Tests;
@@ -116,5 +117,20 @@ public class LegacyUITests
 		Assert.Equal(2, wizard.ScaleLights());
 		Assert.Equal(2f, a.Intensity.Value);
 		Assert.Equal(1f, other.Intensity.Value);
+	}
+
+	[Fact]
+	public void TwitchChatJob_WithNoInterfaceTheChannelFieldSaysSo()
+	{
+		World world = TestEngine.NewWorld();
+		TwitchChatDialog chat = world.AddSlot("Chat").AttachComponent<TwitchChatDialog>();
+		world.Update();
+		world.Update();
+		// An exception in its updates would deactivate the panel's slot.
+		Assert.True(chat.Slot.IsActive);
+		TextField channel = ((SyncRef<TextField>)chat.GetSyncMember("_channelName")).Target;
+		Assert.Equal("<i>No Twitch interface...</i>", channel.TargetString);
+		Assert.False(channel.Editor.Target.Enabled);
+		Assert.Equal("0", ((SyncRef<Text>)chat.GetSyncMember("_viewerCount")).Target.Content.Value);
 	}
 }
