@@ -29,6 +29,21 @@ public class VideoTextureAssetMetadata: Component
 		Texture.ListenToAssetUpdates = true;
 	}
 
+	protected override void OnChanges()
+	{
+		base.OnChanges();
+		// Sizes and length read -1 while there is no texture, which sets them apart from a real
+		// empty one.
+		VideoTexture texture = Texture.Asset;
+		int2 size = texture?.Size ?? new int2(-1, -1);
+		Size.Value = size;
+		Width.Value = size.x;
+		Height.Value = size.y;
+		HasAlpha.Value = texture?.HasAlpha ?? false;
+		Length.Value = texture?.Length ?? (-1.0);
+		PlaybackEngine.Value = texture?.PlaybackEngine;
+	}
+
 	protected override void OnLoading(DataTreeNode node, LoadControl control)
 	{
 		base.OnLoading(node, control);

@@ -104,6 +104,24 @@ public class AssetsTests
 	}
 
 	[Fact]
+	public async Task TextureMetadataJob_ReadsTheLoadedTexturesAndVideosSize()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Metadata");
+		UVTexture texture = slot.AttachComponent<UVTexture>();
+		texture.Size.Value = new int2(4, 2);
+		ITexture2DAssetMetadata metadata = slot.AttachComponent<ITexture2DAssetMetadata>();
+		metadata.Texture.Target = texture;
+		VideoTextureProvider video = slot.AttachComponent<VideoTextureProvider>();
+		video.URL.Value = new Uri("file:///clip.mp4");
+		VideoTextureAssetMetadata videoMetadata = slot.AttachComponent<VideoTextureAssetMetadata>();
+		videoMetadata.Texture.Target = video;
+		await UpdateUntil(world, () => metadata.Width.Value == 4 && videoMetadata.PlaybackEngine.Value != null);
+		Assert.Equal(new int2(4, 2), metadata.Size.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task AssetLocks_ReadersShare_WriterWaitsForThemAndExcludesThem()
 	{
 		Mesh mesh = new Mesh();
