@@ -23,7 +23,7 @@ public class ReferenceMultiplexer<T> : Component where T : class, IWorldElement
 			}
 			// Repeat wraps Index so that out-of-range or negative values still select an existing
 			// element.
-			return References[Index.Value.Repeat(References.Count - 1)];
+			return References[Index.Value.Repeat(References.Count)];
 		}
 		set
 		{
@@ -44,7 +44,7 @@ public class ReferenceMultiplexer<T> : Component where T : class, IWorldElement
 		// it is dropped.
 		if (AllowWriteBack.Value && References.Count > 0)
 		{
-			SyncRef<T> element = References.GetElement(Index.Value.Repeat(References.Count - 1));
+			SyncRef<T> element = References.GetElement(Index.Value.Repeat(References.Count));
 			if (!element.DirectAccessOnly)
 			{
 				element.Target = target;

@@ -29,7 +29,7 @@ public class ValueMultiplexer<T> : Component, IValue<T>, IValue, IChangeable, IW
 			{
 				return default(T)!;
 			}
-			return Values[MathX.Repeat(Index.Value, Values.Count - 1)];
+			return Values[MathX.Repeat(Index.Value, Values.Count)];
 		}
 		set
 		{
@@ -54,7 +54,7 @@ public class ValueMultiplexer<T> : Component, IValue<T>, IValue, IChangeable, IW
 		}
 		// This uses the same index expression as the Value getter, so write-back reaches the
 		// element being displayed.
-		Sync<T> element = Values.GetElement(MathX.Repeat(Index.Value, Values.Count - 1));
+		Sync<T> element = Values.GetElement(MathX.Repeat(Index.Value, Values.Count));
 		// Elements marked direct-access-only silently drop the write.
 		if (!element.DirectAccessOnly)
 		{

@@ -331,6 +331,25 @@ public class DriverTests
 		Assert.False(holder.Value.IsDriven);
 	}
 	[Fact]
+	public void MultiplexerJob_IndexPicksTheValueAndReferenceAtIt()
+	{
+		World world = TestEngine.NewWorld();
+		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
+		ValueMultiplexer<float> values = holder.Slot.AttachComponent<ValueMultiplexer<float>>();
+		values.Target.Target = holder.Value;
+		values.Values.Add(1f);
+		values.Values.Add(2f);
+		values.Values.Add(3f);
+		values.Index.Value = 2;
+		ReferenceMultiplexer<Slot> references = holder.Slot.AttachComponent<ReferenceMultiplexer<Slot>>();
+		references.Target.Target = holder.Target;
+		references.References.AddRange(new[] { world.RootSlot, holder.Slot });
+		references.Index.Value = 1;
+		world.Update();
+		Assert.Equal(3f, holder.Value.Value);
+		Assert.Same(holder.Slot, holder.Target.Target);
+	}
+	[Fact]
 	public void CopyWriteBack_AWriteToTheTargetGoesToTheSource()
 	{
 		World world = TestEngine.NewWorld();
