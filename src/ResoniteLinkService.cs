@@ -588,14 +588,14 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
         Type? type = World.Types.DecodeType(callMethod.TargetType);
         if (type is null)
         {
-            SendErrorResponse<MethodResult>(callMethod, "Target type does not exist or is not valid");
+            SendErrorResponse<MethodResult>(callMethod, "Target type does not exist or is not valid", batch);
             return;
         }
 
         var workerInfo = WorkerInitializer.GetInitInfo(type);
         if (workerInfo is null)
         {
-            SendErrorResponse<MethodResult>(callMethod, "Target is not a valid worker type");
+            SendErrorResponse<MethodResult>(callMethod, "Target is not a valid worker type", batch);
             return;
         }
 
@@ -619,20 +619,20 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
         var target = References.ResolveReference(callMethod.TargetID);
         if (target is null)
         {
-            SendErrorResponse<MethodResult>(callMethod, "Target does not exist");
+            SendErrorResponse<MethodResult>(callMethod, "Target does not exist", batch);
             return;
         }
 
 
         if (target is not Worker worker)
         {
-            SendErrorResponse<MethodResult>(callMethod, "Target is not valid for calling methods");
+            SendErrorResponse<MethodResult>(callMethod, "Target is not valid for calling methods", batch);
             return;
         }
 
         if (!IsElementAccessible(target))
         {
-            SendErrorResponse<MethodResult>(callMethod, "Target is not accessible");
+            SendErrorResponse<MethodResult>(callMethod, "Target is not accessible", batch);
             return;
         }
 
@@ -675,13 +675,13 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
                 var target = References.ResolveReference(reference.TargetID);
                 if (target is null)
                 {
-                    SendErrorResponse<MethodResult>(callMethod, $"Target for argument {arg.Key} does not exist", null);
+                    SendErrorResponse<MethodResult>(callMethod, $"Target for argument {arg.Key} does not exist", batch);
                     return;
                 }
 
                 if (!IsElementAccessible(target))
                 {
-                    SendErrorResponse<MethodResult>(callMethod, $"Target for argument {arg.Key} is not accessible", null);
+                    SendErrorResponse<MethodResult>(callMethod, $"Target for argument {arg.Key} is not accessible", batch);
                     return;
                 }
 
@@ -738,7 +738,7 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
         var (method, del) = result;
         if (del is null)
         {
-            SendErrorResponse<MethodResult>(callMethod, $"Method with matching signature does not exist on this object");
+            SendErrorResponse<MethodResult>(callMethod, $"Method with matching signature does not exist on this object", batch);
             return;
         }
 

@@ -279,14 +279,18 @@ public class ExternalLinkTests : IDisposable
 			"{\"$type\":\"addSlot\",\"messageID\":\"4\",\"data\":{\"id\":\"third\"}}," +
 			"{\"$type\":\"removeSlot\",\"messageID\":\"5\",\"slotID\":\"third\"}," +
 			"{\"$type\":\"getSlot\",\"messageID\":\"6\",\"slotID\":\"third\"}," +
-			"{\"$type\":\"updateSlot\",\"messageID\":\"7\",\"data\":{\"id\":\"nope\"}}]}");
+			"{\"$type\":\"updateSlot\",\"messageID\":\"7\",\"data\":{\"id\":\"nope\"}}," +
+			"{\"$type\":\"callSyncMethod\",\"messageID\":\"8\",\"targetID\":\"nope\",\"methodName\":\"Call\",\"arguments\":{}}," +
+			"{\"$type\":\"callStaticSyncMethod\",\"messageID\":\"9\",\"targetType\":\"nope\",\"methodName\":\"Call\",\"arguments\":{}}]}");
 		Assert.True(batch.GetProperty("success").GetBoolean());
 		JsonElement responses = batch.GetProperty("responses");
-		Assert.Equal(7, responses.GetArrayLength());
+		Assert.Equal(9, responses.GetArrayLength());
 		Assert.True(responses[1].GetProperty("success").GetBoolean());
 		Assert.True(responses[5].GetProperty("success").GetBoolean());
 		Assert.False(responses[6].GetProperty("success").GetBoolean());
 		Assert.Equal("7", responses[6].GetProperty("sourceMessageID").GetString());
+		Assert.Equal("Target does not exist", responses[7].GetProperty("errorInfo").GetString());
+		Assert.Equal("Target type does not exist or is not valid", responses[8].GetProperty("errorInfo").GetString());
 
 		JsonElement component = Send("{\"$type\":\"getComponent\",\"messageID\":\"8\",\"componentID\":\"ref\"}").GetProperty("data");
 		Assert.Equal("second", component.GetProperty("members").GetProperty("Reference").GetProperty("targetID").GetString());
