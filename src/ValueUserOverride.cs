@@ -10,6 +10,7 @@ public class ValueUserOverride<T> : ValueOverrideBase<T>
 
 	protected override void OnAwake()
 	{
+		base.OnAwake();
 		Override @override = null;
 		// Writes to the driven field go to the local user's override when one exists. Otherwise
 		// they either create an override or change the shared Default.

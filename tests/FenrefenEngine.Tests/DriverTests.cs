@@ -318,6 +318,7 @@ public class DriverTests
 		world.Update();
 		Assert.Equal(5f, holder.Value.Value);
 		Assert.Equal(2f, userOverride.Default.Value);
+		Assert.True(userOverride.PersistentOverrides.Value);
 
 		userOverride.RemoveOverride(world.LocalUser);
 		userOverride.CreateOverrideOnWrite.Value = true;
