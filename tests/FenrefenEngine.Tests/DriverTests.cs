@@ -318,6 +318,7 @@ public class DriverTests
 		world.Update();
 		Assert.Equal(5f, holder.Value.Value);
 		Assert.Equal(2f, userOverride.Default.Value);
+		Assert.True(userOverride.PersistentOverrides.Value);
 
 		userOverride.RemoveOverride(world.LocalUser);
 		userOverride.CreateOverrideOnWrite.Value = true;
@@ -329,6 +330,25 @@ public class DriverTests
 		holder.Value.ClearUserOverrides();
 		Assert.Equal(2f, holder.Value.Value);
 		Assert.False(holder.Value.IsDriven);
+	}
+	[Fact]
+	public void MultiplexerJob_IndexPicksTheValueAndReferenceAtIt()
+	{
+		World world = TestEngine.NewWorld();
+		TestComponent holder = world.AddSlot("Holder").AttachComponent<TestComponent>();
+		ValueMultiplexer<float> values = holder.Slot.AttachComponent<ValueMultiplexer<float>>();
+		values.Target.Target = holder.Value;
+		values.Values.Add(1f);
+		values.Values.Add(2f);
+		values.Values.Add(3f);
+		values.Index.Value = 2;
+		ReferenceMultiplexer<Slot> references = holder.Slot.AttachComponent<ReferenceMultiplexer<Slot>>();
+		references.Target.Target = holder.Target;
+		references.References.AddRange(new[] { world.RootSlot, holder.Slot });
+		references.Index.Value = 1;
+		world.Update();
+		Assert.Equal(3f, holder.Value.Value);
+		Assert.Same(holder.Slot, holder.Target.Target);
 	}
 	[Fact]
 	public void CopyWriteBack_AWriteToTheTargetGoesToTheSource()
