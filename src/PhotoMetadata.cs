@@ -248,4 +248,19 @@ public class PhotoMetadata : AssetMetadata, IItemMetadataSource, IComponent, ICo
             }
         });
     }
+
+    // AssetMetadata's generated GetSyncMember gives its members 0 to 16; this type's follow them.
+    public override ISyncMember GetSyncMember(int index)
+    {
+        return index switch
+        {
+            17 => CameraManufacturer,
+            18 => CameraModel,
+            19 => CameraFOV,
+            20 => Is360,
+            21 => StereoLayout,
+            22 => _exportedUsers,
+            _ => base.GetSyncMember(index),
+        };
+    }
 }

@@ -9,8 +9,9 @@ namespace FenrefenEngine;
 /// <summary>
 /// Base of everything in a world that holds sync members: components, slots, users, sync objects.
 /// The sync members are the worker's instance fields of sync member types, base class first and in
-/// declaration order. A generated <see cref="InitializeSyncMembers"/> may create them; any still
-/// missing afterwards are created here, and the worker keeps them in that order.
+/// declaration order, or in the order a generated <see cref="GetSyncMember(int)"/> gives them. A
+/// generated <see cref="InitializeSyncMembers"/> may create them; any still missing afterwards are
+/// created here, and the worker keeps them in that order.
 /// </summary>
 public abstract partial class Worker : IWorker
 {
@@ -133,6 +134,22 @@ public abstract partial class Worker : IWorker
 					}
 					list.Add(info);
 				}
+			}
+			// A generated GetSyncMember gives each member its index: the members follow it, read off a spare worker
+			if (type.GetMethod(nameof(GetSyncMember), new Type[] { typeof(int) }).DeclaringType != typeof(Worker))
+			{
+				Worker worker = (Worker)TypeManager.Instantiate(type);
+				worker.InitializeSyncMembers();
+				ISyncMember[] members = new ISyncMember[list.Count];
+				for (int i = 0; i < members.Length; i++)
+				{
+					list[i].field.SetValue(worker, list[i].field.GetValue(worker) ?? Activator.CreateInstance(list[i].field.FieldType));
+				}
+				for (int i = 0; i < members.Length; i++)
+				{
+					members[i] = worker.GetSyncMember(i);
+				}
+				list.Sort((MemberInfo a, MemberInfo b) => Array.IndexOf(members, a.field.GetValue(worker)).CompareTo(Array.IndexOf(members, b.field.GetValue(worker))));
 			}
 			infos = list.ToArray();
 			memberInfoCache.Add(type, infos);

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Elements.Core;
 using FenrefenEngine;
 using Xunit;
@@ -93,5 +97,29 @@ public class SaveLoadTests
 		Assert.Same(b2, a2.Other.Target);
 		Assert.Equal(9f, b2.Other.Target.Value.Value);
 		Assert.Same(other, b2.Other.Target.World);
+	}
+
+	[Fact]
+	public void EveryWorkerType_NamesEachMemberByTheFieldThatHoldsIt()
+	{
+		World world = new Engine().WorldManager.StartLocal();
+		// Each worker gets its members as the engine makes them, under a slot, without being woken
+		MethodInfo initialize = typeof(Worker).GetMethod("InitializeWorker", BindingFlags.Instance | BindingFlags.NonPublic);
+		List<string> wrong = new List<string>();
+		foreach (Type type in typeof(Worker).Assembly.GetTypes().SelectMany(t => t.IsGenericTypeDefinition ? WorkerInitializer.GetCommonGenericTypes(t) : new[] { t }).Where(t => typeof(Worker).IsAssignableFrom(t) && !t.IsAbstract && t.IsValidGenericType(true) && t.GetConstructor(Type.EmptyTypes) != null))
+		{
+			Worker worker = (Worker)TypeManager.Instantiate(type);
+			initialize.Invoke(worker, new object[] { world.RootSlot });
+			WorkerInitializer.InitInfo info = WorkerInitializer.GetInitInfo(type);
+			for (int i = 0; i < worker.SyncMemberCount; i++)
+			{
+				if (info.syncMemberNames[i] != worker.GetSyncMemberName(i) || info.syncMemberFields[i].GetValue(worker) != worker.GetSyncMember(i))
+				{
+					wrong.Add(type.Name + "." + info.syncMemberNames[i]);
+					break;
+				}
+			}
+		}
+		Assert.Empty(wrong);
 	}
 }
