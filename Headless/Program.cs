@@ -63,7 +63,6 @@ public static class Program
 	{
 		HeadlessLaunchOptions options = new HeadlessLaunchOptions();
 		options.Parse(args);
-		options.OutputDevice = HeadOutputDevice.Headless;
 		if (options.ConfigFile == null)
 		{
 			Console.Error.WriteLine("Usage: FenrefenEngine.Headless -config CONFIG.json [launch switches]");
