@@ -246,6 +246,9 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		avatarManager.AutoAddNameBadge.Value = SetupNameBadges.Value;
 		avatarManager.AutoAddIconBadge.Value = SetupIconBadges.Value;
 		avatarManager.EmptySlotHandler.Target = EmptyAvatarSlotHandler.Target ?? this;
+		// The default parts fill the empty object slots; an avatar equipped later cancels the fills
+		// still pending.
+		avatarManager.FillEmptySlots();
 		if (AutoInject.Target != null)
 		{
 			AutoInject.Target.Duplicate(userSlot).SetIdentityTransform();

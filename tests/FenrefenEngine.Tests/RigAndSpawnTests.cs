@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Elements.Core;
+using FenrefenEngine.CommonAvatar;
+using Renderite.Shared;
 using Xunit;
 
 namespace FenrefenEngine.Tests;
@@ -136,9 +139,20 @@ public class RigAndSpawnTests
 	{
 		Engine engine = TestEngine.Start("screen");
 		World world = engine.WorldManager.StartLocal();
-		world.AddSlot("Controllers").AttachComponent<SimpleUserSpawn>();
-		await RunUntil(world, () => world.LocalUser.Root != null);
+		// The platform's headset (a head pose node), as the cloud would give it.
+		Slot headset = world.AddSlot("Headset");
+		headset.AttachComponent<AvatarPoseNode>().Node.Value = BodyNode.Head;
+		string file = System.IO.Path.GetTempFileName();
+		DataTreeConverter.Save(headset.SaveObject(DependencyHandling.BreakAll).Root, file);
+		headset.Destroy();
+		await engine.LocalDB.StoreCacheRecordAsync(DefaultAvatarHelper.HeadsetURL(engine.Cloud.Platform), file);
+		Slot controllers = world.AddSlot("Controllers");
+		controllers.AttachComponent<SimpleUserSpawn>();
+		controllers.AttachComponent<CommonAvatarBuilder>();
+		await RunUntil(world, () => world.LocalUser.Root?.Slot.FindSlotForNodeInChildren(BodyNode.Head).HasEquipped == true);
 		UserRoot first = world.LocalUser.Root;
+		// The builder's locomotion modules are copied into the user's own root.
+		Assert.Equal(4, first.Slot.GetComponent<LocomotionController>().LocomotionModules.Count((ILocomotionModule m) => m.Slot.IsChildOf(first.Slot)));
 		first.Slot.Destroy();
 		await RunUntil(world, () => world.LocalUser.Root != null && world.LocalUser.Root != first);
 		await engine.Shutdown();
