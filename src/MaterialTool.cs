@@ -372,6 +372,15 @@ public class MaterialTool : OrbCartridgeTool
 	protected override void OnChanges()
 	{
 		base.OnChanges();
+		// Without a tip there is no indicator yet: it is set up once the tip reference has a target.
+		if (_areaIndicator.Target == null)
+		{
+			SetupAreaIndicator();
+			if (_areaIndicator.Target == null)
+			{
+				return;
+			}
+		}
 		bool value = ReplacementMode.Value == AssetToolReplacementMode.Area;
 		_areaIndicatorRadius.Target.Value = (float)AreaRadius;
 		// The sphere is pushed forward by its own radius so its back edge sits at the tip, e.g.

@@ -111,6 +111,17 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void MaterialTool_AttachedWithoutATip_SetsUpItsAreaIndicatorOnceGivenOne()
+	{
+		World world = TestEngine.NewWorld();
+		MaterialTool tool = world.AddSlot("Material Tool").AttachComponent<MaterialTool>();
+		world.Update();
+		tool.TipReference.Target = tool.Slot.AddSlot("Tip");
+		world.Update();
+		Assert.NotNull(tool.TipReference.Target.FindChild("Area Indicator"));
+	}
+
+	[Fact]
 	public void GeometryLineBrush_SizeRingScalesTheLineItDraws()
 	{
 		World world = TestEngine.NewWorld();
