@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using Elements.Core;
 using FenrefenEngine;
+using Renderite.Shared;
 using Rug.Osc;
 using Xunit;
 
@@ -18,11 +20,11 @@ namespace FenrefenEngine.Tests;
 [Collection("Userspace")]
 public class PlatformTests
 {
-	private static async Task<(Engine engine, World world)> StartAsync()
+	private static async Task<(Engine engine, World world)> StartAsync(string device = "headless")
 	{
 		Engine engine = new Engine();
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
-		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", "headless" }));
+		await engine.Initialize(folder, LaunchOptions.GetLaunchOptions(new string[2] { "-device", device }));
 		World userspace = Userspace.UserspaceWorld;
 		if (userspace.GetGloballyRegisteredComponent<SettingManagersManager>() == null)
 		{
@@ -277,11 +279,53 @@ public class PlatformTests
 		}
 		Assert.True(import.IsCompletedSuccessfully && import.Result.IsSuccess);
 		Assert.Equal(world.Name, metadata.LocationName.Value);
-		Assert.Same(world.LocalUser, metadata.TakenBy.Target);
+		Assert.Same(world.LocalUser, metadata?.TakenBy.Target);
 		Assert.Same(world.LocalUser, Assert.Single(metadata.UserInfos).User.Target);
 		Assert.NotNull(saved);
 		Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(saved).Take(2));
 		File.Delete(saved);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task PhotoJob_ShiftP_TakesAPhotoOfTheUsersView_InFrontOfThem_SavedToPictures()
+	{
+		if (!OperatingSystem.IsLinux())
+		{
+			return;
+		}
+		// The Pictures folder the connector saves into is one of this test's own.
+		string pictures = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(pictures);
+		string previous = Environment.GetEnvironmentVariable("XDG_PICTURES_DIR");
+		Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", pictures);
+		(Engine engine, World world) = await StartAsync("screen");
+		Slot spawn = world.AddSlot("Spawn");
+		spawn.AttachComponent<CommonAvatarBuilder>();
+		spawn.AttachComponent<SimpleUserSpawn>();
+		// The connector saves once the operating system settings reach it.
+		for (int i = 0; i < 300 && (world.LocalUser.Root?.Slot.GetComponent<PhotoCaptureManager>() == null
+			|| Settings.GetActiveSetting<OperatingSystemSettings>()?.Engine != engine || Settings.GetActiveSetting<PhotoCaptureSettings>()?.Engine != engine); i++)
+		{
+			await Updates(engine, 1);
+		}
+		Settings.GetActiveSetting<PhotoCaptureSettings>().NormalCaptureResolution.Value = new int2(64, 32);
+		engine.InputInterface.UpdateInputs(new FrameStartData { mouse = new MouseState { isActive = true }, keyboard = new KeyboardState { heldKeys = new HashSet<Key> { Key.LeftShift, Key.P } } }, 0.016f);
+		string folder = Path.Combine(pictures, engine.Cloud.Platform.Name);
+		PhotoMetadata metadata = null;
+		string saved = null;
+		for (int i = 0; i < 300 && saved == null; i++)
+		{
+			await Updates(engine, 1);
+			metadata ??= world.RootSlot.GetComponentInChildren<PhotoMetadata>();
+			saved = Directory.Exists(folder) ? Directory.GetFiles(folder).FirstOrDefault(f => ReadWhenWritten(f)?.Length > 0) : null;
+		}
+		Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", previous);
+		Assert.Same(world.LocalUser, metadata?.TakenBy.Target);
+		Assert.Equal(new int2(64, 32), metadata.Slot.GetComponent<StaticTexture2D>().Asset.Size);
+		Assert.True(MathX.Distance(world.LocalUser.Root.HeadPosition, metadata.Slot.GlobalPosition) < 1f);
+		Assert.NotNull(saved);
+		Directory.Delete(pictures, true);
 		await engine.Shutdown();
 	}
 
