@@ -225,7 +225,8 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			userSlot.SetParent(base.World.HostUser.Root.Slot, keepGlobalTransform: false);
 		}
 		user.IsSilenced = user.IsHost ? DefaultHostSilenced.Value : DefaultClientSilenced.Value;
-		BuildDevices(user, userRoot, userSlot, out Slot _, out List<InteractionHandler> commonTools);
+		BuildDevices(user, userRoot, userSlot, out Slot head, out List<InteractionHandler> commonTools);
+		userRoot.HeadSlot = head;
 		if (!(user.IsHost ? SetupServerTools.Value : SetupClientTools.Value))
 		{
 			foreach (InteractionHandler tool in commonTools)

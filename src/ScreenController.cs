@@ -34,7 +34,8 @@ public partial class ScreenController : UserRootComponent
 	private bool _active;
 
 	/// <summary>
-	/// The view the head takes, in global space.
+	/// The view the head takes, in the view controller's space (the user root's, for the first and
+	/// third person views).
 	/// </summary>
 	public float3 ActualHeadPosition { get; private set; }
 

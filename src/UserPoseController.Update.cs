@@ -9,7 +9,8 @@ public partial class UserPoseController
 	/// Each update on the local user's own controller: the simulator runs over the user root's
 	/// movement since the last update (or the override velocities), split into sub-steps, and the
 	/// body nodes that no device tracks (their positioners are marked simulated) take the simulated
-	/// feet and hands. Tracked feet hold the simulated foot where the tracker puts it.
+	/// feet and hands, and the head the screen's simulated head, looking the way the screen's view
+	/// does. Tracked feet hold the simulated foot where the tracker puts it.
 	/// </summary>
 	protected override void OnCommonUpdate()
 	{
@@ -77,6 +78,11 @@ public partial class UserPoseController
 				LocomotionHand hand = node == BodyNode.LeftHand ? _biped.hands.left : _biped.hands.right;
 				positioner.Slot.GlobalPosition = Slot.LocalPointToGlobal(hand.Position);
 				positioner.Slot.GlobalRotation = Slot.LocalRotationToGlobal(hand.Rotation);
+			}
+			else if (node == BodyNode.Head && ScreenController.Target?.Head.Target is HeadSimulator head)
+			{
+				positioner.Slot.GlobalPosition = Slot.LocalPointToGlobal(head.HeadPosition);
+				positioner.Slot.GlobalRotation = Slot.LocalRotationToGlobal(ScreenController.Target.ActualHeadRotation);
 			}
 		}
 	}

@@ -135,7 +135,7 @@ public class RigAndSpawnTests
 	}
 
 	[Fact]
-	public async Task SimpleUserSpawn_GivesAUserARootWhenTheWorldStarts_AndAnotherAfterARespawn()
+	public async Task SimpleUserSpawn_GivesAUserARootWhenTheWorldStarts_ItsHeadStandingOnAScreen_AndAnotherAfterARespawn()
 	{
 		Engine engine = TestEngine.Start("screen");
 		World world = engine.WorldManager.StartLocal();
@@ -151,6 +151,9 @@ public class RigAndSpawnTests
 		controllers.AttachComponent<CommonAvatarBuilder>();
 		await RunUntil(world, () => world.LocalUser.Root?.Slot.FindSlotForNodeInChildren(BodyNode.Head).HasEquipped == true);
 		UserRoot first = world.LocalUser.Root;
+		// The screen's simulated head stands the user's head slot up (a template or cloud avatar
+		// waits for it).
+		await RunUntil(world, () => first.LocalHeadPosition.y > 1f);
 		// The builder's locomotion modules are copied into the user's own root.
 		Assert.Equal(4, first.Slot.GetComponent<LocomotionController>().LocomotionModules.Count((ILocomotionModule m) => m.Slot.IsChildOf(first.Slot)));
 		first.Slot.Destroy();
