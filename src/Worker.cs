@@ -135,7 +135,7 @@ public abstract partial class Worker : IWorker
 					list.Add(info);
 				}
 			}
-			// A generated GetSyncMember gives each member its index: the members follow it, read off a spare worker
+			// A generated GetSyncMember gives each member its index: the members follow it, read off a spare worker.
 			if (type.GetMethod(nameof(GetSyncMember), new Type[] { typeof(int) }).DeclaringType != typeof(Worker))
 			{
 				Worker worker = (Worker)TypeManager.Instantiate(type);
