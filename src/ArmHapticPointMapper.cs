@@ -59,7 +59,7 @@ public class ArmHapticPointMapper : LimbHapticPointMapper<ArmHapticPosition>
             // the nearest axis.
             handUp = BoneChain[BoneChain.Count - 2].GlobalDirectionToLocal(handUp);
 
-            handUp = SlotPositioning.GetClosestAxis(BoneChain[BoneChain.Count - 1], handUp);
+            handUp = SlotPositioning.GetClosestAxis(BoneChain[BoneChain.Count - 2], handUp);
 
             UpAxis.Value = handUp;
         }
