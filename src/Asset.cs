@@ -244,6 +244,7 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 		if (asset2.TargetVariant.CombineWith(this.TargetVariant) != null && (asset2.TargetVariant.Equals(this.TargetVariant) || asset2.TargetVariant.CanConvertTo(this.TargetVariant)))
 		{
 			relocatingRequests = true;
+			asset2.ForceLoadRequestingAsset = null;
 			foreach (KeyValuePair<IAssetRequester, V> request in requests)
 			{
 				if (!asset2.TryAddRequest(request.Key, request.Value))
