@@ -55,9 +55,9 @@ public class AssetVariantGenerator
 			TaskCompletionSource<string?>? tcs;
 			lock (variantResults)
 			{
-				// After Finish, every new request resolves to null at once. A late caller
-				// therefore never waits on a result that nobody will set.
-				if (finished)
+				// After Finish, a request for a variant that has no entry resolves to null at once.
+				// A late caller therefore never waits on a result that nobody will set.
+				if (finished && !variantResults.TryGetValue(variant, out tcs))
 				{
 					tcs = new();
 					tcs.SetResult(null);
@@ -239,7 +239,7 @@ public class AssetVariantGenerator
 				task = new ComputeTask(taskKey, assetUrl, baseFile, variantDescriptor);
 				computeTasks.Add(taskKey, task);
 				// Posting inside the lock queues a task only once per key. The entry stays for a
-				// minute after finishing, and requests in that window get null.
+				// minute after finishing, and requests in that window for variants never set get null.
 				processor.Post(task);
 			}
 		}
