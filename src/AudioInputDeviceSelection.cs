@@ -199,8 +199,8 @@ public class AudioInputDeviceSelection : Component
 		base.OnAttach();
 		LocalAudioDeviceStream localAudioDeviceStream = base.Slot.AttachComponent<LocalAudioDeviceStream>();
 		localAudioDeviceStream.AudioDeviceIndex.DriveFrom(SelectedDeviceIndex);
-		// The monitor stream reads raw input; the UseFilteredData field here is not applied to it.
-		localAudioDeviceStream.UseFilteredData.Value = false;
+		// The monitor stream follows the UseFilteredData field here.
+		localAudioDeviceStream.UseFilteredData.DriveFrom(UseFilteredData);
 		AudioOutput audioOutput = base.Slot.AttachComponent<AudioOutput>();
 		audioOutput.Source.Target = localAudioDeviceStream;
 		// Plays as flat 2D sound so the user hears the input at the same level whatever their
