@@ -19,9 +19,9 @@ public class AudioListener : Component, IWorldAudioDataSource, IAudioDataSource
 
     public bool EnabledAndActive => Enabled && Slot.IsActive;
 
-    // Evaluates as (EnabledAndActive && IsLocalUserOutput) || no active user, so an unassigned
-    // listener stays active even when disabled.
-    public bool ShouldBeActive => EnabledAndActive && IsLocalUserOutput || ActiveUser.Target == null;
+    // Evaluates as EnabledAndActive && (IsLocalUserOutput || no active user), so a disabled
+    // listener is never active.
+    public bool ShouldBeActive => EnabledAndActive && (IsLocalUserOutput || ActiveUser.Target == null);
 
 	public bool IsLocalUserOutput => ActiveUser.Target == LocalUser;
 
