@@ -35,8 +35,8 @@ public class AudioOutputDeviceSelection : Component
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		// Reads the name from the audio input list using the output index.
-		SelectedDeviceName.Value = LocaleHelper.GetLocalized(this, base.AudioSystem.TryGetAudioInput(SelectedDeviceIndex.Value)?.Name);
+		// Reads the name from the audio output list using the output index.
+		SelectedDeviceName.Value = LocaleHelper.GetLocalized(this, base.AudioSystem.TryGetAudioOutput(SelectedDeviceIndex.Value)?.Name);
 	}
 
 	protected override void OnAttach()
