@@ -542,9 +542,16 @@ public class BipedRig : Component, ICustomInspector
         // "arm" rule.
         name2 = name2.Replace("armature", "");
         potentiallyInvalid = names.Contains("twist");
-        if ((name2.Contains("hips") || name2.Contains("pelvis")) || name2.Contains("root"))
+        if (name2.Contains("hips") || name2.Contains("pelvis"))
         {
             ambiguous = false;
+            return BodyNode.Hips;
+        }
+
+        // A "root" bone is only taken as Hips when no descendant claims Hips.
+        if (name2.Contains("root"))
+        {
+            ambiguous = true;
             return BodyNode.Hips;
         }
 
