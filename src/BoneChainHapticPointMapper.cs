@@ -79,6 +79,12 @@ public abstract class BoneChainHapticPointMapper : HapticPointMapper
             boneIndex++;
         }
 
+        if (boneIndex == boneLengths.Length)
+        {
+            lerp = 1;
+            return boneIndex - 1;
+        }
+
         // A zero-length bone here gives a division by zero.
         lerp = position / boneLengths[boneIndex];
         return boneIndex;
