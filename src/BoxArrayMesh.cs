@@ -99,8 +99,8 @@ public class BoxArrayMesh : ProceduralMesh
         meshx.HasNormals = true;
         meshx.HasTangents = true;
 
-        // The shared box's color is cleared before the per-box colors are set below.
-        if (meshx.HasColors)
+        // The shared box's color is cleared when there are no per-box colors.
+        if (!meshx.HasColors)
             box.Color = null;
 
         for (int i = updateRange.index; i < updateRange.endIndex; i++)
@@ -109,8 +109,8 @@ public class BoxArrayMesh : ProceduralMesh
             floatQ rot = _rotations.GetElement(i, floatQ.Identity);
             box.Position = pos;
             box.Rotation = rot;
-            // A missing size falls back to zero, so the box collapses instead of throwing.
-            box.Size = _sizes.GetElement(i, float2.Zero);
+            // A missing size falls back to one instead of throwing.
+            box.Size = _sizes.GetElement(i, new float3(1, 1, 1));
             float3 uv = _uvs.GetElement(i, new float3(1, 1, 1));
             box.UVScale = uv;
             if (_colors.count != 0)
