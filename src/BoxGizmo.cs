@@ -77,7 +77,7 @@ public partial class BoxGizmo : Component, IDeveloperInterface
     }
 
     // Box center described in world space
-    public float3 GlobalBoxCenter => BoxCenterSpace.Space.Parent.LocalPointToGlobal(TargetBoxCenter);
+    public float3 GlobalBoxCenter => BoxCenterSpace.Space.LocalPointToGlobal(TargetBoxCenter);
 
     // Box center described in local space
     public float3 LocalBoxCenter => Slot.GlobalPointToLocal(GlobalBoxCenter);
