@@ -132,11 +132,11 @@ public class CSCoreAudioInputDriver
         {
             if (_initializedDevices.TryGetValue(device.DeviceID, out var deviceData))
             {
-                deviceData.input.audioInput.Connected();
+                deviceData.input.audioInput?.Connected();
                 // An input counts as default when its device is the default microphone or the
                 // default output. The second case makes the loopback of the default output the
                 // default loopback input.
-                inputDefaultChanged |= deviceData.input.audioInput.UpdateDefault(device == captureDefault || device == outputDefault);
+                inputDefaultChanged |= deviceData.input.audioInput?.UpdateDefault(device == captureDefault || device == outputDefault) == true;
                 if (deviceData.output != null)
                 {
                     deviceData.output.Connected();
@@ -168,7 +168,7 @@ public class CSCoreAudioInputDriver
         {
             DeviceData data = _initializedDevices[id];
 
-            data.input.audioInput.Disconnected();
+            data.input.audioInput?.Disconnected();
             data.output?.Disconnected();
         }
 
