@@ -191,7 +191,7 @@ namespace FenrefenEngine
                 WaveFormat? format = _out?.ActualOutputFormat;
                 if (format == null) return 0;
 
-                return ReadAuto(buffer.AsSpan().Slice(offset, count), format);
+                return ReadAuto(buffer.AsSpan().Slice(offset, count), format) / 4; // bytes to samples
             }
             catch (Exception ex)
             {
@@ -295,7 +295,7 @@ namespace FenrefenEngine
             _out.Latency = _latency;
 
             // Compute a reasonable latency for the refresh cycle
-            _out.Latency = _refreshLatency;
+            _out.ComputeLatency = _refreshLatency;
 
             _out.Play();
         }
