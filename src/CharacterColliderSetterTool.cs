@@ -49,11 +49,11 @@ public class CharacterColliderSetterTool : BuilderActionTool
 			if (item.CharacterCollider.Value != enable)
 			{
 				item.CharacterCollider.Value = enable;
-				// Static mesh colliders get their collision setup redone: SetStatic when enabled,
-				// SetNoCollision when disabled.
+				// Mesh colliders get their collision setup redone: non-colliding ones SetStatic when
+				// enabled, static ones SetNoCollision when disabled.
 				if (item is MeshCollider)
 				{
-					if (enable && item.Type.Value == ColliderType.Static)
+					if (enable && item.Type.Value == ColliderType.NoCollision)
 					{
 						item.SetStatic();
 					}
