@@ -158,9 +158,9 @@ public class CheckerboardCubemap : ProceduralCubemap
                     // Cells where exactly one of the two parities is even get color0, and cells
                     // where both match get color1, which alternates colours in both directions.
                     colorX color = isXEven ^ isYEven ? color0 : color1;
-                    // Only the base colour is written, so no colour profile conversion happens
-                    // here.
-                    cube.SetPixel(x, y, face, color.baseColor);
+                    // The colour is converted to the bitmap's colour profile before its base
+                    // colour is written.
+                    cube.SetPixel(x, y, face, color.ConvertProfile(cube.Profile).baseColor);
                 }
             }
         }
