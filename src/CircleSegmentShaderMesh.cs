@@ -191,7 +191,7 @@ namespace FenrefenEngine
         protected override void UpdateMeshData(MeshX meshx)
         {
             // Triangle data only needs uploading when the generator is newly created
-            uploadHint[MeshUploadHint.Flag.NoTriangleData] = generator == null;
+            uploadHint[MeshUploadHint.Flag.NoTriangleData] = generator != null;
 
             // Whenever the generator is null the hint above is false, so the new triangles do get
             // uploaded.
