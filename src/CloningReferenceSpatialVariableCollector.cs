@@ -38,10 +38,10 @@ public class CloningReferenceSpatialVariableCollector<T> : CloningReferenceSpati
         World.SampleSpatialVariables(VariableName, Slot.GlobalPosition, results);
         
         var referenceList = ReferenceList.Target;
+        var written = 0;
         for (var i = 0; i < results.Count; i++) {
             var result = results[i];
-            // A null sampled value adds no entry, yet the index still advances, so the list can
-            // keep a stale entry at that position.
+            // A null sampled value adds no entry and takes no position in the list.
             if (result.value == null) {
                 continue; // Don't add any references for a variable that's expected to have a value, but doesn't
             }
@@ -105,14 +105,15 @@ public class CloningReferenceSpatialVariableCollector<T> : CloningReferenceSpati
             cloneData.SetBlend(result.blendWeight);
             // Entries are overwritten in place by index, growing the list only by one at its end,
             // to avoid rebuilding it each update.
-            if (referenceList.Count == i) {
+            if (referenceList.Count == written) {
                 referenceList.Add(cloneData.clone);
             } else {
-                referenceList[i] = cloneData.clone;
+                referenceList[written] = cloneData.clone;
             }
+            written++;
         }
         // Extra entries from a previous, larger sample are trimmed from the end.
-        while (referenceList.Count > results.Count) {
+        while (referenceList.Count > written) {
             referenceList.RemoveAt(referenceList.Count - 1);
         }
         Pool.Return(ref results);
