@@ -38,6 +38,18 @@ public class ColliderEventRelay : Component
 		}
 	}
 
+	protected override void OnDispose()
+	{
+		if (_registeredCollider != null)
+		{
+			_registeredCollider.ContactStart -= Target_ContactStart;
+			_registeredCollider.ContactStay -= Target_ContactStay;
+			_registeredCollider.ContactEnd -= Target_ContactEnd;
+			_registeredCollider = null;
+		}
+		base.OnDispose();
+	}
+
 	private void Target_ContactStart(ICollider collider, ICollider other)
 	{
 		// With no handler assigned, the event is dropped.
