@@ -19,6 +19,8 @@ public class ColliderUserTracker : CollisionListenerComponent
 
 	private CharacterController? _localCollision;
 
+	private ICollider? _localCollider;
+
 	protected override void OnChanges()
 	{
 		// Entries whose user has gone are pruned before the count is published.
@@ -47,20 +49,23 @@ public class ColliderUserTracker : CollisionListenerComponent
 		}
 		IsLocalUserInside.Value = true;
 		_localCollision = characterController;
+		_localCollider = collider;
 	}
 
 	protected override void OnContactEnd(ICollider collider, ICollider other)
 	{
-		if (other?.ColliderOwner != _localCollision)
+		// Only the end of the contact that started last counts, so touching the next shape before
+		// leaving the previous one keeps the local user inside.
+		if (other?.ColliderOwner != _localCollision || collider != _localCollider)
 		{
 			return;
 		}
 		// The post-update check drops an end/start pair in the same step, so touching the next
 		// shape does not flicker the local user out.
-		CharacterController? _previousCollision = _localCollision;
+		_localCollision = null;
 		Physics.SchedulePostUpdateAction(this, delegate
 		{
-			if (_previousCollision == _localCollision)
+			if (_localCollision == null)
 			{
 				_usersInside.RemoveAll((UserRef u) => u.Target == LocalUser);
 				IsLocalUserInside.Value = false;
