@@ -468,8 +468,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 // Speaking damps the raw value before Min/Max are applied. With volume 0.8 and
                 // strength 0.75 the factor is 1 - 0.6 = 0.4, so a JawOpen of 0.5 becomes 0.2.
                 num *= 1f - volumeSupressionWeight * expressionDriver2.VolumeSupressionStrength.Value;
-                // Lerp maps the 0..1 result into Min..Max. A Min of -1 (set for jaw and tongue
-                // sideways drivers) makes 0 map to -1 and 0.5 map to 0. Values outside 0..1 from
+                // Lerp maps the 0..1 result into Min..Max. A Min of -1 (set for the horizontal
+                // jaw driver) makes 0 map to -1 and 0.5 map to 0. Values outside 0..1 from
                 // the source extrapolate past the range.
                 num = MathX.Lerp(expressionDriver2.Min, expressionDriver2.Max, num);
                 // StrengthMultiplier scales the output after the Min/Max mapping, so a nonzero Min
@@ -1176,9 +1176,9 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
         ExpressionDriver expressionDriver = ExpressionDrivers.Add();
         expressionDriver.Target.Target = field;
         expressionDriver.Expression.Value = expression;
-        // Sideways jaw and tongue drivers get Min -1, so a tracked 0 drives the blendshape to -1.
-        // This pushes shapes that are only active above 0 fully off.
-        if (expression == AvatarExpression.TongueLeft || expression == AvatarExpression.TongueRight || expression == AvatarExpression.JawLeft || expression == AvatarExpression.JawRight || expression == AvatarExpression.JawHorizontal)
+        // The horizontal jaw driver gets Min -1, so a centred jaw (0.5) drives the blendshape to 0
+        // and the two sides drive it to -1 and 1.
+        if (expression == AvatarExpression.JawHorizontal)
         {
             expressionDriver.Min.Value = -1f;
         }
