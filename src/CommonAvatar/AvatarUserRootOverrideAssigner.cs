@@ -99,9 +99,10 @@ public class AvatarUserRootOverrideAssigner : Component, IAvatarObjectComponent
 
     private void Clear()
     {
-        // Restoring is skipped when the override slot is already disposed. The fields are reset
-        // either way.
-        if ((_lastOverride != null) && (_lastUserRoot != null) && !_lastOverride.IsDisposed)
+        // Restoring is skipped when the override slot is already disposed, except for Ears, whose
+        // primary listener is re-enabled while the user root remains. The fields are reset either
+        // way.
+        if ((_lastOverride != null) && (_lastUserRoot != null) && (!_lastOverride.IsDisposed || (_lastNode == OverrideNode.Ears && !_lastUserRoot.IsDisposed)))
         {
             switch (_lastNode)
             {
