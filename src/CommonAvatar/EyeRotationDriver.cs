@@ -63,10 +63,10 @@ public partial class EyeRotationDriver : Component
 				UniLog.Log("Auto classifying eyes from old version");
 				Slot obj = Eyes[0].Rotation.Target.FindNearestParent<Slot>(null);
 				Slot obj2 = Eyes[1].Rotation.Target.FindNearestParent<Slot>(null);
-				Slot slot = EyeManager.Slot;
+				Slot slot = EyeManager.Target.Slot;
 				float3 globalPosition = obj.GlobalPosition;
 				float3 rhs = slot.GlobalPointToLocal(in globalPosition);
-				Slot slot2 = EyeManager.Slot;
+				Slot slot2 = EyeManager.Target.Slot;
 				globalPosition = obj2.GlobalPosition;
 				float3 lhs = slot2.GlobalPointToLocal(in globalPosition);
 				// Eye positions are compared on x in the EyeManager slot's local space, and the
