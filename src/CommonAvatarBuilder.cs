@@ -160,8 +160,8 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		LoadCloudAvatars.Value = true;
 		SetupNameBadges.Value = true;
 		SetupIconBadges.Value = true;
-		SetupServerTools.Value = true;
-		SetupClientTools.Value = true;
+		SetupServerVoice.Value = true;
+		SetupClientVoice.Value = true;
 		SetupServerTools.Value = true;
 		SetupClientTools.Value = true;
 		SetupLocomotion.Value = true;
@@ -818,7 +818,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 	{
 		foreach (User allUser in base.World.AllUsers)
 		{
-			LocomotionController componentInChildren = allUser.Root.Slot.GetComponentInChildren<LocomotionController>();
+			LocomotionController componentInChildren = allUser.Root?.Slot.GetComponentInChildren<LocomotionController>();
 			if (componentInChildren != null)
 			{
 				foreach (ILocomotionModule locomotionModule in componentInChildren.LocomotionModules)
