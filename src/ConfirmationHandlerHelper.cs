@@ -25,7 +25,7 @@ public static class ConfirmationHandlerHelper
 		}
 		// A localized label is changed through the driver's Format, so the driver does not
 		// overwrite the confirm text.
-		if (button.LabelTextField?.FindNearestParent<Component>() is LocaleStringDriver localeStringDriver)
+		if (button.LabelTextField?.ActiveLink?.FindNearestParent<Component>() is LocaleStringDriver localeStringDriver)
 		{
 			componentOrAttach.OriginalLabel.Value = (string)localeStringDriver.Format;
 			componentOrAttach.Label.Target = localeStringDriver.Format;
