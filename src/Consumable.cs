@@ -221,6 +221,7 @@ namespace FenrefenEngine
                 base.OnAwake();
                 // New stages wait for a reset by default.
                 WaitForResetBeforeStart.Value = true;
+                ConsumeTime.Value = 2f;
             }
         }
     }
