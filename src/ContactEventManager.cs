@@ -322,7 +322,8 @@ public class ContactEventManager : IDisposable
                     ref var collision = ref source.previousCollisions[j];
                     if (collision.collidable == collidable)
                     {
-                        DispatchEvent(source.body, collidable, RunCollisionEnd, false);
+                        if (collision.wasTouching)
+                            DispatchEvent(source.body, collidable, RunCollisionEnd, false);
                         source.previousCollisions.FastRemoveAt(j);
                     }
                 }
