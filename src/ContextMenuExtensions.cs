@@ -21,7 +21,7 @@ public static partial class ContextMenuExtensions
 
         if (userContextMenu == null)
         {
-            return true;
+            return false;
         }
 
         return userContextMenu.MenuState != ContextMenu.MenuStateEnum.Closed;
