@@ -109,11 +109,15 @@ public class ConvexHullBrushTool : BrushTool
 
 	protected override void AddNewPoint()
 	{
-		// Each sampled point appends six zeroed entries, so the hull's point list grows by six per
-		// sample.
+		// Each sampled point appends six entries spread around the tip, so the hull's point list
+		// grows by six per sample.
+		float3 center = _currentHull.Target.Slot.GlobalPointToLocal(Position.Value);
+		float spread = PointSpread.Value;
 		for (int i = 0; i < 6; i++)
 		{
-			_currentHull.Target.Points.Append(default(float3));
+			float sign = (i % 2 == 0) ? spread : (0f - spread);
+			float3 offset = new float3((i / 2 == 0) ? sign : 0f, (i / 2 == 1) ? sign : 0f, (i / 2 == 2) ? sign : 0f);
+			_currentHull.Target.Points.Append(center + offset);
 		}
 	}
 
