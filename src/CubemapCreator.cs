@@ -55,6 +55,10 @@ public class CubemapCreator : Component, ICustomInspector
 
 	public void Create(IButton button = null)
 	{
+		if (PosX.Asset == null || NegX.Asset == null || PosY.Asset == null || NegY.Asset == null || PosZ.Asset == null || NegZ.Asset == null)
+		{
+			return;
+		}
 		// Button is null when called from code; otherwise it stays disabled until the cubemap is
 		// attached.
 		if (button != null)
@@ -83,22 +87,22 @@ public class CubemapCreator : Component, ICustomInspector
 				};
 				bitmaps[i] = await texture.GetReadableTextureData();
 			}
-			// Indices 4 and 5 hold PosZ and NegZ; a 90° setting turns them in opposite directions,
+			// Indices 2 and 3 hold PosY and NegY; a 90° setting turns them in opposite directions,
 			// while Default leaves both as loaded.
 			if (TopBottomRotation.Value == Rotation.Rotate90CCW)
 			{
-				bitmaps[4] = bitmaps[4].Rotate90(toRight: false);
-				bitmaps[5] = bitmaps[5].Rotate90(toRight: true);
+				bitmaps[2] = bitmaps[2].Rotate90(toRight: false);
+				bitmaps[3] = bitmaps[3].Rotate90(toRight: true);
 			}
 			if (TopBottomRotation.Value == Rotation.Rotate90CW)
 			{
-				bitmaps[4] = bitmaps[4].Rotate90(toRight: true);
-				bitmaps[5] = bitmaps[5].Rotate90(toRight: false);
+				bitmaps[2] = bitmaps[2].Rotate90(toRight: true);
+				bitmaps[3] = bitmaps[3].Rotate90(toRight: false);
 			}
 			if (TopBottomRotation.Value == Rotation.Rotate180)
 			{
-				bitmaps[4] = bitmaps[4].Rotate180();
-				bitmaps[5] = bitmaps[5].Rotate180();
+				bitmaps[2] = bitmaps[2].Rotate180();
+				bitmaps[3] = bitmaps[3].Rotate180();
 			}
 			// The faces take the first face's size; each pixel is copied as a color, so faces of
 			// other formats convert on the way.
