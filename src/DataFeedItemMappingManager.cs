@@ -113,6 +113,29 @@ public class DataFeedItemMappingManager : SyncObject
     {
         if (_items!.TryGetValue(item.ItemKey, out var data))
         {
+            if (data.item.HasSubItems)
+            {
+                foreach (var sub in data.item.SubItems)
+                    RemoveItem(sub);
+            }
+
+            if (data.item is DataFeedGroup)
+            {
+                var group = data.root.GetComponentInChildren<FeedGroupInterface>(g => g.ChildContainer.Target != null);
+                if (group != null)
+                {
+                    var parameters = data.item.GroupingParameters;
+                    string[] pathSegments = new string[(parameters?.Count ?? 0) + 1];
+                    for (int p = 0; p < (parameters?.Count ?? 0); p++)
+                        pathSegments[p] = parameters![p];
+
+                    pathSegments[^1] = data.item.ItemKey;
+
+                    if (_itemGroups!.TryGetValue(pathSegments, out Slot groupSlot) && groupSlot == group.ChildContainer.Target)
+                        _itemGroups.Remove(pathSegments);
+                }
+            }
+
             data.root.Destroy();
             _items.Remove(item.ItemKey);
         }

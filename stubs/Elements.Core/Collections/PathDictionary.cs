@@ -32,6 +32,8 @@ namespace Elements.Core
 
 		public bool TryGetValue(IEnumerable<K> path, out V value) => _values.TryGetValue(path.ToArray(), out value);
 
+		public bool Remove(IEnumerable<K> path) => _values.Remove(path.ToArray());
+
 		public void Clear() => _values.Clear();
 	}
 }
