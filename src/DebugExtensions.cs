@@ -115,7 +115,7 @@ namespace FenrefenEngine
             }
             if (member is IField field)
             {
-                builder.AppendLine(field.BoxedValue.ToString() + typeStr);
+                builder.AppendLine((field.BoxedValue?.ToString() ?? "null") + typeStr);
             }
             else if (member is ISyncList list)
             {
