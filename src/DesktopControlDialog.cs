@@ -113,6 +113,8 @@ public partial class DesktopControlDialog : Component
     protected override void OnCommonUpdate()
     {
         base.OnCommonUpdate();
+        if (_streamButton.Target == null)
+            return;
         // The label is re-evaluated every update so it follows tokens started or stopped
         // elsewhere, not just through this button.
         if (GetActiveToken() == null)
