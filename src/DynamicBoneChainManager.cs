@@ -367,6 +367,10 @@ public partial class DynamicBoneChainManager
 		{
 			if (allUser.HeadDevice == HeadOutputDevice.Headless || allUser.IsCollisionLocallyBlocked)
 			{
+				if (userColliders.TryGetValue(allUser, out var value3))
+				{
+					value3.RemoveAllColliders();
+				}
 				continue;
 			}
 			if (!userColliders.TryGetValue(allUser, out var value2))
