@@ -143,6 +143,7 @@ public class DynamicSpriteFont : ProceduralFont
             _advance = float2.Zero;
             _size = 0f;
             _tintable = false;
+            CurrentGlyphId = 0;
         }
 
         private bool UpdateParam<T>(Sync<T> value, ref T field)
@@ -378,5 +379,9 @@ public class DynamicSpriteFont : ProceduralFont
         fontDataSource = null;
         // The counter restarts only together with a new data source, so ids cannot collide.
         _currentGlyphId = 1u;
+        foreach (var glyph in Glyphs)
+        {
+            glyph.ClearData();
+        }
     }
 }
