@@ -133,7 +133,7 @@ namespace FenrefenEngine
                 Fail(failReason);
             else
                 FinishGathering(filePath!);
-            _sessionGatherCompletionSource!.SetResult(default);
+            _sessionGatherCompletionSource!.TrySetResult(default);
             if (_registeredWorld != null)
             {
                 _registeredWorld.WorldDestroyed -= OnWorldDestroyed;
