@@ -216,9 +216,9 @@ namespace FenrefenEngine
                     // the manifest; nulls are removed after all stages finish.
                     Record.Manifest[i] = null;
                     // A null value tells UpdateMainAsset to clear graph nodes that point at this
-                    // asset. Add throws if the same migrated URI was already added, for example
-                    // when two manifest strings migrate to one URI.
-                    _localAssets.Add(uri, null);
+                    // asset. An entry already added for the same migrated URI, for example when
+                    // two manifest strings migrate to one URI, is kept.
+                    _localAssets.TryAdd(uri, null);
                     continue;
                 }
 
@@ -226,7 +226,7 @@ namespace FenrefenEngine
                 {
                     UniLog.Warning($"Zero-length asset! Excluding from manifest. Hash: {assetInfo.signature}, localFile: {assetInfo.path}, URL: {uri}");
                     Record.Manifest[i] = null;
-                    _localAssets.Add(uri, null);
+                    _localAssets.TryAdd(uri, null);
                     continue;
                 }
 
@@ -239,7 +239,7 @@ namespace FenrefenEngine
                     uploadData.appDBSig = assetInfo.cloudsig;
                     uploadData.bytes = assetInfo.bytes;
                     uploadData.localFile = assetInfo.path;
-                    _localAssets.Add(uri, uploadData);
+                    _localAssets.TryAdd(uri, uploadData);
 
                     // store in database
                     // we don't store the asset in the cache database to avoid collisions, since the appDBURL for local assets might collide with web URLs
