@@ -47,8 +47,8 @@ public class EnumMemberEditor : MemberEditor
     private void ShiftEnum(int delta)
     {
         object memberValue = GetMemberValue();
-        // A null member value here would throw on GetType.
-        if (memberValue.GetType().IsEnum)
+        // A null member value is ignored.
+        if (memberValue != null && memberValue.GetType().IsEnum)
         {
             SetMemberValue(EnumUtil.ShiftEnum((IConvertible)memberValue, delta));
         }
