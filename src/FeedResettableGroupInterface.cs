@@ -15,7 +15,7 @@ namespace FenrefenEngine
             base.Set(view, item);
             if (item is DataFeedResettableGroup dataFeedResettableGroup && ResetAction.Target != null)
             {
-                dataFeedResettableGroup.ResetAction((SyncDelegate<Action>)ResetAction);
+                dataFeedResettableGroup.ResetAction(ResetAction.Target);
             }
         }
 
