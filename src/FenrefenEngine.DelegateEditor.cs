@@ -102,9 +102,9 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 				}
 				else
 				{
-					Slot slot = target.FindNearestParent<Slot>(null);
+					Slot slot = target.Target.FindNearestParent<Slot>(null);
 					IField<string> obj = _textDrive.Target;
-					obj.Value = $"{target.MethodName} on {target.GetType().Name} on {slot?.Name} ({target.ReferenceID})";
+					obj.Value = $"{target.MethodName} on {target.Target.GetType().Name} on {slot?.Name} ({target.Target.ReferenceID})";
 				}
 			}
 		}
