@@ -383,6 +383,10 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 	{
 		for (BodyNode bodyNode = BodyNode.LeftThumb_Metacarpal.GetSide(side); bodyNode <= BodyNode.LeftPinky_Tip.GetSide(side); bodyNode++)
 		{
+			if (bodyNode.GetFingerSegmentType() == FingerSegmentType.Metacarpal && !HasBone(bodyNode))
+			{
+				continue;
+			}
 			GetFingerData(bodyNode, out var position, out var rotation);
 			// Each line is a SetPose call matching StaticFingerPose, so the output can be pasted
 			// to rebuild this pose.
