@@ -425,6 +425,9 @@ public partial class Font : Asset<FontVariantDescriptor>
 
         List<TaskCompletionSource<bool>> finishedTasks = Pool.BorrowList<TaskCompletionSource<bool>>();
 
+        bool needsProcessing = false;
+        try
+        {
         var packed = Pool.BorrowHashSet<uint>();
         // Render what's currently in the pool
         var dynamicAtlas = currentDynamicAtlas;
@@ -463,7 +466,6 @@ public partial class Font : Asset<FontVariantDescriptor>
         }
 
         // Render all new glyphs
-        bool needsProcessing = false;
         // Packing failed with room left only in an atlas that cannot grow, so every pinned glyph
         // is packed into a fresh generation.
         if (!PackGlyphs(dynamicAtlas, packData))
@@ -489,6 +491,7 @@ public partial class Font : Asset<FontVariantDescriptor>
             // Published before Invalidate so that pinners woken by invalidation find the new
             // generation.
             currentDynamicAtlas = newAtlas;
+            _atlasVersion++;
 
             prevAtlas.Invalidate();
 
@@ -542,13 +545,14 @@ public partial class Font : Asset<FontVariantDescriptor>
         if (needsProcessing)
             _atlasVersion++;
 
-        try
-        {
             foreach (var task in finishedTasks)
                 task.SetResult(!needsProcessing);
         }
         finally
         {
+            // Waiters left unset by a failed pass are released with false.
+            foreach (var task in finishedTasks)
+                task.TrySetResult(false);
             Pool.Return(ref finishedTasks);
 
             if (needsProcessing) OnAtlasesUpdated?.Invoke();
