@@ -136,6 +136,8 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
         await texUploaded.Task.ConfigureAwait(false);
         // The cloud is disposed only after the renderer confirms the upload, because the upload
         // reads from its buffers until then.
+        if (gaussianSplat.Data == gaussianData)
+          gaussianSplat.Data = (GaussianCloud) null;
         gaussianData.Dispose();
       }
     }
