@@ -17,7 +17,7 @@ public static class GaussianSplatImporter
 		await default(ToBackground);
 		GaussianCloud cloud = GaussianCloud.LoadFromPLY(file, progress?.Remap(0f, 0.5f));
 		progress?.UpdateProgress(1f, "Importer.Splat.Progress.Importing".AsLocaleKey(), "Importer.Splat.Progress.EncodingData".AsLocaleKey());
-		Uri savedUri = await targetSlot.Engine.LocalDB.SaveAssetAsync(cloud, encodeAsSPZ ? "spz" : "frsplt", progress.Remap(0.5f, 1f));
+		Uri savedUri = await targetSlot.Engine.LocalDB.SaveAssetAsync(cloud, encodeAsSPZ ? "spz" : "frsplt", progress?.Remap(0.5f, 1f));
 		// The component is attached only after returning to the world thread.
 		await default(ToWorld);
 		StaticGaussianSplat comp = targetSlot.AttachComponent<StaticGaussianSplat>();
