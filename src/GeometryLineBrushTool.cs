@@ -307,6 +307,10 @@ public partial class GeometryLineBrushTool : BrushTool
 			// tip when the stroke began.
 			line.Positions[index] = _stroke.GlobalPointToLocal(ComputeGlobalPoint(line2, Position.Value));
 			line.Scales[index] = num;
+			if (line2.ColorMode.Value == LineColorMode.ContinuousVertexColor)
+			{
+				line.Colors[index] = line2.Color.Value;
+			}
 			if (line2.UseTipRotation.Value)
 			{
 				floatQ globalRotation = StyleGlobalRotation(line2);
