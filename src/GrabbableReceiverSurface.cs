@@ -112,8 +112,8 @@ public class GrabbableReceiverSurface : Component, IGrabbableReceiver, IGrabbabl
 		floatQ val2 = grabbable.Slot.GlobalRotation;
 		foreach (float3 direction in Directions)
 		{
-			// Without a restore between directions, each later hit starts from the previous
-			// placement. Every hit reparents, tweens and raises OnLocalReceived again.
+			// The first direction that places the object is used; the remaining directions
+			// are skipped, so the object is reparented, tweened and received only once.
 			if (SlotPositioning.PlaceFlat(grabbable.Slot, Slot.LocalDirectionToGlobal(in direction), Slot.LocalScaleToGlobal(MaxDistance), Slot.LocalScaleToGlobal(Offset), Slot.LocalScaleToGlobal(CheckOffset), (ICollider c) => c.Slot.GetComponentInParents<GrabbableReceiverSurface>() == this))
 			{
 				if (ParentPlaced.Value)
@@ -131,6 +131,7 @@ public class GrabbableReceiverSurface : Component, IGrabbableReceiver, IGrabbabl
 					grabbable.Slot.Rotation_Field.TweenFrom(val2, TweenTime.Value, CurvePreset.Sine, null, null, grabbable.Slot.Parent);
 				}
 				this.OnLocalReceived?.Invoke(grabbable, grabber);
+				break;
 			}
 		}
 	}
