@@ -99,7 +99,7 @@ public partial class GripPoseReference : Component
 			}
 			if (_activeVisual.Target == null)
 			{
-				if (DisableSlider.Value)
+				if (!DisableSlider.Value)
 				{
 					Slider slider = this.Slot.GetComponentOrAttach<Slider>();
 					slider.Persistent = false;
@@ -115,9 +115,8 @@ public partial class GripPoseReference : Component
 				{
 					Slot slot = root.AddLocatorEntity((ent) =>
 					{
-						// Position takes only the distance of the finger start from the origin,
-						// not the vector.
-						ent.PositionMode.Value = new ConstantModePolicy(LocalFingerStartPosition.Magnitude);
+						// Position takes the finger start vector.
+						ent.PositionMode.Value = new ConstantModePolicy(LocalFingerStartPosition);
 						ent.DirectionMode.Value = new ConstantModePolicy(LocalForwardDirection);
 						ent.UpMode.Value = new ConstantModePolicy(LocalRightDirection);
 					});
