@@ -187,6 +187,7 @@ public class HPReverbController : ControllerBase<HP_ReverbControllerState>, IVib
 		UpdateJoystick(in axis, deltaTime);
 		JoystickClick.UpdateState(state.joystickClick);
 		Trigger.UpdateValue(FilterTrigger(state.trigger), deltaTime);
+		TriggerHair.UpdateState(FilterTrigger(state.trigger) > 0f);
 		TriggerClick.UpdateState(state.triggerClick);
 	}
 }
