@@ -376,8 +376,8 @@ public class InputBindingManager : IDisposable
 
 				try
 				{
-					sentEvents.Add(current);
-					action(current);
+					if (sentEvents.Add(current))
+						action(current);
 				}
 				catch (Exception ex)
 				{
