@@ -230,6 +230,12 @@ namespace FenrefenEngine
 		{
 			base.OnDispose();
 			this.Slot.ActiveUserRootChanged -= Slot_ActiveUserRootChanged;
+			if (_settingRegistered)
+			{
+				Settings.UnregisterValueChanges<LaserSettings>(OnSettingsChanged);
+				CursorFactory?.UnregisterSettingsListener();
+				_settingRegistered = false;
+			}
 			if (CursorFactory != null)
 			{
 				CursorFactory.SettingsChanged -= OnCursorSettingsChanged;
