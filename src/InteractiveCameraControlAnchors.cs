@@ -51,7 +51,7 @@ public class InteractiveCameraControlAnchors : LegacyCanvasPanel
 		if (focusedWorld != _lastFocusedWorld || Time.WorldTime - _lastUpdate > 0.25)
 		{
 			anchors.Clear();
-			focusedWorld.GetGloballyRegisteredComponents<InteractiveCameraAnchor>(anchors);
+			focusedWorld?.GetGloballyRegisteredComponents<InteractiveCameraAnchor>(anchors);
 			// Sorting by ReferenceID keeps the order stable between refreshes, so button i keeps
 			// matching anchor i and its "i + 1" label.
 			anchors.Sort((InteractiveCameraAnchor a, InteractiveCameraAnchor b) => a.ReferenceID.CompareTo(b.ReferenceID));

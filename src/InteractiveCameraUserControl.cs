@@ -47,6 +47,11 @@ public class InteractiveCameraUserControl : LegacyCanvasPanel
 			_uiRoot.Target.DestroyChildren();
 			_userUi.Clear();
 		}
+		if (focusedWorld == null)
+		{
+			_lastWorld = null;
+			return;
+		}
 		// The set starts with every user that has a row. Users still present are removed from it
 		// below, so what remains is the users who left.
 		HashSet<User> hashSet = Pool.BorrowHashSet<User>();
