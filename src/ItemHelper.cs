@@ -39,8 +39,8 @@ public static partial class ItemHelper
 	public static int2 THUMBNAIL_SIZE => new int2(256, 256);
 
 	/// <summary>
-	/// Returns null when saving was not allowed. The returned task covers the asset upload; the
-	/// record is already saved locally.
+	/// Returns null when saving was not allowed or the thumbnail render failed. The returned task
+	/// covers the asset upload; the record is already saved locally.
 	/// </summary>
 	public static async Task<ItemUploadTask> SaveItemAndSync(Slot root, bool saveRoot = true, Action<FenrefenEngine.Store.Record> recordPostprocess = null)
 	{
@@ -175,13 +175,14 @@ public static partial class ItemHelper
 			}
 			catch (System.Exception ex)
 			{
-				// A render failure is only logged, leaving Thumbnail null.
+				// A render failure is logged and the save is abandoned.
 				UniLog.Error("Exception rendering thumbnail: " + ex, stackTrace: true);
+				return null;
 			}
 		}
 		await default(ToBackground);
 		item.Asset = await itemSlot.Engine.LocalDB.SaveAssetAsync(graph, itemSlot.Engine).ConfigureAwait(continueOnCapturedContext: false);
-		// Polls until a thumbnail exists; if rendering failed this loop never ends.
+		// Polls until a thumbnail exists.
 		while (item.Thumbnail == null)
 		{
 			await Task.Delay(20).ConfigureAwait(continueOnCapturedContext: false);
