@@ -45,7 +45,7 @@ public class LegacyCanvasPanel : Component
 	{
 		get
 		{
-			return base.Slot.LocalScaleToGlobal(CanvasSize.y);
+			return _canvas.Target.Slot.LocalScaleToGlobal(CanvasSize.y);
 		}
 		set
 		{
@@ -58,7 +58,7 @@ public class LegacyCanvasPanel : Component
 	{
 		get
 		{
-			return base.Slot.LocalScaleToGlobal(CanvasSize.x);
+			return _canvas.Target.Slot.LocalScaleToGlobal(CanvasSize.x);
 		}
 		set
 		{
