@@ -629,7 +629,7 @@ namespace FenrefenEngine
 
             // Triangle data is sent only when the segment count changed; otherwise the existing
             // triangles are kept.
-            uploadHint[MeshUploadHint.Flag.NoTriangleData] = clear;
+            uploadHint[MeshUploadHint.Flag.NoTriangleData] = !clear;
         }
     }
 }
