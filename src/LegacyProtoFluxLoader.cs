@@ -1151,7 +1151,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             // IValue<T> generics are turned into reference wrappers when T is a User or another
             // world element.
             type = control.World.Types.DecodeLegacyType(genericParams);
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IValue<>))
+            if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IValue<>))
             {
                 Type type2 = type.GetGenericArguments()[0];
                 if (type2 == typeof(User))
