@@ -415,6 +415,11 @@ namespace FenrefenEngine
             {
                 for (int i = 0; i < TotalCount; i++)
                 {
+                    if (keepCenterItem && i == LeftCount)
+                    {
+                        continue;
+                    }
+
                     Item item = GetItem(i);
                     item.ArcLength.TweenTo(0f, duration, CurvePreset.Sine);
                 }
