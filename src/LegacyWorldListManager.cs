@@ -267,7 +267,9 @@ namespace FenrefenEngine
                 case 22:
                     return new InvalidationInfo(this.MaxUptime, InvalidationGroup.Sort);
                 case 23:
-                    return new InvalidationInfo(this.MaxUptime, InvalidationGroup.Sort);
+                    return new InvalidationInfo(this.Visited, InvalidationGroup.Sort);
+                case 24:
+                    return new InvalidationInfo(this.ParentSessionId, InvalidationGroup.Sort);
                 default:
                     return default(InvalidationInfo);
             }
@@ -498,6 +500,8 @@ namespace FenrefenEngine
             // the list.
             if (this.SkipItems.Value >= _sortedItems.Count)
             {
+                foreach (var entry in _sortedItems)
+                    RemoveWorldItem(entry);
                 _sortedItems.Clear();
             }
             else
