@@ -116,7 +116,7 @@ public static partial class LocaleHelper
 		var dict = Pool.BorrowDictionary<string, object>();
 		dict.Add(argName, argValue);
 
-		field.SetLocalized(key, format, dict);
+		field.SetLocalized(key, format, new Dictionary<string, object>(dict));
 		Pool.Return(ref dict);
 	}
 	
