@@ -210,7 +210,7 @@ public partial class LocomotionController : UserRootComponent
 		HashSet<LocomotionArchetype> hashSet = Pool.BorrowHashSet<LocomotionArchetype>();
 		foreach (ILocomotionModule locomotionModule in LocomotionModules)
 		{
-			if (locomotionModule.LocomotionArchetype.HasValue)
+			if (locomotionModule != null && locomotionModule.LocomotionArchetype.HasValue)
 			{
 				hashSet.Add(locomotionModule.LocomotionArchetype.Value);
 			}
