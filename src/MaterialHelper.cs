@@ -89,8 +89,8 @@ public static class MaterialHelper
         return culling switch
         {
             Culling.Off => Sidedness.Double,
-            Culling.Front => Sidedness.Front,
-            Culling.Back => Sidedness.Back,
+            Culling.Front => Sidedness.Back,
+            Culling.Back => Sidedness.Front,
             _ => throw new ArgumentException("Invalid culling: " + culling.ToString()),
         };
     }
