@@ -140,6 +140,11 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 				}
 			}
 		}
+		// The requested variant has not arrived yet; VariantAvailable registers another update.
+		if (requestedVariantShader == null)
+		{
+			return false;
+		}
 		writer.BeginUpdate(base.Asset);
 		// The shader is sent only once after each variant change or reinitialization.
 		if (shaderChanged)
