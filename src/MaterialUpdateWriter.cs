@@ -183,7 +183,7 @@ public ref struct MaterialUpdateWriter
     public void FinalizeUpdate()
     {
         // Nothing to finalize if nothing added
-        if (updateIndex == updateBuffer.Length)
+        if (updateIndex == 0)
             return;
 
         WriteUpdate(0, MaterialPropertyUpdateType.Update);
