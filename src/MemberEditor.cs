@@ -115,6 +115,11 @@ public abstract class MemberEditor : Component
             return;
         }
         EnsureAccessor();
+        if (accessor == null)
+        {
+            MarkChangeDirty();
+            return;
+        }
         // The undo point is created before the write, so undo restores the whole previous value.
         target.CreateUndoPoint();
         // Structs are copied by value, so the accessor returns a new boxed root with the member
@@ -142,6 +147,7 @@ public abstract class MemberEditor : Component
             catch (StructFieldMissingException ex)
             {
                 UniLog.Warning($"Field {ex.FieldName} is missing on type {ex.StructType}. Root Type: {ex.RootType}");
+                accessor = null;
             }
         }
     }
