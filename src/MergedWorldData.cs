@@ -52,6 +52,7 @@ public class MergedWorldData
 	public MergedWorldData(Record record)
 	{
 		this.record = record;
+		UniqueId = record.CombinedRecordId.ToString();
 	}
 
 	/// <summary>
