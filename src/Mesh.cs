@@ -341,7 +341,7 @@ public class Mesh : RendererAsset<Mesh, MeshVariantDescriptor>
     }
 
     /// <summary>
-    /// Creates the physics data at most once. CompareExchange settles races: a thread that loses
+    /// Creates the physics data at most once. A lock settles races: a thread that loses
     /// only refreshes the winner's instance. preInit runs before Initialize.
     /// </summary>
     private void RequestData<T>(ref T? data, IMeshPhysicsDataRequester requester, Action<T>? preInit = null) where T : class, IMeshPhysicsData, new()
@@ -358,21 +358,27 @@ public class Mesh : RendererAsset<Mesh, MeshVariantDescriptor>
             throw new InvalidOperationException("Can only request collider data after mesh is loaded");
         }
 
-        T newData = new();
-        T? originalData = Interlocked.CompareExchange(ref data, newData, null);
-
-        if (originalData is not null)
+        T newData;
+        lock (this)
         {
-            originalData.EnsureUpToDate(requester);
-            return;
+            if (data is not null)
+            {
+                newData = data;
+            }
+            else
+            {
+                newData = new();
+
+                if (preInit is not null)
+                {
+                    preInit(newData);
+                }
+
+                newData.Initialize(this);
+                data = newData;
+            }
         }
 
-        if (preInit is not null)
-        {
-            preInit(newData);
-        }
-
-        newData.Initialize(this);
         newData.EnsureUpToDate(requester);
     }
 
@@ -426,12 +432,10 @@ public class Mesh : RendererAsset<Mesh, MeshVariantDescriptor>
 
                         // The list may have been built meanwhile, by an upload that had computing
                         // enabled.
-                        if (_weightedTriangleIndicies is not null)
+                        if (_weightedTriangleIndicies is null)
                         {
-                            return;
+                            _weightedTriangleIndicies = Data!.ComputeWeightedTriangleList();
                         }
-
-                        _weightedTriangleIndicies = Data!.ComputeWeightedTriangleList();
                     }
                     catch (Exception ex)
                     {
