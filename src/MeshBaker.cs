@@ -271,9 +271,9 @@ public static class MeshBaker
             resultRenderer.Mesh.Target = staticMesh;
             var grabbable = root.GetComponentInChildren<Grabbable>();
             bool hasGrabbable = false;
-            // IfExists copies the first grabbable found anywhere under the root. AlwaysAdd
+            // IfExists and AlwaysAdd copy the first grabbable found anywhere under the root. AlwaysAdd
             // attaches a fresh scalable one when none was copied.
-            if (grabbable != null && grabbableHandling == ComponentHandling.IfExists)
+            if (grabbable != null && (grabbableHandling == ComponentHandling.IfExists || grabbableHandling == ComponentHandling.AlwaysAdd))
             {
                 bakedRoot.DuplicateComponent(grabbable);
                 hasGrabbable = true;
