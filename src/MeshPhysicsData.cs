@@ -223,7 +223,7 @@ public abstract class MeshPhysicsData<D> : IMeshPhysicsData
                 _computeRunning = false;
                 // Unload skipped disposal because a compute was running, so the compute finishing
                 // disposes here.
-                if (_disposed)
+                if (_disposed && _dataRefCount == 0 && _oldDataRefCount == 0)
                 {
                     Dispose();
                 }
