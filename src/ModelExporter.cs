@@ -17,13 +17,14 @@ namespace FenrefenEngine;
 public static class ModelExporter
 {
 	/// <summary>
-	/// Default struct equality compares both references, so IndexOf finds an earlier pair with the
-	/// same mesh and the same material.
+	/// Default struct equality compares all three fields, so IndexOf finds an earlier pair with the
+	/// same mesh, the same material and the same submesh.
 	/// </summary>
-	private readonly struct MeshMatPair(IAssetProvider<Mesh>? mesh, IAssetProvider<Material>? material)
+	private readonly struct MeshMatPair(IAssetProvider<Mesh>? mesh, IAssetProvider<Material>? material, int submesh)
 	{
 		public readonly IAssetProvider<Mesh>? mesh = mesh;
 		public readonly IAssetProvider<Material>? material = material;
+		public readonly int submesh = submesh;
 	}
 
 	private class ExportData
@@ -44,8 +45,14 @@ public static class ModelExporter
 			{
 				var lockObj = new object();
 				await asset.RequestReadLock(lockObj);
-				action(asset);
-				asset.ReleaseReadLock(lockObj);
+				try
+				{
+					action(asset);
+				}
+				finally
+				{
+					asset.ReleaseReadLock(lockObj);
+				}
 			});
 
 			processingTasks.Add(task);
@@ -83,10 +90,10 @@ public static class ModelExporter
 		/// </summary>
 		public int GenerateMeshIndex(IAssetProvider<Mesh>? mesh, IAssetProvider<Material>? material, int materialIndex)
 		{
-			int index = meshes.IndexOf(new(mesh, material));
+			int index = meshes.IndexOf(new(mesh, material, materialIndex));
 			if (index >= 0) return index;
 
-			meshes.Add(new(mesh, material));
+			meshes.Add(new(mesh, material, materialIndex));
 			index = meshes.Count - 1;
 			var aiMesh = new Assimp.Mesh();
 			aiMesh.MaterialIndex = GenerateMaterialIndex(material);
@@ -466,8 +473,8 @@ public static class ModelExporter
 		var aiLight = new Assimp.Light();
 		aiLight.Name = name;
 
-		// Taken relative to the export root, like GlobalPositionInScene.
-		aiLight.Position = data.GlobalPositionInScene(slot).ToAssimp();
+		// The light node already carries the slot transform, so the position is local.
+		aiLight.Position = new float3(0f, 0f, 0f).ToAssimp();
 		aiLight.Direction = float3.Forward.ToAssimp();
 		aiLight.ColorDiffuse = light.Color.Value.ToAssimpRGB();
 		aiLight.ColorSpecular = light.Color.Value.ToAssimpRGB();
