@@ -176,7 +176,7 @@ public static class MouthTrackingExtensions
 			// this gives a non-zero value.
 			case Viseme.PP:
 				return MathX.Clamp01(
-					-MathX.Average(source.LipBottomLeftOverUnder, source.LipBottomRightOverturn)
+					-MathX.Average(source.LipBottomLeftOverUnder, source.LipBottomRightOverUnder)
 					+ -MathX.Average(source.LipTopLeftOverUnder, source.LipTopRightOverUnder));
 			case Viseme.FF:
 				return MathX.Clamp01(
