@@ -327,7 +327,7 @@ public abstract class MovedHierarchyEventHandler<H, M> : SlotHierarchyEventHandl
 		// rebuilt from all children; otherwise the child's bits are just added.
 		if ((movedChanged && TracksMovedEvent) || (scaleChanged && TracksScaleEvent))
 		{
-			byte all = 0;
+			byte all = (byte)((_slotMoved != null ? MOVED_EVENT : 0) | (_slotScaled != null ? SCALED_EVENT : 0));
 			foreach (var item in _children)
 			{
 				all |= item.Events;
