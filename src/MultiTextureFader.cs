@@ -32,7 +32,7 @@ public class MultiTextureFader<A> : Component where A : class, ITexture
 		{
 			// The whole part of Position picks the first texture and the next one wraps around.
 			// For example, Position 4.25 with 3 textures gives indices 1 and 2, blended at 0.25.
-			int num2 = (int)(Position.Value % (float)Textures.Count);
+			int num2 = ((int)Math.Floor(Position.Value % (float)Textures.Count) + Textures.Count) % Textures.Count;
 			target = Textures[num2 % Textures.Count];
 			target2 = Textures[(num2 + 1) % Textures.Count];
 		}
