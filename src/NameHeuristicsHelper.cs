@@ -179,10 +179,10 @@ public static class NameHeuristicsHelper
 					break;
 				}
 				// Lines up every occurrence of the letter in the common word against the given
-				// index; start must be above 0, so a word that begins the name is never matched.
+				// index; start may be 0, so a word that begins the name is matched too.
 				int start = index - letterIndex;
 				int end = start + commonName.Length;
-				if (start > 0 && end <= name.Length && string.Compare(name, start, commonName, 0, commonName.Length, StringComparison.InvariantCultureIgnoreCase) == 0)
+				if (start >= 0 && end <= name.Length && string.Compare(name, start, commonName, 0, commonName.Length, StringComparison.InvariantCultureIgnoreCase) == 0)
 				{
 					return true;
 				}
