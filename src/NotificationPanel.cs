@@ -167,7 +167,7 @@ public class NotificationPanel : Component
         if (previousStatus != currentStatus)
         {
             bool sociableNotification = false;
-            if (_settings.UserSociable.Value == 0)
+            if ((_settings?.UserSociable.Value ?? 0) == 0)
             {
                 if (previousStatus == OnlineStatus.Online || previousStatus == OnlineStatus.Sociable)
                 {
