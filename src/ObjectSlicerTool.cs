@@ -88,7 +88,7 @@ public class ObjectSlicerTool : BuilderActionTool
 	private void UpdateSlicers()
 	{
 		PruneDestroyedReferences();
-		_slicers.RemoveAll((SyncRef<GenericSlicer> s) => s == null);
+		_slicers.RemoveAll((SyncRef<GenericSlicer> s) => s.Target == null);
 		// With no slicers left, one is made. CreateSlicer calls back into this method, so the
 		// return avoids a second pass.
 		if (_slicers.Count == 0)
@@ -117,6 +117,6 @@ public class ObjectSlicerTool : BuilderActionTool
 
 	private void PruneDestroyedReferences()
 	{
-		_sliceMaterials.RemoveAll((SyncRef<PBS_Slice> r) => r == null);
+		_sliceMaterials.RemoveAll((SyncRef<PBS_Slice> r) => r.Target == null);
 	}
 }
