@@ -186,13 +186,14 @@ public abstract class PBS_ColorMask : SingleShaderMaterialProvider
 	protected override void UpdateMaterial(ref MaterialUpdateWriter writer)
 	{
 		writer.UpdateInstancing(true, ref _lastInstancing);
-		// Both flags are cleared before SetBlendMode, so the blend mode and queue are pushed once
+		// All three flags are cleared before SetBlendMode, so the blend mode and queue are pushed once
 		// per change. A RenderQueue change alone also reapplies the blend mode.
-		if (Transparent.WasChanged || RenderQueue.WasChanged)
+		if (Transparent.WasChanged || RenderQueue.WasChanged || ForceZWrite.WasChanged)
 		{
 			Transparent.WasChanged = false;
 			RenderQueue.WasChanged = false;
-			SetBlendMode(ref writer, TargetBlendMode, ZWrite.Auto, RenderQueue);
+			ForceZWrite.WasChanged = false;
+			SetBlendMode(ref writer, TargetBlendMode, ForceZWrite.Value ? ZWrite.On : ZWrite.Auto, RenderQueue);
 		}
 		// The mask is sampled as linear data because it selects colors rather than showing them. A
 		// missing mask falls back to the dark checker texture.
