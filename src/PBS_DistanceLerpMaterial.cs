@@ -282,7 +282,7 @@ public abstract class PBS_DistanceLerpMaterial : MaterialProvider, ICullingMater
 				span2[j] = default(float4);
 			}
 		}
-		writer.SetFloat((int)_PointCount, Points.Count);
+		writer.SetFloat((int)_PointCount, num);
 		writer.UpdateFloat((int)_OffsetFactor, OffsetFactor);
 		writer.UpdateFloat((int)_OffsetUnits, OffsetUnits);
 		writer.UpdateRenderQueue(RenderQueue);
