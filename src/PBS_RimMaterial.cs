@@ -153,13 +153,14 @@ public abstract class PBS_RimMaterial : MaterialProvider
 	{
 		writer.UpdateInstancing(true, ref _lastInstancing);
 		// RenderQueue alone changing also reapplies the blend mode, since the queue is set
-		// together with it. Both flags are cleared here so the next update does not repeat the
+		// together with it. The flags are cleared here so the next update does not repeat the
 		// work.
-		if (Transparent.WasChanged || RenderQueue.WasChanged)
+		if (Transparent.WasChanged || RenderQueue.WasChanged || ForceZWrite.WasChanged)
 		{
 			Transparent.WasChanged = false;
 			RenderQueue.WasChanged = false;
-			SetBlendMode(ref writer, TargetBlendMode, ZWrite.Auto, RenderQueue);
+			ForceZWrite.WasChanged = false;
+			SetBlendMode(ref writer, TargetBlendMode, ForceZWrite.Value ? ZWrite.On : ZWrite.Auto, RenderQueue);
 		}
 		writer.UpdateColor(_Color, AlbedoColor);
 		// With no albedo texture, the dark checker texture is bound instead.
