@@ -459,6 +459,10 @@ public class PermissionController : SyncObject
                 {
                     violationActions.Add(fail.user, fail.action);
                 }
+                else
+                {
+                    violationActions.Add(fail.user, currentAction);
+                }
             }
         }
 
