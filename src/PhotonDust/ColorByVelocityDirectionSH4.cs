@@ -13,8 +13,8 @@ public class ColorByVelocityDirectionSH4 : ParticleSystemModule<global::PhotonDu
 
     public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.ColorByVelocityDirectionSH4> manager)
     {
-        // Coefficients are converted to sRGB, so the native module always receives sRGB colors
+        // Coefficients are converted to linear, so the native module always receives linear colors
         // whatever profile the synced ones use.
-        manager.NativeModule.SH = SH.Value.Convert((colorX c) => c.ToProfile(ColorProfile.sRGB));
+        manager.NativeModule.SH = SH.Value.Convert((colorX c) => c.ToProfile(ColorProfile.Linear));
     }
 }
