@@ -150,8 +150,8 @@ public class ConeEmitter : TransformableEmitter<global::PhotonDust.ConeEmitter>
     {
         protected override ConeEmitterDirection Convert(bool value)
         {
-            // true maps to RandomDirection and false to LocalDirection.
-            return value ? ConeEmitterDirection.RandomDirection : ConeEmitterDirection.LocalDirection;
+            // true maps to LocalDirection and false to RandomDirection.
+            return value ? ConeEmitterDirection.LocalDirection : ConeEmitterDirection.RandomDirection;
         }
     }
 }
