@@ -125,10 +125,10 @@ public class ParticleSystemBindingManager : IDisposable
 
     public void UpdateRendererModuleSpace()
     {
-        foreach (KeyValuePair<IParticleRenderer,Slot> rendererModule in rendererModules)
+        foreach (IParticleRenderer renderer in new List<IParticleRenderer>(rendererModules.Keys))
         {
-            rendererModule.Key.Unregister(this);
-            rendererModule.Key.SetupVisuals(this);
+            renderer.Unregister(this);
+            rendererModules[renderer] = renderer.SetupVisuals(this);
         }
     }
 
@@ -341,6 +341,14 @@ public class ParticleSystemBindingManager : IDisposable
 
         foreach (KeyValuePair<IParticleSystemSubsystem, M> item in subsystemMapping)
         {
+            continuousUpdateSubsystems.Remove(item.Value);
+
+            if (item.Key is IParticleRenderer renderer)
+            {
+                renderer.Unregister(this);
+                rendererModules.Remove(renderer);
+            }
+
             item.Value.Remove();
         }
 
@@ -407,6 +415,9 @@ public class ParticleSystemBindingManager : IDisposable
         // A null renderer map marks the manager as disposed, so a second Dispose throws.
         if(this.rendererModules == null)
             throw new InvalidOperationException("Manager has already been disposed");
+
+        ClearAllModules();
+        ClearAllEmitters();
 
         foreach (var item in rendererModules)
         {
