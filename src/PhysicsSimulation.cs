@@ -121,7 +121,9 @@ public abstract class PhysicsSimulation : IDisposable {
         // calling thread.
         OnRefineDone.WaitOne();
         if (_refineException != null) {
-            throw _refineException;
+            Exception refineException = _refineException;
+            _refineException = null;
+            throw refineException;
         }
     }
 
@@ -196,7 +198,7 @@ public abstract class PhysicsSimulation : IDisposable {
         // Handle values index the array directly. A handle past the current length grows the
         // array, keeping earlier registrations, and the grown array is written back through ref.
         if (colliders.Length <= index) {
-            int size = MathX.Min(colliders.Length * 2, index + 1);
+            int size = MathX.Max(colliders.Length * 2, index + 1);
             colliders = colliders.EnsureSize(size, keepOldElements: true);
         }
         colliders[index] = collider;
