@@ -71,6 +71,9 @@ public class PointMesh : ProceduralMesh
     {
         // The range is clamped to the current point count; when nothing changed, the buffers are
         // not fetched at all.
+        if (_colorsProfile != ColorsProfile.Value || _sort != Sort.Value || !_sortPoint.Equals(SortPoint.Value))
+            invalidRange.InvalidateWhole();
+
         updateRange = invalidRange.GetUpdateRangeAndReset(Points.Count);
 
         if (!updateRange.needsUpdate)
