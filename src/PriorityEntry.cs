@@ -71,8 +71,8 @@ public abstract class PriorityEntry : SyncObject
                         // Descending order: priorities 5, 3, 1 give 5 first and 1 last.
                         list.Sort((PriorityEntry a, PriorityEntry b) => -a.Priority.Value.CompareTo(b.Priority.Value));
                         list[0].IsFirst.Value = true;
-                        // With a single allowed entry, that entry is first but never last.
-                        list[0].IsLast.Value = false;
+                        // With a single allowed entry, that entry is both first and last.
+                        list[0].IsLast.Value = list.Count == 1;
                         for (int i = 1; i < list.Count; i++)
                         {
                             list[i].IsFirst.Value = false;
