@@ -24,7 +24,12 @@ public abstract class DataModelAsyncMethodProxy<D> : AsyncActionBreakableFlowNod
 	protected override async Task<bool> Do(FenrefenEngineContext context)
 	{
 		// A faulted task rethrows from this await, so true is returned only after success.
-		await Execute(Method.Target, context);
+		D method = Method.Target;
+		if (method == null)
+		{
+			return false;
+		}
+		await Execute(method, context);
 		return true;
 	}
 
