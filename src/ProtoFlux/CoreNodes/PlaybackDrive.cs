@@ -71,6 +71,7 @@ public class PlaybackDrive : ProxyVoidNode<FenrefenEngineContext, PlaybackDrive.
 		{
 			return;
 		}
+		bool nested = false;
 		try
 		{
 			float value = NormalizedPosition.Evaluate(context, 0f);
@@ -94,6 +95,7 @@ public class PlaybackDrive : ProxyVoidNode<FenrefenEngineContext, PlaybackDrive.
 			// Marks the proxy as the updater while it writes the drive; the finally block pops it
 			// even if a write throws.
 			context.World.UpdateManager.NestCurrentlyUpdating(proxy);
+			nested = true;
 			syncPlayback.Loop = value3;
 			// Resume or Pause is called only when the state actually differs, so an unchanged
 			// input never restarts playback.
@@ -119,7 +121,10 @@ public class PlaybackDrive : ProxyVoidNode<FenrefenEngineContext, PlaybackDrive.
 		}
 		finally
 		{
-			context.World.UpdateManager.PopCurrentlyUpdating(proxy);
+			if (nested)
+			{
+				context.World.UpdateManager.PopCurrentlyUpdating(proxy);
+			}
 		}
 	}
 
