@@ -340,6 +340,8 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			if (slot != null)
 			{
 				slot.WorldTransformChanged -= _transformHandler.Read(context);
+				_registeredSlot.Clear(context);
+				_transformHandler.Clear(context);
 			}
 			if (slot2 != null)
 			{
