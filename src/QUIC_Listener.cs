@@ -106,7 +106,10 @@ public class QUIC_Listener : IListener, IDisposable
 
 	public void Close()
 	{
-		_portRange?.Free(Port);
+		if (_listener != null)
+		{
+			_portRange?.Free(Port);
+		}
 		_portRange = null;
 		lock (_connections)
 		{
@@ -128,11 +131,12 @@ public class QUIC_Listener : IListener, IDisposable
 			}
 			if (_listener != null)
 			{
+				QuicListener listener = _listener;
 				_ = Task.Run(async delegate
 				{
 					try
 					{
-						await _listener.DisposeAsync();
+						await listener.DisposeAsync();
 					}
 					catch (Exception disposeException)
 					{
