@@ -166,11 +166,11 @@ public class RawMesh : ProceduralMesh
                 uv = GetUVarray(i).GetBuffer();
 
                 // An empty UV array gets dimension 0, so the mesh carries no such channel.
-                // Otherwise the value is clamped to 2..5, e.g. 7 becomes 5 and 1 becomes 2.
+                // Otherwise the value is clamped to 2..4, e.g. 7 becomes 4 and 1 becomes 2.
                 if (uv.count == 0)
                     _uvDimensions[i] = 0;
                 else
-                    _uvDimensions[i] = MathX.Clamp(GetUVDimension(i), 2, 5);
+                    _uvDimensions[i] = MathX.Clamp(GetUVDimension(i), 2, 4);
             }
         }
 
@@ -244,8 +244,8 @@ public class RawMesh : ProceduralMesh
 
                 int uvDimension = _uvDimensions[i];
 
-                // Only dimensions 2, 3 and 4 are written. A clamped dimension of 5 leaves the
-                // channel data untouched.
+                // Only dimensions 2, 3 and 4 are written, which covers every clamped
+                // dimension.
                 switch (uvDimension)
                 {
                     case 2:
@@ -349,6 +349,11 @@ public class RawMesh : ProceduralMesh
                         break;
                 }
             }
+        }
+
+        while (meshx.SubmeshCount > _submeshes.Count)
+        {
+            meshx.RemoveSubmesh(meshx.SubmeshCount - 1);
         }
 
         uploadHint[MeshUploadHint.Flag.SyncRead] = needsSyncRead;
