@@ -206,6 +206,12 @@ public class RecordEditForm : Component
                 }
                 Close();
             }
+            else
+            {
+                await default(ToWorld);
+                button.LabelText = "<color=#f00>Error!</color>";
+                button.Enabled = true;
+            }
             if (latestNotifyTrigger)
             {
                 RecordPublisher.UpdateReferencedRecords(Engine, record);
