@@ -117,6 +117,10 @@ public static class ReferenceCopyExtensions
 		{
 			referenceCopy = slot.AttachComponent<ReferenceCopy<IAssetProvider<A>>>();
 		}
+		if (keepOriginalValue)
+		{
+			source.Target = reference.Target;
+		}
 		referenceCopy.Target.Target = reference;
 		referenceCopy.Source.Target = source;
 		referenceCopy.WriteBack.Value = writeBack;
