@@ -290,7 +290,7 @@ public class ReflectionProbe : ChangeHandlingRenderableComponent, ICustomInspect
 
 	private Task<BitmapCube> RenderToTexture(List<Slot> excludeList, bool handleLifetime = false)
 	{
-		return Manager.ScheduleRender(this, excludeList, false);
+		return Manager.ScheduleRender(this, excludeList, handleLifetime);
 	}
 
 	private void BuildExcludeList(Slot root, List<Slot> list)
