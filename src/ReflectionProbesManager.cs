@@ -76,9 +76,9 @@ public class ReflectionProbesManager : ChangesHandlingRenderableComponentManager
 		state.useBoxProjection = probe.BoxProjection;
 		state.cubemapAssetId = probe.BakedCubemap.Asset?.AssetId ?? -1;
 		state.timeSlicingMode = (ReflectionProbeTimeSlicingMode)probe.TimeSlicing;
-		// Rounded to a power of two and kept within 16 to 2049, so 100 becomes 128 and 5000
+		// Rounded to a power of two and kept within 16 to 2048, so 100 becomes 128 and 5000
 		// becomes 2048.
-		state.resolution = MathX.Clamp(MathX.NearestPowerOfTwo((int)probe.Resolution), 16, 2049);
+		state.resolution = MathX.Clamp(MathX.NearestPowerOfTwo((int)probe.Resolution), 16, 2048);
 		state.HDR = probe.HDR;
 		state.shadowDistance = (float)probe.ShadowDistance;
 		state.clearFlags = (ReflectionProbeClear)probe.ClearFlags;
