@@ -14,7 +14,7 @@ public class RenderTexture : DynamicRendererAsset<RenderTexture>, ITexture2D, IT
     private Action? _onUpdated;
 
     public int2 Size => _lastSize;
-    public bool HasAlpha => HasAlpha;
+    public bool HasAlpha => true;
 
     protected override RenderTextureManager? Manager => RenderSystem.RenderTextures;
 
