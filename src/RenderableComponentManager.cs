@@ -46,6 +46,8 @@ public abstract class RenderableComponentManager<TRenderable, TUpdate> where TRe
 			var additions = RenderSystem.AllocateBlock<int>(EstimatedAdditionCount, true, this);
 
 			FillAdditionsAndRemovals(removals.AccessData(), additions.AccessData());
+			EstimatedAdditionCount = 0;
+			EstimatedRemovalCount = 0;
 
 			update.removals = removals?.Descriptor ?? default;
 			update.additions = additions?.Descriptor ?? default;
