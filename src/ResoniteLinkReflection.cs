@@ -337,9 +337,12 @@ public class ResoniteLinkReflection
 
                 foreach (var parameter in genericArguments)
                 {
-                    // In the null-on-unsupported mode an argument can come back null and is added
-                    // as it is; the containing reference is still returned.
-                    reference.GenericArguments.Add(GetTypeReference(parameter, nullOnUnsupported)!);
+                    // In the null-on-unsupported mode an argument can come back null, and then the
+                    // containing reference is dropped as well.
+                    var argument = GetTypeReference(parameter, nullOnUnsupported);
+                    if (argument == null)
+                        return null;
+                    reference.GenericArguments.Add(argument);
                 }
 
                 reference.Type = World.Types.EncodeType(type);
@@ -434,7 +437,7 @@ public class ResoniteLinkReflection
             // attribute name is compared as a string.
             if (constraint == typeof(ValueType))
             {
-                if (constraint.GetCustomAttributes(true)?.Any(a => a.GetType().Name == "IsUnmanagedAtrribute") == true)
+                if (parameter.GetCustomAttributes(true)?.Any(a => a.GetType().Name == "IsUnmanagedAttribute") == true)
                 {
                     resp.Unmanaged = true;
                 }
