@@ -795,6 +795,9 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
                     SendErrorResponse<MethodResult>(callMethod, $"Method threw an exception:\n{ex}", batch);
                 }
             });
+            // A method that completed at once has answered into the batch; one still running by now
+            // answers on its own, as the enclosing batch is sent before it completes.
+            batch = null;
 
             return;
         }
