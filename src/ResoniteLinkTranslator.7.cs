@@ -152,6 +152,8 @@ public partial class ResoniteLinkTranslator
 
             WriteMemberData(linkElement, engineMember, context);
         }
+        while (syncList.Count > linkList.Elements.Count)
+            syncList.RemoveElement(syncList.Count - 1);
         Pool.Return(ref usedIDs);
     }
 
