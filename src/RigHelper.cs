@@ -103,11 +103,11 @@ namespace FenrefenEngine
                 }
                 // Reorders the target blend-shape weights toward the source order: a slot is
                 // inserted when the source index is further ahead, and a name missing from the
-                // source is dropped. The index is not stepped back after RemoveAt, so the next
-                // weight is skipped.
-                for (int num = 0; num < item4.BlendShapeWeights.Count; num++)
+                // source is dropped. Names are read by their own index, so after RemoveAt the
+                // next weight is checked against its own name.
+                for (int num = 0, nameIndex = 0; num < item4.BlendShapeWeights.Count; num++, nameIndex++)
                 {
-                    string key = item4.BlendShapeName(num);
+                    string key = item4.BlendShapeName(nameIndex);
                     if (dictionary.TryGetValue(key, out var value2))
                     {
                         if (value2 > num)
@@ -118,6 +118,7 @@ namespace FenrefenEngine
                     else
                     {
                         item4.BlendShapeWeights.RemoveAt(num);
+                        num--;
                     }
                 }
                 // Pads with new weights until the count matches the source mesh.
