@@ -148,6 +148,7 @@ public partial class RigTool : Tool
     // trigonometric IK that already uses one of its bones.
     public void SelectRig(Rig targetRig)
     {
+        DeselectRig();
         CurrentRig.Target = targetRig;
         foreach (BoneNode item in targetRig.GenerateBoneHierarchies())
         {
@@ -252,15 +253,15 @@ public partial class RigTool : Tool
         else if (target != null && SelectedBone.Target != null)
         {
             FABRIK_Chain.ChainBone bone = target.TryGetChainBone(SelectedBone.Target.Slot);
-            // Assumes the selected bone has a chain entry.
-            if (bone.Effector.Target == null)
+            // A selected bone without a chain entry gets no effector items.
+            if (bone != null && bone.Effector.Target == null)
             {
                 ContextMenu menu7 = menu;
                 LocaleString label6 = "Tools.Rig.AddEffector".AsLocaleKey();
                 color = colorX.Green;
                 menu7.AddRefItem(in label6, (Uri)null, in color, OnAddEffector, bone);
             }
-            else
+            else if (bone != null)
             {
                 ContextMenu menu8 = menu;
                 LocaleString label7 = "Tools.Rig.RemoveEffector".AsLocaleKey();
