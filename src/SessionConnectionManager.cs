@@ -244,23 +244,37 @@ public class SessionConnectionManager : IDisposable
             // than restarting the handshake.
             if (message.ControlMessageType == ControlMessage.Message.JoinRequest)
             {
-                // This lookup and the Add below run without _lock, unlike the other accesses to
+                // This lookup and the Add below run together under _lock, like the other accesses to
                 // _connections.
-                if (this._connections.ContainsKey(message.Sender))
+                SessionConnection? created = null;
+                lock (this._lock)
+                {
+                    if (!this._connections.ContainsKey(message.Sender))
+                    {
+                        created = new SessionConnection(this, message.Sender);
+                        this._connections.Add(message.Sender, created);
+                    }
+                }
+                if (created is null)
                 {
                     this.TriggerFatalFailure(message.Sender, "Received duplicate JoinRequest control message");
                     return;
                 }
-                sessionConnection = new SessionConnection(this, message.Sender);
-                this._connections.Add(message.Sender, sessionConnection);
+                sessionConnection = created;
                 sessionConnection.StartJoinHandshake(message);
             }
-            else if (this._connections.TryGetValue(message.Sender, out sessionConnection))
+            else if (this.TryGetSessionConnection(message.Sender, out sessionConnection))
                 sessionConnection.ProcessJoinControlMessage(message);
             else
                 this.TriggerFatalFailure(message.Sender,
                     "Received message other than JoinRequest as the first join flow message");
         }
+    }
+
+    private bool TryGetSessionConnection(IConnection connection, [NotNullWhen(true)] out SessionConnection? sessionConnection)
+    {
+        lock (this._lock)
+            return this._connections.TryGetValue(connection, out sessionConnection);
     }
 
     internal void UpdateConnectionStatus(LocaleString description, LocaleString detail)
