@@ -44,7 +44,9 @@ public class SessionDirectMessageManager
                 foreach(var msg in messages)
                 {
                     handler.Receive(msg.SenderUser, msg.BinaryPayload);
+                    msg.Dispose();
                 }
+                _delayedMessages.Remove(handler.ReferenceID);
             }
         }
     }
