@@ -79,10 +79,10 @@ public class SessionThumbnailData
         // Resetting to the default time makes the next ShouldCapture true at once.
         CaptureTime = default;
         
-        // Cancelling leaves _isUploading set, since Upload's finally only clears it when not
-        // cancelled.
+        // Upload's finally only clears _isUploading when not cancelled, so it is cleared here.
         _uploadCancellation?.Cancel();
         _uploadCancellation = null;
+        _isUploading = false;
     }
     
     public void UpdateLocalThumbnail(Uri url, string filePath)
@@ -113,7 +113,7 @@ public class SessionThumbnailData
             throw new InvalidOperationException("Cannot start thumbnail upload when already uploading!");
         
         // It means it didn't change, so we don't upload it
-        if (_captureIntervalIndex == 1) return;
+        if (LocalThumbnailPath == _lastUpload) return;
         
         _isUploading = true;
         _uploadCancellation = new CancellationTokenSource();
