@@ -99,7 +99,7 @@ public class SessionUserController : Component, IUpdatedFlag
 		var layout = ui.SplitHorizontally(0.3f, 0.01f, 0.2f, 0.01f, 0.4f);
 
 		// Trailing space separates the name from the badge sprite tags that are appended after it.
-		controller._cachedUserName = user.UserName + " ";
+		controller._cachedUserName = "<noparse>" + user.UserName + "</noparse> ";
 
 		ui.ForceNext = layout[0];
 		var userNameText = ui.Text(controller._cachedUserName, true, Alignment.MiddleLeft, true).Slot;
@@ -252,7 +252,7 @@ public class SessionUserController : Component, IUpdatedFlag
 
 	private void UpdateName()
 	{
-		var name = "<noparse>" + _cachedUserName + "</noparse>";
+		var name = _cachedUserName;
 		if (TargetUser.IsHost)
 		{
 			name = "<b>" + name + "</b>";
