@@ -48,6 +48,10 @@ public class SetDataFeedCategory : Component, IButtonPressReceiver
 				IsInsideCategoryPath.Value = MatchesPath(_registeredEvents.Path);
 			}
 		}
+		else if (_registeredEvents != null)
+		{
+			IsInsideCategoryPath.Value = MatchesPath(_registeredEvents.Path);
+		}
 	}
 
 	/// <summary>
