@@ -225,9 +225,9 @@ public class SettingManager : Component
 				continue;
 			}
 			switches.Add(settingSwitch.SwitchValue);
-			// The override values are not passed on, so below the first level switches are checked
-			// against the active sources.
-			CollectSettingsRecursive(child2, settings, switches);
+			// The override values are passed on, so nested switches are checked against them at
+			// every level.
+			CollectSettingsRecursive(child2, settings, switches, overrideActiveValues);
 			// Pops this switch again so sibling branches see only their own path.
 			switches.RemoveAt(switches.Count - 1);
 		}
