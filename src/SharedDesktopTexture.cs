@@ -412,5 +412,8 @@ public class SharedDesktopTexture : SharedVideoTextureBase
         // Stops the running FFmpeg process through CancellableThrough and ends the restart loop.
         this._cancellationToken!.Cancel();
         this._cancellationToken.Dispose();
+
+        this._desktopTexture?.Destroy();
+        this._desktopTexture = null;
     }
 }
