@@ -22,6 +22,8 @@ public abstract class SharedVideoTextureBase : TCP_TunnelBase, ITexture2DProvide
     protected VideoTextureProvider? _videoTexture;
 
     private List<MediaMTX_Path>? _mediaMTXpaths;
+    private Task<List<MediaMTX_Path>>? _mediaMTXpathsTask;
+    private readonly object _mediaMTXpathsLock = new();
 
 
     /// <summary>
@@ -179,11 +181,19 @@ public abstract class SharedVideoTextureBase : TCP_TunnelBase, ITexture2DProvide
     /// </summary>
     protected abstract Task<List<MediaMTX_Path>> CreateStreamingPaths();
 
+    private Task<List<MediaMTX_Path>> GetStreamingPaths()
+    {
+        lock (this._mediaMTXpathsLock)
+        {
+            return this._mediaMTXpathsTask ??= this.CreateStreamingPaths();
+        }
+    }
+
     protected async Task InitializeMediaMTX()
     {
-        this._mediaMTXpaths = await this.CreateStreamingPaths();
-        // SetResult throws if already set, so this runs once per component.
-        this._mediaMTXinitTask!.SetResult();
+        this._mediaMTXpaths = await this.GetStreamingPaths();
+        // Paths are created once per component; whichever setup finishes first releases readers.
+        this._mediaMTXinitTask!.TrySetResult();
     }
 
     protected override async Task InitializeConnection(User remoteUser, TcpClient client, CancellationToken cancellationToken)
@@ -196,7 +206,7 @@ public abstract class SharedVideoTextureBase : TCP_TunnelBase, ITexture2DProvide
             if (!pathsInitialized)
             {
                 UniLog.Log($"Initializing {this.GetType().Name} TcpClient for streaming user");
-                this._mediaMTXpaths = await this.CreateStreamingPaths().ConfigureAwait(false);
+                this._mediaMTXpaths = await this.GetStreamingPaths().ConfigureAwait(false);
             } else
             {
                 UniLog.Log($"Connecting {this.GetType().Name} TcpClient for streaming users - paths already initialized");
@@ -204,7 +214,7 @@ public abstract class SharedVideoTextureBase : TCP_TunnelBase, ITexture2DProvide
             await client.ConnectAsync("127.0.0.1", 8554, cancellationToken);
             if (!pathsInitialized)
             {
-                this._mediaMTXinitTask!.SetResult();
+                this._mediaMTXinitTask!.TrySetResult();
             }
             UniLog.Log($"{this.GetType().Name} TcpClient for streaming user initialized");
         }
@@ -222,6 +232,8 @@ public abstract class SharedVideoTextureBase : TCP_TunnelBase, ITexture2DProvide
         base.OnDispose();
 
         this._token?.Dispose();
+
+        this._videoTexture?.Destroy();
 
         // Cleared before disposal so IsMediaMTXStreamOnline stops reading disposed paths.
         var mediaMTXpaths = this._mediaMTXpaths;
