@@ -64,7 +64,8 @@ namespace FenrefenEngine
     {
       base.OnChanges();
       // Re-reads the member on every change so edits from the text field move the slider.
-      this._sliderValue.Target.Value = this.GetMemberAsFloat();
+      if (this._sliderValue.Target != null)
+        this._sliderValue.Target.Value = this.GetMemberAsFloat();
       if (this._slider.Target == null)
         return;
       Slider<float> target = this._slider.Target;
