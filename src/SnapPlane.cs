@@ -37,7 +37,7 @@ public partial class SnapPlane : Component, IPointSnappable, IUIInterface
         // slot origin, e.g. (1,2,3) with normal (0,0,1) becomes (1,2,0).
         localPoint = MathX.Reject(in localPoint, Normal.Value);
         snappedPoint = Slot.LocalPointToGlobal(in localPoint);
-        // The result looks along local forward with the normal as up, so it turns with the slot.
-        snappedOrientation = Slot.LocalRotationToGlobal(floatQ.LookRotation(float3.Forward, Normal));
+        // The result turns local up onto the normal, so it turns with the slot.
+        snappedOrientation = Slot.LocalRotationToGlobal(floatQ.FromToRotation(float3.Up, Normal.Value));
     }
 }
