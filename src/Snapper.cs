@@ -62,12 +62,12 @@ namespace FenrefenEngine
 		private bool FilterCollider(ICollider collider)
 		{
 			// When this is false, only plain Static colliders are excluded. When it is true, only
-			// Trigger, StaticTrigger and Active colliders are kept.
+			// Static, Trigger, StaticTrigger and Active colliders are kept.
 			if (!CheckStaticColliders.Value)
 			{
 				return collider.ColliderType != ColliderType.Static;
 			}
-			return collider.ColliderType == ColliderType.Trigger || collider.ColliderType == ColliderType.StaticTrigger || collider.ColliderType == ColliderType.Active;
+			return collider.ColliderType == ColliderType.Static || collider.ColliderType == ColliderType.Trigger || collider.ColliderType == ColliderType.StaticTrigger || collider.ColliderType == ColliderType.Active;
 		}
 
 		void IGrabEventReceiver.OnReleased(IGrabbable grabbable)
