@@ -47,6 +47,7 @@ public sealed class SoundFlowPlaybackDevice : AudioOutputDriver
     protected override void OnStop()
     {
         _state?.Dispose();
+        _state = null;
     }
 
     /// <summary>
@@ -55,6 +56,11 @@ public sealed class SoundFlowPlaybackDevice : AudioOutputDriver
     /// </summary>
     public override void FrameSizeChanged()
     {
+        if (_state is null)
+        {
+            return;
+        }
+
         OnStop();
         OnStart();
     }
