@@ -363,7 +363,7 @@ public partial class SteamNetworkManager : INetworkManager, IDisposable {
                                 Marshal.Copy(message.m_pData, state.buffer, state.receivedBytes, message.m_cbSize);
                                 state.receivedBytes += message.m_cbSize;
                                 if (state.receivedBytes == state.expectingBytes) { // we've got the remainder of the message, Invoke handler
-                                    callback(message.m_identityPeer.GetSteamID(), message.m_conn, state.buffer, (ulong)message.m_cbSize);
+                                    callback(message.m_identityPeer.GetSteamID(), message.m_conn, state.buffer, (ulong)state.expectingBytes);
                                     state.buffer = null; // and reset the reassembly state
                                     state.expectingBytes = -1;
                                     state.receivedBytes = -1;
