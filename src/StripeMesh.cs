@@ -38,6 +38,11 @@ public class StripeMesh : ProceduralMesh
 	{
 		// A strip needs at least two points across its width, so smaller values are raised to 2.
 		sides = Math.Max(2, SegmentPoints);
+		if (builder != null && (builder.Points != sides || builder.DualSided != DualSided.Value))
+		{
+			// The builder will be recreated empty, so every point is copied again.
+			lastPosition = 0;
+		}
 		newPoints = Pool.BorrowRawValueList<StripePoint>();
 		// Only points added since the last update are copied; the mesh grows by appending, and
 		// points that already exist are not read again.
@@ -64,11 +69,9 @@ public class StripeMesh : ProceduralMesh
 			{
 				builder.Remove();
 			}
-			// A new builder starts empty, so the count is reset; these points were already copied
-			// before the reset, so the next update re-copies the whole array.
+			// A new builder starts empty; the whole array was already copied for it during preparation.
 			builder = new StripBuilder(meshx, sides, SegmentedBuilder.Ends.Open, SegmentedBuilder.Shading.Flat, DualSided);
 			builder.AutoGenerateUV = true;
-			lastPosition = 0;
 		}
 		for (int i = 0; i < newPoints.Count; i++)
 		{
