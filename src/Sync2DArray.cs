@@ -50,6 +50,7 @@ namespace FenrefenEngine
 
             BeginModification();
             _blockSize = blockSize;
+            _blockSizeChanged = true;
 
             this.BlockModification();
 
