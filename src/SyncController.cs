@@ -440,7 +440,7 @@ public class SyncController : IDisposable
 			IStream stream = user.GetStream((RefID)num);
 			// A lookup that returns a stream with another ID means no match, and the message is
 			// dropped.
-			if (stream.ReferenceID != (RefID)num)
+			if (stream == null || stream.ReferenceID != (RefID)num)
 			{
 				return;
 			}
