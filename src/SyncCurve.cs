@@ -37,8 +37,8 @@ public struct CurveKey<T> : IEquatable<CurveKey<T>> where T : IEquatable<T>
 	{
 		this.time = time;
 		this.value = value;
-		leftTangent = value;
-		rightTangent = value;
+		leftTangent = Coder<T>.Sub(value, value);
+		rightTangent = Coder<T>.Sub(value, value);
 	}
 
 	/// <summary>
