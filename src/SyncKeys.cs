@@ -138,9 +138,9 @@ public abstract class SyncKeys<T, K> : SyncArrayBase<K> where K : IEquatable<K>
 	public bool RemoveKey(float time)
 	{
 		int index = KeyIndex(time);
-		// Keys within 1e-6 of the time count as a match. An empty list throws here, because the
+		// Keys within 1e-6 of the time count as a match. An empty list gives no match, because the
 		// index is -1.
-		if (MathX.Approximately(KeyTime(index), time, 1e-06f))
+		if (index >= 0 && MathX.Approximately(KeyTime(index), time, 1e-06f))
 		{
 			RemoveAt(index);
 			return true;
