@@ -625,7 +625,7 @@ public static class SyncMemberEditorBuilder
             {
                 string c = ("xyzw")[i].ToString();
                 GenerateMemberName(c, ui);
-                ui.BooleanMemberEditor(field, c);
+                ui.BooleanMemberEditor(field, string.IsNullOrEmpty(path) ? c : path + "." + c);
             }
         }
         else if (type.IsEnum)
