@@ -146,6 +146,10 @@ public abstract class SyncObject : Worker, ISyncMember
 
 	protected override void SyncMemberChanged(IChangeable member)
 	{
+		if (IsInInitPhase)
+		{
+			return;
+		}
 		Parent?.ChildChanged(member);
 		this.Changed?.Invoke(this);
 	}
