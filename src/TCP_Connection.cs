@@ -145,7 +145,7 @@ public class TCP_Connection : IConnection
         _cancellation.Cancel();
         _transmitProcessor.Complete();
         _stream?.Close();
-        _client.Close();
+        _client?.Close();
     }
 
     private bool _closed;
