@@ -15,7 +15,7 @@ public class TCP_Listener : IListener
 
 	private CancellationTokenSource _cancellation;
 
-	public bool IsActive => _listener.Server.Connected;
+	public bool IsActive => _listener.Server.IsBound;
 
 	public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
 
