@@ -74,17 +74,20 @@ public class TCP_ProxyConnection : IDisposable
 
             lock (_client)
             {
-                // A connection we close or a cancelled one does not report a disconnect; only a
-                // remote close does.
+                // A cancelled connection does not report a disconnect; any other end of the
+                // connection does.
                 if (_client.Connected)
                     _client.Close();
-                else if (!cancellationToken.IsCancellationRequested)
+                if (!cancellationToken.IsCancellationRequested)
                     _onDisconnected(User);
             }
         }
         catch (Exception ex)
         {
             UniLog.Error($"Exception running processing for TcpProxy:\n{ex}");
+
+            if (!cancellationToken.IsCancellationRequested)
+                _onDisconnected(User);
         }
         finally
         {
