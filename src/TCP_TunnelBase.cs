@@ -105,6 +105,15 @@ public abstract class TCP_TunnelBase : UserComponent, IDirectNetworkMessageHandl
 
         UniLog.Log($"User {user} disconnected on {ReferenceID}");
         World.Session.DirectMessages.Send(this, user, Array.Empty<byte>());
+        // Non-hosts only have the host connection and no map.
+        if (_connections == null)
+        {
+            var hostConnection = _hostConnection;
+            _hostConnection = null;
+            hostConnection?.Dispose();
+            return;
+        }
+
         // Connections can finish on their own threads, so the map is locked.
         lock (_connections)
         {
@@ -196,9 +205,10 @@ public abstract class TCP_TunnelBase : UserComponent, IDirectNetworkMessageHandl
         {
             if (World.IsAuthority)
             {
+                TCP_ProxyConnection connection;
                 lock (_connections)
                 {
-                    if (!_connections.TryGetValue(sourceUser, out var connection))
+                    if (!_connections.TryGetValue(sourceUser, out connection))
                     {
                         // A disconnect for an unknown user is ignored rather than creating a
                         // connection.
@@ -214,13 +224,13 @@ public abstract class TCP_TunnelBase : UserComponent, IDirectNetworkMessageHandl
                     {
                         UniLog.Log($"User {sourceUser} disconnected to proxy connection on {ReferenceID}");
                         _connections.Remove(sourceUser);
-                        connection.Dispose();
-                    }
-                    else
-                    {
-                        connection.Send(data);
                     }
                 }
+
+                if (disconnected)
+                    connection.Dispose();
+                else
+                    connection.Send(data);
             }
             else
             {
