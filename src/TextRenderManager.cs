@@ -439,16 +439,18 @@ namespace FenrefenEngine
 			_layoutChanged |= _stringChanged;
 			_layoutChanged |= _fontChanged;
 			_layoutChanged |= _maskPatternChanged;
-			if (_stringChanged || _fontChanged)
+			if (_stringChanged || _fontChanged || _maskPatternChanged)
 			{
 				// Pins are keyed by the current render tree, so they must be released before that
 				// tree is replaced or dropped below.
 				ClearPins();
+				_renderTree = null;
 			}
 			// An empty string still gets a tree when the caret is at 0 or above, so the caret can
 			// be drawn in an empty field.
 			if (_fontAssetSet == null || _fontAssetSet.Count == 0 || (string.IsNullOrEmpty(_string) && _caretPosition < 0))
 			{
+				ClearPins();
 				_renderTree = null;
 				return;
 			}
