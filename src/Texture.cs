@@ -273,7 +273,7 @@ public abstract class Texture<A, E, D, M, B> : RendererAsset<A, E>, ITexture
 
             // recordedBitmap may be null here if the last pass failed to decode and UpdateData
             // never ran.
-            if (!skipUploadBitmap)
+            if (!skipUploadBitmap && recordedBitmap != null && !ReferenceEquals(recordedBitmap, TextureDecoder.ERRORTEXTURE))
                 ((IDisposable)recordedBitmap.Buffer).Dispose();
 
             await default(ToBackground);
