@@ -365,6 +365,7 @@ public class Texture3D : Texture<Texture3D, Texture3DVariantDescriptor, global::
 		{
 			updateSource.SetResult(result: false);
 		}
+		await updateSource.Task.ConfigureAwait(continueOnCapturedContext: false);
 	}
 
 	/// <summary>
