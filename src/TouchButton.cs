@@ -124,8 +124,8 @@ public partial class TouchButton : Component, ITouchable, IButton
 		}
 		if (touchInfo.touch == EventState.Begin)
 		{
-			// Press vibration fires on both press and release.
-			HapticHelper.TryVibrate(touchInfo.source.Slot, PressVibration);
+			// Begin-press vibration fires on press. Press vibration fires on release.
+			HapticHelper.TryVibrate(touchInfo.source.Slot, BeginPressVibration);
 		}
 		if (touchInfo.touch == EventState.Begin || touchInfo.touch == EventState.Stay)
 		{
