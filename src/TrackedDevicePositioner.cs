@@ -190,6 +190,10 @@ public partial class TrackedDevicePositioner : UserRootComponent, IInputUpdateRe
 		{
 			UpdateObjectSlot();
 		}
+		if (BodyNodeRoot.Target == null || ObjectSlot.Target == null)
+		{
+			return;
+		}
 		// Inactive devices get a zero offset so a stale device offset does not shift the body
 		// node.
 		if (trackedDevice.IsDeviceActive)
