@@ -95,9 +95,9 @@ public class TrackedHand : Component
             }
         }
 
-        // Grab starts above 0.75 pinch and release happens below 0.85, so a grab ends on the first
-        // frame the pinch falls under 0.85.
-        if (trackedHand.PinchStrength > 0.75f && trackedHand.Confidence > 0.5f && !_lastGrab)
+        // Grab starts above 0.85 pinch and release happens below 0.75, so a grab holds until the
+        // pinch falls under 0.75.
+        if (trackedHand.PinchStrength > 0.85f && trackedHand.Confidence > 0.5f && !_lastGrab)
         {
             if (!controllerTooClose)
             {
@@ -108,7 +108,7 @@ public class TrackedHand : Component
             _lastGrab = true;
         }
 
-        if (trackedHand.PinchStrength < 0.85f && _lastGrab)
+        if (trackedHand.PinchStrength < 0.75f && _lastGrab)
         {
             GrabRelease();
             _lastGrab = false;
