@@ -65,7 +65,7 @@ public class TrackingSmoothingSettings : SettingComponent<TrackingSmoothingSetti
         switch (node.GetLeftSide())
         {
             case BodyNode.LeftHand:
-            case BodyNode.RightController:
+            case BodyNode.LeftController:
                 return HandRotationSmoothing.Value;
             case BodyNode.LeftFoot:
                 return FeetRotationSmoothing.Value;
