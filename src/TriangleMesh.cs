@@ -126,7 +126,7 @@ public class TriangleMesh : ProceduralMesh
 				submesh.RawIndicies[5] = 3;
 			}
 		}
-		submesh.SetCountAndSequence(_dualSided ? 2 : 1, 0);
+		submesh.SetCount(num);
 		for (int i = 0; i < ((!_dualSided) ? 1 : 2); i++)
 		{
 			int num2 = i * 3;
