@@ -87,6 +87,10 @@ public class TubeMesh : ProceduralMesh
 	protected override void PrepareAssetUpdateData()
 	{
 		sides = Math.Max(3, (int)SegmentPoints);
+		if (builder == null || builder.Points != sides)
+		{
+			lastPosition = 0;
+		}
 		newPoints = Pool.BorrowRawValueList<TubePoint>();
 		// Only points past lastPosition are copied. With lastPosition 4 and 6 points, just indices
 		// 4 and 5 are taken. Edits to earlier points are not picked up here.
@@ -115,7 +119,6 @@ public class TubeMesh : ProceduralMesh
 			builder = new TubeBuilder(meshx, sides);
 			builder.AutoOrientSegments = true;
 			builder.AutoGenerateUV = true;
-			lastPosition = 0;
 		}
 		for (int i = 0; i < newPoints.Count; i++)
 		{
