@@ -119,8 +119,9 @@ public static class TweenExtensions
 	{
 		CallbackValueArgument<A> callbackValueArgument = field.FindNearestParent<Slot>().AttachComponent<CallbackValueArgument<A>>();
 		callbackValueArgument.Value.Value = argument;
+		callbackValueArgument.Callback.Target = onDone;
 		// The argument is stored in a synced helper component whose CallAndDestroy becomes the
-		// synchronized OnDone, so no closure is needed. The onDone parameter is not forwarded.
+		// synchronized OnDone, so no closure is needed. The onDone parameter is stored in the helper.
 		return field.TweenTo(to, duration, curve, callbackValueArgument.CallAndDestroy, null);
 	}
 
@@ -131,6 +132,7 @@ public static class TweenExtensions
 	{
 		CallbackRefArgument<A> callbackRefArgument = field.FindNearestParent<Slot>().AttachComponent<CallbackRefArgument<A>>();
 		callbackRefArgument.Reference.Target = argument;
+		callbackRefArgument.Callback.Target = onDone;
 		// As above, the reference argument lives in a helper component that calls back and then
 		// removes itself.
 		return field.TweenTo(to, duration, curve, callbackRefArgument.CallAndDestroy);
