@@ -39,10 +39,11 @@ public static class TypeImprintHelper
 		{
 			writer.Write(text);
 		}
-		// Values are cast to int, so every enum passed here must unbox as int.
+		// Values are written as int, whatever the enum's underlying type.
 		foreach (object value in Enum.GetValues(type))
 		{
-			writer.Write((int)value);
+			ulong bits = Type.GetTypeCode(type) == TypeCode.UInt64 ? Convert.ToUInt64(value) : unchecked((ulong)Convert.ToInt64(value));
+			writer.Write(unchecked((int)bits));
 		}
 	}
 
