@@ -63,7 +63,7 @@ public class AxisMultiViewportPanner : Component
 		{
 			return;
 		}
-		int targetIndex = MathX.Clamp(ViewportIndex, 0, Viewports.Count);
+		int targetIndex = MathX.Clamp(ViewportIndex, 0, Viewports.Count - 1);
 		float position = _position;
 		// Moves at most Time.Delta / AnimationTime per update; at 0.25 s and a 0.1 s frame that is
 		// 0.4 of a viewport.
