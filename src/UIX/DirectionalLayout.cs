@@ -181,7 +181,14 @@ public abstract class DirectionalLayout : LayoutController
 		PrepareValue(ref _paddingBottom, PaddingBottom, LayoutMetric.MinHeight | LayoutMetric.PreferredHeight, prefer: false, permit: true);
 		PrepareValue(ref _paddingLeft, PaddingLeft, LayoutMetric.MinWidth | LayoutMetric.PreferredWidth);
 		PrepareValue(ref _paddingRight, PaddingRight, LayoutMetric.MinWidth | LayoutMetric.PreferredWidth);
-		PrepareValue(ref _spacing, Spacing, LayoutMetric.MinHeight | LayoutMetric.PreferredHeight, prefer: false, permit: true);
+		if (ElementDirection == LayoutDirection.Horizontal)
+		{
+			PrepareValue(ref _spacing, Spacing, LayoutMetric.MinWidth | LayoutMetric.PreferredWidth);
+		}
+		else
+		{
+			PrepareValue(ref _spacing, Spacing, LayoutMetric.MinHeight | LayoutMetric.PreferredHeight, prefer: false, permit: true);
+		}
 		PrepareValue(ref _horizontalAlign, HorizontalAlign);
 		PrepareValue(ref _verticalAlign, VerticalAlign, null, prefer: false, permit: true);
 		PrepareValue(ref _forceExpandWidth, ForceExpandWidth);
