@@ -1588,6 +1588,10 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             _layoutChildrenCount++;
             child.MarkChildrenDriven();
          }
+         else
+         {
+            child.ClearRectDriven();
+         }
       }
    }
 
