@@ -163,6 +163,43 @@ public class PhysicsTests
 	}
 
 	[Fact]
+	public void ColliderUserTracker_KeepsTheLocalUserInsideWhileWalkingFromOneShapeIntoTheNext()
+	{
+		World world = NewWorld();
+		AddBox(world, new float3(0f, -0.5f, 0f), new float3(20f, 1f, 20f));
+		BoxCollider first = AddBox(world, new float3(1f, 1f, 0f), new float3(0.5f, 2f, 2f));
+		first.Type.Value = ColliderType.StaticTrigger;
+		BoxCollider second = first.Slot.AttachComponent<BoxCollider>();
+		second.Size.Value = new float3(0.5f, 2f, 2f);
+		second.Offset.Value = new float3(0.5f, 0f, 0f);
+		second.Type.Value = ColliderType.StaticTrigger;
+		ColliderUserTracker tracker = first.Slot.AttachComponent<ColliderUserTracker>();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot body = user.AddSlot("Character");
+		body.GlobalPosition = new float3(0f, 0.5f, 0f);
+		CharacterController character = body.AttachComponent<CharacterController>();
+		character.SimulatingUser.Target = world.LocalUser;
+		Run(world, 0.3f);
+		Assert.False(tracker.IsLocalUserInside.Value);
+		character.LinearVelocity = new float3(1f, 0f, 0f);
+		for (int i = 0; i < 200 && body.GlobalPosition.x < 1.7f; i++)
+		{
+			Thread.Sleep(20);
+			world.Update();
+		}
+		// The capsule (radius 0.25) has left the first shape (x up to 1.25) and is in the second.
+		character.LinearVelocity = float3.Zero;
+		Run(world, 0.2f);
+		Assert.InRange(body.GlobalPosition.x, 1.55f, 1.95f);
+		Assert.True(tracker.IsLocalUserInside.Value);
+		character.LinearVelocity = new float3(1f, 0f, 0f);
+		Run(world, 1f);
+		Assert.True(body.GlobalPosition.x > 2.1f, $"at {body.GlobalPosition}");
+		Assert.False(tracker.IsLocalUserInside.Value);
+	}
+
+	[Fact]
 	public void DynamicBoneChain_TrailsItsMovedRoot_KeepingBoneLengths()
 	{
 		World world = NewWorld();
