@@ -97,6 +97,17 @@ public class AudioTests
 	}
 
 	[Fact]
+	public async Task PlaybackJob_ADisabledListenerWithNoUserHearsNothing()
+	{
+		(Engine engine, World world, AudioListener listener) = await StartAsync();
+		AddSine(world, 2f);
+		listener.Enabled = false;
+		Assert.Equal(0f, await MixedLevel(engine, listener));
+		Assert.False(listener.IsRegistered);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task ReverbJob_ListenerEffectLeavesATailAfterTheSourceStops()
 	{
 		(Engine engine, World world, AudioListener listener) = await StartAsync();
