@@ -179,6 +179,29 @@ public class AvatarTests
 	}
 
 	[Fact]
+	public void UserRootOverrideAssigner_EarsGoBackToThePrimaryListenerWhenTheAvatarIsDestroyed()
+	{
+		World world = NewWorld();
+		NewUser(world, out AvatarObjectSlot head);
+		UserRoot root = head.Slot.ActiveUserRoot;
+		AudioListener listener = root.Slot.AddSlot("Listener").AttachComponent<AudioListener>();
+		root.PrimaryListener.Target = listener;
+		Slot avatar = root.Slot.AddSlot("My Avatar");
+		Slot ears = avatar.AddSlot("Ears");
+		AvatarUserRootOverrideAssigner assigner = avatar.AddSlot("Assigner").AttachComponent<AvatarUserRootOverrideAssigner>();
+		assigner.Override.Target = ears;
+		assigner.Node.Value = AvatarUserRootOverrideAssigner.OverrideNode.Ears;
+		assigner.OnEquip(head);
+		world.Update();
+		// Only the copy under the ears hears.
+		Assert.False(listener.Enabled);
+		Assert.NotNull(ears.GetComponentInChildren<AudioListener>());
+		avatar.Destroy();
+		world.Update();
+		Assert.True(listener.Enabled);
+	}
+
+	[Fact]
 	public void SmoothLerpFilter_SnapsToANewNodeThenTrailsItsMoves()
 	{
 		World world = NewWorld();
@@ -311,6 +334,21 @@ public class AvatarTests
 		List<BodyNode> missing = new List<BodyNode>();
 		Assert.Null(BipedRig.ClassifyBiped(legless, torso, missingBones: missing));
 		Assert.Contains(BodyNode.LeftUpperLeg, missing);
+	}
+
+	[Fact]
+	public void BipedRig_ARootBoneAboveTheHipsLeavesHipsToTheHipsBone()
+	{
+		World world = NewWorld();
+		Slot avatar = NewSkeleton(world, out BoneNode hips);
+		Slot rootBone = avatar.AddSlot("Root");
+		hips.bone.SetParent(rootBone);
+		BoneNode root = new BoneNode(rootBone);
+		root.children.Add(hips);
+		hips.parent = root;
+		BipedRig rig = BipedRig.ClassifyBiped(avatar, root);
+		Assert.NotNull(rig);
+		Assert.Equal("Hips", rig.TryGetBone(BodyNode.Hips).Name);
 	}
 
 	[Fact]
