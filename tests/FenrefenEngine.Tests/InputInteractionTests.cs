@@ -177,6 +177,30 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void ReceiverSurface_WithEveryAxisDirection_PlacesAndReceivesADroppedObjectOnce()
+	{
+		World world = NewWorld();
+		GrabbableReceiverSurface surface = world.AddSlot("Surface").AttachComponent<GrabbableReceiverSurface>();
+		surface.SetupAllAxisDirections();
+		surface.TweenTime.Value = 0f;
+		surface.Offset.Value = 0.01f;
+		surface.Slot.AddSlot("Floor").AttachComponent<BoxCollider>().Size.Value = new float3(1f, 0.1f, 1f);
+		Slot wall = surface.Slot.AddSlot("Wall");
+		wall.LocalPosition = new float3(0f, 0.5f, 0.5f);
+		wall.AttachComponent<BoxCollider>().Size.Value = new float3(1f, 1f, 0.1f);
+		Slot item = world.AddSlot("Item");
+		item.LocalPosition = new float3(0f, 0.3f, 0f);
+		Grabbable grabbable = item.AttachComponent<Grabbable>();
+		world.Update();
+		int received = 0;
+		surface.OnLocalReceived += (IGrabbable g, Grabber b) => received++;
+		surface.Receive(grabbable, null);
+		// Forward, the first direction, puts it against the wall; Down would then move it again.
+		Assert.Equal(1, received);
+		AssertNear(new float3(0f, 0.3f, 0.44f), item.GlobalPosition);
+	}
+
+	[Fact]
 	public void TouchSource_PressesTouchable_ExistingTouchNeedsRelease()
 	{
 		World world = NewWorld();
@@ -264,6 +288,25 @@ public class InputInteractionTests
 		Assert.Equal(12, group.GetComponent<ConvexHullMesh>().Points.Count);
 		world.Undo();
 		Assert.True(group.IsRemoved);
+	}
+
+	[Fact]
+	public void ConvexHullBrush_EachPointSpreadsSixHullPointsAroundTheTip()
+	{
+		World world = NewWorld();
+		ConvexHullBrushTool brush = world.AddSlot("Brush").AttachComponent<ConvexHullBrushTool>();
+		brush.OnPrimaryPress();
+		brush.OnPrimaryRelease();
+		ConvexHullMesh hull = world.RootSlot.FindChild((Slot s) => s.Name == "Convex Hull").GetComponent<ConvexHullMesh>();
+		// The hull's slot sits at the tip: each point lies PointSpread (0.02) from it, in pairs
+		// on opposite sides.
+		float3 sum = float3.Zero;
+		for (int i = 0; i < 6; i++)
+		{
+			Assert.Equal(0.02f, hull.Points[i].Magnitude, 4);
+			sum += hull.Points[i];
+		}
+		AssertNear(float3.Zero, sum);
 	}
 
 	[Fact]

@@ -135,6 +135,29 @@ public class RigAndSpawnTests
 	}
 
 	[Fact]
+	public void Consumable_ItsDefaultStageTakesTimeToConsume()
+	{
+		World world = TestEngine.NewWorld();
+		Slot user = world.AddSlot("User");
+		user.AttachComponent<UserRoot>().ActiveUser = world.LocalUser;
+		Slot head = user.AddSlot("Head");
+		world.LocalUser.Root.HeadSlot = head;
+		head.LocalPosition = new float3(0f, 1.7f, 0.05f);
+		Slot food = world.AddSlot("Food");
+		food.LocalPosition = new float3(0f, 1.7f, 0f);
+		Consumable consumable = food.AttachComponent<Consumable>();
+		consumable.DestroyOnConsumed.Value = true;
+		for (int i = 0; i < 10; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+		}
+		// The user is consuming it, but a few updates are far from the stage's two seconds.
+		Assert.Same(world.LocalUser, consumable.CurrentlyConsumingUser.Target);
+		Assert.False(food.IsRemoved);
+		Assert.Equal(0, consumable.CurrentStageIndex.Value);
+	}
+
+	[Fact]
 	public async Task SimpleUserSpawn_GivesAUserARootWhenTheWorldStarts_ItsHeadStandingOnAScreen_AndAnotherAfterARespawn()
 	{
 		Engine engine = TestEngine.Start("screen");

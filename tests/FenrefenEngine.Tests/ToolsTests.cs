@@ -142,6 +142,23 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void GeometryLineBrush_ContinuousVertexColorGivesEveryPointTheStyleColor()
+	{
+		World world = TestEngine.NewWorld();
+		GeometryLineBrushTool brush = world.AddSlot("Brush").AttachComponent<GeometryLineBrushTool>();
+		brush.LineStyles[0].ColorMode.Value = LineColorMode.ContinuousVertexColor;
+		brush.LineStyles[0].Color.Value = color.Red;
+		brush.OnPrimaryPress();
+		brush.Slot.LocalPosition = new float3(0.1f, 0f, 0f);
+		brush.OnPrimaryHold();
+		brush.OnPrimaryRelease();
+		MultiLineMesh mesh = world.RootSlot.FindChild((Slot s) => s.Name == "Brush Strokes").GetComponentInChildren<MultiLineMesh>();
+		Assert.Equal(2, mesh.Lines[0].Colors.Count);
+		Assert.Equal(color.Red, mesh.Lines[0].Colors[0]);
+		Assert.Equal(color.Red, mesh.Lines[0].Colors[1]);
+	}
+
+	[Fact]
 	public void LightGizmo_ShowsTheLightsTypeAndItsRimSetsTheSpotAngle()
 	{
 		World world = TestEngine.NewWorld();
