@@ -150,6 +150,27 @@ public class InteractiveCameraTests
 	}
 
 	[Fact]
+	public void UserRowsJob_NoFocusedWorldLeavesNoRows_ThePanelsResumeWhenAWorldIsFocused()
+	{
+		var (world, _, control) = NewCamera(CameraPositioningMode.Manual);
+		InteractiveCameraUserControl users = control.Slot.AddSlot("Users").AttachComponent<InteractiveCameraUserControl>();
+		users.Control.Target = control;
+		InteractiveCameraControlAnchors anchors = control.Slot.AddSlot("Anchors").AttachComponent<InteractiveCameraControlAnchors>();
+		((SyncRef<InteractiveCameraControl>)anchors.GetSyncMember("_cameraControl")).Target = control;
+		Update(world);
+
+		world.Engine.WorldManager.FocusWorld(null);
+		Update(world);
+		Assert.Empty(users.Slot.GetComponentsInChildren<InteractiveCameraUserItem>(r => !r.IsRemoved));
+
+		world.Engine.WorldManager.FocusWorld(world);
+		world.AddSlot("Stage").AttachComponent<InteractiveCameraAnchor>();
+		Update(world);
+		Assert.Single(users.Slot.GetComponentsInChildren<InteractiveCameraUserItem>(r => !r.IsRemoved));
+		Assert.Single(anchors.Slot.GetComponentsInChildren<Button>());
+	}
+
+	[Fact]
 	public void AnchorsPanelJob_ListsTheFocusedWorldsAnchors_APressActivatesOne()
 	{
 		var (world, camera, control) = NewCamera(CameraPositioningMode.ThirdPerson);
