@@ -351,6 +351,27 @@ public class DriverTests
 		Assert.Same(holder.Slot, holder.Target.Target);
 	}
 	[Fact]
+	public void TextureFaderJob_ANegativePositionCountsBackRoundTheTextures()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Fader");
+		MultiTextureFader<ITexture2D> fader = slot.AttachComponent<MultiTextureFader<ITexture2D>>();
+		UnlitMaterial first = slot.AttachComponent<UnlitMaterial>();
+		UnlitMaterial second = slot.AttachComponent<UnlitMaterial>();
+		TestComponent lerp = slot.AttachComponent<TestComponent>();
+		fader.FirstTexture.Target = first.Texture;
+		fader.SecondTexture.Target = second.Texture;
+		fader.Lerp.Target = lerp.Value;
+		StaticTexture2D[] textures = { slot.AttachComponent<StaticTexture2D>(), slot.AttachComponent<StaticTexture2D>(), slot.AttachComponent<StaticTexture2D>() };
+		fader.Textures.AddRange(textures);
+		// -1.25 with three textures is the same place as 1.75.
+		fader.Position.Value = -1.25f;
+		world.Update();
+		Assert.Same(textures[1], first.Texture.Target);
+		Assert.Same(textures[2], second.Texture.Target);
+		Assert.Equal(0.75f, lerp.Value.Value);
+	}
+	[Fact]
 	public void CopyWriteBack_AWriteToTheTargetGoesToTheSource()
 	{
 		World world = TestEngine.NewWorld();
