@@ -158,6 +158,26 @@ public class UserspaceTests
 	}
 
 	[Fact]
+	public async Task LocaleJob_AFieldSetWithAnArgumentBeforeTheLocaleLoadsGetsTheArgument()
+	{
+		Engine engine = await StartEngine(NewFolder(), Path.Combine(AppContext.BaseDirectory, "Locale"));
+		World world = engine.WorldManager.StartLocal();
+		ValueField<string> field = null;
+		world.RunSynchronously(() =>
+		{
+			field = world.AddSlot("Label").AttachComponent<ValueField<string>>();
+			field.Value.SetLocalized("Dash.Exit.ThankYou", null, "appName", "Ada");
+		});
+		for (int i = 0; i < 200 && field?.Value.Value == null; i++)
+		{
+			Update(engine, 1);
+			await Task.Delay(5);
+		}
+		Assert.Equal("Thank you for using Ada!", field.Value.Value);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public void Locale_ShippedEnglishFileLoadsAndNamesTheSettingsCategories()
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "Locale", "en.json");
