@@ -195,6 +195,27 @@ public class ParticleTests
 	}
 
 	[Fact]
+	public async Task LegacyJob_ALegacyConeEmitterWithoutForceDirectionEmitsInRandomDirections()
+	{
+		World world = await StartAsync();
+		Slot cone = world.AddSlot("Cone");
+		cone.AttachComponent<ConeEmitter>();
+		DataTreeDictionary saved = cone.SaveObject(DependencyHandling.BreakAll).Root;
+		Assert.True(saved.TryGetDictionary("FeatureFlags").Remove("PhotonDust"));
+		List<DataTreeNode> types = saved.TryGetList("Types").Children;
+		for (int i = 0; i < types.Count; i++)
+			types[i] = new DataTreeValue(types[i].LoadString().Replace("FenrefenEngine.PhotonDust.", "FenrefenEngine."));
+		DataTreeDictionary emitter = FindWith(saved, "EmitFromShell");
+		Assert.True(emitter.Remove("DirectionMode"));
+		AddLegacyField(emitter, "ForceDirection", false);
+
+		Slot loaded = world.AddSlot("Loaded");
+		loaded.LoadObject(saved);
+		world.Update();
+		Assert.Equal(global::PhotonDust.ConeEmitterDirection.RandomDirection, loaded.GetComponent<ConeEmitter>().DirectionMode.Value);
+	}
+
+	[Fact]
 	public async Task LegacyJob_AdaptersTurnTheLegacyTrailModeAndMeshIntoModulesAndTheRenderer()
 	{
 		World world = await StartAsync();
@@ -230,6 +251,23 @@ public class ParticleTests
 		world.Update();
 		Assert.Same(meshes, style.Renderer.Target);
 	}
+
+	[Fact]
+	public async Task TrailsJob_AStyleClearedAndSetAgainMapsItsTrailsRendererOnce()
+	{
+		World world = await StartAsync();
+		ParticleSystem system = NewSystem(world, out ParticleStyle style);
+		style.AddModule<ParticleTrailsModule>();
+		Run(world, 2);
+		Assert.Equal(1, system.Manager.RendererModuleCount);
+		system.Style.Target = null;
+		Run(world, 2);
+		Assert.Equal(0, system.Manager.RendererModuleCount);
+		system.Style.Target = style;
+		Run(world, 2);
+		Assert.Equal(1, system.Manager.RendererModuleCount);
+	}
+
 	[Fact]
 	public async Task TrailsJob_TrailsAndRibbonsBuildPointsAndTheirBuffersGoToTheRenderer()
 	{
