@@ -112,6 +112,23 @@ public class ExternalLinkTests : IDisposable
 	}
 
 	[Fact]
+	public void Link_ShorterListReplacesALongerOne()
+	{
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
+		string holder = Send("{\"$type\":\"addComponent\",\"messageID\":\"2\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"" + STRING_ARGUMENT + "\"}}").GetProperty("entityId").GetString();
+		string field = Send("{\"$type\":\"getComponent\",\"messageID\":\"3\",\"componentID\":\"" + holder + "\"}").GetProperty("data").GetProperty("members").GetProperty("Value").GetProperty("id").GetString();
+		string driver = Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.StringConcatenationDriver\",\"members\":{" +
+			"\"TargetString\":{\"$type\":\"reference\",\"targetID\":\"" + field + "\"},\"Separator\":{\"$type\":\"field_string\",\"value\":\",\"}," +
+			"\"Strings\":{\"$type\":\"syncList\",\"elements\":[{\"$type\":\"field_string\",\"value\":\"a\"},{\"$type\":\"field_string\",\"value\":\"b\"},{\"$type\":\"field_string\",\"value\":\"c\"}]}}}}").GetProperty("entityId").GetString();
+		world.Update();
+		Assert.Equal("a,b,c", ReadValue(holder).GetString());
+
+		Assert.True(Send("{\"$type\":\"updateComponent\",\"messageID\":\"5\",\"data\":{\"id\":\"" + driver + "\",\"members\":{\"Strings\":{\"$type\":\"syncList\",\"elements\":[{\"$type\":\"field_string\",\"value\":\"x\"}]}}}}").GetProperty("success").GetBoolean());
+		world.Update();
+		Assert.Equal("x", ReadValue(holder).GetString());
+	}
+
+	[Fact]
 	public void EnumAndNullableFields_RoundTrip_AndABadEnumNameFails()
 	{
 		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"1\",\"data\":{}}").GetProperty("entityId").GetString();
@@ -191,6 +208,15 @@ public class ExternalLinkTests : IDisposable
 		Assert.Equal("A", generic.GetProperty("genericParameters")[0].GetProperty("name").GetString());
 		Assert.Contains("not a sync object type", Send("{\"$type\":\"getSyncObjectDefinition\",\"messageID\":\"11\",\"syncObjectType\":\"" + VALUE_ARGUMENT + "\"}").GetProperty("errorInfo").GetString());
 		Assert.Contains("not a component type", Send("{\"$type\":\"getComponentDefinition\",\"messageID\":\"12\",\"componentType\":\"[FenrefenEngine]FenrefenEngine.Slot\"}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void GenericTypeDefinition_TellsAnUnmanagedParameterFromAStructOne()
+	{
+		string type = world.Types.EncodeType(typeof(AudioStreamMetadata<StereoSample>));
+		JsonElement parameter = Send("{\"$type\":\"getGenericTypeDefinition\",\"messageID\":\"1\",\"genericInstanceType\":" + JsonSerializer.Serialize(type) + "}").GetProperty("definition").GetProperty("genericParameters")[0];
+		Assert.True(parameter.GetProperty("unmanaged").GetBoolean());
+		Assert.False(parameter.GetProperty("struct").GetBoolean());
 	}
 
 	[Fact]
@@ -295,6 +321,43 @@ public class ExternalLinkTests : IDisposable
 		JsonElement component = Send("{\"$type\":\"getComponent\",\"messageID\":\"8\",\"componentID\":\"ref\"}").GetProperty("data");
 		Assert.Equal("second", component.GetProperty("members").GetProperty("Reference").GetProperty("targetID").GetString());
 		Assert.Contains("not found", Send("{\"$type\":\"getSlot\",\"messageID\":\"9\",\"slotID\":\"third\"}").GetProperty("errorInfo").GetString());
+	}
+
+	[Fact]
+	public void Batch_AnswersATaskMethodDoneAtOnce_AndOneStillRunningAnswersAfterIt()
+	{
+		string url = Send("{\"$type\":\"importMeshJSON\",\"messageID\":\"1\",\"vertices\":[{\"position\":{\"x\":0,\"y\":0,\"z\":0}},{\"position\":{\"x\":1,\"y\":0,\"z\":0}},{\"position\":{\"x\":0,\"y\":1,\"z\":0}}]," +
+			"\"submeshes\":[{\"$type\":\"triangleSubmesh\",\"triangles\":[{\"vertex0Index\":0,\"vertex1Index\":1,\"vertex2Index\":2}]}]}").GetProperty("assetURL").GetString();
+		string slot = Send("{\"$type\":\"addSlot\",\"messageID\":\"2\",\"data\":{}}").GetProperty("entityId").GetString();
+		string loaded = Send("{\"$type\":\"addComponent\",\"messageID\":\"3\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.StaticMesh\",\"members\":{\"URL\":{\"$type\":\"field_Uri\",\"value\":" + JsonSerializer.Serialize(url) + "}}}}").GetProperty("entityId").GetString();
+		string empty = Send("{\"$type\":\"addComponent\",\"messageID\":\"4\",\"containerSlotId\":\"" + slot + "\",\"data\":{\"componentType\":\"[FenrefenEngine]FenrefenEngine.StaticMesh\"}}").GetProperty("entityId").GetString();
+		StaticMesh mesh = world.RootSlot.GetComponentInChildren<StaticMesh>((StaticMesh m) => m.URL.Value != null);
+		mesh.Slot.AttachComponent<MeshRenderer>().Mesh.Target = mesh;
+		for (int i = 0; i < 500 && !mesh.IsAssetAvailable; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+			Thread.Sleep(5);
+		}
+
+		// The empty mesh answers false at once, inside the batch; the loaded one is edited in the
+		// background and answers on its own once done.
+		JsonElement responses = Send("{\"$type\":\"dataModelOperationBatch\",\"messageID\":\"b\",\"operations\":[" +
+			"{\"$type\":\"callSyncMethod\",\"messageID\":\"5\",\"targetID\":\"" + loaded + "\",\"methodName\":\"FlipNormals\",\"arguments\":{}}," +
+			"{\"$type\":\"callSyncMethod\",\"messageID\":\"6\",\"targetID\":\"" + empty + "\",\"methodName\":\"FlipNormals\",\"arguments\":{}}]}").GetProperty("responses");
+		Assert.Equal(1, responses.GetArrayLength());
+		Assert.Equal("6", responses[0].GetProperty("sourceMessageID").GetString());
+		Assert.False(responses[0].GetProperty("result").GetProperty("value").GetBoolean());
+		byte[] buffer = new byte[1 << 16];
+		Task<WebSocketReceiveResult> receive = socket.ReceiveAsync(buffer, CancellationToken.None);
+		for (int i = 0; i < 2000 && !receive.IsCompleted; i++)
+		{
+			world.Engine.RunUpdateLoop(1f / 60f);
+			Thread.Sleep(5);
+		}
+		Assert.True(receive.IsCompleted, "No response from the method still running");
+		JsonElement late = JsonDocument.Parse(Encoding.UTF8.GetString(buffer, 0, receive.Result.Count)).RootElement;
+		Assert.Equal("5", late.GetProperty("sourceMessageID").GetString());
+		Assert.True(late.GetProperty("result").GetProperty("value").GetBoolean(), late.ToString());
 	}
 
 	[Fact]
