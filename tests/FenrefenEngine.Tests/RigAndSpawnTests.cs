@@ -78,6 +78,42 @@ public class RigAndSpawnTests
 	}
 
 	[Fact]
+	public async Task TransferRig_KeepsEachBlendShapeWeightWithItsName_DroppingShapesTheSourceLacks()
+	{
+		World world = TestEngine.NewWorld();
+		SkinnedMeshRenderer source = BlendShapeBody(world, "Source", new[] { "A", "B" }, new[] { 0f, 0f });
+		SkinnedMeshRenderer target = BlendShapeBody(world, "Target", new[] { "A", "X", "Y", "B" }, new[] { 0.1f, 0.2f, 0.3f, 0.4f });
+		await RunUntil(world, () => source.MeshData != null && target.MeshData != null);
+		RigHelper.TransferRig(source.Slot.Parent.GetComponent<Rig>(), target.Slot.Parent.GetComponent<Rig>());
+		Assert.Equal(new[] { 0.1f, 0.4f }, target.BlendShapeWeights.ToArray());
+	}
+
+	/// <summary>A rig slot holding a "Body" renderer of a triangle with the named blend shapes.</summary>
+	private static SkinnedMeshRenderer BlendShapeBody(World world, string name, string[] shapes, float[] weights)
+	{
+		Elements.Assets.MeshX meshx = new Elements.Assets.MeshX();
+		meshx.AddSubmesh<Elements.Assets.TriangleSubmesh>().AddTriangle(meshx.AddVertex(float3.Zero), meshx.AddVertex(float3.Right), meshx.AddVertex(float3.Up));
+		foreach (string shape in shapes)
+		{
+			meshx.AddBlendShape(shape).AddFrame(1f);
+		}
+		System.IO.Directory.CreateDirectory(world.Engine.LocalDB.TemporaryPath);
+		string file = System.IO.Path.Combine(world.Engine.LocalDB.TemporaryPath, name + ".meshx");
+		meshx.SaveToFile(file);
+		Slot body = world.AddSlot(name).AddSlot("Body");
+		body.Parent.AttachComponent<Rig>();
+		StaticMesh mesh = body.AttachComponent<StaticMesh>();
+		mesh.URL.Value = new Uri(file);
+		SkinnedMeshRenderer renderer = body.AttachComponent<SkinnedMeshRenderer>();
+		renderer.Mesh.Target = mesh;
+		foreach (float weight in weights)
+		{
+			renderer.BlendShapeWeights.Add(weight);
+		}
+		return renderer;
+	}
+
+	[Fact]
 	public async Task SkinnedMeshPositioner_StaysOnTheSurface_AsTheBoneMoves()
 	{
 		World world = TestEngine.NewWorld();
