@@ -120,6 +120,32 @@ public class UserspaceTests
 	}
 
 	[Fact]
+	public async Task Settings_GetSettingFindsTheOverrideUnderTwoSwitchesThatAreNotActive()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World world = Userspace.UserspaceWorld;
+		CursorSettings root = Settings.GetActiveSetting<CursorSettings>();
+		CursorSettings found = null;
+		world.RunSynchronously(delegate
+		{
+			List<SettingSwitchValue> switches = new List<SettingSwitchValue>
+			{
+				new SettingSwitchValue(SettingSwitchSource.EnsureSettingSwitchSource<DebugSettingSwitchSource>(world), true),
+				new SettingSwitchValue(SettingSwitchSource.EnsureSettingSwitchSource<VR_ActiveSetttingSwitchSource>(world), true)
+			};
+			root.CreateOverride(switches);
+			SettingManager manager = world.GetGloballyRegisteredComponent<SettingManagersManager>().LocalSettings.Target;
+			found = manager.GetSetting<CursorSettings>(switches);
+		});
+		Update(engine, 2);
+		Assert.NotNull(found);
+		Assert.NotSame(root, found);
+		// The override sits under both switch slots.
+		Assert.NotNull(found.Slot.Parent.Parent.GetComponent<SettingSwitch>());
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public void LocaleJob_KeyFormatsWithArgumentsAndFallsBackWhenMissing()
 	{
 		Elements.Assets.LocaleResource resource = new Elements.Assets.LocaleResource();
