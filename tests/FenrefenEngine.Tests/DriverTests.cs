@@ -204,6 +204,23 @@ public class DriverTests
 	}
 
 	[Fact]
+	public void TimeJob_TweenCallbacksRunWithTheirArgumentWhenTheTweenEnds()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Timed");
+		List<string> done = new List<string>();
+		slot.AttachComponent<TestComponent>().Value.TweenToCallbackValue(1f, 0.05f, CurvePreset.Sine, (int n) => done.Add("value " + n), 3);
+		slot.AttachComponent<TestComponent>().Value.TweenToCallbackRef(1f, 0.05f, CurvePreset.Sine, (Slot s) => done.Add("ref " + s.Name), slot);
+		for (int i = 0; i < 10; i++)
+		{
+			Thread.Sleep(30);
+			world.Update();
+		}
+		Assert.Contains("value 3", done);
+		Assert.Contains("ref Timed", done);
+	}
+
+	[Fact]
 	public void DynamicVariableJob_DriverAndFieldFindTheVariableInTheNearestSpace()
 	{
 		World world = TestEngine.NewWorld();
