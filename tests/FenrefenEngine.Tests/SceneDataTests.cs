@@ -211,6 +211,18 @@ public class SceneDataTests
 	}
 
 	[Fact]
+	public void Curves_KeyWithoutTangentsStaysFlatPastItsEnds_RemoveOnEmptyFindsNothing()
+	{
+		World world = NewWorld();
+		SyncCurve<float3> curve = world.AddSlot().AttachComponent<BezierTubeMesh>().Points;
+		Assert.False(curve.RemoveKey(0f));
+		curve.InsertKey(0f, new float3(1f, 2f, 3f));
+		Assert.Equal(new float3(1f, 2f, 3f), curve.Sample(-1f));
+		Assert.Equal(new float3(1f, 2f, 3f), curve.Sample(2f));
+		Assert.True(curve.RemoveKey(0f));
+	}
+
+	[Fact]
 	public void References_ClearWhenTargetIsRemoved()
 	{
 		World world = NewWorld();
