@@ -194,6 +194,21 @@ public class AssetsTests
 	}
 
 	[Fact]
+	public async Task TriangleMesh_DualSidedAddsABackFaceOfReversedWinding()
+	{
+		(Engine engine, World world) = await StartAsync();
+		Slot slot = world.AddSlot("Triangle");
+		TriangleMesh triangle = slot.AttachComponent<TriangleMesh>();
+		triangle.DualSided.Value = true;
+		slot.AttachComponent<MeshRenderer>().Mesh.Target = triangle;
+		await UpdateUntil(world, () => triangle.IsAssetAvailable);
+		TriangleSubmesh submesh = triangle.Asset.Data;
+		Assert.Equal(2, submesh.Count);
+		Assert.Equal(new[] { 0, 1, 2, 5, 4, 3 }, submesh.RawIndicies[..6]);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task RoundRect_DrawsTheSpritesTexture_FilledOrOutlined()
 	{
 		(Engine engine, World world) = await StartAsync();
