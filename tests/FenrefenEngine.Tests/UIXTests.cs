@@ -136,6 +136,22 @@ public class UIXTests
 	}
 
 	[Fact]
+	public void HorizontalLayoutSpacingChangeResizesItInItsParent()
+	{
+		World world = TestEngine.NewWorld();
+		UIBuilder ui = new UIBuilder(world.AddSlot("UI"), 200f, 100f, 1f);
+		ui.HorizontalLayout(0f, 0f, Alignment.TopLeft, forceExpandWidth: false, forceExpandHeight: true);
+		HorizontalLayout inner = ui.HorizontalLayout(0f, 0f, Alignment.TopLeft, forceExpandWidth: false, forceExpandHeight: true);
+		ui.Style.MinWidth = 50f;
+		ui.Style.PreferredWidth = 50f;
+		ui.Image(colorX.White);
+		ui.Image(colorX.White);
+		RunUntil(world, () => inner.RectTransform.LocalComputeRect.width == 100f);
+		inner.Spacing.Value = 20f;
+		RunUntil(world, () => inner.RectTransform.LocalComputeRect.width == 120f);
+	}
+
+	[Fact]
 	public void PressJob_TouchOnCheckboxAndRadioChangesTheirValues()
 	{
 		World world = TestEngine.NewWorld();
