@@ -230,6 +230,23 @@ public class SessionTests
 	}
 
 	[Fact]
+	public async Task TcpJob_ClosingTheListenerClosesItsConnections()
+	{
+		Engine engine = await StartEngine();
+		World host = Userspace.StartLocal(null);
+		Host(host);
+		TCP_Listener listener = host.Session.Connections.Listener.Listeners.OfType<TCP_Listener>().First();
+		Assert.True(listener.IsActive);
+		Task<bool> join = Session.JoinSession(engine.WorldManager.StartLocal(), new Uri[1] { new Uri($"tcp://127.0.0.1:{listener.Port}") });
+		Assert.True(await UpdateUntil(engine, () => join.IsCompleted));
+		Assert.True(await join);
+		listener.Close();
+		Assert.False(listener.IsActive);
+		Assert.True(await UpdateUntil(engine, () => host.UserCount == 1));
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task RoleJob_ASpectatorMayNotEnableEditModeABuilderMay()
 	{
 		Engine engine = await StartEngine();
