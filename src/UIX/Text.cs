@@ -548,6 +548,10 @@ public partial class Text : Graphic, ILayoutElement, IComponent, IComponentBase,
 		catch (Exception ex)
 		{
 			UniLog.Log($"Exception in Preprocess for text. String: {_renderManager?.String}\nPreprocessTask: {_preprocessTask}\nLastUpdateCycle: {_lastCanvasUpdateCycle}, current: {_currentRunningUpdate?.DebugCanvasIdentity}\n{this.ParentHierarchyToString()}\n{ex}");
+			TaskCompletionSource<bool>? failedTask = _preprocessTask;
+			_preprocessTask = null;
+			Thread.MemoryBarrier();
+			failedTask?.TrySetException(ex);
 		}
 	}
 
