@@ -263,13 +263,20 @@ public class FogBoxVolumeMaterial : SingleShaderMaterialProvider
 			}
 		});
 		// Saves without the ColorManagement flag are reinterpreted as linear only for additive and
-		// multiply blending. The profile is changed in place rather than converted.
-		if (!control.GetFeatureFlag("ColorManagement").HasValue && (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply))
+		// multiply blending. The profile is changed in place, once loading has finished, rather than
+		// converted.
+		if (!control.GetFeatureFlag("ColorManagement").HasValue)
 		{
-			BaseColor.Value = BaseColor.Value.SetProfile(ColorProfile.Linear);
-			AccumulationColor.Value = AccumulationColor.Value.SetProfile(ColorProfile.Linear);
-			AccumulationColorBottom.Value = AccumulationColorBottom.Value.SetProfile(ColorProfile.Linear);
-			AccumulationColorTop.Value = AccumulationColorTop.Value.SetProfile(ColorProfile.Linear);
+			control.OnLoaded(this, delegate
+			{
+				if (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+				{
+					BaseColor.Value = BaseColor.Value.SetProfile(ColorProfile.Linear);
+					AccumulationColor.Value = AccumulationColor.Value.SetProfile(ColorProfile.Linear);
+					AccumulationColorBottom.Value = AccumulationColorBottom.Value.SetProfile(ColorProfile.Linear);
+					AccumulationColorTop.Value = AccumulationColorTop.Value.SetProfile(ColorProfile.Linear);
+				}
+			});
 		}
 	}
 }

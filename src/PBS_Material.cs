@@ -447,27 +447,22 @@ namespace FenrefenEngine
 			base.OnLoading(node, control);
 			if (!control.GetFeatureFlag("ColorManagement").HasValue)
 			{
-				// BlendMode is read after base.OnLoading, so this is the loaded value, not the
-				// OnAwake default.
-				if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+				// Deferred to OnLoaded, so the blend mode and the albedo texture reference are the
+				// loaded ones, not the OnAwake defaults.
+				control.OnLoaded(this, delegate
 				{
-					control.Convert<LegacyColorAsLinearAdapter, colorX>(AlbedoColor);
-					control.Convert<LegacyColorAsLinearAdapter, colorX>(EmissiveColor);
-				}
-				if (BlendMode.Value == FenrefenEngine.BlendMode.Alpha || BlendMode.Value == FenrefenEngine.BlendMode.Transparent)
-				{
-					// This is deferred to OnLoaded, so the albedo texture reference is read once
-					// loading has finished, not while this node is being read.
-					control.OnLoaded(this, delegate
+					if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
 					{
-						// Only a StaticTexture2D gets the sRGBAlpha profile. Any other texture
-						// type is left unchanged.
-						if (AlbedoTexture.Target is StaticTexture2D staticTexture2D)
-						{
-							staticTexture2D.PreferredProfile.Value = ColorProfile.sRGBAlpha;
-						}
-					});
-				}
+						control.Convert<LegacyColorAsLinearAdapter, colorX>(AlbedoColor);
+						control.Convert<LegacyColorAsLinearAdapter, colorX>(EmissiveColor);
+					}
+					// Only a StaticTexture2D gets the sRGBAlpha profile. Any other texture type is
+					// left unchanged.
+					if ((BlendMode.Value == FenrefenEngine.BlendMode.Alpha || BlendMode.Value == FenrefenEngine.BlendMode.Transparent) && AlbedoTexture.Target is StaticTexture2D staticTexture2D)
+					{
+						staticTexture2D.PreferredProfile.Value = ColorProfile.sRGBAlpha;
+					}
+				});
 			}
 		}
 	}

@@ -126,11 +126,14 @@ namespace FenrefenEngine
             base.OnLoading(node, control);
             // Files saved before colour management was introduced have no "ColorManagement" flag.
             // Under Additive or Multiply blending their tint was stored as linear, so it is
-            // converted on load.
+            // converted once loading has finished.
             if (!control.GetFeatureFlag("ColorManagement").HasValue)
             {
-                if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
-                    control.Convert<LegacyColorAsLinearAdapter, colorX>(TintColor);
+                control.OnLoaded(this, () =>
+                {
+                    if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+                        control.Convert<LegacyColorAsLinearAdapter, colorX>(TintColor);
+                });
             }
         }
     }

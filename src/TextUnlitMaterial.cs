@@ -144,12 +144,19 @@ public partial class TextUnlitMaterial : SingleShaderMaterialProvider, ITextMate
 	{
 		base.OnLoading(node, control);
 		// Older files with no colour-management flag stored linear colours under Additive or
-		// Multiply blending. All three colours are relabelled as linear here, not converted.
-		if (!control.GetFeatureFlag("ColorManagement").HasValue && (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply))
+		// Multiply blending. All three colours are relabelled as linear once loading has finished,
+		// not converted.
+		if (!control.GetFeatureFlag("ColorManagement").HasValue)
 		{
-			TintColor.Value = TintColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
-			OutlineColor.Value = OutlineColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
-			BackgroundColor.Value = BackgroundColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
+			control.OnLoaded(this, delegate
+			{
+				if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+				{
+					TintColor.Value = TintColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
+					OutlineColor.Value = OutlineColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
+					BackgroundColor.Value = BackgroundColor.Value.SetProfile(Renderite.Shared.ColorProfile.Linear);
+				}
+			});
 		}
 	}
 }

@@ -163,10 +163,13 @@ public class UI_CircleSegment : SingleShaderUI_StencilMaterial
         base.OnLoading(node, control);
         if (!control.GetFeatureFlag("ColorManagement").HasValue)
         {
-            if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+            control.OnLoaded(this, () =>
             {
-                OverlayTint.Value = OverlayTint.Value.SetProfile(ColorProfile.sRGB);
-            }
+                if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+                {
+                    OverlayTint.Value = OverlayTint.Value.SetProfile(ColorProfile.sRGB);
+                }
+            });
         }
     }
 

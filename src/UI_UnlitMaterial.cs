@@ -299,26 +299,29 @@ public class UI_UnlitMaterial : SingleShaderUI_StencilMaterial, ICommonMaterial
     {
         base.OnLoading(node, control);
         // Pre-version-2 data with ZWrite On and both offsets at 1 gets OffsetUnits raised to 100.
-        // The write is deferred until loading finishes, so loaded values cannot overwrite it.
+        // The check and the write wait until loading finishes, so they see the loaded values.
         if (control.GetTypeVersion(GetType()) < 2)
         {
-            if (ZWrite.Value == FenrefenEngine.ZWrite.On && OffsetFactor.Value == 1f && OffsetUnits.Value == 1f)
+            control.OnLoaded(this, () =>
             {
-                control.OnLoaded(this, () =>
+                if (ZWrite.Value == FenrefenEngine.ZWrite.On && OffsetFactor.Value == 1f && OffsetUnits.Value == 1f)
                 {
                     OffsetUnits.Value = 100f;
-                });
-            }
+                }
+            });
         }
         // Saves from before ColorManagement treated tints as sRGB in additive and multiply modes.
         // Tagging both tints keeps their appearance.
         if (!control.GetFeatureFlag("ColorManagement").HasValue)
         {
-            if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+            control.OnLoaded(this, () =>
             {
-                Tint.Value = Tint.Value.SetProfile(ColorProfile.sRGB);
-                OverlayTint.Value = OverlayTint.Value.SetProfile(ColorProfile.sRGB);
-            }
+                if (BlendMode.Value == FenrefenEngine.BlendMode.Additive || BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+                {
+                    Tint.Value = Tint.Value.SetProfile(ColorProfile.sRGB);
+                    OverlayTint.Value = OverlayTint.Value.SetProfile(ColorProfile.sRGB);
+                }
+            });
         }
     }
 

@@ -155,11 +155,17 @@ public class UV_RectMaterial : SingleShaderMaterialProvider
 	{
 		base.OnLoading(node, control);
 		// Saves without the ColorManagement flag stored colours in the older form. Only additive
-		// and multiply materials reinterpret their colours as linear.
-		if (!control.GetFeatureFlag("ColorManagement").HasValue && (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply))
+		// and multiply materials reinterpret their colours as linear, once loading has finished.
+		if (!control.GetFeatureFlag("ColorManagement").HasValue)
 		{
-			control.Convert<LegacyColorAsLinearAdapter, colorX>(OuterColor);
-			control.Convert<LegacyColorAsLinearAdapter, colorX>(InnerColor);
+			control.OnLoaded(this, delegate
+			{
+				if (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+				{
+					control.Convert<LegacyColorAsLinearAdapter, colorX>(OuterColor);
+					control.Convert<LegacyColorAsLinearAdapter, colorX>(InnerColor);
+				}
+			});
 		}
 	}
 }

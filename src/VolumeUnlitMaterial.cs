@@ -336,15 +336,19 @@ public class VolumeUnlitMaterial : SingleShaderMaterialProvider
 		base.OnLoading(node, control);
 		if (!control.GetFeatureFlag("ColorManagement").HasValue)
 		{
-			foreach (Highlight highlight in Highlights)
+			// Deferred until loading has finished, so the loaded highlights and blend mode are read.
+			control.OnLoaded(this, delegate
 			{
-				// The blend-mode test does not depend on the highlight, so either every highlight
-				// is reinterpreted as linear or none is.
-				if (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+				foreach (Highlight highlight in Highlights)
 				{
-					highlight.Color.Value = highlight.Color.Value.SetProfile(ColorProfile.Linear);
+					// The blend-mode test does not depend on the highlight, so either every highlight
+					// is reinterpreted as linear or none is.
+					if (this.BlendMode.Value == FenrefenEngine.BlendMode.Additive || this.BlendMode.Value == FenrefenEngine.BlendMode.Multiply)
+					{
+						highlight.Color.Value = highlight.Color.Value.SetProfile(ColorProfile.Linear);
+					}
 				}
-			}
+			});
 		}
 	}
 }
