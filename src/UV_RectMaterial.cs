@@ -144,6 +144,7 @@ public class UV_RectMaterial : SingleShaderMaterialProvider
 			// is not used.
 			writer.SetFloat4(_ClipRect, ClipRect.Value?.MinMaxExtents ?? float4.Zero);
 		}
+		writer.UpdateZTest(_ZTest, ZTest);
 		writer.UpdateColor(_OuterColor, OuterColor);
 		writer.UpdateColor(_InnerColor, InnerColor);
 		writer.UpdateRenderQueue(RenderQueue);
