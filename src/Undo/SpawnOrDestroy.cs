@@ -113,7 +113,7 @@ public class SpawnOrDestroy : Component, IUndoable
 
         var world = World;
         var removedElements = Pool.BorrowHashSet<Slot>();
-        root.GenerateHierarchy(removedElements, false);
+        root?.GenerateHierarchy(removedElements, false);
         var dependencies = new DependencyCollection(root, true, true, removedElements);
 
         SaveControl saveControl = new SaveControl(world, (IWorldElement)slot ?? component, new ReferenceTranslator());
