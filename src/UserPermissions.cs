@@ -84,7 +84,7 @@ public class UserPermissions : PermissionsComponent
 		}
 		// Only the authority writes roles. A role raised above the modifier's own is clamped down
 		// to the modifier's role.
-		if (World.IsAuthority && targetUser.Role > user.Role)
+		if (World.IsAuthority && targetUser.role.WasLastModifiedBy(user) && targetUser.Role > user.Role)
 		{
 			targetUser.Role = user.Role;
 		}
