@@ -194,8 +194,8 @@ public class UserRestrictionsSettings : SettingComponent<UserRestrictionsSetting
         }
 
         /// <summary>
-        /// Same snapshot-and-rebuild pattern as the extra IDs. This rebuild is done without taking
-        /// the lock, unlike the other index updates.
+        /// Same snapshot-and-rebuild pattern as the extra IDs. This rebuild takes the lock, like
+        /// the other index updates.
         /// </summary>
         private void MachineIDsChanged(IChangeable obj)
         {
@@ -206,24 +206,27 @@ public class UserRestrictionsSettings : SettingComponent<UserRestrictionsSetting
             Settings.RunSynchronously(() =>
             {
                 _machineIdsRecalcScheduled = false;
-                // Clear old ones
-                if (_lastMachineIds is not null)
+                lock (Settings._quickAccessLock)
                 {
+                    // Clear old ones
+                    if (_lastMachineIds is not null)
+                    {
+                        foreach (var it in _lastMachineIds)
+                            Settings._byMachineId.Remove(it, this);
+                    }
+
+                    if (MachineIDs.Count == 0)
+                    {
+                        _lastMachineIds = null;
+                        return;
+                    }
+
+                    _lastMachineIds = MachineIDs.ToList();
+
+                    // Add new ones
                     foreach (var it in _lastMachineIds)
-                        Settings._byMachineId.Remove(it, this);
+                        Settings._byMachineId.Add(it, this);
                 }
-
-                if (MachineIDs.Count == 0)
-                {
-                    _lastMachineIds = null;
-                    return;
-                }
-
-                _lastMachineIds = MachineIDs.ToList();
-
-                // Add new ones
-                foreach (var it in _lastMachineIds)
-                    Settings._byMachineId.Add(it, this);
             });
         }
 
@@ -357,7 +360,7 @@ public class UserRestrictionsSettings : SettingComponent<UserRestrictionsSetting
         var entry = FindMatchingEntry(fingerprint);
         // A match that holds another user's ID is not reused. A fresh entry is created instead,
         // which keeps UpdateFromFingerprint from throwing.
-        if (entry is null || (fingerprint.HasUserId && fingerprint.UserId != entry.UserId.Value))
+        if (entry is null || (fingerprint.HasUserId && !string.IsNullOrEmpty(entry.UserId.Value) && fingerprint.UserId != entry.UserId.Value))
             entry = Entries.Add();
 
         entry.UpdateFromFingerprint(fingerprint);
