@@ -17,12 +17,14 @@ public abstract class UserRootComponent : Component
 
     protected override void OnDestroy()
     {
+        Slot.ActiveUserRootChanged -= Slot_ActiveUserRootChanged;
         Unregister();
         base.OnDestroy();
     }
 
     protected override void OnDispose()
     {
+        Slot.ActiveUserRootChanged -= Slot_ActiveUserRootChanged;
         Unregister();
         base.OnDispose();
     }
