@@ -70,7 +70,7 @@ public class ValueGradientDriver<T> : Component
 		{
 			return;
 		}
-		if (_pointsDirty)
+		if (_pointsDirty || _sortedPoints == null)
 		{
 			_pointsDirty = false;
 			if (_sortedPoints == null)
