@@ -250,7 +250,7 @@ public partial class VideoImportDialog : ImportDialog
             Uri uri = await item.TryGetURI(DownloadPriority.High);
             VideoPlayerInterface videoPlayerInterface;
             // Files ending in .tif or .tiff, in any letter case, get the TIFF player instead of
-            // the URI-based video player.
+            // the regular video player.
             if (item.itemName.EndsWith(".Tiff", StringComparison.OrdinalIgnoreCase) || item.itemName.EndsWith(".Tif", StringComparison.OrdinalIgnoreCase))
             {
                 videoPlayerInterface = slot.AttachComponent<TIFFPlayerInterface>();
@@ -258,18 +258,18 @@ public partial class VideoImportDialog : ImportDialog
             else
             {
                 videoPlayerInterface = slot.AttachComponent<VideoPlayerInterface>();
-                // EndInit sits in finally so initialisation is always closed, even when SetupURIs
-                // or InitFinished throws.
-                videoPlayerInterface.BeginInit();
-                try
-                {
-                    videoPlayerInterface.SetupURIs(uri);
-                    videoPlayerInterface.InitFinished();
-                }
-                finally
-                {
-                    videoPlayerInterface.EndInit();
-                }
+            }
+            // EndInit sits in finally so initialisation is always closed, even when SetupURIs
+            // or InitFinished throws.
+            videoPlayerInterface.BeginInit();
+            try
+            {
+                videoPlayerInterface.SetupURIs(uri);
+                videoPlayerInterface.InitFinished();
+            }
+            finally
+            {
+                videoPlayerInterface.EndInit();
             }
 
             // Waits one update before touching the player. The slot may have been destroyed in the
