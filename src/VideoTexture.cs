@@ -78,6 +78,10 @@ public class VideoTexture : DynamicRendererAsset<VideoTexture>, ITexture2D, ITex
 		}
 		UniLog.Log($"Audio tracks:\n{string.Join("\n", _audioTracks)}, Default Index: {_defaultTrackIndex}");
 		// The track is activated before IsLoaded and the ready callback.
+		if (ready.instanceChanged)
+		{
+			_lastTrackIndex = -1;
+		}
 		ActivateAudioTrack(_initAudioTrackIndex);
 		IsLoaded = true;
 		_onReady?.Invoke(ready.instanceChanged);
