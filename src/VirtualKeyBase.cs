@@ -25,7 +25,7 @@ namespace FenrefenEngine
         protected override void OnLoading(DataTreeNode? node, LoadControl control)
         {
             base.OnLoading(node, control);
-            if (control.GetTypeVersion(GetType()) > 0)
+            if (control.GetTypeVersion(GetType()) < 1)
             {
                 control.OnLoaded(this, FixButton);
             }
