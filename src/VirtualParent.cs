@@ -137,6 +137,7 @@ namespace FenrefenEngine
         protected override void OnDispose()
         {
             Unregister();
+            base.Slot.WorldTransformChanged -= OnWorldTransformChanged;
             base.OnDispose();
         }
 

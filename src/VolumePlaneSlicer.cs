@@ -28,6 +28,12 @@ public class VolumePlaneSlicer : Component, ITouchable, IGrabEventReceiver
         Mode.OnValueChange += ModeChanged;
     }
 
+    protected override void OnDispose()
+    {
+        Slot.WorldTransformChanged -= Slot_WorldTransformChanged;
+        base.OnDispose();
+    }
+
     private void Slot_WorldTransformChanged(Slot slot)
     {
         // Any move of the plane marks the component changed, so visualizers that use it can
