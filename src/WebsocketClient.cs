@@ -116,7 +116,8 @@ public class WebsocketClient : Component
             return Task.FromResult(false);
             
         var task = new TaskCompletionSource<bool>();
-        _dataSender.Post(new SendData(data, task));
+        if (!_dataSender.Post(new SendData(data, task)))
+            task.TrySetResult(false);
         return task.Task;
     }
 
@@ -131,7 +132,8 @@ public class WebsocketClient : Component
             return Task.FromResult(false);
             
         var task = new TaskCompletionSource<bool>();
-        _dataSender.Post(new SendData(data, task)); 
+        if (!_dataSender.Post(new SendData(data, task)))
+            task.TrySetResult(false);
         return task.Task;
             
     }
