@@ -239,15 +239,23 @@ public class Workspace : Component, ICustomInspector, IWorker, IWorldElement, IM
         {
             LogInitialization(workspacePath, "Reset Dash/Anonymous user");
         }
+        if (LocalForceReinitialize && !string.IsNullOrEmpty(userId))
+        {
+            CloudResult<FenrefenEngine.Store.Record> existingResult = await LoadWorkspaceFromPath(workspacePath, userId);
+            if (existingResult.IsOK)
+            {
+                record = existingResult.Entity;
+            }
+        }
         // Current path and owner are set even after a failure or fallback, so OnChanges sees no
         // difference and does not retry the load every change.
         _currentPath = workspacePath;
         _currentRecord = record;
         _currentOwnerId = userId;
         _loadingWorkspace = false;
-        // A forced reinitialize is cleared only once a record exists; marking modified makes the
+        // A forced reinitialize is cleared once a user's default is loaded; marking modified makes the
         // autosave overwrite the stored record with the fresh default.
-        if (LocalForceReinitialize && _currentRecord != null)
+        if (LocalForceReinitialize && !string.IsNullOrEmpty(userId))
         {
             LocalForceReinitialize = false;
             MarkModified();
