@@ -200,7 +200,7 @@ public partial class WorldSwitcher : Component
 
             if(orbComponent.Slot.IsInitialized)
                 InitOrb();
-            else orbComponent.Slot.OnPrepareDestroy += _ => InitOrb();
+            else RunSynchronously(InitOrb);
         });
     }
 
