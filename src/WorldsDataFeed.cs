@@ -192,9 +192,10 @@ public class WorldsDataFeed : Component, IDataFeedComponent
         foreach (SyncElement c in FilterProperties)
             c.WasChanged = false;
         
-        if (ListOpenedWorlds.Value != _openWorldEventsRegistered)
+        bool listOpenWorlds = ListOpenedWorlds.Value && this.World.IsPriviledged();
+        if (listOpenWorlds != _openWorldEventsRegistered)
         {
-            if (ListOpenedWorlds.Value)
+            if (listOpenWorlds)
             {
                 this.World.WorldManager.WorldAdded += WorldManager_WorldAdded;
                 this.World.WorldManager.WorldRemoved += WorldManager_WorldRemoved;
