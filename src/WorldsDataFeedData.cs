@@ -136,9 +136,14 @@ namespace FenrefenEngine
             _dataByWorld.Remove(world);
             data.RemoveWorld(world);
             // Drops every session in the entry, not only those of this world; their
-            // _dataBySessionId mappings are left as they are.
+            // _dataBySessionId mappings are dropped with them.
             if (removeSessions)
+            {
+                foreach (SessionInfo s in data.sessions)
+                    if (_dataBySessionId.TryGetValue(s.SessionId, out MergedWorldData mapped) && mapped == data)
+                        _dataBySessionId.Remove(s.SessionId);
                 data.sessions.Clear();
+            }
             if (data.IsEmpty)
                 RemoveEntry(data);
 
