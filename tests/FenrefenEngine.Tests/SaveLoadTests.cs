@@ -57,6 +57,25 @@ public class SaveLoadTests
 	}
 
 	[Fact]
+	public void LoadingDataWithoutColorManagement_TagsTheTintsOfAnAdditiveUIMaterialAsSRGB()
+	{
+		Engine engine = new Engine();
+		World world = engine.WorldManager.StartLocal();
+		UI_UnlitMaterial material = world.AddSlot("Material").AttachComponent<UI_UnlitMaterial>();
+		material.BlendMode.Value = BlendMode.Additive;
+		material.Tint.Value = new colorX(0.5f, 0.25f, 1f, 1f, Renderite.Shared.ColorProfile.Linear);
+		DataTreeDictionary saved = world.SaveWorld();
+		saved.Remove("FeatureFlags");
+
+		World loaded = engine.WorldManager.StartLocal();
+		loaded.Load(saved, new LoadControl(loaded, new ReferenceTranslator(), default(VersionNumber)));
+		UI_UnlitMaterial material2 = loaded.RootSlot.FindChild("Material").GetComponent<UI_UnlitMaterial>();
+		Assert.Equal(BlendMode.Additive, material2.BlendMode.Value);
+		Assert.Equal(Renderite.Shared.ColorProfile.sRGB, material2.Tint.Value.Profile);
+		Assert.Equal(0.25f, material2.Tint.Value.g);
+	}
+
+	[Fact]
 	public void SavedData_KeepsUnknownComponentTypesAndTypeTable()
 	{
 		Engine engine = new Engine();
