@@ -15,13 +15,15 @@ public class VideoImportTests
 	/// Opens the video import dialog on a file, as the importing user, presses its buttons (the
 	/// dialog's sync methods) and gives the slot the import spawned once it holds a renderer.
 	/// </summary>
-	private static async Task<(Engine engine, Slot slot)> ImportAsync(params string[] buttons)
+	private static Task<(Engine engine, Slot slot)> ImportAsync(params string[] buttons) => ImportFileAsync("clip.mp4", buttons);
+
+	private static async Task<(Engine engine, Slot slot)> ImportFileAsync(string name, params string[] buttons)
 	{
 		Engine engine = new Engine();
 		string folder = Path.Combine(Path.GetTempPath(), "FenrefenEngineTests", Guid.NewGuid().ToString("N"));
 		await engine.Initialize(folder, new LaunchOptions());
 		World world = engine.WorldManager.StartLocal();
-		string file = Path.Combine(folder, "clip.mp4");
+		string file = Path.Combine(folder, name);
 		File.WriteAllBytes(file, new byte[64]);
 		Slot root = world.LocalUserSpace.AddSlot("VideoImporter");
 		VideoImportDialog dialog = root.AttachComponent<VideoImportDialog>();
@@ -31,7 +33,7 @@ public class VideoImportTests
 		{
 			typeof(VideoImportDialog).GetMethod(button, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[2]);
 		}
-		Slot Spawned() => world.LocalUserSpace.Children.FirstOrDefault(c => c.Name == "clip.mp4");
+		Slot Spawned() => world.LocalUserSpace.Children.FirstOrDefault(c => c.Name == name);
 		await UpdateUntil(engine, () => Spawned()?.GetComponent<MeshRenderer>() != null);
 		Assert.True(root.IsDestroyed);
 		return (engine, Spawned());
@@ -67,6 +69,16 @@ public class VideoImportTests
 		await UpdateUntil(engine, () => texture.IsAssetAvailable);
 		Assert.Same(player.Asset, texture.Asset);
 		Assert.Null(slot.GetComponent<MaterialAtlasPlanarMeshJob>());
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task TiffVideo_TheTiffPlayerPlaysTheImportedFile()
+	{
+		(Engine engine, Slot slot) = await ImportFileAsync("clip.tif", "Preset_Video");
+		TIFFPlayerInterface player = slot.GetComponent<TIFFPlayerInterface>();
+		Assert.Equal("local", player.URL.Value?.Scheme);
+		Assert.True(player.IsPlaying);
 		await engine.Shutdown();
 	}
 
