@@ -160,6 +160,20 @@ public class InspectorTests
 	}
 
 	[Fact]
+	public async Task VirtualParentJob_RemovedVirtualParentNoLongerMovesTheChild()
+	{
+		World world = await NewWorld();
+		Slot parent = world.AddSlot("Parent");
+		Slot child = world.AddSlot("Child");
+		VirtualParent virtualParent = parent.AttachComponent<VirtualParent>();
+		virtualParent.VirtualChild = child;
+		world.Update();
+		virtualParent.Destroy();
+		parent.LocalPosition = new float3(2f, 0f, 0f);
+		Assert.Equal(0f, child.GlobalPosition.x, 4);
+	}
+
+	[Fact]
 	public async Task UserOverrideJob_LocalUserSeesItsOverride_WritesGoToIt()
 	{
 		World world = await NewWorld();
