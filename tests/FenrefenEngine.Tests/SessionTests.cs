@@ -123,6 +123,27 @@ public class SessionTests
 	}
 
 	[Fact]
+	public async Task BanJob_AMachineBannedBeforeItsUserSignedInIsUnbannedByTheUser()
+	{
+		Engine engine = await StartEngine();
+		UserFingerprint machine = new UserFingerprint(null, null, "Machine-A", null);
+		UserFingerprint user = new UserFingerprint("Someone", "U-Someone", "Machine-A", null);
+		try
+		{
+			BanManager.Ban(machine);
+			Assert.True(await UpdateUntil(engine, () => BanManager.IsBanned(machine)));
+			BanManager.RemoveBan(user);
+			Assert.True(await UpdateUntil(engine, () => BanManager.CurrentRestrictions.Entries.Any((UserRestrictionsSettings.Entry e) => e.UserId.Value == "U-Someone")));
+			Assert.False(BanManager.IsBanned(user));
+		}
+		finally
+		{
+			BanManager.RemoveBan(machine);
+			await engine.Shutdown();
+		}
+	}
+
+	[Fact]
 	public async Task SyncJob_JoinerTakesTheHostsWorldAndFieldChangesReachTheOtherSide()
 	{
 		Engine engine = await StartEngine();
