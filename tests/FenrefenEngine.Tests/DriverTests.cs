@@ -149,6 +149,24 @@ public class DriverTests
 	}
 
 	[Fact]
+	public void GradientJob_DriverWithNoStopsDrivesTheDefault_StopsAddedLaterBlendByProgress()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Gradient");
+		ValueField<float> field = slot.AttachComponent<ValueField<float>>();
+		field.Value.Value = 5f;
+		ValueGradientDriver<float> driver = slot.AttachComponent<ValueGradientDriver<float>>();
+		driver.Target.Target = field.Value;
+		world.Update();
+		Assert.Equal(0f, field.Value.Value);
+		driver.AddPoint(1f, 20f);
+		driver.AddPoint(0f, 10f);
+		driver.Progress.Value = 0.5f;
+		world.Update();
+		Assert.Equal(15f, field.Value.Value);
+	}
+
+	[Fact]
 	public void RandomJob_InitializerSetsTheCopysValueInItsRangeOnce()
 	{
 		World world = TestEngine.NewWorld();
