@@ -403,6 +403,25 @@ public class InputInteractionTests
 	}
 
 	[Fact]
+	public void VirtualKey_DataSavedBeforeItsVersion_LoadsWithItsButtonNotClearingFocus_CurrentDataKeepsItsValue()
+	{
+		World world = NewWorld();
+		Slot slot = world.AddSlot("Q");
+		FenrefenEngine.UIX.Button button = slot.AttachComponent<FenrefenEngine.UIX.Button>();
+		slot.AttachComponent<VirtualKey>();
+		button.ClearFocusOnPress.Value = true;
+		SavedGraph saved = slot.SaveObject(DependencyHandling.CollectAll);
+		Slot current = world.AddSlot("Current");
+		current.LoadObject(saved.Root);
+		Assert.True(current.GetComponent<FenrefenEngine.UIX.Button>().ClearFocusOnPress.Value);
+		// Data from before the key's version 1 has no entry in the version table.
+		Assert.True(saved.Root.TryGetDictionary("TypeVersions").Remove(world.Types.EncodeType(typeof(VirtualKey))));
+		Slot legacy = world.AddSlot("Legacy");
+		legacy.LoadObject(saved.Root);
+		Assert.False(legacy.GetComponent<FenrefenEngine.UIX.Button>().ClearFocusOnPress.Value);
+	}
+
+	[Fact]
 	public void HapticPointSampler_InsideAVibratingVolume_ThePointYieldsItsVibration()
 	{
 		World world = NewWorld();
