@@ -168,6 +168,28 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task WebsocketJob_ASendAfterTheClientIsDisabled_FinishesAsNotSent()
+	{
+		(Engine engine, World world) = await StartAsync();
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		Settings.GetActiveSetting<HostAccessSettings>().AllowWebsocket("127.0.0.1", port, "test");
+		WebsocketClient client = world.AddSlot("Websocket").AttachComponent<WebsocketClient>();
+		client.ConnectRetryInterval.Value = 0.05f;
+		client.HandlingUser.Target = world.LocalUser;
+		client.URL.Value = new Uri($"ws://127.0.0.1:{port}");
+		await Updates(engine, 20);
+		client.Enabled = false;
+		await Updates(engine, 20);
+		Task<bool> send = client.Send("hello");
+		Assert.Same(send, await Task.WhenAny(send, Task.Delay(5000)));
+		Assert.False(send.Result);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task VideoJob_LocalFileReachesTheRenderer_ProviderReportsItReady_NewURLReloads()
 	{
 		(Engine engine, World world) = await StartAsync();
