@@ -286,6 +286,47 @@ public class UserspaceTests
 	}
 
 	[Fact]
+	public async Task DataFeedJob_WorldsFeedOfAPlainWorldHearsOfNoOpenedWorld()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World userspace = Userspace.UserspaceWorld;
+		World alpha = null;
+		WorldsDataFeed worlds = null;
+		userspace.RunSynchronously(() => alpha = Userspace.StartLocal(delegate { }));
+		Update(engine, 2);
+		alpha.RunSynchronously(delegate
+		{
+			worlds = alpha.AddSlot("Worlds").AttachComponent<WorldsDataFeed>();
+			worlds.ListSessions.Value = false;
+		});
+		Update(engine, 2);
+		List<string> heard = new List<string>();
+		worlds.ListenToUpdates(Array.Empty<string>(), Array.Empty<string>(), null, (item, change) => heard.Add(item?.Label.content), worlds.RegisterViewData());
+		userspace.RunSynchronously(() => Userspace.StartLocal(delegate { }).Name = "Beta Lab");
+		Update(engine, 2);
+		Assert.Empty(heard);
+		await engine.Shutdown();
+	}
+
+	[Fact]
+	public async Task DataFeedJob_SessionOfAClosedWorldComesBackAsNewWhenItUpdates()
+	{
+		Engine engine = await StartEngine(NewFolder());
+		World alpha = null;
+		Userspace.UserspaceWorld.RunSynchronously(() => alpha = Userspace.StartLocal(delegate { }));
+		Update(engine, 2);
+		alpha.SessionId = "S-alpha";
+		SkyFrost.Base.SessionInfo session = new SkyFrost.Base.SessionInfo { SessionId = "S-alpha", Name = "Alpha" };
+		WorldsDataFeedData data = new WorldsDataFeedData();
+		data.Clear(mergeByWorldId: false, mergeBySessionId: true);
+		data.AddOpenWorld(alpha);
+		data.AddSession(session);
+		Assert.Equal(DataFeedItemChange.Removed, data.RemoveOpenWorld(alpha, removeSessions: true).change);
+		Assert.Equal(DataFeedItemChange.Added, data.UpdateSession(session).Single().change);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task DashJob_UserspaceDashHasItsScreensAndSwitchesBetweenThem()
 	{
 		Engine engine = await StartEngine(NewFolder());
