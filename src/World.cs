@@ -826,12 +826,15 @@ public partial class World : IWorldElement
 	}
 
 	/// <summary>
-	/// Saves the whole world: the slot hierarchy and its components, with the type table.
+	/// Saves the whole world: the slot hierarchy and its components, with the engine version,
+	/// feature flags and type table that Load reads.
 	/// </summary>
 	public DataTreeNode Save(SaveControl control)
 	{
 		control.StartSaving();
 		DataTreeDictionary root = new DataTreeDictionary();
+		root.Add("VersionNumber", Engine.VersionNumber);
+		root.Add("FeatureFlags", control.StoreFeatureFlags(Engine));
 		root.Add("Slots", RootSlot.Save(control));
 		DataTreeList types = new DataTreeList();
 		DataTreeDictionary typeVersions = new DataTreeDictionary();
