@@ -65,11 +65,17 @@ public class SaveLoadTests
 		material.BlendMode.Value = BlendMode.Additive;
 		material.Tint.Value = new colorX(0.5f, 0.25f, 1f, 1f, Renderite.Shared.ColorProfile.Linear);
 		DataTreeDictionary saved = world.SaveWorld();
+		UI_UnlitMaterial Load()
+		{
+			World loaded = engine.WorldManager.StartLocal();
+			loaded.Load(saved, new LoadControl(loaded, new ReferenceTranslator(), default(VersionNumber)));
+			return loaded.RootSlot.FindChild("Material").GetComponent<UI_UnlitMaterial>();
+		}
+		// A world this engine saved carries its feature flags, so its tint is left as it is.
+		Assert.Equal(Renderite.Shared.ColorProfile.Linear, Load().Tint.Value.Profile);
 		saved.Remove("FeatureFlags");
 
-		World loaded = engine.WorldManager.StartLocal();
-		loaded.Load(saved, new LoadControl(loaded, new ReferenceTranslator(), default(VersionNumber)));
-		UI_UnlitMaterial material2 = loaded.RootSlot.FindChild("Material").GetComponent<UI_UnlitMaterial>();
+		UI_UnlitMaterial material2 = Load();
 		Assert.Equal(BlendMode.Additive, material2.BlendMode.Value);
 		Assert.Equal(Renderite.Shared.ColorProfile.sRGB, material2.Tint.Value.Profile);
 		Assert.Equal(0.25f, material2.Tint.Value.g);
