@@ -194,6 +194,7 @@ public class AudioTests
 		Assert.InRange(peak, 0.8f, 1.0001f);
 		await engine.Shutdown();
 	}
+
 	[Fact]
 	public async Task VoiceJob_AUsersOpusVoiceStreamIsEncodedSentAndDecodedOnTheHost()
 	{

@@ -102,6 +102,7 @@ public class DriverTests
 		StringFieldAccessor flag = (StringFieldAccessor)Assert.Single(FieldExtractor.ExtractFields(typeof(bool)));
 		Assert.Equal(true, flag.SetField("True", false));
 	}
+
 	[Fact]
 	public void CopyJob_DriverFollowsItsSourceEachUpdate_StopsWhenDisabledOrRemoved()
 	{
@@ -343,6 +344,7 @@ public class DriverTests
 		}
 		return null;
 	}
+
 	[Fact]
 	public void UserOverrideJob_LocalUserSeesItsValue_WritesMakeAnOverride_ClearingRestoresDefault()
 	{
@@ -366,6 +368,7 @@ public class DriverTests
 		Assert.Equal(2f, holder.Value.Value);
 		Assert.False(holder.Value.IsDriven);
 	}
+
 	[Fact]
 	public void MultiplexerJob_IndexPicksTheValueAndReferenceAtIt()
 	{
@@ -385,6 +388,7 @@ public class DriverTests
 		Assert.Equal(3f, holder.Value.Value);
 		Assert.Same(holder.Slot, holder.Target.Target);
 	}
+
 	[Fact]
 	public void TextureFaderJob_ANegativePositionCountsBackRoundTheTextures()
 	{
@@ -406,6 +410,7 @@ public class DriverTests
 		Assert.Same(textures[2], second.Texture.Target);
 		Assert.Equal(0.75f, lerp.Value.Value);
 	}
+
 	[Fact]
 	public void CopyWriteBack_AWriteToTheTargetGoesToTheSource()
 	{

@@ -93,6 +93,7 @@ public class SaveLoadTests
 		Assert.Equal(typeof(TestComponent), world.Types.DecodeType(world.Types.EncodeType(typeof(TestComponent))));
 		Assert.Equal(typeof(Sync<float3>), world.Types.DecodeType("Sync<float3>"));
 	}
+
 	[Fact]
 	public void SaveLoadJob_SlotRoundTripsIntoAnotherWorld_ReferencesRemappedAndDependenciesCollected()
 	{

@@ -198,6 +198,7 @@ public class ToolsTests
 		Assert.Equal(1, visualizer.Slicers.Count);
 		Assert.Same(slicer, visualizer.Slicers[0]);
 	}
+
 	[Fact]
 	public void ShapeTool_PressSpawnsTheActiveShapeAtTheTip_SecondaryCyclesTheShape()
 	{
