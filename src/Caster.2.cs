@@ -8,24 +8,24 @@ namespace FenrefenEngine;
 public static partial class Caster<I, O>
 {
     [Serializable]
-    private sealed partial class bkc
+    private sealed partial class CastFunctions
     {
         /// <summary>
         /// The single shared instance whose methods are used as the conversion delegates. The class
         /// holds no state, so every caller can share this instance.
         /// </summary>
-        public static readonly bkc pld = new bkc();
+        public static readonly CastFunctions Instance = new CastFunctions();
 
         /// <summary>
         /// Identity conversions like this one pass the value through unchanged. They exist so that
         /// converting a type to itself has an entry like every other pair.
         /// </summary>
-        internal bool ple(bool i)
+        internal bool BoolToBool(bool i)
         {
             return i;
         }
 
-        internal byte plf(byte i)
+        internal byte ByteToByte(byte i)
         {
             return i;
         }
@@ -34,17 +34,17 @@ public static partial class Caster<I, O>
         /// Widening a byte into any wider integer, float, double or decimal is exact. Every byte
         /// value from 0 to 255 fits in each target.
         /// </summary>
-        internal ushort plg(byte i)
+        internal ushort ByteToUshort(byte i)
         {
             return i;
         }
 
-        internal uint plh(byte i)
+        internal uint ByteToUint(byte i)
         {
             return i;
         }
 
-        internal ulong pli(byte i)
+        internal ulong ByteToUlong(byte i)
         {
             return i;
         }
@@ -53,37 +53,37 @@ public static partial class Caster<I, O>
         /// This narrowing runs unchecked, so the bits wrap instead of throwing. For example, 200
         /// becomes -56.
         /// </summary>
-        internal sbyte plj(byte i)
+        internal sbyte ByteToSbyte(byte i)
         {
             return (sbyte)i;
         }
 
-        internal short plk(byte i)
+        internal short ByteToShort(byte i)
         {
             return i;
         }
 
-        internal int pll(byte i)
+        internal int ByteToInt(byte i)
         {
             return i;
         }
 
-        internal long plm(byte i)
+        internal long ByteToLong(byte i)
         {
             return i;
         }
 
-        internal float pln(byte i)
+        internal float ByteToFloat(byte i)
         {
             return i;
         }
 
-        internal double plo(byte i)
+        internal double ByteToDouble(byte i)
         {
             return i;
         }
 
-        internal decimal plp(byte i)
+        internal decimal ByteToDecimal(byte i)
         {
             return i;
         }
@@ -91,7 +91,7 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Every byte maps to the char with the same code, so 65 becomes 'A'.
         /// </summary>
-        internal char plq(byte i)
+        internal char ByteToChar(byte i)
         {
             return (char)i;
         }
@@ -99,22 +99,22 @@ public static partial class Caster<I, O>
         /// <summary>
         /// This keeps only the low 8 bits, so 300 becomes 44. It never throws.
         /// </summary>
-        internal byte plr(ushort i)
+        internal byte UshortToByte(ushort i)
         {
             return (byte)i;
         }
 
-        internal ushort pls(ushort i)
+        internal ushort UshortToUshort(ushort i)
         {
             return i;
         }
 
-        internal uint plt(ushort i)
+        internal uint UshortToUint(ushort i)
         {
             return i;
         }
 
-        internal ulong plu(ushort i)
+        internal ulong UshortToUlong(ushort i)
         {
             return i;
         }
@@ -122,7 +122,7 @@ public static partial class Caster<I, O>
         /// <summary>
         /// This keeps the low 8 bits as a signed value, so 255 becomes -1.
         /// </summary>
-        internal sbyte plv(ushort i)
+        internal sbyte UshortToSbyte(ushort i)
         {
             return (sbyte)i;
         }
@@ -130,32 +130,32 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Values from 32768 to 65535 wrap to negative values, so 40000 becomes -25536.
         /// </summary>
-        internal short plw(ushort i)
+        internal short UshortToShort(ushort i)
         {
             return (short)i;
         }
 
-        internal int plx(ushort i)
+        internal int UshortToInt(ushort i)
         {
             return i;
         }
 
-        internal long ply(ushort i)
+        internal long UshortToLong(ushort i)
         {
             return i;
         }
 
-        internal float plz(ushort i)
+        internal float UshortToFloat(ushort i)
         {
             return i;
         }
 
-        internal double pma(ushort i)
+        internal double UshortToDouble(ushort i)
         {
             return i;
         }
 
-        internal decimal pmb(ushort i)
+        internal decimal UshortToDecimal(ushort i)
         {
             return i;
         }
@@ -163,47 +163,47 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A char is a 16-bit code unit, so every ushort value fits exactly.
         /// </summary>
-        internal char pmc(ushort i)
+        internal char UshortToChar(ushort i)
         {
             return (char)i;
         }
 
-        internal byte pmd(uint i)
+        internal byte UintToByte(uint i)
         {
             return (byte)i;
         }
 
-        internal ushort pme(uint i)
+        internal ushort UintToUshort(uint i)
         {
             return (ushort)i;
         }
 
-        internal uint pmf(uint i)
+        internal uint UintToUint(uint i)
         {
             return i;
         }
 
-        internal ulong pmg(uint i)
+        internal ulong UintToUlong(uint i)
         {
             return i;
         }
 
-        internal sbyte pmh(uint i)
+        internal sbyte UintToSbyte(uint i)
         {
             return (sbyte)i;
         }
 
-        internal short pmi(uint i)
+        internal short UintToShort(uint i)
         {
             return (short)i;
         }
 
-        internal int pmj(uint i)
+        internal int UintToInt(uint i)
         {
             return (int)i;
         }
 
-        internal long pmk(uint i)
+        internal long UintToLong(uint i)
         {
             return i;
         }
@@ -212,17 +212,17 @@ public static partial class Caster<I, O>
         /// A float has a 24-bit significand, so a uint above 16777216 may round. For example,
         /// 16777217 becomes 16777216.0f.
         /// </summary>
-        internal float pml(uint i)
+        internal float UintToFloat(uint i)
         {
             return i;
         }
 
-        internal double pmm(uint i)
+        internal double UintToDouble(uint i)
         {
             return i;
         }
 
-        internal decimal pmn(uint i)
+        internal decimal UintToDecimal(uint i)
         {
             return i;
         }
@@ -230,42 +230,42 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Only the low 16 bits survive, so 65601 becomes 'A'.
         /// </summary>
-        internal char pmo(uint i)
+        internal char UintToChar(uint i)
         {
             return (char)i;
         }
 
-        internal byte pmp(ulong i)
+        internal byte UlongToByte(ulong i)
         {
             return (byte)i;
         }
 
-        internal ushort pmq(ulong i)
+        internal ushort UlongToUshort(ulong i)
         {
             return (ushort)i;
         }
 
-        internal uint pmr(ulong i)
+        internal uint UlongToUint(ulong i)
         {
             return (uint)i;
         }
 
-        internal ulong pms(ulong i)
+        internal ulong UlongToUlong(ulong i)
         {
             return i;
         }
 
-        internal sbyte pmt(ulong i)
+        internal sbyte UlongToSbyte(ulong i)
         {
             return (sbyte)i;
         }
 
-        internal short pmu(ulong i)
+        internal short UlongToShort(ulong i)
         {
             return (short)i;
         }
 
-        internal int pmv(ulong i)
+        internal int UlongToInt(ulong i)
         {
             return (int)i;
         }
@@ -273,12 +273,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A ulong above long.MaxValue wraps to a negative value, so ulong.MaxValue becomes -1.
         /// </summary>
-        internal long pmw(ulong i)
+        internal long UlongToLong(ulong i)
         {
             return (long)i;
         }
 
-        internal float pmx(ulong i)
+        internal float UlongToFloat(ulong i)
         {
             return i;
         }
@@ -287,17 +287,17 @@ public static partial class Caster<I, O>
         /// A double holds integers exactly only up to 2^53. Larger ulong values round to the
         /// nearest representable double.
         /// </summary>
-        internal double pmy(ulong i)
+        internal double UlongToDouble(ulong i)
         {
             return i;
         }
 
-        internal decimal pmz(ulong i)
+        internal decimal UlongToDecimal(ulong i)
         {
             return i;
         }
 
-        internal char pna(ulong i)
+        internal char UlongToChar(ulong i)
         {
             return (char)i;
         }
@@ -305,12 +305,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A negative value wraps, so -1 becomes 255.
         /// </summary>
-        internal byte pnb(sbyte i)
+        internal byte SbyteToByte(sbyte i)
         {
             return (byte)i;
         }
 
-        internal ushort pnc(sbyte i)
+        internal ushort SbyteToUshort(sbyte i)
         {
             return (ushort)i;
         }
@@ -318,57 +318,57 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A negative input is sign-extended before the wrap, so -1 becomes 4294967295 and not 255.
         /// </summary>
-        internal uint pnd(sbyte i)
+        internal uint SbyteToUint(sbyte i)
         {
             return (uint)i;
         }
 
-        internal ulong pne(sbyte i)
+        internal ulong SbyteToUlong(sbyte i)
         {
             return (ulong)i;
         }
 
-        internal sbyte pnf(sbyte i)
+        internal sbyte SbyteToSbyte(sbyte i)
         {
             return i;
         }
 
-        internal short png(sbyte i)
+        internal short SbyteToShort(sbyte i)
         {
             return i;
         }
 
-        internal int pnh(sbyte i)
+        internal int SbyteToInt(sbyte i)
         {
             return i;
         }
 
-        internal long pni(sbyte i)
+        internal long SbyteToLong(sbyte i)
         {
             return i;
         }
 
-        internal float pnj(sbyte i)
+        internal float SbyteToFloat(sbyte i)
         {
             return i;
         }
 
-        internal double pnk(sbyte i)
+        internal double SbyteToDouble(sbyte i)
         {
             return i;
         }
 
-        internal decimal pnl(sbyte i)
+        internal decimal SbyteToDecimal(sbyte i)
         {
             return i;
         }
 
-        internal char pnm(sbyte i)
+        internal char SbyteToChar(sbyte i)
         {
             return (char)i;
         }
 
-        internal byte pnn(short i)
+        internal byte ShortToByte(short i)
         {
             return (byte)i;
         }
@@ -376,97 +376,97 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A negative value wraps modulo 65536, so -2 becomes 65534.
         /// </summary>
-        internal ushort pno(short i)
+        internal ushort ShortToUshort(short i)
         {
             return (ushort)i;
         }
 
-        internal uint pnp(short i)
+        internal uint ShortToUint(short i)
         {
             return (uint)i;
         }
 
-        internal ulong pnq(short i)
+        internal ulong ShortToUlong(short i)
         {
             return (ulong)i;
         }
 
-        internal sbyte pnr(short i)
+        internal sbyte ShortToSbyte(short i)
         {
             return (sbyte)i;
         }
 
-        internal short pns(short i)
+        internal short ShortToShort(short i)
         {
             return i;
         }
 
-        internal int pnt(short i)
+        internal int ShortToInt(short i)
         {
             return i;
         }
 
-        internal long pnu(short i)
+        internal long ShortToLong(short i)
         {
             return i;
         }
 
-        internal float pnv(short i)
+        internal float ShortToFloat(short i)
         {
             return i;
         }
 
-        internal double pnw(short i)
+        internal double ShortToDouble(short i)
         {
             return i;
         }
 
-        internal decimal pnx(short i)
+        internal decimal ShortToDecimal(short i)
         {
             return i;
         }
 
-        internal char pny(short i)
+        internal char ShortToChar(short i)
         {
             return (char)i;
         }
 
-        internal byte pnz(int i)
+        internal byte IntToByte(int i)
         {
             return (byte)i;
         }
 
-        internal ushort poa(int i)
+        internal ushort IntToUshort(int i)
         {
             return (ushort)i;
         }
 
-        internal uint pob(int i)
+        internal uint IntToUint(int i)
         {
             return (uint)i;
         }
 
-        internal ulong poc(int i)
+        internal ulong IntToUlong(int i)
         {
             return (ulong)i;
         }
 
-        internal sbyte pod(int i)
+        internal sbyte IntToSbyte(int i)
         {
             return (sbyte)i;
         }
 
-        internal short poe(int i)
+        internal short IntToShort(int i)
         {
             return (short)i;
         }
 
-        internal int pof(int i)
+        internal int IntToInt(int i)
         {
             return i;
         }
 
-        internal long pog(int i)
+        internal long IntToLong(int i)
         {
             return i;
         }
@@ -475,37 +475,37 @@ public static partial class Caster<I, O>
         /// An int beyond 2^24 in magnitude may lose low digits as a float. A double, by contrast,
         /// holds every int exactly.
         /// </summary>
-        internal float poh(int i)
+        internal float IntToFloat(int i)
         {
             return i;
         }
 
-        internal double poi(int i)
+        internal double IntToDouble(int i)
         {
             return i;
         }
 
-        internal decimal poj(int i)
+        internal decimal IntToDecimal(int i)
         {
             return i;
         }
 
-        internal char pok(int i)
+        internal char IntToChar(int i)
         {
             return (char)i;
         }
 
-        internal byte pol(long i)
+        internal byte LongToByte(long i)
         {
             return (byte)i;
         }
 
-        internal ushort pom(long i)
+        internal ushort LongToUshort(long i)
         {
             return (ushort)i;
         }
 
-        internal uint pon(long i)
+        internal uint LongToUint(long i)
         {
             return (uint)i;
         }
@@ -513,17 +513,17 @@ public static partial class Caster<I, O>
         /// <summary>
         /// A negative long keeps its two's-complement bits, so -1 becomes ulong.MaxValue.
         /// </summary>
-        internal ulong poo(long i)
+        internal ulong LongToUlong(long i)
         {
             return (ulong)i;
         }
 
-        internal sbyte pop(long i)
+        internal sbyte LongToSbyte(long i)
         {
             return (sbyte)i;
         }
 
-        internal short poq(long i)
+        internal short LongToShort(long i)
         {
             return (short)i;
         }
@@ -531,12 +531,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Only the low 32 bits survive, so 4294967296 becomes 0.
         /// </summary>
-        internal int por(long i)
+        internal int LongToInt(long i)
         {
             return (int)i;
         }
 
-        internal long pot(long i)
+        internal long LongToLong(long i)
         {
             return i;
         }
@@ -545,12 +545,12 @@ public static partial class Caster<I, O>
         /// Precision is lost above 2^24 for float and above 2^53 for double. The result is the
         /// nearest representable value.
         /// </summary>
-        internal float pou(long i)
+        internal float LongToFloat(long i)
         {
             return i;
         }
 
-        internal double pov(long i)
+        internal double LongToDouble(long i)
         {
             return i;
         }
@@ -558,12 +558,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Every long fits exactly in a decimal.
         /// </summary>
-        internal decimal pow(long i)
+        internal decimal LongToDecimal(long i)
         {
             return i;
         }
 
-        internal char pox(long i)
+        internal char LongToChar(long i)
         {
             return (char)i;
         }
@@ -573,32 +573,32 @@ public static partial class Caster<I, O>
         /// for NaN, infinity or values outside the target range is not a meaningful number, so
         /// callers must not rely on it.
         /// </summary>
-        internal byte poy(float i)
+        internal byte FloatToByte(float i)
         {
             return (byte)i;
         }
 
-        internal ushort poz(float i)
+        internal ushort FloatToUshort(float i)
         {
             return (ushort)i;
         }
 
-        internal uint ppa(float i)
+        internal uint FloatToUint(float i)
         {
             return (uint)i;
         }
 
-        internal ulong ppb(float i)
+        internal ulong FloatToUlong(float i)
         {
             return (ulong)i;
         }
 
-        internal sbyte ppc(float i)
+        internal sbyte FloatToSbyte(float i)
         {
             return (sbyte)i;
         }
 
-        internal short ppd(float i)
+        internal short FloatToShort(float i)
         {
             return (short)i;
         }
@@ -606,22 +606,22 @@ public static partial class Caster<I, O>
         /// <summary>
         /// This truncates toward zero, so 3.9f becomes 3 and -3.9f becomes -3.
         /// </summary>
-        internal int ppe(float i)
+        internal int FloatToInt(float i)
         {
             return (int)i;
         }
 
-        internal long ppf(float i)
+        internal long FloatToLong(float i)
         {
             return (long)i;
         }
 
-        internal float ppg(float i)
+        internal float FloatToFloat(float i)
         {
             return i;
         }
 
-        internal double pph(float i)
+        internal double FloatToDouble(float i)
         {
             return i;
         }
@@ -630,7 +630,7 @@ public static partial class Caster<I, O>
         /// An explicit float-to-decimal cast throws OverflowException for NaN, infinity, or
         /// magnitudes beyond the decimal range.
         /// </summary>
-        internal decimal ppi(float i)
+        internal decimal FloatToDecimal(float i)
         {
             return (decimal)i;
         }
@@ -639,7 +639,7 @@ public static partial class Caster<I, O>
         /// The value goes through ushort, so the fraction is truncated first; 65.7f becomes 'A'.
         /// Out-of-range input has no defined meaningful result.
         /// </summary>
-        internal char ppj(float i)
+        internal char FloatToChar(float i)
         {
             return (char)(ushort)i;
         }
@@ -648,42 +648,42 @@ public static partial class Caster<I, O>
         /// As with float, a fraction is truncated toward zero. NaN, infinity and out-of-range
         /// values give no meaningful result.
         /// </summary>
-        internal byte ppk(double i)
+        internal byte DoubleToByte(double i)
         {
             return (byte)i;
         }
 
-        internal ushort ppl(double i)
+        internal ushort DoubleToUshort(double i)
         {
             return (ushort)i;
         }
 
-        internal uint ppm(double i)
+        internal uint DoubleToUint(double i)
         {
             return (uint)i;
         }
 
-        internal ulong ppn(double i)
+        internal ulong DoubleToUlong(double i)
         {
             return (ulong)i;
         }
 
-        internal sbyte ppo(double i)
+        internal sbyte DoubleToSbyte(double i)
         {
             return (sbyte)i;
         }
 
-        internal short ppp(double i)
+        internal short DoubleToShort(double i)
         {
             return (short)i;
         }
 
-        internal int ppq(double i)
+        internal int DoubleToInt(double i)
         {
             return (int)i;
         }
 
-        internal long ppr(double i)
+        internal long DoubleToLong(double i)
         {
             return (long)i;
         }
@@ -691,12 +691,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// This rounds to the nearest float. A magnitude beyond float.MaxValue becomes infinity.
         /// </summary>
-        internal float pps(double i)
+        internal float DoubleToFloat(double i)
         {
             return (float)i;
         }
 
-        internal double ppt(double i)
+        internal double DoubleToDouble(double i)
         {
             return i;
         }
@@ -704,7 +704,7 @@ public static partial class Caster<I, O>
         /// <summary>
         /// This throws OverflowException for NaN, infinity, or values outside the decimal range.
         /// </summary>
-        internal decimal ppu(double i)
+        internal decimal DoubleToDecimal(double i)
         {
             return (decimal)i;
         }
@@ -713,7 +713,7 @@ public static partial class Caster<I, O>
         /// The cast goes through ushort, so the fraction is truncated before the value is read as a
         /// code unit. For example, 97.2 becomes 'a'.
         /// </summary>
-        internal char ppv(double i)
+        internal char DoubleToChar(double i)
         {
             return (char)(ushort)i;
         }
@@ -723,42 +723,42 @@ public static partial class Caster<I, O>
         /// range. The fraction is truncated (2.7m becomes 2), but 256m or -1m throws
         /// OverflowException.
         /// </summary>
-        internal byte ppw(decimal i)
+        internal byte DecimalToByte(decimal i)
         {
             return (byte)i;
         }
 
-        internal ushort ppx(decimal i)
+        internal ushort DecimalToUshort(decimal i)
         {
             return (ushort)i;
         }
 
-        internal uint ppy(decimal i)
+        internal uint DecimalToUint(decimal i)
         {
             return (uint)i;
         }
 
-        internal ulong ppz(decimal i)
+        internal ulong DecimalToUlong(decimal i)
         {
             return (ulong)i;
         }
 
-        internal sbyte pqa(decimal i)
+        internal sbyte DecimalToSbyte(decimal i)
         {
             return (sbyte)i;
         }
 
-        internal short pqb(decimal i)
+        internal short DecimalToShort(decimal i)
         {
             return (short)i;
         }
 
-        internal int pqc(decimal i)
+        internal int DecimalToInt(decimal i)
         {
             return (int)i;
         }
 
-        internal long pqd(decimal i)
+        internal long DecimalToLong(decimal i)
         {
             return (long)i;
         }
@@ -767,17 +767,17 @@ public static partial class Caster<I, O>
         /// The result is rounded to the nearest float or double, so some decimal digits may be
         /// lost. It never throws, because the decimal range is within both.
         /// </summary>
-        internal float pqe(decimal i)
+        internal float DecimalToFloat(decimal i)
         {
             return (float)i;
         }
 
-        internal double pqf(decimal i)
+        internal double DecimalToDouble(decimal i)
         {
             return (double)i;
         }
 
-        internal decimal pqg(decimal i)
+        internal decimal DecimalToDecimal(decimal i)
         {
             return i;
         }
@@ -786,67 +786,67 @@ public static partial class Caster<I, O>
         /// This also checks the range. A value outside 0 to 65535 throws OverflowException, and a
         /// fraction is truncated.
         /// </summary>
-        internal char pqh(decimal i)
+        internal char DecimalToChar(decimal i)
         {
             return (char)i;
         }
 
-        internal byte pqi(char i)
+        internal byte CharToByte(char i)
         {
             return (byte)i;
         }
 
-        internal ushort pqj(char i)
+        internal ushort CharToUshort(char i)
         {
             return i;
         }
 
-        internal uint pqk(char i)
+        internal uint CharToUint(char i)
         {
             return i;
         }
 
-        internal ulong pql(char i)
+        internal ulong CharToUlong(char i)
         {
             return i;
         }
 
-        internal sbyte pqm(char i)
+        internal sbyte CharToSbyte(char i)
         {
             return (sbyte)i;
         }
 
-        internal short pqn(char i)
+        internal short CharToShort(char i)
         {
             return (short)i;
         }
 
-        internal int pqo(char i)
+        internal int CharToInt(char i)
         {
             return i;
         }
 
-        internal long pqp(char i)
+        internal long CharToLong(char i)
         {
             return i;
         }
 
-        internal float pqq(char i)
+        internal float CharToFloat(char i)
         {
             return i;
         }
 
-        internal double pqr(char i)
+        internal double CharToDouble(char i)
         {
             return i;
         }
 
-        internal decimal pqs(char i)
+        internal decimal CharToDecimal(char i)
         {
             return i;
         }
 
-        internal char pqt(char i)
+        internal char CharToChar(char i)
         {
             return i;
         }
@@ -854,7 +854,7 @@ public static partial class Caster<I, O>
         /// <summary>
         /// The reference is passed through unchanged, so a null input gives a null output.
         /// </summary>
-        internal string pqu(string i)
+        internal string StringToString(string i)
         {
             return i;
         }
@@ -862,12 +862,12 @@ public static partial class Caster<I, O>
         /// <summary>
         /// The same Uri instance is returned, and null passes through.
         /// </summary>
-        internal Uri pqv(Uri i)
+        internal Uri UriToUri(Uri i)
         {
             return i;
         }
 
-        internal bool2 pqw(bool2 i)
+        internal bool2 Bool2ToBool2(bool2 i)
         {
             return i;
         }
@@ -876,32 +876,32 @@ public static partial class Caster<I, O>
         /// Conversions that change the part count or element type of a vector rely on the implicit
         /// and explicit operators that Elements.Core defines for these vector types.
         /// </summary>
-        internal bool3 pqx(bool2 i)
+        internal bool3 Bool2ToBool3(bool2 i)
         {
             return i;
         }
 
-        internal bool4 pqy(bool2 i)
+        internal bool4 Bool2ToBool4(bool2 i)
         {
             return i;
         }
 
-        internal byte2 pqz(byte2 i)
+        internal byte2 Byte2ToByte2(byte2 i)
         {
             return i;
         }
 
-        internal ushort2 pra(byte2 i)
+        internal ushort2 Byte2ToUshort2(byte2 i)
         {
             return i;
         }
 
-        internal uint2 prb(byte2 i)
+        internal uint2 Byte2ToUint2(byte2 i)
         {
             return i;
         }
 
-        internal ulong2 prc(byte2 i)
+        internal ulong2 Byte2ToUlong2(byte2 i)
         {
             return i;
         }
@@ -910,222 +910,222 @@ public static partial class Caster<I, O>
         /// This explicit cast narrows each element through the library's operator, so the same wrap
         /// or loss caveats as the scalar casts may apply per element.
         /// </summary>
-        internal sbyte2 prd(byte2 i)
+        internal sbyte2 Byte2ToSbyte2(byte2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 pre(byte2 i)
+        internal short2 Byte2ToShort2(byte2 i)
         {
             return i;
         }
 
-        internal int2 prf(byte2 i)
+        internal int2 Byte2ToInt2(byte2 i)
         {
             return i;
         }
 
-        internal long2 prg(byte2 i)
+        internal long2 Byte2ToLong2(byte2 i)
         {
             return i;
         }
 
-        internal float2 prh(byte2 i)
+        internal float2 Byte2ToFloat2(byte2 i)
         {
             return i;
         }
 
-        internal double2 pri(byte2 i)
+        internal double2 Byte2ToDouble2(byte2 i)
         {
             return i;
         }
 
-        internal byte3 prj(byte2 i)
+        internal byte3 Byte2ToByte3(byte2 i)
         {
             return i;
         }
 
-        internal byte4 prk(byte2 i)
+        internal byte4 Byte2ToByte4(byte2 i)
         {
             return i;
         }
 
-        internal byte2 prl(ushort2 i)
+        internal byte2 Ushort2ToByte2(ushort2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 prm(ushort2 i)
+        internal ushort2 Ushort2ToUshort2(ushort2 i)
         {
             return i;
         }
 
-        internal uint2 prn(ushort2 i)
+        internal uint2 Ushort2ToUint2(ushort2 i)
         {
             return i;
         }
 
-        internal ulong2 pro(ushort2 i)
+        internal ulong2 Ushort2ToUlong2(ushort2 i)
         {
             return i;
         }
 
-        internal sbyte2 prp(ushort2 i)
+        internal sbyte2 Ushort2ToSbyte2(ushort2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 prq(ushort2 i)
+        internal short2 Ushort2ToShort2(ushort2 i)
         {
             return (short2)i;
         }
 
-        internal int2 prr(ushort2 i)
+        internal int2 Ushort2ToInt2(ushort2 i)
         {
             return i;
         }
 
-        internal long2 prs(ushort2 i)
+        internal long2 Ushort2ToLong2(ushort2 i)
         {
             return i;
         }
 
-        internal float2 prt(ushort2 i)
+        internal float2 Ushort2ToFloat2(ushort2 i)
         {
             return i;
         }
 
-        internal double2 pru(ushort2 i)
+        internal double2 Ushort2ToDouble2(ushort2 i)
         {
             return i;
         }
 
-        internal ushort3 prv(ushort2 i)
+        internal ushort3 Ushort2ToUshort3(ushort2 i)
         {
             return i;
         }
 
-        internal ushort4 prw(ushort2 i)
+        internal ushort4 Ushort2ToUshort4(ushort2 i)
         {
             return i;
         }
 
-        internal byte2 prx(uint2 i)
+        internal byte2 Uint2ToByte2(uint2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 pry(uint2 i)
+        internal ushort2 Uint2ToUshort2(uint2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 prz(uint2 i)
+        internal uint2 Uint2ToUint2(uint2 i)
         {
             return i;
         }
 
-        internal ulong2 psa(uint2 i)
+        internal ulong2 Uint2ToUlong2(uint2 i)
         {
             return i;
         }
 
-        internal sbyte2 psb(uint2 i)
+        internal sbyte2 Uint2ToSbyte2(uint2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 psc(uint2 i)
+        internal short2 Uint2ToShort2(uint2 i)
         {
             return (short2)i;
         }
 
-        internal int2 psd(uint2 i)
+        internal int2 Uint2ToInt2(uint2 i)
         {
             return (int2)i;
         }
 
-        internal long2 pse(uint2 i)
+        internal long2 Uint2ToLong2(uint2 i)
         {
             return i;
         }
 
-        internal float2 psf(uint2 i)
+        internal float2 Uint2ToFloat2(uint2 i)
         {
             return i;
         }
 
-        internal double2 psg(uint2 i)
+        internal double2 Uint2ToDouble2(uint2 i)
         {
             return i;
         }
 
-        internal uint3 psh(uint2 i)
+        internal uint3 Uint2ToUint3(uint2 i)
         {
             return i;
         }
 
-        internal uint4 psi(uint2 i)
+        internal uint4 Uint2ToUint4(uint2 i)
         {
             return i;
         }
 
-        internal byte2 psj(ulong2 i)
+        internal byte2 Ulong2ToByte2(ulong2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 psk(ulong2 i)
+        internal ushort2 Ulong2ToUshort2(ulong2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 psl(ulong2 i)
+        internal uint2 Ulong2ToUint2(ulong2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 psm(ulong2 i)
+        internal ulong2 Ulong2ToUlong2(ulong2 i)
         {
             return i;
         }
 
-        internal sbyte2 psn(ulong2 i)
+        internal sbyte2 Ulong2ToSbyte2(ulong2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 pso(ulong2 i)
+        internal short2 Ulong2ToShort2(ulong2 i)
         {
             return (short2)i;
         }
 
-        internal int2 psp(ulong2 i)
+        internal int2 Ulong2ToInt2(ulong2 i)
         {
             return (int2)i;
         }
 
-        internal long2 psq(ulong2 i)
+        internal long2 Ulong2ToLong2(ulong2 i)
         {
             return (long2)i;
         }
 
-        internal float2 psr(ulong2 i)
+        internal float2 Ulong2ToFloat2(ulong2 i)
         {
             return i;
         }
 
-        internal double2 pss(ulong2 i)
+        internal double2 Ulong2ToDouble2(ulong2 i)
         {
             return i;
         }
 
-        internal ulong3 pst(ulong2 i)
+        internal ulong3 Ulong2ToUlong3(ulong2 i)
         {
             return i;
         }
 
-        internal ulong4 psu(ulong2 i)
+        internal ulong4 Ulong2ToUlong4(ulong2 i)
         {
             return i;
         }
@@ -1134,242 +1134,242 @@ public static partial class Caster<I, O>
         /// Here the signed elements are converted to unsigned through the library's explicit
         /// operator, and negative elements do not map to equal values.
         /// </summary>
-        internal byte2 psv(sbyte2 i)
+        internal byte2 Sbyte2ToByte2(sbyte2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 psw(sbyte2 i)
+        internal ushort2 Sbyte2ToUshort2(sbyte2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 psx(sbyte2 i)
+        internal uint2 Sbyte2ToUint2(sbyte2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 psy(sbyte2 i)
+        internal ulong2 Sbyte2ToUlong2(sbyte2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 psz(sbyte2 i)
+        internal sbyte2 Sbyte2ToSbyte2(sbyte2 i)
         {
             return i;
         }
 
-        internal short2 pta(sbyte2 i)
+        internal short2 Sbyte2ToShort2(sbyte2 i)
         {
             return i;
         }
 
-        internal int2 ptb(sbyte2 i)
+        internal int2 Sbyte2ToInt2(sbyte2 i)
         {
             return i;
         }
 
-        internal long2 ptc(sbyte2 i)
+        internal long2 Sbyte2ToLong2(sbyte2 i)
         {
             return i;
         }
 
-        internal float2 ptd(sbyte2 i)
+        internal float2 Sbyte2ToFloat2(sbyte2 i)
         {
             return i;
         }
 
-        internal double2 pte(sbyte2 i)
+        internal double2 Sbyte2ToDouble2(sbyte2 i)
         {
             return i;
         }
 
-        internal sbyte3 ptf(sbyte2 i)
+        internal sbyte3 Sbyte2ToSbyte3(sbyte2 i)
         {
             return i;
         }
 
-        internal sbyte4 ptg(sbyte2 i)
+        internal sbyte4 Sbyte2ToSbyte4(sbyte2 i)
         {
             return i;
         }
 
-        internal byte2 pth(short2 i)
+        internal byte2 Short2ToByte2(short2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 pti(short2 i)
+        internal ushort2 Short2ToUshort2(short2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 ptj(short2 i)
+        internal uint2 Short2ToUint2(short2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 ptk(short2 i)
+        internal ulong2 Short2ToUlong2(short2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 ptl(short2 i)
+        internal sbyte2 Short2ToSbyte2(short2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 ptm(short2 i)
+        internal short2 Short2ToShort2(short2 i)
         {
             return i;
         }
 
-        internal int2 ptn(short2 i)
+        internal int2 Short2ToInt2(short2 i)
         {
             return i;
         }
 
-        internal long2 pto(short2 i)
+        internal long2 Short2ToLong2(short2 i)
         {
             return i;
         }
 
-        internal float2 ptp(short2 i)
+        internal float2 Short2ToFloat2(short2 i)
         {
             return i;
         }
 
-        internal double2 ptq(short2 i)
+        internal double2 Short2ToDouble2(short2 i)
         {
             return i;
         }
 
-        internal short3 ptr(short2 i)
+        internal short3 Short2ToShort3(short2 i)
         {
             return i;
         }
 
-        internal short4 pts(short2 i)
+        internal short4 Short2ToShort4(short2 i)
         {
             return i;
         }
 
-        internal byte2 ptt(int2 i)
+        internal byte2 Int2ToByte2(int2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 ptu(int2 i)
+        internal ushort2 Int2ToUshort2(int2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 ptv(int2 i)
+        internal uint2 Int2ToUint2(int2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 ptw(int2 i)
+        internal ulong2 Int2ToUlong2(int2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 ptx(int2 i)
+        internal sbyte2 Int2ToSbyte2(int2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 pty(int2 i)
+        internal short2 Int2ToShort2(int2 i)
         {
             return (short2)i;
         }
 
-        internal int2 ptz(int2 i)
+        internal int2 Int2ToInt2(int2 i)
         {
             return i;
         }
 
-        internal long2 pua(int2 i)
+        internal long2 Int2ToLong2(int2 i)
         {
             return i;
         }
 
-        internal float2 pub(int2 i)
+        internal float2 Int2ToFloat2(int2 i)
         {
             return i;
         }
 
-        internal double2 puc(int2 i)
+        internal double2 Int2ToDouble2(int2 i)
         {
             return i;
         }
 
-        internal int3 pud(int2 i)
+        internal int3 Int2ToInt3(int2 i)
         {
             return i;
         }
 
-        internal int4 pue(int2 i)
+        internal int4 Int2ToInt4(int2 i)
         {
             return i;
         }
 
-        internal byte2 puf(long2 i)
+        internal byte2 Long2ToByte2(long2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 pug(long2 i)
+        internal ushort2 Long2ToUshort2(long2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 puh(long2 i)
+        internal uint2 Long2ToUint2(long2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 pui(long2 i)
+        internal ulong2 Long2ToUlong2(long2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 puj(long2 i)
+        internal sbyte2 Long2ToSbyte2(long2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 puk(long2 i)
+        internal short2 Long2ToShort2(long2 i)
         {
             return (short2)i;
         }
 
-        internal int2 pul(long2 i)
+        internal int2 Long2ToInt2(long2 i)
         {
             return (int2)i;
         }
 
-        internal long2 pum(long2 i)
+        internal long2 Long2ToLong2(long2 i)
         {
             return i;
         }
 
-        internal float2 pun(long2 i)
+        internal float2 Long2ToFloat2(long2 i)
         {
             return i;
         }
 
-        internal double2 puo(long2 i)
+        internal double2 Long2ToDouble2(long2 i)
         {
             return i;
         }
 
-        internal long3 pup(long2 i)
+        internal long3 Long2ToLong3(long2 i)
         {
             return i;
         }
 
-        internal long4 puq(long2 i)
+        internal long4 Long2ToLong4(long2 i)
         {
             return i;
         }
@@ -1378,102 +1378,102 @@ public static partial class Caster<I, O>
         /// Converting a fraction vector to an integer vector goes through the library's explicit
         /// operator. Each fractional element is not kept.
         /// </summary>
-        internal byte2 pur(float2 i)
+        internal byte2 Float2ToByte2(float2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 pus(float2 i)
+        internal ushort2 Float2ToUshort2(float2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 put(float2 i)
+        internal uint2 Float2ToUint2(float2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 puu(float2 i)
+        internal ulong2 Float2ToUlong2(float2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 puv(float2 i)
+        internal sbyte2 Float2ToSbyte2(float2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 puw(float2 i)
+        internal short2 Float2ToShort2(float2 i)
         {
             return (short2)i;
         }
 
-        internal int2 pux(float2 i)
+        internal int2 Float2ToInt2(float2 i)
         {
             return (int2)i;
         }
 
-        internal long2 puy(float2 i)
+        internal long2 Float2ToLong2(float2 i)
         {
             return (long2)i;
         }
 
-        internal float2 puz(float2 i)
+        internal float2 Float2ToFloat2(float2 i)
         {
             return i;
         }
 
-        internal double2 pva(float2 i)
+        internal double2 Float2ToDouble2(float2 i)
         {
             return i;
         }
 
-        internal float3 pvb(float2 i)
+        internal float3 Float2ToFloat3(float2 i)
         {
             return i;
         }
 
-        internal float4 pvc(float2 i)
+        internal float4 Float2ToFloat4(float2 i)
         {
             return i;
         }
 
-        internal byte2 pvd(double2 i)
+        internal byte2 Double2ToByte2(double2 i)
         {
             return (byte2)i;
         }
 
-        internal ushort2 pve(double2 i)
+        internal ushort2 Double2ToUshort2(double2 i)
         {
             return (ushort2)i;
         }
 
-        internal uint2 pvf(double2 i)
+        internal uint2 Double2ToUint2(double2 i)
         {
             return (uint2)i;
         }
 
-        internal ulong2 pvg(double2 i)
+        internal ulong2 Double2ToUlong2(double2 i)
         {
             return (ulong2)i;
         }
 
-        internal sbyte2 pvh(double2 i)
+        internal sbyte2 Double2ToSbyte2(double2 i)
         {
             return (sbyte2)i;
         }
 
-        internal short2 pvi(double2 i)
+        internal short2 Double2ToShort2(double2 i)
         {
             return (short2)i;
         }
 
-        internal int2 pvj(double2 i)
+        internal int2 Double2ToInt2(double2 i)
         {
             return (int2)i;
         }
 
-        internal long2 pvk(double2 i)
+        internal long2 Double2ToLong2(double2 i)
         {
             return (long2)i;
         }
@@ -1481,22 +1481,22 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Each double element narrows to a float, so elements can lose precision.
         /// </summary>
-        internal float2 pvl(double2 i)
+        internal float2 Double2ToFloat2(double2 i)
         {
             return (float2)i;
         }
 
-        internal double2 pvm(double2 i)
+        internal double2 Double2ToDouble2(double2 i)
         {
             return i;
         }
 
-        internal double3 pvn(double2 i)
+        internal double3 Double2ToDouble3(double2 i)
         {
             return i;
         }
 
-        internal double4 pvo(double2 i)
+        internal double4 Double2ToDouble4(double2 i)
         {
             return i;
         }
@@ -1505,17 +1505,17 @@ public static partial class Caster<I, O>
         /// This drops from three parts to two through an explicit operator, so the part that is
         /// removed is not kept.
         /// </summary>
-        internal bool2 pvp(bool3 i)
+        internal bool2 Bool3ToBool2(bool3 i)
         {
             return (bool2)i;
         }
 
-        internal bool3 pvq(bool3 i)
+        internal bool3 Bool3ToBool3(bool3 i)
         {
             return i;
         }
 
-        internal bool4 pvr(bool3 i)
+        internal bool4 Bool3ToBool4(bool3 i)
         {
             return i;
         }
@@ -1523,67 +1523,67 @@ public static partial class Caster<I, O>
         /// <summary>
         /// Going from three parts to two loses one part. Converting back later cannot restore it.
         /// </summary>
-        internal byte2 pvs(byte3 i)
+        internal byte2 Byte3ToByte2(byte3 i)
         {
             return (byte2)i;
         }
 
-        internal byte3 pvt(byte3 i)
+        internal byte3 Byte3ToByte3(byte3 i)
         {
             return i;
         }
 
-        internal ushort3 pvu(byte3 i)
+        internal ushort3 Byte3ToUshort3(byte3 i)
         {
             return i;
         }
 
-        internal uint3 pvv(byte3 i)
+        internal uint3 Byte3ToUint3(byte3 i)
         {
             return i;
         }
 
-        internal ulong3 pvw(byte3 i)
+        internal ulong3 Byte3ToUlong3(byte3 i)
         {
             return i;
         }
 
-        internal sbyte3 pvx(byte3 i)
+        internal sbyte3 Byte3ToSbyte3(byte3 i)
         {
             return (sbyte3)i;
         }
 
-        internal short3 pvy(byte3 i)
+        internal short3 Byte3ToShort3(byte3 i)
         {
             return i;
         }
 
-        internal int3 pvz(byte3 i)
+        internal int3 Byte3ToInt3(byte3 i)
         {
             return i;
         }
 
-        internal long3 pwa(byte3 i)
+        internal long3 Byte3ToLong3(byte3 i)
         {
             return i;
         }
 
-        internal float3 pwb(byte3 i)
+        internal float3 Byte3ToFloat3(byte3 i)
         {
             return i;
         }
 
-        internal double3 pwc(byte3 i)
+        internal double3 Byte3ToDouble3(byte3 i)
         {
             return i;
         }
 
-        internal byte4 pwd(byte3 i)
+        internal byte4 Byte3ToByte4(byte3 i)
         {
             return i;
         }
 
-        internal ushort2 pwe(ushort3 i)
+        internal ushort2 Ushort3ToUshort2(ushort3 i)
         {
             return (ushort2)i;
         }
@@ -1592,117 +1592,117 @@ public static partial class Caster<I, O>
         /// This narrows both the element type and the value range through the library's explicit
         /// operator, so large elements do not keep their values.
         /// </summary>
-        internal byte3 pwf(ushort3 i)
+        internal byte3 Ushort3ToByte3(ushort3 i)
         {
             return (byte3)i;
         }
 
-        internal ushort3 pwg(ushort3 i)
+        internal ushort3 Ushort3ToUshort3(ushort3 i)
         {
             return i;
         }
 
-        internal uint3 pwh(ushort3 i)
+        internal uint3 Ushort3ToUint3(ushort3 i)
         {
             return i;
         }
 
-        internal ulong3 pwi(ushort3 i)
+        internal ulong3 Ushort3ToUlong3(ushort3 i)
         {
             return i;
         }
 
-        internal sbyte3 pwj(ushort3 i)
+        internal sbyte3 Ushort3ToSbyte3(ushort3 i)
         {
             return (sbyte3)i;
         }
 
-        internal short3 pwk(ushort3 i)
+        internal short3 Ushort3ToShort3(ushort3 i)
         {
             return (short3)i;
         }
 
-        internal int3 pwl(ushort3 i)
+        internal int3 Ushort3ToInt3(ushort3 i)
         {
             return i;
         }
 
-        internal long3 pwm(ushort3 i)
+        internal long3 Ushort3ToLong3(ushort3 i)
         {
             return i;
         }
 
-        internal float3 pwn(ushort3 i)
+        internal float3 Ushort3ToFloat3(ushort3 i)
         {
             return i;
         }
 
-        internal double3 pwo(ushort3 i)
+        internal double3 Ushort3ToDouble3(ushort3 i)
         {
             return i;
         }
 
-        internal ushort4 pwp(ushort3 i)
+        internal ushort4 Ushort3ToUshort4(ushort3 i)
         {
             return i;
         }
 
-        internal uint2 pwq(uint3 i)
+        internal uint2 Uint3ToUint2(uint3 i)
         {
             return (uint2)i;
         }
 
-        internal byte3 pwr(uint3 i)
+        internal byte3 Uint3ToByte3(uint3 i)
         {
             return (byte3)i;
         }
 
-        internal ushort3 pws(uint3 i)
+        internal ushort3 Uint3ToUshort3(uint3 i)
         {
             return (ushort3)i;
         }
 
-        internal uint3 pwt(uint3 i)
+        internal uint3 Uint3ToUint3(uint3 i)
         {
             return i;
         }
 
-        internal ulong3 pwu(uint3 i)
+        internal ulong3 Uint3ToUlong3(uint3 i)
         {
             return i;
         }
 
-        internal sbyte3 pwv(uint3 i)
+        internal sbyte3 Uint3ToSbyte3(uint3 i)
         {
             return (sbyte3)i;
         }
 
-        internal short3 pww(uint3 i)
+        internal short3 Uint3ToShort3(uint3 i)
         {
             return (short3)i;
         }
 
-        internal int3 pwx(uint3 i)
+        internal int3 Uint3ToInt3(uint3 i)
         {
             return (int3)i;
         }
 
-        internal long3 pwy(uint3 i)
+        internal long3 Uint3ToLong3(uint3 i)
         {
             return i;
         }
 
-        internal float3 pwz(uint3 i)
+        internal float3 Uint3ToFloat3(uint3 i)
         {
             return i;
         }
 
-        internal double3 pxa(uint3 i)
+        internal double3 Uint3ToDouble3(uint3 i)
         {
             return i;
         }
 
-        internal uint4 pxb(uint3 i)
+        internal uint4 Uint3ToUint4(uint3 i)
         {
             return i;
         }
