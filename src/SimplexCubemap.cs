@@ -52,15 +52,15 @@ public partial class SimplexCubemap : ProceduralCubemap
     }
 
     // The noise of the direction (4D with WOffset as w), from Background to Foreground.
-    private color fty(float3 direction)
+    private color SampleColor(float3 direction)
     {
         return MathX.Lerp(bg, fg, SimplexTexture3D.SampleNoise(direction * scale, _4d, woff));
     }
 
     protected override void UpdateTextureData(BitmapCube cubemap)
     {
-        // fty is called for every pixel with that pixel's direction on the cube.
-        cubemap.ForeachPixelDirection(fty);
+        // SampleColor is called for every pixel with that pixel's direction on the cube.
+        cubemap.ForeachPixelDirection(SampleColor);
     }
 
     protected override void ClearTextureData()
