@@ -15,11 +15,11 @@ public partial class ResoniteLinkTranslator
 		// Builds a full snapshot: identity and type first, then every convertible member. Members
 		// is assigned a new dictionary before GatherMembers runs, because GatherMembers adds into
 		// the map it is given and does not create one.
-		ResoniteLink.Component component2 = new ResoniteLink.Component();
-		GatherBasicComponentData(component, component2);
-		component2.Members = new Dictionary<string, ResoniteLink.Member>();
-		GatherMembers(component, component2.Members);
-		return component2;
+		ResoniteLink.Component linkComponent = new ResoniteLink.Component();
+		GatherBasicComponentData(component, linkComponent);
+		linkComponent.Members = new Dictionary<string, ResoniteLink.Member>();
+		GatherMembers(component, linkComponent.Members);
+		return linkComponent;
 	}
 
 	private void GatherMembers(Worker worker, Dictionary<string, ResoniteLink.Member> members)
@@ -47,12 +47,12 @@ public partial class ResoniteLinkTranslator
 	/// </summary>
 	public ResoniteLink.Component GatherComponentReference(FenrefenEngine.Component component)
 	{
-		ResoniteLink.Component component2 = new ResoniteLink.Component();
+		ResoniteLink.Component linkComponent = new ResoniteLink.Component();
 		// The flag is set before the shared identity fields are filled, and
 		// GatherBasicComponentData does not touch it.
-		component2.IsReferenceOnly = true;
-		GatherBasicComponentData(component, component2);
-		return component2;
+		linkComponent.IsReferenceOnly = true;
+		GatherBasicComponentData(component, linkComponent);
+		return linkComponent;
 	}
 
 	/// <summary>

@@ -24,8 +24,8 @@ public partial class ResoniteLinkTranslator
 		}
 		// The nullable flag picks which link field type to read; a mismatched link field throws on
 		// the cast.
-		string text = (isNullable ? ((ResoniteLink.Field_Nullable_Enum)linkField).Value : ((ResoniteLink.Field_Enum)linkField).Value);
-		if (string.IsNullOrEmpty(text))
+		string enumName = (isNullable ? ((ResoniteLink.Field_Nullable_Enum)linkField).Value : ((ResoniteLink.Field_Enum)linkField).Value);
+		if (string.IsNullOrEmpty(enumName))
 		{
 			if (!isNullable)
 			{
@@ -36,7 +36,7 @@ public partial class ResoniteLinkTranslator
 		else
 		{
 			// The text must name a member, else parsing throws.
-			field.BoxedValue = Enums.Parse(type, text);
+			field.BoxedValue = Enums.Parse(type, enumName);
 		}
 		return true;
 	}

@@ -28,16 +28,16 @@ public class SessionItem : CircleThumbnailItem
 		ui.NestInto(rect);
 		// Rows are split 1.5 : 1 : 1, so the name row gets 3/7 of the height and each other row
 		// 2/7.
-		List<RectTransform> rect2 = ui.SplitVertically(1.5f, 1f, 1f);
-		ui.ForceNext = rect2[0];
+		List<RectTransform> rows = ui.SplitVertically(1.5f, 1f, 1f);
+		ui.ForceNext = rows[0];
 		_sessionName.Target = ui.Text("---", bestFit: true, Alignment.MiddleLeft);
-		ui.ForceNext = rect2[1];
+		ui.ForceNext = rows[1];
 		_sessionHost.Target = ui.Text("---", bestFit: true, Alignment.MiddleLeft);
-		ui.NestInto(rect2[2]);
-		ui.SplitHorizontally(0.7f, out var rect3, out var rect4);
-		ui.ForceNext = rect3;
+		ui.NestInto(rows[2]);
+		ui.SplitHorizontally(0.7f, out var userCountRect, out var joinButtonRect);
+		ui.ForceNext = userCountRect;
 		_userCount.Target = ui.Text("---", bestFit: true, Alignment.MiddleLeft);
-		ui.ForceNext = rect4;
+		ui.ForceNext = joinButtonRect;
 		_joinButton.Target = ui.Button("Join", OnJoin);
 		// The button requires a lock-in before it can be pressed.
 		_joinButton.Target.RequireLockInToPress.Value = true;
@@ -64,9 +64,9 @@ public class SessionItem : CircleThumbnailItem
 		}
 		// Incompatible sessions keep their entry, but the button is disabled and its label shows
 		// "---".
-		bool flag = session.IsCompatible();
-		_joinButton.Target.Enabled = flag;
-		_joinButton.Target.LabelText = (flag ? "Join" : "---");
+		bool isCompatible = session.IsCompatible();
+		_joinButton.Target.Enabled = isCompatible;
+		_joinButton.Target.LabelText = (isCompatible ? "Join" : "---");
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

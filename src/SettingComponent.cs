@@ -170,13 +170,13 @@ public abstract class SettingComponent : Component
 			// The conversion method must exist and match the list or dictionary converter
 			// signature, or delegate creation throws during awake.
 			MethodInfo method = GetType().GetMethod(customAttribute.ItemConversionMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
-			WorldspaceSettingAttribute customAttribute2 = syncMemberFieldInfo.GetCustomAttribute<WorldspaceSettingAttribute>();
+			WorldspaceSettingAttribute worldspaceAttribute = syncMemberFieldInfo.GetCustomAttribute<WorldspaceSettingAttribute>();
 			if (syncList != null)
 			{
 				ListMemberToItemConvertor converter = (ListMemberToItemConvertor)method.CreateDelegate(typeof(ListMemberToItemConvertor), this);
 				// Keyed by the member name, which is what GetSubcategoryItems and the change
 				// handlers look up; two members with the same name would make Add throw.
-				_collectionData.Add(syncList.Name, new CollectionData(converter, customAttribute2 != null, customAttribute.SortingProperty));
+				_collectionData.Add(syncList.Name, new CollectionData(converter, worldspaceAttribute != null, customAttribute.SortingProperty));
 			}
 			else
 			{
@@ -184,8 +184,8 @@ public abstract class SettingComponent : Component
 				{
 					throw new InvalidOperationException("This code path should not be reachable");
 				}
-				DictionaryMemberToItemConvertor converter2 = (DictionaryMemberToItemConvertor)method.CreateDelegate(typeof(DictionaryMemberToItemConvertor), this);
-				_collectionData.Add(syncDictionary.Name, new CollectionData(converter2, customAttribute2 != null, customAttribute.SortingProperty));
+				DictionaryMemberToItemConvertor dictionaryConverter = (DictionaryMemberToItemConvertor)method.CreateDelegate(typeof(DictionaryMemberToItemConvertor), this);
+				_collectionData.Add(syncDictionary.Name, new CollectionData(dictionaryConverter, worldspaceAttribute != null, customAttribute.SortingProperty));
 			}
 		}
 	}

@@ -381,10 +381,10 @@ public class ParticleTrailsModule : TrailRendererModule<global::PhotonDust.Parti
             manager.NativeModule.ClearFollowers();
             particleTrailsModuleBindingManager.LastSpace = targetSpace;
         }
-        Slot targetSpace2 = manager.BindingManager.BindingSystem.TargetSpace;
+        Slot simulationSpace = manager.BindingManager.BindingSystem.TargetSpace;
         // When trails live in the same space the system simulates in, no conversion is needed and
         // the identity is used.
-        if (targetSpace == targetSpace2)
+        if (targetSpace == simulationSpace)
         {
             nativeModule.Transform = float4x4.Identity;
         }
@@ -392,7 +392,7 @@ public class ParticleTrailsModule : TrailRendererModule<global::PhotonDust.Parti
         {
             // Maps points from the system's simulation space into the trail space. Trails then
             // stay put in their own space while the system's space moves.
-            nativeModule.Transform = targetSpace2.GetLocalToSpaceMatrix(targetSpace);
+            nativeModule.Transform = simulationSpace.GetLocalToSpaceMatrix(targetSpace);
         }
         nativeModule.SizeInheritanceMode = (global::PhotonDust.UniformSizeMode)SizeInheritanceMode;
     }
