@@ -38,7 +38,7 @@ public class RibbonFollowerColorConstantInitializer : ConstantValueInitializer<g
 
     public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.RibbonFollowerColorConstantInitializer> manager)
     {
-        manager.NativeModule.Color = Value.Value.ToProfile((ColorProfile)1);
+        manager.NativeModule.Color = Value.Value.ToProfile(ColorProfile.sRGB);
     }
 }
 
@@ -106,7 +106,7 @@ public class RibbonColorConstantInitializer : ConstantValueInitializer<global::P
 
     public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.RibbonColorConstantInitializer> manager)
     {
-        manager.NativeModule.Color = Value.Value.ToProfile((ColorProfile)1);
+        manager.NativeModule.Color = Value.Value.ToProfile(ColorProfile.sRGB);
     }
 }
 
@@ -256,7 +256,7 @@ public class TrailColorConstantInitializer : ConstantValueInitializer<global::Ph
 
     public override void UpdateParameters(ParticleModuleBindingManager<global::PhotonDust.TrailColorConstantInitializer> manager)
     {
-        manager.NativeModule.Color = Value.Value.ToProfile((ColorProfile)1);
+        manager.NativeModule.Color = Value.Value.ToProfile(ColorProfile.sRGB);
     }
 }
 
