@@ -37,16 +37,16 @@ public class AsyncMethodProxy_001F<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 val = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Completion waits on the returned task, and a faulted task rethrows here.
-		await method(arg, arg2, arg3, arg4, arg5, val, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -75,15 +75,15 @@ public class AsyncMethodProxy_0020<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Arg5 is the only object input here, so this argument may be null when unconnected.
-		T5 val = Arg5.Evaluate(context, default(T5));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		T7 arg7 = Arg7.Evaluate(context, default(T7));
-		await method(arg, arg2, arg3, arg4, arg5, val, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }

@@ -18,10 +18,10 @@ public class AsyncMethodProxy_0000<T0, T1, T2> : DataModelAsyncMethodProxy<Func<
 	{
 		// All three inputs are evaluated before the method starts. Values wired in later do not
 		// affect a call that is already in flight.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// If the task faults, await rethrows its exception out of this Execute.
-		await method(val, val2, val3);
+		await method(arg0, arg1, arg2);
 	}
 }

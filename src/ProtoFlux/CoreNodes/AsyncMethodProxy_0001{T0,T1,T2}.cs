@@ -18,9 +18,9 @@ public class AsyncMethodProxy_0001<T0, T1, T2> : DataModelAsyncMethodProxy<Func<
 	{
 		// Inputs are evaluated in order, and all of them are read before the task starts. The
 		// default(T0) fallback may be null.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		await method(val, val2, val3);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		await method(arg0, arg1, arg2);
 	}
 }

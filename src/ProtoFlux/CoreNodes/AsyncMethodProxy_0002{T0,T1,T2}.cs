@@ -16,10 +16,10 @@ public class AsyncMethodProxy_0002<T0, T1, T2> : DataModelAsyncMethodProxy<Func<
 
 	protected override async Task Execute(Func<T0, T1, T2, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// Exceptions from the task are rethrown here by await.
-		await method(val, val2, val3);
+		await method(arg0, arg1, arg2);
 	}
 }

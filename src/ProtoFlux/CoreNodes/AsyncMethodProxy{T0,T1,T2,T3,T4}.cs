@@ -26,13 +26,13 @@ public class AsyncMethodProxy<T0, T1, T2, T3, T4> : DataModelAsyncMethodProxy<Fu
 	{
 		// Inputs are evaluated in order Arg0 to Arg4 before the call; an unconnected input yields
 		// default, so a zero T0 and null objects can reach the method.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Awaiting lets the node finish only when the method's task completes; a faulted task
 		// rethrows here.
-		await method(arg, arg2, arg3, arg4, arg5);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

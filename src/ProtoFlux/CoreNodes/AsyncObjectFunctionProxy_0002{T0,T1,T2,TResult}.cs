@@ -23,11 +23,11 @@ public class AsyncObjectFunctionProxy_0002<T0, T1, T2, TResult> : DataModelAsync
 
 	protected override async Task Execute(Func<T0, T1, T2, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// If the task faults, the exception propagates and Result is not written.
-		TResult val4 = await method(val, val2, val3);
+		TResult val4 = await method(arg0, arg1, arg2);
 		Result.Write(val4, context);
 	}
 }

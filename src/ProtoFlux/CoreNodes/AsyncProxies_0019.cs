@@ -53,16 +53,16 @@ public class AsyncMethodProxy_0019<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Awaiting keeps this execution open until the task completes, and a faulted task rethrows
 		// here.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -118,14 +118,14 @@ public class AsyncValueFunctionProxy_0019<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// The output is only written after a successful await, and a canceled or faulted task
 		// leaves it untouched.
 		Result.Write(value, context);
@@ -191,14 +191,14 @@ public class AsyncObjectFunctionProxy_0019<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// This write happens after the await, so the context passed in must still be valid at that
 		// point.
 		Result.Write(value, context);

@@ -42,17 +42,17 @@ public class AsyncMethodProxy_0060<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     {
         // The inputs are read before the first await, so their values are fixed at call time and
         // later changes during the wait are not seen.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Execute completes only when the returned task completes; a faulted task rethrows here,
         // and a null task would throw on await.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -92,16 +92,16 @@ public class AsyncValueFunctionProxy_0060<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// <inheritdoc />
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result is written only after the awaited task completes successfully.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // This write happens after the await, possibly on a later continuation, with the same
         // context captured at the start.
         Result.Write(val, context);
@@ -149,17 +149,17 @@ public class AsyncObjectFunctionProxy_0060<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     /// <inheritdoc />
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Faults or cancellation of the task propagate out of Execute, and Result keeps its
         // earlier value.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(val, context);
     }
 

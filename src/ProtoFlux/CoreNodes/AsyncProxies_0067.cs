@@ -31,17 +31,17 @@ public class AsyncMethodProxy_0067<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Execution of this node does not finish until the returned task completes. A fault in the
         // task comes out of this await.
-        await method(value, value2, value3, value4, value5, value6, value7, value8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -75,17 +75,17 @@ public class AsyncValueFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The output is written only after the awaited task completes. If the task faults, the
         // write is skipped and the output keeps whatever it held before.
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -117,15 +117,15 @@ public class AsyncObjectFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }

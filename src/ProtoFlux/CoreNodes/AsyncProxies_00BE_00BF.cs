@@ -37,16 +37,16 @@ public class AsyncMethodProxy_00BE<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All inputs are read before the first await, so they reflect the context at the moment
 		// the node fires, not after the method finishes.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A faulted or cancelled task rethrows here and propagates out of Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -76,17 +76,17 @@ public class AsyncValueFunctionProxy_00BE<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write happens only after the awaited task completes successfully, so Result keeps
 		// its previous state while the call is pending or if it fails.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -122,17 +122,17 @@ public class AsyncObjectFunctionProxy_00BE<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A null task from the delegate would throw on await; a null TResult is passed on to the
 		// output as is.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -169,15 +169,15 @@ public class AsyncMethodProxy_00BF<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -206,16 +206,16 @@ public class AsyncValueFunctionProxy_00BF<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write waits for the task; an exception skips it.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -250,16 +250,16 @@ public class AsyncObjectFunctionProxy_00BF<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Result is written after the await succeeds; on failure it is left unwritten.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 

@@ -34,17 +34,17 @@ public class AsyncMethodProxy_00D9<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All eight inputs are read before the call, in Arg0 to Arg7 order, so every argument
 		// reflects the context as it was when the node started, not after the awaited method runs.
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Awaiting passes any exception thrown by the bound method to whoever awaits Execute,
 		// instead of dropping it.
-		await method(value, value2, value3, value4, value5, value6, value7, value8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -74,17 +74,17 @@ public class AsyncValueFunctionProxy_00D9<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written only after the task completes, so Result keeps its previous value
 		// while the call is pending and gets no write if the task faults.
-		Result.Write(await method(value, value2, value3, value4, value5, value6, value7, value8), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncValueFunctionProxy_00D9()
@@ -117,15 +117,15 @@ public class AsyncObjectFunctionProxy_00D9<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
-		Result.Write(await method(value, value2, value3, value4, value5, value6, value7, value8), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncObjectFunctionProxy_00D9()

@@ -27,9 +27,9 @@ public class AsyncValueFunctionProxy_0000<T0, T1, TResult> : DataModelAsyncMetho
 	/// the call.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, Task<TResult>> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = await method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = await method(arg0, arg1);
 		// The result is written only after the task completes; a faulted task skips the write.
 		Result.Write(value, context);
 	}

@@ -24,12 +24,12 @@ protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> me
 {
     // Inputs are read before the await. A change to an input while the task is running does not
     // reach this call.
-    T0 arg = Arg0.Evaluate(context, default(T0));
-    T1 arg2 = Arg1.Evaluate(context, default(T1));
-    T2 arg3 = Arg2.Evaluate(context, default(T2));
-    T3 arg4 = Arg3.Evaluate(context, default(T3));
-    T4 arg5 = Arg4.Evaluate(context, default(T4));
-    TResult value = await method(arg, arg2, arg3, arg4, arg5);
+    T0 arg0 = Arg0.Evaluate(context, default(T0));
+    T1 arg1 = Arg1.Evaluate(context, default(T1));
+    T2 arg2 = Arg2.Evaluate(context, default(T2));
+    T3 arg3 = Arg3.Evaluate(context, default(T3));
+    T4 arg4 = Arg4.Evaluate(context, default(T4));
+    TResult value = await method(arg0, arg1, arg2, arg3, arg4);
     // The output is written only once the task completes. It is not written if the task throws.
     Result.Write(value, context);
 }

@@ -28,15 +28,15 @@ public class AsyncValueFunctionProxy_0063<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	{
 		// Inputs are evaluated once, in order, before the method is invoked. Each uses default(T)
 		// as its fallback.
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult val = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Runs only after the awaited task completes successfully. A faulted or cancelled task
 		// leaves Result unwritten.
 		Result.Write(val, context);

@@ -38,16 +38,16 @@ public class AsyncValueFunctionProxyB<T0, T1, T2, T3, T4, T5, T6, TResult> : Dat
 	{
 		// All seven inputs are evaluated in argument order before the call, so any side effects of
 		// upstream nodes happen in that order and before the wrapped function runs.
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The result is written only after the task completes; if the awaited task throws, nothing
 		// is written to Result.
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -81,14 +81,14 @@ public class AsyncObjectFunctionProxyB<T0, T1, T2, T3, T4, T5, T6, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -120,16 +120,16 @@ public class SyncMethodProxyC<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Runs synchronously within Execute; any exception from the wrapped method propagates to
 		// the caller.
-		method(p, p2, p3, p4, p5, p6, p7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -156,15 +156,15 @@ public class SyncValueFunctionProxyC<T0, T1, T2, T3, T4, T5, T6, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Written only after the call returns normally; a throwing call leaves Result unwritten.
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -197,14 +197,14 @@ public class SyncObjectFunctionProxyC<T0, T1, T2, T3, T4, T5, T6, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -235,14 +235,14 @@ public class AsyncMethodProxyC<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -270,16 +270,16 @@ public class AsyncValueFunctionProxyC<T0, T1, T2, T3, T4, T5, T6, TResult> : Dat
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Inputs are read before the await, so the values passed are those seen when execution
 		// started, not after the wrapped task resumes.
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -312,14 +312,14 @@ public class AsyncObjectFunctionProxyC<T0, T1, T2, T3, T4, T5, T6, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -350,14 +350,14 @@ public class SyncMethodProxyD<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -384,14 +384,14 @@ public class SyncValueFunctionProxyD<T0, T1, T2, T3, T4, T5, T6, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Reached only if the call returns; an exception skips the write.
 		Result.Write(val, context);
 	}

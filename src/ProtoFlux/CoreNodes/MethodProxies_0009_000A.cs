@@ -39,17 +39,17 @@ public class SyncMethodProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// Every input is evaluated before the call, so the method sees one snapshot of its
 		// arguments. An input that is left unconnected yields default(T), which is null for the
 		// object inputs and zero for the value inputs, so the bound method must accept those.
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// Exceptions from the bound method propagate out of Execute unchanged; nothing here
 		// catches or reports them.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -83,17 +83,17 @@ public class SyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The result is written only after the call returns normally. If the method throws, Result
 		// keeps whatever value it held before.
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in item, context);
 	}
 
@@ -131,15 +131,15 @@ public class SyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// A null return is written as is; no substitution happens.
 		Result.Write(in item, context);
 	}
@@ -176,17 +176,17 @@ public class AsyncMethodProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// The arguments are evaluated before the first await, so they reflect the inputs at the
 		// moment the node runs, not when the task completes.
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// If the bound function returns a null Task, awaiting it throws a NullReferenceException.
 		// A faulted or cancelled task rethrows here.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -216,17 +216,17 @@ public class AsyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// Result is written only after the task completes successfully, so readers between the
 		// start and the end of the call see the previous value.
-		TResult item = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult item = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// This write runs on whatever continuation the await resumes on; the context captured at
 		// the start is reused for it.
 		Result.Write(in item, context);
@@ -264,15 +264,15 @@ public class AsyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		TResult item = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		TResult item = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in item, context);
 	}
 
@@ -309,15 +309,15 @@ public class SyncMethodProxy_000A<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Evaluation follows argument order 0 to 7. Inputs whose evaluation has side effects
 		// therefore run in that order on every execution.
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -346,17 +346,17 @@ public class SyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// When the method throws, the write below is skipped and the output keeps its earlier
 		// value.
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in item, context);
 	}
 
@@ -392,15 +392,15 @@ public class SyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in item, context);
 	}
 

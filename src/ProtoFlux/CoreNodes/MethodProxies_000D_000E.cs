@@ -47,18 +47,18 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // An unconnected input yields default(T), so a value argument falls back to zero or
             // its zeroed struct and an object argument falls back to null; the wrapped method
             // receives these as they are.
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
             // The call runs only after all eight inputs are read, so every input is read even if
             // the method ignores it, and inputs are read in argument order, which matters when
             // reading has side effects.
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -102,15 +102,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The result is written only after the call returns, so if the method throws, the
             // output keeps its earlier value.
             Result.Write(val, context);
@@ -154,15 +154,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
     }
@@ -197,17 +197,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
             // Awaiting lets a fault in the returned task surface from this node's Execute task
             // instead of being lost.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -249,15 +249,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The write happens after the await, in whatever context the continuation resumes on;
             // if the task faults or is cancelled, nothing is written.
             Result.Write(val, context);
@@ -301,15 +301,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
     }
@@ -348,15 +348,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -398,15 +398,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
     }
@@ -448,15 +448,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            T7 arg8 = Arg7.Evaluate(context, default(T7));
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
     }

@@ -31,12 +31,12 @@ public class SyncObjectFunctionProxy_000F<T0, T1, T2, T3, T4, TResult> : DataMod
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 val = Arg4.Evaluate(context);
-        TResult val2 = method(arg, arg2, arg3, arg4, val);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val2 = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val2, context);
     }
 
@@ -73,12 +73,12 @@ public class AsyncMethodProxy_000F<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 val = Arg4.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, val);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -107,14 +107,14 @@ public class AsyncValueFunctionProxy_000F<T0, T1, T2, T3, T4, TResult> : DataMod
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 val = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // Result is written only after the awaited task completes successfully. A faulted or
         // cancelled task leaves Result untouched.
-        Result.Write(await method(arg, arg2, arg3, arg4, val), context);
+        Result.Write(await method(arg0, arg1, arg2, arg3, arg4), context);
     }
 
     public AsyncValueFunctionProxy_000F()
@@ -144,13 +144,13 @@ public class AsyncObjectFunctionProxy_000F<T0, T1, T2, T3, T4, TResult> : DataMo
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 val = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // Result is written after completion, in the same way as the value variant.
-        Result.Write(await method(arg, arg2, arg3, arg4, val), context);
+        Result.Write(await method(arg0, arg1, arg2, arg3, arg4), context);
     }
 
     public AsyncObjectFunctionProxy_000F()
@@ -182,12 +182,12 @@ public class SyncMethodProxy_0010<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -215,12 +215,12 @@ public class SyncValueFunctionProxy_0010<T0, T1, T2, T3, T4, TResult> : DataMode
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -250,12 +250,12 @@ public class SyncObjectFunctionProxy_0010<T0, T1, T2, T3, T4, TResult> : DataMod
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -284,12 +284,12 @@ public class AsyncMethodProxy_0010<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -316,12 +316,12 @@ public class AsyncValueFunctionProxy_0010<T0, T1, T2, T3, T4, TResult> : DataMod
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        Result.Write(await method(arg, arg2, arg3, arg4, arg5), context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        Result.Write(await method(arg0, arg1, arg2, arg3, arg4), context);
     }
 
     public AsyncValueFunctionProxy_0010()
@@ -350,12 +350,12 @@ public class AsyncObjectFunctionProxy_0010<T0, T1, T2, T3, T4, TResult> : DataMo
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        Result.Write(await method(arg, arg2, arg3, arg4, arg5), context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        Result.Write(await method(arg0, arg1, arg2, arg3, arg4), context);
     }
 
     public AsyncObjectFunctionProxy_0010()
@@ -387,12 +387,12 @@ public class SyncMethodProxy_0011<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -417,12 +417,12 @@ public class SyncValueFunctionProxy_0011<T0, T1, T2, T3, T4, TResult> : DataMode
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -455,12 +455,12 @@ public class SyncObjectFunctionProxy_0011<T0, T1, T2, T3, T4, TResult> : DataMod
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 

@@ -37,14 +37,14 @@ public class SyncValueFunctionProxy_001A<T0, T1, T2, T3, T4, TResult> : DataMode
 		// Inputs are read in order Arg0 to Arg4 before the call, so every input is sampled once
 		// per execution; an unconnected input yields default(T), which is zero for value inputs
 		// and null for reference-typed object inputs, and the wrapped method receives that as is.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The output is written only if the wrapped function returns; if it throws, Result keeps
 		// whatever it held from an earlier execution.
-		Result.Write(method(arg, arg2, arg3, arg4, arg5), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4), context);
 	}
 
 	public SyncValueFunctionProxy_001A()
@@ -76,12 +76,12 @@ public class SyncObjectFunctionProxy_001A<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0,T1,T2,T3,T4,TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		Result.Write(method(arg, arg2, arg3, arg4, arg5), context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4), context);
 	}
 
 	public SyncObjectFunctionProxy_001A()
@@ -114,14 +114,14 @@ public class AsyncMethodProxy_001A<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 	/// </summary>
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Awaiting lets an exception from the returned task propagate out of Execute instead of
 		// being lost.
-		await method(arg, arg2, arg3, arg4, arg5);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -147,14 +147,14 @@ public class AsyncValueFunctionProxy_001A<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Result.Write runs after the await, so the output stays unchanged until the task
 		// completes, and is never written if the task faults or is canceled.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(value, context);
 	}
 
@@ -185,12 +185,12 @@ public class AsyncObjectFunctionProxy_001A<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(value, context);
 	}
 
@@ -219,12 +219,12 @@ public class SyncMethodProxy_001B<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
 	protected override void Execute(Action<T0,T1,T2,T3,T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -250,12 +250,12 @@ public class SyncValueFunctionProxy_001B<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0,T1,T2,T3,T4,TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		Result.Write(method(arg, arg2, arg3, arg4, arg5), context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4), context);
 	}
 
 	public SyncValueFunctionProxy_001B()
@@ -284,12 +284,12 @@ public class SyncObjectFunctionProxy_001B<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0,T1,T2,T3,T4,TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		Result.Write(method(arg, arg2, arg3, arg4, arg5), context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4), context);
 	}
 
 	public SyncObjectFunctionProxy_001B()
@@ -316,12 +316,12 @@ public class AsyncMethodProxy_001B<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -346,12 +346,12 @@ public class AsyncValueFunctionProxy_001B<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(value, context);
 	}
 
@@ -381,12 +381,12 @@ public class AsyncObjectFunctionProxy_001B<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0,T1,T2,T3,T4,Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(value, context);
 	}
 
@@ -415,12 +415,12 @@ public class SyncMethodProxy_001C<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
 	protected override void Execute(Action<T0,T1,T2,T3,T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -446,14 +446,14 @@ public class SyncValueFunctionProxy_001C<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0,T1,T2,T3,T4,TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The function runs on every execution, so any side effect of the wrapped method repeats
 		// each time the node is evaluated.
-		Result.Write(method(arg, arg2, arg3, arg4, arg5), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4), context);
 	}
 
 	public SyncValueFunctionProxy_001C()

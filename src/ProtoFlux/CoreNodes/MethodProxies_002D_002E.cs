@@ -35,15 +35,15 @@ public class SyncMethodProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Inputs are evaluated strictly in order, Arg0 through Arg7, and all of them before the
 		// call. Reordering these lines changes the order in which upstream side effects happen.
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
-		method(value, value2, value3, value4, value5, value6, value7, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -77,17 +77,17 @@ public class SyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The return value is written to the output in the same evaluation context. If the method
 		// throws, the output is left untouched.
-		TResult obj = method(value, value2, value3, value4, value5, value6, value7, val);
+		TResult obj = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(obj, context);
 	}
 
@@ -127,15 +127,15 @@ public class SyncObjectFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
-		TResult obj = method(value, value2, value3, value4, value5, value6, value7, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult obj = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(obj, context);
 	}
 
@@ -172,17 +172,17 @@ public class AsyncMethodProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The await keeps this node's Execute task pending until the wrapped method's task
 		// finishes, and lets any exception from that task surface through it.
-		await method(value, value2, value3, value4, value5, value6, value7, val);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -212,18 +212,18 @@ public class AsyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written only after the awaited task completes, so the output holds its
 		// previous value while the call is pending. If the task faults, the await rethrows and the
 		// write never happens.
-		TResult val2 = await method(value, value2, value3, value4, value5, value6, value7, val);
+		TResult val2 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val2, context);
 	}
 
@@ -255,17 +255,17 @@ public class AsyncObjectFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written only after the awaited task completes. A faulted task rethrows
 		// here, so a failed call never writes the output.
-		TResult val2 = await method(value, value2, value3, value4, value5, value6, value7, val);
+		TResult val2 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val2, context);
 	}
 
@@ -299,15 +299,15 @@ public class SyncMethodProxy_002E<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
-		method(value, value2, value3, value4, value5, value6, value7, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -337,16 +337,16 @@ public class SyncValueFunctionProxy_002E<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// If the method throws, Result is not written and keeps its earlier value.
-		TResult obj = method(value, value2, value3, value4, value5, value6, value7, val);
+		TResult obj = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(obj, context);
 	}
 
@@ -382,16 +382,16 @@ public class SyncObjectFunctionProxy_002E<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 val = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// If the method throws, Result is not written and keeps its earlier value.
-		TResult obj = method(value, value2, value3, value4, value5, value6, value7, val);
+		TResult obj = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(obj, context);
 	}
 

@@ -31,14 +31,14 @@ public class SyncMethodProxy_0035<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	/// evaluated arguments.
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -75,16 +75,16 @@ public class SyncValueFunctionProxy_0035<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 		// Inputs are evaluated strictly from Arg0 to Arg6. Any side effects in upstream nodes
 		// happen in that order, and an exception in one input stops the evaluation of the later
 		// ones and skips the call.
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The write happens only after the function returns normally. If it throws, the exception
 		// propagates and the output keeps its previous value.
-		TResult v = method(item, item2, item3, item4, item5, item6, val);
+		TResult v = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -115,14 +115,14 @@ public class SyncObjectFunctionProxy_0035<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	}
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		TResult v = method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult v = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -151,14 +151,14 @@ public class AsyncMethodProxy_0035<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// returned task is pending is not read again for this call.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		await method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -188,17 +188,17 @@ public class AsyncValueFunctionProxy_0035<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	}
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Every input is read before the await, so the function sees values taken when the node
 		// started. Result is written only after the task completes; if the task faults or throws,
 		// the await rethrows and Result keeps its earlier value.
-		TResult v = await method(item, item2, item3, item4, item5, item6, val);
+		TResult v = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -229,14 +229,14 @@ public class AsyncObjectFunctionProxy_0035<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	}
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		TResult v = await method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult v = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -262,14 +262,14 @@ public class SyncMethodProxy_0036<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	public ValueInput<T6> Arg6;
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 [NodeName("Function Proxy")]
@@ -295,14 +295,14 @@ public class SyncValueFunctionProxy_0036<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	}
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		TResult v = method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult v = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -329,14 +329,14 @@ public class SyncObjectFunctionProxy_0036<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	}
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		TResult v = method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult v = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(v, context);
 	}
 }
@@ -357,13 +357,13 @@ public class AsyncMethodProxy_0036<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	public ValueInput<T6> Arg6;
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context) {
-		T0 item = Arg0.Evaluate(context);
-		T1 item2 = Arg1.Evaluate(context);
-		T2 item3 = Arg2.Evaluate(context);
-		T3 item4 = Arg3.Evaluate(context);
-		T4 item5 = Arg4.Evaluate(context);
-		T5 item6 = Arg5.Evaluate(context);
-		T6 val = Arg6.Evaluate(context);
-		await method(item, item2, item3, item4, item5, item6, val);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }

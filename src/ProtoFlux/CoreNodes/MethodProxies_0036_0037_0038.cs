@@ -31,17 +31,17 @@ public class AsyncValueFunctionProxy_0036<T0, T1, T2, T3, T4, T5, T6, TResult> :
         // All seven inputs are read before the call, in slot order. An input with nothing
         // connected yields default: zero for value slots and null for object slots. The bound
         // method must accept those.
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
         // The arguments were captured before the await, so inputs that change while the task runs
         // do not affect this call. If the task faults or is cancelled, the exception propagates
         // and Result is not written.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         // Result is written only after the awaited task completes, so readers see the earlier
         // output value until then.
         Result.Write<TResult>(value, context);
@@ -75,16 +75,16 @@ public class AsyncObjectFunctionProxy_0036<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
         // An exception or cancellation from the task skips the write below, leaving Result as it
         // was.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write<TResult>(value, context);
     }
 
@@ -112,16 +112,16 @@ public class SyncMethodProxy_0037<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     {
         // Evaluation is in slot order. Unconnected inputs pass default, so the bound action sees
         // null or zero rather than an error.
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
         // There is no output. The action's side effects are the only result, and an exception from
         // it propagates to the caller of Execute.
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -142,14 +142,14 @@ public class SyncValueFunctionProxy_0037<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         // Nothing is written if the method throws.
         Result.Write<TResult>(value, context);
     }
@@ -177,14 +177,14 @@ public class SyncObjectFunctionProxy_0037<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write<TResult>(value, context);
     }
 
@@ -210,16 +210,16 @@ public class AsyncMethodProxy_0037<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
         // All arguments are taken before awaiting, so inputs re-evaluated later do not reach this
         // call.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -240,15 +240,15 @@ public class AsyncValueFunctionProxy_0037<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
         // If the task faults, the write below is skipped.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write<TResult>(value, context);
     }
 
@@ -274,14 +274,14 @@ public class AsyncObjectFunctionProxy_0037<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write<TResult>(value, context);
     }
 
@@ -309,14 +309,14 @@ public class SyncMethodProxy_0038<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     {
         // Unconnected value slots give zero and unconnected object slots give null. The order of
         // evaluation follows the slot numbers.
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -337,14 +337,14 @@ public class SyncValueFunctionProxy_0038<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate<T0>(context, default);
-        T1 arg2 = Arg1.Evaluate<T1>(context, default);
-        T2 arg3 = Arg2.Evaluate<T2>(context, default);
-        T3 arg4 = Arg3.Evaluate<T3>(context, default);
-        T4 arg5 = Arg4.Evaluate<T4>(context, default);
-        T5 arg6 = Arg5.Evaluate<T5>(context, default);
-        T6 arg7 = Arg6.Evaluate<T6>(context, default);
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate<T0>(context, default);
+        T1 arg1 = Arg1.Evaluate<T1>(context, default);
+        T2 arg2 = Arg2.Evaluate<T2>(context, default);
+        T3 arg3 = Arg3.Evaluate<T3>(context, default);
+        T4 arg4 = Arg4.Evaluate<T4>(context, default);
+        T5 arg5 = Arg5.Evaluate<T5>(context, default);
+        T6 arg6 = Arg6.Evaluate<T6>(context, default);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         // The write happens only if the method returns normally.
         Result.Write<TResult>(value, context);
     }

@@ -37,15 +37,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
 			// The output is written only after the task completes. If the task faults, the await
 			// rethrows and no result is written.
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		/// <summary>
@@ -79,13 +79,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public AsyncObjectFunctionProxy_0039()
@@ -120,13 +120,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Inputs are evaluated in port order 0 through 5. Any side effects of upstream nodes
 			// therefore happen in that same order.
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 	/// <summary>
@@ -152,15 +152,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
 			// The return value is written straight to the output in the same step. Nothing is
 			// cached between executions.
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public SyncValueFunctionProxy_003A()
@@ -191,13 +191,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public SyncObjectFunctionProxy_003A()
@@ -226,15 +226,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
 			// Awaiting here makes an exception from the bound function surface to the caller of
 			// Execute instead of being lost.
-			await method(arg, arg2, arg3, arg4, arg5, arg6);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 	/// <summary>
@@ -259,15 +259,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
 			// The arguments are captured before the await, so changes to the inputs while the task
 			// runs do not affect this call.
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public AsyncValueFunctionProxy_003A()
@@ -297,13 +297,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public AsyncObjectFunctionProxy_003A()
@@ -332,13 +332,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 	/// <summary>
@@ -363,13 +363,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public SyncValueFunctionProxy_003B()
@@ -399,13 +399,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6), context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 		}
 
 		public SyncObjectFunctionProxy_003B()
@@ -437,13 +437,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			T5 arg6 = Arg5.Evaluate(context);
-			await method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 }

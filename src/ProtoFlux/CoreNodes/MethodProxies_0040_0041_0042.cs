@@ -37,18 +37,18 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
 			// All seven inputs are evaluated in order Arg0 to Arg6 before the method runs. An
 			// input whose evaluation has side effects is therefore always evaluated, even if the
 			// method ignores that argument.
-			TResult val = method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// Result is reached only when the method returns normally. A throwing method leaves
 			// the output unwritten.
 			Result.Write(val, context);
@@ -87,17 +87,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Every value argument here passes default(T) to Evaluate as an explicit fallback,
 			// while the sync nodes call the one-argument overload. Keep each input's overload as
 			// it is when editing, so behaviour does not shift between the two forms.
-			T0 t = Arg0.Evaluate(context, default(T0));
-			T1 t2 = Arg1.Evaluate(context, default(T1));
-			T2 t3 = Arg2.Evaluate(context, default(T2));
-			T3 t4 = Arg3.Evaluate(context, default(T3));
-			T4 t5 = Arg4.Evaluate(context, default(T4));
-			T5 t6 = Arg5.Evaluate(context, default(T5));
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context);
 
 			// The result is written only after the task completes. If the task faults, the
 			// exception propagates out of the await and Result is left unwritten.
-			TResult val = await method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -131,17 +131,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
 			// The method's return value is written unchanged, null included, because no check
 			// stands between the call and the write.
-			TResult val = method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -172,15 +172,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context, default(T0));
-			T1 t2 = Arg1.Evaluate(context, default(T1));
-			T2 t3 = Arg2.Evaluate(context, default(T2));
-			T3 t4 = Arg3.Evaluate(context, default(T3));
-			T4 t5 = Arg4.Evaluate(context, default(T4));
-			T5 t6 = Arg5.Evaluate(context, default(T5));
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context);
 
-			TResult val = await method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -211,17 +211,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
 			// Every argument is fully evaluated before the call, so no input is read while the
 			// method is running.
-			method(t, t2, t3, t4, t5, t6, t7);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 
@@ -243,17 +243,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
 			// The returned task is awaited, so this node's Execute does not complete until the
 			// method's task does. A faulted task surfaces here.
-			await method(t, t2, t3, t4, t5, t6, t7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 
@@ -283,15 +283,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
-			TResult val = method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -324,15 +324,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Arg0 is an ObjectInput, so it uses the plain overload. Only the ValueInput arguments
 			// pass a default(T) fallback.
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context, default(T1));
-			T2 t3 = Arg2.Evaluate(context, default(T2));
-			T3 t4 = Arg3.Evaluate(context, default(T3));
-			T4 t5 = Arg4.Evaluate(context, default(T4));
-			T5 t6 = Arg5.Evaluate(context, default(T5));
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context);
 
-			TResult val = await method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -364,15 +364,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// As in the other async nodes, object inputs use the plain Evaluate overload and value
 			// inputs pass default(T).
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context, default(T1));
-			T2 t3 = Arg2.Evaluate(context, default(T2));
-			T3 t4 = Arg3.Evaluate(context, default(T3));
-			T4 t5 = Arg4.Evaluate(context, default(T4));
-			T5 t6 = Arg5.Evaluate(context, default(T5));
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context);
 
-			TResult val = await method(t, t2, t3, t4, t5, t6, t7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -404,15 +404,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate(context);
-			T1 t2 = Arg1.Evaluate(context);
-			T2 t3 = Arg2.Evaluate(context);
-			T3 t4 = Arg3.Evaluate(context);
-			T4 t5 = Arg4.Evaluate(context);
-			T5 t6 = Arg5.Evaluate(context);
-			T6 t7 = Arg6.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 
-			method(t, t2, t3, t4, t5, t6, t7);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

@@ -35,14 +35,14 @@ public class SyncObjectFunctionProxy_0047<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in item, (ExecutionContext)context);
 	}
 
@@ -83,14 +83,14 @@ public class AsyncMethodProxy_0047<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -121,17 +121,17 @@ public class AsyncValueFunctionProxy_0047<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// All seven inputs are evaluated before the first await, so the method receives values as
 		// they were when the node ran, not when the task finishes.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The awaited value is written only after the task completes; if the task faults or is
 		// cancelled, the exception propagates past this line and Result keeps whatever it last
 		// held.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in value, (ExecutionContext)context);
 	}
 
@@ -174,14 +174,14 @@ public class AsyncObjectFunctionProxy_0047<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in value, (ExecutionContext)context);
 	}
 
@@ -218,14 +218,14 @@ public class SyncMethodProxy_0048<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -257,14 +257,14 @@ public class SyncValueFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in item, (ExecutionContext)context);
 	}
 
@@ -299,14 +299,14 @@ public class SyncObjectFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in item, (ExecutionContext)context);
 	}
 
@@ -343,14 +343,14 @@ public class AsyncMethodProxy_0048<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -379,14 +379,14 @@ public class AsyncValueFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in value, (ExecutionContext)context);
 	}
 
@@ -421,14 +421,14 @@ public class AsyncObjectFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(in value, (ExecutionContext)context);
 	}
 

@@ -63,17 +63,17 @@ public class SyncMethodProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// changes which inputs are evaluated first if evaluation has side effects. An unconnected
 		// input yields default(T), so a value argument arrives as zero and an object argument as
 		// null.
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The method runs only after all eight inputs are evaluated, so an exception thrown while
 		// reading an input means the method is never called.
-		method(value, value2, value3, value4, value5, value6, value7, value8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -131,17 +131,17 @@ public class SyncValueFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is written only if the call returns; if it throws, Result keeps whatever it
 		// held before.
-		TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 
@@ -209,16 +209,16 @@ public class SyncObjectFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// A null result from the method is written to the output as is.
-		TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 
@@ -281,17 +281,17 @@ public class AsyncMethodProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// A faulted or cancelled task rethrows here and propagates out of Execute. If the method
 		// returns a null task, awaiting it throws.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -349,17 +349,17 @@ public class AsyncValueFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is written after the await, in whatever continuation the awaited task resumes
 		// on; nothing is written if the task faults or is cancelled.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -423,17 +423,17 @@ public class AsyncObjectFunctionProxy_0048<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The awaited value, including null, is written to Result only once the task completes
 		// successfully.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -495,15 +495,15 @@ public class SyncMethodProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Arg0 is an object input here, so an unconnected first argument reaches the method as
 		// null for reference types rather than as a zeroed value.
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
-		method(value, value2, value3, value4, value5, value6, value7, value8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -561,17 +561,17 @@ public class SyncValueFunctionProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is produced only after all eight inputs are read in order, and Result is
 		// written only if the call returns normally.
-		TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 
@@ -639,17 +639,17 @@ public class SyncObjectFunctionProxy_0049<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
-		T7 value8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Whatever the function returns, null included, is written to Result unchanged; an
 		// exception leaves Result unwritten.
-		TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 

@@ -37,16 +37,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are evaluated one at a time from Arg0 to Arg6, all before the call. An
 			// unconnected input yields the supplied default, which is null for object kinds and
 			// zero for value kinds, and that value is passed on unchanged.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Nothing is written back and no output exists, so the method's only effect is its own
 			// side effects. If it throws, the exception propagates out of Execute.
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -74,16 +74,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The result is written only after the call returns normally. If the method throws,
 			// Result keeps whatever it held before.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -115,14 +115,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -150,16 +150,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Awaiting keeps the node's task pending until the method's task completes, and a
 			// faulted task rethrows its exception here.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	[NodeName("Async Function Proxy", false)]
@@ -187,16 +187,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Result.Write runs only after the awaited task completes successfully. A faulted or
 			// cancelled task throws at the await, so the write never happens.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -230,14 +230,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -271,14 +271,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Evaluation order matches the parameter order, so inputs with side effects on the
 			// context run from Arg0 to Arg6.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	[NodeName("Function Proxy", false)]
@@ -302,14 +302,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// The write uses the same context the inputs were read from, so the output value
 			// belongs to this evaluation.
 			Result.Write(val, context);
@@ -341,14 +341,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -380,14 +380,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

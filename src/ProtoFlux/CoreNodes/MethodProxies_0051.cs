@@ -29,14 +29,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// The result is written only after the delegate returns; if it throws, the output
 			// keeps whatever it held before.
 			Result.Write<TResult>(value8, context);
@@ -64,16 +64,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
 			// Awaiting propagates any exception from the returned task; a null task returned by
 			// the delegate would throw here.
-			await method(value, value2, value3, value4, value5, value6, value7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -94,16 +94,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
 			// Inputs are read before the first await, so changes to them while the task runs do
 			// not affect this call.
-			TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// The write happens after the await, possibly on a later continuation, using the same
 			// context captured at entry.
 			Result.Write<TResult>(value8, context);
@@ -132,14 +132,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write<TResult>(value8, context);
 		}
 

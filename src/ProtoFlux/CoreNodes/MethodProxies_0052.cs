@@ -28,14 +28,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -59,14 +59,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// Nothing is written if the delegate throws, so the previous output value remains
 			// visible.
 			Result.Write<TResult>(value8, context);
@@ -99,14 +99,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write<TResult>(value8, context);
 		}
 
@@ -132,15 +132,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
 			// A faulted or cancelled task rethrows here, ending Execute without further effect.
-			await method(value, value2, value3, value4, value5, value6, value7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -160,16 +160,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
 			// Argument values are captured before awaiting, so inputs that change during the await
 			// are not re-read.
-			TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write<TResult>(value8, context);
 		}
 
@@ -196,14 +196,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate<T0>(context);
-			T1 value2 = Arg1.Evaluate<T1>(context);
-			T2 value3 = Arg2.Evaluate<T2>(context);
-			T3 value4 = Arg3.Evaluate<T3>(context);
-			T4 value5 = Arg4.Evaluate<T4>(context);
-			T5 value6 = Arg5.Evaluate<T5>(context);
-			T6 value7 = Arg6.Evaluate<T6>(context);
-			TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate<T0>(context);
+			T1 arg1 = Arg1.Evaluate<T1>(context);
+			T2 arg2 = Arg2.Evaluate<T2>(context);
+			T3 arg3 = Arg3.Evaluate<T3>(context);
+			T4 arg4 = Arg4.Evaluate<T4>(context);
+			T5 arg5 = Arg5.Evaluate<T5>(context);
+			T6 arg6 = Arg6.Evaluate<T6>(context);
+			TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// The result is written only after successful completion; a fault leaves the output
 			// unchanged.
 			Result.Write<TResult>(value8, context);

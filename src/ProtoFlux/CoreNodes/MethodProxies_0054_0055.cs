@@ -28,17 +28,17 @@ public class SyncMethodProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
         // Each argument is read in slot order, from Arg0 through Arg7, and all eight are read
         // before the delegate runs. An unconnected input yields default(T), so an unmanaged slot
         // gets zero and an object slot gets null. The wrapped delegate must accept those values.
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // Nothing is written back. A method proxy exposes no output, so any effect of the call has
         // to come from the delegate itself.
-        method(val, val2, val3, val4, val5, val6, val7, val8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -67,15 +67,15 @@ public class SyncValueFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(tResult, (ExecutionContext)(object)context);
     }
 
@@ -109,15 +109,15 @@ public class SyncObjectFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(tResult, (ExecutionContext)(object)context);
     }
 
@@ -154,16 +154,16 @@ public class AsyncMethodProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // A fault or cancellation in the returned Task surfaces here through the await.
-        await method(val, val2, val3, val4, val5, val6, val7, val8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -191,15 +191,15 @@ public class AsyncValueFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = await method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // This write uses the same context that was passed in at the start, after the await has
         // resumed.
         Result.Write(tResult, (ExecutionContext)(object)context);
@@ -237,15 +237,15 @@ public class AsyncObjectFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = await method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(tResult, (ExecutionContext)(object)context);
     }
 
@@ -276,15 +276,15 @@ public class SyncMethodProxy_0055<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
         // An unconnected Arg0 now defaults to null rather than to a zeroed value.
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -311,15 +311,15 @@ public class SyncValueFunctionProxy_0055<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(tResult, (ExecutionContext)(object)context);
     }
 
@@ -354,15 +354,15 @@ public class SyncObjectFunctionProxy_0055<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-        T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-        T2 val3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-        T3 val4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-        T4 val5 = Arg4.Evaluate((ExecutionContext)(object)context, default(T4));
-        T5 val6 = Arg5.Evaluate((ExecutionContext)(object)context, default(T5));
-        T6 val7 = Arg6.Evaluate((ExecutionContext)(object)context, default(T6));
-        T7 val8 = Arg7.Evaluate((ExecutionContext)(object)context, default(T7));
-        TResult tResult = method(val, val2, val3, val4, val5, val6, val7, val8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(tResult, (ExecutionContext)(object)context);
     }
 

@@ -33,16 +33,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Every input is read in argument order, and each falls back to default(T) when it
 			// yields nothing. An unset object slot therefore passes null, and an unset value slot
 			// passes zero.
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// All seven inputs are read before the call, so the method receives the values as they
 			// stood at that moment. An exception thrown by the method is not caught here.
-			method(p, p2, p3, p4, p5, p6, p7);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -70,16 +70,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The write to Result happens only after the function returns. If it throws, Result
 			// keeps its earlier value.
-			TResult value = method(p, p2, p3, p4, p5, p6, p7);
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -116,14 +116,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
-			TResult value = method(p, p2, p3, p4, p5, p6, p7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -157,15 +157,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Inputs are read synchronously before the first await. Any change to the inputs made
 			// while the task runs does not reach this call.
-			T0 val = Arg0.Evaluate(context, default(T0));
-			T1 val2 = Arg1.Evaluate(context, default(T1));
-			T2 val3 = Arg2.Evaluate(context, default(T2));
-			T3 val4 = Arg3.Evaluate(context, default(T3));
-			T4 val5 = Arg4.Evaluate(context, default(T4));
-			T5 val6 = Arg5.Evaluate(context, default(T5));
-			T6 val7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// A faulted or cancelled task rethrows here, through the awaiting Execute.
-			await method(val, val2, val3, val4, val5, val6, val7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -192,16 +192,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context, default(T0));
-			T1 val2 = Arg1.Evaluate(context, default(T1));
-			T2 val3 = Arg2.Evaluate(context, default(T2));
-			T3 val4 = Arg3.Evaluate(context, default(T3));
-			T4 val5 = Arg4.Evaluate(context, default(T4));
-			T5 val6 = Arg5.Evaluate(context, default(T5));
-			T6 val7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Result is written only after the await completes successfully. If the task faults,
 			// Result is never written.
-			TResult value = await method(val, val2, val3, val4, val5, val6, val7);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -234,16 +234,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context, default(T0));
-			T1 val2 = Arg1.Evaluate(context, default(T1));
-			T2 val3 = Arg2.Evaluate(context, default(T2));
-			T3 val4 = Arg3.Evaluate(context, default(T3));
-			T4 val5 = Arg4.Evaluate(context, default(T4));
-			T5 val6 = Arg5.Evaluate(context, default(T5));
-			T6 val7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The write happens after the await, in the context that was captured when Execute was
 			// called.
-			TResult value = await method(val, val2, val3, val4, val5, val6, val7);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -278,14 +278,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Same evaluation order as the other layout, with default(T) as the fallback for each
 			// input.
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
-			method(p, p2, p3, p4, p5, p6, p7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -312,14 +312,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
-			TResult value = method(p, p2, p3, p4, p5, p6, p7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -355,14 +355,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 p = Arg0.Evaluate(context, default(T0));
-			T1 p2 = Arg1.Evaluate(context, default(T1));
-			T2 p3 = Arg2.Evaluate(context, default(T2));
-			T3 p4 = Arg3.Evaluate(context, default(T3));
-			T4 p5 = Arg4.Evaluate(context, default(T4));
-			T5 p6 = Arg5.Evaluate(context, default(T5));
-			T6 p7 = Arg6.Evaluate(context, default(T6));
-			TResult value = method(p, p2, p3, p4, p5, p6, p7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value, context);
 		}
 
@@ -394,14 +394,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
 			// All inputs are captured before the await.
-			T0 val = Arg0.Evaluate(context, default(T0));
-			T1 val2 = Arg1.Evaluate(context, default(T1));
-			T2 val3 = Arg2.Evaluate(context, default(T2));
-			T3 val4 = Arg3.Evaluate(context, default(T3));
-			T4 val5 = Arg4.Evaluate(context, default(T4));
-			T5 val6 = Arg5.Evaluate(context, default(T5));
-			T6 val7 = Arg6.Evaluate(context, default(T6));
-			await method(val, val2, val3, val4, val5, val6, val7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

@@ -48,16 +48,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // All seven inputs are read in parameter order before the method is called. An
             // unconnected input yields the default passed here: zero for the value slots and null
             // for reference-typed object slots. The wrapped method must tolerate those.
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // An exception thrown by the method propagates out of Execute, and Result is then not
             // written for this call.
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -94,16 +94,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Awaiting means a faulted or cancelled task surfaces as an exception from Execute
             // instead of being dropped.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
 
@@ -147,16 +147,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The output is written only after the awaited task completes successfully. While the
             // task is pending, Result keeps whatever it held before.
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -200,15 +200,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // If the task faults, the exception is rethrown here and the write below is skipped.
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -245,14 +245,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
         {
             // An unconnected Arg0 yields default(T0), which is null when T0 is a reference type.
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
 
@@ -291,16 +291,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The method runs once per Execute. Its return value is written immediately, in the
             // same step as the call.
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -338,14 +338,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -381,14 +381,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
 
@@ -426,16 +426,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // If the awaited task faults, Result.Write does not run and the previous output value
             // remains.
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }
@@ -478,14 +478,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, context);
         }
     }

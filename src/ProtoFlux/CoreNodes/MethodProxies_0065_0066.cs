@@ -41,16 +41,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// If the function throws, Result.Write is never reached, and the output keeps whatever
 			// it held before.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -90,16 +90,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Awaiting the task passes on its exceptions and cancellation to the caller of Execute
 			// instead of dropping them.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -127,16 +127,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The result is written only once the task has completed. A faulted or cancelled task
 			// never writes to the output.
-			TResult val = (await method(arg, arg2, arg3, arg4, arg5, arg6, arg7));
+			TResult val = (await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6));
 			Result.Write(val, context);
 		}
 
@@ -170,16 +170,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The write happens after the await, possibly on a later tick than the one that
 			// started the call. The context passed in is the one used for writing.
-			TResult val = (await method(arg, arg2, arg3, arg4, arg5, arg6, arg7));
+			TResult val = (await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6));
 			Result.Write(val, context);
 		}
 
@@ -215,14 +215,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -249,15 +249,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// A throw here skips the write, so the previous output value remains.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -290,14 +290,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, context);
 		}
 
@@ -329,14 +329,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -364,16 +364,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// Inputs were captured before this await, and later changes to them do not affect the
 			// call.
-			TResult val = (await method(arg, arg2, arg3, arg4, arg5, arg6, arg7));
+			TResult val = (await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6));
 			Result.Write(val, context);
 		}
 
@@ -407,14 +407,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			TResult val = (await method(arg, arg2, arg3, arg4, arg5, arg6, arg7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			TResult val = (await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6));
 			Result.Write(val, context);
 		}
 

@@ -34,17 +34,17 @@ public class SyncMethodProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The call runs inline on the executing context. If it throws, the exception comes
         // straight out of Execute.
-        method(value, value2, value3, value4, value5, value6, value7, value8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -81,17 +81,17 @@ public class SyncValueFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result is written only if the call returns normally. An exception leaves the output
         // unchanged.
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -126,16 +126,16 @@ public class SyncObjectFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // A null returned by the method is passed to the output as it is.
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -167,16 +167,16 @@ public class AsyncMethodProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The node completes only when the awaited task does.
-        await method(value, value2, value3, value4, value5, value6, value7, value8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -210,17 +210,17 @@ public class AsyncValueFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The write to Result happens after the await, which may be on a later continuation. If
         // the task faults, nothing is written.
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -254,16 +254,16 @@ public class AsyncObjectFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The awaited result, null included, is written to the object output after completion.
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }

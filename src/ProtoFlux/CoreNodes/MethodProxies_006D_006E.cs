@@ -22,17 +22,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
     {
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // All eight inputs are read before the call, so the method receives a snapshot taken
             // at one point; nothing is re-read after the await.
-            await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
 
         public ObjectInput<T0> Arg0;
@@ -76,17 +76,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // If the task faults, the exception propagates out of Execute and Result.Write is
             // skipped, so the output keeps whatever it held before.
-            TResult value9 = await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            TResult value9 = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The result is written with the context passed in, after the await has completed.
             this.Result.Write(value9, context);
         }
@@ -127,15 +127,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
-            TResult value9 = await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
+            TResult value9 = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             this.Result.Write(value9, context);
         }
 
@@ -172,17 +172,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
     {
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // The delegate is called directly with no null check on method, so the base class has
             // to supply a bound delegate before Execute runs.
-            method(value, value2, value3, value4, value5, value6, value7, value8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
 
         public ValueInput<T0> Arg0;
@@ -221,17 +221,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // Runs on the calling thread. An exception here skips the write below and leaves
             // Result unchanged.
-            TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+            TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             this.Result.Write(value9, context);
         }
 
@@ -271,15 +271,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
-            TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
+            TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The output is only written when the call returns normally; a null reference result
             // is written as it is.
             this.Result.Write(value9, context);
@@ -319,17 +319,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
     {
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // If the delegate returns a null Task, the await throws; a faulted Task rethrows its
             // exception here.
-            await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
 
         public ValueInput<T0> Arg0;
@@ -367,17 +367,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
             // Inputs were all evaluated before this await, so any later changes to the connected
             // sources do not reach this call.
-            TResult value9 = await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            TResult value9 = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             this.Result.Write(value9, context);
         }
 
@@ -418,15 +418,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 value = this.Arg0.Evaluate(context);
-            T1 value2 = this.Arg1.Evaluate(context);
-            T2 value3 = this.Arg2.Evaluate(context);
-            T3 value4 = this.Arg3.Evaluate(context);
-            T4 value5 = this.Arg4.Evaluate(context);
-            T5 value6 = this.Arg5.Evaluate(context);
-            T6 value7 = this.Arg6.Evaluate(context);
-            T7 value8 = this.Arg7.Evaluate(context);
-            TResult value9 = await method.Invoke(value, value2, value3, value4, value5, value6, value7, value8);
+            T0 arg0 = this.Arg0.Evaluate(context);
+            T1 arg1 = this.Arg1.Evaluate(context);
+            T2 arg2 = this.Arg2.Evaluate(context);
+            T3 arg3 = this.Arg3.Evaluate(context);
+            T4 arg4 = this.Arg4.Evaluate(context);
+            T5 arg5 = this.Arg5.Evaluate(context);
+            T6 arg6 = this.Arg6.Evaluate(context);
+            T7 arg7 = this.Arg7.Evaluate(context);
+            TResult value9 = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The write happens only after the awaited task completes successfully.
             this.Result.Write(value9, context);
         }

@@ -42,16 +42,16 @@ public class SyncObjectFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> :
     {
         // Inputs are read in declaration order, Arg0 through Arg6, and passed positionally, so the
         // order of the inputs must match the delegate's parameter order.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Any exception thrown by the method escapes before Result.Write, so the output keeps its
         // earlier value.
-        TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -91,16 +91,16 @@ public class AsyncMethodProxy_006F<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     {
         // Every input is read before the method is invoked and before any await, so later changes
         // to the inputs cannot affect a call already in progress.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // No output is written here; completion of the returned task is the only result, and a
         // faulted task rethrows at this await.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 
     public AsyncMethodProxy_006F()
@@ -141,17 +141,17 @@ public class AsyncValueFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> :
     {
         // All seven inputs are read before the first await, so they reflect the context as it
         // stood when the node started, not when the task finishes.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The output is written only after the awaited task completes, so nodes reading Result in
         // the meantime see whatever it held before; if the task faults or is cancelled, the
         // exception propagates from the await and Result is not written.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -196,16 +196,16 @@ public class AsyncObjectFunctionProxy_006F<T0, T1, T2, T3, T4, T5, T6, TResult> 
     {
         // Inputs are captured up front, before awaiting, so the values passed match the context at
         // the moment of invocation.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Result is written only after the task completes successfully; a faulted or cancelled
         // task leaves the previous output value in place.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -244,15 +244,15 @@ public class SyncMethodProxy_0070<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
         System.Action<T0, T1, T2, T3, T4, T5, T6> method,
         global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The method returns nothing, so this node has no Result output to write.
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 
     public SyncMethodProxy_0070()
@@ -291,15 +291,15 @@ public class SyncValueFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> : 
         System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method,
         global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // If the method throws, Result.Write is skipped and the output keeps its prior value.
-        TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -339,14 +339,14 @@ public class SyncObjectFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> :
         System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method,
         global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -384,14 +384,14 @@ public class AsyncMethodProxy_0070<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     {
         // All inputs are evaluated before the await so that they reflect the context at the start
         // of execution.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 
     public AsyncMethodProxy_0070()
@@ -430,16 +430,16 @@ public class AsyncValueFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> :
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
         global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The write happens only after successful completion; a faulted task throws here and no
         // value is written.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 
@@ -480,15 +480,15 @@ public class AsyncObjectFunctionProxy_0070<T0, T1, T2, T3, T4, T5, T6, TResult> 
         System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method,
         global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Result is written only when the awaited task succeeds.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 

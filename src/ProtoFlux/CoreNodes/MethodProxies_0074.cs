@@ -33,14 +33,14 @@ public class SyncObjectFunctionProxy_0074<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// Every input is evaluated before the call, in slot order, so the wrapped method always
 		// receives seven values read from the same context.
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// The output is written only after the method returns; if the method throws, Result is
 		// never written during this execution.
 		Result.Write(val, context);
@@ -78,14 +78,14 @@ public class AsyncMethodProxy_0074<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -115,15 +115,15 @@ public class AsyncValueFunctionProxy_0074<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// The inputs are read before the first await, so they take their values when the node
 		// starts, not when the task completes.
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The write happens after the await, and it reuses the context captured by this call.
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -153,14 +153,14 @@ public class AsyncObjectFunctionProxy_0074<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 

@@ -30,16 +30,16 @@ public class SyncMethodProxy_0075<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// Inputs are evaluated in order from Arg0 to Arg6, so any side effects in the upstream
 		// nodes happen in that order.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Because the wrapped delegate is an Action, no output exists, and the node does nothing
 		// more after the call returns.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -68,16 +68,16 @@ public class SyncValueFunctionProxy_0075<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// When the method throws, the exception leaves Execute before Result.Write runs, so the
 		// output keeps whatever value it had before.
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -111,14 +111,14 @@ public class SyncObjectFunctionProxy_0075<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -152,14 +152,14 @@ public class AsyncMethodProxy_0075<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	{
 		// All seven inputs are read synchronously before the await, so changes that upstream
 		// values go through while the task is pending have no effect on this call.
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -183,15 +183,15 @@ public class AsyncValueFunctionProxy_0075<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// If the task faults or is cancelled, the await rethrows and Result is left unwritten.
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -224,14 +224,14 @@ public class AsyncObjectFunctionProxy_0075<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		T2 p3 = Arg2.Evaluate(context);
-		T3 p4 = Arg3.Evaluate(context);
-		T4 p5 = Arg4.Evaluate(context);
-		T5 p6 = Arg5.Evaluate(context);
-		T6 p7 = Arg6.Evaluate(context);
-		TResult val = await method(p, p2, p3, p4, p5, p6, p7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 

@@ -27,17 +27,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // Inputs are evaluated strictly in order Arg0 through Arg7 before the call; reordering
             // these lines changes which side effects of upstream input evaluation happen first.
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // The node's task completes only when the wrapped task does; an exception thrown by
             // the method surfaces here.
-            await method(v, v2, v3, v4, v5, v6, v7, v8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     /// <summary>
@@ -61,17 +61,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // The await happens only after all eight inputs are read, so every argument reflects
             // input state at the moment the node fired, not after the wrapped function has run.
-            TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Written only after the awaited call completes; if the task faults or is cancelled,
             // the exception propagates from the await and Result keeps its previous value for this
             // context.
@@ -100,16 +100,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // A null result is written as it stands; nothing here checks it.
-            TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
         public AsyncObjectFunctionProxy_008B()
@@ -135,17 +135,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public ObjectInput<T7> Arg7;
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // Runs synchronously within the node's execution; an exception thrown by the method
             // leaves this method without any further step.
-            method(v, v2, v3, v4, v5, v6, v7, v8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     /// <summary>
@@ -166,15 +166,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
-            TResult value = method(v, v2, v3, v4, v5, v6, v7, v8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Not reached if the method throws, so no partial result is ever written.
             Result.Write(value, context);
         }
@@ -201,15 +201,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
-            TResult value = method(v, v2, v3, v4, v5, v6, v7, v8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
         public SyncObjectFunctionProxy_008C()
@@ -233,15 +233,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public ObjectInput<T7> Arg7;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
-            await method(v, v2, v3, v4, v5, v6, v7, v8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     /// <summary>
@@ -261,15 +261,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
-            TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The write happens after the await and uses the same context the inputs were read
             // with.
             Result.Write(value, context);
@@ -296,15 +296,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 v = Arg0.Evaluate(context);
-            T1 v2 = Arg1.Evaluate(context);
-            T2 v3 = Arg2.Evaluate(context);
-            T3 v4 = Arg3.Evaluate(context);
-            T4 v5 = Arg4.Evaluate(context);
-            T5 v6 = Arg5.Evaluate(context);
-            T6 v7 = Arg6.Evaluate(context);
-            T7 v8 = Arg7.Evaluate(context);
-            TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
         public AsyncObjectFunctionProxy_008C()

@@ -36,17 +36,17 @@ public class AsyncMethodProxy_0094<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All eight inputs are read in order before the method is called, so the call sees one
 		// snapshot of the graph's values for this context.
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The node's async execution completes only when the awaited method's task completes; a
 		// faulted task surfaces its exception here.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -76,17 +76,17 @@ public class AsyncValueFunctionProxy_0094<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The value is written to Result only after the task finishes, so no write happens if the
 		// method throws or the task faults.
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -124,15 +124,15 @@ public class AsyncObjectFunctionProxy_0094<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -170,15 +170,15 @@ public class SyncMethodProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -208,17 +208,17 @@ public class SyncValueFunctionProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// If the method throws, Result keeps whatever it held before, since the write below is
 		// never reached.
-		TResult value = method(a, b, c, d, e, f, g, h);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -253,15 +253,15 @@ public class SyncObjectFunctionProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult value = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -294,15 +294,15 @@ public class AsyncMethodProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -332,17 +332,17 @@ public class AsyncValueFunctionProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Writes against the same context the inputs were evaluated with, after the await has
 		// resumed.
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -378,15 +378,15 @@ public class AsyncObjectFunctionProxy_0095<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 

@@ -35,15 +35,15 @@ where T6 : unmanaged
         // All eight inputs are read in order, 0 to 7, before the method is called, so the method
         // gets one consistent set of arguments. Because these reads come before the first await,
         // none of them happens after the node has yielded.
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
-        await method(v, v2, v3, v4, v5, v6, v7, v8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -76,18 +76,18 @@ where TResult : unmanaged
     public readonly ValueOutput<TResult> Result;
     protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result is written only after the awaited task completes, so later steps see it once
         // the method has finished. If the task faults or is cancelled, the exception leaves before
         // Write and Result keeps whatever it held before.
-        TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_00A0()
@@ -119,16 +119,16 @@ where T6 : unmanaged
     public readonly ObjectOutput<TResult> Result;
     protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The write comes only after the await. A faulted task skips it.
-        TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public AsyncObjectFunctionProxy_00A0()
@@ -158,17 +158,17 @@ where T6 : unmanaged
     public ObjectInput<T7> Arg7;
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The call is synchronous, so everything it does finishes before Execute returns. Any
         // exception it throws goes straight to the caller.
-        method(v, v2, v3, v4, v5, v6, v7, v8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -195,17 +195,17 @@ where TResult : unmanaged
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Result is written right after the call, inside the same Execute. If the method throws,
         // Result is not written.
-        TResult value = method(v, v2, v3, v4, v5, v6, v7, v8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public SyncValueFunctionProxy_00A1()
@@ -236,15 +236,15 @@ where T6 : unmanaged
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
-        TResult value = method(v, v2, v3, v4, v5, v6, v7, v8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public SyncObjectFunctionProxy_00A1()
@@ -275,15 +275,15 @@ where T6 : unmanaged
     {
         // The inputs are read before the await, so their values are fixed before the method
         // starts.
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
-        await method(v, v2, v3, v4, v5, v6, v7, v8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -310,16 +310,16 @@ where TResult : unmanaged
     public readonly ValueOutput<TResult> Result;
     protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Result is written only after the awaited task succeeds.
-        TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_00A1()
@@ -349,15 +349,15 @@ where T6 : unmanaged
     public readonly ObjectOutput<TResult> Result;
     protected async override Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 v = Arg0.Evaluate(context);
-        T1 v2 = Arg1.Evaluate(context);
-        T2 v3 = Arg2.Evaluate(context);
-        T3 v4 = Arg3.Evaluate(context);
-        T4 v5 = Arg4.Evaluate(context);
-        T5 v6 = Arg5.Evaluate(context);
-        T6 v7 = Arg6.Evaluate(context);
-        T7 v8 = Arg7.Evaluate(context);
-        TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // A faulted task leaves Result unwritten.
         Result.Write(value, context);
     }

@@ -29,15 +29,15 @@ public class SyncMethodProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// Inputs are evaluated strictly in slot order 0 to 7, all before the call. Input
 		// evaluations with side effects therefore run in this order. An exception in any
 		// evaluation stops the method from being called.
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
-		method(value, value2, value3, value4, value5, value6, value7, value8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -67,17 +67,17 @@ public class SyncValueFunctionProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Result is written only after the method returns normally. If the method throws, Write is
 		// skipped and the output is left as it was.
-		TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value9, context);
 	}
 }
@@ -106,17 +106,17 @@ public class SyncObjectFunctionProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The returned reference is written as-is, including null, since ObjectOutput places no
 		// constraint on TResult.
-		TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value9, context);
 	}
 }
@@ -138,17 +138,17 @@ public class AsyncMethodProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The task is awaited rather than returned, so this node's Execute finishes only when the
 		// bound method's task finishes. Any exception from that task surfaces here.
-		await method(value, value2, value3, value4, value5, value6, value7, value8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -176,19 +176,19 @@ public class AsyncValueFunctionProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// All eight inputs are read before the await, so the call sees the values from the moment
 		// the node started. Input changes during the wait do not reach the method. Result is
 		// written only after the task completes. If the task faults or is cancelled, the await
 		// rethrows and Result keeps its previous value.
-		TResult result = await method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(result, context);
 	}
 }
@@ -217,17 +217,17 @@ public class AsyncObjectFunctionProxy_00A5<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// As in the value variant, inputs are captured before awaiting, and Result is written only
 		// once the task finishes successfully.
-		TResult result = await method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(result, context);
 	}
 }
@@ -250,15 +250,15 @@ public class SyncMethodProxy_00A6<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
 	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
-		method(value, value2, value3, value4, value5, value6, value7, value8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -286,16 +286,16 @@ public class SyncValueFunctionProxy_00A6<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write happens after the call returns, so a throwing method leaves Result unchanged.
-		TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value9, context);
 	}
 }
@@ -323,16 +323,16 @@ public class SyncObjectFunctionProxy_00A6<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A null result from the method is written through to the output unchanged.
-		TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value9, context);
 	}
 }

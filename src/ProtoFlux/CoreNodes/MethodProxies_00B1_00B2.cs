@@ -34,17 +34,17 @@ public class SyncMethodProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
         // Inputs are evaluated in slot order, Arg0 through Arg7, each falling back to default(T)
         // when it yields no value. A null object input or a zero value input is passed to the
         // method unchanged, so the method must cope with those.
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // There is no return value to publish, so this node has no output. Anything the method
         // does is visible only through its side effects.
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -74,17 +74,17 @@ public class SyncValueFunctionProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // If the method throws, Result.Write is never reached, and the output keeps its previous
         // value.
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
@@ -120,15 +120,15 @@ public class SyncObjectFunctionProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
@@ -166,17 +166,17 @@ public class AsyncMethodProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // Awaiting surfaces any exception from the returned task to the async proxy base. A null
         // task from the method would throw here.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 [NodeName("Async Function Proxy")]
@@ -206,17 +206,17 @@ public class AsyncValueFunctionProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // Result is written only after the task completes. If the task faults or is cancelled, the
         // await throws, and the output is left with whatever it held before.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
@@ -256,15 +256,15 @@ public class AsyncObjectFunctionProxy_00B1<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
@@ -302,15 +302,15 @@ public class SyncMethodProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 [NodeName("Function Proxy")]
@@ -336,17 +336,17 @@ public class SyncValueFunctionProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // The output is updated only on a normal return. An exception thrown by the method skips
         // the write.
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
@@ -381,16 +381,16 @@ public class SyncObjectFunctionProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // As in the value variant, a throwing method leaves Result untouched.
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 

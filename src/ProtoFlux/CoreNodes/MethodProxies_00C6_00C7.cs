@@ -29,16 +29,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
 
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     /// <summary>
@@ -67,15 +67,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 
@@ -103,15 +103,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 
@@ -138,17 +138,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public ObjectInput<T7> Arg7;
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // A task that fails or is cancelled propagates out of Execute through the await, and
             // handling it is left to the async base class.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     [NodeName("Async Function Proxy")]
@@ -170,15 +170,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 
@@ -206,15 +206,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 
@@ -242,16 +242,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public ObjectInput<T7> Arg7;
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
 
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     /// <summary>
@@ -272,15 +272,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 
@@ -308,15 +308,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
 

@@ -46,17 +46,17 @@ public class SyncMethodProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
         // Each input is read in argument order, 0 through 7, before the call. An input that yields
         // nothing falls back to default: null for reference types and zero for the unmanaged value
         // slots.
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
         // The delegate is called only after all eight inputs have been read. If it throws, the
         // exception propagates out of Execute.
-        method(p, p2, p3, p4, p5, p6, p7, p8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -91,15 +91,15 @@ public class SyncValueFunctionProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
-        TResult val = method(p, p2, p3, p4, p5, p6, p7, p8);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The result is written only if the call returns normally. If the delegate throws, Result
         // is not written for this execution.
         Result.Write(val, context);
@@ -138,15 +138,15 @@ public class SyncObjectFunctionProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
-        TResult val = method(p, p2, p3, p4, p5, p6, p7, p8);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(val, context);
     }
 
@@ -182,17 +182,17 @@ public class AsyncMethodProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     {
         // All inputs are read before the first await. Their values are therefore taken from the
         // context as it stands when execution starts, not after the wrapped task resumes.
-        T0 a = Arg0.Evaluate(context, (T0)default);
-        T1 b = Arg1.Evaluate(context, (T1)default);
-        T2 c = Arg2.Evaluate(context, (T2)default);
-        T3 d = Arg3.Evaluate(context, (T3)default);
-        T4 e = Arg4.Evaluate(context, (T4)default);
-        T5 f = Arg5.Evaluate(context, (T5)default);
-        T6 g = Arg6.Evaluate(context, (T6)default);
-        T7 h = Arg7.Evaluate(context, (T7)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
         // Awaiting the task rethrows a fault or cancellation from the wrapped function into the
         // returned Task.
-        await method(a, b, c, d, e, f, g, h);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -222,17 +222,17 @@ public class AsyncValueFunctionProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 a = Arg0.Evaluate(context, (T0)default);
-        T1 b = Arg1.Evaluate(context, (T1)default);
-        T2 c = Arg2.Evaluate(context, (T2)default);
-        T3 d = Arg3.Evaluate(context, (T3)default);
-        T4 e = Arg4.Evaluate(context, (T4)default);
-        T5 f = Arg5.Evaluate(context, (T5)default);
-        T6 g = Arg6.Evaluate(context, (T6)default);
-        T7 h = Arg7.Evaluate(context, (T7)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
         // Result is written after the await, once the task has completed successfully. A faulted
         // or canceled task leaves Result unwritten for this execution.
-        TResult val = await method(a, b, c, d, e, f, g, h);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The same context captured at the start is used for the write after resuming.
         Result.Write(val, context);
     }
@@ -269,15 +269,15 @@ public class AsyncObjectFunctionProxy_00CF<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 a = Arg0.Evaluate(context, (T0)default);
-        T1 b = Arg1.Evaluate(context, (T1)default);
-        T2 c = Arg2.Evaluate(context, (T2)default);
-        T3 d = Arg3.Evaluate(context, (T3)default);
-        T4 e = Arg4.Evaluate(context, (T4)default);
-        T5 f = Arg5.Evaluate(context, (T5)default);
-        T6 g = Arg6.Evaluate(context, (T6)default);
-        T7 h = Arg7.Evaluate(context, (T7)default);
-        TResult val = await method(a, b, c, d, e, f, g, h);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // This write happens only after successful completion of the awaited task. A null result
         // is written as is.
         Result.Write(val, context);
@@ -317,15 +317,15 @@ public class SyncMethodProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     {
         // Arguments are read in order 0 through 7. Missing inputs default to zero for the value
         // slots and to null for the object slots.
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
-        method(p, p2, p3, p4, p5, p6, p7, p8);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -355,15 +355,15 @@ public class SyncValueFunctionProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
-        TResult val = method(p, p2, p3, p4, p5, p6, p7, p8);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(val, context);
     }
 
@@ -403,15 +403,15 @@ public class SyncObjectFunctionProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context, (T0)default);
-        T1 p2 = Arg1.Evaluate(context, (T1)default);
-        T2 p3 = Arg2.Evaluate(context, (T2)default);
-        T3 p4 = Arg3.Evaluate(context, (T3)default);
-        T4 p5 = Arg4.Evaluate(context, (T4)default);
-        T5 p6 = Arg5.Evaluate(context, (T5)default);
-        T6 p7 = Arg6.Evaluate(context, (T6)default);
-        T7 p8 = Arg7.Evaluate(context, (T7)default);
-        TResult val = method(p, p2, p3, p4, p5, p6, p7, p8);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        T4 arg4 = Arg4.Evaluate(context, (T4)default);
+        T5 arg5 = Arg5.Evaluate(context, (T5)default);
+        T6 arg6 = Arg6.Evaluate(context, (T6)default);
+        T7 arg7 = Arg7.Evaluate(context, (T7)default);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The write is skipped if the delegate throws. Otherwise the returned value, null
         // included, is written to Result.
         Result.Write(val, context);

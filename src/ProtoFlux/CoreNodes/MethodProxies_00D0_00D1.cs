@@ -33,17 +33,17 @@ public class AsyncMethodProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Each input falls back to default when it yields nothing, so the method receives zero or
 		// null instead of failing. Inputs are read in order 0 through 7 before the call, so every
 		// argument comes from the same evaluation pass.
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The node's task completes only when the wrapped task does. An exception from the method
 		// surfaces through this await.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -72,17 +72,17 @@ public class AsyncValueFunctionProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The write happens only after the awaited task succeeds. If the method throws or its task
 		// faults, Result is not written by this call.
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in value, context);
 	}
 
@@ -120,15 +120,15 @@ public class AsyncObjectFunctionProxy_00D0<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in value, context);
 	}
 
@@ -165,16 +165,16 @@ public class SyncMethodProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// An unconnected object input yields default(T0). For a reference type that is null, and
 		// the wrapped method must tolerate it.
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The call is synchronous, so evaluation of the rest of the graph waits until it returns.
-		method(a, b, c, d, e, f, g, h);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -202,15 +202,15 @@ public class SyncValueFunctionProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult val = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result is written only if the method returns normally.
 		Result.Write(in val, context);
 	}
@@ -247,15 +247,15 @@ public class SyncObjectFunctionProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult val = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in val, context);
 	}
 
@@ -286,15 +286,15 @@ public class AsyncMethodProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -322,15 +322,15 @@ public class AsyncValueFunctionProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in value, context);
 	}
 
@@ -362,15 +362,15 @@ public class AsyncObjectFunctionProxy_00D1<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult value = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// This write runs only after the awaited task completes successfully.
 		Result.Write(in value, context);
 	}

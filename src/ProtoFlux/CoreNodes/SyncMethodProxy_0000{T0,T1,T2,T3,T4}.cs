@@ -30,12 +30,12 @@ public class SyncMethodProxy_0000<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
 		// All five inputs are evaluated in argument order before the call.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 		// Any exception from the method propagates out of Execute.
-		method(arg, arg2, arg3, arg4, arg5);
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

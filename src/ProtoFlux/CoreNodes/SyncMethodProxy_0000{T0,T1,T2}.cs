@@ -17,10 +17,10 @@ public class SyncMethodProxy_0000<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 	{
 		// The arguments are read in order Arg0, Arg1, Arg2, and all of them are read before the
 		// call. default(T) is passed as the fallback value.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// If the method throws, the exception leaves Execute unhandled.
-		method(val, val2, val3);
+		method(arg0, arg1, arg2);
 	}
 }

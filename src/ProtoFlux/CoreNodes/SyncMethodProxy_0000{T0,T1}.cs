@@ -17,8 +17,8 @@ public class SyncMethodProxy_0000<T0, T1> : DataModelMethodProxy<Action<T0, T1>>
 	/// </summary>
 	protected override void Execute(Action<T0, T1> method, FenrefenEngineContext context)
 	{
-		T0 p = Arg0.Evaluate(context);
-		T1 p2 = Arg1.Evaluate(context);
-		method(p, p2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		method(arg0, arg1);
 	}
 }

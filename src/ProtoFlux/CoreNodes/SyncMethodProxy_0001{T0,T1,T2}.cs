@@ -17,9 +17,9 @@ public class SyncMethodProxy_0001<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 	{
 		// T0 may be a reference type here, so the default(T0) fallback may be null. The wrapped
 		// method must be able to accept that.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		method(val, val2, val3);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		method(arg0, arg1, arg2);
 	}
 }

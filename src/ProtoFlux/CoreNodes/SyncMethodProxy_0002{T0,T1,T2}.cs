@@ -15,10 +15,10 @@ public class SyncMethodProxy_0002<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 
 	protected override void Execute(Action<T0, T1, T2> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
 		// T1 is unconstrained, so the default(T1) fallback may be null.
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		method(val, val2, val3);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		method(arg0, arg1, arg2);
 	}
 }

@@ -19,12 +19,12 @@ public global::ProtoFlux.Core.ValueInput<T4> Arg4;
 
 protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 {
-    T0 arg = Arg0.Evaluate(context, default(T0));
-    T1 arg2 = Arg1.Evaluate(context, default(T1));
-    T2 arg3 = Arg2.Evaluate(context, default(T2));
-    T3 arg4 = Arg3.Evaluate(context, default(T3));
-    T4 arg5 = Arg4.Evaluate(context, default(T4));
+    T0 arg0 = Arg0.Evaluate(context, default(T0));
+    T1 arg1 = Arg1.Evaluate(context, default(T1));
+    T2 arg2 = Arg2.Evaluate(context, default(T2));
+    T3 arg3 = Arg3.Evaluate(context, default(T3));
+    T4 arg4 = Arg4.Evaluate(context, default(T4));
     // There is no output to write, so the graph sees only the side effects of the call.
-    method(arg, arg2, arg3, arg4, arg5);
+    method(arg0, arg1, arg2, arg3, arg4);
 }
 }

@@ -26,13 +26,13 @@ public class SyncMethodProxy<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy<Acti
 	{
 		// All six inputs are evaluated before the call; unconnected ones become default, for
 		// example 0 for int or false for bool.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// Any exception from the method propagates to the caller of Execute.
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

@@ -23,11 +23,11 @@ public class SyncObjectFunctionProxy_0000<T0, T1, T2, TResult> : DataModelMethod
 
 	protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// The returned value is passed to Result unchanged, including null.
-		TResult val4 = method(val, val2, val3);
+		TResult val4 = method(arg0, arg1, arg2);
 		Result.Write(val4, context);
 	}
 }

@@ -24,9 +24,9 @@ public class SyncValueFunctionProxy_0000<T0, T1, TResult> : DataModelMethodProxy
 	protected override void Execute(Func<T0, T1, TResult> method, FenrefenEngineContext context) {
 		// Arguments are read in order, Arg0 before Arg1, so any side effects of evaluating the
 		// inputs happen in that order.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = method(arg0, arg1);
 		Result.Write(value, context);
 	}
 

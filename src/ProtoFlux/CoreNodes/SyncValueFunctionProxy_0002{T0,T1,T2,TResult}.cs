@@ -22,11 +22,11 @@ public class SyncValueFunctionProxy_0002<T0, T1, T2, TResult> : DataModelMethodP
 
 	protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// If the call throws, Result keeps whatever value it had before.
-		TResult val4 = method(val, val2, val3);
+		TResult val4 = method(arg0, arg1, arg2);
 		Result.Write(val4, context);
 	}
 }
