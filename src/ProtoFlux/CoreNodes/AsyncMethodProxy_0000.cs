@@ -14,7 +14,7 @@ public class AsyncMethodProxy_0000<T0> : DataModelAsyncMethodProxy<Func<T0, Task
 	protected override async Task Execute(Func<T0, Task> method, FenrefenEngineContext context)
 	{
 		// Arg0 is read before awaiting, so later input changes do not reach this call.
-		T0 p = Arg0.Evaluate(context);
-		await method(p);
+		T0 arg0 = Arg0.Evaluate(context);
+		await method(arg0);
 	}
 }

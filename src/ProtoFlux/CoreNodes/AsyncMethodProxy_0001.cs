@@ -14,7 +14,7 @@ public class AsyncMethodProxy_0001<T0> : DataModelAsyncMethodProxy<Func<T0, Task
 	protected override async Task Execute(Func<T0, Task> method, FenrefenEngineContext context)
 	{
 		// Arg0 is evaluated before awaiting, so the call uses the input as it was at start.
-		T0 p = Arg0.Evaluate(context);
-		await method(p);
+		T0 arg0 = Arg0.Evaluate(context);
+		await method(arg0);
 	}
 }

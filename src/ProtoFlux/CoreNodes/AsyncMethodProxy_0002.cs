@@ -21,9 +21,9 @@ public class AsyncMethodProxy_0002<T0, T1> : DataModelAsyncMethodProxy<Func<T0, 
 	/// Both inputs are read before the await.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, Task> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		// Exceptions from the task propagate from here.
-		await method(arg, arg2);
+		await method(arg0, arg1);
 	}
 }

@@ -21,9 +21,9 @@ public class AsyncMethodProxy_0003<T0, T1> : DataModelAsyncMethodProxy<Func<T0, 
 	/// Inputs are fixed before the await begins.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, Task> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		// A task fault propagates from here.
-		await method(arg, arg2);
+		await method(arg0, arg1);
 	}
 }

@@ -30,12 +30,12 @@ public class AsyncMethodProxy_000E<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 	{
 		// Arguments are captured before the call, so later graph changes during the await do not
 		// affect them.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// Awaiting makes this node finish only when the task does, and a faulted task rethrows
 		// here.
-		await method(arg, arg2, arg3, arg4);
+		await method(arg0, arg1, arg2, arg3);
 	}
 }

@@ -26,12 +26,12 @@ public class AsyncMethodProxy_0017<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 	{
 		// All arguments are taken before the first await, so they hold the graph's state at the
 		// start.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Awaiting passes a faulted task's exception on to the caller.
-		await method(arg, arg2, arg3, arg4, arg5);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

@@ -29,14 +29,14 @@ public class AsyncMethodProxy_0033<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
 		// Inputs are read in order, Arg0 to Arg5, before the call starts.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The node's task completes only when the method's task completes, and there is no output
 		// to write.
-		await method(val, val2, val3, val4, val5, val6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

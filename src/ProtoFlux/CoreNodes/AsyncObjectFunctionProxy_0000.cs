@@ -17,9 +17,9 @@ public class AsyncObjectFunctionProxy_0000<T0, TResult> : DataModelAsyncMethodPr
 	{
 		// The argument is read up front. A faulted task leaves Result unwritten and stops the flow
 		// from continuing.
-		T0 p = Arg0.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
 		ObjectOutput<TResult> result = Result;
-		TResult value = await method(p);
+		TResult value = await method(arg0);
 		result.Write(value, context);
 	}
 

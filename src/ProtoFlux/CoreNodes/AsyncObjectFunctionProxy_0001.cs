@@ -17,9 +17,9 @@ public class AsyncObjectFunctionProxy_0001<T0, TResult> : DataModelAsyncMethodPr
 	{
 		// Arg0 is captured before awaiting. If the task faults, Result keeps its previous
 		// reference.
-		T0 p = Arg0.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
 		ObjectOutput<TResult> result = Result;
-		TResult value = await method(p);
+		TResult value = await method(arg0);
 		result.Write(value, context);
 	}
 

@@ -26,9 +26,9 @@ public class AsyncObjectFunctionProxy_0003<T0, T1, TResult> : DataModelAsyncMeth
 	/// Inputs are evaluated before the await.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, Task<TResult>> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = await method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = await method(arg0, arg1);
 		// A faulted task skips writing Result.
 		Result.Write(value, context);
 	}

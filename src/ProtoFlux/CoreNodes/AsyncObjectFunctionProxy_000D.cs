@@ -31,12 +31,12 @@ public class AsyncObjectFunctionProxy_000D<T0, T1, T2, T3, TResult> : DataModelA
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// All four inputs are read before the call, in order, so they share one evaluation pass.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// The write follows the await, so a faulted or cancelled task leaves the output unwritten.
-		TResult value = await method(arg, arg2, arg3, arg4);
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 

@@ -31,12 +31,12 @@ public class AsyncObjectFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelA
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// Arguments are evaluated before the await, not after it.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// The output is written only when the task completes successfully.
-		TResult value = await method(arg, arg2, arg3, arg4);
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 

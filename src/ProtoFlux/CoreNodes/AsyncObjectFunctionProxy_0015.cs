@@ -29,14 +29,14 @@ public class AsyncObjectFunctionProxy_0015<T0, T1, T2, T3, T4, TResult> : DataMo
 	{
 		// Each input is read once, in argument order, before the call; an unconnected input gives
 		// the type's default.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The result is written only after the awaited task completes; if it throws or is
 		// cancelled, the output is left as it was.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 

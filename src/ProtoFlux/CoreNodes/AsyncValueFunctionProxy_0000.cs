@@ -17,9 +17,9 @@ public class AsyncValueFunctionProxy_0000<T0, TResult> : DataModelAsyncMethodPro
 	{
 		// The argument is taken before awaiting. Result is written only after the task completes,
 		// so it is set before the flow resumes.
-		T0 p = Arg0.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
 		ValueOutput<TResult> result = Result;
-		TResult value = await method(p);
+		TResult value = await method(arg0);
 		result.Write(value, context);
 	}
 

@@ -17,9 +17,9 @@ public class AsyncValueFunctionProxy_0001<T0, TResult> : DataModelAsyncMethodPro
 	{
 		// The argument is captured before the await. Result is written only after completion and
 		// is skipped on fault.
-		T0 p = Arg0.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
 		ValueOutput<TResult> result = Result;
-		TResult value = await method(p);
+		TResult value = await method(arg0);
 		result.Write(value, context);
 	}
 

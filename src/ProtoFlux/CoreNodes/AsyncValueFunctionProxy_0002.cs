@@ -26,9 +26,9 @@ public class AsyncValueFunctionProxy_0002<T0, T1, TResult> : DataModelAsyncMetho
 	/// Inputs are evaluated before suspension, so they reflect the context at the call.
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, Task<TResult>> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = await method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = await method(arg0, arg1);
 		// The write happens only after the task completes successfully.
 		Result.Write(value, context);
 	}

@@ -32,12 +32,12 @@ public class AsyncValueFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelAs
 	{
 		// All inputs are read before the call and the await, so they reflect the graph at
 		// invocation time.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// The value is written after the await completes; a faulted task writes nothing.
-		TResult value = await method(arg, arg2, arg3, arg4);
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 

@@ -28,12 +28,12 @@ public class AsyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, TResult> : DataMod
 	{
 		// All inputs are taken before the await, so changes to the graph while the task runs do
 		// not reach the call.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		// The write runs only once the task completes; a faulted task leaves the output unchanged.
 		Result.Write(val, context);
 	}

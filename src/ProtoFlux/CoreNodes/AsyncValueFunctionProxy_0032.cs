@@ -31,13 +31,13 @@ public class AsyncValueFunctionProxy_0032<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// All six inputs are read in order before the call starts.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult val7 = await method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The output is written only after the awaited call returns its value.
 		Result.Write(val7, context);
 	}
