@@ -24,123 +24,123 @@ public class WorldFilterFacetPreset : FacetPreset
 		// All preset data hangs under this one slot, so the removal above clears it as a unit.
 		// Every preset slot below must exist and be filled before the buttons are added, because
 		// each button collects its entries when it is created.
-		Slot slot2 = base.Slot.AddSlot("Presets");
+		Slot presetsRoot = base.Slot.AddSlot("Presets");
 		// This status component lives under "Presets", so it is rebuilt along with the presets. It
 		// supplies the primary group id for the world presets and the in-universe flag for the
 		// "submitted to" field.
-		UniverseStatus universeStatus = slot2.AttachComponent<UniverseStatus>();
-		Slot slot3 = slot2.AddSlot("All Sources");
-		Slot slot4 = slot2.AddSlot("Only Sessions");
-		Slot slot5 = slot2.AddSlot("Only Worlds");
-		Slot slot6 = slot2.AddSlot("Local Worlds");
-		Slot slot7 = slot2.AddSlot("Default Session Filter");
-		Slot slot8 = slot2.AddSlot("Minimum Users Session Filter");
-		Slot slot9 = slot2.AddSlot("Minimum Contacts Session Filter");
-		Slot slot10 = slot2.AddSlot("Headless Session Filter");
-		Slot slot11 = slot2.AddSlot("All Access Sessions");
-		Slot slot12 = slot2.AddSlot("Contact Sessions");
-		Slot slot13 = slot2.AddSlot("Public Worlds");
-		Slot slot14 = slot2.AddSlot("Public Featured Worlds");
-		Slot slot15 = slot2.AddSlot("Private Worlds");
-		Slot slot16 = slot2.AddSlot("Default Sort");
-		Slot slot17 = slot2.AddSlot("Popular Sort");
-		Slot slot18 = slot2.AddSlot("Random Sort");
-		Slot slot19 = slot2.AddSlot("By Owner");
-		Slot slot20 = slot2.AddSlot("NoOwner");
-		Slot slot21 = slot2.AddSlot("Default Paging");
-		Slot slot22 = slot2.AddSlot("MMC Paging");
+		UniverseStatus universeStatus = presetsRoot.AttachComponent<UniverseStatus>();
+		Slot allSources = presetsRoot.AddSlot("All Sources");
+		Slot onlySessions = presetsRoot.AddSlot("Only Sessions");
+		Slot onlyWorlds = presetsRoot.AddSlot("Only Worlds");
+		Slot localWorlds = presetsRoot.AddSlot("Local Worlds");
+		Slot defaultSessionFilter = presetsRoot.AddSlot("Default Session Filter");
+		Slot minimumUsersSessionFilter = presetsRoot.AddSlot("Minimum Users Session Filter");
+		Slot minimumContactsSessionFilter = presetsRoot.AddSlot("Minimum Contacts Session Filter");
+		Slot headlessSessionFilter = presetsRoot.AddSlot("Headless Session Filter");
+		Slot allAccessSessions = presetsRoot.AddSlot("All Access Sessions");
+		Slot contactSessions = presetsRoot.AddSlot("Contact Sessions");
+		Slot publicWorlds = presetsRoot.AddSlot("Public Worlds");
+		Slot publicFeaturedWorlds = presetsRoot.AddSlot("Public Featured Worlds");
+		Slot privateWorlds = presetsRoot.AddSlot("Private Worlds");
+		Slot defaultSort = presetsRoot.AddSlot("Default Sort");
+		Slot popularSort = presetsRoot.AddSlot("Popular Sort");
+		Slot randomSort = presetsRoot.AddSlot("Random Sort");
+		Slot byOwner = presetsRoot.AddSlot("By Owner");
+		Slot noOwner = presetsRoot.AddSlot("NoOwner");
+		Slot defaultPaging = presetsRoot.AddSlot("Default Paging");
+		Slot mmcPaging = presetsRoot.AddSlot("MMC Paging");
 		// Each paging slot sets only MaxItems. A button picks one paging slot: 60 items normally,
 		// 200 for the "+mmc26" button.
-		CreatePresetValue<int>(slot21, "MaxItems", 60);
-		CreatePresetValue<int>(slot22, "MaxItems", 200);
+		CreatePresetValue<int>(defaultPaging, "MaxItems", 60);
+		CreatePresetValue<int>(mmcPaging, "MaxItems", 200);
 		// The four source presets differ only in which sources are on. Every one of them sets all
 		// four flags, so applying any of them fully replaces the earlier source choice.
-		CreatePresetValue<bool>(slot3, "Worlds.ShowOpenedWorlds", value: true);
-		CreatePresetValue<bool>(slot3, "Worlds.ShowSessions", value: true);
-		CreatePresetValue<bool>(slot3, "Worlds.ShowPublishedWorlds", value: true);
-		CreatePresetValue<bool>(slot3, "Worlds.ShowLocalWorlds", value: false);
-		CreatePresetValue<bool>(slot4, "Worlds.ShowOpenedWorlds", value: true);
-		CreatePresetValue<bool>(slot4, "Worlds.ShowSessions", value: true);
-		CreatePresetValue<bool>(slot4, "Worlds.ShowPublishedWorlds", value: false);
-		CreatePresetValue<bool>(slot4, "Worlds.ShowLocalWorlds", value: false);
-		CreatePresetValue<bool>(slot5, "Worlds.ShowOpenedWorlds", value: false);
-		CreatePresetValue<bool>(slot5, "Worlds.ShowSessions", value: false);
-		CreatePresetValue<bool>(slot5, "Worlds.ShowPublishedWorlds", value: true);
-		CreatePresetValue<bool>(slot5, "Worlds.ShowLocalWorlds", value: false);
-		CreatePresetValue<LegacyWorldListManager.SortParameter>(slot16, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.FirstPublishTime);
-		CreatePresetValue<LegacyWorldListManager.SortDirection>(slot16, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Descending);
-		CreatePresetValue<LegacyWorldListManager.SortParameter>(slot18, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.Random);
-		CreatePresetValue<LegacyWorldListManager.SortDirection>(slot18, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Ascending);
-		CreatePresetValue<LegacyWorldListManager.SortParameter>(slot17, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.TotalVisits);
-		CreatePresetValue<LegacyWorldListManager.SortDirection>(slot17, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Descending);
-		CreatePresetValue<bool>(slot6, "Worlds.ShowOpenedWorlds", value: false);
-		CreatePresetValue<bool>(slot6, "Worlds.ShowSessions", value: false);
-		CreatePresetValue<bool>(slot6, "Worlds.ShowPublishedWorlds", value: true);
-		CreatePresetValue<bool>(slot6, "Worlds.ShowLocalWorlds", value: true);
+		CreatePresetValue<bool>(allSources, "Worlds.ShowOpenedWorlds", value: true);
+		CreatePresetValue<bool>(allSources, "Worlds.ShowSessions", value: true);
+		CreatePresetValue<bool>(allSources, "Worlds.ShowPublishedWorlds", value: true);
+		CreatePresetValue<bool>(allSources, "Worlds.ShowLocalWorlds", value: false);
+		CreatePresetValue<bool>(onlySessions, "Worlds.ShowOpenedWorlds", value: true);
+		CreatePresetValue<bool>(onlySessions, "Worlds.ShowSessions", value: true);
+		CreatePresetValue<bool>(onlySessions, "Worlds.ShowPublishedWorlds", value: false);
+		CreatePresetValue<bool>(onlySessions, "Worlds.ShowLocalWorlds", value: false);
+		CreatePresetValue<bool>(onlyWorlds, "Worlds.ShowOpenedWorlds", value: false);
+		CreatePresetValue<bool>(onlyWorlds, "Worlds.ShowSessions", value: false);
+		CreatePresetValue<bool>(onlyWorlds, "Worlds.ShowPublishedWorlds", value: true);
+		CreatePresetValue<bool>(onlyWorlds, "Worlds.ShowLocalWorlds", value: false);
+		CreatePresetValue<LegacyWorldListManager.SortParameter>(defaultSort, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.FirstPublishTime);
+		CreatePresetValue<LegacyWorldListManager.SortDirection>(defaultSort, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Descending);
+		CreatePresetValue<LegacyWorldListManager.SortParameter>(randomSort, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.Random);
+		CreatePresetValue<LegacyWorldListManager.SortDirection>(randomSort, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Ascending);
+		CreatePresetValue<LegacyWorldListManager.SortParameter>(popularSort, "Worlds.SortParameter", LegacyWorldListManager.SortParameter.TotalVisits);
+		CreatePresetValue<LegacyWorldListManager.SortDirection>(popularSort, "Worlds.SortDirection", LegacyWorldListManager.SortDirection.Descending);
+		CreatePresetValue<bool>(localWorlds, "Worlds.ShowOpenedWorlds", value: false);
+		CreatePresetValue<bool>(localWorlds, "Worlds.ShowSessions", value: false);
+		CreatePresetValue<bool>(localWorlds, "Worlds.ShowPublishedWorlds", value: true);
+		CreatePresetValue<bool>(localWorlds, "Worlds.ShowLocalWorlds", value: true);
 		// The stored value starts at the current primary group id and then follows it. Without
 		// writeBack, applying or editing the preset never changes the status component.
-		CreatePresetValue<string>(slot13, "Worlds.SubmittedTo", universeStatus.PrimaryGroupId.Value).PresetValue.DriveFrom(universeStatus.PrimaryGroupId, writeBack: false);
-		CreatePresetValue<bool>(slot13, "Worlds.OnlyFeatured", value: false);
-		CreatePresetValue<bool>(slot13, "Worlds.OwnWorlds", value: false);
+		CreatePresetValue<string>(publicWorlds, "Worlds.SubmittedTo", universeStatus.PrimaryGroupId.Value).PresetValue.DriveFrom(universeStatus.PrimaryGroupId, writeBack: false);
+		CreatePresetValue<bool>(publicWorlds, "Worlds.OnlyFeatured", value: false);
+		CreatePresetValue<bool>(publicWorlds, "Worlds.OwnWorlds", value: false);
 		// An empty owner string here clears any owner filter left by "By Owner".
-		CreatePresetValue<string>(slot13, "Worlds.ByOwner", "");
+		CreatePresetValue<string>(publicWorlds, "Worlds.ByOwner", "");
 		// A null date means no lower or upper date bound.
-		CreatePresetValue<DateTime?>(slot13, "Worlds.MinDate", null);
-		CreatePresetValue<DateTime?>(slot13, "Worlds.MaxDate", null);
-		CreatePresetValue<string>(slot14, "Worlds.SubmittedTo", universeStatus.PrimaryGroupId.Value).PresetValue.DriveFrom(universeStatus.PrimaryGroupId, writeBack: false);
-		CreatePresetValue<bool>(slot14, "Worlds.OnlyFeatured", value: true);
-		CreatePresetValue<bool>(slot14, "Worlds.OwnWorlds", value: false);
-		CreatePresetValue<string>(slot14, "Worlds.ByOwner", "");
-		CreatePresetValue<DateTime?>(slot14, "Worlds.MinDate", null);
-		CreatePresetValue<DateTime?>(slot14, "Worlds.MaxDate", null);
+		CreatePresetValue<DateTime?>(publicWorlds, "Worlds.MinDate", null);
+		CreatePresetValue<DateTime?>(publicWorlds, "Worlds.MaxDate", null);
+		CreatePresetValue<string>(publicFeaturedWorlds, "Worlds.SubmittedTo", universeStatus.PrimaryGroupId.Value).PresetValue.DriveFrom(universeStatus.PrimaryGroupId, writeBack: false);
+		CreatePresetValue<bool>(publicFeaturedWorlds, "Worlds.OnlyFeatured", value: true);
+		CreatePresetValue<bool>(publicFeaturedWorlds, "Worlds.OwnWorlds", value: false);
+		CreatePresetValue<string>(publicFeaturedWorlds, "Worlds.ByOwner", "");
+		CreatePresetValue<DateTime?>(publicFeaturedWorlds, "Worlds.MinDate", null);
+		CreatePresetValue<DateTime?>(publicFeaturedWorlds, "Worlds.MaxDate", null);
 		// Private Worlds sets only the own-worlds flag and the dates. It relies on a separate
 		// owner slot, By Owner or NoOwner, to set Worlds.ByOwner.
-		CreatePresetValue<bool>(slot15, "Worlds.OwnWorlds", value: true);
-		CreatePresetValue<DateTime?>(slot15, "Worlds.MinDate", null);
-		CreatePresetValue<DateTime?>(slot15, "Worlds.MaxDate", null);
+		CreatePresetValue<bool>(privateWorlds, "Worlds.OwnWorlds", value: true);
+		CreatePresetValue<DateTime?>(privateWorlds, "Worlds.MinDate", null);
+		CreatePresetValue<DateTime?>(privateWorlds, "Worlds.MaxDate", null);
 		// The four session-filter presets write the same seven variables, so any one of them fully
 		// replaces another. They differ in only one or two values: the empty-session mode, minimum
 		// users, minimum contacts, or headless only.
-		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(slot7, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
-		CreatePresetValue<bool>(slot7, "Worlds.IncompatibleSessions", value: false);
-		CreatePresetValue<bool>(slot7, "Worlds.OnlyHeadlessHosts", value: false);
-		CreatePresetValue<int>(slot7, "Worlds.MinimumTotalUsers", 0);
-		CreatePresetValue<int>(slot7, "Worlds.MinimumTotalContacts", 0);
-		CreatePresetValue<double>(slot7, "Worlds.MinUptime", 0.0);
+		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(defaultSessionFilter, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
+		CreatePresetValue<bool>(defaultSessionFilter, "Worlds.IncompatibleSessions", value: false);
+		CreatePresetValue<bool>(defaultSessionFilter, "Worlds.OnlyHeadlessHosts", value: false);
+		CreatePresetValue<int>(defaultSessionFilter, "Worlds.MinimumTotalUsers", 0);
+		CreatePresetValue<int>(defaultSessionFilter, "Worlds.MinimumTotalContacts", 0);
+		CreatePresetValue<double>(defaultSessionFilter, "Worlds.MinUptime", 0.0);
 		// Positive infinity leaves uptime with no upper limit.
-		CreatePresetValue<double>(slot7, "Worlds.MaxUptime", double.PositiveInfinity);
-		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(slot9, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
-		CreatePresetValue<bool>(slot9, "Worlds.IncompatibleSessions", value: false);
-		CreatePresetValue<bool>(slot9, "Worlds.OnlyHeadlessHosts", value: false);
-		CreatePresetValue<int>(slot9, "Worlds.MinimumTotalUsers", 0);
-		CreatePresetValue<int>(slot9, "Worlds.MinimumTotalContacts", 1);
-		CreatePresetValue<double>(slot9, "Worlds.MinUptime", 0.0);
-		CreatePresetValue<double>(slot9, "Worlds.MaxUptime", double.PositiveInfinity);
-		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(slot10, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
-		CreatePresetValue<bool>(slot10, "Worlds.IncompatibleSessions", value: false);
-		CreatePresetValue<bool>(slot10, "Worlds.OnlyHeadlessHosts", value: true);
-		CreatePresetValue<int>(slot10, "Worlds.MinimumTotalUsers", 0);
-		CreatePresetValue<int>(slot10, "Worlds.MinimumTotalContacts", 0);
-		CreatePresetValue<double>(slot10, "Worlds.MinUptime", 0.0);
-		CreatePresetValue<double>(slot10, "Worlds.MaxUptime", double.PositiveInfinity);
-		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(slot8, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.ShowAll);
-		CreatePresetValue<bool>(slot8, "Worlds.IncompatibleSessions", value: false);
-		CreatePresetValue<bool>(slot8, "Worlds.OnlyHeadlessHosts", value: false);
-		CreatePresetValue<int>(slot8, "Worlds.MinimumTotalUsers", 1);
-		CreatePresetValue<int>(slot8, "Worlds.MinimumTotalContacts", 0);
-		CreatePresetValue<double>(slot8, "Worlds.MinUptime", 0.0);
-		CreatePresetValue<double>(slot8, "Worlds.MaxUptime", double.PositiveInfinity);
+		CreatePresetValue<double>(defaultSessionFilter, "Worlds.MaxUptime", double.PositiveInfinity);
+		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(minimumContactsSessionFilter, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
+		CreatePresetValue<bool>(minimumContactsSessionFilter, "Worlds.IncompatibleSessions", value: false);
+		CreatePresetValue<bool>(minimumContactsSessionFilter, "Worlds.OnlyHeadlessHosts", value: false);
+		CreatePresetValue<int>(minimumContactsSessionFilter, "Worlds.MinimumTotalUsers", 0);
+		CreatePresetValue<int>(minimumContactsSessionFilter, "Worlds.MinimumTotalContacts", 1);
+		CreatePresetValue<double>(minimumContactsSessionFilter, "Worlds.MinUptime", 0.0);
+		CreatePresetValue<double>(minimumContactsSessionFilter, "Worlds.MaxUptime", double.PositiveInfinity);
+		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(headlessSessionFilter, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.OnlyHeadless);
+		CreatePresetValue<bool>(headlessSessionFilter, "Worlds.IncompatibleSessions", value: false);
+		CreatePresetValue<bool>(headlessSessionFilter, "Worlds.OnlyHeadlessHosts", value: true);
+		CreatePresetValue<int>(headlessSessionFilter, "Worlds.MinimumTotalUsers", 0);
+		CreatePresetValue<int>(headlessSessionFilter, "Worlds.MinimumTotalContacts", 0);
+		CreatePresetValue<double>(headlessSessionFilter, "Worlds.MinUptime", 0.0);
+		CreatePresetValue<double>(headlessSessionFilter, "Worlds.MaxUptime", double.PositiveInfinity);
+		CreatePresetValue<LegacyWorldListManager.EmptySessionFilter>(minimumUsersSessionFilter, "Worlds.EmptySessions", LegacyWorldListManager.EmptySessionFilter.ShowAll);
+		CreatePresetValue<bool>(minimumUsersSessionFilter, "Worlds.IncompatibleSessions", value: false);
+		CreatePresetValue<bool>(minimumUsersSessionFilter, "Worlds.OnlyHeadlessHosts", value: false);
+		CreatePresetValue<int>(minimumUsersSessionFilter, "Worlds.MinimumTotalUsers", 1);
+		CreatePresetValue<int>(minimumUsersSessionFilter, "Worlds.MinimumTotalContacts", 0);
+		CreatePresetValue<double>(minimumUsersSessionFilter, "Worlds.MinUptime", 0.0);
+		CreatePresetValue<double>(minimumUsersSessionFilter, "Worlds.MaxUptime", double.PositiveInfinity);
 		// Both access presets start at Private. Only the upper bound differs: Anyone or Contacts.
-		CreatePresetValue<SessionAccessLevel>(slot11, "Worlds.MinAccessLevel", SessionAccessLevel.Private);
-		CreatePresetValue<SessionAccessLevel>(slot11, "Worlds.MaxAccessLevel", SessionAccessLevel.Anyone);
-		CreatePresetValue<SessionAccessLevel>(slot12, "Worlds.MinAccessLevel", SessionAccessLevel.Private);
-		CreatePresetValue<SessionAccessLevel>(slot12, "Worlds.MaxAccessLevel", SessionAccessLevel.Contacts);
+		CreatePresetValue<SessionAccessLevel>(allAccessSessions, "Worlds.MinAccessLevel", SessionAccessLevel.Private);
+		CreatePresetValue<SessionAccessLevel>(allAccessSessions, "Worlds.MaxAccessLevel", SessionAccessLevel.Anyone);
+		CreatePresetValue<SessionAccessLevel>(contactSessions, "Worlds.MinAccessLevel", SessionAccessLevel.Private);
+		CreatePresetValue<SessionAccessLevel>(contactSessions, "Worlds.MaxAccessLevel", SessionAccessLevel.Contacts);
 		// The owner starts as the current user name. It is then driven by login status, so logging
 		// in or switching accounts updates the preset without a rebuild.
-		DataPresetValue<string> dpv = CreatePresetValue<string>(slot19, "Worlds.ByOwner", LocalUser.UserName);
-		UserLoginStatus userLoginStatus = slot19.AttachComponent<UserLoginStatus>();
+		DataPresetValue<string> dpv = CreatePresetValue<string>(byOwner, "Worlds.ByOwner", LocalUser.UserName);
+		UserLoginStatus userLoginStatus = byOwner.AttachComponent<UserLoginStatus>();
 		dpv.PresetValue.DriveFrom(userLoginStatus.LoggedUsername, writeBack: false);
-		CreatePresetValue<string>(slot20, "Worlds.ByOwner", "");
+		CreatePresetValue<string>(noOwner, "Worlds.ByOwner", "");
 		UIBuilder uIBuilder = new UIBuilder(root);
 		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
 		uIBuilder.Style.TextAlignment = Alignment.MiddleLeft;
@@ -162,41 +162,41 @@ public class WorldFilterFacetPreset : FacetPreset
 			new OptionDescription<int>(1, "General.Back".AsLocaleKey())
 		});
 		// The first panel holds the preset buttons and the second holds the custom controls.
-		RectTransform value = uIBuilder.Panel();
+		RectTransform presetsPanel = uIBuilder.Panel();
 		uIBuilder.NestOut();
-		RectTransform value2 = uIBuilder.Panel();
+		RectTransform customPanel = uIBuilder.Panel();
 		uIBuilder.NestOut();
 		// The order of AddViewport sets the indices used by the value cycle above. Swapping these
 		// two calls would invert the Custom/Back labels.
-		axisMultiViewportPanner.AddViewport(value);
-		axisMultiViewportPanner.AddViewport(value2);
-		uIBuilder.NestInto(value);
+		axisMultiViewportPanner.AddViewport(presetsPanel);
+		axisMultiViewportPanner.AddViewport(customPanel);
+		uIBuilder.NestInto(presetsPanel);
 		uIBuilder.VerticalLayout(8f, 0f, Alignment.TopCenter).ForceExpandHeight.Value = false;
 		uIBuilder.Style.PreferredHeight = 64f;
 		// The preset slots after the search term are combined into one button. Each button
 		// normally takes one source, one world filter, one session filter, one access level, one
 		// sort and one paging slot.
-		AddHiddenSearchButton(uIBuilder, "World.Category.Everything", OfficialAssets.Graphics.Icons.SessionVisibility.Anyone, "", slot3, slot13, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Featured", OfficialAssets.Graphics.Icons.World_Categories.FeaturedRibbon, "", slot5, slot14, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "MMC26", OfficialAssets.Graphics.Badges.MMC26.GiftyMMC26, "+mmc26", slot5, slot13, slot7, slot11, slot18, slot22);
-		AddHiddenSearchButton(uIBuilder, "World.Category.PublishedWorlds", OfficialAssets.Graphics.Icons.World_Categories.Published_Worlds, "", slot5, slot13, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.ActiveSessions", OfficialAssets.Graphics.Icons.Dash.SessionMenu, "", slot4, slot13, slot8, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.ContactsSessions", OfficialAssets.Graphics.Icons.SessionVisibility.Contacts, "", slot4, slot13, slot9, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.HeadlessSessions", OfficialAssets.Graphics.Badges.Headless, "", slot4, slot13, slot10, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Social", OfficialAssets.Graphics.Icons.World_Categories.Social, "+social", slot3, slot13, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Avatars", OfficialAssets.Graphics.Icons.World_Categories.Avatars, "+avatar", slot3, slot13, slot7, slot11, slot17, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Games", OfficialAssets.Graphics.Icons.World_Categories.Games, "+game", slot3, slot13, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Art", OfficialAssets.Graphics.Icons.World_Categories.Art, "+art", slot3, slot13, slot7, slot11, slot16, slot21);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Everything", OfficialAssets.Graphics.Icons.SessionVisibility.Anyone, "", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Featured", OfficialAssets.Graphics.Icons.World_Categories.FeaturedRibbon, "", onlyWorlds, publicFeaturedWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "MMC26", OfficialAssets.Graphics.Badges.MMC26.GiftyMMC26, "+mmc26", onlyWorlds, publicWorlds, defaultSessionFilter, allAccessSessions, randomSort, mmcPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.PublishedWorlds", OfficialAssets.Graphics.Icons.World_Categories.Published_Worlds, "", onlyWorlds, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.ActiveSessions", OfficialAssets.Graphics.Icons.Dash.SessionMenu, "", onlySessions, publicWorlds, minimumUsersSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.ContactsSessions", OfficialAssets.Graphics.Icons.SessionVisibility.Contacts, "", onlySessions, publicWorlds, minimumContactsSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.HeadlessSessions", OfficialAssets.Graphics.Badges.Headless, "", onlySessions, publicWorlds, headlessSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Social", OfficialAssets.Graphics.Icons.World_Categories.Social, "+social", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Avatars", OfficialAssets.Graphics.Icons.World_Categories.Avatars, "+avatar", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, popularSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Games", OfficialAssets.Graphics.Icons.World_Categories.Games, "+game", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Art", OfficialAssets.Graphics.Icons.World_Categories.Art, "+art", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
 		// This button passes no sort slot, so pressing it leaves the current sort unchanged.
-		AddHiddenSearchButton(uIBuilder, "World.Category.Tutorials", OfficialAssets.Graphics.Icons.World_Categories.Tutorials, "+tutorial", slot3, slot13, slot7, slot11, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Educational", OfficialAssets.Graphics.Icons.World_Categories.Education, "+educational", slot3, slot13, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.Random", OfficialAssets.Graphics.Icons._3rd_Party.Dice, "", slot5, slot13, slot7, slot11, slot18, slot21);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Tutorials", OfficialAssets.Graphics.Icons.World_Categories.Tutorials, "+tutorial", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Educational", OfficialAssets.Graphics.Icons.World_Categories.Education, "+educational", allSources, publicWorlds, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.Random", OfficialAssets.Graphics.Icons._3rd_Party.Dice, "", onlyWorlds, publicWorlds, defaultSessionFilter, allAccessSessions, randomSort, defaultPaging);
 		// My Worlds and Group Worlds add an owner slot. By Owner follows the logged-in user name;
 		// NoOwner clears it.
-		AddHiddenSearchButton(uIBuilder, "World.Category.MyWorlds", OfficialAssets.Graphics.Icons.Dash.MyWorlds, "", slot6, slot15, slot19, slot7, slot11, slot16, slot21);
-		AddHiddenSearchButton(uIBuilder, "World.Category.GroupWorlds", OfficialAssets.Graphics.Icons.Dash.Contacts, "", slot6, slot15, slot20, slot7, slot11, slot16, slot21);
+		AddHiddenSearchButton(uIBuilder, "World.Category.MyWorlds", OfficialAssets.Graphics.Icons.Dash.MyWorlds, "", localWorlds, privateWorlds, byOwner, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
+		AddHiddenSearchButton(uIBuilder, "World.Category.GroupWorlds", OfficialAssets.Graphics.Icons.Dash.Contacts, "", localWorlds, privateWorlds, noOwner, defaultSessionFilter, allAccessSessions, defaultSort, defaultPaging);
 		uIBuilder.NestOut();
-		uIBuilder.NestInto(value2);
+		uIBuilder.NestInto(customPanel);
 		uIBuilder.ScrollArea(Alignment.TopLeft);
 		uIBuilder.VerticalLayout(8f, 0f).ForceExpandHeight.Value = false;
 		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
@@ -227,11 +227,11 @@ public class WorldFilterFacetPreset : FacetPreset
 		uIBuilder.ValueRadio("World.Filter.UserOwner".AsLocaleKey(), dynamicValueVariable.Value, OwnerType.User);
 		uIBuilder.ValueRadio("World.Filter.GroupOwner".AsLocaleKey(), dynamicValueVariable.Value, OwnerType.Group);
 		uIBuilder.Text("World.Filter.SubmittedToGroup".AsLocaleKey("<color=" + RadiantUI_Constants.LABEL_HEX + ">{0}</color>"));
-		TextField textField2 = uIBuilder.TextField();
-		textField2.Text.Content.SyncWithVariable("Worlds.SubmittedTo");
+		TextField groupField = uIBuilder.TextField();
+		groupField.Text.Content.SyncWithVariable("Worlds.SubmittedTo");
 		// The group field is editable only while in the universe, driven from the status
 		// component.
-		textField2.EnabledField.DriveFrom(universeStatus.InUniverse, writeBack: false);
+		groupField.EnabledField.DriveFrom(universeStatus.InUniverse, writeBack: false);
 		uIBuilder.Checkbox("World.Filter.Featured".AsLocaleKey(), false).State.SyncWithVariable("Worlds.OnlyFeatured");
 		uIBuilder.Checkbox("World.Filter.MyWorlds".AsLocaleKey(), false).State.SyncWithVariable("Worlds.OwnWorlds");
 		uIBuilder.Spacer(8f);
@@ -243,19 +243,19 @@ public class WorldFilterFacetPreset : FacetPreset
 			"n",
 			slider.Value
 		} });
-		Text text2 = uIBuilder.Text("");
-		Slider<int> slider2 = uIBuilder.Slider<int>(32f, 0, 0, 32, true);
-		LocaleHelper.DriveLocalized(text2.Content, "World.Filter.MinimumContacts", null, new Dictionary<string, object> { 
+		Text minimumContactsText = uIBuilder.Text("");
+		Slider<int> minimumContactsSlider = uIBuilder.Slider<int>(32f, 0, 0, 32, true);
+		LocaleHelper.DriveLocalized(minimumContactsText.Content, "World.Filter.MinimumContacts", null, new Dictionary<string, object> { 
 		{
 			"n",
-			slider2.Value
+			minimumContactsSlider.Value
 		} });
 		Checkbox onlyHeadless = uIBuilder.Checkbox("World.Filter.OnlyHeadless".AsLocaleKey(), false);
 		Checkbox incompatible = uIBuilder.Checkbox("World.Filter.IncompatibleSessions".AsLocaleKey(), false);
 		// The sliders share their variables with the session-filter presets, so choosing a
 		// category moves them.
 		slider.Value.SyncWithVariable("Worlds.MinimumTotalUsers");
-		slider2.Value.SyncWithVariable("Worlds.MinimumTotalContacts");
+		minimumContactsSlider.Value.SyncWithVariable("Worlds.MinimumTotalContacts");
 		onlyHeadless.State.SyncWithVariable("Worlds.OnlyHeadlessHosts");
 		incompatible.State.SyncWithVariable("Worlds.IncompatibleSessions");
 		// This field sits on the facet slot rather than in the layout. It only holds the max
@@ -284,19 +284,19 @@ public class WorldFilterFacetPreset : FacetPreset
 		uIBuilder.Text("World.Filter.Sorting".AsLocaleKey("<color=" + RadiantUI_Constants.LABEL_HEX + ">{0}</color>"));
 		// The sort variables sit on the facet slot, not in the layout. The radios below edit them
 		// through the shared variable names.
-		DynamicValueVariable<LegacyWorldListManager.SortDirection> dynamicValueVariable2 = base.Slot.AttachComponent<DynamicValueVariable<LegacyWorldListManager.SortDirection>>();
-		dynamicValueVariable2.VariableName.Value = "Worlds.SortDirection";
-		DynamicValueVariable<LegacyWorldListManager.SortParameter> dynamicValueVariable3 = base.Slot.AttachComponent<DynamicValueVariable<LegacyWorldListManager.SortParameter>>();
-		dynamicValueVariable3.VariableName.Value = "Worlds.SortParameter";
-		uIBuilder.ValueRadio("General.Sort.Ascending".AsLocaleKey(), dynamicValueVariable2.Value, LegacyWorldListManager.SortDirection.Ascending);
-		uIBuilder.ValueRadio("General.Sort.Descending".AsLocaleKey(), dynamicValueVariable2.Value, LegacyWorldListManager.SortDirection.Descending);
+		DynamicValueVariable<LegacyWorldListManager.SortDirection> sortDirection = base.Slot.AttachComponent<DynamicValueVariable<LegacyWorldListManager.SortDirection>>();
+		sortDirection.VariableName.Value = "Worlds.SortDirection";
+		DynamicValueVariable<LegacyWorldListManager.SortParameter> sortParameter = base.Slot.AttachComponent<DynamicValueVariable<LegacyWorldListManager.SortParameter>>();
+		sortParameter.VariableName.Value = "Worlds.SortParameter";
+		uIBuilder.ValueRadio("General.Sort.Ascending".AsLocaleKey(), sortDirection.Value, LegacyWorldListManager.SortDirection.Ascending);
+		uIBuilder.ValueRadio("General.Sort.Descending".AsLocaleKey(), sortDirection.Value, LegacyWorldListManager.SortDirection.Descending);
 		uIBuilder.Spacer(8f);
-		uIBuilder.ValueRadio("World.SortParameter.FirstPublishTime".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.FirstPublishTime);
-		uIBuilder.ValueRadio("World.SortParameter.LastUpdateDate".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.LastUpdateDate);
-		uIBuilder.ValueRadio("World.SortParameter.CreationDate".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.CreationDate);
-		uIBuilder.ValueRadio("World.SortParameter.TotalVisits".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.TotalVisits);
-		uIBuilder.ValueRadio("World.SortParameter.LastVisit".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.LastVisit);
-		uIBuilder.ValueRadio("World.SortParameter.Random".AsLocaleKey(), dynamicValueVariable3.Value, LegacyWorldListManager.SortParameter.Random);
+		uIBuilder.ValueRadio("World.SortParameter.FirstPublishTime".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.FirstPublishTime);
+		uIBuilder.ValueRadio("World.SortParameter.LastUpdateDate".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.LastUpdateDate);
+		uIBuilder.ValueRadio("World.SortParameter.CreationDate".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.CreationDate);
+		uIBuilder.ValueRadio("World.SortParameter.TotalVisits".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.TotalVisits);
+		uIBuilder.ValueRadio("World.SortParameter.LastVisit".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.LastVisit);
+		uIBuilder.ValueRadio("World.SortParameter.Random".AsLocaleKey(), sortParameter.Value, LegacyWorldListManager.SortParameter.Random);
 	}
 
 	private DataPreset AddHiddenSearchButton(UIBuilder ui, string presetName, Uri presetIcon, string hiddenSearch, params Slot[] presetRoots)

@@ -631,7 +631,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          // a parent layout driving it, or a self-sizing pass.
          if (IsRectDriven || UsesSelfSize)
          {
-            LayoutMetric layoutMetric = (LayoutMetric)0;
+            LayoutMetric layoutMetric = LayoutMetric.None;
             if (HorizontalSizeChanged)
             {
                layoutMetric |= LayoutMetric.MinWidth | LayoutMetric.PreferredWidth;
@@ -929,13 +929,13 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       _offsetMax = OffsetMax;
       _offsetMin = OffsetMin;
       _pivot = Pivot;
-      bool flag = _offsetMax.x != offsetMax.x || _offsetMin.x != offsetMin.x;
-      bool flag2 = _offsetMax.y != offsetMax.y || _offsetMin.y != offsetMin.y;
+      bool widthChanged = _offsetMax.x != offsetMax.x || _offsetMin.x != offsetMin.x;
+      bool heightChanged = _offsetMax.y != offsetMax.y || _offsetMin.y != offsetMin.y;
       // The size-changed flags mirror the latest comparison. They are cleared again when the
       // offsets settle, so ProcessChanges does not keep propagating.
-      if (flag != HorizontalSizeChanged)
+      if (widthChanged != HorizontalSizeChanged)
       {
-         if (flag)
+         if (widthChanged)
          {
             MarkHorizontalSizeChanged();
          }
@@ -944,9 +944,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             ClearHorizontalSizeChanged();
          }
       }
-      if (flag2 != VerticalSizeChanged)
+      if (heightChanged != VerticalSizeChanged)
       {
-         if (flag2)
+         if (heightChanged)
          {
             MarkVerticalSizeChanged();
          }
@@ -964,7 +964,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       {
          List<UIComputeComponent> list = Pool.BorrowList<UIComputeComponent>();
          Slot.GetComponents(list);
-         bool flag3 = false;
+         bool ignoresLayout = false;
          LayoutController? oldLayoutController = _layoutController;
          UIController? oldController = _controller;
          Mask? mask = null;
@@ -1022,7 +1022,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
                default:
                   if (item2 is global::FenrefenEngine.UIX.IgnoreLayout)
                   {
-                     flag3 = true;
+                     ignoresLayout = true;
                   }
                   break;
             }
@@ -1047,7 +1047,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
                }
             }
          }
-         bool flag4 = false;
+         bool layoutElementsChanged = false;
          // The hash set starts with the previous layout elements. Any that are still present are
          // removed from it, so whatever remains has disappeared and is removed from the list.
          HashSet<ILayoutElement>? hashSet = null;
@@ -1071,14 +1071,14 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             if ((!(layoutElement2 is Graphic) || _graphic == layoutElement2) && (!(layoutElement2 is LayoutController) || _layoutController == layoutElement2) && layoutElement2 != null && hashSet?.Remove(layoutElement2) != true)
             {
                _layoutElements.Add(layoutElement2);
-               flag4 = true;
+               layoutElementsChanged = true;
             }
          }
          if (hashSet != null)
          {
             if (hashSet.Count > 0)
             {
-               flag4 = true;
+               layoutElementsChanged = true;
                foreach (ILayoutElement item4 in hashSet)
                {
                   _layoutElements.Remove(item4);
@@ -1088,14 +1088,14 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          }
          _layoutController?.UpdateComponents(list);
          Pool.Return(ref list);
-         if (flag4)
+         if (layoutElementsChanged)
          {
             MarkLayoutConfigurationChanged();
             MarkNeedsToSortLayoutElements();
          }
-         if (flag3 != IgnoreLayout)
+         if (ignoresLayout != IgnoreLayout)
          {
-            if (flag3)
+            if (ignoresLayout)
             {
                MarkIgnoreLayout();
                ClearRectDriven();
@@ -1160,13 +1160,13 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       {
          return;
       }
-      int num = 0;
+      int childIndex = 0;
       foreach (Slot child in Slot.Children)
       {
          RectTransform rectTransform = child.GetComponent<RectTransform>();
          if (rectTransform != null)
          {
-            rectTransform._index = num++;
+            rectTransform._index = childIndex++;
          }
       }
    }
@@ -1358,16 +1358,16 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          foreach (RectTransform child in _children)
          {
             Rect localComputeRect = child.LocalComputeRect;
-            int num = minSubmeshIndex;
+            int childSubmeshIndex = minSubmeshIndex;
             // A child that overlaps what earlier precise-sorting siblings covered must start at
             // their highest submesh index so it draws above them. Children that do not overlap may
             // share the lower index. For example, siblings at x 0..10 and x 5..15 overlap, so the
             // second one starts at the first one's result index.
             if (rect.HasValue && child.RequirePreciseSameLevelSorting && localComputeRect.Intersects(rect.Value))
             {
-               num = result;
+               childSubmeshIndex = result;
             }
-            GraphicSubmeshUsage graphicSubmeshUsage = child.ComputeGraphics(chunk, num, computingMask: false);
+            GraphicSubmeshUsage graphicSubmeshUsage = child.ComputeGraphics(chunk, childSubmeshIndex, computingMask: false);
             // After a nested chunk, earlier submesh indices no longer carry over, so the tracked
             // overlap rect and both indices restart from -1.
             if (graphicSubmeshUsage.resetMesh)
@@ -1461,20 +1461,20 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
    /// </summary>
    public void SetHorizontalLayoutRect(float x, float width)
    {
-      bool flag = false;
+      bool rectChanged = false;
       if (_graphicsChunk == null)
       {
          if (!MathX.Approximately(x, _rect.x))
          {
             _rect.x = x;
-            flag = true;
+            rectChanged = true;
          }
       }
       else if (!MathX.Approximately(x, _graphicsChunk.ComputeOffset.x))
       {
          _graphicsChunk.ComputeOffset = new float2(x, _graphicsChunk.ComputeOffset.y);
          _rect.x = 0f;
-         flag = true;
+         rectChanged = true;
       }
       // Width changes are passed to every layout element before the dirty flag propagates, so
       // those elements can invalidate size-dependent metrics such as text wrapping.
@@ -1485,9 +1485,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          {
             layoutElement.LayoutRectWidthChanged();
          }
-         flag = true;
+         rectChanged = true;
       }
-      if (flag)
+      if (rectChanged)
       {
          MarkComputeRectChangedAndPropagate();
       }
@@ -1495,20 +1495,20 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
 
    public void SetVerticalLayoutRect(float y, float height)
    {
-      bool flag = false;
+      bool rectChanged = false;
       if (_graphicsChunk == null)
       {
          if (!MathX.Approximately(y, _rect.y))
          {
             _rect.y = y;
-            flag = true;
+            rectChanged = true;
          }
       }
       else if (!MathX.Approximately(y, _graphicsChunk.ComputeOffset.y))
       {
          _graphicsChunk.ComputeOffset = new float2(_graphicsChunk.ComputeOffset.x, y);
          _rect.y = 0f;
-         flag = true;
+         rectChanged = true;
       }
       if (!MathX.Approximately(height, _rect.height))
       {
@@ -1517,9 +1517,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          {
             layoutElement.LayoutRectHeightChanged();
          }
-         flag = true;
+         rectChanged = true;
       }
-      if (flag)
+      if (rectChanged)
       {
          MarkComputeRectChangedAndPropagate();
       }
@@ -1557,10 +1557,10 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       LayoutMetrics metrics = GetMetrics(direction);
       float pivot = GetPivot(direction);
       float rectOffset = GetRectOffset(LocalComputeRect, direction);
-      float num = ((Canvas.RootRect == this) ? 0f : GetRectSize(LocalComputeRect, direction));
-      float num2 = rectOffset + num * pivot;
+      float size = ((Canvas.RootRect == this) ? 0f : GetRectSize(LocalComputeRect, direction));
+      float anchorPoint = rectOffset + size * pivot;
       float min = metrics.min;
-      float offset = num2 - min * pivot;
+      float offset = anchorPoint - min * pivot;
       SetLayoutRect(direction, offset, min);
    }
 
@@ -1728,10 +1728,10 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       {
          float rectOffset = GetRectOffset(_lastLayoutRect, direction);
          float rectOffset2 = GetRectOffset(_rect, direction);
-         float num = rectOffset2 - rectOffset;
-         if (!MathX.Approximately(num, 0f))
+         float offsetDelta = rectOffset2 - rectOffset;
+         if (!MathX.Approximately(offsetDelta, 0f))
          {
-            TranslateLayout(num, direction);
+            TranslateLayout(offsetDelta, direction);
          }
       }
       // The last layout rect is recorded after either branch, so the next pass compares against
@@ -1777,12 +1777,12 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
    /// </summary>
    public LayoutMetrics ComputeMetrics(LayoutDirection direction, int? underPriorityLevel)
    {
-      int num = 0;
+      int elementIndex = 0;
       if (underPriorityLevel.HasValue)
       {
-         while (num < _layoutElements.Count && _layoutElements[num].Priority >= underPriorityLevel.Value)
+         while (elementIndex < _layoutElements.Count && _layoutElements[elementIndex].Priority >= underPriorityLevel.Value)
          {
-            num++;
+            elementIndex++;
          }
       }
       float? mainValue = null;
@@ -1791,14 +1791,14 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       int? currentPriority = null;
       int? currentPriority2 = null;
       int? currentPriority3 = null;
-      int? num2 = null;
-      for (; num < _layoutElements.Count; num++)
+      int? lastPriority = null;
+      for (; elementIndex < _layoutElements.Count; elementIndex++)
       {
-         ILayoutElement layoutElement = _layoutElements[num];
+         ILayoutElement layoutElement = _layoutElements[elementIndex];
          int priority = layoutElement.Priority;
          // The loop stops only after a whole priority group has been read, so equal-priority
          // elements are all combined.
-         if (mainValue.HasValue && mainValue2.HasValue && mainValue3.HasValue && priority != num2)
+         if (mainValue.HasValue && mainValue2.HasValue && mainValue3.HasValue && priority != lastPriority)
          {
             break;
          }
@@ -1824,7 +1824,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          UpdateMetric(ref mainValue, newValue, ref currentPriority, priority);
          UpdateMetric(ref mainValue2, newValue2, ref currentPriority2, priority);
          UpdateMetric(ref mainValue3, newValue3, ref currentPriority3, priority);
-         num2 = priority;
+         lastPriority = priority;
       }
       float rawRectTransformSize = GetRawRectTransformSize(direction);
       // The preferred value is at least the min. For example, min 50 with preferred 30 yields
@@ -1934,12 +1934,12 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
 
    public void MetricsChanged(LayoutMetric metrics, ILayoutElement element)
    {
-      int num = _layoutElements.IndexOf(element);
-      if (num < 0)
+      int elementIndex = _layoutElements.IndexOf(element);
+      if (elementIndex < 0)
       {
          throw new Exception($"Element doesn't belong to this RectTrasnform. Element:\n{element}\nRectTransform:\n{this}");
       }
-      MetricsChanged(metrics, num);
+      MetricsChanged(metrics, elementIndex);
    }
 
    private void MetricsChanged(LayoutMetric metrics)
@@ -1980,19 +1980,19 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          {
             index--;
          }
-         int? num = null;
-         LayoutMetric layoutMetric = (LayoutMetric)0;
+         int? groupPriority = null;
+         LayoutMetric layoutMetric = LayoutMetric.None;
          for (; index >= 0; index--)
          {
             ILayoutElement layoutElement = _layoutElements[index];
             layoutMetric |= layoutElement.FilterChangedMetrics(metrics);
-            int priority2 = layoutElement.Priority;
-            int? num2 = num;
-            if (priority2 != num2.GetValueOrDefault() || !num2.HasValue || index == 0)
+            int elementPriority = layoutElement.Priority;
+            int? currentPriority = groupPriority;
+            if (elementPriority != currentPriority.GetValueOrDefault() || !currentPriority.HasValue || index == 0)
             {
                metrics = layoutMetric;
-               layoutMetric = (LayoutMetric)0;
-               num = layoutElement.Priority;
+               layoutMetric = LayoutMetric.None;
+               groupPriority = layoutElement.Priority;
             }
          }
       }
@@ -2102,9 +2102,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             return;
          }
       }
-      for (int num = _children.Count - 1; num >= 0; num--)
+      for (int childIndex = _children.Count - 1; childIndex >= 0; childIndex--)
       {
-         _children[num].GetIntersectingTransforms(point, transforms);
+         _children[childIndex].GetIntersectingTransforms(point, transforms);
       }
       // An element without a graphic is hit only if its controller marks it as an interaction
       // target.
@@ -2151,10 +2151,10 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
    /// </summary>
    private static int LayoutElementComparison(ILayoutElement a, ILayoutElement b)
    {
-      int num = a.Priority.CompareTo(b.Priority);
-      if (num != 0)
+      int priorityComparison = a.Priority.CompareTo(b.Priority);
+      if (priorityComparison != 0)
       {
-         return -num;
+         return -priorityComparison;
       }
       return a.ReferenceID.CompareTo(b.ReferenceID);
    }
@@ -2271,48 +2271,48 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
    {
       LayoutHorizontalAlignment horizontalLayout = alignment.GetHorizontalLayout();
       LayoutVerticalAlignment verticalLayout = alignment.GetVerticalLayout();
-      float value;
-      float value2;
+      float minX;
+      float maxX;
       switch (horizontalLayout)
       {
          case LayoutHorizontalAlignment.Left:
-            value = 0f;
-            value2 = size.x;
+            minX = 0f;
+            maxX = size.x;
             break;
          case LayoutHorizontalAlignment.Right:
-            value = 1f - size.x;
-            value2 = 1f;
+            minX = 1f - size.x;
+            maxX = 1f;
             break;
          default:
          {
-            float num = size.x * 0.5f;
-            value = 0.5f - num;
-            value2 = 0.5f + num;
+            float halfWidth = size.x * 0.5f;
+            minX = 0.5f - halfWidth;
+            maxX = 0.5f + halfWidth;
             break;
          }
       }
-      float value3;
-      float value4;
+      float maxY;
+      float minY;
       switch (verticalLayout)
       {
          case LayoutVerticalAlignment.Top:
-            value3 = 1f;
-            value4 = 1f - size.y;
+            maxY = 1f;
+            minY = 1f - size.y;
             break;
          case LayoutVerticalAlignment.Bottom:
-            value3 = size.y;
-            value4 = 0f;
+            maxY = size.y;
+            minY = 0f;
             break;
          default:
          {
-            float num = size.y * 0.5f;
-            value3 = 0.5f + num;
-            value4 = 0.5f - num;
+            float halfHeight = size.y * 0.5f;
+            maxY = 0.5f + halfHeight;
+            minY = 0.5f - halfHeight;
             break;
          }
       }
-      AnchorMin.Value = new float2(value, value4);
-      AnchorMax.Value = new float2(value2, value3);
+      AnchorMin.Value = new float2(minX, minY);
+      AnchorMax.Value = new float2(maxX, maxY);
    }
 
    public void DebugRectBox(colorX color, float duration = 0f)
@@ -2355,14 +2355,14 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       {
          control.OnLoaded(this, delegate
          {
-            float2 value = AnchorMin.Value;
-            float2 value2 = AnchorMax.Value;
-            float2 value3 = OffsetMin.Value;
-            float2 value4 = OffsetMax.Value;
-            AnchorMin.Value = new float2(value.x, 1f - value2.y);
-            AnchorMax.Value = new float2(value2.x, 1f - value.y);
-            OffsetMin.Value = new float2(value3.x, 0f - value4.y);
-            OffsetMax.Value = new float2(value4.x, 0f - value3.y);
+            float2 anchorMin = AnchorMin.Value;
+            float2 anchorMax = AnchorMax.Value;
+            float2 offsetMin = OffsetMin.Value;
+            float2 offsetMax = OffsetMax.Value;
+            AnchorMin.Value = new float2(anchorMin.x, 1f - anchorMax.y);
+            AnchorMax.Value = new float2(anchorMax.x, 1f - anchorMin.y);
+            OffsetMin.Value = new float2(offsetMin.x, 0f - offsetMax.y);
+            OffsetMax.Value = new float2(offsetMax.x, 0f - offsetMin.y);
          });
       }
    }
