@@ -126,8 +126,8 @@ public partial class SteamConnection : IConnection, IDisposable
 		{
 			if (IsOpen)
 			{
-				int num = SteamNetworkingSockets.ReceiveMessagesOnPollGroup(pollGroup, buffer, buffer.Length);
-				SteamNetworkManager.ExtractMessages(num, buffer, _messageHandler, _connectionFailureHandler, _reassemblyStateFetcher);
+				int messageCount = SteamNetworkingSockets.ReceiveMessagesOnPollGroup(pollGroup, buffer, buffer.Length);
+				SteamNetworkManager.ExtractMessages(messageCount, buffer, _messageHandler, _connectionFailureHandler, _reassemblyStateFetcher);
 			}
 		}
 		catch (Exception ex)
@@ -242,13 +242,13 @@ public partial class SteamConnection : IConnection, IDisposable
 			{
 				return;
 			}
-			bool flag = state == State.Open;
+			bool wasOpen = state == State.Open;
 			state = State.Closed;
 			CloseReason = closeReason;
 			manager.UnregisterConnection(this);
 			// A connection that never reached Open reports ConnectionFailed before Closed, with
 			// the reason as FailReason.
-			if (!flag)
+			if (!wasOpen)
 			{
 				FailReason = closeReason.ToString();
 				this.ConnectionFailed?.Invoke(this);
@@ -332,11 +332,11 @@ public partial class SteamConnection : IConnection, IDisposable
 		pIdentityRemote.SetSteamID64(remoteId.m_SteamID);
 		lock (manager.Lock)
 		{
-			int num = remoteChannel * 2;
+			int basePort = remoteChannel * 2;
 			for (int i = 0; i < 2; i++)
 			{
 				SteamNetworkingConfigValue_t[] config = manager.GetConfig(i);
-				connections[i] = SteamNetworkingSockets.ConnectP2P(ref pIdentityRemote, num + i, config.Length, config);
+				connections[i] = SteamNetworkingSockets.ConnectP2P(ref pIdentityRemote, basePort + i, config.Length, config);
 				SteamNetworkingSockets.SetConnectionPollGroup(connections[i], pollGroup);
 				manager.RegisterConnection(connections[i], this);
 			}

@@ -72,11 +72,11 @@ public class SteamListener : IListener, IDisposable
 		UniLog.Log($"Creating Listener for host SteamID {hostUser}, channel: {channel}, sessionId: {sessionId}");
 		listeners = new HSteamListenSocket[2];
 		// Same port layout as SteamConnection.Connect: channel c listens on ports 2c and 2c+1.
-		int num = channel * 2;
+		int basePort = channel * 2;
 		for (int i = 0; i < listeners.Length; i++)
 		{
 			SteamNetworkingConfigValue_t[] config = manager.GetConfig(i);
-			listeners[i] = SteamNetworkingSockets.CreateListenSocketP2P(num + i, config.Length, config);
+			listeners[i] = SteamNetworkingSockets.CreateListenSocketP2P(basePort + i, config.Length, config);
 			manager.RegisterListener(listeners[i], this);
 		}
 		pollGroup = SteamNetworkingSockets.CreatePollGroup();
@@ -96,8 +96,8 @@ public class SteamListener : IListener, IDisposable
 		{
 			if (IsActive)
 			{
-				int num = SteamNetworkingSockets.ReceiveMessagesOnPollGroup(pollGroup, buffer, buffer.Length);
-				SteamNetworkManager.ExtractMessages(num, buffer, _messageHandler, _connectionFailureHandler, _reassemblyStateFetcher);
+				int messageCount = SteamNetworkingSockets.ReceiveMessagesOnPollGroup(pollGroup, buffer, buffer.Length);
+				SteamNetworkManager.ExtractMessages(messageCount, buffer, _messageHandler, _connectionFailureHandler, _reassemblyStateFetcher);
 			}
 		}
 		catch (Exception ex)
@@ -196,35 +196,35 @@ public class SteamListener : IListener, IDisposable
 		CSteamID sourceSteamId = info.m_info.m_identityRemote.GetSteamID();
 		// The index of the listen socket tells which link slot (main or background) this joining
 		// link fills.
-		int num = GetChannel(info.m_info.m_hListenSocket);
+		int linkIndex = GetChannel(info.m_info.m_hListenSocket);
 		UniLog.Log($"Listener Status: {info.m_info.m_eState}, Connection: {info.m_hConn}, Remote Identity: {info.m_info.m_identityRemote.GetSteamID()}");
 		switch (info.m_info.m_eState)
 		{
 		case ESteamNetworkingConnectionState.k_ESteamNetworkingConnectionState_Connecting:
 		{
-			bool flag = false;
-			if (num >= 0)
+			bool accepted = false;
+			if (linkIndex >= 0)
 			{
 				// The first link from a user creates the SteamConnection; the second reuses it by
 				// Steam ID.
 				if (!connections.TryGetValue(sourceSteamId, out var value))
 				{
-					value = new SteamConnection(sourceSteamId, num, sessionId, manager);
+					value = new SteamConnection(sourceSteamId, linkIndex, sessionId, manager);
 					value.NewData += Connection_NewData;
 					value.Closed += Connection_Closed;
 					value.ConnectionFailed += Connection_ConnectionFailed;
 					value.StatsUpdated += Connection_StatsUpdated;
 					connections.Add(sourceSteamId, value);
 				}
-				flag = value.AssignConnection(info.m_hConn, num);
-				if (flag)
+				accepted = value.AssignConnection(info.m_hConn, linkIndex);
+				if (accepted)
 				{
 					// Only accepted links are added, so a rejected duplicate never replaces the
 					// first link's entry.
 					connectionMap.Add(info.m_hConn, value);
 				}
 			}
-			if (flag)
+			if (accepted)
 			{
 				SteamNetworkingSockets.AcceptConnection(info.m_hConn);
 				SteamNetworkingSockets.SetConnectionPollGroup(info.m_hConn, pollGroup);

@@ -16,14 +16,14 @@ public class SumInputs<T> : IInputNode<T> where T : struct
         T? a = new T?();
         foreach (IInputNode<T> input in Inputs)
         {
-            T? nullable = input.Evaluate(in context);
-            if (nullable.HasValue)
+            T? value = input.Evaluate(in context);
+            if (value.HasValue)
             {
                 // The first non-null value seeds the sum, so no zero value of T is needed.
                 if (!a.HasValue)
-                    a = nullable;
+                    a = value;
                 else
-                    a = new T?(Coder<T>.Add(a.Value, nullable.Value));
+                    a = new T?(Coder<T>.Add(a.Value, value.Value));
             }
         }
         return a;

@@ -188,37 +188,37 @@ public class SyncController : IDisposable
 		{
 			// A record already in conflict always fails its group, so its dependent records are
 			// dragged down with it.
-			bool flag = batch.GetDataRecord(item2.RequestingRecordIndex).validity == MessageValidity.Conflict;
+			bool groupFailed = batch.GetDataRecord(item2.RequestingRecordIndex).validity == MessageValidity.Conflict;
 			validationRecordIndices.Clear();
 			foreach (ValidationGroup.Rule validationRule2 in item2.ValidationRules)
 			{
-				int num = messageIndex[validationRule2.OtherMessage];
-				if (num < 0)
+				int recordIndex = messageIndex[validationRule2.OtherMessage];
+				if (recordIndex < 0)
 				{
 					// A referenced record that is absent only fails the group when the rule says
 					// it must exist.
 					if (validationRule2.MustExist)
 					{
-						flag = true;
+						groupFailed = true;
 					}
 					continue;
 				}
-				DataRecord dataRecord2 = batch.GetDataRecord(num);
-				validationRecordIndices.Add(ref num);
+				DataRecord dataRecord2 = batch.GetDataRecord(recordIndex);
+				validationRecordIndices.Add(ref recordIndex);
 				if (dataRecord2.validity == MessageValidity.Conflict)
 				{
-					flag = true;
+					groupFailed = true;
 				}
 				if (validationRule2.CustomValidation != null)
 				{
-					BinaryReaderX reader2 = batch.SeekDataRecord(num);
+					BinaryReaderX reader2 = batch.SeekDataRecord(recordIndex);
 					if (!validationRule2.CustomValidation(reader2))
 					{
-						flag = true;
+						groupFailed = true;
 					}
 				}
 			}
-			if (!flag)
+			if (!groupFailed)
 			{
 				continue;
 			}
@@ -305,10 +305,10 @@ public class SyncController : IDisposable
 	public void GatherStreams(List<StreamMessage> messages)
 	{
 		// Tells whether any group produced a message this tick; it drives the keep-alive below.
-		bool flag = false;
+		bool anyMessage = false;
 		foreach (StreamGroup group in World.LocalUser.StreamGroupManager.Groups)
 		{
-			int num = 0;
+			int streamCount = 0;
 			RecyclableMemoryStream data;
 			BitBinaryWriterX writer = Pool.BorrowBitBinaryWriter(new BitWriterStream(data = (RecyclableMemoryStream)(SyncMessage.StreamManager.GetStream())));
 			// Implicit update points are written first with no IDs, because the receiver walks its
@@ -318,7 +318,7 @@ public class SyncController : IDisposable
 				if (stream2.Active && stream2.GroupIndex == group.GroupIndex && stream2.IsImplicitUpdatePoint(World.SyncTick))
 				{
 					stream2.Encode(writer);
-					num++;
+					streamCount++;
 				}
 			}
 			// Explicit update points carry their stream IDs as a delta-coded list ahead of their
@@ -329,7 +329,7 @@ public class SyncController : IDisposable
 			{
 				if (stream3.Active && stream3.GroupIndex == group.GroupIndex && stream3.IsExplicitUpdatePoint(World.SyncTick))
 				{
-					num++;
+					streamCount++;
 					ulong streamID = (ulong)stream3.ReferenceID;
 					rawValueList.Add(ref streamID);
 					list.Add(stream3);
@@ -344,9 +344,9 @@ public class SyncController : IDisposable
 			Pool.Return(ref list);
 			Pool.Return(ref writer);
 			// A group with nothing to send has its buffer disposed rather than sent.
-			if (num > 0)
+			if (streamCount > 0)
 			{
-				flag = true;
+				anyMessage = true;
 				StreamMessage item2 = new StreamMessage(World.LocalUser.ReferenceID, group.LastConfigurationVersion, World.Time.WorldTime, group.GroupIndex, data, World.StateVersion, World.SyncTick);
 				messages.Add(item2);
 			}
@@ -355,7 +355,7 @@ public class SyncController : IDisposable
 				((System.IO.Stream)data).Dispose();
 			}
 		}
-		if (flag)
+		if (anyMessage)
 		{
 			_lastStreamMessageTime = DateTime.UtcNow;
 		}
@@ -389,10 +389,10 @@ public class SyncController : IDisposable
 		ulong syncTick = World.SyncTick;
 		// The stream ID comes first, so the receiver can route the payload before decoding it.
 		writer.Write7BitEncoded((ulong)stream.ReferenceID);
-		bool flag = stream.AsyncEncode(writer);
+		bool wroteData = stream.AsyncEncode(writer);
 		// The buffer is sent only when there is a session and the stream reports it wrote
 		// something; otherwise it is disposed here.
-		if (World.Session != null && flag)
+		if (World.Session != null && wroteData)
 		{
 			StreamMessage message = new StreamMessage(userID, configurationVersion, realWorldTime, groupIndex, data, stateVersion, syncTick, isAsynchronous: true);
 			World.Session.Messages.Outgoing.EnqueueStreamMessage(message, true);
@@ -410,7 +410,7 @@ public class SyncController : IDisposable
 	/// </summary>
 	public void AsyncStreamDecodeAndDispose(StreamMessage message)
 	{
-		bool flag = false;
+		bool handedOff = false;
 		BitBinaryReaderX reader = null;
 		try
 		{
@@ -436,27 +436,27 @@ public class SyncController : IDisposable
 				return;
 			}
 			reader = Pool.BorrowBitBinaryReader(new BitReaderStream(message.GetData()));
-			ulong num = reader.Read7BitEncoded();
-			IStream stream = user.GetStream((RefID)num);
+			ulong streamID = reader.Read7BitEncoded();
+			IStream stream = user.GetStream((RefID)streamID);
 			// A lookup that returns a stream with another ID means no match, and the message is
 			// dropped.
-			if (stream == null || stream.ReferenceID != (RefID)num)
+			if (stream == null || stream.ReferenceID != (RefID)streamID)
 			{
 				return;
 			}
 			try
 			{
 				stream.AsyncDecodeAndDispose(reader, message);
-				flag = true;
+				handedOff = true;
 			}
 			catch (Exception ex)
 			{
-				UniLog.Error($"Exception running AsyncDecode on a stream: {stream}\nStreamID: {(RefID)num}\n{ex}", false);
+				UniLog.Error($"Exception running AsyncDecode on a stream: {stream}\nStreamID: {(RefID)streamID}\n{ex}", false);
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!handedOff)
 			{
 				(reader?.BaseStream)?.Dispose();
 				message.Dispose();
@@ -487,7 +487,7 @@ public class SyncController : IDisposable
 			{
 				BitReaderStream input = new BitReaderStream(message.GetData());
 				BitBinaryReaderX reader = Pool.BorrowBitBinaryReader(input);
-				int num = 0;
+				int decodedCount = 0;
 				// Implicit points are decoded in the receiver's stream order with the sender's
 				// sync tick, mirroring the order GatherStreams wrote them.
 				foreach (Stream stream2 in user.Streams)
@@ -500,7 +500,7 @@ public class SyncController : IDisposable
 					{
 						CurrentlyDecodingStream = stream2;
 						stream2.Decode(reader, message);
-						num++;
+						decodedCount++;
 						CurrentlyDecodingStream = null;
 					}
 					catch (Exception ex)

@@ -107,10 +107,10 @@ namespace FenrefenEngine
 			{
 				if (MysterySettings.ShowTheTruth && value != null)
 				{
-					int num;
-					while ((num = value.IndexOf("not cute", StringComparison.InvariantCultureIgnoreCase)) >= 0)
+					int index;
+					while ((index = value.IndexOf("not cute", StringComparison.InvariantCultureIgnoreCase)) >= 0)
 					{
-						value = value.Remove(num, 4);
+						value = value.Remove(index, 4);
 					}
 				}
 				if (value == null)
@@ -540,11 +540,11 @@ namespace FenrefenEngine
 					_currentAtlases.Add(list);
 					foreach (FontAssetData current2 in fontAssetSet.Fonts)
 					{
-						List<GlyphAtlasManager> list2 = Pool.BorrowList<GlyphAtlasManager>();
-						list.Add(new FontAtlases(in current2, list2));
-						// Each pin fills list2 with the atlases holding this tree's glyphs. Its
+						List<GlyphAtlasManager> glyphAtlases = Pool.BorrowList<GlyphAtlasManager>();
+						list.Add(new FontAtlases(in current2, glyphAtlases));
+						// Each pin fills glyphAtlases with the atlases holding this tree's glyphs. Its
 						// bool result is ORed into _materialsChanged once it completes.
-						ValueTask<bool> item = current2.font.PinGlyphs(_renderTree, invalidateCallback, list2);
+						ValueTask<bool> item = current2.font.PinGlyphs(_renderTree, invalidateCallback, glyphAtlases);
 						pinTasks.Add(item);
 					}
 				}
@@ -626,16 +626,16 @@ namespace FenrefenEngine
 			{
 				Elements.Assets.FontSet fontSet = _currentFontSet[i];
 				List<FontAtlases> list = _currentAtlases[i];
-				List<AtlasData> list2 = Pool.BorrowList<AtlasData>();
+				List<AtlasData> fontSetAtlases = Pool.BorrowList<AtlasData>();
 				for (int j = 0; j < list.Count; j++)
 				{
 					FontAtlases fontAtlases = list[j];
 					foreach (GlyphAtlasManager atlas in fontAtlases.atlases)
 					{
-						list2.Add(new AtlasData(atlas.Atlas, atlas));
+						fontSetAtlases.Add(new AtlasData(atlas.Atlas, atlas));
 					}
 				}
-				dictionary.Add(fontSet, list2);
+				dictionary.Add(fontSet, fontSetAtlases);
 			}
 			TextEditingVisuals textEditing = default(TextEditingVisuals);
 			textEditing.selectionStart = _selectionStart;
@@ -656,8 +656,8 @@ namespace FenrefenEngine
 			// call.
 			foreach (KeyValuePair<Elements.Assets.FontSet, List<AtlasData>> item in dictionary)
 			{
-				List<AtlasData> list3 = item.Value;
-				Pool.Return(ref list3);
+				List<AtlasData> atlasList = item.Value;
+				Pool.Return(ref atlasList);
 			}
 			Pool.Return(ref dictionary);
 		}
@@ -775,22 +775,22 @@ namespace FenrefenEngine
 			for (int i = 0; i < a.Count; i++)
 			{
 				List<FontAtlases> list = a[i];
-				List<FontAtlases> list2 = b[i];
-				if (list.Count != list2.Count)
+				List<FontAtlases> otherList = b[i];
+				if (list.Count != otherList.Count)
 				{
 					return false;
 				}
 				for (int j = 0; j < list.Count; j++)
 				{
 					FontAtlases fontAtlases = list[j];
-					FontAtlases fontAtlases2 = list2[j];
-					if (fontAtlases.atlases.Count != fontAtlases2.atlases.Count)
+					FontAtlases otherFontAtlases = otherList[j];
+					if (fontAtlases.atlases.Count != otherFontAtlases.atlases.Count)
 					{
 						return false;
 					}
 					for (int k = 0; k < fontAtlases.atlases.Count; k++)
 					{
-						if (fontAtlases.atlases[k] != fontAtlases2.atlases[k])
+						if (fontAtlases.atlases[k] != otherFontAtlases.atlases[k])
 						{
 							return false;
 						}

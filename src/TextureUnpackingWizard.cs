@@ -82,14 +82,14 @@ public partial class TextureUnpackingWizard : Component, IDeveloperInterface, IC
 		Bitmap2D bitmap2D = new Bitmap2D(((Bitmap2DBase)input).Size.x, ((Bitmap2DBase)input).Size.y, ((Bitmap)input).Format, ((Bitmap)input).HasMipMaps, ((Bitmap)input).Profile, true, (string)null, (IBackingBufferAllocator)null);
 		((Bitmap)bitmap2D).FillFrom((Bitmap)input);
 		((Bitmap)bitmap2D).IsolateChannel(channel);
-		int2? nullable = this.ResolutionOverride.Value;
+		int2? resolutionOverride = this.ResolutionOverride.Value;
 		// Rescaling happens only when an override is set. For example, an override of (512, 512)
 		// turns a 2048×2048 input into a 512×512 channel, with mipmaps only if the input had them.
-		if (nullable.HasValue)
+		if (resolutionOverride.HasValue)
 		{
-			Bitmap2D bitmap2D2 = bitmap2D;
-			nullable = this.ResolutionOverride?.Value;
-			bitmap2D = bitmap2D2.GetRescaled(nullable.HasValue ? nullable.GetValueOrDefault() : ((Bitmap2DBase)input).Size, new bool?(((Bitmap)input).HasMipMaps), false, (Filtering)1, (IBackingBufferAllocator)null);
+			Bitmap2D unscaled = bitmap2D;
+			resolutionOverride = this.ResolutionOverride?.Value;
+			bitmap2D = unscaled.GetRescaled(resolutionOverride.HasValue ? resolutionOverride.GetValueOrDefault() : ((Bitmap2DBase)input).Size, new bool?(((Bitmap)input).HasMipMaps), false, Filtering.Bilinear, (IBackingBufferAllocator)null);
 		}
 		return bitmap2D;
 	}

@@ -95,10 +95,10 @@ public class TimeController
 		DateTime utcNow = DateTime.UtcNow;
 		TimeSpan timeSpan = elapsed - _lastElapsed;
 		_lastElapsed = elapsed;
-		double num = timeSpan.TotalSeconds;
+		double deltaSeconds = timeSpan.TotalSeconds;
 		// A negative elapsed gap reuses the previous delta, and world time does not advance for
 		// that frame.
-		if (num < 0.0)
+		if (deltaSeconds < 0.0)
 		{
 			timeSpan = _lastDelta;
 		}
@@ -124,17 +124,17 @@ public class TimeController
 		_timeSinceLastUpdate.Restart();
 		// World time moves by the raw, uncapped gap, so it tracks wall time even when Delta is
 		// capped.
-		WorldTime += MathX.Max(num, 0.0);
+		WorldTime += MathX.Max(deltaSeconds, 0.0);
 		if (LastReceivedAuthorityTime > 0.0)
 		{
-			double num2 = (utcNow - LastReceivedAuthorityTimeTime).TotalSeconds;
-			double num3 = LastReceivedAuthorityTime + num2;
+			double sinceReceived = (utcNow - LastReceivedAuthorityTimeTime).TotalSeconds;
+			double estimatedAuthorityTime = LastReceivedAuthorityTime + sinceReceived;
 			// World time snaps to the estimated authority time only when it is off by more than
 			// 0.5 s and at least 5 s have passed since the last snap, so jitter does not cause
 			// repeated jumps.
-			if (MathX.Abs(num3 - WorldTime) > MAX_WORLDTIME_LAG && (utcNow - LastTimeAdjustment).TotalSeconds > ADJUST_COOLDOWN)
+			if (MathX.Abs(estimatedAuthorityTime - WorldTime) > MAX_WORLDTIME_LAG && (utcNow - LastTimeAdjustment).TotalSeconds > ADJUST_COOLDOWN)
 			{
-				WorldTime = num3;
+				WorldTime = estimatedAuthorityTime;
 				LastTimeAdjustment = utcNow;
 			}
 		}

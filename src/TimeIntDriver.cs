@@ -24,21 +24,21 @@ public class TimeIntDriver : Component
 		{
 			// A negative Scale gives negative counts, and C# % keeps the sign. Repeat 3 with
 			// PingPong maps counts 0–5 to 0,1,2,2,1,0. A Repeat of 0 or less leaves the raw count.
-			int num = (int)(Time.WorldTime * (float)Scale);
+			int count = (int)(Time.WorldTime * (float)Scale);
 			if (Repeat.Value > 0)
 			{
-				bool flag = false;
+				bool reversed = false;
 				if (PingPong.Value)
 				{
-					flag = num % (Repeat.Value * 2) >= Repeat.Value;
+					reversed = count % (Repeat.Value * 2) >= Repeat.Value;
 				}
-				num %= Repeat.Value;
-				if (flag)
+				count %= Repeat.Value;
+				if (reversed)
 				{
-					num = Repeat.Value - 1 - num;
+					count = Repeat.Value - 1 - count;
 				}
 			}
-			Target.Target.Value = num;
+			Target.Target.Value = count;
 		}
 	}
 }

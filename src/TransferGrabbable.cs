@@ -104,12 +104,12 @@ public class TransferGrabbable : Component, IGrabbable
 	{
 		// Red fresnel material marks that the focused world forbids spawning; originals return
 		// when it allows it again.
-		bool flag = Engine.WorldManager.FocusedWorld.CanSpawnObjects();
-		if (_lastIsActive == flag)
+		bool canSpawn = Engine.WorldManager.FocusedWorld.CanSpawnObjects();
+		if (_lastIsActive == canSpawn)
 		{
 			return;
 		}
-		if (flag)
+		if (canSpawn)
 		{
 			RestoreOriginalMaterials(Slot);
 		}
@@ -124,7 +124,7 @@ public class TransferGrabbable : Component, IGrabbable
 			ReplaceMaterials(Slot, _indicatorMaterial.Target);
 			SetIndicatorColor(colorX.Red);
 		}
-		_lastIsActive = flag;
+		_lastIsActive = canSpawn;
 	}
 
 	private void SaveOriginalMaterials(Slot root)

@@ -107,13 +107,13 @@ public class TriangleMesh : ProceduralMesh
 		meshx.SetVertexCount(_dualSided ? 6 : 3);
 		bool topologyChanged = false;
 		TriangleSubmesh submesh = meshx;
-		int num = (_dualSided ? 2 : 1);
+		int faceCount = (_dualSided ? 2 : 1);
 		// Indices are rewritten only when the face count differs, which happens when DualSided
 		// toggles.
-		if (submesh.Count != num)
+		if (submesh.Count != faceCount)
 		{
 			topologyChanged = true;
-			submesh.SetCount(num);
+			submesh.SetCount(faceCount);
 			submesh.RawIndicies[0] = 0;
 			submesh.RawIndicies[1] = 1;
 			submesh.RawIndicies[2] = 2;
@@ -126,41 +126,41 @@ public class TriangleMesh : ProceduralMesh
 				submesh.RawIndicies[5] = 3;
 			}
 		}
-		submesh.SetCount(num);
+		submesh.SetCount(faceCount);
 		for (int i = 0; i < ((!_dualSided) ? 1 : 2); i++)
 		{
-			int num2 = i * 3;
+			int faceStart = i * 3;
 			for (int j = 0; j < 3; j++)
 			{
 				ProceduralMeshVertex proceduralMeshVertex = this[j];
 				// Vertex j of face i sits at slot i*3 + j. For example, the back-face copy of
 				// Vertex2 is at slot 5.
-				int num3 = j + num2;
-				meshx.RawPositions[num3] = proceduralMeshVertex.Position;
-				meshx.RawColors[num3] = proceduralMeshVertex.Color.Value.ToProfile(meshx.Profile);
+				int vertexIndex = j + faceStart;
+				meshx.RawPositions[vertexIndex] = proceduralMeshVertex.Position;
+				meshx.RawColors[vertexIndex] = proceduralMeshVertex.Color.Value.ToProfile(meshx.Profile);
 				if (!AutoNormals)
 				{
 					// Only the back-face copy (i = 1) gets the negated normal, which matches its
 					// reversed winding.
-					meshx.RawNormals[num3] = ((i != 0) ? (-proceduralMeshVertex.Normal.Value) : proceduralMeshVertex.Normal.Value);
+					meshx.RawNormals[vertexIndex] = ((i != 0) ? (-proceduralMeshVertex.Normal.Value) : proceduralMeshVertex.Normal.Value);
 				}
 				if (!AutoTangents)
 				{
-					meshx.RawTangents[num3] = proceduralMeshVertex.Tangent;
+					meshx.RawTangents[vertexIndex] = proceduralMeshVertex.Tangent;
 				}
 				for (int k = 0; k < 4; k++)
 				{
-					meshx.GetRawUVs(k)[num3] = proceduralMeshVertex.GetUV(k);
+					meshx.GetRawUVs(k)[vertexIndex] = proceduralMeshVertex.GetUV(k);
 				}
 			}
-			meshx.RawPositions[num2] = Vertex0.Position;
-			meshx.RawPositions[num2 + 1] = Vertex1.Position;
-			meshx.RawPositions[num2 + 2] = Vertex2.Position;
+			meshx.RawPositions[faceStart] = Vertex0.Position;
+			meshx.RawPositions[faceStart + 1] = Vertex1.Position;
+			meshx.RawPositions[faceStart + 2] = Vertex2.Position;
 			if (!AutoNormals)
 			{
-				meshx.RawPositions[num2] = Vertex0.Position;
-				meshx.RawPositions[num2 + 1] = Vertex1.Position;
-				meshx.RawPositions[num2 + 2] = Vertex2.Position;
+				meshx.RawPositions[faceStart] = Vertex0.Position;
+				meshx.RawPositions[faceStart + 1] = Vertex1.Position;
+				meshx.RawPositions[faceStart + 2] = Vertex2.Position;
 			}
 		}
 		// Recalculation runs after every position has been written, because it depends on the

@@ -111,10 +111,10 @@ public class TubeMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool topologyChanged = false;
 		if (builder == null || builder.Points != sides)
 		{
-			flag = true;
+			topologyChanged = true;
 			builder?.Remove();
 			builder = new TubeBuilder(meshx, sides);
 			builder.AutoOrientSegments = true;
@@ -124,13 +124,13 @@ public class TubeMesh : ProceduralMesh
 		{
 			TubeSegment tubeSegment = builder.AddSegment();
 			// Any appended segment changes the index layout, so topology is flagged.
-			flag = true;
+			topologyChanged = true;
 			tubeSegment.Position = newPoints[i].position;
 			tubeSegment.Radius = newPoints[i].radius;
 		}
 		// Returns the list borrowed in PrepareAssetUpdateData; each prepare borrows a new one.
 		Pool.Return(ref newPoints);
 		builder.Update();
-		uploadHint[MeshUploadHint.Flag.Topology] = flag;
+		uploadHint[MeshUploadHint.Flag.Topology] = topologyChanged;
 	}
 }

@@ -37,41 +37,41 @@ public class UserAudioStream<S> : Component where S : unmanaged, IAudioSample<S>
 	{
 		// Null or negative selects the default input. Other values are clamped, so 5 with three
 		// inputs becomes 2. Remote users resolve to -1, meaning no subscription.
-		int num = TargetDeviceIndex ?? (-1);
+		int deviceIndex = TargetDeviceIndex ?? (-1);
 		if (User == base.LocalUser)
 		{
-			if (num < 0)
+			if (deviceIndex < 0)
 			{
-				num = base.AudioSystem.DefaultAudioInputIndex;
+				deviceIndex = base.AudioSystem.DefaultAudioInputIndex;
 			}
 			else
 			{
-				num = MathX.Clamp(num, 0, base.AudioSystem.AudioInputs.Count - 1);
+				deviceIndex = MathX.Clamp(deviceIndex, 0, base.AudioSystem.AudioInputs.Count - 1);
 			}
 		}
 		else
 		{
-			num = -1;
+			deviceIndex = -1;
 		}
-		if (lastDeviceIndex != num || lastFilteredData != UseFilteredData.Value)
+		if (lastDeviceIndex != deviceIndex || lastFilteredData != UseFilteredData.Value)
 		{
 			// This must run before the new subscription, because it unsubscribes using the old
 			// lastDeviceIndex and lastFilteredData.
 			UnregisterEvents();
-			if (num >= 0)
+			if (deviceIndex >= 0)
 			{
 				_currentStream = Stream.Target;
 				if (UseFilteredData.Value)
 				{
-					base.AudioSystem.AudioInputs[num].NewFilteredSamples += OnNewAudioData;
+					base.AudioSystem.AudioInputs[deviceIndex].NewFilteredSamples += OnNewAudioData;
 				}
 				else
 				{
-					base.AudioSystem.AudioInputs[num].NewRawSamples += OnNewAudioData;
+					base.AudioSystem.AudioInputs[deviceIndex].NewRawSamples += OnNewAudioData;
 				}
 				lastFilteredData = UseFilteredData.Value;
 			}
-			lastDeviceIndex = num;
+			lastDeviceIndex = deviceIndex;
 		}
 	}
 

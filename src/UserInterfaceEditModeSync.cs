@@ -33,14 +33,14 @@ public class UserInterfaceEditModeSync : Component
 			EditModeActive.Value = false;
 			return;
 		}
-		bool flag = (object)World == Userspace.UserspaceWorld;
-		if (!flag && (object)TargetUser.Target != base.LocalUser)
+		bool isUserspace = (object)World == Userspace.UserspaceWorld;
+		if (!isUserspace && (object)TargetUser.Target != base.LocalUser)
 		{
 			return;
 		}
 		// The first pass and changes not from the flag always read the global mode, so a stale
 		// synced value cannot overwrite it.
-		if (flag && _initialized && EditModeActive.WasChanged)
+		if (isUserspace && _initialized && EditModeActive.WasChanged)
 		{
 			Userspace.UserInterfaceEditMode = EditModeActive.Value;
 		}

@@ -79,11 +79,11 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 			}
 		}
 		int val = 0;
-		int val2 = 0;
-		int val3 = 0;
-		int val4 = 0;
-		int val5 = 0;
-		int val6 = 0;
+		int notLoadedCount = 0;
+		int loadingCount = 0;
+		int partiallyLoadedCount = 0;
+		int fullyLoadedCount = 0;
+		int failedCount = 0;
 		// Users without an entry, or with an unlisted state, count as not loaded, so the five
 		// buckets always sum to TotalUsers.
 		foreach (User allUser in base.World.AllUsers)
@@ -95,34 +95,34 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 				{
 				case AssetLoadState.Created:
 				case AssetLoadState.LoadStarted:
-					val3++;
+					loadingCount++;
 					break;
 				case AssetLoadState.PartiallyLoaded:
-					val4++;
+					partiallyLoadedCount++;
 					break;
 				case AssetLoadState.FullyLoaded:
-					val5++;
+					fullyLoadedCount++;
 					break;
 				case AssetLoadState.Failed:
-					val6++;
+					failedCount++;
 					break;
 				default:
-					val2++;
+					notLoadedCount++;
 					break;
 				}
 			}
 			else
 			{
-				val2++;
+				notLoadedCount++;
 			}
 		}
 		Pool.Return(ref dictionary);
 		TotalUsers.Value = val;
-		UsersNotLoaded.Value = val2;
-		UsersLoading.Value = val3;
-		UsersPartiallyLoaded.Value = val4;
-		UsersFullyLoaded.Value = val5;
-		UsersFailedToLoad.Value = val6;
+		UsersNotLoaded.Value = notLoadedCount;
+		UsersLoading.Value = loadingCount;
+		UsersPartiallyLoaded.Value = partiallyLoadedCount;
+		UsersFullyLoaded.Value = fullyLoadedCount;
+		UsersFailedToLoad.Value = failedCount;
 	}
 
 	public LoadProgress GetProgressForUser(User user, bool addIfNotExists = true)

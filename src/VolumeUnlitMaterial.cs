@@ -253,28 +253,28 @@ public class VolumeUnlitMaterial : SingleShaderMaterialProvider
 		keywords.UpdateKeyword("ALPHA_CHANNEL", UseAlphaChannel);
 		// The list may hold more planes than the shader supports; entries after MAX_MODIFIERS (4)
 		// are ignored. For example, 6 slices enable SLICE4 and upload 4 planes.
-		int num = MathX.Min(Slices.Count, 4);
-		int num2 = MathX.Min(Highlights.Count, 4);
-		if (num != _lastSliceCount || keywords.NeedsInitialization)
+		int sliceCount = MathX.Min(Slices.Count, 4);
+		int highlightCount = MathX.Min(Highlights.Count, 4);
+		if (sliceCount != _lastSliceCount || keywords.NeedsInitialization)
 		{
 			// The previous count's keyword is cleared first so at most one SLICEn is on. With no
 			// planes, none is on.
 			keywords.SetKeyword("SLICE" + _lastSliceCount, false);
-			if (num > 0)
+			if (sliceCount > 0)
 			{
-				keywords.SetKeyword("SLICE" + num, true);
+				keywords.SetKeyword("SLICE" + sliceCount, true);
 			}
-			_lastSliceCount = num;
+			_lastSliceCount = sliceCount;
 		}
-		if (num2 != _lastHighlightCount || keywords.NeedsInitialization)
+		if (highlightCount != _lastHighlightCount || keywords.NeedsInitialization)
 		{
 			// Same single-keyword rule as the slices, for HIGHLIGHTn.
 			keywords.SetKeyword("HIGHLIGHT" + _lastHighlightCount, false);
-			if (num2 > 0)
+			if (highlightCount > 0)
 			{
-				keywords.SetKeyword("HIGHLIGHT" + num2, true);
+				keywords.SetKeyword("HIGHLIGHT" + highlightCount, true);
 			}
-			_lastHighlightCount = num2;
+			_lastHighlightCount = highlightCount;
 		}
 	}
 

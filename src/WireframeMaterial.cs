@@ -272,7 +272,7 @@ public class WireframeMaterial : MaterialProvider, ICommonMaterial, IAssetProvid
 		writer.UpdateInstancing(true, ref _lastInstancing);
 		// Starts from the front fill alpha. Far and inner fill alphas are added to the check only
 		// when their colours are actually sent to the shader.
-		float num = FillColor.Value.a;
+		float maxAlpha = FillColor.Value.a;
 		writer.SetFloat((int)_Thickness, Thickness);
 		writer.SetColor((int)_LineColor, LineColor.Value);
 		writer.SetColor((int)_FillColor, FillColor.Value);
@@ -283,20 +283,20 @@ public class WireframeMaterial : MaterialProvider, ICommonMaterial, IAssetProvid
 			writer.SetColor((int)_FillFarColor, FillFarColor.Value);
 			// The far fill colour affects opacity only while view-angle blending is on, so it
 			// counts toward the depth decision only here.
-			num = MathX.Max(FillFarColor.Value.a, num);
+			maxAlpha = MathX.Max(FillFarColor.Value.a, maxAlpha);
 		}
 		if (DoubleSided.Value)
 		{
 			writer.SetColor((int)_InnerLineColor, InnerLineColor.Value);
 			writer.SetColor((int)_InnerFillColor, InnerFillColor.Value);
-			num = MathX.Max(InnerFillColor.Value.a, num);
+			maxAlpha = MathX.Max(InnerFillColor.Value.a, maxAlpha);
 			// Inner far colours need both back faces and view-angle blending. With either one off,
 			// they are never written.
 			if (UseFresnel.Value)
 			{
 				writer.SetColor((int)_InnerLineFarColor, InnerLineFarColor.Value);
 				writer.SetColor((int)_InnerFillFarColor, InnerFillFarColor.Value);
-				num = MathX.Max(InnerFillFarColor.Value.a, num);
+				maxAlpha = MathX.Max(InnerFillFarColor.Value.a, maxAlpha);
 			}
 		}
 		writer.SetTexture((int)_MainTex, Texture.Asset);
@@ -305,7 +305,7 @@ public class WireframeMaterial : MaterialProvider, ICommonMaterial, IAssetProvid
 		// Depth is written only when the most opaque fill alpha in use stays at or above 0.75, so
 		// wires over a see-through fill do not hide geometry behind them. Example: a fill alpha of
 		// 0.5 with a far fill alpha of 0.9 gives 0.9, so depth is written.
-		writer.SetFloat((int)_ZWrite, (float)(MaterialHelper.GetZWrite(ZWrite.Value, num < 0.75f, true) ? 1 : 0));
+		writer.SetFloat((int)_ZWrite, (float)(MaterialHelper.GetZWrite(ZWrite.Value, maxAlpha < 0.75f, true) ? 1 : 0));
 		writer.SetFloat((int)_OffsetFactor, (float)OffsetFactor);
 		writer.SetFloat((int)_OffsetUnits, (float)OffsetUnits);
 	}

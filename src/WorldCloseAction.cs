@@ -42,9 +42,9 @@ public class WorldCloseAction : Component, IButtonPressReceiver
 			return;
 		}
 		Userspace.CanSave(actualTargetWorld);
-		bool num = actualTargetWorld == Userspace.LocalHome;
-		bool flag = Userspace.ShouldSave(actualTargetWorld);
-		if (num)
+		bool isLocalHome = actualTargetWorld == Userspace.LocalHome;
+		bool shouldSave = Userspace.ShouldSave(actualTargetWorld);
+		if (isLocalHome)
 		{
 			return;
 		}
@@ -53,7 +53,7 @@ public class WorldCloseAction : Component, IButtonPressReceiver
 		case CloseAction.LeaveOrOpenCloseScreen:
 			// Worlds that should be saved open the close dialog, otherwise the first press arms a
 			// 2-second confirm and a second press within it leaves.
-			if (flag)
+			if (shouldSave)
 			{
 				Slot.OpenModalOverlay(new float2(0.75f, 0.75f)).Slot.AttachComponent<WorldCloseDialog>().TargetWorld = actualTargetWorld;
 			}

@@ -68,20 +68,20 @@ public class WorldLoadProgress : Component
 		{
 			_assetManager.GetActiveJobs(jobs);
 			bytesPerSecond = _assetManager.TotalBytesPerSecond;
-			long num = 0L;
-			long num2 = 0L;
+			long totalBytes = 0L;
+			long receivedBytes = 0L;
 			foreach (EngineGatherJob item in jobs)
 			{
 				// Jobs with no known size are left out, so a 0 total can mean "nothing to
 				// download" or "sizes not yet known".
 				if (item.TotalBytes > 0)
 				{
-					num += item.TotalBytes;
-					num2 += item.ReceivedBytes;
+					totalBytes += item.TotalBytes;
+					receivedBytes += item.ReceivedBytes;
 				}
 			}
-			toDownloadBytes = num;
-			downloadedBytes = num2;
+			toDownloadBytes = totalBytes;
+			downloadedBytes = receivedBytes;
 			// The list is reused across polls, so it must be cleared or jobs would be counted
 			// again next round.
 			jobs.Clear();

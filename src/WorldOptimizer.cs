@@ -31,7 +31,7 @@ public static class WorldOptimizer
 		{
 			return 0;
 		}
-		int num = CleanupUnreferencedAssets(assetsSlot, ignoreNonpersistentUsers, mode);
+		int cleanedCount = CleanupUnreferencedAssets(assetsSlot, ignoreNonpersistentUsers, mode);
 		// Slot cleanup runs after provider cleanup so slots left empty or non-persistent by it are
 		// caught in the same pass.
 		switch (mode)
@@ -43,12 +43,12 @@ public static class WorldOptimizer
 			CleanupEmptySlots(assetsSlot, includingSelf: false);
 			break;
 		}
-		return num;
+		return cleanedCount;
 	}
 
 	public static int CleanupUnreferencedAssets(Slot root, bool ignoreNonpersistentUsers = true, CleanupMode mode = CleanupMode.MarkNonpersistent)
 	{
-		int num = 0;
+		int unreferencedCount = 0;
 		HashSet<IAssetProvider> walked = Pool.BorrowHashSet<IAssetProvider>();
 		List<IAssetProvider> list = Pool.BorrowList<IAssetProvider>();
 		root.GetComponentsInChildren(list, (IAssetProvider a) => OptimizerHelper.AllowOptimization(a.GetSlot()));
@@ -59,7 +59,7 @@ public static class WorldOptimizer
 			walked.Clear();
 			if (!IsReferencedOutsideHierarchy(item, root, ignoreNonpersistentUsers, walked))
 			{
-				num++;
+				unreferencedCount++;
 				switch (mode)
 				{
 				case CleanupMode.MarkNonpersistent:
@@ -76,7 +76,7 @@ public static class WorldOptimizer
 		}
 		Pool.Return(ref walked);
 		Pool.Return(ref list);
-		return num;
+		return unreferencedCount;
 	}
 
 	/// <summary>
@@ -121,11 +121,11 @@ public static class WorldOptimizer
 	{
 		// Children go first and in reverse, so a parent sees its children's updated flags and
 		// removals do not shift indices still to visit.
-		for (int num = root.ChildrenCount - 1; num >= 0; num--)
+		for (int childIndex = root.ChildrenCount - 1; childIndex >= 0; childIndex--)
 		{
 			// Recursive calls always include the child itself; only the top call may spare the
 			// root.
-			CleanupSlotsWithNonpersistentComponents(root[num]);
+			CleanupSlotsWithNonpersistentComponents(root[childIndex]);
 		}
 		if (includingSelf && root.Components.Count((Component c) => c.Persistent) == 0 && root.Children.Count((Slot ch) => ch.PersistentSelf) == 0)
 		{
@@ -135,20 +135,20 @@ public static class WorldOptimizer
 
 	public static int CleanupEmptySlots(Slot root, bool includingSelf = true)
 	{
-		int num = 0;
+		int removedCount = 0;
 		// Walked backwards because destroying a child removes it from the list being indexed.
-		for (int num2 = root.ChildrenCount - 1; num2 >= 0; num2--)
+		for (int childIndex = root.ChildrenCount - 1; childIndex >= 0; childIndex--)
 		{
-			num += CleanupEmptySlots(root[num2]);
+			removedCount += CleanupEmptySlots(root[childIndex]);
 		}
 		// Bottom-up order lets a parent whose children were all removed be destroyed in the same
 		// call.
 		if (includingSelf && root.ComponentCount == 0 && root.ChildrenCount == 0)
 		{
 			root.Destroy();
-			num++;
+			removedCount++;
 		}
-		return num;
+		return removedCount;
 	}
 
 	public static void CleanupBrokenLocalAssets(World world)
@@ -252,13 +252,13 @@ public static class WorldOptimizer
 		for (int i = 0; i < candidates.Count; i++)
 		{
 			Component component = candidates[i] as Component;
-			for (int num = candidates.Count - 1; num > i; num--)
+			for (int otherIndex = candidates.Count - 1; otherIndex > i; otherIndex--)
 			{
-				Component component2 = candidates[num] as Component;
-				if (component.PublicMembersEqual(component2))
+				Component duplicate = candidates[otherIndex] as Component;
+				if (component.PublicMembersEqual(duplicate))
 				{
-					replacements.Add(component2, component);
-					candidates.RemoveAt(num);
+					replacements.Add(duplicate, component);
+					candidates.RemoveAt(otherIndex);
 					count++;
 				}
 			}

@@ -112,50 +112,50 @@ public class ArcLayout : LayoutController
 			}
 			return;
 		}
-		int num = RectTransform.LayoutChildrenCount;
-		if (num == 0)
+		int childCount = RectTransform.LayoutChildrenCount;
+		if (childCount == 0)
 		{
 			return;
 		}
 		Rect localComputeRect = RectTransform.LocalComputeRect;
-		float num2 = _arc;
-		float num3 = _offset;
-		if (num > 1)
+		float totalArc = _arc;
+		float arcOffset = _offset;
+		if (childCount > 1)
 		{
 			// One gap per item, because the ring wraps around. For example, 360° with 4 items and
 			// 2° separation leaves 352°, or 88° per segment.
-			num2 -= _separation * (float)num;
+			totalArc -= _separation * (float)childCount;
 			if (_centerAtSeparation)
 			{
 				// Shifts the start by half a gap so the gaps sit on either side of each segment
 				// boundary rather than after it.
-				num3 += _separation * 0.5f;
+				arcOffset += _separation * 0.5f;
 			}
 		}
 		// Clamped so that separations larger than the arc give zero-size segments instead of
 		// negative ones.
-		num2 = MathX.Max(num2, 0f);
-		float num4 = num2 / (float)num;
-		float num5 = 0f;
+		totalArc = MathX.Max(totalArc, 0f);
+		float segmentArc = totalArc / (float)childCount;
+		float arcScale = 0f;
 		if (_proportionalSize)
 		{
-			int num6 = 0;
+			int arcCount = 0;
 			foreach (RectTransform layoutChild3 in RectTransform.LayoutChildren)
 			{
 				if (layoutChild3.Graphic is OutlinedArc outlinedArc)
 				{
-					num5 += outlinedArc.ReadArc;
-					num6++;
+					arcScale += outlinedArc.ReadArc;
+					arcCount++;
 				}
 			}
 			// Becomes count divided by the summed ReadArc, so each segment's scale averages to 1.
 			// ReadArc values 1 and 3 give 0.5, so the scales are 0.5 and 1.5.
-			num5 = 1f / num5 * (float)num6;
+			arcScale = 1f / arcScale * (float)arcCount;
 		}
-		int num7 = ((_direction == Direction.Clockwise) ? 1 : (-1));
-		float num8 = 0f;
-		float num9 = num3;
-		int num10 = 0;
+		int directionSign = ((_direction == Direction.Clockwise) ? 1 : (-1));
+		float offsetCorrection = 0f;
+		float slotOffset = arcOffset;
+		int correctedCount = 0;
 		foreach (RectTransform layoutChild4 in RectTransform.LayoutChildren)
 		{
 			layoutChild4.GetMetrics(LayoutDirection.Vertical);
@@ -166,44 +166,44 @@ public class ArcLayout : LayoutController
 			{
 				continue;
 			}
-			float num11 = num4;
+			float childArc = segmentArc;
 			if (_proportionalSize)
 			{
-				float num12 = num4 + _separation;
-				float num13 = outlinedArc2.ReadArc * num5;
-				num11 *= num13;
-				float num14 = num9 + num4 * 0.5f * (float)num7;
+				float slotStep = segmentArc + _separation;
+				float childScale = outlinedArc2.ReadArc * arcScale;
+				childArc *= childScale;
+				float slotCenter = slotOffset + segmentArc * 0.5f * (float)directionSign;
 				// The gap between this proportional segment's centre and its equal-size slot
 				// centre is accumulated, then averaged and applied to every arc below.
-				float num15 = num3 + num11 * 0.5f * (float)num7 - num14;
-				num8 -= num15;
-				num10++;
-				num9 += num12 * (float)num7;
+				float centerShift = arcOffset + childArc * 0.5f * (float)directionSign - slotCenter;
+				offsetCorrection -= centerShift;
+				correctedCount++;
+				slotOffset += slotStep * (float)directionSign;
 			}
-			float num16 = num11 + _separation;
+			float step = childArc + _separation;
 			// Counter-clockwise steps back before assigning, so the offset is each segment's start
 			// in decreasing angle.
 			if (_direction == Direction.CounterClockwise)
 			{
-				num3 -= num16;
+				arcOffset -= step;
 			}
-			outlinedArc2.ComputeArc = num11;
-			outlinedArc2.ComputeOffset = num3;
+			outlinedArc2.ComputeArc = childArc;
+			outlinedArc2.ComputeOffset = arcOffset;
 			if (_direction == Direction.Clockwise)
 			{
-				num3 += num16;
+				arcOffset += step;
 			}
 		}
-		if (num10 <= 0)
+		if (correctedCount <= 0)
 		{
 			return;
 		}
-		num8 /= (float)num10;
+		offsetCorrection /= (float)correctedCount;
 		foreach (RectTransform layoutChild5 in RectTransform.LayoutChildren)
 		{
 			if (layoutChild5.Graphic is OutlinedArc outlinedArc3)
 			{
-				outlinedArc3.ComputeOffset += num8;
+				outlinedArc3.ComputeOffset += offsetCorrection;
 			}
 		}
 	}

@@ -31,18 +31,18 @@ public class AspectRatioFitter : UIController
 	public override Rect OnPostComputeSelfRect()
 	{
 		Rect localComputeRect = RectTransform.LocalComputeRect;
-		float num = localComputeRect.height * _aspectRatio;
+		float fittedWidth = localComputeRect.height * _aspectRatio;
 		// A rect that is too wide keeps its height and narrows, and the spare width is split by
 		// the pivot. For example, 200×100 at ratio 1 with pivot 0.5 gives width 100 at x + 50.
-		if (num < localComputeRect.width)
+		if (fittedWidth < localComputeRect.width)
 		{
-			float num2 = localComputeRect.width - num;
-			float num3 = RectTransform.ComputePivot.x * num2;
-			return new Rect(localComputeRect.x + num3, localComputeRect.y, num, localComputeRect.height);
+			float spareWidth = localComputeRect.width - fittedWidth;
+			float offsetX = RectTransform.ComputePivot.x * spareWidth;
+			return new Rect(localComputeRect.x + offsetX, localComputeRect.y, fittedWidth, localComputeRect.height);
 		}
-		float num4 = localComputeRect.width / _aspectRatio;
-		float num5 = localComputeRect.height - num4;
-		float num6 = RectTransform.ComputePivot.y * num5;
-		return new Rect(localComputeRect.x, localComputeRect.y + num6, localComputeRect.width, num4);
+		float fittedHeight = localComputeRect.width / _aspectRatio;
+		float spareHeight = localComputeRect.height - fittedHeight;
+		float offsetY = RectTransform.ComputePivot.y * spareHeight;
+		return new Rect(localComputeRect.x, localComputeRect.y + offsetY, localComputeRect.width, fittedHeight);
 	}
 }

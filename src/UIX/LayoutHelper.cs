@@ -90,91 +90,91 @@ namespace FenrefenEngine.UIX
                 flexibleSize /= (float)count;
             // Padding and the gaps count toward min and preferred but never toward flexible. For
             // example, 3 children with spacing 4 and padding 10 add 18.
-            var num2 = padding + spacing * (float)MathX.Max(0, count - 1);
-            minSize += num2;
-            prefSize += num2;
+            var paddingAndGaps = padding + spacing * (float)MathX.Max(0, count - 1);
+            minSize += paddingAndGaps;
+            prefSize += paddingAndGaps;
         }
 
         public static void DistributeElements(float totalSize, float spacing, float offset, ElementAlign align, RawValueList<Element> elements, bool forceExpand)
         {
             // Leftover space after each stage. It can go negative when the mins do not fit, and
             // then every element stays at its min and overflows.
-            var num = totalSize;
-            num -= spacing * (float)(MathX.Max(elements.Count - 1, 0));
+            var remaining = totalSize;
+            remaining -= spacing * (float)(MathX.Max(elements.Count - 1, 0));
             for (var i = 0; i < elements.Count; i++)
             {
                 ref var ptr = ref elements.Elements[i];
                 ptr.size = ptr.min;
-                num -= ptr.min;
+                remaining -= ptr.min;
             }
-            if (num > 0f)
+            if (remaining > 0f)
             {
-                var num2 = 0f;
+                var totalGrow = 0f;
                 for (var j = 0; j < elements.Count; j++)
-                    num2 += elements.Elements[j].grow;
-                if (num2 > 0f)
+                    totalGrow += elements.Elements[j].grow;
+                if (totalGrow > 0f)
                 {
                     // Capping the ratio at 1 stops this stage from pushing anyone past preferred.
                     // For example, 60 left against a total grow of 40 gives ratio 1, leaving 20
                     // for the flexible stage.
-                    var num3 = MathX.Min(1f, num / num2);
+                    var growRatio = MathX.Min(1f, remaining / totalGrow);
                     for (var k = 0; k < elements.Count; k++)
                     {
                         ref var ptr2 = ref elements.Elements[k];
-                        ptr2.size += ptr2.grow * num3;
+                        ptr2.size += ptr2.grow * growRatio;
                     }
-                    num -= num2 * num3;
+                    remaining -= totalGrow * growRatio;
                 }
             }
-            if (num > 0f)
+            if (remaining > 0f)
             {
-                var num4 = 0f;
+                var totalFlexible = 0f;
                 for (var l = 0; l < elements.Count; l++)
-                    num4 += elements.Elements[l].flexible;
-                if (num4 > 0f)
+                    totalFlexible += elements.Elements[l].flexible;
+                if (totalFlexible > 0f)
                 {
-                    var num5 = 1f / num4;
+                    var flexibleScale = 1f / totalFlexible;
                     for (var m = 0; m < elements.Count; m++)
                     {
                         ref var ptr3 = ref elements.Elements[m];
                         // Flexible elements take all that remains, split by weight, so
                         // force-expand and alignment then see no leftover.
-                        ptr3.size += num * num5 * ptr3.flexible;
+                        ptr3.size += remaining * flexibleScale * ptr3.flexible;
                     }
-                    num = 0f;
+                    remaining = 0f;
                 }
             }
             // Even split only happens when no element is flexible.
-            if (num > 0f & forceExpand && elements.Count > 0)
+            if (remaining > 0f & forceExpand && elements.Count > 0)
             {
-                var num6 = num / elements.Count;
+                var evenShare = remaining / elements.Count;
                 for (var n = 0; n < elements.Count; n++)
-                    elements.Elements[n].size += num6;
-                num = 0f;
+                    elements.Elements[n].size += evenShare;
+                remaining = 0f;
             }
-            var num7 = offset;
+            var position = offset;
             switch (align)
             {
                 case ElementAlign.Middle:
                     // A negative leftover moves Middle and End starts before the offset, so
                     // overflow is shared or pushed to the start side.
-                    num7 += num * 0.5f;
+                    position += remaining * 0.5f;
                     break;
                 case ElementAlign.End:
-                    num7 += num;
+                    position += remaining;
                     break;
                 case ElementAlign.Justify:
                     // With fewer than two elements there is no gap to widen, so the leftover stays
                     // at the end.
                     if (elements.Count >= 2)
-                        spacing += num / (elements.Count - 1);
+                        spacing += remaining / (elements.Count - 1);
                     break;
             }
-            for (var num8 = 0; num8 < elements.Count; num8++)
+            for (var index = 0; index < elements.Count; index++)
             {
-                ref var ptr4 = ref elements.Elements[num8];
-                ptr4.offset = num7;
-                num7 += ptr4.size + spacing;
+                ref var ptr4 = ref elements.Elements[index];
+                ptr4.offset = position;
+                position += ptr4.size + spacing;
             }
         }
 
@@ -192,26 +192,26 @@ namespace FenrefenEngine.UIX
                     var metrics = canvasControl2.GetMetrics(LayoutDirection.Horizontal);
                     // A flexible child always fills the whole extent. Otherwise preferred is
                     // clipped to the space but never below min, so min wins and may overflow.
-                    float num;
+                    float width;
                     if (metrics.flexible > 0.0f)
-                        num = availableWidth;
+                        width = availableWidth;
                     else
-                        num = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableWidth));
-                    var num2 = availableWidth - num;
-                    var num3 = x;
+                        width = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableWidth));
+                    var spare = availableWidth - width;
+                    var childX = x;
                     switch (align)
                     {
                         case LayoutHorizontalAlignment.Center:
                         // Justify has no gaps to spread across overlapping children, so it
                         // centres.
                         case LayoutHorizontalAlignment.Justify:
-                            num3 = x + num2 * 0.5f;
+                            childX = x + spare * 0.5f;
                             break;
                         case LayoutHorizontalAlignment.Right:
-                            num3 = x + num2;
+                            childX = x + spare;
                             break;
                     }
-                    canvasControl2.SetHorizontalLayoutRect(num3, num);
+                    canvasControl2.SetHorizontalLayoutRect(childX, width);
                 }
             }
         }
@@ -229,26 +229,26 @@ namespace FenrefenEngine.UIX
                 {
                     // Positions run upward from y, which is the bottom edge.
                     var metrics = canvasControl2.GetMetrics(LayoutDirection.Vertical);
-                    float num;
+                    float height;
                     if (metrics.flexible > 0.0f)
-                        num = availableHeight;
+                        height = availableHeight;
                     else
-                        num = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableHeight));
-                    var num2 = availableHeight - num;
-                    var num3 = y;
+                        height = MathX.Max(metrics.min, MathX.Min(metrics.preferred, availableHeight));
+                    var spare = availableHeight - height;
+                    var childY = y;
                     switch (align)
                     {
                         case LayoutVerticalAlignment.Middle:
                         case LayoutVerticalAlignment.Justify:
-                            num3 = y + num2 * 0.5f;
+                            childY = y + spare * 0.5f;
                             break;
                         // Offsetting by all the spare space lays the child's top against the top
                         // of the area.
                         case LayoutVerticalAlignment.Top:
-                            num3 = y + num2;
+                            childY = y + spare;
                             break;
                     }
-                    canvasControl2.SetVerticalLayoutRect(num3, num);
+                    canvasControl2.SetVerticalLayoutRect(childY, height);
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace FenrefenEngine.UIX
         protected override void ComputeVerticalLayout()
         {
             var localComputeRect = RectTransform.LocalComputeRect;
-            var num = localComputeRect.y;
+            var bottom = localComputeRect.y;
             var height = localComputeRect.height;
             var elementData = GetElementData(LayoutDirection.Vertical);
             var totalSize = height - VerticalPadding;
@@ -45,15 +45,15 @@ namespace FenrefenEngine.UIX
             // Distribution measures down from the top padding. The loop below flips each slot into
             // the bottom-up rect space.
             LayoutHelper.DistributeElements(totalSize, _spacing, _paddingTop, align, elementData, _forceExpandHeight);
-            var num2 = 0;
+            var elementIndex = 0;
             // Goes in the same child order as GetElementData, so the index lines up with each
             // element.
             foreach (var rect in RectTransform.LayoutChildren)
             {
-                var array = elementData.Elements[num2++];
+                var element = elementData.Elements[elementIndex++];
                 // For example, height 100 with offset 10 and size 30 puts the child's bottom at y
                 // + 60.
-                rect.SetVerticalLayoutRect(num + height - array.offset - array.size, array.size);
+                rect.SetVerticalLayoutRect(bottom + height - element.offset - element.size, element.size);
             }
             Pool.Return(ref elementData);
         }
