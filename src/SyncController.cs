@@ -184,35 +184,35 @@ public class SyncController : IDisposable
 		}
 		// Second pass: a record whose group fails is invalidated together with every existing
 		// record its rules point at, and their elements are invalidated too.
-		foreach (ValidationGroup item2 in groups)
+		foreach (ValidationGroup group in groups)
 		{
 			// A record already in conflict always fails its group, so its dependent records are
 			// dragged down with it.
-			bool groupFailed = batch.GetDataRecord(item2.RequestingRecordIndex).validity == MessageValidity.Conflict;
+			bool groupFailed = batch.GetDataRecord(group.RequestingRecordIndex).validity == MessageValidity.Conflict;
 			validationRecordIndices.Clear();
-			foreach (ValidationGroup.Rule validationRule2 in item2.ValidationRules)
+			foreach (ValidationGroup.Rule rule in group.ValidationRules)
 			{
-				int recordIndex = messageIndex[validationRule2.OtherMessage];
+				int recordIndex = messageIndex[rule.OtherMessage];
 				if (recordIndex < 0)
 				{
 					// A referenced record that is absent only fails the group when the rule says
 					// it must exist.
-					if (validationRule2.MustExist)
+					if (rule.MustExist)
 					{
 						groupFailed = true;
 					}
 					continue;
 				}
-				DataRecord dataRecord2 = batch.GetDataRecord(recordIndex);
+				DataRecord otherRecord = batch.GetDataRecord(recordIndex);
 				validationRecordIndices.Add(ref recordIndex);
-				if (dataRecord2.validity == MessageValidity.Conflict)
+				if (otherRecord.validity == MessageValidity.Conflict)
 				{
 					groupFailed = true;
 				}
-				if (validationRule2.CustomValidation != null)
+				if (rule.CustomValidation != null)
 				{
-					BinaryReaderX reader2 = batch.SeekDataRecord(recordIndex);
-					if (!validationRule2.CustomValidation(reader2))
+					BinaryReaderX otherReader = batch.SeekDataRecord(recordIndex);
+					if (!rule.CustomValidation(otherReader))
 					{
 						groupFailed = true;
 					}
@@ -224,18 +224,18 @@ public class SyncController : IDisposable
 			}
 			// Invalidation here is forced, so it applies even to records that passed the first
 			// pass.
-			batch.InvalidateDataRecord(item2.RequestingRecordIndex, conflict: true);
-			item2.RequestingSyncElement.Invalidate();
-			foreach (int item3 in validationRecordIndices)
+			batch.InvalidateDataRecord(group.RequestingRecordIndex, conflict: true);
+			group.RequestingSyncElement.Invalidate();
+			foreach (int dependentIndex in validationRecordIndices)
 			{
-				batch.InvalidateDataRecord(item3, conflict: true);
-				DataRecord dataRecord3 = batch.GetDataRecord(item3);
-				(referenceController.GetObjectOrNull(in dataRecord3.targetID) as SyncElement)?.Invalidate();
+				batch.InvalidateDataRecord(dependentIndex, conflict: true);
+				DataRecord dependentRecord = batch.GetDataRecord(dependentIndex);
+				(referenceController.GetObjectOrNull(in dependentRecord.targetID) as SyncElement)?.Invalidate();
 			}
 		}
-		foreach (ValidationGroup item4 in groups)
+		foreach (ValidationGroup group in groups)
 		{
-			ValidationGroup obj = item4;
+			ValidationGroup obj = group;
 			Pool.Return(ref obj);
 		}
 		// This returns only the last borrowed rule list; the others are held by the groups
@@ -313,11 +313,11 @@ public class SyncController : IDisposable
 			BitBinaryWriterX writer = Pool.BorrowBitBinaryWriter(new BitWriterStream(data = (RecyclableMemoryStream)(SyncMessage.StreamManager.GetStream())));
 			// Implicit update points are written first with no IDs, because the receiver walks its
 			// own stream list in the same order and filter to match them.
-			foreach (Stream stream2 in World.LocalUser.Streams)
+			foreach (Stream implicitStream in World.LocalUser.Streams)
 			{
-				if (stream2.Active && stream2.GroupIndex == group.GroupIndex && stream2.IsImplicitUpdatePoint(World.SyncTick))
+				if (implicitStream.Active && implicitStream.GroupIndex == group.GroupIndex && implicitStream.IsImplicitUpdatePoint(World.SyncTick))
 				{
-					stream2.Encode(writer);
+					implicitStream.Encode(writer);
 					streamCount++;
 				}
 			}
@@ -325,14 +325,14 @@ public class SyncController : IDisposable
 			// payloads, so the receiver can find each stream by ID.
 			RawValueList<ulong> rawValueList = Pool.BorrowRawValueList<ulong>();
 			List<Stream> list = Pool.BorrowList<Stream>();
-			foreach (Stream stream3 in World.LocalUser.Streams)
+			foreach (Stream explicitStream in World.LocalUser.Streams)
 			{
-				if (stream3.Active && stream3.GroupIndex == group.GroupIndex && stream3.IsExplicitUpdatePoint(World.SyncTick))
+				if (explicitStream.Active && explicitStream.GroupIndex == group.GroupIndex && explicitStream.IsExplicitUpdatePoint(World.SyncTick))
 				{
 					streamCount++;
-					ulong streamID = (ulong)stream3.ReferenceID;
+					ulong streamID = (ulong)explicitStream.ReferenceID;
 					rawValueList.Add(ref streamID);
-					list.Add(stream3);
+					list.Add(explicitStream);
 				}
 			}
 			DataCoding.WriteDeltaCodedSequence(writer, rawValueList);
@@ -347,8 +347,8 @@ public class SyncController : IDisposable
 			if (streamCount > 0)
 			{
 				anyMessage = true;
-				StreamMessage item2 = new StreamMessage(World.LocalUser.ReferenceID, group.LastConfigurationVersion, World.Time.WorldTime, group.GroupIndex, data, World.StateVersion, World.SyncTick);
-				messages.Add(item2);
+				StreamMessage streamMessage = new StreamMessage(World.LocalUser.ReferenceID, group.LastConfigurationVersion, World.Time.WorldTime, group.GroupIndex, data, World.StateVersion, World.SyncTick);
+				messages.Add(streamMessage);
 			}
 			else
 			{
@@ -490,22 +490,22 @@ public class SyncController : IDisposable
 				int decodedCount = 0;
 				// Implicit points are decoded in the receiver's stream order with the sender's
 				// sync tick, mirroring the order GatherStreams wrote them.
-				foreach (Stream stream2 in user.Streams)
+				foreach (Stream implicitStream in user.Streams)
 				{
-					if (!stream2.Active || stream2.GroupIndex != message.StreamGroup || !stream2.IsImplicitUpdatePoint(message.SenderSyncTick))
+					if (!implicitStream.Active || implicitStream.GroupIndex != message.StreamGroup || !implicitStream.IsImplicitUpdatePoint(message.SenderSyncTick))
 					{
 						continue;
 					}
 					try
 					{
-						CurrentlyDecodingStream = stream2;
-						stream2.Decode(reader, message);
+						CurrentlyDecodingStream = implicitStream;
+						implicitStream.Decode(reader, message);
 						decodedCount++;
 						CurrentlyDecodingStream = null;
 					}
 					catch (Exception ex)
 					{
-						UniLog.Error($"Exception decoding implicit update point for stream: {stream2}\nGroupIndex: {stream2.GroupIndex}\nStream Message: {message}\n{ex}", false);
+						UniLog.Error($"Exception decoding implicit update point for stream: {implicitStream}\nGroupIndex: {implicitStream.GroupIndex}\nStream Message: {message}\n{ex}", false);
 						// A decode error stops the whole message, because later data can no longer
 						// be located in the bit stream.
 						return;

@@ -112,8 +112,8 @@ public static class SyncFieldHelper
 				Uri result;
 				// Strings that fail to parse are skipped, so the list can end up shorter than the
 				// input, for example three strings with one invalid gives two entries.
-				bool flag = Uri.TryCreate(value, kind, out result);
-				if (flag)
+				bool parsed = Uri.TryCreate(value, kind, out result);
+				if (parsed)
 				{
 					target.Add(result);
 				}

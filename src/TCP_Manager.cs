@@ -93,12 +93,12 @@ public class TCP_Manager : INetworkManager
 		int count = (int)data.Data.Length;
 		// Non-TCP targets are skipped here; the count is passed so the shared transmission data
 		// knows how many TCP sends use it.
-		int num = data.Targets.Count((IConnection t) => t is TCP_Connection);
-		if (num == 0)
+		int tcpTargetCount = data.Targets.Count((IConnection t) => t is TCP_Connection);
+		if (tcpTargetCount == 0)
 		{
 			return;
 		}
-		TCP_TransmissionData tCP_TransmissionData = new TCP_TransmissionData(data, num, buffer, count);
+		TCP_TransmissionData tCP_TransmissionData = new TCP_TransmissionData(data, tcpTargetCount, buffer, count);
 		foreach (IConnection target in data.Targets)
 		{
 			if (target is TCP_Connection tCP_Connection)

@@ -66,12 +66,12 @@ public abstract class TemplateFacetPreset : FacetPreset
 			canvas.Size.Value = canvas2.Size.Value;
 			canvas.BlockAllInteractions.Value = canvas2.BlockAllInteractions.Value;
 			canvas.Collider.Target.Enabled = canvas2.Collider.Target.Enabled;
-			int? num = oldVersion;
+			int? previousVersion = oldVersion;
 			int? templateSwitchVersion = TemplateSwitchVersion;
 			// Scales the canvas only when upgrading from a version below the switch version; a
 			// null oldVersion never scales. With multiplier 0.5 a unit scale of 2 becomes 1, and
 			// the grab component keeps the value 2.
-			if (num < templateSwitchVersion && templateSwitchVersion.HasValue && TemplateSwitchCanvasMultiplier != 1f)
+			if (previousVersion < templateSwitchVersion && templateSwitchVersion.HasValue && TemplateSwitchCanvasMultiplier != 1f)
 			{
 				GrabValueSet<float> grabValueSet = canvas.Slot.AttachComponent<GrabValueSet<float>>();
 				grabValueSet.Target.Target = canvas.UnitScale;

@@ -37,11 +37,11 @@ public class TestSineWaveSource : Component, IWorldAudioDataSource, IAudioDataSo
 		time %= 6.28318548f;
 		// This is the phase step per sample, 2π·Frequency/SampleRate. For example, 440 Hz at 48000
 		// Hz advances about 0.0576 rad.
-		float num = 1f / (float)simulator.SampleRate * 6.28318548f * Frequency;
+		float phaseStep = 1f / (float)simulator.SampleRate * 6.28318548f * Frequency;
 		for (int i = 0; i < buffer.Length; i++)
 		{
 			tempBuffer[i] = MathX.Sin(time) * MathX.Clamp01(Amplitude.Value);
-			time += num;
+			time += phaseStep;
 		}
 		double position = 0.0;
 		MonoSample destination = default(MonoSample);

@@ -94,7 +94,7 @@ public static partial class TextureVariantDescriptorHelper
 		// and lower mip bias.
 		int compressionQuality = MathX.Max(a.CompressionQuality, b.CompressionQuality);
 		TextureFilterMode filterMode = a.FilterMode;
-		int num = a.AnisotropicLevel;
+		int anisoLevel = a.AnisotropicLevel;
 		if (b.FilterMode > filterMode)
 		{
 			filterMode = b.FilterMode;
@@ -103,13 +103,13 @@ public static partial class TextureVariantDescriptorHelper
 		// level is kept as is.
 		if (filterMode == TextureFilterMode.Anisotropic)
 		{
-			num = Math.Max(num, b.AnisotropicLevel);
+			anisoLevel = Math.Max(anisoLevel, b.AnisotropicLevel);
 		}
 		float mipmapBias = MathX.Min(a.MipMapBias, b.MipMapBias);
 		return new TextureVariantParameters
 		{
 			filterMode = filterMode,
-			aniso = num,
+			aniso = anisoLevel,
 			compression = textureCompression.Value,
 			compressionQuality = compressionQuality,
 			mipmapBias = mipmapBias

@@ -33,9 +33,9 @@ public class TimeDiagnosis : Component
 			{
 				// World time is split into whole minutes and leftover seconds. For example, 125.7
 				// s shows as 2:05.
-				int num = (int)Time.WorldTime / 60;
-				int num2 = (int)Time.WorldTime % 60;
-				text.Target.Value = $"Running for: {num}:{num2:D2}\nTime: {DateTime.Now.ToLongTimeString()}";
+				int minutes = (int)Time.WorldTime / 60;
+				int seconds = (int)Time.WorldTime % 60;
+				text.Target.Value = $"Running for: {minutes}:{seconds:D2}\nTime: {DateTime.Now.ToLongTimeString()}";
 			}
 			else
 			{

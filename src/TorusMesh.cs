@@ -47,20 +47,20 @@ public class TorusMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool topologyChanged = false;
 		// The torus is rebuilt only when a segment count changes; radius and UV changes reuse the
 		// existing geometry.
 		if (torus == null || torus.MinorSegments != _minorSegments || torus.MajorSegments != _majorSegments)
 		{
 			torus?.Remove();
 			torus = new Torus(meshx, _minorSegments, _majorSegments);
-			flag = true;
+			topologyChanged = true;
 		}
 		torus.MinorRadius = MinorRadius;
 		torus.MajorRadius = MajorRadius;
 		torus.UVScale = UVScale;
 		torus.Update();
 		// Topology is flagged only on the update that rebuilt the torus.
-		uploadHint[MeshUploadHint.Flag.Topology] = flag;
+		uploadHint[MeshUploadHint.Flag.Topology] = topologyChanged;
 	}
 }

@@ -146,12 +146,12 @@ public class Tween<T> : Component
 			return;
 		}
 		// A forced finish writes the final eased value regardless of elapsed time.
-		float num = (_forceFinalValue ? 1f : Lerp);
+		float progress = (_forceFinalValue ? 1f : Lerp);
 		// The unclamped lerp lets overshooting curves, such as elastic or rebound, go past To.
-		Target.Target.Value = Coder<T>.LerpUnclamped(From.Value, To.Value, Curve.Value.Remap(num));
+		Target.Target.Value = Coder<T>.LerpUnclamped(From.Value, To.Value, Curve.Value.Remap(progress));
 		// With a local callback, the tween finishes only once OnDoneLocal is set, so finishing
 		// waits for a peer holding the local delegate.
-		if (num >= 1f && ((!LocalCallback.Value && isTweenAuthority) || (LocalCallback.Value && OnDoneLocal != null)))
+		if (progress >= 1f && ((!LocalCallback.Value && isTweenAuthority) || (LocalCallback.Value && OnDoneLocal != null)))
 		{
 			FinishTween();
 		}

@@ -23,7 +23,7 @@ public static class TweenExtensions
 	/// </summary>
 	public static int ClearTweens<T>(this IField<T> field)
 	{
-		int num = 0;
+		int clearedCount = 0;
 		Slot slot = field.FindNearestParent<Slot>();
 		List<Tween<T>> list = Pool.BorrowList<Tween<T>>();
 		slot.GetComponents(list);
@@ -35,12 +35,12 @@ public static class TweenExtensions
 				// and the field keeps its current value, not the end value.
 				item.Target.Target = null;
 				item.Destroy();
-				num++;
+				clearedCount++;
 			}
 		}
 		// The borrowed list must be returned to the pool after iterating.
 		Pool.Return(ref list);
-		return num;
+		return clearedCount;
 	}
 
 	/// <summary>

@@ -111,17 +111,17 @@ public partial class TwitchChatDialog : LegacyCanvasPanel
 	{
 		base.OnChanges();
 		TwitchInterface value = Interface.Target;
-		bool flag = true;
+		bool shouldClear = true;
 		if (value != null && !value.Simulate)
 		{
-			flag = false;
+			shouldClear = false;
 			value = null;
 		}
 		// Handlers are swapped only when the effective interface changes, so repeated OnChanges
 		// calls never add the same handler twice.
 		if (_registeredInterface != value)
 		{
-			if (flag)
+			if (shouldClear)
 			{
 				Clear();
 			}

@@ -61,9 +61,9 @@ namespace FenrefenEngine
         // gives 0.5 / tan 30° ≈ 0.87.
         private float ComputeMinimumDistance(float fov, float size)
         {
-            float num = size * 0.5f;
-            float num2 = fov * 0.5f;
-            return num / MathX.Tan(num2 * 0.017453292f);
+            float halfSize = size * 0.5f;
+            float halfFov = fov * 0.5f;
+            return halfSize / MathX.Tan(halfFov * 0.017453292f);
         }
         // Rejects any space that lies under the local user's root slot.
         private bool IsValidSpace(Slot space)

@@ -28,14 +28,14 @@ public class UnresolvedReferences : Component
 	{
 		// Equal strings share one entry and RefID. An unseen string appends a new entry. The
 		// lookup is linear.
-		int num = References.FindIndex((UnresolvedReference s) => s.Reference.Value == reference);
-		if (num < 0)
+		int index = References.FindIndex((UnresolvedReference s) => s.Reference.Value == reference);
+		if (index < 0)
 		{
 			UnresolvedReference unresolvedReference = References.Add();
 			unresolvedReference.Reference.Value = reference;
 			return unresolvedReference.ReferenceID;
 		}
 
-		return References.GetElement(num).ReferenceID;
+		return References.GetElement(index).ReferenceID;
 	}
 }

@@ -368,10 +368,10 @@ namespace FenrefenEngine
         // Maps BodyNode values from LeftThumb_Metacarpal to segment array indices starting at 0;
         // this assumes that node has value 19. Both arrays must hold an entry for every node up to
         // LeftPinky_Tip.
-        int num1 = (int) index - 19;
+        int segmentIndex = (int) index - 19;
         FingerSegment finger = hand[index.GetSide(hand.Chirality)];
-        finger.RawPosition = handState.segmentPositions[num1];
-        finger.RawRotation = handState.segmentRotations[num1];
+        finger.RawPosition = handState.segmentPositions[segmentIndex];
+        finger.RawRotation = handState.segmentRotations[segmentIndex];
       }
     }
 

@@ -38,11 +38,11 @@ public class ValueEqualityDriver<T> : Component
 		{
 			val = TargetValue.Target.Value;
 		}
-		bool flag = false;
+		bool isEqual = false;
 		// Approximate only when enabled and the type supports it; otherwise exact equality via
 		// EqualityComparer.
-		flag = ((!UseApproximateComparison.Value || !Coder<T>.SupportsApproximateComparison) ? EqualityComparer<T>.Default.Equals(val, Reference.Value) : Coder<T>.Approximately(val, Reference.Value));
-		Target.Target.Value = (Invert.Value ? (!flag) : flag);
+		isEqual = ((!UseApproximateComparison.Value || !Coder<T>.SupportsApproximateComparison) ? EqualityComparer<T>.Default.Equals(val, Reference.Value) : Coder<T>.Approximately(val, Reference.Value));
+		Target.Target.Value = (Invert.Value ? (!isEqual) : isEqual);
 	}
 }
 public static class ValueEqualityDriverHelper

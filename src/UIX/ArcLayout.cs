@@ -106,9 +106,9 @@ public class ArcLayout : LayoutController
 		// pass, which is always recalculated.
 		if (direction == LayoutDirection.Horizontal)
 		{
-			foreach (RectTransform layoutChild2 in RectTransform.LayoutChildren)
+			foreach (RectTransform child in RectTransform.LayoutChildren)
 			{
-				layoutChild2.GetMetrics(LayoutDirection.Horizontal);
+				child.GetMetrics(LayoutDirection.Horizontal);
 			}
 			return;
 		}
@@ -140,9 +140,9 @@ public class ArcLayout : LayoutController
 		if (_proportionalSize)
 		{
 			int arcCount = 0;
-			foreach (RectTransform layoutChild3 in RectTransform.LayoutChildren)
+			foreach (RectTransform child in RectTransform.LayoutChildren)
 			{
-				if (layoutChild3.Graphic is OutlinedArc outlinedArc)
+				if (child.Graphic is OutlinedArc outlinedArc)
 				{
 					arcScale += outlinedArc.ReadArc;
 					arcCount++;
@@ -156,13 +156,13 @@ public class ArcLayout : LayoutController
 		float offsetCorrection = 0f;
 		float slotOffset = arcOffset;
 		int correctedCount = 0;
-		foreach (RectTransform layoutChild4 in RectTransform.LayoutChildren)
+		foreach (RectTransform child in RectTransform.LayoutChildren)
 		{
-			layoutChild4.GetMetrics(LayoutDirection.Vertical);
-			layoutChild4.SetHorizontalLayoutRect(localComputeRect.x, localComputeRect.width);
-			layoutChild4.SetVerticalLayoutRect(localComputeRect.y, localComputeRect.height);
+			child.GetMetrics(LayoutDirection.Vertical);
+			child.SetHorizontalLayoutRect(localComputeRect.x, localComputeRect.width);
+			child.SetVerticalLayoutRect(localComputeRect.y, localComputeRect.height);
 			// Children that are not arcs get the full rect but no arc values.
-			if (!(layoutChild4.Graphic is OutlinedArc outlinedArc2))
+			if (!(child.Graphic is OutlinedArc outlinedArc))
 			{
 				continue;
 			}
@@ -170,7 +170,7 @@ public class ArcLayout : LayoutController
 			if (_proportionalSize)
 			{
 				float slotStep = segmentArc + _separation;
-				float childScale = outlinedArc2.ReadArc * arcScale;
+				float childScale = outlinedArc.ReadArc * arcScale;
 				childArc *= childScale;
 				float slotCenter = slotOffset + segmentArc * 0.5f * (float)directionSign;
 				// The gap between this proportional segment's centre and its equal-size slot
@@ -187,8 +187,8 @@ public class ArcLayout : LayoutController
 			{
 				arcOffset -= step;
 			}
-			outlinedArc2.ComputeArc = childArc;
-			outlinedArc2.ComputeOffset = arcOffset;
+			outlinedArc.ComputeArc = childArc;
+			outlinedArc.ComputeOffset = arcOffset;
 			if (_direction == Direction.Clockwise)
 			{
 				arcOffset += step;
@@ -199,11 +199,11 @@ public class ArcLayout : LayoutController
 			return;
 		}
 		offsetCorrection /= (float)correctedCount;
-		foreach (RectTransform layoutChild5 in RectTransform.LayoutChildren)
+		foreach (RectTransform child in RectTransform.LayoutChildren)
 		{
-			if (layoutChild5.Graphic is OutlinedArc outlinedArc3)
+			if (child.Graphic is OutlinedArc outlinedArc)
 			{
-				outlinedArc3.ComputeOffset += offsetCorrection;
+				outlinedArc.ComputeOffset += offsetCorrection;
 			}
 		}
 	}

@@ -28,8 +28,8 @@ public abstract class ButtonRelayBase : Component, IButtonPressReceiver
             _lastPress = base.Time.WorldTime;
             return;
         }
-        double num = base.Time.WorldTime - _lastPress;
-        if (MathX.Approximately((float)DoublePressDelay, 0f, 1E-06f) || num <= (double)(float)DoublePressDelay)
+        double sincePress = base.Time.WorldTime - _lastPress;
+        if (MathX.Approximately((float)DoublePressDelay, 0f, 1E-06f) || sincePress <= (double)(float)DoublePressDelay)
         {
             OnPressed(button, eventData);
         }

@@ -35,9 +35,9 @@ public class DualColorImage : Image
     protected override void UpdateVertex(MeshX mesh, int index)
     {
         float4[] rawTangents = mesh.RawTangents;
-        int num = index;
+        int vertexIndex = index;
         color val = _secondTint.ToProfile(mesh.Profile);
-        rawTangents[num] = val;
+        rawTangents[vertexIndex] = val;
     }
 
     protected override UI_MaterialMapper MaterialMapper => TextureMaterialMapper;

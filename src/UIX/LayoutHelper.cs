@@ -187,9 +187,9 @@ namespace FenrefenEngine.UIX
             }
             else
             {
-                foreach (var canvasControl2 in children)
+                foreach (var canvasControl in children)
                 {
-                    var metrics = canvasControl2.GetMetrics(LayoutDirection.Horizontal);
+                    var metrics = canvasControl.GetMetrics(LayoutDirection.Horizontal);
                     // A flexible child always fills the whole extent. Otherwise preferred is
                     // clipped to the space but never below min, so min wins and may overflow.
                     float width;
@@ -211,7 +211,7 @@ namespace FenrefenEngine.UIX
                             childX = x + spare;
                             break;
                     }
-                    canvasControl2.SetHorizontalLayoutRect(childX, width);
+                    canvasControl.SetHorizontalLayoutRect(childX, width);
                 }
             }
         }
@@ -225,10 +225,10 @@ namespace FenrefenEngine.UIX
             }
             else
             {
-                foreach (var canvasControl2 in children)
+                foreach (var canvasControl in children)
                 {
                     // Positions run upward from y, which is the bottom edge.
-                    var metrics = canvasControl2.GetMetrics(LayoutDirection.Vertical);
+                    var metrics = canvasControl.GetMetrics(LayoutDirection.Vertical);
                     float height;
                     if (metrics.flexible > 0.0f)
                         height = availableHeight;
@@ -248,7 +248,7 @@ namespace FenrefenEngine.UIX
                             childY = y + spare;
                             break;
                     }
-                    canvasControl2.SetVerticalLayoutRect(childY, height);
+                    canvasControl.SetVerticalLayoutRect(childY, height);
                 }
             }
         }

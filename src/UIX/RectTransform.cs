@@ -646,13 +646,13 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             }
             for (int i = 0; i < _layoutElements.Count; i++)
             {
-               ILayoutElement layoutElement2 = _layoutElements[i];
-               if (layoutElement2.ChangedMetrics != 0)
+               ILayoutElement changedElement = _layoutElements[i];
+               if (changedElement.ChangedMetrics != 0)
                {
                   // The index limits the invalidation to elements whose priority group could be
                   // affected. See MetricsChanged(LayoutMetric, int).
-                  MetricsChanged(layoutElement2.ChangedMetrics, i);
-                  layoutElement2.ClearChangedMetrics();
+                  MetricsChanged(changedElement.ChangedMetrics, i);
+                  changedElement.ClearChangedMetrics();
                }
             }
          }
@@ -974,19 +974,19 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          // For each role (mask, graphic, layout controller, controller), the component with the
          // lowest ReferenceID wins. Losers get their RectTransform reset to null, which the next
          // loop uses to skip them.
-         foreach (UIComputeComponent item2 in list)
+         foreach (UIComputeComponent component in list)
          {
-            item2.RectTransform = this;
-            switch (item2)
+            component.RectTransform = this;
+            switch (component)
             {
-               case Mask mask2:
-                  if (mask == null || mask.ReferenceID > mask2.ReferenceID)
+               case Mask maskComponent:
+                  if (mask == null || mask.ReferenceID > maskComponent.ReferenceID)
                   {
                      if (mask != null)
                      {
                         mask.RectTransform = null;
                      }
-                     mask = mask2;
+                     mask = maskComponent;
                   }
                   break;
                case Graphic graphic:
@@ -1020,7 +1020,7 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
                   }
                   break;
                default:
-                  if (item2 is global::FenrefenEngine.UIX.IgnoreLayout)
+                  if (component is global::FenrefenEngine.UIX.IgnoreLayout)
                   {
                      ignoresLayout = true;
                   }
@@ -1059,18 +1059,18 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
                hashSet.Add(layoutElement);
             }
          }
-         foreach (UIComputeComponent item3 in list)
+         foreach (UIComputeComponent component in list)
          {
-            if (item3.RectTransform == null)
+            if (component.RectTransform == null)
             {
                continue;
             }
-            ILayoutElement? layoutElement2 = item3 as ILayoutElement;
+            ILayoutElement? layoutElement = component as ILayoutElement;
             // Graphics and layout controllers count as layout elements only when they are the
             // selected ones for this slot.
-            if ((!(layoutElement2 is Graphic) || _graphic == layoutElement2) && (!(layoutElement2 is LayoutController) || _layoutController == layoutElement2) && layoutElement2 != null && hashSet?.Remove(layoutElement2) != true)
+            if ((!(layoutElement is Graphic) || _graphic == layoutElement) && (!(layoutElement is LayoutController) || _layoutController == layoutElement) && layoutElement != null && hashSet?.Remove(layoutElement) != true)
             {
-               _layoutElements.Add(layoutElement2);
+               _layoutElements.Add(layoutElement);
                layoutElementsChanged = true;
             }
          }
@@ -1079,9 +1079,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             if (hashSet.Count > 0)
             {
                layoutElementsChanged = true;
-               foreach (ILayoutElement item4 in hashSet)
+               foreach (ILayoutElement removedElement in hashSet)
                {
-                  _layoutElements.Remove(item4);
+                  _layoutElements.Remove(removedElement);
                }
             }
             Pool.Return(ref hashSet);
@@ -1129,11 +1129,11 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       _controller?.PrepareCompute();
       if (_layoutElements.Count > 0)
       {
-         foreach (ILayoutElement layoutElement3 in _layoutElements)
+         foreach (ILayoutElement layoutElement in _layoutElements)
          {
-            if (layoutElement3 != _graphic && layoutElement3 != _layoutController)
+            if (layoutElement != _graphic && layoutElement != _layoutController)
             {
-               layoutElement3.PrepareCompute();
+               layoutElement.PrepareCompute();
             }
          }
       }
@@ -1785,12 +1785,12 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
             elementIndex++;
          }
       }
-      float? mainValue = null;
-      float? mainValue2 = null;
-      float? mainValue3 = null;
-      int? currentPriority = null;
-      int? currentPriority2 = null;
-      int? currentPriority3 = null;
+      float? minValue = null;
+      float? preferredValue = null;
+      float? flexibleValue = null;
+      int? minPriority = null;
+      int? preferredPriority = null;
+      int? flexiblePriority = null;
       int? lastPriority = null;
       for (; elementIndex < _layoutElements.Count; elementIndex++)
       {
@@ -1798,32 +1798,32 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
          int priority = layoutElement.Priority;
          // The loop stops only after a whole priority group has been read, so equal-priority
          // elements are all combined.
-         if (mainValue.HasValue && mainValue2.HasValue && mainValue3.HasValue && priority != lastPriority)
+         if (minValue.HasValue && preferredValue.HasValue && flexibleValue.HasValue && priority != lastPriority)
          {
             break;
          }
          layoutElement.EnsureValidMetrics(direction);
-         float? newValue;
-         float? newValue2;
-         float? newValue3;
+         float? newMin;
+         float? newPreferred;
+         float? newFlexible;
          switch (direction)
          {
             case LayoutDirection.Horizontal:
-               newValue = layoutElement.MinWidth;
-               newValue2 = layoutElement.PreferredWidth;
-               newValue3 = layoutElement.FlexibleWidth;
+               newMin = layoutElement.MinWidth;
+               newPreferred = layoutElement.PreferredWidth;
+               newFlexible = layoutElement.FlexibleWidth;
                break;
             case LayoutDirection.Vertical:
-               newValue = layoutElement.MinHeight;
-               newValue2 = layoutElement.PreferredHeight;
-               newValue3 = layoutElement.FlexibleHeight;
+               newMin = layoutElement.MinHeight;
+               newPreferred = layoutElement.PreferredHeight;
+               newFlexible = layoutElement.FlexibleHeight;
                break;
             default:
                throw new ArgumentOutOfRangeException("direction", "Direction: " + direction.ToString());
          }
-         UpdateMetric(ref mainValue, newValue, ref currentPriority, priority);
-         UpdateMetric(ref mainValue2, newValue2, ref currentPriority2, priority);
-         UpdateMetric(ref mainValue3, newValue3, ref currentPriority3, priority);
+         UpdateMetric(ref minValue, newMin, ref minPriority, priority);
+         UpdateMetric(ref preferredValue, newPreferred, ref preferredPriority, priority);
+         UpdateMetric(ref flexibleValue, newFlexible, ref flexiblePriority, priority);
          lastPriority = priority;
       }
       float rawRectTransformSize = GetRawRectTransformSize(direction);
@@ -1831,9 +1831,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       // preferred 50.
       return new LayoutMetrics
       {
-         min = (mainValue ?? rawRectTransformSize),
-         preferred = MathX.Max(mainValue.GetValueOrDefault(rawRectTransformSize), mainValue2 ?? rawRectTransformSize),
-         flexible = (mainValue3 ?? 0f)
+         min = (minValue ?? rawRectTransformSize),
+         preferred = MathX.Max(minValue.GetValueOrDefault(rawRectTransformSize), preferredValue ?? rawRectTransformSize),
+         flexible = (flexibleValue ?? 0f)
       };
    }
 

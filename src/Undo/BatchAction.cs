@@ -71,9 +71,9 @@ public class BatchAction : Component, IUndoable
 	{
 		// Walks the children in reverse, so later actions are reverted before the ones they build
 		// on.
-		for (int num = Slot.ChildrenCount - 1; num >= 0; num--)
+		for (int childIndex = Slot.ChildrenCount - 1; childIndex >= 0; childIndex--)
 		{
-			IUndoable component = Slot[num].GetComponent<IUndoable>();
+			IUndoable component = Slot[childIndex].GetComponent<IUndoable>();
 			if (component != null && component.IsActionValid && component.IsPerformed)
 			{
 				component.Undo();
