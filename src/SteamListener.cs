@@ -276,9 +276,9 @@ public class SteamListener : IListener, IDisposable
 			connection.Closed -= Connection_Closed;
 			connection.ConnectionFailed -= Connection_ConnectionFailed;
 			connection.StatsUpdated -= Connection_StatsUpdated;
-			foreach (HSteamNetConnection connection2 in steamConnection.Connections)
+			foreach (HSteamNetConnection handle in steamConnection.Connections)
 			{
-				connectionMap.Remove(connection2);
+				connectionMap.Remove(handle);
 			}
 			connections.Remove(steamConnection.RemoteId);
 		}

@@ -371,8 +371,8 @@ public class SyncController : IDisposable
 			RecyclableMemoryStream data = (RecyclableMemoryStream)(SyncMessage.StreamManager.GetStream());
 			// Group index ushort.MaxValue marks the keep-alive; ApplyStreams uses it only to sync
 			// world time and skips decoding. It carries RealWorldTime, not WorldTime.
-			StreamMessage item3 = new StreamMessage(World.LocalUser.ReferenceID, 0u, World.Time.RealWorldTime, ushort.MaxValue, data, World.StateVersion, World.SyncTick);
-			messages.Add(item3);
+			StreamMessage keepAliveMessage = new StreamMessage(World.LocalUser.ReferenceID, 0u, World.Time.RealWorldTime, ushort.MaxValue, data, World.StateVersion, World.SyncTick);
+			messages.Add(keepAliveMessage);
 		}
 	}
 

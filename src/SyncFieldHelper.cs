@@ -46,23 +46,23 @@ public static class SyncFieldHelper
 
 	public static bool TrySetTarget<T>(this SyncRef<SyncRef<T>> reference, T target) where T : class, IWorldElement
 	{
-		SyncRef<T> target2 = reference.Target;
-		if (target2 == null)
+		SyncRef<T> syncRef = reference.Target;
+		if (syncRef == null)
 		{
 			return false;
 		}
-		target2.Target = target;
+		syncRef.Target = target;
 		return true;
 	}
 
 	public static bool TrySetTarget(this SyncRef<UserRef> reference, User target)
 	{
-		UserRef target2 = reference.Target;
-		if (target2 == null)
+		UserRef userRef = reference.Target;
+		if (userRef == null)
 		{
 			return false;
 		}
-		target2.Target = target;
+		userRef.Target = target;
 		return true;
 	}
 

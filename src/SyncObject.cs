@@ -136,9 +136,9 @@ public abstract class SyncObject : Worker, ISyncMember
 			}
 			return;
 		}
-		foreach (ILinkable item2 in LinkableChildren)
+		foreach (ILinkable item in LinkableChildren)
 		{
-			item2.ReleaseInheritedLink(changedLink);
+			item.ReleaseInheritedLink(changedLink);
 		}
 	}
 

@@ -49,23 +49,23 @@ public abstract class TemplateFacetPreset : FacetPreset
 			// second copy of this preset.
 			await slot.LoadObjectAsync(base.Cloud.Platform.GetInventoryItemUri("Facets/Templates/" + TemplateName), null, null, true, true, (Type t) => t != GetType());
 			// The loaded facet is any Facet on the slot other than the original.
-			Facet facet2 = slot.GetComponent<Facet>((Facet f) => f != facet);
-			if (facet2 == null)
+			Facet newFacet = slot.GetComponent<Facet>((Facet f) => f != facet);
+			if (newFacet == null)
 			{
 				await BuildFallback(facet, root, oldVersion);
 				return;
 			}
-			facet.ReplacementFacet = facet2;
-			facet2.LastPlacedSize.Value = facet.LastPlacedSize.Value;
-			facet2.IsStandalone.Value = facet.IsStandalone.Value;
-			FenrefenEngine.UIX.Canvas canvas = facet2.Canvas.Target;
-			FenrefenEngine.UIX.Canvas canvas2 = facet.Canvas.Target;
+			facet.ReplacementFacet = newFacet;
+			newFacet.LastPlacedSize.Value = facet.LastPlacedSize.Value;
+			newFacet.IsStandalone.Value = facet.IsStandalone.Value;
+			FenrefenEngine.UIX.Canvas canvas = newFacet.Canvas.Target;
+			FenrefenEngine.UIX.Canvas oldCanvas = facet.Canvas.Target;
 			// Carries over placement, size and interaction settings so the swap is not visible to
 			// the user.
-			canvas.Slot.CopyTransform(canvas2.Slot);
-			canvas.Size.Value = canvas2.Size.Value;
-			canvas.BlockAllInteractions.Value = canvas2.BlockAllInteractions.Value;
-			canvas.Collider.Target.Enabled = canvas2.Collider.Target.Enabled;
+			canvas.Slot.CopyTransform(oldCanvas.Slot);
+			canvas.Size.Value = oldCanvas.Size.Value;
+			canvas.BlockAllInteractions.Value = oldCanvas.BlockAllInteractions.Value;
+			canvas.Collider.Target.Enabled = oldCanvas.Collider.Target.Enabled;
 			int? previousVersion = oldVersion;
 			int? templateSwitchVersion = TemplateSwitchVersion;
 			// Scales the canvas only when upgrading from a version below the switch version; a
@@ -80,15 +80,15 @@ public abstract class TemplateFacetPreset : FacetPreset
 			}
 			// References are redirected before the old parts are destroyed so nothing points at
 			// destroyed objects.
-			World.ReplaceReferenceTargets(facet, facet2);
-			World.ReplaceReferenceTargets(canvas2, canvas);
+			World.ReplaceReferenceTargets(facet, newFacet);
+			World.ReplaceReferenceTargets(oldCanvas, canvas);
 			foreach (Slot item in childFacetSlots)
 			{
 				item.Destroy();
 			}
-			foreach (Component item2 in childFacetComponents)
+			foreach (Component component in childFacetComponents)
 			{
-				item2.Destroy();
+				component.Destroy();
 			}
 			await OnLoaded(canvas.Slot);
 			// Set only after OnLoaded completes; a failed load leaves it false, so an upgrade is

@@ -538,13 +538,13 @@ namespace FenrefenEngine
 					FontAssetSet fontAssetSet = _currentFontAssetSet[i];
 					List<FontAtlases> list = Pool.BorrowList<FontAtlases>();
 					_currentAtlases.Add(list);
-					foreach (FontAssetData current2 in fontAssetSet.Fonts)
+					foreach (FontAssetData fontAssetData in fontAssetSet.Fonts)
 					{
 						List<GlyphAtlasManager> glyphAtlases = Pool.BorrowList<GlyphAtlasManager>();
-						list.Add(new FontAtlases(in current2, glyphAtlases));
+						list.Add(new FontAtlases(in fontAssetData, glyphAtlases));
 						// Each pin fills glyphAtlases with the atlases holding this tree's glyphs. Its
 						// bool result is ORed into _materialsChanged once it completes.
-						ValueTask<bool> item = current2.font.PinGlyphs(_renderTree, invalidateCallback, glyphAtlases);
+						ValueTask<bool> item = fontAssetData.font.PinGlyphs(_renderTree, invalidateCallback, glyphAtlases);
 						pinTasks.Add(item);
 					}
 				}
@@ -676,9 +676,9 @@ namespace FenrefenEngine
 			{
 				foreach (FontAtlases item in currentAtlas)
 				{
-					foreach (GlyphAtlasManager item2 in item.atlases)
+					foreach (GlyphAtlasManager atlas in item.atlases)
 					{
-						callback(item.fontAsset.provider, item2);
+						callback(item.fontAsset.provider, atlas);
 					}
 				}
 			}
@@ -810,8 +810,8 @@ namespace FenrefenEngine
 			{
 				foreach (FontAtlases item in atlas)
 				{
-					List<GlyphAtlasManager> atlases2 = item.atlases;
-					Pool.Return(ref atlases2);
+					List<GlyphAtlasManager> glyphAtlases = item.atlases;
+					Pool.Return(ref glyphAtlases);
 				}
 				List<FontAtlases> list = atlas;
 				Pool.Return(ref list);

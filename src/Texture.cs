@@ -154,15 +154,15 @@ public abstract class Texture<A, E, D, M, B> : RendererAsset<A, E>, ITexture
 
                                 foreach (var v in chain)
                                 {
-                                    string alternativeIdentifier2 = v.VariantIdentifier;
+                                    string variantIdentifier = v.VariantIdentifier;
                                     // The identifier built from a parsed descriptor may differ
                                     // from the server string it came from, so the raw server
                                     // identifier is used whenever a matching entry is found.
-                                    int j = availableTextureVariants.FindIndex((d) => d.VariantIdentifier == alternativeIdentifier2);
+                                    int j = availableTextureVariants.FindIndex((d) => d.VariantIdentifier == variantIdentifier);
                                     if (j >= 0) {
-                                        alternativeIdentifier2 = availableVariants[j];
+                                        variantIdentifier = availableVariants[j];
                                     }
-                                    variants.Add(alternativeIdentifier2);
+                                    variants.Add(variantIdentifier);
                                 }
                             }
                         }

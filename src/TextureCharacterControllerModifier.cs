@@ -32,9 +32,9 @@ public class TextureCharacterControllerModifier : MeshColliderCharacterControlle
 			// V is mirrored before sampling, so 0.25 becomes 0.75.
 			value = new float2(value.x, 1f - value.y);
 			color color = asset.SampleUV(ref value);
-			float value2 = color[(int)Channel.Value];
+			float channelValue = color[(int)Channel.Value];
 			// The channel maps 0..1 onto MinValue..MaxValue: 0.5 with 1..3 gives 2.
-			return MathX.Lerp(MinValue, MaxValue, value2);
+			return MathX.Lerp(MinValue, MaxValue, channelValue);
 		}
 		catch (Exception arg)
 		{

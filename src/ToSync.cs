@@ -29,8 +29,8 @@ public readonly struct ToSync : INotifyCompletion
             // never resumes. A null updatable always resumes.
             if (updatable == null || !updatable.IsRemoved)
             {
-                CoroutineManager value = CoroutineManager.Manager.Value;
-                IUpdatable value2 = CoroutineManager.Updatable.Value;
+                CoroutineManager previousManager = CoroutineManager.Manager.Value;
+                IUpdatable previousUpdatable = CoroutineManager.Updatable.Value;
                 // Same context swap as NextUpdate: set the values, nest, run, then restore the
                 // previous values and pop.
                 CoroutineManager.Updatable.Value = updatable;
@@ -40,8 +40,8 @@ public readonly struct ToSync : INotifyCompletion
                     _manager.World.UpdateManager.NestCurrentlyUpdating(updatable);
                 }
                 continuation();
-                CoroutineManager.Updatable.Value = value2;
-                CoroutineManager.Manager.Value = value;
+                CoroutineManager.Updatable.Value = previousUpdatable;
+                CoroutineManager.Manager.Value = previousManager;
                 if (updatable != null && _manager.World != null)
                 {
                     _manager.World.UpdateManager.PopCurrentlyUpdating(updatable);

@@ -57,23 +57,23 @@ public class TrackerController : Component
 				{
 					trackedDevicePositioner.CreateAvatarObjectSlot.Value = false;
 				}
-				bool created;
+				bool positionCreated;
 				// Streams are keyed by PublicID plus ".Pos" or ".Rot", so a reconnecting tracker
 				// reuses its streams. The configurators run only for newly created ones.
-				ValueStream<float3> streamOrAdd = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<float3>>(localUser, tracker.PublicID + ".Pos", out created);
-				bool created2;
-				ValueStream<floatQ> streamOrAdd2 = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<floatQ>>(localUser, tracker.PublicID + ".Rot", out created2);
-				if (created)
+				ValueStream<float3> positionStream = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<float3>>(localUser, tracker.PublicID + ".Pos", out positionCreated);
+				bool rotationCreated;
+				ValueStream<floatQ> rotationStream = CommonAvatarBuilder.GetStreamOrAdd<ValueStream<floatQ>>(localUser, tracker.PublicID + ".Rot", out rotationCreated);
+				if (positionCreated)
 				{
-					PositionStreamConfigurator.Target?.Invoke(streamOrAdd, 2);
+					PositionStreamConfigurator.Target?.Invoke(positionStream, 2);
 				}
-				if (created2)
+				if (rotationCreated)
 				{
-					RotationStreamConfigurator.Target?.Invoke(streamOrAdd2, 2);
+					RotationStreamConfigurator.Target?.Invoke(rotationStream, 2);
 				}
 				trackedDevicePositioner.DeviceIndex.Value = tracker.DeviceIndex;
-				transformStreamDriver.PositionStream.Target = streamOrAdd;
-				transformStreamDriver.RotationStream.Target = streamOrAdd2;
+				transformStreamDriver.PositionStream.Target = positionStream;
+				transformStreamDriver.RotationStream.Target = rotationStream;
 				transformStreamDriver.Position.Target = handSlot.Position_Field;
 				transformStreamDriver.Rotation.Target = handSlot.Rotation_Field;
 				if (tracker.DisplayModel != null)

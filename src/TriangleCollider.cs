@@ -110,10 +110,10 @@ public class TriangleCollider : PrimitiveShapeCollider<Triangle>, ICustomInspect
 		// write, so neither is lost.
 		Sync<float3> a = A;
 		Sync<float3> c = C;
-		float3 value = C.Value;
-		float3 value2 = A.Value;
-		a.Value = value;
-		c.Value = value2;
+		float3 oldC = C.Value;
+		float3 oldA = A.Value;
+		a.Value = oldC;
+		c.Value = oldA;
 	}
 
 	public override void DebugVisualize(in colorX color, float duration = 0f)

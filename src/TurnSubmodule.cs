@@ -23,8 +23,8 @@ public class TurnSubmodule : SyncObject
 	/// </summary>
 	public void Update(float angleDelta)
 	{
-		float3 angleDelta2 = new float3(0f, angleDelta, 0f);
-		Update(in angleDelta2);
+		float3 eulerDelta = new float3(0f, angleDelta, 0f);
+		Update(in eulerDelta);
 	}
 
 	/// <summary>

@@ -239,12 +239,12 @@ public partial class TutorialScreen : RadiantDashScreen
 		array = options;
 		for (int i = 0; i < array.Length; i++)
 		{
-			var (_, item2, val) = array[i];
+			var (_, optionLabel, val) = array[i];
 			// An option whose value equals the driver's default reference value reuses
 			// DefaultOption instead of adding a duplicate entry.
 			ValueOptionDescriptionDriver<T>.Option option = ((!EqualityComparer<T>.Default.Equals(val, valueOptionDescriptionDriver.DefaultOption.ReferenceValue.Value)) ? valueOptionDescriptionDriver.Options.Add() : valueOptionDescriptionDriver.DefaultOption);
 			option.ReferenceValue.Value = val;
-			option.Label.AssignLocaleString(item2);
+			option.Label.AssignLocaleString(optionLabel);
 		}
 		ui.NestOut();
 	}

@@ -162,20 +162,20 @@ public partial class TwitchChatDialog : LegacyCanvasPanel
 			// mid-edit.
 			if (!_channelName.Target.Editor.Target.IsEditing)
 			{
-				string value2 = Interface.Target?.Channel.Value;
-				if (string.IsNullOrWhiteSpace(value2))
+				string channel = Interface.Target?.Channel.Value;
+				if (string.IsNullOrWhiteSpace(channel))
 				{
 					_channelName.Target.TargetString = "<i>Type channel name here...</i>";
 				}
 				else
 				{
-					_channelName.Target.TargetString = value2;
+					_channelName.Target.TargetString = channel;
 				}
 			}
 		}
 		// With no interface this shows 0, and the live colour falls back to the not-live tint.
-		int value3 = Interface.Target?.ViewerCount.Value ?? 0;
-		_viewerCount.Target.Content.Value = value3.ToString();
+		int viewerCount = Interface.Target?.ViewerCount.Value ?? 0;
+		_viewerCount.Target.Content.Value = viewerCount.ToString();
 		_viewerCount.Target.Color.Value = ((!(Interface.Target?.StreamLive.Value ?? false)) ? new colorX(0.25f, 1f, Renderite.Shared.ColorProfile.sRGB) : new colorX(0.8f, 0f, 0f, 1f, Renderite.Shared.ColorProfile.sRGB));
 	}
 
@@ -413,8 +413,8 @@ public partial class TwitchChatDialog : LegacyCanvasPanel
 		{
 			return "#000";
 		}
-		colorX color2 = colorX.FromHexCode(color);
-		ColorHSV colorHSV = new ColorHSV(in color2);
+		colorX parsedColor = colorX.FromHexCode(color);
+		ColorHSV colorHSV = new ColorHSV(in parsedColor);
 		// Brightness is capped at 0.6 so name colours stay dark against the lightened panel tints.
 		// Hue and saturation are kept.
 		colorHSV.v = MathX.Min(colorHSV.v, 0.6f);

@@ -264,27 +264,27 @@ namespace FenrefenEngine
     private void handleController<T, S>(S state, float deltaTime) where T : ControllerBase<S>, new()where S : VR_ControllerState
     {
       MappableTrackedObject handMapping = null;
-      ControllerBase genericDevice1;
+      ControllerBase device;
       // Controllers are keyed by deviceID, and the concrete type is fixed when first seen. If a
       // later state for the same ID has another type, the cast below throws.
-      if (!_controllers.TryGetValue(state.deviceID, out genericDevice1))
+      if (!_controllers.TryGetValue(state.deviceID, out device))
       {
-        T genericDevice2 = Input.CreateDevice<T>($"{typeof (T).Name} {state.deviceModel}");
-        genericDevice2.Side = state.side;
-        genericDevice2.CorrespondingBodyNode = state.bodyNode;
-        UniLog.Log($"Registered controller: {genericDevice2.Name} ({genericDevice2.Side}, {genericDevice2.CorrespondingBodyNode})");
-        _controllers.Add(state.deviceID, genericDevice2);
-        Input.RegisterController(genericDevice2);
+        T newDevice = Input.CreateDevice<T>($"{typeof (T).Name} {state.deviceModel}");
+        newDevice.Side = state.side;
+        newDevice.CorrespondingBodyNode = state.bodyNode;
+        UniLog.Log($"Registered controller: {newDevice.Name} ({newDevice.Side}, {newDevice.CorrespondingBodyNode})");
+        _controllers.Add(state.deviceID, newDevice);
+        Input.RegisterController(newDevice);
         if (state.hasBoundHand)
         {
-          handMapping = Input.CreateDevice<MappableTrackedObject>(genericDevice2.Name + " - Hand");
+          handMapping = Input.CreateDevice<MappableTrackedObject>(newDevice.Name + " - Hand");
           handMapping.Initialize(handMapping.Name, BodyNode.LeftHand.GetSide(state.side), MappingTarget.VR, state.handPosition, state.handRotation);
           // A negative priority lets other hand sources take precedence over this
           // controller-derived hand mapping.
           handMapping.Priority = -10;
           _controllerBoundHands.Add(state.deviceID, handMapping);
         }
-        switch (genericDevice2.Side)
+        switch (newDevice.Side)
         {
           case Chirality.Left:
             createPointIfNotExists(ref _leftControllerHapticPoint, Chirality.Left);
@@ -304,12 +304,12 @@ namespace FenrefenEngine
         }
         // Captures the device itself, not its side at creation, so vibration follows the
         // controller after a side change.
-        genericDevice2.VibrationCallback = time => RegisterVibration(genericDevice2, time);
-        genericDevice1 = genericDevice2;
+        newDevice.VibrationCallback = time => RegisterVibration(newDevice, time);
+        device = newDevice;
       }
       else
         _controllerBoundHands.TryGetValue(state.deviceID, out handMapping);
-      T controller = (T) genericDevice1;
+      T controller = (T) device;
       controller.IsDeviceActive = Input.VR_Active;
       if (handMapping != null)
         handMapping.IsDeviceActive = handMapping.ShouldMappingBeActive && controller.IsDeviceActive;

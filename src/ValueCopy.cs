@@ -83,11 +83,11 @@ public static class ValueCopyExtensions
 	/// </summary>
 	public static void DriveFrom(this IField field, IField source, bool writeBack = false, bool keepOriginalValue = false, bool searchForDuplicate = true)
 	{
-		Type valueType = field.ValueType;
-		Type valueType2 = source.ValueType;
-		if (valueType != valueType2)
+		Type targetType = field.ValueType;
+		Type sourceType = source.ValueType;
+		if (targetType != sourceType)
 		{
-			throw new Exception($"Target and source types must match! Source: {valueType2}, Target: {valueType}");
+			throw new Exception($"Target and source types must match! Source: {sourceType}, Target: {targetType}");
 		}
 		Type genericParameter = field.GetType().GetGenericArgumentsFromInterface(typeof(IField<>))[0];
 		typeof(ValueCopyExtensions).GetGenericMethod("DriveFrom", BindingFlags.Static | BindingFlags.Public, new Type[1] { genericParameter }).Invoke(null, new object[5] { field, source, writeBack, keepOriginalValue, searchForDuplicate });

@@ -116,12 +116,12 @@ public class ValueGradientDriver<T> : Component
 				Target.Target.Value = (T)_sortedPoints[0].Value;
 				return;
 			}
-			Point point2 = _sortedPoints[i - 1];
-			Point point3 = _sortedPoints[i];
+			Point previousPoint = _sortedPoints[i - 1];
+			Point nextPoint = _sortedPoints[i];
 			// Blend factor between the two stops around Progress. Stops 0.5 and 0.9 at Progress
 			// 0.7 give 0.5.
-			float value2 = MathX.Clamp01(MathX.InverseLerp((float)point2.Position, (float)point3.Position, value));
-			Target.Target.Value = Coder<T>.Lerp((T)point2.Value, (T)point3.Value, value2);
+			float blend = MathX.Clamp01(MathX.InverseLerp((float)previousPoint.Position, (float)nextPoint.Position, value));
+			Target.Target.Value = Coder<T>.Lerp((T)previousPoint.Value, (T)nextPoint.Value, blend);
 		}
 		else
 		{

@@ -294,11 +294,11 @@ public partial class VideoImportDialog : ImportDialog
             }
             else if (type == VideoType.Sphere180)
             {
-                Sphere180ProjectionMaterial material2 = slot.AttachComponent<Sphere180ProjectionMaterial>().GetProjectionMaterial();
-                material2.StereoLayout.Value = stereo;
-                VideoTextureProvider videoTextureProvider2 = slot.AttachComponent<VideoTextureProvider>();
-                videoTextureProvider2.VideoTexture.Target = videoPlayerInterface;
-                material2.Texture.Target = videoTextureProvider2;
+                Sphere180ProjectionMaterial material = slot.AttachComponent<Sphere180ProjectionMaterial>().GetProjectionMaterial();
+                material.StereoLayout.Value = stereo;
+                VideoTextureProvider videoTextureProvider = slot.AttachComponent<VideoTextureProvider>();
+                videoTextureProvider.VideoTexture.Target = videoPlayerInterface;
+                material.Texture.Target = videoTextureProvider;
                 // Only the 180 path waits another update after wiring the texture.
                 await new NextUpdate();
             }
@@ -306,9 +306,9 @@ public partial class VideoImportDialog : ImportDialog
             {
                 UnlitMaterial uxmaterial = slot.AttachComponent<UnlitMaterial>();
                 uxmaterial.BlendMode.Value = BlendMode.Cutout;
-                VideoTextureProvider videoTextureProvider3 = slot.AttachComponent<VideoTextureProvider>();
-                videoTextureProvider3.VideoTexture.Target = videoPlayerInterface;
-                uxmaterial.Texture.Target = videoTextureProvider3;
+                VideoTextureProvider videoTextureProvider = slot.AttachComponent<VideoTextureProvider>();
+                videoTextureProvider.VideoTexture.Target = videoPlayerInterface;
+                uxmaterial.Texture.Target = videoTextureProvider;
 
                 // The planar mesh job takes the unlit material. Cutoff is enabled on that material
                 // first.
@@ -316,41 +316,41 @@ public partial class VideoImportDialog : ImportDialog
             }
             else
             {
-                DepthProjectionMaterial material3 = slot.AttachComponent<DepthProjectionMaterial>();
+                DepthProjectionMaterial material = slot.AttachComponent<DepthProjectionMaterial>();
                 // The Default preset matches no case, so the material keeps its own values for
                 // this preset.
                 switch (depth)
                 {
                     case DepthPreset.PFCaptureVertical:
-                        SetupPFCapture(material3, horizontal: false);
+                        SetupPFCapture(material, horizontal: false);
                         break;
                     case DepthPreset.PFCaptureHorizontal:
-                        SetupPFCapture(material3, horizontal: true);
+                        SetupPFCapture(material, horizontal: true);
                         break;
                     case DepthPreset.Holofix:
-                        material3.FieldOfView.Value = new float2(60f, 45f);
+                        material.FieldOfView.Value = new float2(60f, 45f);
                         // Holofix uses colour scale (0, 0.5) with offset (0, 0) and depth scale
                         // (0.25, 1) with offset (-0.5, 0). Depth is decoded as an RGB spectrum
                         // over 0 to 15.
-                        material3.ColorTextureScale.Value = new float2(0f, 0.5f);
-                        material3.ColorTextureOffset.Value = new float2(0f, 0f);
-                        material3.DepthTextureScale.Value = new float2(0.25f, 1f);
-                        material3.DepthTextureOffset.Value = new float2(-0.5f, 0f);
-                        material3.DepthFrom.Value = 0f;
-                        material3.DepthTo.Value = 15f;
-                        material3.DepthEncoding.Value = DepthEncoding.RGBSpectrum;
+                        material.ColorTextureScale.Value = new float2(0f, 0.5f);
+                        material.ColorTextureOffset.Value = new float2(0f, 0f);
+                        material.DepthTextureScale.Value = new float2(0.25f, 1f);
+                        material.DepthTextureOffset.Value = new float2(-0.5f, 0f);
+                        material.DepthFrom.Value = 0f;
+                        material.DepthTo.Value = 15f;
+                        material.DepthEncoding.Value = DepthEncoding.RGBSpectrum;
                         break;
                 }
 
-                VideoTextureProvider videoTextureProvider4 = slot.AttachComponent<VideoTextureProvider>();
-                videoTextureProvider4.VideoTexture.Target = videoPlayerInterface;
+                VideoTextureProvider videoTextureProvider = slot.AttachComponent<VideoTextureProvider>();
+                videoTextureProvider.VideoTexture.Target = videoPlayerInterface;
                 // Colour and depth read the same video texture. The scale and offset pairs above
                 // pick out each region of the frame.
-                material3.ColorTexture.Target = videoTextureProvider4;
-                material3.DepthTexture.Target = videoTextureProvider4;
+                material.ColorTexture.Target = videoTextureProvider;
+                material.DepthTexture.Target = videoTextureProvider;
                 MeshRenderer meshRenderer = slot.AttachComponent<MeshRenderer>();
                 MaterialAssetMesh materialAssetMesh = slot.AttachComponent<MaterialAssetMesh>();
-                materialAssetMesh.LocalMaterial.Target = material3;
+                materialAssetMesh.LocalMaterial.Target = material;
                 // The mesh geometry is generated from the depth material, and the renderer itself
                 // is given a NullMaterial.
                 materialAssetMesh.RenderGeometry();

@@ -301,33 +301,33 @@ public class VolumeUnlitMaterial : SingleShaderMaterialProvider
 		// variant. Slice and highlight data are written every update, not only on change.
 		if (_lastSliceCount > 0)
 		{
-			Span<float4> span = writer.AllocateFloat4Array(_SlicerNormal, _lastSliceCount);
-			Span<float> span2 = writer.AllocateFloatArray(_SlicerOffset, _lastSliceCount);
+			Span<float4> sliceNormals = writer.AllocateFloat4Array(_SlicerNormal, _lastSliceCount);
+			Span<float> sliceOffsets = writer.AllocateFloatArray(_SlicerOffset, _lastSliceCount);
 			for (int i = 0; i < _lastSliceCount; i++)
 			{
 				SlicePlane slicePlane = Slices[i];
 				// The float3 normal is widened to float4 for the shader array.
-				span[i] = slicePlane.Normal.Value;
-				span2[i] = slicePlane.Offset.Value;
+				sliceNormals[i] = slicePlane.Normal.Value;
+				sliceOffsets[i] = slicePlane.Offset.Value;
 			}
 		}
 		if (_lastHighlightCount <= 0)
 		{
 			return;
 		}
-		Span<float4> span3 = writer.AllocateFloat4Array(_HighlightNormal, _lastHighlightCount);
-		Span<float> span4 = writer.AllocateFloatArray(_HighlightOffset, _lastHighlightCount);
-		Span<float> span5 = writer.AllocateFloatArray(_HighlightRange, _lastHighlightCount);
-		Span<float4> span6 = writer.AllocateFloat4Array(_HighlightColor, _lastHighlightCount);
+		Span<float4> highlightNormals = writer.AllocateFloat4Array(_HighlightNormal, _lastHighlightCount);
+		Span<float> highlightOffsets = writer.AllocateFloatArray(_HighlightOffset, _lastHighlightCount);
+		Span<float> highlightRanges = writer.AllocateFloatArray(_HighlightRange, _lastHighlightCount);
+		Span<float4> highlightColors = writer.AllocateFloat4Array(_HighlightColor, _lastHighlightCount);
 		for (int j = 0; j < _lastHighlightCount; j++)
 		{
 			Highlight highlight = Highlights[j];
-			span3[j] = highlight.Normal.Value;
-			span4[j] = highlight.Offset.Value;
-			span5[j] = highlight.Range.Value;
+			highlightNormals[j] = highlight.Normal.Value;
+			highlightOffsets[j] = highlight.Offset.Value;
+			highlightRanges[j] = highlight.Range.Value;
 			// Highlight colours are converted by hand to the render system's profile, because they
 			// bypass UpdateColor.
-			span6[j] = (float4)highlight.Color.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
+			highlightColors[j] = (float4)highlight.Color.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
 		}
 	}
 

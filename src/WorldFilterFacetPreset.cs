@@ -331,14 +331,14 @@ public class WorldFilterFacetPreset : FacetPreset
 		// The button background follows the preset's active state: the inactive tab colour by
 		// default, and the active tab colour when IsActive is true.
 		ValueOptionDescriptionDriver<bool> driver = button.EnsureOptionDescriptionDriver(dataPreset.IsActive);
-		ValueOptionDescriptionDriver<bool>.Option option = driver.DefaultOption;
-		bool value = false;
+		ValueOptionDescriptionDriver<bool>.Option inactiveOption = driver.DefaultOption;
+		bool inactiveValue = false;
 		colorX? backgroundColor = RadiantUI_Constants.TAB_INACTIVE_BACKGROUND_COLOR;
-		option.SetupFrom(new OptionDescription<bool>(value, default(LocaleString), backgroundColor));
-		ValueOptionDescriptionDriver<bool>.Option option2 = driver.Options.Add();
-		bool value2 = true;
+		inactiveOption.SetupFrom(new OptionDescription<bool>(inactiveValue, default(LocaleString), backgroundColor));
+		ValueOptionDescriptionDriver<bool>.Option activeOption = driver.Options.Add();
+		bool activeValue = true;
 		backgroundColor = RadiantUI_Constants.TAB_ACTIVE_BACKGROUND_COLOR;
-		option2.SetupFrom(new OptionDescription<bool>(value2, default(LocaleString), backgroundColor));
+		activeOption.SetupFrom(new OptionDescription<bool>(activeValue, default(LocaleString), backgroundColor));
 		return dataPreset;
 	}
 

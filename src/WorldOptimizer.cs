@@ -108,7 +108,7 @@ public static class WorldOptimizer
 				}
 				// A reference held by another provider inside the hierarchy counts only if that
 				// provider is itself used from outside.
-				if (reference.FindNearestParent<Component>() is IAssetProvider assetProvider2 && IsReferencedOutsideHierarchy(assetProvider2, hierarchyRoot, ignoreNonpersistentUsers, walked))
+				if (reference.FindNearestParent<Component>() is IAssetProvider referencingProvider && IsReferencedOutsideHierarchy(referencingProvider, hierarchyRoot, ignoreNonpersistentUsers, walked))
 				{
 					return true;
 				}
@@ -184,28 +184,28 @@ public static class WorldOptimizer
 		List<IStaticAssetProvider> list = Pool.BorrowList<IStaticAssetProvider>();
 		Dictionary<IWorldElement, IWorldElement> replacements = Pool.BorrowDictionary<IWorldElement, IWorldElement>();
 		root.GetComponentsInChildren(list);
-		DictionaryList<Type, IStaticAssetProvider> dictionaryList = Pool.BorrowDictionaryList<Type, IStaticAssetProvider>();
+		DictionaryList<Type, IStaticAssetProvider> typeGroups = Pool.BorrowDictionaryList<Type, IStaticAssetProvider>();
 		foreach (IStaticAssetProvider item in list)
 		{
-			dictionaryList.Add(item.GetType(), item);
+			typeGroups.Add(item.GetType(), item);
 		}
 		Pool.Return(ref list);
 		// Providers are grouped first by exact type, then by URL, so only like providers are
 		// compared field by field.
-		foreach (KeyValuePair<Type, List<IStaticAssetProvider>> item2 in dictionaryList)
+		foreach (KeyValuePair<Type, List<IStaticAssetProvider>> typeGroup in typeGroups)
 		{
-			if (item2.Value.Count <= 1)
+			if (typeGroup.Value.Count <= 1)
 			{
 				continue;
 			}
-			DictionaryList<Uri, IStaticAssetProvider> dictionaryList2 = Pool.BorrowDictionaryList<Uri, IStaticAssetProvider>();
+			DictionaryList<Uri, IStaticAssetProvider> urlGroups = Pool.BorrowDictionaryList<Uri, IStaticAssetProvider>();
 			List<IStaticAssetProvider> candidates = Pool.BorrowList<IStaticAssetProvider>();
-			for (int i = 0; i < item2.Value.Count; i++)
+			for (int i = 0; i < typeGroup.Value.Count; i++)
 			{
-				IStaticAssetProvider staticAssetProvider = item2.Value[i];
+				IStaticAssetProvider staticAssetProvider = typeGroup.Value[i];
 				if (staticAssetProvider.URL != null)
 				{
-					dictionaryList2.Add(staticAssetProvider.URL, staticAssetProvider);
+					urlGroups.Add(staticAssetProvider.URL, staticAssetProvider);
 				}
 				else
 				{
@@ -214,29 +214,29 @@ public static class WorldOptimizer
 					candidates.Add(staticAssetProvider);
 				}
 			}
-			foreach (KeyValuePair<Uri, List<IStaticAssetProvider>> item3 in dictionaryList2)
+			foreach (KeyValuePair<Uri, List<IStaticAssetProvider>> urlGroup in urlGroups)
 			{
-				if (item3.Value.Count > 1)
+				if (urlGroup.Value.Count > 1)
 				{
-					DeduplicateStaticProviderList(item3.Value, replacements, ref count);
+					DeduplicateStaticProviderList(urlGroup.Value, replacements, ref count);
 				}
 			}
 			if (candidates.Count > 1)
 			{
 				DeduplicateStaticProviderList(candidates, replacements, ref count);
 			}
-			Pool.Return(ref dictionaryList2);
+			Pool.Return(ref urlGroups);
 			Pool.Return(ref candidates);
 		}
-		Pool.Return(ref dictionaryList);
+		Pool.Return(ref typeGroups);
 		// A null replaceRoot retargets references across the whole world root.
 		root.World.ReplaceReferenceTargets(replacements, replaceLocalRoot: false, replaceRoot ?? root?.World.RootSlot);
-		foreach (KeyValuePair<IWorldElement, IWorldElement> item4 in replacements)
+		foreach (KeyValuePair<IWorldElement, IWorldElement> replacement in replacements)
 		{
 			// A merged provider is destroyed only if nothing still points at it after retargeting.
-			if (((IStaticAssetProvider)item4.Key).AssetReferenceCount <= 0)
+			if (((IStaticAssetProvider)replacement.Key).AssetReferenceCount <= 0)
 			{
-				((Component)item4.Key).Destroy();
+				((Component)replacement.Key).Destroy();
 			}
 		}
 		Pool.Return(ref replacements);

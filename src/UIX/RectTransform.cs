@@ -1726,9 +1726,9 @@ public partial class RectTransform : Component, ICustomInspector, IWorker, IWorl
       }
       else
       {
-         float rectOffset = GetRectOffset(_lastLayoutRect, direction);
-         float rectOffset2 = GetRectOffset(_rect, direction);
-         float offsetDelta = rectOffset2 - rectOffset;
+         float lastOffset = GetRectOffset(_lastLayoutRect, direction);
+         float currentOffset = GetRectOffset(_rect, direction);
+         float offsetDelta = currentOffset - lastOffset;
          if (!MathX.Approximately(offsetDelta, 0f))
          {
             TranslateLayout(offsetDelta, direction);

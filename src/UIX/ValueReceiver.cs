@@ -46,9 +46,9 @@ public class ValueReceiver<T> : Component, IUIGrabReceiver, IComponent, ICompone
 		{
 			// The first matching source in the first item that has one is used; the rest are
 			// ignored.
-			foreach (IValueSource<T> componentsInChild in item.Slot.GetComponentsInChildren<IValueSource<T>>())
+			foreach (IValueSource<T> typedSource in item.Slot.GetComponentsInChildren<IValueSource<T>>())
 			{
-				setValue(componentsInChild.Value);
+				setValue(typedSource.Value);
 				return true;
 			}
 		}
@@ -56,11 +56,11 @@ public class ValueReceiver<T> : Component, IUIGrabReceiver, IComponent, ICompone
 		{
 			return false;
 		}
-		foreach (IGrabbable item2 in items)
+		foreach (IGrabbable item in items)
 		{
-			foreach (IValueSource componentsInChild2 in item2.Slot.GetComponentsInChildren<IValueSource>())
+			foreach (IValueSource valueSource in item.Slot.GetComponentsInChildren<IValueSource>())
 			{
-				object boxedValue = componentsInChild2.BoxedValue;
+				object boxedValue = valueSource.BoxedValue;
 				// Text is parsed with Coder<T>; if parsing fails, the same value is still tried as
 				// an IConvertible.
 				if (boxedValue is string text && Coder<T>.TryParse(text, out T value))
@@ -74,8 +74,8 @@ public class ValueReceiver<T> : Component, IUIGrabReceiver, IComponent, ICompone
 					{
 						// A failed conversion is swallowed so the search moves on to the next
 						// source instead of aborting the drop.
-						T value2 = (T)convertible.ToType(typeof(T), null);
-						setValue(value2);
+						T converted = (T)convertible.ToType(typeof(T), null);
+						setValue(converted);
 						return true;
 					}
 					catch
