@@ -45,7 +45,7 @@ public class StaticGaussianSplat : StaticAssetProvider<GaussianSplat, GaussianSp
 	{
 		// The explicit cast picks the progress overload over the oriented-box overload. The same
 		// pattern is used below.
-		return ClipWithBoundingBox(bounds, (IProgressIndicator)null);
+		return ClipWithBoundingBox(bounds, null);
 	}
 
 	/// <summary>
@@ -57,7 +57,7 @@ public class StaticGaussianSplat : StaticAssetProvider<GaussianSplat, GaussianSp
 	[SyncMethod]
 	public Task<bool> ClipWithBoundingBox(BoundingBox bounds, floatQ boundsOrientation)
 	{
-		return ClipWithBoundingBox(bounds, boundsOrientation, (IProgressIndicator)null);
+		return ClipWithBoundingBox(bounds, boundsOrientation, null);
 	}
 
 	/// <summary>
@@ -69,7 +69,7 @@ public class StaticGaussianSplat : StaticAssetProvider<GaussianSplat, GaussianSp
 	[SyncMethod]
 	public Task<bool> ClipWithSphere(float3 center, float radius)
 	{
-		return ClipWithSphere(center, radius, (IProgressIndicator)null);
+		return ClipWithSphere(center, radius, null);
 	}
 	/// <summary>
 	/// Clips the splat with a cylinder. Splats outside the cylinder will be removed and will not be able to be recovered without undo.
@@ -82,7 +82,7 @@ public class StaticGaussianSplat : StaticAssetProvider<GaussianSplat, GaussianSp
 	[SyncMethod]
 	public Task<bool> ClipWithCylinder(float3 center, float radius, float height, floatQ orientation)
 	{
-		return ClipWithCylinder(center, radius, height, orientation, (IProgressIndicator)null);
+		return ClipWithCylinder(center, radius, height, orientation, null);
 	}
 
 	/// <summary>

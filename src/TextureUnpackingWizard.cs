@@ -57,7 +57,7 @@ public partial class TextureUnpackingWizard : Component, IDeveloperInterface, IC
 
 	private void CreateChannelBooleanSelector(FenrefenEngine.UIX.UIBuilder ui, Sync<bool4> channels, string channel)
 	{
-		UIBuilderEditors.BooleanMemberEditor(ui, channels, channel).Slot.GetComponentInChildren<AspectRatioFitter>((Predicate<AspectRatioFitter>)null, false, false).Slot.GetComponentInChildren<RectTransform>((Predicate<RectTransform>)null, false, false).Pivot.Value = new float2(0.5f, 0.5f);
+		UIBuilderEditors.BooleanMemberEditor(ui, channels, channel).Slot.GetComponentInChildren<AspectRatioFitter>(null, false, false).Slot.GetComponentInChildren<RectTransform>(null, false, false).Pivot.Value = new float2(0.5f, 0.5f);
 	}
 
 	protected override void OnAwake()

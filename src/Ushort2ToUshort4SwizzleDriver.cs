@@ -100,7 +100,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Ushort2ToUshort4SwizzleDriver DriveFromXY(this IField<ushort4> field, IField<ushort2> source, int x = 0, int y = 1, int z = -1, int w = -1)
 		{
-			Ushort2ToUshort4SwizzleDriver ushort2ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort2ToUshort4SwizzleDriver>(runOnAttachBehavior: true, (Action<Ushort2ToUshort4SwizzleDriver>)null);
+			Ushort2ToUshort4SwizzleDriver ushort2ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort2ToUshort4SwizzleDriver>(runOnAttachBehavior: true, null);
 			ushort2ToUshort4SwizzleDriver.Source.Target = source;
 			ushort2ToUshort4SwizzleDriver.Target.Target = field;
 			ushort2ToUshort4SwizzleDriver.X.Value = x;

@@ -99,7 +99,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Ushort3ToUshort4SwizzleDriver DriveFromXYZ(this IField<ushort4> field, IField<ushort3> source, int x = 0, int y = 1, int z = 2, int w = -1)
 		{
-			Ushort3ToUshort4SwizzleDriver ushort3ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort3ToUshort4SwizzleDriver>(runOnAttachBehavior: true, (Action<Ushort3ToUshort4SwizzleDriver>)null);
+			Ushort3ToUshort4SwizzleDriver ushort3ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort3ToUshort4SwizzleDriver>(runOnAttachBehavior: true, null);
 			ushort3ToUshort4SwizzleDriver.Source.Target = source;
 			ushort3ToUshort4SwizzleDriver.Target.Target = field;
 			ushort3ToUshort4SwizzleDriver.X.Value = x;

@@ -99,7 +99,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Ushort4ToUshort4SwizzleDriver DriveFromXYZW(this IField<ushort4> field, IField<ushort4> source, int x = 0, int y = 1, int z = 2, int w = 3)
 		{
-			Ushort4ToUshort4SwizzleDriver ushort4ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort4ToUshort4SwizzleDriver>(runOnAttachBehavior: true, (Action<Ushort4ToUshort4SwizzleDriver>)null);
+			Ushort4ToUshort4SwizzleDriver ushort4ToUshort4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Ushort4ToUshort4SwizzleDriver>(runOnAttachBehavior: true, null);
 			ushort4ToUshort4SwizzleDriver.Source.Target = source;
 			ushort4ToUshort4SwizzleDriver.Target.Target = field;
 			ushort4ToUshort4SwizzleDriver.X.Value = x;
