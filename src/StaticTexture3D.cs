@@ -53,10 +53,10 @@ public class StaticTexture3D : StaticTextureProvider<Texture3D, Bitmap3D, Volume
 
 	protected override bool UpdateTextureVariantDescriptor(VolumeMetadata metadata, ref Texture3DVariantDescriptor descriptor, TextureCompression compression, int quality, ColorProfile? profile, ColorPreprocess colorPreprocess, AlphaPreprocess alphaPreprocess, bool exact)
 	{
-		int3 int3 = int3.Zero;
+		int3 size = int3.Zero;
 		if (metadata != null)
 		{
-			int3 = new int3(metadata.Width, metadata.Height, metadata.Depth);
+			size = new int3(metadata.Width, metadata.Height, metadata.Depth);
 		}
 		// Only raw formats are used for volume textures. Any compressed request becomes
 		// RawRGBAHalf when HDR and RawRGBA otherwise, so HDR range is kept.
@@ -84,7 +84,7 @@ public class StaticTexture3D : StaticTextureProvider<Texture3D, Bitmap3D, Volume
 		// Any mismatch with the current settings falls through and builds a new descriptor. The
 		// filter mode is compared against the raw nullable FilterMode.Value, not the resolved
 		// filterMode. The anisotropic level only counts when the resolved filter is Anisotropic.
-		if (descriptor != null && descriptor.Width == int3.x && descriptor.Height == int3.y && descriptor.Depth == int3.z && descriptor.FilterMode == FilterMode.Value && (filterMode != TextureFilterMode.Anisotropic || descriptor.AnisotropicLevel == anisotropicLevel) && descriptor.RequireExactVariant == exact && ((TextureVariantDescriptor<global::Elements.Assets.Texture3DVariantDescriptor, VolumeMetadata>)descriptor).ColorPreprocess == colorPreprocess && ((TextureVariantDescriptor<global::Elements.Assets.Texture3DVariantDescriptor, VolumeMetadata>)descriptor).AlphaPreprocess == alphaPreprocess && descriptor.WrapModeU == WrapModeU.Value && descriptor.WrapModeV == WrapModeV.Value && descriptor.WrapModeW == WrapModeW.Value && descriptor.Readable == Readable.Value && descriptor.Profile == profile)
+		if (descriptor != null && descriptor.Width == size.x && descriptor.Height == size.y && descriptor.Depth == size.z && descriptor.FilterMode == FilterMode.Value && (filterMode != TextureFilterMode.Anisotropic || descriptor.AnisotropicLevel == anisotropicLevel) && descriptor.RequireExactVariant == exact && ((TextureVariantDescriptor<global::Elements.Assets.Texture3DVariantDescriptor, VolumeMetadata>)descriptor).ColorPreprocess == colorPreprocess && ((TextureVariantDescriptor<global::Elements.Assets.Texture3DVariantDescriptor, VolumeMetadata>)descriptor).AlphaPreprocess == alphaPreprocess && descriptor.WrapModeU == WrapModeU.Value && descriptor.WrapModeV == WrapModeV.Value && descriptor.WrapModeW == WrapModeW.Value && descriptor.Readable == Readable.Value && descriptor.Profile == profile)
 		{
 			return false;
 		}
@@ -96,7 +96,7 @@ public class StaticTexture3D : StaticTextureProvider<Texture3D, Bitmap3D, Volume
 		}
 		else
 		{
-			descriptor = new Texture3DVariantDescriptor(filterMode, anisotropicLevel, WrapModeU, WrapModeV, WrapModeW, 0f, compression, 100, int3.x, int3.y, int3.z, mipmaps: false, profile.Value, colorPreprocess, alphaPreprocess, exact, Readable.Value);
+			descriptor = new Texture3DVariantDescriptor(filterMode, anisotropicLevel, WrapModeU, WrapModeV, WrapModeW, 0f, compression, 100, size.x, size.y, size.z, mipmaps: false, profile.Value, colorPreprocess, alphaPreprocess, exact, Readable.Value);
 		}
 		return true;
 	}

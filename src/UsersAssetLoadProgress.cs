@@ -78,7 +78,7 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 				dictionary[item.User.Target] = item;
 			}
 		}
-		int val = 0;
+		int userCount = 0;
 		int notLoadedCount = 0;
 		int loadingCount = 0;
 		int partiallyLoadedCount = 0;
@@ -88,7 +88,7 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 		// buckets always sum to TotalUsers.
 		foreach (User allUser in base.World.AllUsers)
 		{
-			val++;
+			userCount++;
 			if (dictionary.TryGetValue(allUser, out var value))
 			{
 				switch (value.LoadState.Value)
@@ -117,7 +117,7 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 			}
 		}
 		Pool.Return(ref dictionary);
-		TotalUsers.Value = val;
+		TotalUsers.Value = userCount;
 		UsersNotLoaded.Value = notLoadedCount;
 		UsersLoading.Value = loadingCount;
 		UsersPartiallyLoaded.Value = partiallyLoadedCount;

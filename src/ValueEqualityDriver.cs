@@ -33,15 +33,15 @@ public class ValueEqualityDriver<T> : Component
 			return;
 		}
 		// A missing TargetValue compares default(T) against Reference.
-		T val = default(T);
+		T targetValue = default(T);
 		if (TargetValue.Target != null)
 		{
-			val = TargetValue.Target.Value;
+			targetValue = TargetValue.Target.Value;
 		}
 		bool isEqual = false;
 		// Approximate only when enabled and the type supports it; otherwise exact equality via
 		// EqualityComparer.
-		isEqual = ((!UseApproximateComparison.Value || !Coder<T>.SupportsApproximateComparison) ? EqualityComparer<T>.Default.Equals(val, Reference.Value) : Coder<T>.Approximately(val, Reference.Value));
+		isEqual = ((!UseApproximateComparison.Value || !Coder<T>.SupportsApproximateComparison) ? EqualityComparer<T>.Default.Equals(targetValue, Reference.Value) : Coder<T>.Approximately(targetValue, Reference.Value));
 		Target.Target.Value = (Invert.Value ? (!isEqual) : isEqual);
 	}
 }

@@ -36,8 +36,8 @@ public class DualColorImage : Image
     {
         float4[] rawTangents = mesh.RawTangents;
         int vertexIndex = index;
-        color val = _secondTint.ToProfile(mesh.Profile);
-        rawTangents[vertexIndex] = val;
+        color tint = _secondTint.ToProfile(mesh.Profile);
+        rawTangents[vertexIndex] = tint;
     }
 
     protected override UI_MaterialMapper MaterialMapper => TextureMaterialMapper;
