@@ -92,9 +92,9 @@ public class SyncController : IDisposable
 	public FullBatch EncodeFullBatch()
 	{
 		List<SyncElement> list = Pool.BorrowList<SyncElement>();
-		foreach (KeyValuePair<RefID, IWorldElement> allObject in ReferenceController.AllObjects)
+		foreach (KeyValuePair<RefID, IWorldElement> entry in ReferenceController.AllObjects)
 		{
-			if (!allObject.Key.IsLocalID && allObject.Value is SyncElement item)
+			if (!entry.Key.IsLocalID && entry.Value is SyncElement item)
 			{
 				list.Add(item);
 			}

@@ -23,10 +23,10 @@ public partial class TextureExportable : Component, IExportable, IContextMenuIte
             IAssetProvider<Texture2D>? target = Texture.Target;
             // Another metadata source's item name is preferred over the slot name, and this
             // component is excluded from the search.
-            IItemMetadataSource? obj = ((target != null) ? target.TryGetSlot() : null)?.GetComponentInChildren<IItemMetadataSource>((IItemMetadataSource s) => s != this, excludeDisabled: false, includeLocal: false);
-            if (obj != null)
+            IItemMetadataSource? metadataSource = ((target != null) ? target.TryGetSlot() : null)?.GetComponentInChildren<IItemMetadataSource>((IItemMetadataSource s) => s != this, excludeDisabled: false, includeLocal: false);
+            if (metadataSource != null)
             {
-                return obj.ItemName;
+                return metadataSource.ItemName;
             }
             return Texture.Target.TryGetSlot()?.Name;
         }

@@ -130,40 +130,40 @@ public class TransferGrabbable : Component, IGrabbable
 	private void SaveOriginalMaterials(Slot root)
 	{
 		_originalMaterials = new Dictionary<MeshRenderer, List<IAssetProvider<Material>>>();
-		foreach (MeshRenderer componentsInChild in root.GetComponentsInChildren<MeshRenderer>())
+		foreach (MeshRenderer meshRenderer in root.GetComponentsInChildren<MeshRenderer>())
 		{
 			List<IAssetProvider<Material>> list = new List<IAssetProvider<Material>>();
-			foreach (IAssetProvider<Material> material in componentsInChild.Materials)
+			foreach (IAssetProvider<Material> material in meshRenderer.Materials)
 			{
 				list.Add(material);
 			}
-			_originalMaterials.Add(componentsInChild, list);
+			_originalMaterials.Add(meshRenderer, list);
 		}
 	}
 
 	private void RestoreOriginalMaterials(Slot root)
 	{
-		foreach (MeshRenderer componentsInChild in root.GetComponentsInChildren<MeshRenderer>())
+		foreach (MeshRenderer meshRenderer in root.GetComponentsInChildren<MeshRenderer>())
 		{
-			if (!_originalMaterials.TryGetValue(componentsInChild, out var value))
+			if (!_originalMaterials.TryGetValue(meshRenderer, out var originalMaterials))
 			{
 				// Renderers added after the snapshot keep their current materials.
 				continue;
 			}
-			for (int i = 0; i < value.Count; i++)
+			for (int i = 0; i < originalMaterials.Count; i++)
 			{
-				componentsInChild.Materials[i] = value[i];
+				meshRenderer.Materials[i] = originalMaterials[i];
 			}
 		}
 	}
 
 	private void ReplaceMaterials(Slot root, IAssetProvider<Material> material)
 	{
-		foreach (MeshRenderer componentsInChild in root.GetComponentsInChildren<MeshRenderer>())
+		foreach (MeshRenderer meshRenderer in root.GetComponentsInChildren<MeshRenderer>())
 		{
-			for (int i = 0; i < componentsInChild.Materials.Count; i++)
+			for (int i = 0; i < meshRenderer.Materials.Count; i++)
 			{
-				componentsInChild.Materials[i] = material;
+				meshRenderer.Materials[i] = material;
 			}
 		}
 	}

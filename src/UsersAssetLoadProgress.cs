@@ -86,12 +86,12 @@ public class UsersAssetLoadProgress<A> : Component where A : class, IAsset
 		int failedCount = 0;
 		// Users without an entry, or with an unlisted state, count as not loaded, so the five
 		// buckets always sum to TotalUsers.
-		foreach (User allUser in base.World.AllUsers)
+		foreach (User user in base.World.AllUsers)
 		{
 			userCount++;
-			if (dictionary.TryGetValue(allUser, out var value))
+			if (dictionary.TryGetValue(user, out var progress))
 			{
-				switch (value.LoadState.Value)
+				switch (progress.LoadState.Value)
 				{
 				case AssetLoadState.Created:
 				case AssetLoadState.LoadStarted:

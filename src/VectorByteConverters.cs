@@ -44,10 +44,10 @@ public class Byte2ToColor32SwizzleDriver : Component
 		}
 		// An unset source reads as the default vector, so the target is still driven rather than
 		// left stale.
-		byte2 obj = Source.Target?.Value ?? default(byte2);
+		byte2 bytes = Source.Target?.Value ?? default(byte2);
 		// Each channel picks a source component by index, so any index may repeat, e.g. X=1, Y=1
 		// copies the second byte into red and green.
-		color32 value = new color32(obj[X.Value], obj[Y.Value], obj[Z.Value], obj[W.Value]);
+		color32 value = new color32(bytes[X.Value], bytes[Y.Value], bytes[Z.Value], bytes[W.Value]);
 		Target.Target.Value = value;
 	}
 }
@@ -82,8 +82,8 @@ public class Byte3ToColor32SwizzleDriver : Component
 		{
 			return;
 		}
-		byte3 obj = Source.Target?.Value ?? default(byte3);
-		color32 value = new color32(obj[X.Value], obj[Y.Value], obj[Z.Value], obj[W.Value]);
+		byte3 bytes = Source.Target?.Value ?? default(byte3);
+		color32 value = new color32(bytes[X.Value], bytes[Y.Value], bytes[Z.Value], bytes[W.Value]);
 		Target.Target.Value = value;
 	}
 }
@@ -118,8 +118,8 @@ public class Byte4ToColor32SwizzleDriver : Component
 			return;
 		}
 		// A missing source yields the default vector; the target keeps being driven.
-		byte4 obj = Source.Target?.Value ?? default(byte4);
-		color32 value = new color32(obj[X.Value], obj[Y.Value], obj[Z.Value], obj[W.Value]);
+		byte4 bytes = Source.Target?.Value ?? default(byte4);
+		color32 value = new color32(bytes[X.Value], bytes[Y.Value], bytes[Z.Value], bytes[W.Value]);
 		Target.Target.Value = value;
 	}
 }

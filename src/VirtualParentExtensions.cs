@@ -10,11 +10,11 @@ namespace FenrefenEngine
         /// </summary>
         public static VirtualParent SetupCopyTransform(this Slot slot, Slot source, bool keepGlobalPosition = true)
         {
-            VirtualParent obj = slot.SetVirtualParent(source, keepGlobalPosition);
-            obj.LocalPosition.Value = float3.Zero;
-            obj.LocalRotation.Value = floatQ.Identity;
-            obj.LocalScale.Value = Elements.Core.float3.One;
-            return obj;
+            VirtualParent virtualParent = slot.SetVirtualParent(source, keepGlobalPosition);
+            virtualParent.LocalPosition.Value = float3.Zero;
+            virtualParent.LocalRotation.Value = floatQ.Identity;
+            virtualParent.LocalScale.Value = Elements.Core.float3.One;
+            return virtualParent;
         }
 
         /// <summary>

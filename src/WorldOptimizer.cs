@@ -162,9 +162,9 @@ public static class WorldOptimizer
 			{
 				if (provider.URL != null && provider.URL.Scheme == "local")
 				{
-					AssetRecord obj = await world.Engine.LocalDB.TryFetchAssetRecordAsync(provider.URL).ConfigureAwait(continueOnCapturedContext: true);
+					AssetRecord record = await world.Engine.LocalDB.TryFetchAssetRecordAsync(provider.URL).ConfigureAwait(continueOnCapturedContext: true);
 					// A missing record or a missing file on disk both count as broken.
-					if (obj == null || !System.IO.File.Exists(obj.path))
+					if (record == null || !System.IO.File.Exists(record.path))
 					{
 						provider.Destroy();
 					}

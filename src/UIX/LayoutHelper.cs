@@ -103,9 +103,9 @@ namespace FenrefenEngine.UIX
             remaining -= spacing * (float)(MathX.Max(elements.Count - 1, 0));
             for (var i = 0; i < elements.Count; i++)
             {
-                ref var ptr = ref elements.Elements[i];
-                ptr.size = ptr.min;
-                remaining -= ptr.min;
+                ref var element = ref elements.Elements[i];
+                element.size = element.min;
+                remaining -= element.min;
             }
             if (remaining > 0f)
             {
@@ -120,8 +120,8 @@ namespace FenrefenEngine.UIX
                     var growRatio = MathX.Min(1f, remaining / totalGrow);
                     for (var k = 0; k < elements.Count; k++)
                     {
-                        ref var ptr2 = ref elements.Elements[k];
-                        ptr2.size += ptr2.grow * growRatio;
+                        ref var element = ref elements.Elements[k];
+                        element.size += element.grow * growRatio;
                     }
                     remaining -= totalGrow * growRatio;
                 }
@@ -136,10 +136,10 @@ namespace FenrefenEngine.UIX
                     var flexibleScale = 1f / totalFlexible;
                     for (var m = 0; m < elements.Count; m++)
                     {
-                        ref var ptr3 = ref elements.Elements[m];
+                        ref var element = ref elements.Elements[m];
                         // Flexible elements take all that remains, split by weight, so
                         // force-expand and alignment then see no leftover.
-                        ptr3.size += remaining * flexibleScale * ptr3.flexible;
+                        element.size += remaining * flexibleScale * element.flexible;
                     }
                     remaining = 0f;
                 }
@@ -172,9 +172,9 @@ namespace FenrefenEngine.UIX
             }
             for (var index = 0; index < elements.Count; index++)
             {
-                ref var ptr4 = ref elements.Elements[index];
-                ptr4.offset = position;
-                position += ptr4.size + spacing;
+                ref var element = ref elements.Elements[index];
+                element.offset = position;
+                position += element.size + spacing;
             }
         }
 
