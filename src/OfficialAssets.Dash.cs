@@ -1,5 +1,5 @@
 // Part of the engine's official asset list (OfficialAssets): the dash icons that only the copy of
-// Graphics.Icons.Dash kept out of the build (Dash.cs) names; Dash.2.cs holds the rest.
+// Graphics.Icons.Dash kept out of the build (Dash.cs) names; OfficialAssets.DashAndGeneralIcons.cs holds the rest.
 using System;
 
 public static partial class OfficialAssets
