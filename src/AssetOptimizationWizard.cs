@@ -57,8 +57,8 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 			LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.ErrorNoRoot", "<color=#f00>{0}</color>");
 			return;
 		}
-		int num = WorldOptimizer.CleanupEmptySlots(slot, true);
-		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", num);
+		int removedCount = WorldOptimizer.CleanupEmptySlots(slot, true);
+		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", removedCount);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
@@ -87,8 +87,8 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 			LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.ErrorNoRoot", "<color=#f00>{0}</color>");
 			return;
 		}
-		int num = MaterialOptimizer.DeduplicateMaterials(slot);
-		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", num);
+		int removedCount = MaterialOptimizer.DeduplicateMaterials(slot);
+		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", removedCount);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
@@ -96,7 +96,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 	{
 		Slot slot = Root.Target ?? base.World.RootSlot;
 		int value = _maxResolution.Target.ParsedValue.Value;
-		int num = 0;
+		int resizedCount = 0;
 		foreach (MeshRenderer item in slot.GetComponentsInChildren<MeshRenderer>())
 		{
 			foreach (IAssetProvider<Material> material in item.Materials)
@@ -111,13 +111,13 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 						if (r.Target is StaticTexture2D texture && texture.MaxSize.Value != value)
 						{
 							texture.MaxSize.Value = value;
-							num++;
+							resizedCount++;
 						}
 					});
 				}
 			}
 		}
-		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.AssetOptimization.ResizedResult", null, "n", num);
+		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.AssetOptimization.ResizedResult", null, "n", resizedCount);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

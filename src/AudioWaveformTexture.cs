@@ -63,57 +63,57 @@ public class AudioWaveformTexture : ProceduralTexture
 		{
 			// Samples per column; for example 48000 samples over 1024 columns gives 46 samples per
 			// column, with the remainder dropped.
-			int num = _audio.SampleCount / tex2D.Size.x;
+			int samplesPerColumn = _audio.SampleCount / tex2D.Size.x;
 			spikes = spikes.EnsureExactSize(tex2D.Size.x);
-			int num2 = 0;
+			int uploadedColumns = 0;
 			// With one sample or fewer per column the clip is read resampled straight into the
 			// column array instead of scanning for peaks.
-			if (num <= 1)
+			if (samplesPerColumn <= 1)
 			{
 				_audio.Read(spikes.AsMonoBuffer(), 0.0, (float)_audio.SampleCount / (float)spikes.Length);
 			}
 			else
 			{
-				double num3 = _time.WorldTime;
+				double lastUploadTime = _time.WorldTime;
 				RawValueList<float> rawValueList = Pool.BorrowRawValueList<float>();
 				if (rawValueList.Capacity < 512)
 				{
 					rawValueList.Capacity = 512;
 				}
 				float[] elements = rawValueList.Elements;
-				float num4 = 0f;
-				int num5 = 0;
-				long num6 = 0L;
+				float peak = 0f;
+				int filledColumns = 0;
+				long readPosition = 0L;
 				for (int i = 0; i < _audio.SampleCount; i++)
 				{
 					// Samples are read in 512-sample chunks; a new chunk is fetched whenever the
 					// index wraps to a chunk start.
-					int num7 = i % 512;
-					if (num7 == 0)
+					int chunkOffset = i % 512;
+					if (chunkOffset == 0)
 					{
-						num6 += _audio.Read(elements.AsMonoBuffer(0, 512), num6, 1.0);
+						readPosition += _audio.Read(elements.AsMonoBuffer(0, 512), readPosition, 1.0);
 						// At most every half second of world time, and only when new columns
 						// exist, the finished columns are drawn and uploaded so progress shows
 						// during long clips.
-						if (_time.WorldTime - num3 >= 0.5 && num5 > num2)
+						if (_time.WorldTime - lastUploadTime >= 0.5 && filledColumns > uploadedColumns)
 						{
-							GenerateTexture(spikes, num2, num5);
-							num2 = num5;
-							num3 = _time.WorldTime;
+							GenerateTexture(spikes, uploadedColumns, filledColumns);
+							uploadedColumns = filledColumns;
+							lastUploadTime = _time.WorldTime;
 						}
 					}
-					float num8 = MathX.Abs(elements[num7]);
-					if (num8 > num4)
+					float amplitude = MathX.Abs(elements[chunkOffset]);
+					if (amplitude > peak)
 					{
-						num4 = num8;
+						peak = amplitude;
 					}
-					// A column closes after every num samples, storing the peak absolute amplitude
+					// A column closes after every samplesPerColumn samples, storing the peak absolute amplitude
 					// seen since the last column.
-					if (i % num == num - 1)
+					if (i % samplesPerColumn == samplesPerColumn - 1)
 					{
-						spikes[num5++] = num4;
-						num4 = 0f;
-						if (num5 == spikes.Length)
+						spikes[filledColumns++] = peak;
+						peak = 0f;
+						if (filledColumns == spikes.Length)
 						{
 							// Stops once every column is filled, so trailing samples past the last
 							// whole column are ignored.
@@ -125,7 +125,7 @@ public class AudioWaveformTexture : ProceduralTexture
 			}
 			// Draws and uploads the columns not yet uploaded during the scan, up to the texture
 			// width.
-			GenerateTexture(spikes, num2);
+			GenerateTexture(spikes, uploadedColumns);
 			uploadHint.region = (RenderIntRect)new IntRect(0, 0, 0, 0);
 		}
 	}
@@ -157,8 +157,8 @@ public class AudioWaveformTexture : ProceduralTexture
 			{
 				// Distance of the row from the vertical centre, normalized to 0 at the middle and
 				// 1 at the edges; rows within the column peak get the foreground colour.
-				float num = MathX.Abs(((float)i - (float)y / 2f) / ((float)y / 2f));
-				tex2D.SetPixel(j, i, num > spikes[j] ? bg : fg);
+				float rowDistance = MathX.Abs(((float)i - (float)y / 2f) / ((float)y / 2f));
+				tex2D.SetPixel(j, i, rowDistance > spikes[j] ? bg : fg);
 			}
 		}
 		hint.region = (RenderIntRect)new IntRect(from, 0, to - from, y);

@@ -212,16 +212,16 @@ public class BipedRig : Component, ICustomInspector
             return false;
         }
 
-        int num = 0;
+        int fingerCount = 0;
         for (FingerType fingerType = FingerType.Index; fingerType <= FingerType.Pinky; fingerType++)
         {
             if (FingerSegmentCount(fingerType, chirality, excludeMetacarpal: true) >= 2)
             {
-                num++;
+                fingerCount++;
             }
         }
 
-        return num >= 2;
+        return fingerCount >= 2;
     }
 
     public int FingerSegmentCount(FingerType finger, Chirality chirality, bool excludeMetacarpal)
@@ -318,11 +318,11 @@ public class BipedRig : Component, ICustomInspector
         Chain chain = GetChain(childNode, out var index);
         if (chain != null)
         {
-            int num = chain.bodyNodes.IndexOf(parentNode);
+            int parentIndex = chain.bodyNodes.IndexOf(parentNode);
             // If the parent is not in this chain, the child is taken as the chain start. A chain
             // with canSkipFirst starts at its second entry, so an ambiguous arm bone under the
             // spine becomes an upper arm rather than a shoulder.
-            if (num < 0)
+            if (parentIndex < 0)
             {
                 return chain.bodyNodes[chain.canSkipFirst ? 1 : 0];
             }
@@ -330,9 +330,9 @@ public class BipedRig : Component, ICustomInspector
             // The child must sit after its parent. For example, an ambiguous "chest" gives Hips at
             // index 0; if the parent is Spine at index 1, the child becomes index 2, the next bone
             // in the chain.
-            if (index <= num)
+            if (index <= parentIndex)
             {
-                index = num + 1;
+                index = parentIndex + 1;
             }
 
             // Running past the end of the chain means there is no bone type left for this node, so
@@ -411,9 +411,9 @@ public class BipedRig : Component, ICustomInspector
             }
 
             // Likewise, every required bone earlier in the chain must appear above it.
-            for (int num = index - 1; num >= 0; num--)
+            for (int i = index - 1; i >= 0; i--)
             {
-                if (IsRequiredBone(chain.bodyNodes[num]) && !node.HasParent(chain.bodyNodes[num]))
+                if (IsRequiredBone(chain.bodyNodes[i]) && !node.HasParent(chain.bodyNodes[i]))
                 {
                     node.boneType = BodyNode.NONE;
                     break;
@@ -482,15 +482,15 @@ public class BipedRig : Component, ICustomInspector
     /// </summary>
     public static BodyNode GetFingerNode(FingerType type, List<string> names, out bool ambiguous)
     {
-        FingerSegmentType? num = NameToFingerSegmentType(names);
-        if (!num.HasValue)
+        FingerSegmentType? segmentType = NameToFingerSegmentType(names);
+        if (!segmentType.HasValue)
         {
             ambiguous = true;
             return FingerExtensions.ComposeFinger(type, FingerSegmentType.Metacarpal, Chirality.Left);
         }
 
         ambiguous = false;
-        return FingerExtensions.ComposeFinger(type, num.Value, Chirality.Left);
+        return FingerExtensions.ComposeFinger(type, segmentType.Value, Chirality.Left);
     }
     
     /// <summary>
@@ -537,19 +537,19 @@ public class BipedRig : Component, ICustomInspector
     public static BodyNode NameToBoneType(string name, out bool ambiguous, out bool potentiallyInvalid)
     {
         List<string> names = NameHeuristicsHelper.SplitName(name);
-        string name2 = name.ToLower();
+        string lowerName = name.ToLower();
         // "armature" is removed first so that a root named like an armature is not caught by the
         // "arm" rule.
-        name2 = name2.Replace("armature", "");
+        lowerName = lowerName.Replace("armature", "");
         potentiallyInvalid = names.Contains("twist");
-        if (name2.Contains("hips") || name2.Contains("pelvis"))
+        if (lowerName.Contains("hips") || lowerName.Contains("pelvis"))
         {
             ambiguous = false;
             return BodyNode.Hips;
         }
 
         // A "root" bone is only taken as Hips when no descendant claims Hips.
-        if (name2.Contains("root"))
+        if (lowerName.Contains("root"))
         {
             ambiguous = true;
             return BodyNode.Hips;
@@ -557,19 +557,19 @@ public class BipedRig : Component, ICustomInspector
 
         // Torso names are left ambiguous at the start of the Hips–Head chain. FixChain then
         // advances them by position, so stacked spine bones become successive chain entries.
-        if ((name2.Contains("spine") || name2.Contains("chest")) || (name2.Contains("ribcage") || name2.Contains("torso")))
+        if ((lowerName.Contains("spine") || lowerName.Contains("chest")) || (lowerName.Contains("ribcage") || lowerName.Contains("torso")))
         {
             ambiguous = true;
             return BodyNode.Hips;
         }
 
-        if (name2.Contains("neck") && !name2.Contains("necklace"))
+        if (lowerName.Contains("neck") && !lowerName.Contains("necklace"))
         {
             ambiguous = false;
             return BodyNode.Neck;
         }
 
-        if (name2.Contains("head"))
+        if (lowerName.Contains("head"))
         {
             ambiguous = false;
             return BodyNode.Head;
@@ -581,22 +581,22 @@ public class BipedRig : Component, ICustomInspector
         if (chirality.HasValue)
         {
             BodyNode node;
-            if (name2.Contains("shoulder") || name2.Contains("clavicle") || name2.Contains("collar"))
+            if (lowerName.Contains("shoulder") || lowerName.Contains("clavicle") || lowerName.Contains("collar"))
             {
                 node = BodyNode.LeftShoulder;
                 ambiguous = false;
             }
-            else if (name2.Contains("upperarm") || name2.Contains("uparm") || name2.Contains("uarm") || name2.Contains("bicep"))
+            else if (lowerName.Contains("upperarm") || lowerName.Contains("uparm") || lowerName.Contains("uarm") || lowerName.Contains("bicep"))
             {
                 node = BodyNode.LeftUpperArm;
                 ambiguous = false;
             }
-            else if (name2.Contains("forearm") || name2.Contains("lowarm") || names.Contains("lowerarm") || names.Contains("elbow"))
+            else if (lowerName.Contains("forearm") || lowerName.Contains("lowarm") || names.Contains("lowerarm") || names.Contains("elbow"))
             {
                 node = BodyNode.LeftLowerArm;
                 ambiguous = false;
             }
-            else if (name2.Contains("finger") || name2.Contains("digit") || name2.Contains("thumb"))
+            else if (lowerName.Contains("finger") || lowerName.Contains("digit") || lowerName.Contains("thumb"))
             {
                 FingerType? type = NameToFingerType(names);
                 if (!type.HasValue)
@@ -607,49 +607,49 @@ public class BipedRig : Component, ICustomInspector
 
                 return GetFingerNode(type.Value, names, out ambiguous);
             }
-            else if (name2.Contains("arm"))
+            else if (lowerName.Contains("arm"))
             {
                 node = BodyNode.LeftUpperArm;
                 ambiguous = true;
             }
-            else if (name2.Contains("hand") || name2.Contains("wrist") || name2.Contains("palm"))
+            else if (lowerName.Contains("hand") || lowerName.Contains("wrist") || lowerName.Contains("palm"))
             {
                 node = BodyNode.LeftHand;
                 ambiguous = false;
             }
-            else if (name2.Contains("thigh") || name2.Contains("upleg") || name2.Contains("uleg") || name2.Contains("upperleg") || (name2.Contains("hip") && !name2.Contains("hips")))
+            else if (lowerName.Contains("thigh") || lowerName.Contains("upleg") || lowerName.Contains("uleg") || lowerName.Contains("upperleg") || (lowerName.Contains("hip") && !lowerName.Contains("hips")))
             {
                 node = BodyNode.LeftUpperLeg;
                 ambiguous = false;
             }
-            else if (name2.Contains("calf") || name2.Contains("knee") || name2.Contains("lowleg"))
+            else if (lowerName.Contains("calf") || lowerName.Contains("knee") || lowerName.Contains("lowleg"))
             {
                 node = BodyNode.LeftLowerLeg;
                 ambiguous = false;
             }
-            else if (name2.Contains("shin"))
+            else if (lowerName.Contains("shin"))
             {
                 node = BodyNode.LeftLowerLeg;
                 ambiguous = false;
             }
-            else if (name2.Contains("leg"))
+            else if (lowerName.Contains("leg"))
             {
                 node = BodyNode.LeftUpperLeg;
                 ambiguous = true;
             }
-            else if (name2.Contains("foot") || name2.Contains("ankle") || names.Contains("feet"))
+            else if (lowerName.Contains("foot") || lowerName.Contains("ankle") || names.Contains("feet"))
             {
                 node = BodyNode.LeftFoot;
                 ambiguous = false;
             }
-            else if (name2.Contains("toe") || (name2.Contains("ball") && !name2.Contains("eye")))
+            else if (lowerName.Contains("toe") || (lowerName.Contains("ball") && !lowerName.Contains("eye")))
             {
                 node = BodyNode.LeftToes;
                 ambiguous = false;
             }
             else
             {
-                if ((name2.Contains("eye") || names.Contains("eye")) && (!name2.Contains("eyebrow") && !name2.Contains("blink") && !name2.Contains("eyelid") && !names.Contains("brow") && !names.Contains("eyebrow") && !names.Contains("lid") && !names.Contains("blink") && !names.Contains("under")))
+                if ((lowerName.Contains("eye") || names.Contains("eye")) && (!lowerName.Contains("eyebrow") && !lowerName.Contains("blink") && !lowerName.Contains("eyelid") && !names.Contains("brow") && !names.Contains("eyebrow") && !names.Contains("lid") && !names.Contains("blink") && !names.Contains("under")))
                 {
                     node = BodyNode.LeftEye;
                     ambiguous = false;
@@ -843,7 +843,7 @@ public class BipedRig : Component, ICustomInspector
             // For other fingers, the first link is used as the metacarpal either when the name
             // says so or when the chain holds enough non-tip links to include one. Every later
             // link shifts down one slot accordingly.
-            int num = 0;
+            int linkIndex = 0;
             if (chain.Count((s) =>
                 {
                     if (s.segment == FingerSegmentType.Tip)
@@ -857,29 +857,29 @@ public class BipedRig : Component, ICustomInspector
                     }
 
                     return true;
-                }) >= 4 && chain.Count >= 5 && !chain[num].segment.HasValue || chain[num].segment == FingerSegmentType.Metacarpal)
+                }) >= 4 && chain.Count >= 5 && !chain[linkIndex].segment.HasValue || chain[linkIndex].segment == FingerSegmentType.Metacarpal)
             {
-                metacarpal = chain[num++].slot;
+                metacarpal = chain[linkIndex++].slot;
             }
 
-            if (num < chain.Count)
+            if (linkIndex < chain.Count)
             {
-                proximal = chain[num++].slot;
+                proximal = chain[linkIndex++].slot;
             }
 
-            if (num < chain.Count)
+            if (linkIndex < chain.Count)
             {
-                intermediate = chain[num++].slot;
+                intermediate = chain[linkIndex++].slot;
             }
 
-            if (num < chain.Count)
+            if (linkIndex < chain.Count)
             {
-                distal = chain[num++].slot;
+                distal = chain[linkIndex++].slot;
             }
 
-            if (num < chain.Count)
+            if (linkIndex < chain.Count)
             {
-                tip = chain[num++].slot;
+                tip = chain[linkIndex++].slot;
             }
         }
 
@@ -909,23 +909,23 @@ public class BipedRig : Component, ICustomInspector
         private void Fill(Slot handRoot, Slot fingerRoot, bool ignoreRig)
         {
             Slot slot = handRoot;
-            Slot slot2 = fingerRoot;
+            Slot link = fingerRoot;
             length = 0f;
             do
             {
                 float3 lhsBorrowed = slot.GlobalPosition;
-                float3 rhs = slot2.GlobalPosition;
+                float3 rhs = link.GlobalPosition;
                 float value = MathX.Distance(ref lhsBorrowed, ref rhs);
-                if (value > 1E-05 && (ignoreRig || rig == null || rig.Bones.Contains(slot2)))
+                if (value > 1E-05 && (ignoreRig || rig == null || rig.Bones.Contains(link)))
                 {
-                    chain.Add(new Segment(slot2) { length = value });
+                    chain.Add(new Segment(link) { length = value });
                     length += value;
-                    slot = slot2;
+                    slot = link;
                 }
 
-                slot2 = GetNextChainSegment(slot2);
+                link = GetNextChainSegment(link);
             }
-            while (slot2 != null);
+            while (link != null);
         }
 
         public override string ToString()
@@ -952,19 +952,19 @@ public class BipedRig : Component, ICustomInspector
             rig.Bones.Remove(index);
         }
 
-        var list1 = new List<PotentialFinger>();
+        var fingers = new List<PotentialFinger>();
         List<Slot>? fingerRoots = GetFingerRoots(root);
         if (fingerRoots != null)
         {
             foreach (Slot fingerRoot in fingerRoots)
             {
-                list1.Add(new PotentialFinger(root, fingerRoot, rig: rigComponent));
+                fingers.Add(new PotentialFinger(root, fingerRoot, rig: rigComponent));
             }
 
             // A finger with any link named as a thumb wins. Otherwise the shortest chain is taken
             // as the thumb.
             PotentialFinger? thumb = null;
-            foreach (PotentialFinger potentialFinger in list1)
+            foreach (PotentialFinger potentialFinger in fingers)
             {
                 if (potentialFinger.chain.Any(s =>
                     {
@@ -980,94 +980,94 @@ public class BipedRig : Component, ICustomInspector
 
             if (thumb == null)
             {
-                float val1 = float.MaxValue;
-                foreach (PotentialFinger potentialFinger2 in list1)
+                float shortestLength = float.MaxValue;
+                foreach (PotentialFinger finger in fingers)
                 {
-                    if (potentialFinger2.length < val1)
+                    if (finger.length < shortestLength)
                     {
-                        val1 = potentialFinger2.length;
-                        thumb = potentialFinger2;
+                        shortestLength = finger.length;
+                        thumb = finger;
                     }
                 }
             }
 
             thumb.type = FingerType.Thumb;
             thumb.DetermineSegments();
-            foreach (PotentialFinger potentialFinger3 in list1)
+            foreach (PotentialFinger finger in fingers)
             {
-                if (potentialFinger3 != thumb)
+                if (finger != thumb)
                 {
-                    potentialFinger3.ComputeDistanceToThumb(thumb);
+                    finger.ComputeDistanceToThumb(thumb);
                 }
             }
 
             // The thumb never gets ComputeDistanceToThumb, so its distance stays 0 and it sorts
             // first. The others follow by distance, which gives the order index, middle, ring,
             // pinky by FingerType value.
-            list1.Sort((a, b) => a.distanceToThumb.CompareTo(b.distanceToThumb));
+            fingers.Sort((a, b) => a.distanceToThumb.CompareTo(b.distanceToThumb));
             for (FingerType fingerType = FingerType.Thumb; fingerType <= FingerType.Pinky; fingerType++)
             {
-                list1[(int)fingerType].type = fingerType;
+                fingers[(int)fingerType].type = fingerType;
             }
 
-            foreach (PotentialFinger potentialFinger4 in list1)
+            foreach (PotentialFinger finger in fingers)
             {
-                var type = potentialFinger4.type;
+                var type = finger.type;
                 FingerType fingerType = FingerType.Thumb;
                 if (!(type.GetValueOrDefault() == fingerType & type.HasValue))
                 {
-                    potentialFinger4.DetermineSegments();
+                    finger.DetermineSegments();
                 }
             }
         }
         else
         {
             UniLog.Log("Couldn't find finger roots geometrically, falling back to naming convention");
-            Slot slot1 = FindFingerRoot(root, FingerType.Thumb);
-            if (slot1 == null)
+            Slot thumbRoot = FindFingerRoot(root, FingerType.Thumb);
+            if (thumbRoot == null)
             {
                 return false;
             }
 
             Slot index = FindFingerRoot(root, FingerType.Index);
-            Slot slot2 = FindFingerRoot(root, FingerType.Middle);
-            Slot slot3 = FindFingerRoot(root, FingerType.Ring);
-            Slot slot4 = FindFingerRoot(root, FingerType.Pinky);
-            list1.Add(new PotentialFinger(root, slot1, FingerType.Thumb, rigComponent));
+            Slot middleRoot = FindFingerRoot(root, FingerType.Middle);
+            Slot ringRoot = FindFingerRoot(root, FingerType.Ring);
+            Slot pinkyRoot = FindFingerRoot(root, FingerType.Pinky);
+            fingers.Add(new PotentialFinger(root, thumbRoot, FingerType.Thumb, rigComponent));
             if (index != null)
             {
-                list1.Add(new PotentialFinger(root, index, FingerType.Index, rigComponent));
+                fingers.Add(new PotentialFinger(root, index, FingerType.Index, rigComponent));
             }
 
-            if (slot2 != null)
+            if (middleRoot != null)
             {
-                list1.Add(new PotentialFinger(root, slot2, FingerType.Middle, rigComponent));
+                fingers.Add(new PotentialFinger(root, middleRoot, FingerType.Middle, rigComponent));
             }
 
-            if (slot3 != null)
+            if (ringRoot != null)
             {
-                list1.Add(new PotentialFinger(root, slot3, FingerType.Ring, rigComponent));
+                fingers.Add(new PotentialFinger(root, ringRoot, FingerType.Ring, rigComponent));
             }
 
-            if (slot4 != null)
+            if (pinkyRoot != null)
             {
-                list1.Add(new PotentialFinger(root, slot4, FingerType.Pinky, rigComponent));
+                fingers.Add(new PotentialFinger(root, pinkyRoot, FingerType.Pinky, rigComponent));
             }
 
-            if (list1.Count < 3)
+            if (fingers.Count < 3)
             {
                 return false;
             }
 
-            foreach (PotentialFinger potentialFinger in list1)
+            foreach (PotentialFinger potentialFinger in fingers)
             {
                 potentialFinger.DetermineSegments();
             }
         }
 
-        foreach (PotentialFinger potentialFinger5 in list1)
+        foreach (PotentialFinger finger in fingers)
         {
-            potentialFinger5.ExtractFingers(rig, chirality);
+            finger.ExtractFingers(rig, chirality);
         }
 
         return true;
@@ -1182,16 +1182,16 @@ public class BipedRig : Component, ICustomInspector
 
     public void DetectHandRigs()
     {
-        Slot? slot = TryGetBone(BodyNode.LeftHand);
-        Slot? slot2 = TryGetBone(BodyNode.RightHand);
-        if (slot != null)
+        Slot? leftHand = TryGetBone(BodyNode.LeftHand);
+        Slot? rightHand = TryGetBone(BodyNode.RightHand);
+        if (leftHand != null)
         {
-            DetectHandRig(this, slot, Chirality.Left);
+            DetectHandRig(this, leftHand, Chirality.Left);
         }
 
-        if (slot2 != null)
+        if (rightHand != null)
         {
-            DetectHandRig(this, slot2, Chirality.Right);
+            DetectHandRig(this, rightHand, Chirality.Right);
         }
     }
 

@@ -321,34 +321,34 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			}
 		};
 		// A camera head device gets no context menu and no finger tracking.
-		bool flag = headDevice.IsCamera();
-		bool flag2 = headDevice.HasVoice();
+		bool isCamera = headDevice.IsCamera();
+		bool hasVoice = headDevice.HasVoice();
 		// This is always true here, so both controllers always get a common tool.
-		bool flag3 = true;
+		bool addCommonTools = true;
 		if (ForceNoVoice)
 		{
-			flag2 = false;
+			hasVoice = false;
 		}
 		// Finger tracking is assumed for every device that is not a camera.
-		bool flag4 = !flag;
+		bool hasFingerTracking = !isCamera;
 		bool value = user.EyeTracking.Value;
 		bool mouthTracking = user.MouthTracking;
-		UniLog.Log(string.Concat("User ", user.UserName, " Role: ", user.Role?.RoleName.Value, ", HasFingerTracking: ", flag4.ToString(), ", HasEyeTracking: ", value.ToString(), ", HasLipTracking: ", mouthTracking.ToString()));
-		Slot slot2 = slot.AddSlot("View");
-		TransformStreamDriver transformStreamDriver = slot2.AttachComponent<TransformStreamDriver>();
-		ViewReferenceController viewReferenceController = slot2.AttachComponent<ViewReferenceController>();
-		AvatarObjectSlot avatarObjectSlot = slot2.AddSlot("BodyNode").AttachComponent<AvatarObjectSlot>();
+		UniLog.Log(string.Concat("User ", user.UserName, " Role: ", user.Role?.RoleName.Value, ", HasFingerTracking: ", hasFingerTracking.ToString(), ", HasEyeTracking: ", value.ToString(), ", HasLipTracking: ", mouthTracking.ToString()));
+		Slot viewSlot = slot.AddSlot("View");
+		TransformStreamDriver transformStreamDriver = viewSlot.AttachComponent<TransformStreamDriver>();
+		ViewReferenceController viewReferenceController = viewSlot.AttachComponent<ViewReferenceController>();
+		AvatarObjectSlot avatarObjectSlot = viewSlot.AddSlot("BodyNode").AttachComponent<AvatarObjectSlot>();
 		ValueStream<float3> orAddPositionStream = GetOrAddPositionStream(user, "View");
 		ValueStream<floatQ> orAddRotationStream = GetOrAddRotationStream(user, "View");
 		transformStreamDriver.PositionStream.Target = orAddPositionStream;
 		transformStreamDriver.RotationStream.Target = orAddRotationStream;
-		transformStreamDriver.Position.Target = slot2.Position_Field;
-		transformStreamDriver.Rotation.Target = slot2.Rotation_Field;
+		transformStreamDriver.Position.Target = viewSlot.Position_Field;
+		transformStreamDriver.Rotation.Target = viewSlot.Rotation_Field;
 		avatarObjectSlot.Node.Value = BodyNode.View;
 		viewReferenceController.Init(orAddPositionStream, orAddRotationStream, avatarObjectSlot);
 		head = SetupBodyNode(slot, "Head", BodyNode.Head, user);
-		Slot slot3 = userSlot.AddSlot("ListenerRoot");
-		PositionAtUser positionAtUser = slot3.AttachComponent<PositionAtUser>();
+		Slot listenerRoot = userSlot.AddSlot("ListenerRoot");
+		PositionAtUser positionAtUser = listenerRoot.AttachComponent<PositionAtUser>();
 		positionAtUser.TargetUser.Target = user;
 		positionAtUser.PositionSource.Value = UserRoot.UserNode.View;
 		positionAtUser.RotationSource.Value = UserRoot.UserNode.View;
@@ -356,10 +356,10 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		// update, so audio uses the settled view of this frame.
 		positionAtUser.UpdateOrder = int.MinValue;
 		positionAtUser.RunAfterFinalPoseUpdate.Value = true;
-		Slot obj = slot3.AddSlot("Listener");
-		AudioListener audioListener = obj.AttachComponent<AudioListener>();
+		Slot listenerSlot = listenerRoot.AddSlot("Listener");
+		AudioListener audioListener = listenerSlot.AttachComponent<AudioListener>();
 		audioListener.ActiveUser.Target = user;
-		CloningReferenceSpatialVariableCollector<AudioDSP_Effect> cloningReferenceSpatialVariableCollector = obj.AttachComponent<CloningReferenceSpatialVariableCollector<AudioDSP_Effect>>();
+		CloningReferenceSpatialVariableCollector<AudioDSP_Effect> cloningReferenceSpatialVariableCollector = listenerSlot.AttachComponent<CloningReferenceSpatialVariableCollector<AudioDSP_Effect>>();
 		cloningReferenceSpatialVariableCollector.VariableName.Value = "Resonite.Audio.Filters";
 		cloningReferenceSpatialVariableCollector.Mode.Value = CloningReferenceSpatialVariableCollector.CloneMode.Slot;
 		// Audio filter components found under the variable name are cloned as local copies into
@@ -368,12 +368,12 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		cloningReferenceSpatialVariableCollector.ReferenceList.Target = audioListener.Effects;
 		userRoot.PrimaryListener.Target = audioListener;
 		ContextMenu contextMenu = null;
-		if (!flag)
+		if (!isCamera)
 		{
 			contextMenu = userSlot.AddSlot("Context Menu").AttachComponent<ContextMenu>();
 			contextMenu.Owner.Target = user;
 		}
-		if (flag2)
+		if (hasVoice)
 		{
 			// The voice stream is shared by name, so rebuilding the devices reuses an existing
 			// "Voice" stream rather than adding a second one.
@@ -382,60 +382,60 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			userSlot.AttachComponent<AvatarVoiceInfo>().AudioSource.Target = streamOrAdd;
 		}
 		commmonTools = new List<InteractionHandler>();
-		InteractionHandler interactionHandler = null;
-		InteractionHandler interactionHandler2 = null;
+		InteractionHandler leftTool = null;
+		InteractionHandler rightTool = null;
 		foreach (ControllerInfo item in list)
 		{
-			Slot slot4 = SetupBodyNode(slot, item.bodyNode.ToString(), item.bodyNode, user);
-			userInfo.Controllers.Add(slot4);
-			AvatarControllerInfo avatarControllerInfo = slot4.AttachComponent<AvatarControllerInfo>();
+			Slot controllerSlot = SetupBodyNode(slot, item.bodyNode.ToString(), item.bodyNode, user);
+			userInfo.Controllers.Add(controllerSlot);
+			AvatarControllerInfo avatarControllerInfo = controllerSlot.AttachComponent<AvatarControllerInfo>();
 			avatarControllerInfo.ControllerSide.Value = item.controllerSide;
 			avatarControllerInfo.TargetUser.Target = user;
-			slot4.AttachComponent<ControllerHapticPointMapper>().Side.Value = item.bodyNode.GetChirality();
-			if (flag3)
+			controllerSlot.AttachComponent<ControllerHapticPointMapper>().Side.Value = item.bodyNode.GetChirality();
+			if (addCommonTools)
 			{
 				InteractionHandlerStreamDriver interactionHandlerStreamDriver = userRoot.Slot.AttachComponent<InteractionHandlerStreamDriver>();
 				// The tool stream driver sits on the user root rather than on the controller slot.
 				interactionHandlerStreamDriver.Setup(item.controllerSide, user, 2u, 0u);
-				InteractionHandler interactionHandler3 = slot4.AddSlot("CommonTool").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
-				interactionHandler3.Side.Value = item.controllerSide;
+				InteractionHandler tool = controllerSlot.AddSlot("CommonTool").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
+				tool.Side.Value = item.controllerSide;
 				// Tools start disabled; the item shelves are turned off in kiosk mode.
-				interactionHandler3.InitializeTool(interactionHandlerStreamDriver, SetupItemShelves && !user.KioskMode, startDisabled: true);
-				interactionHandler3.ContextMenu.Target = contextMenu;
+				tool.InitializeTool(interactionHandlerStreamDriver, SetupItemShelves && !user.KioskMode, startDisabled: true);
+				tool.ContextMenu.Target = contextMenu;
 				if (item.controllerSide == Chirality.Left)
 				{
-					interactionHandler = interactionHandler3;
+					leftTool = tool;
 				}
 				else if (item.controllerSide == Chirality.Right)
 				{
-					interactionHandler2 = interactionHandler3;
+					rightTool = tool;
 				}
-				commmonTools.Add(interactionHandler3);
+				commmonTools.Add(tool);
 			}
 		}
 		// The list always holds both controllers, so hands and feet are always built.
-		if (list.Count > 0 || flag4)
+		if (list.Count > 0 || hasFingerTracking)
 		{
-			Slot slot5 = SetupBodyNode(slot, "Left Hand", BodyNode.LeftHand, user);
-			Slot slot6 = SetupBodyNode(slot, "Right Hand", BodyNode.RightHand, user);
+			Slot leftHand = SetupBodyNode(slot, "Left Hand", BodyNode.LeftHand, user);
+			Slot rightHand = SetupBodyNode(slot, "Right Hand", BodyNode.RightHand, user);
 			SetupBodyNode(slot, "Left Foot", BodyNode.LeftFoot, user);
 			SetupBodyNode(slot, "Right Foot", BodyNode.RightFoot, user);
-			VibrationDeviceRelay vibrationDeviceRelay = slot5.AttachComponent<VibrationDeviceRelay>();
-			VibrationDeviceRelay vibrationDeviceRelay2 = slot6.AttachComponent<VibrationDeviceRelay>();
+			VibrationDeviceRelay leftVibrationRelay = leftHand.AttachComponent<VibrationDeviceRelay>();
+			VibrationDeviceRelay rightVibrationRelay = rightHand.AttachComponent<VibrationDeviceRelay>();
 			// Vibration on each hand goes to that side's common tool; it is null if no tool was
 			// made for that side.
-			vibrationDeviceRelay.TargetComponent.Target = interactionHandler;
-			vibrationDeviceRelay2.TargetComponent.Target = interactionHandler2;
+			leftVibrationRelay.TargetComponent.Target = leftTool;
+			rightVibrationRelay.TargetComponent.Target = rightTool;
 			FingerPoseStreamManager fingerPoseStreamManager = userSlot.AttachComponent<FingerPoseStreamManager>();
 			fingerPoseStreamManager.Setup(user, 4u, 0u);
 			fingerPoseStreamManager.PoseController.Target = userPoseController;
 			userSlot.AttachComponent<AvatarFingerPoseInfo>().FingerPoseSource.Target = fingerPoseStreamManager;
-			TrackedHand trackedHand = slot5.AttachComponent<TrackedHand>();
-			TrackedHand trackedHand2 = slot6.AttachComponent<TrackedHand>();
-			trackedHand.User.Target = user;
-			trackedHand2.User.Target = user;
-			trackedHand.HandChirality.Value = Chirality.Left;
-			trackedHand2.HandChirality.Value = Chirality.Right;
+			TrackedHand leftTrackedHand = leftHand.AttachComponent<TrackedHand>();
+			TrackedHand rightTrackedHand = rightHand.AttachComponent<TrackedHand>();
+			leftTrackedHand.User.Target = user;
+			rightTrackedHand.User.Target = user;
+			leftTrackedHand.HandChirality.Value = Chirality.Left;
+			rightTrackedHand.HandChirality.Value = Chirality.Right;
 		}
 		// Photo capture is not set up in the userspace world.
 		if (base.World != Userspace.UserspaceWorld)
@@ -517,7 +517,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			return;
 		}
 		Slot avatar = base.World.AddSlot("Avatar");
-		bool flag = false;
+		bool failed = false;
 		try
 		{
 			avatar.LoadObject(node, recordResult.Entity);
@@ -530,17 +530,17 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			ExplicitlyAllowAvatarObject(avatar, user);
 			if (!avatarManager.Equip(avatar))
 			{
-				flag = true;
+				failed = true;
 			}
 		}
 		catch (Exception arg)
 		{
 			UniLog.Error($"Exception when trying to spawn and equip cloud avatar for {user}:\n{arg}");
-			flag = true;
+			failed = true;
 		}
 		// A failed equip or any exception destroys the half-built avatar slot, so no stray
 		// "Avatar" slot is left in the world.
-		if (flag)
+		if (failed)
 		{
 			avatar.Destroy();
 		}
@@ -667,9 +667,9 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 
 	private Slot SetupBodyNode(Slot slot, string name, BodyNode node, User user)
 	{
-		Slot slot2 = slot.AddSlot(name);
-		TransformStreamDriver transformStreamDriver = slot2.AttachComponent<TransformStreamDriver>();
-		TrackedDevicePositioner trackedDevicePositioner = slot2.AttachComponent<TrackedDevicePositioner>();
+		Slot nodeSlot = slot.AddSlot(name);
+		TransformStreamDriver transformStreamDriver = nodeSlot.AttachComponent<TransformStreamDriver>();
+		TrackedDevicePositioner trackedDevicePositioner = nodeSlot.AttachComponent<TrackedDevicePositioner>();
 		trackedDevicePositioner.AutoBodyNode.Value = node;
 		// The pose filter is the UserPoseController registered on the user root, which must
 		// already exist when this is called.
@@ -678,9 +678,9 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		ValueStream<floatQ> orAddRotationStream = GetOrAddRotationStream(user, node.ToString());
 		transformStreamDriver.PositionStream.Target = orAddPositionStream;
 		transformStreamDriver.RotationStream.Target = orAddRotationStream;
-		transformStreamDriver.Position.Target = slot2.Position_Field;
-		transformStreamDriver.Rotation.Target = slot2.Rotation_Field;
-		return slot2;
+		transformStreamDriver.Position.Target = nodeSlot.Position_Field;
+		transformStreamDriver.Rotation.Target = nodeSlot.Rotation_Field;
+		return nodeSlot;
 	}
 
 	private void SetupStreamSync(Slot slot, User user, string name, bool allowOffsets = false, bool scale = false, bool resetOnDestroy = false, bool rootSpace = false, bool beforePhysics = false)

@@ -258,11 +258,11 @@ public partial class DynamicBoneChainManager
 			chainsToRemove.Sort((int a, int b) => -a.CompareTo(b));
 			foreach (int item in chainsToRemove)
 			{
-				int num = _bonesTree.RemoveNode(item);
-				if (num >= 0)
+				int movedIndex = _bonesTree.RemoveNode(item);
+				if (movedIndex >= 0)
 				{
-					DynamicBoneChain dynamicBoneChain = (bones[item] = bones[num]);
-					bones[num] = null;
+					DynamicBoneChain dynamicBoneChain = (bones[item] = bones[movedIndex]);
+					bones[movedIndex] = null;
 					if (dynamicBoneChain != null)
 					{
 						dynamicBoneChain.ManagerIndex = item;
@@ -367,25 +367,25 @@ public partial class DynamicBoneChainManager
 		{
 			if (allUser.HeadDevice == HeadOutputDevice.Headless || allUser.IsCollisionLocallyBlocked)
 			{
-				if (userColliders.TryGetValue(allUser, out var value3))
+				if (userColliders.TryGetValue(allUser, out var existing))
 				{
-					value3.RemoveAllColliders();
+					existing.RemoveAllColliders();
 				}
 				continue;
 			}
-			if (!userColliders.TryGetValue(allUser, out var value2))
+			if (!userColliders.TryGetValue(allUser, out var entry))
 			{
-				value2 = new UserColliders(this, allUser);
-				userColliders.Add(allUser, value2);
+				entry = new UserColliders(this, allUser);
+				userColliders.Add(allUser, entry);
 			}
 			// A user who is not present loses their colliders but keeps their entry.
 			if (allUser.IsPresentInWorld)
 			{
-				value2.Update();
+				entry.Update();
 			}
 			else
 			{
-				value2.RemoveAllColliders();
+				entry.RemoveAllColliders();
 			}
 		}
 	}
@@ -424,13 +424,13 @@ public partial class DynamicBoneChainManager
 	private int RegisterCollider(UserColliders handler)
 	{
 		// A new node starts as a zero box at the origin with radius 0 until its owner fills it in.
-		int num = _collidersTree.CreateNode(new BoundingBox(float3.Zero));
-		colliders = EnsureStorage(colliders, num);
-		ref ColliderData reference = ref colliders[num];
+		int index = _collidersTree.CreateNode(new BoundingBox(float3.Zero));
+		colliders = EnsureStorage(colliders, index);
+		ref ColliderData reference = ref colliders[index];
 		reference.radius = 0f;
 		reference.position = float3.Zero;
 		reference.owner = handler;
-		return num;
+		return index;
 	}
 
 	public void UnregisterCollider(int index)
@@ -439,21 +439,21 @@ public partial class DynamicBoneChainManager
 		{
 			throw new ArgumentOutOfRangeException("index");
 		}
-		int num = _collidersTree.RemoveNode(index);
-		if (num >= 0)
+		int movedIndex = _collidersTree.RemoveNode(index);
+		if (movedIndex >= 0)
 		{
-			colliders[index] = colliders[num];
-			colliders[num] = default(ColliderData);
-			colliders[index].owner.MoveIndex(num, index);
+			colliders[index] = colliders[movedIndex];
+			colliders[movedIndex] = default(ColliderData);
+			colliders[index].owner.MoveIndex(movedIndex, index);
 		}
 	}
 
 	public void RegisterChain(DynamicBoneChain chain)
 	{
-		int num = _bonesTree.CreateNode(new BoundingBox(float3.Zero));
-		bones = EnsureStorage(bones, num);
-		bones[num] = chain;
-		chain.ManagerIndex = num;
+		int index = _bonesTree.CreateNode(new BoundingBox(float3.Zero));
+		bones = EnsureStorage(bones, index);
+		bones[index] = chain;
+		chain.ManagerIndex = index;
 	}
 
 	private static T[] EnsureStorage<T>(T[] array, int index)

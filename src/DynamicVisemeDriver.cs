@@ -55,21 +55,21 @@ public class DynamicVisemeDriver : Component
     protected override void OnCommonUpdate()
     {
         VisemeAnalyzer target = Source.Target;
-        IMouthTrackingSourceComponent target2 = MouthTrackingSource.Target;
+        IMouthTrackingSourceComponent mouthTracking = MouthTrackingSource.Target;
         // With no analyzer, silence counts as full, so mouth tracking is not suppressed.
-        float num = 1f;
+        float silence = 1f;
         if (target != null)
         {
-            num = target.Silence.Value;
+            silence = target.Silence.Value;
         }
         // This scales mouth tracking down while speaking. At silence 1 it is 1. At silence 0 with
         // weight 0.9 it is 0.1.
-        float num2 = 1f - (1f - num) * VoiceMouthSupressWeight;
-        float num3 = StrengthMultiplier.Value;
+        float trackingWeight = 1f - (1f - silence) * VoiceMouthSupressWeight;
+        float strength = StrengthMultiplier.Value;
         if (base.Engine.IsAprilFools)
         {
             // Uses the setting's multiplier, or 1 when no such setting is active.
-            num3 *= Settings.GetActiveSetting<MysterySettings>()?.Expressiveness.Value ?? 1f;
+            strength *= Settings.GetActiveSetting<MysterySettings>()?.Expressiveness.Value ?? 1f;
         }
         foreach (TargetDriver driver in Drivers)
         {
@@ -77,26 +77,26 @@ public class DynamicVisemeDriver : Component
             {
                 continue;
             }
-            float num4 = 0f;
+            float drivenValue = 0f;
             foreach (VisemeSource source in driver.Sources)
             {
                 Viseme value = source.Viseme.Value;
                 // A missing analyzer or viseme entry counts as 0.
-                float num5 = target?[value]?.Value ?? 0f;
-                if (target2 != null)
+                float visemeValue = target?[value]?.Value ?? 0f;
+                if (mouthTracking != null)
                 {
-                    num5 += target2.GetViseme(source.Viseme.Value) * num2;
+                    visemeValue += mouthTracking.GetViseme(source.Viseme.Value) * trackingWeight;
                     // The cap at 1 applies only when a tracking source is present.
-                    if (num5 > 1f)
+                    if (visemeValue > 1f)
                     {
-                        num5 = 1f;
+                        visemeValue = 1f;
                     }
                 }
                 // Influences are summed, not normalised. Two sources at influence 1 and value 0.8
                 // give 1.6, and strength 1.5 then drives 2.4.
-                num4 += source.Influence.Value * num5;
+                drivenValue += source.Influence.Value * visemeValue;
             }
-            driver.Target.Target.Value = num4 * num3;
+            driver.Target.Target.Value = drivenValue * strength;
         }
     }
 
@@ -115,8 +115,8 @@ public class DynamicVisemeDriver : Component
                 {
                     slot = Slot.GetComponentInParents<AvatarGroup>()?.Slot;
                 }
-                Slot slot2 = slot;
-                if (slot2 != null && slot2.GetComponentInChildren<AvatarRawMouthData>() == null)
+                Slot avatarRoot = slot;
+                if (avatarRoot != null && avatarRoot.GetComponentInChildren<AvatarRawMouthData>() == null)
                 {
                     Slot.AttachComponent<AvatarMouthDataSourceAssigner>().TargetReference.Target = MouthTrackingSource;
                 }

@@ -165,61 +165,61 @@ public class EngineStatusSource : IUserStatusSource
 
 	public bool UpdateSessions(UserStatus status, bool forceUpdate)
 	{
-		List<World> list = Pool.BorrowList<World>();
-		List<SessionInfo> list2 = Pool.BorrowList<SessionInfo>();
+		List<World> worlds = Pool.BorrowList<World>();
+		List<SessionInfo> sessions = Pool.BorrowList<SessionInfo>();
 		SessionInfo sessionInfo = null;
-		Engine.WorldManager.GetWorlds(list);
-		foreach (World item in list)
+		Engine.WorldManager.GetWorlds(worlds);
+		foreach (World world in worlds)
 		{
-			SessionInfo sessionInfo2 = Engine.SessionAnnouncer.GetSessionInfo(item);
-			if (sessionInfo2 != null)
+			SessionInfo worldSession = Engine.SessionAnnouncer.GetSessionInfo(world);
+			if (worldSession != null)
 			{
-				list2.Add(sessionInfo2);
-				if (item.Focus == World.WorldFocus.Focused)
+				sessions.Add(worldSession);
+				if (world.Focus == World.WorldFocus.Focused)
 				{
-					sessionInfo = sessionInfo2;
+					sessionInfo = worldSession;
 				}
 			}
 		}
-		Pool.Return(ref list);
+		Pool.Return(ref worlds);
 		// Sorting by session id makes index-by-index comparison with the stored list valid,
 		// assuming it was built in the same order.
-		list2.Sort((SessionInfo a, SessionInfo b) => string.CompareOrdinal(a.SessionId, b.SessionId));
-		bool flag = false;
+		sessions.Sort((SessionInfo a, SessionInfo b) => string.CompareOrdinal(a.SessionId, b.SessionId));
+		bool changed = false;
 		if (forceUpdate)
 		{
-			flag = true;
+			changed = true;
 		}
-		else if (list2.Count != status.Sessions.Count)
+		else if (sessions.Count != status.Sessions.Count)
 		{
-			flag = true;
+			changed = true;
 		}
 		else
 		{
-			for (int i = 0; i < list2.Count; i++)
+			for (int i = 0; i < sessions.Count; i++)
 			{
-				SessionInfo sessionInfo3 = list2[i];
+				SessionInfo session = sessions[i];
 				UserSessionMetadata userSessionMetadata = status.Sessions[i];
 				// Only access level, listing visibility and broadcast key count as changes; other
 				// fields do not trigger a rebuild.
-				if (userSessionMetadata.AccessLevel != sessionInfo3.AccessLevel || userSessionMetadata.SessionHidden != sessionInfo3.HideFromListing || userSessionMetadata.BroadcastKey != sessionInfo3.BroadcastKey)
+				if (userSessionMetadata.AccessLevel != session.AccessLevel || userSessionMetadata.SessionHidden != session.HideFromListing || userSessionMetadata.BroadcastKey != session.BroadcastKey)
 				{
-					flag = true;
+					changed = true;
 					break;
 				}
 			}
 		}
-		if (flag)
+		if (changed)
 		{
 			status.InitializeSessionList();
-			foreach (SessionInfo item2 in list2)
+			foreach (SessionInfo session in sessions)
 			{
 				// The focused world's session is flagged as current.
-				status.AddSession(item2, item2 == sessionInfo);
+				status.AddSession(session, session == sessionInfo);
 			}
 		}
-		Pool.Return(ref list2);
-		return flag;
+		Pool.Return(ref sessions);
+		return changed;
 	}
 
 	public void FinishUpdate()

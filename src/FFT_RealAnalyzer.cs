@@ -165,38 +165,38 @@ public class FFT_RealAnalyzer : FixedBufferAudioAnalysisBase
             }
         }
         FastFourierTransform.RealFFT(span, true);
-        OutputValuesFormat value2 = OutputFormat.Value;
-        OutputValuesLength value3 = OutputLength.Value;
-        // length keeps the full transform size for normalization. num is the output count: doubled
+        OutputValuesFormat format = OutputFormat.Value;
+        OutputValuesLength outputLength = OutputLength.Value;
+        // length keeps the full transform size for normalization. outputCount is the output count: doubled
         // for interleaved pairs, then divided by the length divisor. For example, 2048 interleaved
         // at Half gives 2048.
         int length = span.Length;
-        int num = span.Length;
-        if (value2 == OutputValuesFormat.Interweaved)
+        int outputCount = span.Length;
+        if (format == OutputValuesFormat.Interweaved)
         {
-            num *= 2;
+            outputCount *= 2;
         }
         // An undefined length gives zero outputs, which clears FFT.
-        if (!EnumsNET.Enums.IsDefined(value3))
+        if (!EnumsNET.Enums.IsDefined(outputLength))
         {
-            num = 0;
+            outputCount = 0;
         }
         else
         {
-            num /= (int)value3;
+            outputCount /= (int)outputLength;
         }
-        _analyzedData = _analyzedData.EnsureExactSize(num, keepData: false);
+        _analyzedData = _analyzedData.EnsureExactSize(outputCount, keepData: false);
         if (_analyzedData == null)
         {
             _analysisReady = true;
             _analysisRunning = false;
             return;
         }
-        if (value3 != OutputValuesLength.Full)
+        if (outputLength != OutputValuesLength.Full)
         {
-            span = span[..(span.Length / (int)value3)];
+            span = span[..(span.Length / (int)outputLength)];
         }
-        switch (value2)
+        switch (format)
         {
             case OutputValuesFormat.Magnitude:
                 {
@@ -210,9 +210,9 @@ public class FFT_RealAnalyzer : FixedBufferAudioAnalysisBase
                 {
                     for (int j = 0; j < span.Length; j++)
                     {
-                        int num2 = j << 1;
-                        _analyzedData[num2] = (float)span[j].Real;
-                        _analyzedData[num2 + 1] = (float)span[j].Imaginary;
+                        int index = j << 1;
+                        _analyzedData[index] = (float)span[j].Real;
+                        _analyzedData[index + 1] = (float)span[j].Imaginary;
                     }
                     break;
                 }
@@ -237,10 +237,10 @@ public class FFT_RealAnalyzer : FixedBufferAudioAnalysisBase
         {
             // Scaling by 1/N uses the full transform length even when only part of the spectrum is
             // output.
-            float num3 = 1f / (float)length;
-            for (int num4 = 0; num4 < _analyzedData.Length; num4++)
+            float scale = 1f / (float)length;
+            for (int i = 0; i < _analyzedData.Length; i++)
             {
-                _analyzedData[num4] *= num3;
+                _analyzedData[i] *= scale;
             }
         }
         _analysisReady = true;

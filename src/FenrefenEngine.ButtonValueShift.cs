@@ -50,17 +50,17 @@ public class ButtonValueShift<T> : Component, IButtonPressReceiver
     IField<T> target = this.TargetValue.Target;
     if (target == null)
       return;
-    T obj1 = target.Value;
-    T obj2;
+    T current = target.Value;
+    T result;
     // For rotations, Delta is composed into the current value each press. Min, Max and WrapAround
     // are ignored.
     if (typeof (T).IsQuaternionType())
     {
-      obj2 = Coder<T>.Mul(obj1, this.Delta.Value);
+      result = Coder<T>.Mul(current, this.Delta.Value);
     }
     else
     {
-      T obj3 = Coder<T>.Add(obj1, this.Delta.Value);
+      T shifted = Coder<T>.Add(current, this.Delta.Value);
       if ((bool) this.WrapAround)
       {
         if (Coder<T>.SupportsRepeat)
@@ -70,12 +70,12 @@ public class ButtonValueShift<T> : Component, IButtonPressReceiver
           T y = Coder<T>.Sub(this.Max.Value, this.Min.Value);
           if ((bool) this.MaxIsExclusive)
             y = Coder<T>.Sub(y, Coder<T>.Abs(this.Delta.Value));
-          T f = Coder<T>.Sub(obj3, this.Min.Value);
+          T f = Coder<T>.Sub(shifted, this.Min.Value);
           T t = Coder<T>.Repeat(f, y);
-          obj2 = Coder<T>.Add(t, this.Min.Value);
+          result = Coder<T>.Add(t, this.Min.Value);
         }
         else
-          obj2 = obj3;
+          result = shifted;
       }
       else
       {
@@ -87,14 +87,14 @@ public class ButtonValueShift<T> : Component, IButtonPressReceiver
           // Delta 3 and value 9, the sum 12 gives 10, or 7 when exclusive.
           if ((bool) this.MaxIsExclusive)
             b = Coder<T>.Sub(b, Coder<T>.Abs(this.Delta.Value));
-          T a = Coder<T>.Max(obj3, this.Min.Value);
+          T a = Coder<T>.Max(shifted, this.Min.Value);
           // The upper bound is applied last, so if Min is above the bound the result is the bound.
-          obj3 = Coder<T>.Min(a, b);
+          shifted = Coder<T>.Min(a, b);
         }
-        obj2 = obj3;
+        result = shifted;
       }
     }
-    target.Value = obj2;
+    target.Value = result;
   }
 
   public void Pressing(IButton button, ButtonEventData eventData)

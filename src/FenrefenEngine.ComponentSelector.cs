@@ -89,13 +89,13 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 		{
 			// MakeGenericType throws ArgumentException when an argument violates a constraint, and
 			// that case becomes null below.
-			Type type2 = _genericType.Value.MakeGenericType(array);
-			PropertyInfo property = type2.GetProperty("IsValidGenericType", BindingFlags.Static | BindingFlags.Public);
+			Type constructedType = _genericType.Value.MakeGenericType(array);
+			PropertyInfo property = constructedType.GetProperty("IsValidGenericType", BindingFlags.Static | BindingFlags.Public);
 			if (property != null && !(bool)property.GetValue(null))
 			{
 				return null;
 			}
-			return type2;
+			return constructedType;
 		}
 		catch (ArgumentException)
 		{
@@ -177,12 +177,12 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 			// Fields are added in parameter order, which is the order GetCustomGenericType passes
 			// to MakeGenericType.
 			Type[] genericArguments = type.GetGenericArguments();
-			foreach (Type type2 in genericArguments)
+			foreach (Type argumentType in genericArguments)
 			{
-				TextField element = ui.HorizontalElementWithLabel<TextField>(type2.Name, 0.05f, () => ui.TextField("", false, null, false, default(LocaleString)), 0.01f);
+				TextField element = ui.HorizontalElementWithLabel<TextField>(argumentType.Name, 0.05f, () => ui.TextField("", false, null, false, default(LocaleString)), 0.01f);
 				if (GenericArgumentPrefiller.Target != null)
 				{
-					element.TargetString = GenericArgumentPrefiller.Target(type, type2);
+					element.TargetString = GenericArgumentPrefiller.Target(type, argumentType);
 				}
 				_customGenericArguments.Add(element);
 			}
@@ -199,23 +199,23 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 				makeButton(customAttribute.Type);
 			}
 			Type[] commonGenericTypes = WorkerInitializer.GetCommonGenericTypes(type);
-			foreach (Type type3 in commonGenericTypes)
+			foreach (Type commonType in commonGenericTypes)
 			{
 				// Checking a candidate can throw. It is logged and skipped so one bad type does
 				// not abort the list.
 				try
 				{
-					if (!type3.IsValidGenericType(true) || !World.Types.IsSupported(type3))
+					if (!commonType.IsValidGenericType(true) || !World.Types.IsSupported(commonType))
 					{
 						continue;
 					}
 				}
 				catch (Exception arg)
 				{
-					UniLog.Warning("Exception checking validity of a generic type: " + $"{type3}" + "for " + $"{type}" + "\n" + $"{arg}");
+					UniLog.Warning("Exception checking validity of a generic type: " + $"{commonType}" + "for " + $"{type}" + "\n" + $"{arg}");
 					continue;
 				}
-				makeButton(type3);
+				makeButton(commonType);
 			}
 		}
 		else
@@ -257,61 +257,61 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 				// applied.
 				keyCounter = new KeyCounter<string>();
 				hashSet = new HashSet<string>();
-				foreach (Type element2 in categoryNode.Elements)
+				foreach (Type elementType in categoryNode.Elements)
 				{
-					if (World.Types.IsSupported(element2))
+					if (World.Types.IsSupported(elementType))
 					{
-						GroupingAttribute customAttribute2 = element2.GetCustomAttribute<GroupingAttribute>();
-						if (customAttribute2 != null)
+						GroupingAttribute grouping = elementType.GetCustomAttribute<GroupingAttribute>();
+						if (grouping != null)
 						{
-							keyCounter.Increment(customAttribute2.GroupName);
+							keyCounter.Increment(grouping.GroupName);
 						}
 					}
 				}
 			}
 			List<Button> list = Pool.BorrowList<Button>();
-			foreach (Type element3 in categoryNode.Elements)
+			foreach (Type elementType in categoryNode.Elements)
 			{
-				if (World.Types.IsSupported(element3) && (ComponentFilter.Target == null || ComponentFilter.Target(element3)))
+				if (World.Types.IsSupported(elementType) && (ComponentFilter.Target == null || ComponentFilter.Target(elementType)))
 				{
-					GroupingAttribute customAttribute3 = element3.GetCustomAttribute<GroupingAttribute>();
-					if (group != null && customAttribute3?.GroupName != group)
+					GroupingAttribute grouping = elementType.GetCustomAttribute<GroupingAttribute>();
+					if (group != null && grouping?.GroupName != group)
 					{
 						continue;
 					}
-					Button button2;
+					Button elementButton;
 					// A group with at least two members collapses into one button, and hashSet
 					// keeps it to one per group. A lone member is listed as an ordinary type.
-					if (group == null && customAttribute3 != null && keyCounter[customAttribute3.GroupName] > 1)
+					if (group == null && grouping != null && keyCounter[grouping.GroupName] > 1)
 					{
-						if (!hashSet.Add(customAttribute3.GroupName))
+						if (!hashSet.Add(grouping.GroupName))
 						{
 							continue;
 						}
 						// Shows the last dot segment, so "A.B.C" becomes "C".
-						string text2 = (customAttribute3.GroupName.Split('.') as IEnumerable<string>)?.Last();
+						string groupName = (grouping.GroupName.Split('.') as IEnumerable<string>)?.Last();
 						// OpenGroupPressed splits this on ':' into path and group.
-						button2 = ui.Button(text2, RadiantUI_Constants.Sub.PURPLE, OpenGroupPressed, path + ":" + customAttribute3.GroupName, 0.35f);
-						list.Add(button2);
+						elementButton = ui.Button(groupName, RadiantUI_Constants.Sub.PURPLE, OpenGroupPressed, path + ":" + grouping.GroupName, 0.35f);
+						list.Add(elementButton);
 					}
-					else if (element3.IsGenericTypeDefinition)
+					else if (elementType.IsGenericTypeDefinition)
 					{
-						string value = Path.Combine(path, element3.AssemblyQualifiedName);
+						string value = Path.Combine(path, elementType.AssemblyQualifiedName);
 						if (group != null)
 						{
 							value += "?" + group;
 						}
-						button2 = ui.Button(element3.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.GREEN, OpenGenericTypesPressed, value, 0.35f);
-						list.Add(button2);
+						elementButton = ui.Button(elementType.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.GREEN, OpenGenericTypesPressed, value, 0.35f);
+						list.Add(elementButton);
 					}
 					else
 					{
 						// Closed types travel as encoded strings that OnAddComponentPressed
 						// decodes.
-						button2 = ui.Button(element3.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.CYAN, OnAddComponentPressed, World.Types.EncodeType(element3), 0.35f);
+						elementButton = ui.Button(elementType.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.CYAN, OnAddComponentPressed, World.Types.EncodeType(elementType), 0.35f);
 					}
-					button2.Label.ParseRichText.Value = false;
-					list.Add(button2);
+					elementButton.Label.ParseRichText.Value = false;
+					list.Add(elementButton);
 				}
 			}
 			// Sorted by label, with offsets from 10 upward. Cancel's offset of 1000000 keeps it
@@ -339,12 +339,12 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 	private void OnOpenCategoryPressed(IButton button, ButtonEventData eventData, string path)
 	{
 		// Separates an optional "?group" suffix, as built for Back and generic buttons.
-		int num = path.IndexOf("?");
+		int separatorIndex = path.IndexOf("?");
 		string group = null;
-		if (num >= 0)
+		if (separatorIndex >= 0)
 		{
-			group = path.Substring(num + 1);
-			path = path.Substring(0, num);
+			group = path.Substring(separatorIndex + 1);
+			path = path.Substring(0, separatorIndex);
 		}
 		BuildUI(path, false, group, false);
 	}
@@ -352,12 +352,12 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 	[SyncMethod(typeof(Delegate), null)]
 	private void OpenGenericTypesPressed(IButton button, ButtonEventData eventData, string pathType)
 	{
-		int num = pathType.IndexOf("?");
+		int separatorIndex = pathType.IndexOf("?");
 		string group = null;
-		if (num >= 0)
+		if (separatorIndex >= 0)
 		{
-			group = pathType.Substring(num + 1);
-			pathType = pathType.Substring(0, num);
+			group = pathType.Substring(separatorIndex + 1);
+			pathType = pathType.Substring(0, separatorIndex);
 		}
 		BuildUI(pathType, true, group, false);
 	}

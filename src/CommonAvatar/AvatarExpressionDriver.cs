@@ -304,13 +304,13 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Average(ref x, ref y8);
             case AvatarExpression.LipOverlayUpper:
                 {
-                    float num = 0f;
+                    float floor = 0f;
                     x = mouth.LipTopLeftOverUnder;
                     float y9 = mouth.LipTopRightOverUnder;
                     // Overlay and underlay (and stretch and tighten) average both sides first and
                     // clamp after. Left 0.6 and right -0.4 give an overlay of 0.1 and an underlay
                     // of 0, not the two sides clamped separately.
-                    return MathX.Max(num, MathX.Average(ref x, ref y9));
+                    return MathX.Max(floor, MathX.Average(ref x, ref y9));
                 }
             case AvatarExpression.LipOverlayUpperLeft:
                 return MathX.Max(0f, mouth.LipTopLeftOverUnder);
@@ -318,10 +318,10 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Max(0f, mouth.LipTopRightOverUnder);
             case AvatarExpression.LipUnderlayUpper:
                 {
-                    float num2 = 0f;
+                    float floor = 0f;
                     x = mouth.LipTopLeftOverUnder;
                     float y10 = mouth.LipTopRightOverUnder;
-                    return MathX.Max(num2, 0f - MathX.Average(ref x, ref y10));
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y10));
                 }
             case AvatarExpression.LipUnderlayUpperLeft:
                 return MathX.Max(0f, 0f - mouth.LipTopLeftOverUnder);
@@ -329,10 +329,10 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Max(0f, 0f - mouth.LipTopRightOverUnder);
             case AvatarExpression.LipOverlayLower:
                 {
-                    float num3 = 0f;
+                    float floor = 0f;
                     x = mouth.LipBottomLeftOverUnder;
                     float y11 = mouth.LipBottomRightOverUnder;
-                    return MathX.Max(num3, MathX.Average(ref x, ref y11));
+                    return MathX.Max(floor, MathX.Average(ref x, ref y11));
                 }
             case AvatarExpression.LipOverlayLowerLeft:
                 return MathX.Max(0f, mouth.LipBottomLeftOverUnder);
@@ -340,10 +340,10 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Max(0f, mouth.LipBottomRightOverUnder);
             case AvatarExpression.LipUnderlayLower:
                 {
-                    float num4 = 0f;
+                    float floor = 0f;
                     x = mouth.LipBottomLeftOverUnder;
                     float y12 = mouth.LipBottomRightOverUnder;
-                    return MathX.Max(num4, 0f - MathX.Average(ref x, ref y12));
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y12));
                 }
             case AvatarExpression.LipUnderlayLowerLeft:
                 return MathX.Max(0f, 0f - mouth.LipBottomLeftOverUnder);
@@ -351,10 +351,10 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Max(0f, 0f - mouth.LipBottomRightOverUnder);
             case AvatarExpression.LipStretch:
                 {
-                    float num5 = 0f;
+                    float floor = 0f;
                     x = mouth.LipLeftStretchTighten;
                     float y13 = mouth.LipRightStretchTighten;
-                    return MathX.Max(num5, MathX.Average(ref x, ref y13));
+                    return MathX.Max(floor, MathX.Average(ref x, ref y13));
                 }
             case AvatarExpression.LipStretchLeft:
                 return MathX.Max(0f, mouth.LipLeftStretchTighten);
@@ -362,10 +362,10 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return MathX.Max(0f, mouth.LipRightStretchTighten);
             case AvatarExpression.LipTighten:
                 {
-                    float num6 = 0f;
+                    float floor = 0f;
                     x = mouth.LipLeftStretchTighten;
                     float y14 = mouth.LipRightStretchTighten;
-                    return MathX.Max(num6, 0f - MathX.Average(ref x, ref y14));
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y14));
                 }
             case AvatarExpression.LipTightenLeft:
                 return MathX.Max(0f, 0f - mouth.LipLeftStretchTighten);
@@ -460,22 +460,22 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
         {
             strengthMultiplierValue *= Settings.GetActiveSetting<MysterySettings>()?.Expressiveness.Value ?? 1f;
         }
-        foreach (ExpressionDriver expressionDriver2 in ExpressionDrivers)
+        foreach (ExpressionDriver expressionDriver in ExpressionDrivers)
         {
-            if (expressionDriver2.Target.IsLinkValid)
+            if (expressionDriver.Target.IsLinkValid)
             {
-                float num = Eval(target, expressionDriver2.Expression.Value, expressionDriver2.EstimateIfNotTracked.Value);
+                float expressionValue = Eval(target, expressionDriver.Expression.Value, expressionDriver.EstimateIfNotTracked.Value);
                 // Speaking damps the raw value before Min/Max are applied. With volume 0.8 and
                 // strength 0.75 the factor is 1 - 0.6 = 0.4, so a JawOpen of 0.5 becomes 0.2.
-                num *= 1f - volumeSupressionWeight * expressionDriver2.VolumeSupressionStrength.Value;
+                expressionValue *= 1f - volumeSupressionWeight * expressionDriver.VolumeSupressionStrength.Value;
                 // Lerp maps the 0..1 result into Min..Max. A Min of -1 (set for the horizontal
                 // jaw driver) makes 0 map to -1 and 0.5 map to 0. Values outside 0..1 from
                 // the source extrapolate past the range.
-                num = MathX.Lerp(expressionDriver2.Min, expressionDriver2.Max, num);
+                expressionValue = MathX.Lerp(expressionDriver.Min, expressionDriver.Max, expressionValue);
                 // StrengthMultiplier scales the output after the Min/Max mapping, so a nonzero Min
                 // is scaled as well. With Min 0.2, Max 1 and strength 2, a zero input still writes
                 // 0.4.
-                expressionDriver2.Target.Target.Value = num * strengthMultiplierValue;
+                expressionDriver.Target.Target.Value = expressionValue * strengthMultiplierValue;
             }
         }
     }
@@ -564,14 +564,14 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 continue;
             }
 
-            string name2 = skin.BlendShapeName(i);
-            List<string> list2 = NameHeuristicsHelper.SplitName(name2);
-            Chirality? chirality = NameHeuristicsHelper.NameToBoneChirality(name2, list2);
-            AvatarExpression? avatarExpression = DetermineExpression(list2, name2, chirality);
-            UniLog.Log("Name: " + name2 + ", Expression: " + avatarExpression);
+            string blendshapeName = skin.BlendShapeName(i);
+            List<string> nameParts = NameHeuristicsHelper.SplitName(blendshapeName);
+            Chirality? chirality = NameHeuristicsHelper.NameToBoneChirality(blendshapeName, nameParts);
+            AvatarExpression? avatarExpression = DetermineExpression(nameParts, blendshapeName, chirality);
+            UniLog.Log("Name: " + blendshapeName + ", Expression: " + avatarExpression);
             if (avatarExpression.HasValue)
             {
-                list.Add(new ExpressionCandidate(avatarExpression.Value, DetermineTarget(list2), element, list2));
+                list.Add(new ExpressionCandidate(avatarExpression.Value, DetermineTarget(nameParts), element, nameParts));
             }
         }
         DictionaryList<AvatarExpression, ExpressionCandidate> dictionaryList = new DictionaryList<AvatarExpression, ExpressionCandidate>();
@@ -580,34 +580,34 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             dictionaryList.Add(item.expression, item);
         }
         list.Clear();
-        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> item2 in dictionaryList)
+        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in dictionaryList)
         {
             // A single candidate needs no trimming, even if its region is unknown.
-            if (item2.Value.Count == 1)
+            if (candidates.Value.Count == 1)
             {
                 continue;
             }
 
-            if (item2.Value.Any((ExpressionCandidate c) => c.target == FaceTarget.Unknown) && item2.Value.Any((ExpressionCandidate c) => c.target != FaceTarget.Unknown))
+            if (candidates.Value.Any((ExpressionCandidate c) => c.target == FaceTarget.Unknown) && candidates.Value.Any((ExpressionCandidate c) => c.target != FaceTarget.Unknown))
             {
-                item2.Value.RemoveAll((ExpressionCandidate c) => c.target == FaceTarget.Unknown);
+                candidates.Value.RemoveAll((ExpressionCandidate c) => c.target == FaceTarget.Unknown);
             }
-            foreach (ExpressionCandidate item3 in item2.Value)
+            foreach (ExpressionCandidate candidate in candidates.Value)
             {
-                if (item3.names.Contains("jaw"))
+                if (candidate.names.Contains("jaw"))
                 {
-                    item3.score = 5;
+                    candidate.score = 5;
                 }
-                else if (item3.names.Contains("lip"))
+                else if (candidate.names.Contains("lip"))
                 {
-                    item3.score = 4;
+                    candidate.score = 4;
                 }
-                else if (item3.names.Contains("mouth"))
+                else if (candidate.names.Contains("mouth"))
                 {
-                    item3.score = 3;
+                    candidate.score = 3;
                 }
             }
-            item2.Value.Sort(delegate (ExpressionCandidate a, ExpressionCandidate b)
+            candidates.Value.Sort(delegate (ExpressionCandidate a, ExpressionCandidate b)
             {
                 // The sort is descending, so more name parts and a higher score come first.
                 // Candidates that name none of the scored words keep a score of 0.
@@ -618,17 +618,17 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 }
                 return -a.score.CompareTo(b.score);
             });
-            ExpressionCandidate firstMouthJaw = item2.Value.FirstOrDefault((ExpressionCandidate c) => c.target == FaceTarget.MouthJaw);
+            ExpressionCandidate firstMouthJaw = candidates.Value.FirstOrDefault((ExpressionCandidate c) => c.target == FaceTarget.MouthJaw);
             if (firstMouthJaw != null)
             {
-                item2.Value.RemoveAll((ExpressionCandidate c) => c.target == FaceTarget.MouthJaw && c != firstMouthJaw);
+                candidates.Value.RemoveAll((ExpressionCandidate c) => c.target == FaceTarget.MouthJaw && c != firstMouthJaw);
             }
         }
-        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> item4 in dictionaryList)
+        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in dictionaryList)
         {
-            foreach (ExpressionCandidate item5 in item4.Value)
+            foreach (ExpressionCandidate candidate in candidates.Value)
             {
-                list.Add(item5);
+                list.Add(candidate);
             }
         }
         // When both one-sided versions exist, the combined blendshape is dropped so the same
@@ -647,9 +647,9 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
         RemoveComposites(list, AvatarExpression.GrinRight, AvatarExpression.LipRaiseUpperRight);
         RemoveComposites(list, AvatarExpression.Grin, AvatarExpression.LipRaiseUpperLeft, AvatarExpression.LipRaiseUpperRight);
         RemoveComposites(list, AvatarExpression.Angry, AvatarExpression.LipRaiseUpperLeft, AvatarExpression.LipRaiseUpperRight, AvatarExpression.LipRaiseLowerLeft, AvatarExpression.LipRaiseLowerRight);
-        foreach (ExpressionCandidate item6 in list)
+        foreach (ExpressionCandidate candidate in list)
         {
-            AddExpression(item6.expression, item6.field);
+            AddExpression(candidate.expression, candidate.field);
         }
     }
 
@@ -758,7 +758,7 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
         }
         // This flag marks names with "m0" that also split to include "expressions". For those,
         // smile+closed is not treated as a closed smile, and smile+open is skipped entirely.
-        bool flag = name.Contains("m0") && names.Contains("expressions");
+        bool m0Expressions = name.Contains("m0") && names.Contains("expressions");
         if (names.Contains("blep"))
         {
             return AvatarExpression.TongueOut;
@@ -935,7 +935,7 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
         }
         if (names.Contains("smile") || names.Contains("happy"))
         {
-            if ((names.Contains("close") || names.Contains("closed")) && !flag)
+            if ((names.Contains("close") || names.Contains("closed")) && !m0Expressions)
             {
                 if (chirality == Chirality.Left)
                 {
@@ -949,7 +949,7 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             }
             if (names.Contains("open"))
             {
-                if (flag)
+                if (m0Expressions)
                 {
                     return null;
                 }

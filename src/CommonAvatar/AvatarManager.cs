@@ -107,20 +107,20 @@ public class AvatarManager : UserRootComponent
 				AvatarManager registeredComponent = user.Root.GetRegisteredComponent<AvatarManager>();
 				if (registeredComponent != null)
 				{
-					Slot slot = registeredComponent?.AutomaticNameBadge;
-					Slot slot2 = registeredComponent?.AutomaticIconBadge;
-					Slot slot3 = registeredComponent?.AutomaticLiveBadge;
-					if (slot != null)
+					Slot nameBadge = registeredComponent?.AutomaticNameBadge;
+					Slot iconBadge = registeredComponent?.AutomaticIconBadge;
+					Slot liveBadge = registeredComponent?.AutomaticLiveBadge;
+					if (nameBadge != null)
 					{
-						onRootFound(slot);
+						onRootFound(nameBadge);
 					}
-					if (slot2 != null)
+					if (iconBadge != null)
 					{
-						onRootFound(slot2);
+						onRootFound(iconBadge);
 					}
-					if (slot3 != null)
+					if (liveBadge != null)
 					{
-						onRootFound(slot3);
+						onRootFound(liveBadge);
 					}
 					Slot localNameplate = user.Root?.LocalNameplate;
 					if (localNameplate != null && !localNameplate.IsRemoved)
@@ -131,10 +131,10 @@ public class AvatarManager : UserRootComponent
 				user.Root.Slot.ForeachComponentInChildren(delegate(AvatarNameplateVisibilityDriver d)
 				{
 					// The nearest slot above the visibility target is treated as the badge root.
-					Slot slot4 = d.Visible.Target?.FindNearestParent<Slot>();
-					if (slot4 != null)
+					Slot badgeRoot = d.Visible.Target?.FindNearestParent<Slot>();
+					if (badgeRoot != null)
 					{
-						onRootFound(slot4);
+						onRootFound(badgeRoot);
 					}
 				}, true);
 			}
@@ -259,11 +259,11 @@ public class AvatarManager : UserRootComponent
 		string name = template.Name;
 		// Duplicate names get a suffix starting at (2). A second "Icon" becomes "Icon(2)" and a
 		// third becomes "Icon(3)".
-		int num = 2;
+		int nextNumber = 2;
 		while (_badgeTemplates.Target.FindChild(template.Name) != null)
 		{
-			int num2 = num++;
-			template.Name = name + "(" + num2.ToString() + ")";
+			int number = nextNumber++;
+			template.Name = name + "(" + number.ToString() + ")";
 		}
 		template.Parent = _badgeTemplates.Target;
 		// Templates stay inactive and are only copied by the badge managers.
@@ -432,151 +432,151 @@ public class AvatarManager : UserRootComponent
 		}
 		IsEquippingManually = isManualEquip;
 		HashSet<BodyNode> bodyNodes = new HashSet<BodyNode>();
-		List<IAvatarObject> list = target.GetComponentsInChildren<IAvatarObject>((IAvatarObject o) => CanEquip(o));
+		List<IAvatarObject> avatarObjects = target.GetComponentsInChildren<IAvatarObject>((IAvatarObject o) => CanEquip(o));
 		// Only the first object slot per body node is a candidate, because HashSet.Add rejects
 		// duplicates.
-		List<AvatarObjectSlot> list2 = Slot.ActiveUserRoot.GetRegisteredComponents((AvatarObjectSlot s) => bodyNodes.Add(s.Node.Value));
-		Dictionary<AvatarGroup, List<IAvatarObject>> dictionary = new Dictionary<AvatarGroup, List<IAvatarObject>>();
-		List<IAvatarObject> list3 = new List<IAvatarObject>();
-		List<EquipPair> list4 = new List<EquipPair>();
-		HashSet<IAvatarObject> hashSet = new HashSet<IAvatarObject>();
+		List<AvatarObjectSlot> freeSlots = Slot.ActiveUserRoot.GetRegisteredComponents((AvatarObjectSlot s) => bodyNodes.Add(s.Node.Value));
+		Dictionary<AvatarGroup, List<IAvatarObject>> groupedObjects = new Dictionary<AvatarGroup, List<IAvatarObject>>();
+		List<IAvatarObject> ungroupedObjects = new List<IAvatarObject>();
+		List<EquipPair> equipPairs = new List<EquipPair>();
+		HashSet<IAvatarObject> dequippedObjects = new HashSet<IAvatarObject>();
 		// Highest EquipOrderPriority first, so those objects get the first pick of the free slots.
-		list.Sort((IAvatarObject a, IAvatarObject b) => -a.EquipOrderPriority.CompareTo(b.EquipOrderPriority));
-		foreach (IAvatarObject obj in list)
+		avatarObjects.Sort((IAvatarObject a, IAvatarObject b) => -a.EquipOrderPriority.CompareTo(b.EquipOrderPriority));
+		foreach (IAvatarObject obj in avatarObjects)
 		{
-			foreach (AvatarObjectSlot item in list2)
+			foreach (AvatarObjectSlot item in freeSlots)
 			{
 				IAvatarObject value = item.Equipped.Target;
 				AvatarGroup componentInParents = obj.Slot.GetComponentInParents<AvatarGroup>();
-				if (item.PreEquip(obj, hashSet))
+				if (item.PreEquip(obj, dequippedObjects))
 				{
-					list4.Add(new EquipPair(item, obj));
+					equipPairs.Add(new EquipPair(item, obj));
 					// Replacing a grouped object pulls out the rest of its group as well.
-					TryRemoveGroup(value, hashSet);
+					TryRemoveGroup(value, dequippedObjects);
 					// The slot is taken out so that no other object can claim it. The loop breaks
 					// right away, so the running enumeration never sees the changed list.
-					list2.Remove(item);
+					freeSlots.Remove(item);
 					if (componentInParents != null)
 					{
-						if (!dictionary.TryGetValue(componentInParents, out var value2))
+						if (!groupedObjects.TryGetValue(componentInParents, out var groupObjects))
 						{
-							value2 = new List<IAvatarObject>();
-							dictionary.Add(componentInParents, value2);
+							groupObjects = new List<IAvatarObject>();
+							groupedObjects.Add(componentInParents, groupObjects);
 						}
-						value2.Add(obj);
+						groupObjects.Add(obj);
 					}
 					else
 					{
-						list3.Add(obj);
+						ungroupedObjects.Add(obj);
 					}
 					break;
 				}
 			}
 		}
-		HashSet<BodyNode> hashSet2 = new HashSet<BodyNode>();
-		foreach (EquipPair item2 in list4)
+		HashSet<BodyNode> exclusiveNodes = new HashSet<BodyNode>();
+		foreach (EquipPair pair in equipPairs)
 		{
-			foreach (BodyNode mutuallyExclusiveNode in item2.avatarObject.MutuallyExclusiveNodes)
+			foreach (BodyNode mutuallyExclusiveNode in pair.avatarObject.MutuallyExclusiveNodes)
 			{
-				hashSet2.Add(mutuallyExclusiveNode);
+				exclusiveNodes.Add(mutuallyExclusiveNode);
 			}
 		}
 		// Slots whose nodes are mutually exclusive with a new object are dequipped, but only if
 		// they weren't just filled.
-		foreach (BodyNode node in hashSet2)
+		foreach (BodyNode node in exclusiveNodes)
 		{
-			list2.FirstOrDefault((AvatarObjectSlot s) => s.Node.Value == node)?.Dequip(hashSet);
+			freeSlots.FirstOrDefault((AvatarObjectSlot s) => s.Node.Value == node)?.Dequip(dequippedObjects);
 		}
-		foreach (IAvatarObject item3 in hashSet)
+		foreach (IAvatarObject dequippedObject in dequippedObjects)
 		{
 			// Dequipped objects are detached from the avatar before any new parent is set.
-			if (item3.Slot.IsChildOf(Slot))
+			if (dequippedObject.Slot.IsChildOf(Slot))
 			{
-				item3.Slot.Parent = null;
+				dequippedObject.Slot.Parent = null;
 			}
 		}
 		if (forceDestroyOld)
 		{
-			foreach (IAvatarObject item4 in hashSet)
+			foreach (IAvatarObject dequippedObject in dequippedObjects)
 			{
-				item4?.Slot?.Destroy();
+				dequippedObject?.Slot?.Destroy();
 			}
 		}
 		// The real Equip calls run only after all the dequips, so the old and new parts never hold
 		// a slot together.
-		foreach (EquipPair item5 in list4)
+		foreach (EquipPair pair in equipPairs)
 		{
-			item5.objectSlot.Equip(item5.avatarObject);
+			pair.objectSlot.Equip(pair.avatarObject);
 		}
-		foreach (KeyValuePair<AvatarGroup, List<IAvatarObject>> item6 in dictionary)
+		foreach (KeyValuePair<AvatarGroup, List<IAvatarObject>> groupEntry in groupedObjects)
 		{
 			EquippedGroup equippedGroup = _objectGroups.Add();
-			equippedGroup.Group.Target = item6.Key;
-			foreach (IAvatarObject item7 in list)
+			equippedGroup.Group.Target = groupEntry.Key;
+			foreach (IAvatarObject groupMember in avatarObjects)
 			{
-				if (item7.Slot.GetComponentInParents<AvatarGroup>() == item6.Key)
+				if (groupMember.Slot.GetComponentInParents<AvatarGroup>() == groupEntry.Key)
 				{
-					equippedGroup.Objects.Add(item7);
+					equippedGroup.Objects.Add(groupMember);
 				}
 			}
 			// The group's previous parent is remembered so TryRemoveGroup can put the group back
 			// there.
-			if (!item6.Key.Slot.IsChildOf(Slot))
+			if (!groupEntry.Key.Slot.IsChildOf(Slot))
 			{
-				item6.Key.OriginalParent.Target = item6.Key.Slot.Parent;
-				item6.Key.Slot.Parent = Slot;
+				groupEntry.Key.OriginalParent.Target = groupEntry.Key.Slot.Parent;
+				groupEntry.Key.Slot.Parent = Slot;
 			}
 		}
-		foreach (IAvatarObject item8 in list3)
+		foreach (IAvatarObject ungroupedObject in ungroupedObjects)
 		{
-			if (!item8.Slot.IsChildOf(Slot))
+			if (!ungroupedObject.Slot.IsChildOf(Slot))
 			{
-				item8.Slot.Parent = Slot;
+				ungroupedObject.Slot.Parent = Slot;
 			}
 		}
 		// Slots still left in the list got nothing this round and are handed to the empty-slot
 		// handler.
 		if (!isFillingEmptySlot)
 		{
-			FillEmptySlots(list2);
+			FillEmptySlots(freeSlots);
 		}
 		User activeUser = Slot.ActiveUserRoot.ActiveUser;
 		if (AutoAddNameBadge.Value)
 		{
 			// A user-supplied nametag outside the view node replaces the automatic badge. Without
 			// one, the default badge is created only once.
-			bool num = Slot.GetComponentInChildren<AvatarNameTagAssigner>((AvatarNameTagAssigner a) => a.Slot != _autoNameBadge.Target && !IsUnderView(a.Slot)) != null;
-			if (!num && _autoNameBadge.Target == null)
+			bool hasCustomNameTag = Slot.GetComponentInChildren<AvatarNameTagAssigner>((AvatarNameTagAssigner a) => a.Slot != _autoNameBadge.Target && !IsUnderView(a.Slot)) != null;
+			if (!hasCustomNameTag && _autoNameBadge.Target == null)
 			{
 				_autoNameBadge.Target = Slot.SetupDefaultNameBadge(activeUser);
 				UpdateNameTags();
 			}
-			if (num)
+			if (hasCustomNameTag)
 			{
 				_autoNameBadge.Target?.Destroy();
 			}
 		}
 		if (AutoAddIconBadge.Value)
 		{
-			bool num2 = Slot.GetComponentInChildren<AvatarBadgeManager>((AvatarBadgeManager b) => b.Slot != _autoIconBadge.Target && !IsUnderView(b.Slot)) != null;
-			if (!num2 && _autoIconBadge.Target == null)
+			bool hasCustomIconBadge = Slot.GetComponentInChildren<AvatarBadgeManager>((AvatarBadgeManager b) => b.Slot != _autoIconBadge.Target && !IsUnderView(b.Slot)) != null;
+			if (!hasCustomIconBadge && _autoIconBadge.Target == null)
 			{
 				_autoIconBadge.Target = Slot.SetupDefaultIconBadge(activeUser);
 				UpdateBadges();
 			}
-			if (num2)
+			if (hasCustomIconBadge)
 			{
 				_autoIconBadge.Target?.Destroy();
 			}
 		}
 		if (AutoAddLiveIndicator.Value)
 		{
-			bool num3 = Slot.GetComponentInChildren<AvatarLiveIndicator>((AvatarLiveIndicator b) => b.Slot != _autoLiveIndicator.Target && !IsUnderView(b.Slot)) != null;
-			if (!num3 && _autoLiveIndicator.Target == null)
+			bool hasCustomLiveIndicator = Slot.GetComponentInChildren<AvatarLiveIndicator>((AvatarLiveIndicator b) => b.Slot != _autoLiveIndicator.Target && !IsUnderView(b.Slot)) != null;
+			if (!hasCustomLiveIndicator && _autoLiveIndicator.Target == null)
 			{
 				_autoLiveIndicator.Target = Slot.SetupDefaultLiveIndicator(activeUser);
 			}
-			if (num3)
+			if (hasCustomLiveIndicator)
 			{
 				_autoLiveIndicator.Target?.Destroy();
 			}

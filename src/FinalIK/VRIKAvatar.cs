@@ -736,7 +736,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		{
 			IK.Target?.SolveIK();
 		}
-		bool flag;
+		bool collidersActive;
 		// Rescales only when tracked height or compensation changed, and ignores heights of 0.8 or
 		// less as untracked readings.
 		if (IsEquipped && IsUnderLocalUser && (InputInterface.UserHeight != _lastHeadHeight || _lastHeightCompensation != ActualHeightCompensation) && InputInterface.UserHeight > 0.8f)
@@ -745,7 +745,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 		}
 		if (IsUnderLocalUser)
 		{
-			flag = true;
+			collidersActive = true;
 		}
 		else
 		{
@@ -754,12 +754,12 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 			float x = ((Slot.ActiveUserRoot != null) ? Slot.ActiveUserRoot.ActiveUser.DistanceToLocalUserHead : ((LocalUserRoot == null) ? float.MaxValue : MathX.Distance(_headNode.Target.Slot.GlobalPosition, LocalUserRoot.HeadPosition)));
 			// Example: AvatarHeight 1.8 at global scale 1 with ratio 4 gives a 3.6 radius within
 			// which full rig colliders are enabled.
-			float num = Slot.LocalScaleToGlobal(AvatarHeight) * 0.5f * RigCollidersRadiusRatio.Value;
-			flag = x <= num;
+			float colliderRadius = Slot.LocalScaleToGlobal(AvatarHeight) * 0.5f * RigCollidersRadiusRatio.Value;
+			collidersActive = x <= colliderRadius;
 		}
-		if (flag != _lastCollidersActive)
+		if (collidersActive != _lastCollidersActive)
 		{
-			_lastCollidersActive = flag;
+			_lastCollidersActive = collidersActive;
 			_collidersActiveDirty = true;
 		}
 		// Collider drives are only rewritten when the active state flips or a drive list changed,
@@ -844,14 +844,14 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	private float ProcessGaitAngle(float angle)
 	{
 		angle = MathX.Repeat(angle, MathX.PI * 2f);
-		float num = _cycleGroundRatio * (MathX.PI * 2f);
-		if (angle < num)
+		float groundPhaseEnd = _cycleGroundRatio * (MathX.PI * 2f);
+		if (angle < groundPhaseEnd)
 		{
 			// Example: ratio 0.55 puts angle PI at 0.55*PI... more exactly angle 0.55*2PI maps to
 			// PI.
-			return MathX.InverseLerp(0f, num, angle) * MathX.PI;
+			return MathX.InverseLerp(0f, groundPhaseEnd, angle) * MathX.PI;
 		}
-		return MathX.InverseLerp(num, MathX.PI * 2f, angle) * MathX.PI + MathX.PI;
+		return MathX.InverseLerp(groundPhaseEnd, MathX.PI * 2f, angle) * MathX.PI + MathX.PI;
 	}
 
 	/// <summary>
@@ -908,12 +908,12 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	private void RescaleAvatar(UserRoot userRoot, float headHeight, bool rescaleUser)
 	{
 		RescaleAvatar(userRoot.Slot, headHeight);
-		float num = userRoot.GlobalScale * headHeight;
+		float userHeight = userRoot.GlobalScale * headHeight;
 		// Example: pre-equip 1.8, user scale 1 and head 1.5 gives a difference of 0.3, over the
 		// 0.2 threshold, so the user scale becomes 1.2.
-		if (rescaleUser && MathX.Abs(num - _preEquipHeight) >= UserResizeThreshold.Value)
+		if (rescaleUser && MathX.Abs(userHeight - _preEquipHeight) >= UserResizeThreshold.Value)
 		{
-			userRoot.GlobalScale *= _preEquipHeight / num;
+			userRoot.GlobalScale *= _preEquipHeight / userHeight;
 		}
 		// Cached values let OnCommonUpdate detect later height or compensation changes.
 		_lastHeadHeight = headHeight;
@@ -1025,59 +1025,59 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	{
 		IK.Target.ResetTransforms();
 		IKSolverVR.References boneReferences = IK.Target.Solver.BoneReferences;
-		Slot target = boneReferences.root.Target;
-		Slot target2 = boneReferences.pelvis.Target;
-		Slot target3 = boneReferences.leftFoot.Target;
-		Slot target4 = boneReferences.rightFoot.Target;
+		Slot rootBone = boneReferences.root.Target;
+		Slot pelvis = boneReferences.pelvis.Target;
+		Slot leftFoot = boneReferences.leftFoot.Target;
+		Slot rightFoot = boneReferences.rightFoot.Target;
 		Slot leftToesOrFoot = boneReferences.LeftToesOrFoot;
 		Slot rightToesOrFoot = boneReferences.RightToesOrFoot;
-		Slot target5 = boneReferences.leftThigh.Target;
-		Slot target6 = boneReferences.rightThigh.Target;
-		Slot target7 = _pelvisProxy.Target;
-		Slot slot = _pelvisNode.Target.Slot;
-		Slot target8 = _leftFootProxy.Target;
-		Slot slot2 = _leftFootNode.Target.Slot;
-		Slot target9 = _rightFootProxy.Target;
-		Slot slot3 = _rightFootNode.Target.Slot;
-		float3 forward = target.LocalDirectionToGlobal(float3.Forward);
-		float3 up = target.LocalDirectionToGlobal(float3.Up);
+		Slot leftThigh = boneReferences.leftThigh.Target;
+		Slot rightThigh = boneReferences.rightThigh.Target;
+		Slot pelvisProxy = _pelvisProxy.Target;
+		Slot pelvisNode = _pelvisNode.Target.Slot;
+		Slot leftFootProxy = _leftFootProxy.Target;
+		Slot leftFootNode = _leftFootNode.Target.Slot;
+		Slot rightFootProxy = _rightFootProxy.Target;
+		Slot rightFootNode = _rightFootNode.Target.Slot;
+		float3 forward = rootBone.LocalDirectionToGlobal(float3.Forward);
+		float3 up = rootBone.LocalDirectionToGlobal(float3.Up);
 		floatQ globalRotation = floatQ.LookRotation(in forward, in up);
-		slot.GlobalPosition = MathX.Average(target2.GlobalPosition, target5.GlobalPosition, target6.GlobalPosition);
-		slot.GlobalRotation = globalRotation;
-		float value = MathX.Angle(target2.GlobalRotation, target7.GlobalRotation);
-		float value2 = MathX.Distance(target2.GlobalPosition, target7.GlobalPosition);
+		pelvisNode.GlobalPosition = MathX.Average(pelvis.GlobalPosition, leftThigh.GlobalPosition, rightThigh.GlobalPosition);
+		pelvisNode.GlobalRotation = globalRotation;
+		float pelvisAngle = MathX.Angle(pelvis.GlobalRotation, pelvisProxy.GlobalRotation);
+		float pelvisDistance = MathX.Distance(pelvis.GlobalPosition, pelvisProxy.GlobalPosition);
 		// A null keepAngle or keepDistance disables that threshold, so calibrated proxies are then
 		// kept.
-		if (!PelvisCalibrated.Value || (keepAngle.HasValue && value > keepAngle.Value) || (keepDistance.HasValue && value2 > keepDistance.Value))
+		if (!PelvisCalibrated.Value || (keepAngle.HasValue && pelvisAngle > keepAngle.Value) || (keepDistance.HasValue && pelvisDistance > keepDistance.Value))
 		{
-			target7.GlobalPosition = target2.GlobalPosition;
-			target7.GlobalRotation = target2.GlobalRotation;
+			pelvisProxy.GlobalPosition = pelvis.GlobalPosition;
+			pelvisProxy.GlobalRotation = pelvis.GlobalRotation;
 		}
-		bool flag = false;
-		slot2.GlobalPosition = target3.GlobalPosition;
-		slot2.GlobalRotation = globalRotation;
-		float value3 = MathX.Angle(leftToesOrFoot.GlobalRotation, target8.GlobalRotation);
-		float value4 = MathX.Distance(leftToesOrFoot.GlobalPosition, target8.GlobalPosition);
-		if (!FeetCalibrated.Value || (keepAngle.HasValue && value3 > keepAngle.Value) || (keepDistance.HasValue && value4 > keepDistance.Value))
+		bool footProxyMoved = false;
+		leftFootNode.GlobalPosition = leftFoot.GlobalPosition;
+		leftFootNode.GlobalRotation = globalRotation;
+		float leftFootAngle = MathX.Angle(leftToesOrFoot.GlobalRotation, leftFootProxy.GlobalRotation);
+		float leftFootDistance = MathX.Distance(leftToesOrFoot.GlobalPosition, leftFootProxy.GlobalPosition);
+		if (!FeetCalibrated.Value || (keepAngle.HasValue && leftFootAngle > keepAngle.Value) || (keepDistance.HasValue && leftFootDistance > keepDistance.Value))
 		{
-			target8.GlobalPosition = leftToesOrFoot.GlobalPosition;
-			target8.GlobalRotation = leftToesOrFoot.GlobalRotation;
-			flag = true;
+			leftFootProxy.GlobalPosition = leftToesOrFoot.GlobalPosition;
+			leftFootProxy.GlobalRotation = leftToesOrFoot.GlobalRotation;
+			footProxyMoved = true;
 		}
-		slot3.GlobalPosition = target4.GlobalPosition;
-		slot3.GlobalRotation = globalRotation;
-		float value5 = MathX.Angle(rightToesOrFoot.GlobalRotation, target9.GlobalRotation);
-		float value6 = MathX.Distance(rightToesOrFoot.GlobalPosition, target9.GlobalPosition);
-		if (!FeetCalibrated.Value || (keepAngle.HasValue && value5 > keepAngle.Value) || (keepDistance.HasValue && value6 > keepDistance.Value))
+		rightFootNode.GlobalPosition = rightFoot.GlobalPosition;
+		rightFootNode.GlobalRotation = globalRotation;
+		float rightFootAngle = MathX.Angle(rightToesOrFoot.GlobalRotation, rightFootProxy.GlobalRotation);
+		float rightFootDistance = MathX.Distance(rightToesOrFoot.GlobalPosition, rightFootProxy.GlobalPosition);
+		if (!FeetCalibrated.Value || (keepAngle.HasValue && rightFootAngle > keepAngle.Value) || (keepDistance.HasValue && rightFootDistance > keepDistance.Value))
 		{
-			target9.GlobalPosition = rightToesOrFoot.GlobalPosition;
-			target9.GlobalRotation = rightToesOrFoot.GlobalRotation;
-			flag = true;
+			rightFootProxy.GlobalPosition = rightToesOrFoot.GlobalPosition;
+			rightFootProxy.GlobalRotation = rightToesOrFoot.GlobalRotation;
+			footProxyMoved = true;
 		}
 		PelvisCalibrated.Value = true;
 		FeetCalibrated.Value = true;
 		// Default knee proxies are realigned only when a foot proxy moved.
-		if (flag)
+		if (footProxyMoved)
 		{
 			EnsureDefaultKneeProxies(realign: true);
 		}
@@ -1289,18 +1289,18 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	private void InitializeLocomotionColliders()
 	{
 		IKSolverVR.References boneReferences = IK.Target.Solver.BoneReferences;
-		Slot target = boneReferences.pelvis.Target;
-		Slot target2 = boneReferences.leftUpperArm.Target;
-		Slot target3 = boneReferences.rightUpperArm.Target;
-		Slot target4 = boneReferences.leftHand.Target;
-		Slot target5 = boneReferences.rightHand.Target;
-		target.AttachComponent<LocomotionAnimationBodyCollider>();
-		LocomotionAnimationBodyCollider locomotionAnimationBodyCollider = target2.AttachComponent<LocomotionAnimationBodyCollider>();
-		LocomotionAnimationBodyCollider locomotionAnimationBodyCollider2 = target3.AttachComponent<LocomotionAnimationBodyCollider>();
-		locomotionAnimationBodyCollider.IgnoreForLeftHand.Value = true;
-		locomotionAnimationBodyCollider2.IgnoreForRightHand.Value = true;
-		target4.AttachComponent<LocomotionAnimationColliderBlock>();
-		target5.AttachComponent<LocomotionAnimationColliderBlock>();
+		Slot pelvis = boneReferences.pelvis.Target;
+		Slot leftUpperArm = boneReferences.leftUpperArm.Target;
+		Slot rightUpperArm = boneReferences.rightUpperArm.Target;
+		Slot leftHand = boneReferences.leftHand.Target;
+		Slot rightHand = boneReferences.rightHand.Target;
+		pelvis.AttachComponent<LocomotionAnimationBodyCollider>();
+		LocomotionAnimationBodyCollider leftArmCollider = leftUpperArm.AttachComponent<LocomotionAnimationBodyCollider>();
+		LocomotionAnimationBodyCollider rightArmCollider = rightUpperArm.AttachComponent<LocomotionAnimationBodyCollider>();
+		leftArmCollider.IgnoreForLeftHand.Value = true;
+		rightArmCollider.IgnoreForRightHand.Value = true;
+		leftHand.AttachComponent<LocomotionAnimationColliderBlock>();
+		rightHand.AttachComponent<LocomotionAnimationColliderBlock>();
 	}
 
 	private void InitializeFacetAnchors()
