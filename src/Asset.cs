@@ -97,20 +97,20 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 			}
 			return newVariant;
 		}
-		V val = this.TargetVariant.CombineWith(newVariant);
-		if (val == null)
+		V combined = this.TargetVariant.CombineWith(newVariant);
+		if (combined == null)
 		{
 			return null;
 		}
-		if (!this.TargetVariant.Equals(val))
+		if (!this.TargetVariant.Equals(combined))
 		{
-			if (!this.TargetVariant.CanConvertTo(val))
+			if (!this.TargetVariant.CanConvertTo(combined))
 			{
 				return null;
 			}
-			return val;
+			return combined;
 		}
-		return val;
+		return combined;
 	}
 
 	/// <summary>
@@ -203,32 +203,32 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 	/// </summary>
 	private void CheckAndScheduleDowngrade()
 	{
-		V val = CalculateMinimalTargetVariant();
-		if (this.TargetVariant.Equals(val) || this.TargetVariant.CanConvertTo(val))
+		V minimalVariant = CalculateMinimalTargetVariant();
+		if (this.TargetVariant.Equals(minimalVariant) || this.TargetVariant.CanConvertTo(minimalVariant))
 		{
-			TargetVariant = val;
+			TargetVariant = minimalVariant;
 			RunUpdate();
 		}
 		else if (!waitingForDowngrade)
 		{
 			waitingForDowngrade = true;
-			VariantManager.ForceLoad(this, val);
+			VariantManager.ForceLoad(this, minimalVariant);
 		}
 	}
 
 	internal override void VariantLoaded(Asset asset)
 	{
-		// TryAddRequest on asset2 can call back into the manager during the transfer, and this
+		// TryAddRequest on otherAsset can call back into the manager during the transfer, and this
 		// flag ignores those re-entrant calls.
 		if (relocatingRequests)
 		{
 			return;
 		}
-		Asset<V> asset2 = (Asset<V>)asset;
-		bool flag = false;
-		if (asset2.ForceLoadRequestingAsset != null)
+		Asset<V> otherAsset = (Asset<V>)asset;
+		bool forceLoadRequested = false;
+		if (otherAsset.ForceLoadRequestingAsset != null)
 		{
-			if (asset2.ForceLoadRequestingAsset != this)
+			if (otherAsset.ForceLoadRequestingAsset != this)
 			{
 				return;
 			}
@@ -237,27 +237,27 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 				asset.QueueUnload();
 				return;
 			}
-			flag = true;
+			forceLoadRequested = true;
 		}
-		// Moves every request only when asset2 can cover this target. This asset is then marked
+		// Moves every request only when otherAsset can cover this target. This asset is then marked
 		// relocated and unloaded.
-		if (asset2.TargetVariant.CombineWith(this.TargetVariant) != null && (asset2.TargetVariant.Equals(this.TargetVariant) || asset2.TargetVariant.CanConvertTo(this.TargetVariant)))
+		if (otherAsset.TargetVariant.CombineWith(this.TargetVariant) != null && (otherAsset.TargetVariant.Equals(this.TargetVariant) || otherAsset.TargetVariant.CanConvertTo(this.TargetVariant)))
 		{
 			relocatingRequests = true;
-			asset2.ForceLoadRequestingAsset = null;
+			otherAsset.ForceLoadRequestingAsset = null;
 			foreach (KeyValuePair<IAssetRequester, V> request in requests)
 			{
-				if (!asset2.TryAddRequest(request.Key, request.Value))
+				if (!otherAsset.TryAddRequest(request.Key, request.Value))
 				{
 					throw new Exception("Failed transferring asset request to a compatible variant");
 				}
 			}
 			requests.Clear();
-			relocatedAsset = asset2;
+			relocatedAsset = otherAsset;
 			QueueUnload();
 			relocatingRequests = false;
 		}
-		else if (flag)
+		else if (forceLoadRequested)
 		{
 			asset.QueueUnload();
 			waitingForDowngrade = false;
@@ -271,28 +271,28 @@ public abstract class Asset<V> : Asset where V : class, IEngineAssetVariantDescr
 	/// </summary>
 	private V CalculateMinimalTargetVariant()
 	{
-		V val = null;
-		foreach (KeyValuePair<V, int> item in variantCounter)
+		V combined = null;
+		foreach (KeyValuePair<V, int> requested in variantCounter)
 		{
-			if (val == null)
+			if (combined == null)
 			{
-				val = item.Key;
+				combined = requested.Key;
 				continue;
 			}
-			val = val.CombineWith(item.Key);
-			if (val != null)
+			combined = combined.CombineWith(requested.Key);
+			if (combined != null)
 			{
 				continue;
 			}
 			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
 			stringBuilder.AppendLine("Combining two existing requests resulted in null");
-			foreach (KeyValuePair<V, int> item2 in variantCounter)
+			foreach (KeyValuePair<V, int> variantCount in variantCounter)
 			{
-				stringBuilder.AppendLine("Variant: " + item2.ToString());
+				stringBuilder.AppendLine("Variant: " + variantCount.ToString());
 			}
 			throw new Exception(stringBuilder.ToString());
 		}
-		return val;
+		return combined;
 	}
 
 	internal override void QueueUnload()

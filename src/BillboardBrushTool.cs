@@ -94,18 +94,18 @@ public class BillboardBrushTool : PointBrushTool
 			_previewMesh.Target.Points[0] = float3.Zero;
 			SyncArray<color> colors = _previewMesh.Target.Colors;
 			int index = 0;
-			float num = MathX.Sin((float)Time.WorldTime);
+			float colorWave = MathX.Sin((float)Time.WorldTime);
 			color minColor = MinColor.Value;
 			color maxColor = MaxColor.Value;
 			// Colour and size both follow the same sine of world time between their min and max
 			// values.
-			colors[index] = MathX.Lerp(in minColor, in maxColor, MathX.Pack(in num));
+			colors[index] = MathX.Lerp(in minColor, in maxColor, MathX.Pack(in colorWave));
 			SyncArray<float2> sizes = _previewMesh.Target.Sizes;
 			int index2 = 0;
-			float num2 = MathX.Sin((float)Time.WorldTime);
+			float sizeWave = MathX.Sin((float)Time.WorldTime);
 			float2 minSize = MinSize.Value;
 			float2 maxSize = MaxSize.Value;
-			sizes[index2] = MathX.Lerp(in minSize, in maxSize, MathX.Pack(in num2));
+			sizes[index2] = MathX.Lerp(in minSize, in maxSize, MathX.Pack(in sizeWave));
 			_previewMesh.Target.UVs[0] = new float4(boundingBox2D.Center, boundingBox2D.Size);
 		}
 	}
@@ -138,7 +138,7 @@ public class BillboardBrushTool : PointBrushTool
 		}
 		// The rotation is in degrees within Min/MaxRotation (0–360 by default) and is turned into
 		// radians on append.
-		float num = MathX.LerpUnclamped(MinRotation, MaxRotation, MathX.Gap01(RandomX.Value, RotationGap));
+		float rotation = MathX.LerpUnclamped(MinRotation, MaxRotation, MathX.Gap01(RandomX.Value, RotationGap));
 		_pointMesh.Points.Append(_pointMesh.Slot.GlobalPointToLocal(in point));
 		if (UseColor.Value)
 		{
@@ -146,7 +146,7 @@ public class BillboardBrushTool : PointBrushTool
 		}
 		if (UseRotation.Value)
 		{
-			_pointMesh.Rotations.Append(num * ((float)Math.PI / 180f));
+			_pointMesh.Rotations.Append(rotation * ((float)Math.PI / 180f));
 		}
 		if (UseSize.Value)
 		{

@@ -36,27 +36,27 @@ public class BooleanSwitcher : AutoAddChildrenBase, ICustomInspector, IWorker, I
 			FieldDrive<bool> element = Targets.GetElement(i);
 			if (element.IsLinkValid)
 			{
-				bool flag;
+				bool isActive;
 				switch (ActivationMode.Value)
 				{
 				case Mode.AtIndexOnly:
-					flag = i == ActiveIndex.Value;
+					isActive = i == ActiveIndex.Value;
 					break;
 				case Mode.AllButIndex:
-					flag = i != ActiveIndex.Value;
+					isActive = i != ActiveIndex.Value;
 					break;
 				case Mode.IndexAndBefore:
-					flag = i <= ActiveIndex.Value;
+					isActive = i <= ActiveIndex.Value;
 					break;
 				case Mode.IndexAndAfter:
-					flag = i >= ActiveIndex.Value;
+					isActive = i >= ActiveIndex.Value;
 					break;
 				default:
 					// An unrecognised mode switches the target off.
-					flag = false;
+					isActive = false;
 					break;
 				}
-				element.Target.Value = flag;
+				element.Target.Value = isActive;
 			}
 		}
 	}

@@ -48,9 +48,9 @@ public class BreadcrumbManager : Component, ICustomInspector, IWorker, IWorldEle
         }
         // Active children past the last used index are left over from a longer path and are
         // removed.
-        for (int num = root.ChildrenCount - 1; num >= index; num--)
+        for (int childIndex = root.ChildrenCount - 1; childIndex >= index; childIndex--)
         {
-            Slot slot = root[num];
+            Slot slot = root[childIndex];
             if (slot.ActiveSelf)
             {
                 slot.Destroy();
@@ -63,22 +63,22 @@ public class BreadcrumbManager : Component, ICustomInspector, IWorker, IWorldEle
             breadcrumb = null;
             while (index < root.ChildrenCount && slot == null)
             {
-                Slot slot2 = root[index];
-                if (!slot2.ActiveSelf)
+                Slot child = root[index];
+                if (!child.ActiveSelf)
                 {
                     index++;
                     continue;
                 }
-                breadcrumb = slot2.GetComponent<BreadcrumbInterface>();
+                breadcrumb = child.GetComponent<BreadcrumbInterface>();
                 // A child of the wrong kind for this position (breadcrumb vs separator) is
                 // destroyed rather than reused.
                 if ((breadcrumb == null) != separator)
                 {
-                    slot2.Destroy();
+                    child.Destroy();
                 }
                 else
                 {
-                    slot = slot2;
+                    slot = child;
                 }
             }
             if (slot == null)

@@ -65,15 +65,15 @@ public class CamerasManager : ChangesHandlingRenderableComponentManager<Camera, 
 
 	/// <summary>
 	/// Camera order must match FillUpdates: non-renderable cameras are skipped in both, so state
-	/// num lines up with camera i. For each camera its selective indices come first, then its
+	/// stateIndex lines up with camera i. For each camera its selective indices come first, then its
 	/// exclude indices.
 	/// </summary>
 	protected override void FinalizeUpdate(CameraRenderablesUpdate update, System.Span<CameraState> statesData, ref UpdateData updateData)
 	{
-		int num = 0;
+		int stateIndex = 0;
 		SharedMemoryBlockLease<int> sharedMemoryBlockLease = RenderSystem.AllocateBlock<int>(updateData.totalIndexCount, headerContent: true, this);
 		System.Span<int> span = sharedMemoryBlockLease.AccessData();
-		int num2 = 0;
+		int nextIndex = 0;
 		for (int i = 0; i < ChangedStates.Count; i++)
 		{
 			Camera camera = ChangedStates[i];
@@ -81,7 +81,7 @@ public class CamerasManager : ChangesHandlingRenderableComponentManager<Camera, 
 			{
 				continue;
 			}
-			ref CameraState state = ref statesData[num++];
+			ref CameraState state = ref statesData[stateIndex++];
 			if (state.selectiveRenderCount > 0)
 			{
 				for (int j = 0; j < camera.SelectiveRender.Count; j++)
@@ -89,7 +89,7 @@ public class CamerasManager : ChangesHandlingRenderableComponentManager<Camera, 
 					Slot slot = camera.SelectiveRender[j];
 					if (slot != null && slot.IsRenderable)
 					{
-						span[num2++] = slot.RenderTransformIndex;
+						span[nextIndex++] = slot.RenderTransformIndex;
 					}
 				}
 			}
@@ -99,10 +99,10 @@ public class CamerasManager : ChangesHandlingRenderableComponentManager<Camera, 
 			}
 			for (int k = 0; k < camera.ExcludeRender.Count; k++)
 			{
-				Slot slot2 = camera.ExcludeRender[k];
-				if (slot2 != null && slot2.IsRenderable)
+				Slot excludedSlot = camera.ExcludeRender[k];
+				if (excludedSlot != null && excludedSlot.IsRenderable)
 				{
-					span[num2++] = slot2.RenderTransformIndex;
+					span[nextIndex++] = excludedSlot.RenderTransformIndex;
 				}
 			}
 		}

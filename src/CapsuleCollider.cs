@@ -52,11 +52,11 @@ public class CapsuleCollider : PrimitiveShapeCollider<Capsule>, IHighlightable, 
 		{
 			slot.CopyTransform(base.Slot);
 		}
-		Slot slot2 = slot.AddSlot("Offset");
-		CapsuleMesh capsuleMesh = slot2.AttachMesh<CapsuleMesh>(highlightMaterial);
+		Slot offsetSlot = slot.AddSlot("Offset");
+		CapsuleMesh capsuleMesh = offsetSlot.AttachMesh<CapsuleMesh>(highlightMaterial);
 		capsuleMesh.Height.DriveFrom(Height);
 		capsuleMesh.Radius.DriveFrom(Radius);
-		slot2.Position_Field.DriveFrom(Offset);
+		offsetSlot.Position_Field.DriveFrom(Offset);
 		return slot;
 	}
 
@@ -110,11 +110,11 @@ public class CapsuleCollider : PrimitiveShapeCollider<Capsule>, IHighlightable, 
 		// x and z are averaged because the capsule cross-section must stay round.
 		float3 value = new float3(Radius.Value, Length, Radius.Value);
 		ProcessColliderSize(ref value);
-		float num = (value.x + value.z) * 0.5f;
-		float num2 = value.y;
+		float capsuleRadius = (value.x + value.z) * 0.5f;
+		float capsuleLength = value.y;
 		// A Length of 0 forces the margin to 0.
-		speculativeMargin = MathX.Min(speculativeMargin, num, num2);
-		Capsule result = new Capsule(num, num2);
+		speculativeMargin = MathX.Min(speculativeMargin, capsuleRadius, capsuleLength);
+		Capsule result = new Capsule(capsuleRadius, capsuleLength);
 		if (mass.HasValue)
 		{
 			result.ComputeInertia(mass.Value, out inertia);
@@ -192,10 +192,10 @@ public class CapsuleCollider : PrimitiveShapeCollider<Capsule>, IHighlightable, 
 		Slot slot = base.Slot;
 		float3 local = Offset;
 		float3 center = slot.LocalPointToGlobal(in local);
-		float num = base.Slot.LocalScaleToGlobal(Height);
-		float num2 = base.Slot.LocalScaleToGlobal(Radius);
+		float globalHeight = base.Slot.LocalScaleToGlobal(Height);
+		float globalRadius = base.Slot.LocalScaleToGlobal(Radius);
 		ref readonly colorX colorX = ref color;
 		floatQ global = base.Slot.GlobalRotation;
-		debug.Capsule(center, num, num2, colorX, global, duration);
+		debug.Capsule(center, globalHeight, globalRadius, colorX, global, duration);
 	}
 }

@@ -32,25 +32,25 @@ public abstract class ChangesHandlingRenderableComponentManager<TRenderable, TUp
 		// partly used.
 		SharedMemoryBlockLease<TState> sharedMemoryBlockLease = base.RenderSystem.AllocateBlock<TState>(_changedStates.Count, headerContent: true, this);
 		Span<TState> span = sharedMemoryBlockLease.AccessData();
-		int num = 0;
+		int stateCount = 0;
 		TUpdateData updateData = InitUpdateData(update);
 		for (int i = 0; i < _changedStates.Count; i++)
 		{
-			TRenderable val = _changedStates[i];
-			if (val.IsRenderable)
+			TRenderable renderable = _changedStates[i];
+			if (renderable.IsRenderable)
 			{
-				// States are packed densely. num only advances for renderables that still have a
+				// States are packed densely. stateCount only advances for renderables that still have a
 				// valid index.
-				ref TState reference = ref span[num++];
-				AssignIndex(ref reference, val.RenderableIndex);
-				FillState(ref reference, val, ref updateData);
+				ref TState reference = ref span[stateCount++];
+				AssignIndex(ref reference, renderable.RenderableIndex);
+				FillState(ref reference, renderable, ref updateData);
 			}
 		}
 		// A -1 index after the last written state marks the end, so readers stop there. The check
 		// keeps a fully used span from being overrun.
-		if (num < span.Length)
+		if (stateCount < span.Length)
 		{
-			AssignIndex(ref span[num], -1);
+			AssignIndex(ref span[stateCount], -1);
 		}
 		update.states = sharedMemoryBlockLease?.Descriptor ?? default(SharedMemoryBufferDescriptor<TState>);
 		// Runs after every FillState, so totals gathered in updateData are complete. The list is

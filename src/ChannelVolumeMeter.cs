@@ -22,20 +22,20 @@ public class ChannelVolumeMeter : VolumeMeterBase
     protected override void OnCommonUpdate()
     {
         base.OnCommonUpdate();
-        int num = _lastVolumes?.Length ?? 0;
+        int channelCount = _lastVolumes?.Length ?? 0;
         // Keeping excess fields stops outputs that other things link to from being removed when
         // the channel count drops; the extra fields read 0.
         if (DoNotRemoveExcessFields.Value)
         {
-            ChannelVolumes.EnsureMinimumCount(num);
+            ChannelVolumes.EnsureMinimumCount(channelCount);
         }
         else
         {
-            ChannelVolumes.EnsureExactCount(num);
+            ChannelVolumes.EnsureExactCount(channelCount);
         }
         for (int i = 0; i < ChannelVolumes.Count; i++)
         {
-            ChannelVolumes[i].Value = ((i < num) ? _lastVolumes[i] : 0f);
+            ChannelVolumes[i].Value = ((i < channelCount) ? _lastVolumes[i] : 0f);
         }
     }
 
@@ -44,9 +44,9 @@ public class ChannelVolumeMeter : VolumeMeterBase
     // and 1 keeps the old one.
     protected override void StoreVolume(Span<float> volumes)
     {
-        int? obj = _lastVolumes?.Length;
+        int? lastLength = _lastVolumes?.Length;
         int length = volumes.Length;
-        if (!((obj.GetValueOrDefault() == length) & obj.HasValue))
+        if (!((lastLength.GetValueOrDefault() == length) & lastLength.HasValue))
         {
             _lastVolumes = new float[volumes.Length];
         }

@@ -42,10 +42,10 @@ public class CharacterColliderSetterTool : BuilderActionTool
 		{
 			return;
 		}
-		List<IHighlightable> list2 = Pool.BorrowList<IHighlightable>();
+		List<IHighlightable> highlightables = Pool.BorrowList<IHighlightable>();
 		foreach (Collider item in list)
 		{
-			bool flag = false;
+			bool changed = false;
 			if (item.CharacterCollider.Value != enable)
 			{
 				item.CharacterCollider.Value = enable;
@@ -62,7 +62,7 @@ public class CharacterColliderSetterTool : BuilderActionTool
 						item.SetNoCollision();
 					}
 				}
-				flag = true;
+				changed = true;
 			}
 			// Grips are synced only when enabling; disabling leaves existing LocomotionGrip
 			// components in place.
@@ -81,23 +81,23 @@ public class CharacterColliderSetterTool : BuilderActionTool
 					{
 						component.Destroy();
 					}
-					flag = true;
+					changed = true;
 				}
 			}
 			// Only colliders that actually changed are flashed, so a press that changes nothing
 			// gives no highlight or haptic.
-			if (flag && item is IHighlightable item2)
+			if (changed && item is IHighlightable highlightable)
 			{
-				list2.Add(item2);
+				highlightables.Add(highlightable);
 			}
 		}
-		if (list2.Count > 0)
+		if (highlightables.Count > 0)
 		{
-			HighlightHelper.FlashHighlight(list2, new colorX(0.2f, 1f, 0.2f), 0.5f);
+			HighlightHelper.FlashHighlight(highlightables, new colorX(0.2f, 1f, 0.2f), 0.5f);
 			HapticHelper.TryVibrateLong(Slot, 1.0);
 		}
 		// The borrowed list goes back to the pool on every path after borrowing.
-		Pool.Return(ref list2);
+		Pool.Return(ref highlightables);
 	}
 
 	public override void OnSecondaryPress()

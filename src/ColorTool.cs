@@ -75,15 +75,15 @@ public partial class ColorTool : Tool
 			{
 				// -1 means no submesh is known, as on non-mesh colliders, and all material slots
 				// get coloured.
-				int num = -1;
+				int submeshIndex = -1;
 				if (value.IsMeshCollider)
 				{
-					num = value.GetTriangle().SubmeshIndex;
+					submeshIndex = value.GetTriangle().SubmeshIndex;
 				}
 				World.BeginUndoBatch("Undo.ChangeColor".AsLocaleKey());
 				// An out-of-range submesh index also falls back to colouring every slot instead of
 				// indexing past Materials.
-				if (num == -1 || num >= componentInParents.Materials.Count)
+				if (submeshIndex == -1 || submeshIndex >= componentInParents.Materials.Count)
 				{
 					for (int i = 0; i < componentInParents.Materials.Count; i++)
 					{
@@ -93,9 +93,9 @@ public partial class ColorTool : Tool
 						}
 					}
 				}
-				else if (componentInParents.Materials[num] != null)
+				else if (componentInParents.Materials[submeshIndex] != null)
 				{
-					SetColor(GetMaterial(componentInParents, num));
+					SetColor(GetMaterial(componentInParents, submeshIndex));
 				}
 				World.EndUndoBatch();
 			}

@@ -31,12 +31,12 @@ public class DisplayInfo : Component
 		}
 		// A missing display yields null, and each output then falls back to zero, false or the
 		// default orientation.
-		Display val = base.InputInterface.TryGetDisplay(DisplayIndex.Value);
-		Resolution.Value = val?.Resolution ?? int2.Zero;
-		Offset.Value = val?.Offset ?? int2.Zero;
-		DPI.Value = val?.DPI ?? float2.Zero;
-		Orientation.Value = val?.Orientation ?? default(RectOrientation);
-		RefreshRate.Value = val?.RefreshRate ?? 0.0;
-		IsPrimary.Value = val?.IsPrimary ?? false;
+		Display display = base.InputInterface.TryGetDisplay(DisplayIndex.Value);
+		Resolution.Value = display?.Resolution ?? int2.Zero;
+		Offset.Value = display?.Offset ?? int2.Zero;
+		DPI.Value = display?.DPI ?? float2.Zero;
+		Orientation.Value = display?.Orientation ?? default(RectOrientation);
+		RefreshRate.Value = display?.RefreshRate ?? 0.0;
+		IsPrimary.Value = display?.IsPrimary ?? false;
 	}
 }

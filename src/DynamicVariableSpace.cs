@@ -138,29 +138,29 @@ public class DynamicVariableSpace : Component
     // components destroyed.
     public int ClearAllValues()
     {
-        int num = 0;
+        int clearedCount = 0;
         foreach (KeyValuePair<VariableIdentity, ValueManager> dynamicValue in _dynamicValues)
         {
             if (dynamicValue.Value.DeleteAllReadable())
             {
-                num++;
+                clearedCount++;
             }
         }
-        return num;
+        return clearedCount;
     }
 
     public int ClearAllValuesOfType<T>()
     {
         Type typeFilter = typeof(T);
-        int num = 0;
+        int clearedCount = 0;
         foreach (KeyValuePair<VariableIdentity, ValueManager> dynamicValue in _dynamicValues)
         {
             if (dynamicValue.Key.type == typeFilter && dynamicValue.Value.DeleteAllReadable())
             {
-                num++;
+                clearedCount++;
             }
         }
-        return num;
+        return clearedCount;
     }
 
     private void RemoveManager(VariableIdentity identity)
@@ -295,11 +295,11 @@ public class DynamicVariableSpace : Component
         public void SetValue(T value)
         {
             lastValue = value;
-            foreach (IDynamicVariable<T> value2 in values)
+            foreach (IDynamicVariable<T> variable in values)
             {
-                if (!value2.IsRemoved)
+                if (!variable.IsRemoved)
                 {
-                    value2.DynamicValue = value;
+                    variable.DynamicValue = value;
                 }
             }
         }
@@ -314,12 +314,12 @@ public class DynamicVariableSpace : Component
         {
             // This is read before the newcomer is counted, so the first readable variable seeds
             // the shared value.
-            bool flag = readableValueCount > 0;
+            bool hasReadableValue = readableValueCount > 0;
             if (!dynamicValue.IsWriteOnly)
             {
                 readableValueCount++;
             }
-            if (flag && !dynamicValue.AlwaysOverrideOnLink)
+            if (hasReadableValue && !dynamicValue.AlwaysOverrideOnLink)
             {
                 dynamicValue.DynamicValue = lastValue;
             }
@@ -363,9 +363,9 @@ public class DynamicVariableSpace : Component
 
         public override void Dispose()
         {
-            for (int num = values.Count - 1; num >= 0; num--)
+            for (int i = values.Count - 1; i >= 0; i--)
             {
-                values[num].MarkSpaceDirty();
+                values[i].MarkSpaceDirty();
             }
             values.Clear();
         }

@@ -224,12 +224,12 @@ namespace FenrefenEngine
 					str.AppendLine("Framerate: " + Engine.PerfStats.FPS.ToString("F2") + " FPS (Raw: ~" + Engine.PerfStats.ImmediateFPS.ToString("F2") + " FPS), Rendered frames since last tick: " + Engine.PerfStats.RenderedFramesSinceLastTick);
 					// These are rates derived from frame times given in seconds. A render time of
 					// 0.0125 s gives 80 FPS.
-					int num3 = MathX.RoundToInt(1f / Engine.PerfStats.RenderTime);
+					int renderFPS = MathX.RoundToInt(1f / Engine.PerfStats.RenderTime);
 					int totalEngineUpdateFPS = MathX.RoundToInt(1f / Engine.TotalEngineUpdateTime);
 					// Times are stored in seconds, and multiplying by 1000 gives milliseconds. For
 					// example, 0.0042 s shows as 4.20 ms.
 					str.AppendLine("Engine Update Time: " + (Engine.TotalEngineUpdateTime * 1000f).ToString("F2") + $" ms (~{totalEngineUpdateFPS} FPS)");
-					str.AppendLine("Render Time: " + (Engine.PerfStats.RenderTime * 1000f).ToString("F2") + $" ms (~{num3} FPS)");
+					str.AppendLine("Render Time: " + (Engine.PerfStats.RenderTime * 1000f).ToString("F2") + $" ms (~{renderFPS} FPS)");
 					str.AppendLine("Engine Frame Start Wait Time: " + (Engine.RenderSystem.FrameStartWaitTime * 1000f).ToString("F2") + $" ms\t\tFrame start bytes: {Engine.RenderSystem.LastFrameStartMessageBytes}");
 					str.AppendLine("Engine Start To Submit Time: " + (Engine.RenderSystem.LastFrameGenerationTime* 1000f).ToString("F2") + " ms");
 					str.AppendLine("Renderer Start To Submit Time: " + (Engine.PerfStats.FrameBeginToSubmitTime * 1000f).ToString("F2") + " ms");

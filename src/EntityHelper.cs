@@ -17,7 +17,7 @@ public static class EntityHelper
 	public static async Task<I> SpawnEntity<I>(this Slot slot, FavoriteEntity favorite, Func<Slot, I> fallback) where I : class
 	{
 		_ = slot.Engine;
-		I val = null;
+		I entity = null;
 		EntityInterfacePreference universeEntityPreference = slot.Engine.Config.UniverseEntityPreference;
 		EntitySpawner<I>[] spawners = null;
 		if (slot.Engine.InUniverse)
@@ -46,22 +46,22 @@ public static class EntityHelper
 		EntitySpawner<I>[] array = spawners;
 		foreach (EntitySpawner<I> entitySpawner in array)
 		{
-			val = await entitySpawner(slot, favorite);
-			if (val != null)
+			entity = await entitySpawner(slot, favorite);
+			if (entity != null)
 			{
 				break;
 			}
 		}
-		if (val == null)
+		if (entity == null)
 		{
 			// If fallback also returns null, the method returns null.
-			val = fallback(slot);
+			entity = fallback(slot);
 		}
-		if (val is EntityInterface entityInterface)
+		if (entity is EntityInterface entityInterface)
 		{
 			entityInterface.MarkInstance();
 		}
-		return val;
+		return entity;
 	}
 
 	private static async Task<I> SpawnEntityFromFavorite<I>(Slot slot, FavoriteEntity favorite) where I : class

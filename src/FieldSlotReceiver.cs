@@ -32,15 +32,15 @@ public class FieldSlotReceiver<T> : Component, UIX.IUIGrabReceiver, IFieldSlotRe
 				Slot slot;
 				// Only proxies that reference a slot other than this receiver's own slot open the
 				// menu; a proxy pointing at this slot is skipped.
-				if (componentsInChild.Reference.Target is Slot slot2 && base.Slot != slot2)
+				if (componentsInChild.Reference.Target is Slot referencedSlot && base.Slot != referencedSlot)
 				{
-					slot = slot2;
+					slot = referencedSlot;
 					// Returns true as soon as the first matching proxy is found, so at most one
 					// menu opens per drop even if several grabbed items carry proxies.
 					LocalUser.StartTask(async delegate
 					{
 						ContextMenu contextMenu = await LocalUser.OpenContextMenu(Field, eventData.source.Slot);
-						bool flag = false;
+						bool hasActions = false;
 						colorX green = RadiantUI_Constants.Hero.GREEN;
 						colorX orange = RadiantUI_Constants.Hero.ORANGE;
 						// The field's value type picks which slot properties can be offered; any
@@ -56,7 +56,7 @@ public class FieldSlotReceiver<T> : Component, UIX.IUIGrabReceiver, IFieldSlotRe
 							{
 								stringField.Value = slot.Tag;
 							}).WithAutoClose();
-							flag = true;
+							hasActions = true;
 							break;
 						case IField<float3> vectorField:
 							contextMenu.AddLocalActionItem("Inspector.Actions.CopyGlobalPosition".AsLocaleKey(), OfficialAssets.Graphics.Icons.Gizmo.TransformGlobal, green, delegate
@@ -75,7 +75,7 @@ public class FieldSlotReceiver<T> : Component, UIX.IUIGrabReceiver, IFieldSlotRe
 							{
 								vectorField.Value = slot.LocalScale;
 							}).WithAutoClose();
-							flag = true;
+							hasActions = true;
 							break;
 						case IField<floatQ> rotationField:
 							contextMenu.AddLocalActionItem("Inspector.Actions.CopyGlobalRotation".AsLocaleKey(), OfficialAssets.Graphics.Icons.Gizmo.TransformGlobal, green, delegate
@@ -86,19 +86,19 @@ public class FieldSlotReceiver<T> : Component, UIX.IUIGrabReceiver, IFieldSlotRe
 							{
 								rotationField.Value = slot.LocalRotation;
 							}).WithAutoClose();
-							flag = true;
+							hasActions = true;
 							break;
 						case IField<long> longField:
 							contextMenu.AddLocalActionItem("Inspector.Actions.CopyOrderOffset".AsLocaleKey(), OfficialAssets.Graphics.Icons.Inspector.Pin, green, delegate
 							{
 								longField.Value = slot.OrderOffset;
 							}).WithAutoClose();
-							flag = true;
+							hasActions = true;
 							break;
 						}
 						// With no matching type the menu is closed right away, although the Cancel
 						// item is still added below.
-						if (!flag)
+						if (!hasActions)
 						{
 							contextMenu.Close();
 						}

@@ -275,33 +275,33 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 		}
 		// The hand slot is created under this slot and serves as the space all captured finger
 		// data is read against.
-		Slot slot = EnsureNodeSlot(BodyNode.LeftHand.GetSide(side), base.Slot);
-		foreach (FingerType item in Enums.GetValues<FingerType>(EnumMemberSelection.All))
+		Slot handSlot = EnsureNodeSlot(BodyNode.LeftHand.GetSide(side), base.Slot);
+		foreach (FingerType finger in Enums.GetValues<FingerType>(EnumMemberSelection.All))
 		{
 			Slot root = null;
-			foreach (FingerSegmentType item2 in Enums.GetValues<FingerSegmentType>(EnumMemberSelection.All))
+			foreach (FingerSegmentType segmentType in Enums.GetValues<FingerSegmentType>(EnumMemberSelection.All))
 			{
 				// Thumbs have no intermediate segment; skipping keeps the chain parented from
 				// proximal to distal.
-				if (item == FingerType.Thumb && item2 == FingerSegmentType.Intermediate)
+				if (finger == FingerType.Thumb && segmentType == FingerSegmentType.Intermediate)
 				{
 					continue;
 				}
-				if (item2 == FingerSegmentType.Metacarpal && !source.TracksMetacarpals)
+				if (segmentType == FingerSegmentType.Metacarpal && !source.TracksMetacarpals)
 				{
 					continue;
 				}
 				// Each segment is parented to the previous one in the same finger; the first goes
 				// under the hand.
-				Slot slot2 = root ?? slot;
-				BodyNode node = item.ComposeFinger(item2, side);
-				Slot slot3 = EnsureNodeSlot(node, slot2);
+				Slot parent = root ?? handSlot;
+				BodyNode node = finger.ComposeFinger(segmentType, side);
+				Slot segmentSlot = EnsureNodeSlot(node, parent);
 				source.GetFingerData(node, out var position, out var rotation);
 				// The source pose is in hand space and is converted into the new slot's parent
 				// space before assignment.
-				slot3.LocalRotation = slot.LocalRotationToSpace(in rotation, slot3.Parent);
-				slot3.LocalPosition = slot.LocalPointToSpace(in position, slot3.Parent);
-				root = slot3;
+				segmentSlot.LocalRotation = handSlot.LocalRotationToSpace(in rotation, segmentSlot.Parent);
+				segmentSlot.LocalPosition = handSlot.LocalPointToSpace(in position, segmentSlot.Parent);
+				root = segmentSlot;
 			}
 		}
 	}

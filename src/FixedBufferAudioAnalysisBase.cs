@@ -41,11 +41,11 @@ public abstract class FixedBufferAudioAnalysisBase : AudioAnalysisBase
         // both.
         while (span.Length > 0)
         {
-            int num = _buffer.Length - _written;
-            num = MathX.Min(num, span.Length);
-            span[..num].CopyTo(span2.Slice(_written, num));
-            _written += num;
-            span = span[num..];
+            int copyCount = _buffer.Length - _written;
+            copyCount = MathX.Min(copyCount, span.Length);
+            span[..copyCount].CopyTo(span2.Slice(_written, copyCount));
+            _written += copyCount;
+            span = span[copyCount..];
             if (_written == _buffer.Length)
             {
                 Process(engine, _buffer);

@@ -37,29 +37,29 @@ public class AvatarDebugHand : Component, IAvatarObjectComponent
 			{
 				if (bodyNode.IsFinger() && bodyNode.GetHandChirality() == slot.Node.Value.GetHandChirality())
 				{
-					Slot slot2 = slot.FindSlotForNode(bodyNode)?.Slot;
-					if (slot2 == null)
+					Slot jointSlot = slot.FindSlotForNode(bodyNode)?.Slot;
+					if (jointSlot == null)
 					{
 						continue;
 					}
-					Slot slot3 = base.World.AddSlot("FingerJoint");
-					SlotMeshes.AttachSphere(slot3, 0.0075f, _material.Target);
+					Slot jointSphere = base.World.AddSlot("FingerJoint");
+					SlotMeshes.AttachSphere(jointSphere, 0.0075f, _material.Target);
 					// Without keeping the global transform, the sphere sits at the joint's origin.
-					slot3.SetParent(slot2, keepGlobalTransform: false);
+					jointSphere.SetParent(jointSlot, keepGlobalTransform: false);
 					// Tips have no following joint, so only non-tip joints get a segment to the
 					// node after them.
 					if (bodyNode.GetFingerSegmentType() != FingerSegmentType.Tip)
 					{
-						Slot slot4 = slot.FindSlotForNode(bodyNode + 1)?.Slot;
-						if (slot4 != null)
+						Slot nextJoint = slot.FindSlotForNode(bodyNode + 1)?.Slot;
+						if (nextJoint != null)
 						{
-							SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(slot3, _material.Target);
+							SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(jointSphere, _material.Target);
 							segmentMesh.Radius.Value = 0.005f;
-							segmentMesh.SlotB.Target = slot4;
+							segmentMesh.SlotB.Target = nextJoint;
 						}
 					}
 					// Tracked so that dequipping destroys every added joint.
-					_objects.Add(slot3);
+					_objects.Add(jointSphere);
 				}
 			}
 		}

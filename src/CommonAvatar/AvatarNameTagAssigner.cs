@@ -75,46 +75,46 @@ public class AvatarNameTagAssigner : Component, IAvatarObjectComponent, ICompone
 				item.Value = value;
 			}
 		}
-		foreach (IField<string> item2 in UserIdTargets)
+		foreach (IField<string> userIdTarget in UserIdTargets)
 		{
-			if (item2 != null)
+			if (userIdTarget != null)
 			{
-				item2.Value = userId;
+				userIdTarget.Value = userId;
 			}
 		}
-		foreach (IField<string> item3 in PronounsTargets)
+		foreach (IField<string> pronounsTarget in PronounsTargets)
 		{
-			if (item3 != null)
+			if (pronounsTarget != null)
 			{
-				item3.Value = pronouns;
+				pronounsTarget.Value = pronouns;
 			}
 		}
-		foreach (IField<string> item4 in UsernameTargets)
+		foreach (IField<string> usernameTarget in UsernameTargets)
 		{
-			if (item4 != null)
+			if (usernameTarget != null)
 			{
-				item4.Value = username;
+				usernameTarget.Value = username;
 			}
 		}
-		foreach (IField<colorX> item5 in ColorTargets)
+		foreach (IField<colorX> colorTarget in ColorTargets)
 		{
-			if (item5 != null)
+			if (colorTarget != null)
 			{
-				item5.Value = color;
+				colorTarget.Value = color;
 			}
 		}
-		foreach (IField<colorX> item6 in OutlineTargets)
+		foreach (IField<colorX> outlineTarget in OutlineTargets)
 		{
-			if (item6 != null)
+			if (outlineTarget != null)
 			{
-				item6.Value = outline;
+				outlineTarget.Value = outline;
 			}
 		}
-		foreach (IField<colorX> item7 in BackgroundTargets)
+		foreach (IField<colorX> backgroundTarget in BackgroundTargets)
 		{
-			if (item7 != null)
+			if (backgroundTarget != null)
 			{
-				item7.Value = background;
+				backgroundTarget.Value = background;
 			}
 		}
 	}

@@ -61,14 +61,14 @@ public partial class EyeRotationDriver : Component
 			if (EyeManager.Target != null && Eyes.Count == 2 && !Eyes.Any((Eye eye) => eye.Side.Value != EyeSide.Left || eye.Rotation.Target == null))
 			{
 				UniLog.Log("Auto classifying eyes from old version");
-				Slot obj = Eyes[0].Rotation.Target.FindNearestParent<Slot>(null);
-				Slot obj2 = Eyes[1].Rotation.Target.FindNearestParent<Slot>(null);
+				Slot firstEye = Eyes[0].Rotation.Target.FindNearestParent<Slot>(null);
+				Slot secondEye = Eyes[1].Rotation.Target.FindNearestParent<Slot>(null);
 				Slot slot = EyeManager.Target.Slot;
-				float3 globalPosition = obj.GlobalPosition;
+				float3 globalPosition = firstEye.GlobalPosition;
 				float3 rhs = slot.GlobalPointToLocal(in globalPosition);
-				Slot slot2 = EyeManager.Target.Slot;
-				globalPosition = obj2.GlobalPosition;
-				float3 lhs = slot2.GlobalPointToLocal(in globalPosition);
+				Slot eyeManagerSlot = EyeManager.Target.Slot;
+				globalPosition = secondEye.GlobalPosition;
+				float3 lhs = eyeManagerSlot.GlobalPointToLocal(in globalPosition);
 				// Eye positions are compared on x in the EyeManager slot's local space, and the
 				// smaller x becomes Left. For example, x of -0.03 against 0.03 makes Eyes[0] Left.
 				if (rhs.x < lhs.x)
