@@ -90,12 +90,12 @@ public class AlwaysOnFacetModule : Component, IFacetEventReceiver
 		});
 		control.OnSaved(delegate
 		{
-			int num = 0;
-			foreach (Slot target2 in _targets)
+			int parentIndex = 0;
+			foreach (Slot target in _targets)
 			{
 				// Parents are read in the same order they were recorded; this relies on _targets
 				// not changing between the two callbacks.
-				target2?.SetParent(origParents[num++], keepGlobalTransform: false);
+				target?.SetParent(origParents[parentIndex++], keepGlobalTransform: false);
 			}
 			Pool.Return(ref origParents);
 		});

@@ -82,13 +82,13 @@ public class ArrowMesh : ProceduralMesh
     /// </summary>
     public void AdjustBodyRadius(float bodyRadius)
     {
-        float value = HeadRadius / BodyRadius;
-        float value2 = HeadLength / BodyRadius;
-        float value3 = MinimalBodyLength / BodyRadius;
+        float headRadiusRatio = HeadRadius / BodyRadius;
+        float headLengthRatio = HeadLength / BodyRadius;
+        float bodyLengthRatio = MinimalBodyLength / BodyRadius;
         BodyRadius.Value = bodyRadius;
-        HeadRadius.Value = bodyRadius * value;
-        HeadLength.Value = bodyRadius * value2;
-        MinimalBodyLength.Value = bodyRadius * value3;
+        HeadRadius.Value = bodyRadius * headRadiusRatio;
+        HeadLength.Value = bodyRadius * headLengthRatio;
+        MinimalBodyLength.Value = bodyRadius * bodyLengthRatio;
     }
 
     protected override void OnAwake()

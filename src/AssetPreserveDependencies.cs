@@ -60,12 +60,12 @@ internal readonly struct AssetPreserveDependencies
     /// </summary>
     public static void Return(ref AssetPreserveDependencies dependencies)
     {
-        HashSet<Slot> hashSet = dependencies.rootHierarchy;
-        HashSet<IAssetRef> hashSet2 = dependencies.externalReferences;
-        HashSet<IAssetRef> hashSet3 = dependencies.walkedReferences;
-        Pool.Return<Slot>(ref hashSet);
-        Pool.Return<IAssetRef>(ref hashSet2);
-        Pool.Return<IAssetRef>(ref hashSet3);
+        HashSet<Slot> rootSlots = dependencies.rootHierarchy;
+        HashSet<IAssetRef> externalRefs = dependencies.externalReferences;
+        HashSet<IAssetRef> walkedRefs = dependencies.walkedReferences;
+        Pool.Return<Slot>(ref rootSlots);
+        Pool.Return<IAssetRef>(ref externalRefs);
+        Pool.Return<IAssetRef>(ref walkedRefs);
         dependencies = default(AssetPreserveDependencies);
     }
 }

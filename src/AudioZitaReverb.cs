@@ -292,10 +292,10 @@ public class AudioZitaReverb : AudioDSP_Effect, SharpPipe.IZitaFilter, ICustomIn
     public static SphereConstantReferenceSpatialVariable<AudioDSP_Effect> SetupReverbZone(AudioZitaReverb reverb)
     {
         Slot slot = reverb.Slot;
-        Slot obj = slot.AddSlot("ReverbEffect");
-        AudioFilterBlendWrapper audioFilterBlendWrapper = obj.AttachComponent<AudioFilterBlendWrapper>();
+        Slot effectSlot = slot.AddSlot("ReverbEffect");
+        AudioFilterBlendWrapper audioFilterBlendWrapper = effectSlot.AttachComponent<AudioFilterBlendWrapper>();
         audioFilterBlendWrapper.NestedFilter.Target = reverb;
-        obj.AttachComponent<SpatialVariableBlendDriver>().BlendWeight.Target = audioFilterBlendWrapper.BlendWeight;
+        effectSlot.AttachComponent<SpatialVariableBlendDriver>().BlendWeight.Target = audioFilterBlendWrapper.BlendWeight;
         SphereConstantReferenceSpatialVariable<AudioDSP_Effect> sphereConstantReferenceSpatialVariable = slot.AttachComponent<SphereConstantReferenceSpatialVariable<AudioDSP_Effect>>();
         // The variable name is the key that audio listeners look up, so it must match exactly.
         sphereConstantReferenceSpatialVariable.VariableName.Value = "Resonite.Audio.Filters";

@@ -20,19 +20,19 @@ public static class AvatarCleanup
 				bone.GetComponentInChildren<CapsuleCollider>()?.Destroy();
 			}
 		}
-		List<Camera> list = Pool.BorrowList<Camera>();
-		root.GetComponentsInChildren(list);
-		foreach (Camera item in list)
+		List<Camera> cameras = Pool.BorrowList<Camera>();
+		root.GetComponentsInChildren(cameras);
+		foreach (Camera camera in cameras)
 		{
-			item?.Destroy();
+			camera?.Destroy();
 		}
-		Pool.Return(ref list);
-		List<CameraPortal> list2 = Pool.BorrowList<CameraPortal>();
-		root.GetComponentsInChildren(list2);
-		foreach (CameraPortal item2 in list2)
+		Pool.Return(ref cameras);
+		List<CameraPortal> portals = Pool.BorrowList<CameraPortal>();
+		root.GetComponentsInChildren(portals);
+		foreach (CameraPortal portal in portals)
 		{
-			item2?.Destroy();
+			portal?.Destroy();
 		}
-		Pool.Return(ref list2);
+		Pool.Return(ref portals);
 	}
 }

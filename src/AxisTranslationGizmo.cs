@@ -72,19 +72,19 @@ public partial class AxisTranslationGizmo : Gizmo
 		currentSlot.LocalRotation = floatQ.AxisAngle(float3.Right, 90f);
 		_collider.Target = currentSlot.AttachComponent<CylinderCollider>();
 		_arrowVector.Target = _arrow.Target.Vector;
-		Slot slot2 = Slot.AddSlot("Lines");
-		_linesRoot.Target = slot2;
+		Slot linesRoot = Slot.AddSlot("Lines");
+		_linesRoot.Target = linesRoot;
 		// Guide lines stay hidden until a drag begins. OnInteractionBegin shows them and
 		// OnInteractionEnd hides them.
 		_linesRoot.Target.ActiveSelf = false;
-		SegmentMesh segmentMesh = SlotMeshes.AttachMesh<SegmentMesh>(slot2, _material.Target);
-		SegmentMesh segmentMesh2 = SlotMeshes.AttachMesh<SegmentMesh>(slot2, _material.Target);
+		SegmentMesh line0 = SlotMeshes.AttachMesh<SegmentMesh>(linesRoot, _material.Target);
+		SegmentMesh line1 = SlotMeshes.AttachMesh<SegmentMesh>(linesRoot, _material.Target);
 		// Only the first line gets an endpoint here, anchored to the active point.
-		segmentMesh.SlotA.Target = _activePoint.Target;
-		segmentMesh.Radius.Value = LINE_RADIUS;
-		segmentMesh2.Radius.Value = LINE_RADIUS;
-		_line0.Target = segmentMesh;
-		_line1.Target = segmentMesh2;
+		line0.SlotA.Target = _activePoint.Target;
+		line0.Radius.Value = LINE_RADIUS;
+		line1.Radius.Value = LINE_RADIUS;
+		_line0.Target = line0;
+		_line1.Target = line1;
 	}
 
 	protected override void OnInteractionBegin(Slot targetSlot, float3 point, float3 direction, float3? anchor, bool useProjection)

@@ -70,12 +70,12 @@ public class BezierTubeMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool geometryChanged = false;
 		// Segments are only ever appended, so a change of side count or a drop in samples rebuilds
 		// the tube from scratch.
 		if (tube == null || tube.Points != sides || steps < segments.Count)
 		{
-			flag = true;
+			geometryChanged = true;
 			if (tube != null)
 			{
 				tube.Remove();
@@ -89,7 +89,7 @@ public class BezierTubeMesh : ProceduralMesh
 		}
 		if (segments.Count != steps)
 		{
-			flag = true;
+			geometryChanged = true;
 			while (segments.Count < steps)
 			{
 				segments.Add(tube.AddSegment((float3?)null));
@@ -104,6 +104,6 @@ public class BezierTubeMesh : ProceduralMesh
 		Pool.Return(ref points);
 		// Geometry is flagged only when the tube was rebuilt or segments were added. Otherwise
 		// only positions and radii changed.
-		uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+		uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
 	}
 }

@@ -1082,9 +1082,9 @@ public class BipedRig : Component, ICustomInspector
     {
         Slot? slot = root.FindChild((s) =>
         {
-            var type2 = NameToFingerType(NameHeuristicsHelper.SplitName(s.Name));
+            var nameType = NameToFingerType(NameHeuristicsHelper.SplitName(s.Name));
             FingerType fingerType = type;
-            return type2.GetValueOrDefault() == fingerType & type2.HasValue;
+            return nameType.GetValueOrDefault() == fingerType & nameType.HasValue;
         });
         if (slot == null)
         {
@@ -1276,9 +1276,9 @@ public class BipedRig : Component, ICustomInspector
             stringBuilder.AppendLine($"{bone.Key}:\t{bone.Value?.Name}");
         }
 
-        Slot obj = LocalUserSpace.AddSlot("BipedRig Info");
-        SlotPositioning.PositionInFrontOfUser(obj, float3.Backward);
-        UniversalImporter.SpawnText(obj, "Rig Diagnostic Info for " + Slot.Name, stringBuilder.ToString());
+        Slot infoSlot = LocalUserSpace.AddSlot("BipedRig Info");
+        SlotPositioning.PositionInFrontOfUser(infoSlot, float3.Backward);
+        UniversalImporter.SpawnText(infoSlot, "Rig Diagnostic Info for " + Slot.Name, stringBuilder.ToString());
         // The builder goes back to the pool only after its text has been copied into the spawned
         // object.
         Pool.Return(ref stringBuilder);

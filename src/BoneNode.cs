@@ -108,9 +108,9 @@ namespace FenrefenEngine
 			// This goes backwards because a collapsing child removes itself and appends its own
 			// children at the end. Those appended children were already collapsed earlier in the
 			// loop.
-			for (int num = children.Count - 1; num >= 0; num--)
+			for (int i = children.Count - 1; i >= 0; i--)
 			{
-				children[num].CollapseBonesAtSamePosition(minDistance);
+				children[i].CollapseBonesAtSamePosition(minDistance);
 			}
 			// Root nodes are never collapsed.
 			if (parent == null)

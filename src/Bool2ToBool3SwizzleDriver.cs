@@ -29,8 +29,8 @@ namespace FenrefenEngine
             bool2 input = Source.Target?.Value ?? default;
             // Each output component is chosen by its own index. For example, input (true,false)
             // with X=1, Y=0 puts false then true first.
-            bool3 val = new bool3(input[X], input[Y], input[Z]);
-            Target.Target.Value = val;
+            bool3 swizzled = new bool3(input[X], input[Y], input[Z]);
+            Target.Target.Value = swizzled;
         }
     }
 

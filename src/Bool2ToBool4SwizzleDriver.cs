@@ -52,8 +52,8 @@ namespace FenrefenEngine
 			bool2 value = Source.Target?.Value ?? default(bool2);
 			// With X=1, Y=1 and source (true,false), the first two target components are both
 			// false.
-			bool4 value2 = new bool4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			bool4 swizzled = new bool4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -28,8 +28,8 @@ namespace FenrefenEngine
             bool3 input = Source.Target?.Value ?? default;
             // Defaults 0, 1 and 2 copy the source unchanged. For example, input (true,false,false)
             // with X=2, Y=1, Z=0 gives (false,false,true).
-            bool3 val = new bool3(input[X], input[Y], input[Z]);
-            Target.Target.Value = val;
+            bool3 swizzled = new bool3(input[X], input[Y], input[Z]);
+            Target.Target.Value = swizzled;
         }
     }
 

@@ -51,8 +51,8 @@ namespace FenrefenEngine
 			bool3 value = Source.Target?.Value ?? default(bool3);
 			// With X=2, Y=1, Z=0 and source (true,false,false), the first three target components
 			// become (false,false,true).
-			bool4 value2 = new bool4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			bool4 swizzled = new bool4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -28,8 +28,8 @@ namespace FenrefenEngine
             bool4 input = Source.Target?.Value ?? default;
             // Picks index the four source components. For example, input (true,false,false,true)
             // with X=3, Y=0, Z=1 gives (true,true,false).
-            bool3 val = new bool3(input[X], input[Y], input[Z]);
-            Target.Target.Value = val;
+            bool3 swizzled = new bool3(input[X], input[Y], input[Z]);
+            Target.Target.Value = swizzled;
         }
     }
 

@@ -52,8 +52,8 @@ namespace FenrefenEngine
 			bool4 value = Source.Target?.Value ?? default(bool4);
 			// With selectors 3,2,1,0 and source (true,true,false,false), the target becomes
 			// (false,false,true,true).
-			bool4 value2 = new bool4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			bool4 swizzled = new bool4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -32,8 +32,8 @@ public class BooleanMemberEditor : MemberEditor
         {
             return;
         }
-        var val = GetMemberValue();
-        if (val is bool b)
+        var memberValue = GetMemberValue();
+        if (memberValue is bool b)
         {
             _stateDrive.Target.Value = b;
         }

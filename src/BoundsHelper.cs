@@ -309,9 +309,9 @@ public static class BoundsHelper
             // descending into the children.
             buffer.Clear();
         }
-        foreach (Slot slot2 in slot.Children)
+        foreach (Slot child in slot.Children)
         {
-            EncapsulateBoundingBox(slot2, ref bounds, includeInactive, space, filter, searchBlock, buffer);
+            EncapsulateBoundingBox(child, ref bounds, includeInactive, space, filter, searchBlock, buffer);
         }
     }
 

@@ -60,9 +60,9 @@ public class BrowserCreateDirectoryDialog : Component
 			}
 		}
 		char[] invalidPathChars = Path.GetInvalidPathChars();
-		foreach (char value2 in invalidPathChars)
+		foreach (char invalidChar in invalidPathChars)
 		{
-			if (targetString.Contains(value2))
+			if (targetString.Contains(invalidChar))
 			{
 				_text.Target.Content.Value = LocaleHelper.GetLocalized(this, "CreateNew.Directory.Error.InvalidName".AsLocaleKey());
 				_text.Target.Color.Value = colorX.Red;

@@ -30,8 +30,8 @@ namespace FenrefenEngine
             byte2 input = Source.Target?.Value ?? default;
             // Each output component is picked by index. For example, input (10,20) with X=1, Y=0
             // gives 20 and then 10 for the first two components.
-            byte3 val = new byte3(input[X], input[Y], input[Z]);
-            Target.Target.Value = val;
+            byte3 swizzled = new byte3(input[X], input[Y], input[Z]);
+            Target.Target.Value = swizzled;
         }
     }
 

@@ -52,8 +52,8 @@ namespace FenrefenEngine
 			// A missing source becomes default(byte2), which is then written to the target.
 			byte2 value = Source.Target?.Value ?? default(byte2);
 			// With X=1, Y=0 and source (10,200), the first two target bytes become 200 and 10.
-			byte4 value2 = new byte4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			byte4 swizzled = new byte4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -50,8 +50,8 @@ namespace FenrefenEngine
 			// When the source is missing, default(byte3) is written to the target.
 			byte3 value = Source.Target?.Value ?? default(byte3);
 			// With X=0, Y=0, Z=2 and source (5,6,7), the first three target bytes become (5,5,7).
-			byte4 value2 = new byte4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			byte4 swizzled = new byte4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

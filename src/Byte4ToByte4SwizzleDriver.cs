@@ -49,8 +49,8 @@ namespace FenrefenEngine
 			// A missing source becomes default(byte4), and that is what the target receives.
 			byte4 value = Source.Target?.Value ?? default(byte4);
 			// With selectors 3,2,1,0 and source (1,2,3,4), the target becomes (4,3,2,1).
-			byte4 value2 = new byte4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			byte4 swizzled = new byte4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -33,12 +33,12 @@ public class CameraPortalsManager : ChangesHandlingRenderableComponentManager<Ca
 		// -1 when the portal has no target renderer.
 		state.meshRendererIndex = cameraPortal.Renderer.Target?.RenderableIndex ?? (-1);
 		float3 value = cameraPortal.PlaneNormal;
-		float3 value2 = MathX.FilterInvalid(value, default(float3));
-		if (value2.SqrMagnitude < 1E-06f)
+		float3 normal = MathX.FilterInvalid(value, default(float3));
+		if (normal.SqrMagnitude < 1E-06f)
 		{
-			value2 = float3.Forward;
+			normal = float3.Forward;
 		}
-		state.planeNormal = value2;
+		state.planeNormal = normal;
 		state.planeOffset = cameraPortal.PlaneOffset.Value.FilterInvalid();
 		state.renderTextureId = cameraPortal.ReflectionTexture.Asset?.AssetId ?? (-1);
 		state.overrideFarClip = cameraPortal.OverrideFarClip;

@@ -61,7 +61,7 @@ public class CapsuleMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool geometryChanged = false;
 		// Only rings, segments and shading change topology and force a rebuild. Radius, height and
 		// UV scale just update the existing vertices.
 		if (uvcapsule == null || uvcapsule.Rings != rings || uvcapsule.Segments != segments || uvcapsule.ShadingType != (UVSphereCapsule.Shading)Shading)
@@ -72,14 +72,14 @@ public class CapsuleMesh : ProceduralMesh
 				uvcapsule.Remove();
 			}
 			uvcapsule = new UVSphereCapsule((TriangleSubmesh)meshx, rings, segments, (UVSphereCapsule.Shading)Shading, true);
-			flag = true;
+			geometryChanged = true;
 		}
 		uvcapsule.UVScale = UVScale.Value;
 		uvcapsule.Radius = Radius;
 		uvcapsule.Height = Height;
 		uvcapsule.Update();
 		// Geometry is flagged only when the capsule was rebuilt.
-		uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+		uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
 	}
 
 	// The collider's radius and height are driven from this mesh's fields, so the two stay

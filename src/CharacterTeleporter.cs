@@ -250,13 +250,13 @@ public class CharacterTeleporter : CollisionListenerComponent
 			t.CharacterTeleported(character);
 		});
 		arg = other.GlobalBoundingBox.Center;
-		foreach (Action<float3> item2 in TeleportExited)
+		foreach (Action<float3> exitHandler in TeleportExited)
 		{
-			item2?.Invoke(arg);
+			exitHandler?.Invoke(arg);
 		}
-		foreach (Action<float3> item3 in randomWithWeight.TeleportExited)
+		foreach (Action<float3> exitHandler in randomWithWeight.TeleportExited)
 		{
-			item3?.Invoke(arg);
+			exitHandler?.Invoke(arg);
 		}
 	}
 

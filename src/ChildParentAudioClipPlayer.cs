@@ -52,15 +52,15 @@ public class ChildParentAudioClipPlayer : RandomAudioClipPlayerBase
         {
             return;
         }
-        int num = Slot.ChildrenCount;
+        int childCount = Slot.ChildrenCount;
         // The child is already gone from ChildrenCount on removal, so one is added back to compare
         // the count as it stood with the child still attached.
         if (removed)
         {
-            num++;
+            childCount++;
         }
         // A ChildLimit of 0 or less means no limit.
-        if (ChildLimit.Value > 0 && num > ChildLimit.Value)
+        if (ChildLimit.Value > 0 && childCount > ChildLimit.Value)
         {
             return;
         }

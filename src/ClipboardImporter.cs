@@ -129,16 +129,16 @@ public class ClipboardImporter : Component
 		{
 			if (!base.InputInterface.VirtualPressSource(Key.Control).IsUserspace() || !base.InputInterface.VirtualPressSource(Key.V).IsUserspace())
 			{
-				bool flag = true;
+				bool noLocalPaths = true;
 				foreach (string item in import)
 				{
 					if (Path.IsPathRooted(item) && (File.Exists(item) || Directory.Exists(item)))
 					{
-						flag = false;
+						noLocalPaths = false;
 						break;
 					}
 				}
-				if (!flag)
+				if (!noLocalPaths)
 				{
 					return;
 				}

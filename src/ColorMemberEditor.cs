@@ -14,12 +14,12 @@ public class ColorMemberEditor : ColorMemberEditorBase
     protected override void OnChanges()
     {
         base.OnChanges();
-        color val;
+        color memberColor;
         // The member is a plain color, so it is shown as sRGB for the swatches.
         if (GetMemberValue() is color color)
         {
-            val = color;
-            UpdateColor(new colorX(val, ColorProfile.sRGB));
+            memberColor = color;
+            UpdateColor(new colorX(memberColor, ColorProfile.sRGB));
         }
     }
 

@@ -48,11 +48,11 @@ public class ColorXMemberEditor : ColorMemberEditorBase
     protected override void OnChanges()
     {
         base.OnChanges();
-        colorX val;
+        colorX memberColor;
         if (GetMemberValue() is colorX color)
         {
-            val = color;
-            UpdateColor(val);
+            memberColor = color;
+            UpdateColor(memberColor);
         }
     }
 }

@@ -653,16 +653,16 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 	{
 		// Streams are matched by name, so the same name with the same stream type always gives
 		// back a single stream per user.
-		S val = user.GetStream<S>((S s) => s.Name == name);
-		if (val != null)
+		S stream = user.GetStream<S>((S s) => s.Name == name);
+		if (stream != null)
 		{
 			created = false;
-			return val;
+			return stream;
 		}
 		created = true;
-		val = user.AddStream<S>();
-		val.Name = name;
-		return val;
+		stream = user.AddStream<S>();
+		stream.Name = name;
+		return stream;
 	}
 
 	private Slot SetupBodyNode(Slot slot, string name, BodyNode node, User user)

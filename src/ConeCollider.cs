@@ -96,11 +96,11 @@ public partial class ConeCollider : PrimitiveShapeCollider<ConvexHull>
 		{
 			slot.CopyTransform(Slot);
 		}
-		Slot slot2 = slot.AddSlot("Offset");
-		ConeMesh coneMesh = SlotMeshes.AttachMesh<ConeMesh>(slot2, highlightMaterial);
+		Slot offsetSlot = slot.AddSlot("Offset");
+		ConeMesh coneMesh = SlotMeshes.AttachMesh<ConeMesh>(offsetSlot, highlightMaterial);
 		coneMesh.RadiusBase.DriveFrom(Radius);
 		coneMesh.Height.DriveFrom(Height);
-		slot2.Position_Field.DriveFrom(Offset);
+		offsetSlot.Position_Field.DriveFrom(Offset);
 		return slot;
 	}
 

@@ -90,14 +90,14 @@ public class ConvexHullBrushTool : BrushTool
 
 	protected override Slot BeginStrokeGroup()
 	{
-		Slot obj = CreateStrokeGroupHolder("Convex Hull");
-		_currentHull.Target = AttachStrokeMesh<ConvexHullMesh>(obj);
+		Slot strokeGroup = CreateStrokeGroupHolder("Convex Hull");
+		_currentHull.Target = AttachStrokeMesh<ConvexHullMesh>(strokeGroup);
 		// These settings are copied once per group, so changing them mid-group leaves the current
 		// hull unchanged.
 		_currentHull.Target.FlatShading.Value = FlatShading;
 		_currentHull.Target.MinVertexDistance.Value = MinHullPointDistance;
 		_currentHull.Target.HighPriorityIntegration.Value = true;
-		return obj;
+		return strokeGroup;
 	}
 
 	protected override Slot BeginStroke()

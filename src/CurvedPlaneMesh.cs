@@ -121,8 +121,8 @@ public partial class CurvedPlaneMesh : ProceduralMesh
 		float globalOffset = MathX.Sin(startAngle) * radius;
 		grid.PointDisplacement = delegate(int2 gridPos)
 		{
-			float num2 = gridPos.x * lerpOffset;
-			float angle = startAngle + totalAngle * num2;
+			float progress = gridPos.x * lerpOffset;
+			float angle = startAngle + totalAngle * progress;
 			float localRadius = radius;
 			float localTiltRadius = radius;
 			// Row 0 is the top edge (+height), and row 1 is the bottom edge.
@@ -140,7 +140,7 @@ public partial class CurvedPlaneMesh : ProceduralMesh
 			float rel;
 			if (useLinearMapping)
 			{
-				rel = num2 * localTiltRadius * 2f - localTiltRadius;
+				rel = progress * localTiltRadius * 2f - localTiltRadius;
 			}
 			else
 			{

@@ -118,11 +118,11 @@ public class CylinderCollider : PrimitiveShapeCollider<global::BepuPhysics.Colli
 		{
 			slot.CopyTransform(Slot);
 		}
-		Slot slot2 = slot.AddSlot("Offset");
-		CylinderMesh cylinderMesh = SlotMeshes.AttachMesh<CylinderMesh>(slot2, highlightMaterial);
+		Slot offsetSlot = slot.AddSlot("Offset");
+		CylinderMesh cylinderMesh = SlotMeshes.AttachMesh<CylinderMesh>(offsetSlot, highlightMaterial);
 		cylinderMesh.Radius.DriveFrom(Radius);
 		cylinderMesh.Height.DriveFrom(Height);
-		slot2.Position_Field.DriveFrom(Offset);
+		offsetSlot.Position_Field.DriveFrom(Offset);
 		return slot;
 	}
 

@@ -23,10 +23,10 @@ public class DebugBoxDistance : Component
 		{
 			// Each point shows as a large cyan sphere and its closest box point as a small magenta
 			// one, joined by a yellow line.
-			float3 val = MathX.ClosestPointOnBox(point, Slot.GlobalPosition, Slot.GlobalRotation, Size);
+			float3 closestPoint = MathX.ClosestPointOnBox(point, Slot.GlobalPosition, Slot.GlobalRotation, Size);
 			Debug.Sphere(in point, 0.05f, colorX.Cyan);
-			Debug.Sphere(in val, 0.01f, colorX.Magenta);
-			Debug.Line(in point, in val, colorX.Yellow);
+			Debug.Sphere(in closestPoint, 0.01f, colorX.Magenta);
+			Debug.Line(in point, in closestPoint, colorX.Yellow);
 		}
 	}
 }

@@ -25,9 +25,9 @@ public class DebugTextureIssue : Component
 					bitmap.ForEachPixelUV((float2 uv) => RandomX.RGB.baseColor);
 					Uri uri = await base.Engine.LocalDB.SaveAssetAsync(bitmap, "webp");
 					await default(ToWorld);
-					Slot obj = base.Slot.AddSlot($"{i} - {j}");
-					obj.LocalPosition = new float3(i, j, 0f);
-					ImageImporter.CreateQuad(obj, SlotAssets.AttachTexture(obj, uri));
+					Slot quadSlot = base.Slot.AddSlot($"{i} - {j}");
+					quadSlot.LocalPosition = new float3(i, j, 0f);
+					ImageImporter.CreateQuad(quadSlot, SlotAssets.AttachTexture(quadSlot, uri));
 				}
 			}
 		});

@@ -13,14 +13,14 @@ public class DebugValueStreamRange : Component
 
 	public void Setup(Slot root, ValueStream<float3> stream, colorX color)
 	{
-		Slot obj = root.AddSlot("StreamBounds");
+		Slot boundsSlot = root.AddSlot("StreamBounds");
 		// Alpha 0.1 with transparent blending shows the bounds without hiding what lies inside.
-		AttachedModel<BoxMesh, PBS_Metallic> attachedModel = obj.AttachMesh<BoxMesh, PBS_Metallic>(false);
+		AttachedModel<BoxMesh, PBS_Metallic> attachedModel = boundsSlot.AttachMesh<BoxMesh, PBS_Metallic>(false);
 		attachedModel.material.BlendMode.Value = BlendMode.Transparent;
 		attachedModel.material.AlbedoColor.Value = new colorX(color.rgb, 0.1f);
 		// Position and scale of the box slot are taken over by these drives.
-		positionDrive.Target = obj.Position_Field;
-		sizeDrive.Target = obj.Scale_Field;
+		positionDrive.Target = boundsSlot.Position_Field;
+		sizeDrive.Target = boundsSlot.Scale_Field;
 		Stream.Target = stream;
 	}
 }

@@ -460,8 +460,8 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 		CirclePointGenerator circlePointGenerator = slot.AttachComponent<CirclePointGenerator>();
 		commonSpawnArea.SpawnPointGenerator.Target = circlePointGenerator;
 		circlePointGenerator.Radius.Value = 4f;
-		Slot slot2 = slot.AddSlot("Visual");
-		LegacyGlowCircle legacyGlowCircle = slot2.AttachComponent<LegacyGlowCircle>();
+		Slot visualSlot = slot.AddSlot("Visual");
+		LegacyGlowCircle legacyGlowCircle = visualSlot.AttachComponent<LegacyGlowCircle>();
 		// The glow radius is driven from the generator radius, so resizing the spawn area updates
 		// the visual as well.
 		legacyGlowCircle.Radius.DriveFrom(circlePointGenerator.Radius);

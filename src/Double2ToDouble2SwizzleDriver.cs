@@ -26,8 +26,8 @@ namespace FenrefenEngine
             double2 input = Source.Target?.Value ?? default;
             // X=1, Y=0 swaps the components. For example, (3.25,8) becomes (8,3.25). With the
             // defaults 0 and 1 the source passes through unchanged.
-            double2 val = new double2(input[X], input[Y]);
-            Target.Target.Value = val;
+            double2 swizzled = new double2(input[X], input[Y]);
+            Target.Target.Value = swizzled;
         }
     }
 

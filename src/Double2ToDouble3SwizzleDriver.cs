@@ -51,8 +51,8 @@ namespace FenrefenEngine
 			double2 value = Source.Target?.Value ?? default(double2);
 			// Each selector is an index into the source; with X=1, Y=0 and source (3,7), the first
 			// two components become 7 and 3.
-			double3 value2 = new double3(value[X], value[Y], value[Z]);
-			Target.Target.Value = value2;
+			double3 swizzled = new double3(value[X], value[Y], value[Z]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

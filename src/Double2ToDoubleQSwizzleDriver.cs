@@ -39,8 +39,8 @@ public class Double2ToDoubleQSwizzleDriver : Component
         double2 value = Source.Target?.Value ?? default(double2);
         // Example: with X=1 and Y=0, a source of (3,4) puts 4 in the first part and 3 in the
         // second.
-        doubleQ value3 = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        doubleQ swizzled = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Double2ToDoubleQSwizzleDriver __New()

@@ -26,8 +26,8 @@ namespace FenrefenEngine
             double3 input = Source.Target?.Value ?? default;
             // The picks index the three source components. For example, input (1,2,3) with X=2,
             // Y=0 gives (3,1).
-            double2 val = new double2(input[X], input[Y]);
-            Target.Target.Value = val;
+            double2 swizzled = new double2(input[X], input[Y]);
+            Target.Target.Value = swizzled;
         }
     }
 

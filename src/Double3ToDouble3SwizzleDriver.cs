@@ -47,8 +47,8 @@ namespace FenrefenEngine
 			// When the source is missing, default(double3) is written to the target.
 			double3 value = Source.Target?.Value ?? default(double3);
 			// With X=2, Y=2, Z=0 and source (1,2,3), the target becomes (3,3,1).
-			double3 value2 = new double3(value[X], value[Y], value[Z]);
-			Target.Target.Value = value2;
+			double3 swizzled = new double3(value[X], value[Y], value[Z]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

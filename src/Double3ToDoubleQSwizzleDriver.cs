@@ -39,8 +39,8 @@ public class Double3ToDoubleQSwizzleDriver : Component
         double3 value = Source.Target?.Value ?? default(double3);
         // Example: with X=2, Y=1 and Z=0, a source of (1,2,3) gives 3, 2 and 1 as the first three
         // parts.
-        doubleQ value3 = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        doubleQ swizzled = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Double3ToDoubleQSwizzleDriver __New()

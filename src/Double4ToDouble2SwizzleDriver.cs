@@ -26,8 +26,8 @@ namespace FenrefenEngine
             double4 input = Source.Target?.Value ?? default;
             // Picks index the four source components. For example, input (1,2,3,4) with X=1, Y=3
             // gives (2,4).
-            double2 val = new double2(input[X], input[Y]);
-            Target.Target.Value = val;
+            double2 swizzled = new double2(input[X], input[Y]);
+            Target.Target.Value = swizzled;
         }
     }
 

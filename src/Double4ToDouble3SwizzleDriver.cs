@@ -46,8 +46,8 @@ namespace FenrefenEngine
 			// A missing source becomes default(double4), and that is what the target receives.
 			double4 value = Source.Target?.Value ?? default(double4);
 			// With X=3, Y=0, Z=1 and source (1,2,3,4), the target becomes (4,1,2).
-			double3 value2 = new double3(value[X], value[Y], value[Z]);
-			Target.Target.Value = value2;
+			double3 swizzled = new double3(value[X], value[Y], value[Z]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -38,8 +38,8 @@ public class Double4ToDoubleQSwizzleDriver : Component
         // A missing source counts as all zeros, so the target stays driven.
         double4 value = Source.Target?.Value ?? default(double4);
         // Example: with W=0 and X, Y, Z at 1, 2, 3, a source of (1,2,3,4) gives (2,3,4,1).
-        doubleQ value3 = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        doubleQ swizzled = new doubleQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Double4ToDoubleQSwizzleDriver __New()

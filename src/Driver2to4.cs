@@ -46,8 +46,8 @@ public class Int2ToInt4SwizzleDriver : Component
 			// Each index is passed to the source indexer unchanged, with no range check here, so
 			// whatever that indexer does with -1 or any other out-of-range index also happens
 			// here. Example: X=1, Y=0 on a source of (5, 7) gives 7 and 5 for the first two parts.
-			int4 val = new int4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			int4 swizzled = new int4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -114,8 +114,8 @@ public class Int3ToInt4SwizzleDriver : Component
             // A missing source gives (0, 0, 0) before the indices are applied.
             var value = Source.Target?.Value ?? default(int3);
 			// Indices are not checked here. Any range handling comes from the int3 indexer.
-			int4 val = new int4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			int4 swizzled = new int4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -177,8 +177,8 @@ public class Int4ToInt4SwizzleDriver : Component
 		{
             // A missing source gives the zero vector.
             var value = Source.Target?.Value ?? default(int4);
-			int4 val = new int4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			int4 swizzled = new int4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -240,8 +240,8 @@ public class Long2ToLong4SwizzleDriver : Component
 		{
 			// A missing source gives zero in every part.
 			var value = Source.Target?.Value ?? default(long2);
-			long4 val = new long4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			long4 swizzled = new long4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -301,8 +301,8 @@ public class Long3ToLong4SwizzleDriver : Component
 		{
 			// A missing source gives zero in every part.
 			var value = Source.Target?.Value ?? default(long3);
-			long4 val = new long4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			long4 swizzled = new long4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -362,8 +362,8 @@ public class Long4ToLong4SwizzleDriver : Component
 		{
 			// A missing source gives zero in every part.
 			var value = Source.Target?.Value ?? default(long4);
-			long4 val = new long4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			long4 swizzled = new long4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -421,8 +421,8 @@ public class Float2ToFloat4SwizzleDriver : Component
 		{
 			// A missing source gives (0, 0).
 			var value = Source.Target?.Value ?? default(float2);
-			float4 val = new float4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			float4 swizzled = new float4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -482,8 +482,8 @@ public class Float3ToFloat4SwizzleDriver : Component
 		{
 			// A missing source gives (0, 0, 0).
 			var value = Source.Target?.Value ?? default(float3);
-			float4 val = new float4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			float4 swizzled = new float4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -543,8 +543,8 @@ public class Float4ToFloat4SwizzleDriver : Component
 		{
 			// A missing source gives the zero vector.
 			var value = Source.Target?.Value ?? default(float4);
-			float4 val = new float4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			float4 swizzled = new float4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -601,8 +601,8 @@ public class Double2ToDouble4SwizzleDriver : Component
 		{
 			// A missing source gives (0, 0).
 			var value = Source.Target?.Value ?? default(double2);
-			double4 val = new double4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			double4 swizzled = new double4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -662,8 +662,8 @@ public class Double3ToDouble4SwizzleDriver : Component
 		{
 			// A missing source gives (0, 0, 0).
 			var value = Source.Target?.Value ?? default(double3);
-			double4 val = new double4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			double4 swizzled = new double4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 
@@ -723,8 +723,8 @@ public class Double4ToDouble4SwizzleDriver : Component
 		{
 			// A missing source gives the zero vector.
 			var value = Source.Target?.Value ?? default(double4);
-			double4 val = new double4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = val;
+			double4 swizzled = new double4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 	}
 

@@ -57,16 +57,16 @@ public static class DynamicVariableHelper
 		}
 		// Splits at the first '/' only. "a/b/c" gives variable "b/c", which fails validation and
 		// becomes null.
-		int num = path.IndexOf('/');
-		if (num < 0)
+		int separatorIndex = path.IndexOf('/');
+		if (separatorIndex < 0)
 		{
 			spaceName = null;
 			variableName = ProcessName(path);
 		}
 		else
 		{
-			spaceName = ProcessName(path.Substring(0, num));
-			variableName = ProcessName(path.Substring(num + 1));
+			spaceName = ProcessName(path.Substring(0, separatorIndex));
+			variableName = ProcessName(path.Substring(separatorIndex + 1));
 		}
 	}
 

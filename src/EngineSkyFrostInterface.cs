@@ -106,17 +106,17 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 			return;
 		}
 		UniLog.Log($"Testing HTTP Proxy for SkyFrost: {config.Address}...");
-		bool flag;
+		bool proxyWorks;
 		try
 		{
-			flag = await WebProxyUtility.TestProxy(proxy, base.Platform);
+			proxyWorks = await WebProxyUtility.TestProxy(proxy, base.Platform);
 		}
 		catch (Exception value)
 		{
 			UniLog.Error("SkyFrost proxy test failed due to: " + value);
-			flag = false;
+			proxyWorks = false;
 		}
-		if (flag)
+		if (proxyWorks)
 		{
 			UniLog.Log("SkyFrost Proxy test success!");
 			return;

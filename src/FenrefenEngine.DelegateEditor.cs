@@ -103,16 +103,16 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 				else
 				{
 					Slot slot = target.Target.FindNearestParent<Slot>(null);
-					IField<string> obj = _textDrive.Target;
-					obj.Value = $"{target.MethodName} on {target.Target.GetType().Name} on {slot?.Name} ({target.Target.ReferenceID})";
+					IField<string> textField = _textDrive.Target;
+					textField.Value = $"{target.MethodName} on {target.Target.GetType().Name} on {slot?.Name} ({target.Target.ReferenceID})";
 				}
 			}
 		}
 		if (_button.Target != null)
 		{
-			Button target2 = _button.Target;
+			Button button = _button.Target;
 			colorX fieldColor = MemberEditor.GetFieldColor(_targetDelegate.Target as ISyncElement);
-			target2.SetColors(in fieldColor);
+			button.SetColors(in fieldColor);
 		}
 	}
 

@@ -175,10 +175,10 @@ public class FileMetadata : Component, ITouchable, IComponent, IComponentBase, I
 			Slot source = eventInfo.source.Slot;
 			StartTask(async delegate
 			{
-				ContextMenu obj = await ContextMenuExtensions.ToggleContextMenu(base.LocalUser, this, source);
-				if (obj != null)
+				ContextMenu contextMenu = await ContextMenuExtensions.ToggleContextMenu(base.LocalUser, this, source);
+				if (contextMenu != null)
 				{
-					GenerateMenuItems(obj, null);
+					GenerateMenuItems(contextMenu, null);
 				}
 			});
 		}

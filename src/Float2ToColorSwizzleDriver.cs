@@ -38,8 +38,8 @@ public class Float2ToColorSwizzleDriver : Component
         // A missing source counts as all zeros, so the target stays driven.
         float2 value = Source.Target?.Value ?? default(float2);
         // Example: with X=1 and Y=0, a source of (3,4) sets red to 4 and green to 3.
-        color value3 = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        color swizzled = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float2ToColorSwizzleDriver __New()

@@ -40,8 +40,8 @@ public class Float2ToColorXSwizzleDriver : Component
         float2 value = Source.Target?.Value ?? default(float2);
         // The profile is always sRGB, whatever the target held before. Example: with X=1, a source
         // of (3,4) sets red to 4.
-        colorX value3 = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
-        Target.Target.Value = value3;
+        colorX swizzled = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
+        Target.Target.Value = swizzled;
     }
 
     public static Float2ToColorXSwizzleDriver __New()

@@ -112,12 +112,12 @@ public class MultiUserAvatarAnchor : Component, ITouchable
         }
 
         // Check if the minimum distance from other users is too small
-        float num = float.MaxValue;
+        float closestDistance = float.MaxValue;
         foreach (IAvatarAnchor item in list)
         {
-            num = MathX.Min(num, MathX.Distance(item.Slot.GlobalPosition, pos.Value));
+            closestDistance = MathX.Min(closestDistance, MathX.Distance(item.Slot.GlobalPosition, pos.Value));
         }
-        if (num < MinDistance.Value)
+        if (closestDistance < MinDistance.Value)
         {
             Pool.Return(ref list);
             return;

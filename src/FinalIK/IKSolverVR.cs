@@ -1277,10 +1277,10 @@ public partial class IKSolverVR : IKSolver
 
 	public void GuessMisalignedHands(float maxAngle = 20f)
 	{
-		Slot target = BoneReferences.leftHand.Target;
-		Slot target2 = BoneReferences.rightHand.Target;
-		BoneReferences.leftHand.Target = GuessMisalignedHand(target, maxAngle);
-		BoneReferences.rightHand.Target = GuessMisalignedHand(target2, maxAngle);
+		Slot leftHandBone = BoneReferences.leftHand.Target;
+		Slot rightHandBone = BoneReferences.rightHand.Target;
+		BoneReferences.leftHand.Target = GuessMisalignedHand(leftHandBone, maxAngle);
+		BoneReferences.rightHand.Target = GuessMisalignedHand(rightHandBone, maxAngle);
 	}
 
 	/// <summary>
