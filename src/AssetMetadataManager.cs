@@ -82,10 +82,10 @@ public class AssetMetadataManager
 		var metadatum = await task.ConfigureAwait(false);
 		// A cached task made for a different T can yield a non-matching type, so the cast gives
 		// null and nothing is saved.
-		var result2 = metadatum as T;
-		if (result2 != null)
+		var typedMetadata = metadatum as T;
+		if (typedMetadata != null)
 		{
-			await Engine.LocalDB.SaveAssetMetadataAsync(result2).ConfigureAwait(false);
+			await Engine.LocalDB.SaveAssetMetadataAsync(typedMetadata).ConfigureAwait(false);
 		}
 		// Every caller schedules its own removal one minute after finishing, so the entry can be
 		// dropped earlier than a minute after a later caller joined.
@@ -97,7 +97,7 @@ public class AssetMetadataManager
 				this.metadataComputationTasks.Remove(uri);
 			}
 		});
-		return result2;
+		return typedMetadata;
 	}
 
 	private async Task<IAssetMetadata> ComputeMetadataIntern<T>(Uri assetURL) where T : class, IAssetMetadata, new()

@@ -64,11 +64,11 @@ public class BipedRig : Component, ICustomInspector
     /// </summary>
     public BodyNode GetBoneType(Slot bone)
     {
-        foreach (KeyValuePair<BodyNode, Slot> bone2 in Bones)
+        foreach (KeyValuePair<BodyNode, Slot> entry in Bones)
         {
-            if (bone2.Value == bone)
+            if (entry.Value == bone)
             {
-                return bone2.Key;
+                return entry.Key;
             }
         }
 
@@ -1124,9 +1124,9 @@ public class BipedRig : Component, ICustomInspector
             }
         }
 
-        foreach (Slot child2 in root.Children)
+        foreach (Slot child in root.Children)
         {
-            List<Slot>? fingerRoots = GetFingerRoots(child2);
+            List<Slot>? fingerRoots = GetFingerRoots(child);
             if (fingerRoots != null)
             {
                 return fingerRoots;

@@ -117,11 +117,11 @@ namespace FenrefenEngine
 			{
 				return;
 			}
-			float3 globalPosition = parent.bone.GlobalPosition;
-			float3 globalPosition2 = bone.GlobalPosition;
+			float3 parentPosition = parent.bone.GlobalPosition;
+			float3 bonePosition = bone.GlobalPosition;
 			// A bone closer than minDistance to its parent is dropped, and its children move up to
 			// that parent.
-			if (MathX.Distance(in globalPosition, in globalPosition2) < minDistance)
+			if (MathX.Distance(in parentPosition, in bonePosition) < minDistance)
 			{
 				parent.children.Remove(this);
 				foreach (BoneNode child in children)

@@ -42,9 +42,9 @@ public class BreadcrumbManager : Component, ICustomInspector, IWorker, IWorldEle
             {
                 GetOrCreateBreadcrumb(ref index, separator: true, out var _);
             }
-            GetOrCreateBreadcrumb(ref index, separator: false, out var breadcrumb2);
+            GetOrCreateBreadcrumb(ref index, separator: false, out var crumb);
             // Depth is one-based, so clicking the first breadcrumb trims the path to one entry.
-            breadcrumb2.Assign(path.GetElement(i), i + 1);
+            crumb.Assign(path.GetElement(i), i + 1);
         }
         // Active children past the last used index are left over from a longer path and are
         // removed.

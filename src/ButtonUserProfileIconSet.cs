@@ -42,16 +42,16 @@ public class ButtonUserProfileIconSet : Component, IButtonPressReceiver, ICompon
 				{
 					try
 					{
-						foreach (UserLoginManager globallyRegisteredComponent in base.World.GetGloballyRegisteredComponents<UserLoginManager>())
+						foreach (UserLoginManager loginManager in base.World.GetGloballyRegisteredComponents<UserLoginManager>())
 						{
 							// Login managers show the local texture URL at once, then get the
 							// cloud URI once the upload returns.
-							globallyRegisteredComponent.CurrentProfileIcon.Value = texture2D.URL.Value;
+							loginManager.CurrentProfileIcon.Value = texture2D.URL.Value;
 						}
 						Uri uri = await base.Engine.Cloud.Profile.SetNewUserIcon(texture2D.Asset, base.Engine);
-						foreach (UserLoginManager globallyRegisteredComponent2 in base.World.GetGloballyRegisteredComponents<UserLoginManager>())
+						foreach (UserLoginManager loginManager in base.World.GetGloballyRegisteredComponents<UserLoginManager>())
 						{
-							globallyRegisteredComponent2.CurrentProfileIcon.Value = uri;
+							loginManager.CurrentProfileIcon.Value = uri;
 						}
 					}
 					catch (Exception ex)

@@ -25,15 +25,15 @@ public static class ColliderExtensions
 		// never the collider's own slot.
 		Slot slot = collider.Slot.AddSlot("DEBUG");
 		AttachedModel<CylinderMesh, FresnelMaterial> attachedModel = slot.AttachMesh<CylinderMesh, FresnelMaterial>();
-		ValueCopy<float3> valueCopy = slot.AttachComponent<ValueCopy<float3>>();
-		valueCopy.Source.Target = collider.Offset;
-		valueCopy.Target.Target = slot.Position_Field;
-		ValueCopy<float> valueCopy2 = slot.AttachComponent<ValueCopy<float>>();
-		valueCopy2.Source.Target = collider.Radius;
-		valueCopy2.Target.Target = attachedModel.mesh.Radius;
-		ValueCopy<float> valueCopy3 = slot.AttachComponent<ValueCopy<float>>();
-		valueCopy3.Source.Target = collider.Height;
-		valueCopy3.Target.Target = attachedModel.mesh.Height;
+		ValueCopy<float3> offsetCopy = slot.AttachComponent<ValueCopy<float3>>();
+		offsetCopy.Source.Target = collider.Offset;
+		offsetCopy.Target.Target = slot.Position_Field;
+		ValueCopy<float> radiusCopy = slot.AttachComponent<ValueCopy<float>>();
+		radiusCopy.Source.Target = collider.Radius;
+		radiusCopy.Target.Target = attachedModel.mesh.Radius;
+		ValueCopy<float> heightCopy = slot.AttachComponent<ValueCopy<float>>();
+		heightCopy.Source.Target = collider.Height;
+		heightCopy.Target.Target = attachedModel.mesh.Height;
 		attachedModel.material.BlendMode.Value = BlendMode.Alpha;
 		attachedModel.material.NearColor.Value = new colorX(0f, 1f, 0f, 0f);
 		attachedModel.material.FarColor.Value = new colorX(0f, 1f, 0f, 0.75f);

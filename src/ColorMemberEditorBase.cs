@@ -85,17 +85,17 @@ public abstract class ColorMemberEditorBase : MemberEditor
         ui.SplitHorizontally(0.5f, out var first, out var second);
         ui.NestOut();
         ui.NestInto(first);
-        Button button = ui.Button(null, OpenColorPicker);
+        Button noAlphaButton = ui.Button(null, OpenColorPicker);
         ui.NestOut();
         ui.NestInto(second);
         ui.Image(OfficialAssets.Common.Backgrounds.TransparentLight64).PreserveAspect.Value = false;
         ui.Nest();
-        Button button2 = ui.Button(null, OpenColorPicker);
+        Button alphaButton = ui.Button(null, OpenColorPicker);
         // The pops and nest-outs that follow must match the pushes and nests above, or later UI is
         // built in the wrong container.
         ui.PopStyle();
-        _colorDrive.ForceLink(button2.Slot.GetComponent<Image>().Tint);
-        _colorDriveNoAlpha.ForceLink(button.Slot.GetComponent<Image>().Tint);
+        _colorDrive.ForceLink(alphaButton.Slot.GetComponent<Image>().Tint);
+        _colorDriveNoAlpha.ForceLink(noAlphaButton.Slot.GetComponent<Image>().Tint);
         ui.NestOut();
         ui.NestOut();
         ui.NestOut();

@@ -114,13 +114,13 @@ public partial class ColorTool : Tool
 			if (syncMember is IField<colorX> field)
 			{
 				color = field.Value;
-				ColorHSV colorHSV2 = new ColorHSV(ref color);
+				ColorHSV fieldHSV = new ColorHSV(ref color);
 				// Fields with zero value (black) are skipped and keep their colour.
-				if (colorHSV2.v != 0f)
+				if (fieldHSV.v != 0f)
 				{
 					field.CreateUndoPoint();
 					// The result is converted back in the field's own colour profile.
-					field.Value = new ColorHSV(colorHSV.h, colorHSV.s, (colorHSV2.v + colorHSV.v) * 0.5f, 1f).ToRGB(field.Value.profile);
+					field.Value = new ColorHSV(colorHSV.h, colorHSV.s, (fieldHSV.v + colorHSV.v) * 0.5f, 1f).ToRGB(field.Value.profile);
 				}
 			}
 		}

@@ -18,10 +18,10 @@ public static class ConfirmationHandlerHelper
 			componentOrAttach.Destroy();
 			return true;
 		}
-		FenrefenEngine.UIX.Button button2 = button as FenrefenEngine.UIX.Button;
-		if (button2 != null)
+		FenrefenEngine.UIX.Button uixButton = button as FenrefenEngine.UIX.Button;
+		if (uixButton != null)
 		{
-			componentOrAttach.OriginalColor.Value = button2.BaseColor.Value;
+			componentOrAttach.OriginalColor.Value = uixButton.BaseColor.Value;
 		}
 		// A localized label is changed through the driver's Format, so the driver does not
 		// overwrite the confirm text.
@@ -39,10 +39,10 @@ public static class ConfirmationHandlerHelper
 		}
 		// Without confirmColor or a UIX Button, Color stays unset and Revert leaves the colour
 		// alone.
-		if (confirmColor.HasValue && button2 != null)
+		if (confirmColor.HasValue && uixButton != null)
 		{
-			componentOrAttach.Color.Target = button2.BaseColor;
-			button2.BaseColor.Value = confirmColor.Value;
+			componentOrAttach.Color.Target = uixButton.BaseColor;
+			uixButton.BaseColor.Value = confirmColor.Value;
 		}
 		// For example, time 2 gives -2.0.
 		componentOrAttach.RevertTime.CurrentTime = 0.0 - (double)time;

@@ -140,10 +140,10 @@ namespace FenrefenEngine
             CurrentStageIndex.Value++;
             foreach (Action stageConsumed in OnAnyStageConsumed)
                 stageConsumed?.Invoke();
-            Stage currentStage1 = CurrentStage;
-            if (currentStage1 == null)
+            Stage nextStage = CurrentStage;
+            if (nextStage == null)
                 FinishConsumation();
-            else if (currentStage1.WaitForResetBeforeStart.Value)
+            else if (nextStage.WaitForResetBeforeStart.Value)
                 _waitingForReset.Value = true;
         }
 
@@ -183,16 +183,16 @@ namespace FenrefenEngine
                 float center = radius * (float)StartHysteresis;
                 DebugManager debug = Debug;
                 float3 position = reference.GlobalPosition;
-                float radius1 = radius;
+                float outerRadius = radius;
                 colorX color = colorX.Orange;
                 color = color.SetA(0.1f);
-                debug.Sphere(in position, radius1, in color, 2, 0.0f, false);
+                debug.Sphere(in position, outerRadius, in color, 2, 0.0f, false);
                 DebugManager debug1 = Debug;
                 position = reference.GlobalPosition;
-                float center1 = center;
+                float innerRadius = center;
                 color = colorX.Green;
                 color = color.SetA(0.5f);
-                debug1.Sphere(in position, center1, in color, 2, 0.0f, false);
+                debug1.Sphere(in position, innerRadius, in color, 2, 0.0f, false);
                 await default(NextUpdate);
             }
         }

@@ -505,18 +505,18 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 		uIBuilder.TextField("Edit me!");
 		uIBuilder = new UIBuilder(content);
 		uIBuilder.Image(new colorX(0.8f, 1f));
-		uIBuilder.SplitHorizontally(0.3f, out var first2, out var second2, 0.05f);
-		uIBuilder = new UIBuilder(first2);
+		uIBuilder.SplitHorizontally(0.3f, out var buttonsArea, out var textArea, 0.05f);
+		uIBuilder = new UIBuilder(buttonsArea);
 		uIBuilder.VerticalLayout(8f, 8f);
 		for (int i = 0; i < 10; i++)
 		{
-			UIBuilder uIBuilder2 = uIBuilder;
+			UIBuilder rowBuilder = uIBuilder;
 			string name = $"Button {i}";
 			// Hue i*0.1 gives ten evenly spaced hues from 0 to 0.9, one per button.
 			ColorHSV colorHSV = new ColorHSV((float)i * 0.1f, 0.5f, 1f);
-			uIBuilder2.Button(name, colorHSV.ToRGB());
+			rowBuilder.Button(name, colorHSV.ToRGB());
 		}
-		uIBuilder = new UIBuilder(second2);
+		uIBuilder = new UIBuilder(textArea);
 		uIBuilder.ScrollArea();
 		uIBuilder.VerticalLayout(0f, 0f);
 		// Only the height fits the content, so the long text grows vertically and scrolls.

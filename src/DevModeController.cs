@@ -57,18 +57,18 @@ public class DevModeController : Component
 			// Disabling notifies every receiver and removes gizmos under user roots too, so it is
 			// wider than enabling.
 			base.World.ComponentAdded -= OnComponentAdded;
-			List<IDevModeReceiver> componentsInChildren = base.World.RootSlot.GetComponentsInChildren<IDevModeReceiver>();
-			componentsInChildren.ForEach(delegate(IDevModeReceiver c)
+			List<IDevModeReceiver> allReceivers = base.World.RootSlot.GetComponentsInChildren<IDevModeReceiver>();
+			allReceivers.ForEach(delegate(IDevModeReceiver c)
 			{
 				c.OnDevModeDisabled();
 			});
-			List<SlotGizmo> componentsInChildren2 = base.World.RootSlot.GetComponentsInChildren<SlotGizmo>();
-			componentsInChildren2.ForEach(delegate(SlotGizmo g)
+			List<SlotGizmo> gizmos = base.World.RootSlot.GetComponentsInChildren<SlotGizmo>();
+			gizmos.ForEach(delegate(SlotGizmo g)
 			{
 				g.Slot.Destroy();
 			});
-			List<Component> componentsInChildren3 = base.World.RootSlot.GetComponentsInChildren<Component>((Component c) => c.GizmoType != null && GizmoHelper.ShouldSpawnOnDevModeEnabled(c.GizmoType));
-			componentsInChildren3.ForEach(delegate(Component c)
+			List<Component> allGizmoComponents = base.World.RootSlot.GetComponentsInChildren<Component>((Component c) => c.GizmoType != null && GizmoHelper.ShouldSpawnOnDevModeEnabled(c.GizmoType));
+			allGizmoComponents.ForEach(delegate(Component c)
 			{
 				c.TryGetGizmo()?.Slot.Destroy();
 			});

@@ -54,13 +54,13 @@ public class DynamicBlendShapeDriver : Component, ICustomInspector
 			}
 			return;
 		}
-		foreach (BlendShape blendShape2 in BlendShapes)
+		foreach (BlendShape blendShape in BlendShapes)
 		{
-			IField<float> value = target.TryGetBlendShape(blendShape2.BlendShapeName.Value);
+			IField<float> value = target.TryGetBlendShape(blendShape.BlendShapeName.Value);
 			// Missing names or failed links clear the drive rather than keep a stale target.
-			if (!blendShape2._drive.TrySet(value))
+			if (!blendShape._drive.TrySet(value))
 			{
-				blendShape2._drive.Target = null;
+				blendShape._drive.Target = null;
 			}
 		}
 	}

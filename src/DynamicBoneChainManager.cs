@@ -276,24 +276,24 @@ public partial class DynamicBoneChainManager
 		UpdatePlayerColliders();
 		for (int i = 0; i < _bonesTree.Count; i++)
 		{
-			DynamicBoneChain dynamicBoneChain2 = bones[i];
-			if (dynamicBoneChain2.IsRemoved)
+			DynamicBoneChain chain = bones[i];
+			if (chain.IsRemoved)
 			{
 				continue;
 			}
 			try
 			{
-				World.UpdateManager.NestCurrentlyUpdating(dynamicBoneChain2);
-				dynamicBoneChain2.Prepare();
+				World.UpdateManager.NestCurrentlyUpdating(chain);
+				chain.Prepare();
 			}
 			catch (Exception arg)
 			{
-				UniLog.Log($"Exception running chain.Prepare()\n{dynamicBoneChain2}\n{arg}", stackTrace: true);
-				dynamicBoneChain2.Enabled = false;
+				UniLog.Log($"Exception running chain.Prepare()\n{chain}\n{arg}", stackTrace: true);
+				chain.Enabled = false;
 			}
 			finally
 			{
-				World.UpdateManager.PopCurrentlyUpdating(dynamicBoneChain2);
+				World.UpdateManager.PopCurrentlyUpdating(chain);
 			}
 		}
 		PrepareTime = stageStopwatch.GetElapsedMilliseconds();
@@ -312,25 +312,25 @@ public partial class DynamicBoneChainManager
 		stageStopwatch.Restart();
 		for (int j = 0; j < _bonesTree.Count; j++)
 		{
-			DynamicBoneChain dynamicBoneChain3 = bones[j];
-			if (dynamicBoneChain3.IsRemoved)
+			DynamicBoneChain chain = bones[j];
+			if (chain.IsRemoved)
 			{
 				continue;
 			}
 			try
 			{
-				World.UpdateManager.NestCurrentlyUpdating(dynamicBoneChain3);
-				dynamicBoneChain3.FinishSimulation();
-				UpdateBounds(dynamicBoneChain3, ref dynamicBoneChain3.GlobalBounds);
+				World.UpdateManager.NestCurrentlyUpdating(chain);
+				chain.FinishSimulation();
+				UpdateBounds(chain, ref chain.GlobalBounds);
 			}
-			catch (Exception arg2)
+			catch (Exception arg)
 			{
-				UniLog.Log($"Exception running chain.RunSimulation()\n{dynamicBoneChain3}\n{arg2}", stackTrace: true);
-				dynamicBoneChain3.Enabled = false;
+				UniLog.Log($"Exception running chain.RunSimulation()\n{chain}\n{arg}", stackTrace: true);
+				chain.Enabled = false;
 			}
 			finally
 			{
-				World.UpdateManager.PopCurrentlyUpdating(dynamicBoneChain3);
+				World.UpdateManager.PopCurrentlyUpdating(chain);
 			}
 		}
 		updateScheduled = true;

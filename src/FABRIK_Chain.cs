@@ -137,8 +137,8 @@ public static class StrikePoseHelper
             debug.Sphere(pos, 0.01f, Elements.Core.colorX.Green);
             if (current.Parent != null)
             {
-                var pos2 = space.LocalPointToGlobal(current.Parent.Position);
-                debug.Line(pos, pos2, Elements.Core.colorX.Yellow, 0.02f);
+                var parentPos = space.LocalPointToGlobal(current.Parent.Position);
+                debug.Line(pos, parentPos, Elements.Core.colorX.Yellow, 0.02f);
             }
         }
     }

@@ -105,27 +105,27 @@ public abstract class FingerPoseProcessor : Component, IFingerPoseSourceComponen
 	public void GetFingerData(Chirality chirality, List<float3>? positions, List<floatQ>? rotations)
 	{
 		EnsureUpdatedData();
-		GetData(chirality, out var positions2, out var rotations2);
+		GetData(chirality, out var sourcePositions, out var sourceRotations);
 		// Rotations must hold all 24 segments; positions may be empty, which is passed on by
 		// clearing the caller's list.
-		if ((positions2.Count != 24 && positions2.Count != 0) || rotations2.Count != 24)
+		if ((sourcePositions.Count != 24 && sourcePositions.Count != 0) || sourceRotations.Count != 24)
 		{
-			throw new Exception($"Finger data has invalid number of elements for {chirality}. Positions: {positions2.Count}, Rotations: {rotations2.Count}, " + $"Expected: {24}\n" + $"LeftTracking: {_isTrackingLeft}, RightTracking: {_isTrackingRight}, Metacarpals: {_metacarpals}, " + $"LastUpdate: {_lastUpdate} (current: {Time.LocalUpdateIndex})\n" + $"PositionsLeft: {_positionsLeft.Count}, RotationsLeft: {_rotationsLeft.Count}, " + $"PositionsRight: {_positionsRight.Count}, RotationsRight: {_rotationsRight.Count}\n" + $"On: {this}");
+			throw new Exception($"Finger data has invalid number of elements for {chirality}. Positions: {sourcePositions.Count}, Rotations: {sourceRotations.Count}, " + $"Expected: {24}\n" + $"LeftTracking: {_isTrackingLeft}, RightTracking: {_isTrackingRight}, Metacarpals: {_metacarpals}, " + $"LastUpdate: {_lastUpdate} (current: {Time.LocalUpdateIndex})\n" + $"PositionsLeft: {_positionsLeft.Count}, RotationsLeft: {_rotationsLeft.Count}, " + $"PositionsRight: {_positionsRight.Count}, RotationsRight: {_rotationsRight.Count}\n" + $"On: {this}");
 		}
 		if (positions != null)
 		{
 			// An empty position list clears the caller's list rather than appending nothing, so
 			// mixed lengths do not leak through.
-			if (positions2.Count == 0)
+			if (sourcePositions.Count == 0)
 			{
 				positions.Clear();
 			}
 			else
 			{
-				positions.AddRange(positions2);
+				positions.AddRange(sourcePositions);
 			}
 		}
-		rotations?.AddRange(rotations2);
+		rotations?.AddRange(sourceRotations);
 	}
 
 	public bool TryGetFingerData(BodyNode node, out float3 position, out floatQ rotation)

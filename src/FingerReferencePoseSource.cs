@@ -27,20 +27,20 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		bool hasMetacarpals;
-		_leftTracking = CheckTracking(Chirality.Left, out hasMetacarpals);
-		bool hasMetacarpals2;
-		_rightTracking = CheckTracking(Chirality.Right, out hasMetacarpals2);
+		bool leftHasMetacarpals;
+		_leftTracking = CheckTracking(Chirality.Left, out leftHasMetacarpals);
+		bool rightHasMetacarpals;
+		_rightTracking = CheckTracking(Chirality.Right, out rightHasMetacarpals);
 		// Starts true and is narrowed only by sides that track, so one untracked hand cannot veto
 		// metacarpals on the other.
 		_metacarpals = true;
 		if (_leftTracking)
 		{
-			_metacarpals &= hasMetacarpals;
+			_metacarpals &= leftHasMetacarpals;
 		}
 		if (_rightTracking)
 		{
-			_metacarpals &= hasMetacarpals2;
+			_metacarpals &= rightHasMetacarpals;
 		}
 	}
 

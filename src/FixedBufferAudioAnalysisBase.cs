@@ -36,14 +36,14 @@ public abstract class FixedBufferAudioAnalysisBase : AudioAnalysisBase
         }
         Span<MonoSample> span = stackalloc MonoSample[engine.AudioSystem.SimulationFrameSize];
         source.Read(span, engine.AudioSystem.Simulator);
-        Span<MonoSample> span2 = SampleHelper.AsMonoBuffer(_buffer.AsSpan());
+        Span<MonoSample> bufferSamples = SampleHelper.AsMonoBuffer(_buffer.AsSpan());
         // One frame can fill several blocks or finish one and start the next; the loop handles
         // both.
         while (span.Length > 0)
         {
             int copyCount = _buffer.Length - _written;
             copyCount = MathX.Min(copyCount, span.Length);
-            span[..copyCount].CopyTo(span2.Slice(_written, copyCount));
+            span[..copyCount].CopyTo(bufferSamples.Slice(_written, copyCount));
             _written += copyCount;
             span = span[copyCount..];
             if (_written == _buffer.Length)

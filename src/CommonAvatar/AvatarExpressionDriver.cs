@@ -525,16 +525,16 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             return;
         }
         Slot objectRoot = Slot.GetObjectRoot();
-        VisemeAnalyzer componentInChildren = objectRoot.GetComponentInChildren<VisemeAnalyzer>();
-        if (componentInChildren != null)
+        VisemeAnalyzer visemeAnalyzer = objectRoot.GetComponentInChildren<VisemeAnalyzer>();
+        if (visemeAnalyzer != null)
         {
-            SilenceSource.Target = componentInChildren.Silence;
+            SilenceSource.Target = visemeAnalyzer.Silence;
             return;
         }
-        VolumeMeter componentInChildren2 = objectRoot.GetComponentInChildren<VolumeMeter>();
-        if (componentInChildren2 != null)
+        VolumeMeter volumeMeter = objectRoot.GetComponentInChildren<VolumeMeter>();
+        if (volumeMeter != null)
         {
-            VolumeSource.Target = componentInChildren2.Volume;
+            VolumeSource.Target = volumeMeter.Volume;
         }
     }
 

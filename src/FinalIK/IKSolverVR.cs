@@ -675,13 +675,13 @@ public partial class IKSolverVR : IKSolver
 				Slot offsetSpace = base.Solver.GetOffsetSpace();
 				Slot simulationSpace = base.Solver.GetSimulationSpace();
 				Sync<float3> ikPosition = IKPosition;
-				Slot space = offsetSpace;
+				Slot positionSpace = offsetSpace;
 				float3 ikPositionValue = IKPosition.Value;
-				ikPosition.Value = space.SpacePointToLocal(in ikPositionValue, simulationSpace);
+				ikPosition.Value = positionSpace.SpacePointToLocal(in ikPositionValue, simulationSpace);
 				Sync<floatQ> ikRotation = IKRotation;
-				Slot space2 = offsetSpace;
+				Slot rotationSpace = offsetSpace;
 				floatQ ikRotationValue = IKRotation.Value;
-				ikRotation.Value = space2.SpaceRotationToLocal(in ikRotationValue, simulationSpace);
+				ikRotation.Value = rotationSpace.SpaceRotationToLocal(in ikRotationValue, simulationSpace);
 				rotation = IKRotation.Value;
 			}
 			Span<VirtualBone> bonesSlice = GetBonesSlice();
