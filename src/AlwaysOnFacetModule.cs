@@ -40,18 +40,18 @@ public class AlwaysOnFacetModule : Component, IFacetEventReceiver
 		_targets.Clear();
 		// Children are copied first because reparenting them while enumerating Children would
 		// change the collection being walked.
-		List<Slot> list = Pool.BorrowList<Slot>();
+		List<Slot> children = Pool.BorrowList<Slot>();
 		foreach (Slot child in base.Slot.Children)
 		{
-			list.Add(child);
+			children.Add(child);
 		}
-		foreach (Slot item in list)
+		foreach (Slot child in children)
 		{
-			item.SetParent(alwaysOnFacetRoot, keepGlobalTransform: false);
-			item.SetIdentityTransform();
-			_targets.Add(item);
+			child.SetParent(alwaysOnFacetRoot, keepGlobalTransform: false);
+			child.SetIdentityTransform();
+			_targets.Add(child);
 		}
-		Pool.Return(ref list);
+		Pool.Return(ref children);
 	}
 
 	protected override void OnStart()

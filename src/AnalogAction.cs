@@ -73,10 +73,10 @@ public class AnalogAction : InputAction<float>
 	/// </summary>
 	public override void FinishEvaluation(float deltaTime)
 	{
-		float num = MathX.Abs(_intermediateResult);
-		if (num > _maxMagnitude)
+		float magnitude = MathX.Abs(_intermediateResult);
+		if (magnitude > _maxMagnitude)
 		{
-			_intermediateResult *= _maxMagnitude / num;
+			_intermediateResult *= _maxMagnitude / magnitude;
 		}
 		Value.UpdateValue(_intermediateResult, deltaTime);
 	}

@@ -129,14 +129,14 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 			LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.ErrorNoRoot", "<color=#f00>{0}</color>");
 			return;
 		}
-		List<FileMetadata> list = slot.GetComponentsInChildren<FileMetadata>();
-		foreach (FileMetadata item in list)
+		List<FileMetadata> metadataComponents = slot.GetComponentsInChildren<FileMetadata>();
+		foreach (FileMetadata metadata in metadataComponents)
 		{
 			// This destroys the whole slot carrying the FileMetadata, children included, not just
 			// the component.
-			item.Slot.Destroy();
+			metadata.Slot.Destroy();
 		}
-		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", list.Count);
+		LocaleHelper.SetLocalized(_message.Target.Content, "Wizard.General.RemovedResult", null, "n", metadataComponents.Count);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

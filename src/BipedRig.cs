@@ -1109,18 +1109,18 @@ public class BipedRig : Component, ICustomInspector
     {
         if (root.ChildrenCount >= 5)
         {
-            List<Slot> list = new List<Slot>();
+            List<Slot> chainRoots = new List<Slot>();
             foreach (Slot child in root.Children)
             {
                 if (IsSingleChildChain(child, 2))
                 {
-                    list.Add(child);
+                    chainRoots.Add(child);
                 }
             }
 
-            if (list.Count == 5)
+            if (chainRoots.Count == 5)
             {
-                return list;
+                return chainRoots;
             }
         }
 
@@ -1159,7 +1159,7 @@ public class BipedRig : Component, ICustomInspector
     /// </summary>
     public static Slot? GetNextChainSegment(Slot root)
     {
-        List<Slot> list = root.Children.Where((s) =>
+        List<Slot> candidates = root.Children.Where((s) =>
         {
             if (s.GetComponent<CapsuleCollider>() != null)
             {
@@ -1167,14 +1167,14 @@ public class BipedRig : Component, ICustomInspector
             }
             return true;
         }).ToList();
-        if (list.Count == 0 && root.ChildrenCount == 1)
+        if (candidates.Count == 0 && root.ChildrenCount == 1)
         {
             return root[0];
         }
 
-        if (list.Count == 1)
+        if (candidates.Count == 1)
         {
-            return list[0];
+            return candidates[0];
         }
 
         return null;
@@ -1201,13 +1201,13 @@ public class BipedRig : Component, ICustomInspector
     /// </summary>
     public BoneNode GetBipedBoneHiearchy()
     {
-        Dictionary<Slot, BoneNode> dictionary = [];
+        Dictionary<Slot, BoneNode> nodes = [];
         foreach (KeyValuePair<BodyNode, Slot> bone in Bones)
         {
-            dictionary.Add(bone.Value, new BoneNode(bone.Value, bone.Key));
+            nodes.Add(bone.Value, new BoneNode(bone.Value, bone.Key));
         }
 
-        var nodeHiearchies = BoneNode.ConstructBoneNodeHiearchies(dictionary);
+        var nodeHiearchies = BoneNode.ConstructBoneNodeHiearchies(nodes);
         if (nodeHiearchies.Count != 1)
         {
             throw new Exception("Invalid number of hierachies in the bipedrig: " + nodeHiearchies.Count);
@@ -1315,13 +1315,13 @@ public class BipedRig : Component, ICustomInspector
                 if (componentInParentsOrChildren != null && Bones.TryGetTarget(BodyNode.Head, out var v))
                 {
                     componentInParentsOrChildren.AutoRepair();
-                    List<BoneNode> list = componentInParentsOrChildren.GenerateBoneHierarchies();
-                    foreach (BoneNode item in list)
+                    List<BoneNode> hierarchies = componentInParentsOrChildren.GenerateBoneHierarchies();
+                    foreach (BoneNode hierarchy in hierarchies)
                     {
-                        if (item.HasBone(v))
+                        if (hierarchy.HasBone(v))
                         {
-                            ClassifyBiped(item, this);
-                            AssignBones(item, ignoreDuplicates: true);
+                            ClassifyBiped(hierarchy, this);
+                            AssignBones(hierarchy, ignoreDuplicates: true);
                         }
                     }
                 }

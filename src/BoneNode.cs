@@ -154,16 +154,16 @@ namespace FenrefenEngine
 
 		public static List<BoneNode> ConstructBoneNodeHiearchies(IEnumerable<Slot> bones)
 		{
-			Dictionary<Slot, BoneNode> dictionary = new Dictionary<Slot, BoneNode>();
+			Dictionary<Slot, BoneNode> nodes = new Dictionary<Slot, BoneNode>();
 			foreach (Slot bone in bones)
 			{
 				if (bone != null)
 				{
 					// Null bones are skipped. A duplicate slot makes Dictionary.Add throw.
-					dictionary.Add(bone, new BoneNode(bone));
+					nodes.Add(bone, new BoneNode(bone));
 				}
 			}
-			return ConstructBoneNodeHiearchies(dictionary);
+			return ConstructBoneNodeHiearchies(nodes);
 		}
 
 		public static List<BoneNode> ConstructBoneNodeHiearchies(Dictionary<Slot, BoneNode> nodes)

@@ -37,29 +37,29 @@ public class CharacterColliderSetterTool : BuilderActionTool
 		}
 		// At root scope every collider in the hierarchy changes; otherwise only the colliders on
 		// the hit slot.
-		List<Collider> list = (ApplyToObjectRoot ? slot.GetComponentsInChildren<Collider>() : slot.GetComponents<Collider>());
-		if (list.Count <= 0)
+		List<Collider> colliders = (ApplyToObjectRoot ? slot.GetComponentsInChildren<Collider>() : slot.GetComponents<Collider>());
+		if (colliders.Count <= 0)
 		{
 			return;
 		}
 		List<IHighlightable> highlightables = Pool.BorrowList<IHighlightable>();
-		foreach (Collider item in list)
+		foreach (Collider collider in colliders)
 		{
 			bool changed = false;
-			if (item.CharacterCollider.Value != enable)
+			if (collider.CharacterCollider.Value != enable)
 			{
-				item.CharacterCollider.Value = enable;
+				collider.CharacterCollider.Value = enable;
 				// Mesh colliders get their collision setup redone: non-colliding ones SetStatic when
 				// enabled, static ones SetNoCollision when disabled.
-				if (item is MeshCollider)
+				if (collider is MeshCollider)
 				{
-					if (enable && item.Type.Value == ColliderType.NoCollision)
+					if (enable && collider.Type.Value == ColliderType.NoCollision)
 					{
-						item.SetStatic();
+						collider.SetStatic();
 					}
-					if (!enable && item.Type.Value == ColliderType.Static)
+					if (!enable && collider.Type.Value == ColliderType.Static)
 					{
-						item.SetNoCollision();
+						collider.SetNoCollision();
 					}
 				}
 				changed = true;
@@ -68,14 +68,14 @@ public class CharacterColliderSetterTool : BuilderActionTool
 			// components in place.
 			if (enable)
 			{
-				LocomotionGrip component = item.Slot.GetComponent<LocomotionGrip>();
+				LocomotionGrip component = collider.Slot.GetComponent<LocomotionGrip>();
 				// Acts only when grip presence differs from MarkGrippable, so repeated presses add
 				// no duplicate grips.
 				if ((component != null) != MarkGrippable.Value)
 				{
 					if (MarkGrippable.Value)
 					{
-						item.Slot.AttachComponent<LocomotionGrip>();
+						collider.Slot.AttachComponent<LocomotionGrip>();
 					}
 					else
 					{
@@ -86,7 +86,7 @@ public class CharacterColliderSetterTool : BuilderActionTool
 			}
 			// Only colliders that actually changed are flashed, so a press that changes nothing
 			// gives no highlight or haptic.
-			if (changed && item is IHighlightable highlightable)
+			if (changed && collider is IHighlightable highlightable)
 			{
 				highlightables.Add(highlightable);
 			}

@@ -307,7 +307,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		userSlot.AttachComponent<HapticManager>();
 		Slot slot = userSlot;
 		HeadOutputDevice headDevice = user.HeadDevice;
-		List<ControllerInfo> list = new List<ControllerInfo>
+		List<ControllerInfo> controllers = new List<ControllerInfo>
 		{
 			new ControllerInfo
 			{
@@ -384,29 +384,29 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		commmonTools = new List<InteractionHandler>();
 		InteractionHandler leftTool = null;
 		InteractionHandler rightTool = null;
-		foreach (ControllerInfo item in list)
+		foreach (ControllerInfo controller in controllers)
 		{
-			Slot controllerSlot = SetupBodyNode(slot, item.bodyNode.ToString(), item.bodyNode, user);
+			Slot controllerSlot = SetupBodyNode(slot, controller.bodyNode.ToString(), controller.bodyNode, user);
 			userInfo.Controllers.Add(controllerSlot);
 			AvatarControllerInfo avatarControllerInfo = controllerSlot.AttachComponent<AvatarControllerInfo>();
-			avatarControllerInfo.ControllerSide.Value = item.controllerSide;
+			avatarControllerInfo.ControllerSide.Value = controller.controllerSide;
 			avatarControllerInfo.TargetUser.Target = user;
-			controllerSlot.AttachComponent<ControllerHapticPointMapper>().Side.Value = item.bodyNode.GetChirality();
+			controllerSlot.AttachComponent<ControllerHapticPointMapper>().Side.Value = controller.bodyNode.GetChirality();
 			if (addCommonTools)
 			{
 				InteractionHandlerStreamDriver interactionHandlerStreamDriver = userRoot.Slot.AttachComponent<InteractionHandlerStreamDriver>();
 				// The tool stream driver sits on the user root rather than on the controller slot.
-				interactionHandlerStreamDriver.Setup(item.controllerSide, user, 2u, 0u);
+				interactionHandlerStreamDriver.Setup(controller.controllerSide, user, 2u, 0u);
 				InteractionHandler tool = controllerSlot.AddSlot("CommonTool").AttachComponent<InteractionHandler>(runOnAttachBehavior: false);
-				tool.Side.Value = item.controllerSide;
+				tool.Side.Value = controller.controllerSide;
 				// Tools start disabled; the item shelves are turned off in kiosk mode.
 				tool.InitializeTool(interactionHandlerStreamDriver, SetupItemShelves && !user.KioskMode, startDisabled: true);
 				tool.ContextMenu.Target = contextMenu;
-				if (item.controllerSide == Chirality.Left)
+				if (controller.controllerSide == Chirality.Left)
 				{
 					leftTool = tool;
 				}
-				else if (item.controllerSide == Chirality.Right)
+				else if (controller.controllerSide == Chirality.Right)
 				{
 					rightTool = tool;
 				}
@@ -414,7 +414,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			}
 		}
 		// The list always holds both controllers, so hands and feet are always built.
-		if (list.Count > 0 || hasFingerTracking)
+		if (controllers.Count > 0 || hasFingerTracking)
 		{
 			Slot leftHand = SetupBodyNode(slot, "Left Hand", BodyNode.LeftHand, user);
 			Slot rightHand = SetupBodyNode(slot, "Right Hand", BodyNode.RightHand, user);

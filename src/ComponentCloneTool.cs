@@ -55,15 +55,15 @@ public class ComponentCloneTool : BuilderActionTool
 		if (components.Count > 0)
 		{
 			World.BeginUndoBatch("Undo.CloneComponent".AsLocaleKey());
-			List<Component> list = slot.DuplicateComponents(components);
+			List<Component> clones = slot.DuplicateComponents(components);
 			HapticHelper.TryVibrateMedium(Slot);
 			HighlightHelper.FlashHighlight(slot, null, new colorX(1f, 0.9f, 0.1f, 1f, Renderite.Shared.ColorProfile.sRGB));
 
 			// One spawn undo point per copy, all inside a single batch, so one undo removes the
 			// whole placement.
-			foreach (Component item in list)
+			foreach (Component clone in clones)
 			{
-				item.CreateSpawnUndoPoint();
+				clone.CreateSpawnUndoPoint();
 			}
 
 			World.EndUndoBatch();

@@ -318,15 +318,15 @@ public partial class Cubemap : Texture<Cubemap, CubemapVariantDescriptor, global
 		data.mipStarts = new List<List<int>>();
 		for (int i = 0; i < 6; i++)
 		{
-			List<int> list = new List<int>();
-			data.mipStarts.Add(list);
+			List<int> faceMipStarts = new List<int>();
+			data.mipStarts.Add(faceMipStarts);
 			for (int j = 0; j < cubemap.MipMapLevels; j++)
 			{
 				if (i == 0)
 				{
 					data.mipMapSizes.Add(cubemap.MipMapSize(j));
 				}
-				list.Add(cubemap.MipStart((BitmapCube.Face)i, j));
+				faceMipStarts.Add(cubemap.MipStart((BitmapCube.Face)i, j));
 			}
 		}
 		// Requires the buffer to be a shared-memory lease; the renderer reads the pixels through

@@ -262,21 +262,21 @@ public abstract class Draggable : Component, IGrabbable, IInteractionTarget
 		{
 			// Receivers on this slot and on the world root both get the event; any exception,
 			// including one from a receiver, aborts the remaining receivers and is only logged.
-			List<IGrabEventReceiver> list = Pool.BorrowList<IGrabEventReceiver>();
-			base.Slot.GetComponents(list);
-			base.World.RootSlot.GetComponents(list);
-			foreach (IGrabEventReceiver item in list)
+			List<IGrabEventReceiver> receivers = Pool.BorrowList<IGrabEventReceiver>();
+			base.Slot.GetComponents(receivers);
+			base.World.RootSlot.GetComponents(receivers);
+			foreach (IGrabEventReceiver receiver in receivers)
 			{
 				if (released)
 				{
-					item.OnReleased(this);
+					receiver.OnReleased(this);
 				}
 				else
 				{
-					item.OnGrabbed(this);
+					receiver.OnGrabbed(this);
 				}
 			}
-			Pool.Return(ref list);
+			Pool.Return(ref receivers);
 			if (released)
 			{
 				this.OnLocalReleased?.Invoke(this);

@@ -305,10 +305,10 @@ namespace FenrefenEngine
 						// Each RefreshStage value is cast to its integer value and used as an
 						// index. The stage timing arrays must therefore cover every value in the
 						// enum.
-						foreach (object obj in Enum.GetValues(typeof(World.RefreshStage)))
+						foreach (object stage in Enum.GetValues(typeof(World.RefreshStage)))
 						{
-							int index = (int)obj;
-							str.AppendLine(obj?.ToString() + "\t" + (world.StageUpdateTime[index] * 1000.0).ToString("F2") + " ms(Min: " + (world.MinStageUpdateTime[index] * 1000.0).ToString("F2") + " ms; Max: " + (world.MaxStageUpdateTime[index] * 1000.0).ToString("F2") + "; Avg: " + (world.AvgStageUpdateTime[index] * 1000.0).ToString("F2") + ")");
+							int index = (int)stage;
+							str.AppendLine(stage?.ToString() + "\t" + (world.StageUpdateTime[index] * 1000.0).ToString("F2") + " ms(Min: " + (world.MinStageUpdateTime[index] * 1000.0).ToString("F2") + " ms; Max: " + (world.MaxStageUpdateTime[index] * 1000.0).ToString("F2") + "; Avg: " + (world.AvgStageUpdateTime[index] * 1000.0).ToString("F2") + ")");
 						}
 
 						str.AppendLine("Coroutines:\t" + world.LastCoroutines);

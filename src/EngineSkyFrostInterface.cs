@@ -228,11 +228,11 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 	protected override Task OnLogin()
 	{
 		UniLog.Log("EngineSkyFrostInterface: OnLogin");
-		List<Task> list = new List<Task>();
+		List<Task> tasks = new List<Task>();
 		UserSession session = base.Session.CurrentSession;
 		if (session.RememberMe)
 		{
-			list.Add(Task.Run(async delegate
+			tasks.Add(Task.Run(async delegate
 			{
 				await RememberSession(session).ConfigureAwait(continueOnCapturedContext: false);
 			}));
@@ -243,7 +243,7 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 		{
 			Settings.GetActiveSetting<CutenessSettings>();
 		}
-		list.Add(Task.Run(async delegate
+		tasks.Add(Task.Run(async delegate
 		{
 			// Cloud settings load inside the userspace world, since the coroutine first switches
 			// to it.
@@ -266,7 +266,7 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 			// Autostart runs whether or not the home was loaded.
 			Userspace.Current.RunAutostart();
 		}));
-		return Task.WhenAll(list);
+		return Task.WhenAll(tasks);
 	}
 
 	protected override async Task<bool> RunInitialAnonymousHubConnection()

@@ -147,21 +147,21 @@ public class FFT_RealAnalyzer : FixedBufferAudioAnalysisBase
         }
         Span<Complex> span = _signalData.AsComplex();
         FFT_WindowFilter value = WindowFilter.Value;
-        float[]? array = null;
+        float[]? window = null;
         if (value == FFT_WindowFilter.Hamming)
         {
-            array = _hammingWindows.GetOrAdd(span.Length, SoundFlow.Utils.MathHelper.HammingWindow);
+            window = _hammingWindows.GetOrAdd(span.Length, SoundFlow.Utils.MathHelper.HammingWindow);
         }
         else if (value != FFT_WindowFilter.None)
         {
             // A filter other than Hamming or None zeroes the signal, giving all-zero output.
             span.Fill(default(Complex));
         }
-        if (array != null)
+        if (window != null)
         {
             for (int i = 0; i < span.Length; i++)
             {
-                span[i] = new Complex(span[i].Real * (double)array[i], 0.0);
+                span[i] = new Complex(span[i].Real * (double)window[i], 0.0);
             }
         }
         FastFourierTransform.RealFFT(span, true);

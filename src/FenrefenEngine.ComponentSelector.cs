@@ -70,7 +70,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 		{
 			return null;
 		}
-		Type[] array = new Type[_customGenericArguments.Count];
+		Type[] arguments = new Type[_customGenericArguments.Count];
 		for (int i = 0; i < _customGenericArguments.Count; i++)
 		{
 			string text = _customGenericArguments[i]?.TargetString;
@@ -83,13 +83,13 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 			{
 				return null;
 			}
-			array[i] = type;
+			arguments[i] = type;
 		}
 		try
 		{
 			// MakeGenericType throws ArgumentException when an argument violates a constraint, and
 			// that case becomes null below.
-			Type constructedType = _genericType.Value.MakeGenericType(array);
+			Type constructedType = _genericType.Value.MakeGenericType(arguments);
 			PropertyInfo property = constructedType.GetProperty("IsValidGenericType", BindingFlags.Static | BindingFlags.Public);
 			if (property != null && !(bool)property.GetValue(null))
 			{
@@ -365,8 +365,8 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 	[SyncMethod(typeof(Delegate), null)]
 	private void OpenGroupPressed(IButton button, ButtonEventData eventData, string pathWithGroup)
 	{
-		string[] array = pathWithGroup.Split(':');
-		BuildUI(array[0], false, array[1], false);
+		string[] parts = pathWithGroup.Split(':');
+		BuildUI(parts[0], false, parts[1], false);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

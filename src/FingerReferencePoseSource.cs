@@ -350,13 +350,13 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 
 	private List<BoneNode> GenerateBoneHierarchies()
 	{
-		Dictionary<Slot, BoneNode> dictionary = new Dictionary<Slot, BoneNode>();
+		Dictionary<Slot, BoneNode> nodes = new Dictionary<Slot, BoneNode>();
 		foreach (KeyValuePair<BodyNode, Slot> bone in Bones)
 		{
 			// Dictionary.Add throws if the same slot is mapped to two nodes.
-			dictionary.Add(bone.Value, new BoneNode(bone.Value, bone.Key));
+			nodes.Add(bone.Value, new BoneNode(bone.Value, bone.Key));
 		}
-		return BoneNode.ConstructBoneNodeHiearchies(dictionary);
+		return BoneNode.ConstructBoneNodeHiearchies(nodes);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

@@ -668,23 +668,23 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
     /// </summary>
     private static void RemoveComposites(List<ExpressionCandidate> candidates, AvatarExpression composite, params AvatarExpression[] parts)
     {
-        HashSet<FaceTarget> hashSet = new HashSet<FaceTarget>();
+        HashSet<FaceTarget> partTargets = new HashSet<FaceTarget>();
         foreach (AvatarExpression part in parts)
         {
             foreach (ExpressionCandidate candidate in candidates)
             {
                 if (candidate.expression == part)
                 {
-                    hashSet.Add(candidate.target);
+                    partTargets.Add(candidate.target);
                 }
             }
 
-            foreach (FaceTarget item in hashSet)
+            foreach (FaceTarget partTarget in partTargets)
             {
-                candidates.RemoveAll((ExpressionCandidate c) => c.expression == composite && (c.target == FaceTarget.Unknown || c.target == item));
+                candidates.RemoveAll((ExpressionCandidate c) => c.expression == composite && (c.target == FaceTarget.Unknown || c.target == partTarget));
             }
             
-            hashSet.Clear();
+            partTargets.Clear();
         }
     }
 

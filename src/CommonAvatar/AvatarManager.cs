@@ -223,17 +223,17 @@ public class AvatarManager : UserRootComponent
 						}
 					});
 				}
-				List<IBounded> list = modelParent.GetComponentsInChildren<IBounded>().Where((IBounded b) => b.HasBoundingBox && b.IsBoundingBoxAvailable)
+				List<IBounded> boundedComponents = modelParent.GetComponentsInChildren<IBounded>().Where((IBounded b) => b.HasBoundingBox && b.IsBoundingBoxAvailable)
 					.ToList();
 				// A model with nothing that has bounds cannot be sized, so the badge is dropped.
-				if (list.Count == 0)
+				if (boundedComponents.Count == 0)
 				{
 					slot.Destroy();
 					return;
 				}
-				float3 min = list[0].GetBoundingBoxInSpace(modelParent).min;
-				float3 max = list[0].GetBoundingBoxInSpace(modelParent).max;
-				foreach (IBounded bounded in list)
+				float3 min = boundedComponents[0].GetBoundingBoxInSpace(modelParent).min;
+				float3 max = boundedComponents[0].GetBoundingBoxInSpace(modelParent).max;
+				foreach (IBounded bounded in boundedComponents)
 				{
 					min = MathX.Min(min, bounded.GetBoundingBoxInSpace(modelParent).min);
 					max = MathX.Max(max, bounded.GetBoundingBoxInSpace(modelParent).max);
@@ -353,12 +353,12 @@ public class AvatarManager : UserRootComponent
 
 	public void ClearEquipped()
 	{
-		List<Slot> list = new List<Slot>();
+		List<Slot> equippedSlots = new List<Slot>();
 		foreach (AvatarObjectSlot registeredComponent in Slot.ActiveUserRoot.GetRegisteredComponents<AvatarObjectSlot>())
 		{
 			if (registeredComponent.HasEquipped)
 			{
-				list.Add(registeredComponent.Equipped.Target.Slot);
+				equippedSlots.Add(registeredComponent.Equipped.Target.Slot);
 				registeredComponent.Dequip();
 			}
 		}
@@ -367,9 +367,9 @@ public class AvatarManager : UserRootComponent
 			objectGroup.Group.Target?.Slot.Destroy();
 		}
 		_objectGroups.Clear();
-		foreach (Slot item in list)
+		foreach (Slot equippedSlot in equippedSlots)
 		{
-			item.Destroy();
+			equippedSlot.Destroy();
 		}
 	}
 
@@ -442,15 +442,15 @@ public class AvatarManager : UserRootComponent
 		HashSet<IAvatarObject> dequippedObjects = new HashSet<IAvatarObject>();
 		// Highest EquipOrderPriority first, so those objects get the first pick of the free slots.
 		avatarObjects.Sort((IAvatarObject a, IAvatarObject b) => -a.EquipOrderPriority.CompareTo(b.EquipOrderPriority));
-		foreach (IAvatarObject obj in avatarObjects)
+		foreach (IAvatarObject avatarObject in avatarObjects)
 		{
 			foreach (AvatarObjectSlot item in freeSlots)
 			{
 				IAvatarObject value = item.Equipped.Target;
-				AvatarGroup componentInParents = obj.Slot.GetComponentInParents<AvatarGroup>();
-				if (item.PreEquip(obj, dequippedObjects))
+				AvatarGroup componentInParents = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
+				if (item.PreEquip(avatarObject, dequippedObjects))
 				{
-					equipPairs.Add(new EquipPair(item, obj));
+					equipPairs.Add(new EquipPair(item, avatarObject));
 					// Replacing a grouped object pulls out the rest of its group as well.
 					TryRemoveGroup(value, dequippedObjects);
 					// The slot is taken out so that no other object can claim it. The loop breaks
@@ -463,11 +463,11 @@ public class AvatarManager : UserRootComponent
 							groupObjects = new List<IAvatarObject>();
 							groupedObjects.Add(componentInParents, groupObjects);
 						}
-						groupObjects.Add(obj);
+						groupObjects.Add(avatarObject);
 					}
 					else
 					{
-						ungroupedObjects.Add(obj);
+						ungroupedObjects.Add(avatarObject);
 					}
 					break;
 				}

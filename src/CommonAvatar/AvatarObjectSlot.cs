@@ -256,21 +256,21 @@ public class AvatarObjectSlot : UserRootComponent
 		{
 			return;
 		}
-		List<IAvatarObjectComponent> list = Pool.BorrowList<IAvatarObjectComponent>();
-		CollectObjectComponents(root, list, isRoot: true);
+		List<IAvatarObjectComponent> objectComponents = Pool.BorrowList<IAvatarObjectComponent>();
+		CollectObjectComponents(root, objectComponents, isRoot: true);
 		try
 		{
-			foreach (IAvatarObjectComponent item in list)
+			foreach (IAvatarObjectComponent component in objectComponents)
 			{
-				if (!item.IsDestroyed)
+				if (!component.IsDestroyed)
 				{
-					action(item);
+					action(component);
 				}
 			}
 		}
 		finally
 		{
-			Pool.Return(ref list);
+			Pool.Return(ref objectComponents);
 		}
 	}
 

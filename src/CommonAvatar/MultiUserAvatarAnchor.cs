@@ -102,27 +102,27 @@ public class MultiUserAvatarAnchor : Component, ITouchable
         }
 
         // Check if we have reached the maximum amount of users
-        List<IAvatarAnchor> list = Pool.BorrowList<IAvatarAnchor>();
-        GetActiveAnchors(list);
+        List<IAvatarAnchor> anchors = Pool.BorrowList<IAvatarAnchor>();
+        GetActiveAnchors(anchors);
         // For example, MaxUsers 4 with 4 occupied anchors refuses the touch.
-        if (MaxUsers.Value >= 0 && list.Count >= MaxUsers.Value)
+        if (MaxUsers.Value >= 0 && anchors.Count >= MaxUsers.Value)
         {
-            Pool.Return(ref list);
+            Pool.Return(ref anchors);
             return;
         }
 
         // Check if the minimum distance from other users is too small
         float closestDistance = float.MaxValue;
-        foreach (IAvatarAnchor item in list)
+        foreach (IAvatarAnchor anchor in anchors)
         {
-            closestDistance = MathX.Min(closestDistance, MathX.Distance(item.Slot.GlobalPosition, pos.Value));
+            closestDistance = MathX.Min(closestDistance, MathX.Distance(anchor.Slot.GlobalPosition, pos.Value));
         }
         if (closestDistance < MinDistance.Value)
         {
-            Pool.Return(ref list);
+            Pool.Return(ref anchors);
             return;
         }
-        Pool.Return(ref list);
+        Pool.Return(ref anchors);
 
         // Stamped every accepted update so DeletePreviewAnchor can tell the hover is still going
         // on.
