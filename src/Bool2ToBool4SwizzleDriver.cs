@@ -98,7 +98,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Bool2ToBool4SwizzleDriver DriveFromXY(this IField<bool4> field, IField<bool2> source, int x = 0, int y = 1, int z = -1, int w = -1)
 		{
-			Bool2ToBool4SwizzleDriver bool2ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool2ToBool4SwizzleDriver>(runOnAttachBehavior: true, (Action<Bool2ToBool4SwizzleDriver>)null);
+			Bool2ToBool4SwizzleDriver bool2ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool2ToBool4SwizzleDriver>(runOnAttachBehavior: true, null);
 			bool2ToBool4SwizzleDriver.Source.Target = source;
 			bool2ToBool4SwizzleDriver.Target.Target = field;
 			bool2ToBool4SwizzleDriver.X.Value = x;

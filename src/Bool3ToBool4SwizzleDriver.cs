@@ -98,7 +98,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Bool3ToBool4SwizzleDriver DriveFromXYZ(this IField<bool4> field, IField<bool3> source, int x = 0, int y = 1, int z = 2, int w = -1)
 		{
-			Bool3ToBool4SwizzleDriver bool3ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool3ToBool4SwizzleDriver>(runOnAttachBehavior: true, (Action<Bool3ToBool4SwizzleDriver>)null);
+			Bool3ToBool4SwizzleDriver bool3ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool3ToBool4SwizzleDriver>(runOnAttachBehavior: true, null);
 			bool3ToBool4SwizzleDriver.Source.Target = source;
 			bool3ToBool4SwizzleDriver.Target.Target = field;
 			bool3ToBool4SwizzleDriver.X.Value = x;

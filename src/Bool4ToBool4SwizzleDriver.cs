@@ -99,7 +99,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Bool4ToBool4SwizzleDriver DriveFromXYZW(this IField<bool4> field, IField<bool4> source, int x = 0, int y = 1, int z = 2, int w = 3)
 		{
-			Bool4ToBool4SwizzleDriver bool4ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool4ToBool4SwizzleDriver>(runOnAttachBehavior: true, (Action<Bool4ToBool4SwizzleDriver>)null);
+			Bool4ToBool4SwizzleDriver bool4ToBool4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Bool4ToBool4SwizzleDriver>(runOnAttachBehavior: true, null);
 			bool4ToBool4SwizzleDriver.Source.Target = source;
 			bool4ToBool4SwizzleDriver.Target.Target = field;
 			bool4ToBool4SwizzleDriver.X.Value = x;

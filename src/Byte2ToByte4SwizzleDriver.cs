@@ -99,7 +99,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Byte2ToByte4SwizzleDriver DriveFromXY(this IField<byte4> field, IField<byte2> source, int x = 0, int y = 1, int z = -1, int w = -1)
 		{
-			Byte2ToByte4SwizzleDriver byte2ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte2ToByte4SwizzleDriver>(runOnAttachBehavior: true, (Action<Byte2ToByte4SwizzleDriver>)null);
+			Byte2ToByte4SwizzleDriver byte2ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte2ToByte4SwizzleDriver>(runOnAttachBehavior: true, null);
 			byte2ToByte4SwizzleDriver.Source.Target = source;
 			byte2ToByte4SwizzleDriver.Target.Target = field;
 			byte2ToByte4SwizzleDriver.X.Value = x;

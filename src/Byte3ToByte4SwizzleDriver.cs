@@ -96,7 +96,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Byte3ToByte4SwizzleDriver DriveFromXYZ(this IField<byte4> field, IField<byte3> source, int x = 0, int y = 1, int z = 2, int w = -1)
 		{
-			Byte3ToByte4SwizzleDriver byte3ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte3ToByte4SwizzleDriver>(runOnAttachBehavior: true, (Action<Byte3ToByte4SwizzleDriver>)null);
+			Byte3ToByte4SwizzleDriver byte3ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte3ToByte4SwizzleDriver>(runOnAttachBehavior: true, null);
 			byte3ToByte4SwizzleDriver.Source.Target = source;
 			byte3ToByte4SwizzleDriver.Target.Target = field;
 			byte3ToByte4SwizzleDriver.X.Value = x;

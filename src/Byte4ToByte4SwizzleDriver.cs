@@ -96,7 +96,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Byte4ToByte4SwizzleDriver DriveFromXYZW(this IField<byte4> field, IField<byte4> source, int x = 0, int y = 1, int z = 2, int w = 3)
 		{
-			Byte4ToByte4SwizzleDriver byte4ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte4ToByte4SwizzleDriver>(runOnAttachBehavior: true, (Action<Byte4ToByte4SwizzleDriver>)null);
+			Byte4ToByte4SwizzleDriver byte4ToByte4SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Byte4ToByte4SwizzleDriver>(runOnAttachBehavior: true, null);
 			byte4ToByte4SwizzleDriver.Source.Target = source;
 			byte4ToByte4SwizzleDriver.Target.Target = field;
 			byte4ToByte4SwizzleDriver.X.Value = x;

@@ -96,7 +96,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Double2ToDouble3SwizzleDriver DriveFromXY(this IField<double3> field, IField<double2> source, int x = 0, int y = 1, int z = -1)
 		{
-			Double2ToDouble3SwizzleDriver double2ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double2ToDouble3SwizzleDriver>(runOnAttachBehavior: true, (Action<Double2ToDouble3SwizzleDriver>)null);
+			Double2ToDouble3SwizzleDriver double2ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double2ToDouble3SwizzleDriver>(runOnAttachBehavior: true, null);
 			double2ToDouble3SwizzleDriver.Source.Target = source;
 			double2ToDouble3SwizzleDriver.Target.Target = field;
 			double2ToDouble3SwizzleDriver.X.Value = x;

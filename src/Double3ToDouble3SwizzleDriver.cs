@@ -91,7 +91,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Double3ToDouble3SwizzleDriver DriveFromXYZ(this IField<double3> field, IField<double3> source, int x = 0, int y = 1, int z = 2)
 		{
-			Double3ToDouble3SwizzleDriver double3ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double3ToDouble3SwizzleDriver>(runOnAttachBehavior: true, (Action<Double3ToDouble3SwizzleDriver>)null);
+			Double3ToDouble3SwizzleDriver double3ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double3ToDouble3SwizzleDriver>(runOnAttachBehavior: true, null);
 			double3ToDouble3SwizzleDriver.Source.Target = source;
 			double3ToDouble3SwizzleDriver.Target.Target = field;
 			double3ToDouble3SwizzleDriver.X.Value = x;

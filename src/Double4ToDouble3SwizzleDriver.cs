@@ -91,7 +91,7 @@ namespace FenrefenEngine
 		/// </summary>
 		public static Double4ToDouble3SwizzleDriver DriveFromXYZW(this IField<double3> field, IField<double4> source, int x = 0, int y = 1, int z = 2)
 		{
-			Double4ToDouble3SwizzleDriver double4ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double4ToDouble3SwizzleDriver>(runOnAttachBehavior: true, (Action<Double4ToDouble3SwizzleDriver>)null);
+			Double4ToDouble3SwizzleDriver double4ToDouble3SwizzleDriver = field.FindNearestParent<Slot>().AttachComponent<Double4ToDouble3SwizzleDriver>(runOnAttachBehavior: true, null);
 			double4ToDouble3SwizzleDriver.Source.Target = source;
 			double4ToDouble3SwizzleDriver.Target.Target = field;
 			double4ToDouble3SwizzleDriver.X.Value = x;

@@ -11,7 +11,7 @@ public static class DynamicReferenceExtensions
 	public static DynamicReference<T> SyncWithVariable<T>(this SyncRef<T> reference, string variable, bool setupReset = false, bool forceCurrentValue = false) where T : class, IWorldElement
 	{
 		Slot parent = reference.FindNearestParent<Slot>(null);
-		DynamicReference<T> dynamicReference = parent.AttachComponent<DynamicReference<T>>(true, (Action<DynamicReference<T>>)null);
+		DynamicReference<T> dynamicReference = parent.AttachComponent<DynamicReference<T>>(true, null);
 		dynamicReference.VariableName.Value = variable;
 		dynamicReference.TargetReference.Target = reference;
 		if (setupReset)
@@ -24,7 +24,7 @@ public static class DynamicReferenceExtensions
 		// returns a manager for the name. Otherwise the component is returned unchanged.
 		if (forceCurrentValue)
 		{
-			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>((Predicate<DynamicVariableSpace>)null, true, false);
+			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
 			if (componentInParents == null)
 			{
 				return dynamicReference;

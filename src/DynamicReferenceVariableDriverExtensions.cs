@@ -10,7 +10,7 @@ public static class DynamicReferenceVariableDriverExtensions
 	/// </summary>
 	public static DynamicReferenceVariableDriver<T> DriveFromVariable<T>(this SyncRef<T> reference, string variable) where T : class, IWorldElement
 	{
-		DynamicReferenceVariableDriver<T> dynamicReferenceVariableDriver = reference.FindNearestParent<Slot>(null).AttachComponent<DynamicReferenceVariableDriver<T>>(true, (Action<DynamicReferenceVariableDriver<T>>)null);
+		DynamicReferenceVariableDriver<T> dynamicReferenceVariableDriver = reference.FindNearestParent<Slot>(null).AttachComponent<DynamicReferenceVariableDriver<T>>(true, null);
 		dynamicReferenceVariableDriver.VariableName.Value = variable;
 		dynamicReferenceVariableDriver.Target.Target = reference;
 		return dynamicReferenceVariableDriver;

@@ -10,7 +10,7 @@ public static class DynamicReferenceVariableResetExtensions
 	/// </summary>
 	public static DynamicReferenceVariableReset<T> SetupDynamicVariableReset<T>(this SyncRef<T> reference, string variable, bool onLoad = true, bool onPaste = true, bool onDuplicate = true) where T : class, IWorldElement
 	{
-		DynamicReferenceVariableReset<T> dynamicReferenceVariableReset = reference.FindNearestParent<Slot>(null).AttachComponent<DynamicReferenceVariableReset<T>>(true, (Action<DynamicReferenceVariableReset<T>>)null);
+		DynamicReferenceVariableReset<T> dynamicReferenceVariableReset = reference.FindNearestParent<Slot>(null).AttachComponent<DynamicReferenceVariableReset<T>>(true, null);
 		dynamicReferenceVariableReset.VariableName.Value = variable;
 		// Copies the reference's target at call time. Later changes to the reference do not change
 		// the reset value.

@@ -12,7 +12,7 @@ public static class DynamicTypeFieldExtensions
 	public static DynamicTypeField SyncWithVariable(this SyncType field, string variable, bool setupReset = false, bool forceCurrentValue = false)
 	{
 		Slot parent = field.FindNearestParent<Slot>(null);
-		DynamicTypeField dynamicTypeField = parent.AttachComponent<DynamicTypeField>(true, (Action<DynamicTypeField>)null);
+		DynamicTypeField dynamicTypeField = parent.AttachComponent<DynamicTypeField>(true, null);
 		dynamicTypeField.VariableName.Value = variable;
 		dynamicTypeField.TargetField.Target = field;
 		if (setupReset)
@@ -25,7 +25,7 @@ public static class DynamicTypeFieldExtensions
 		// name.
 		if (forceCurrentValue)
 		{
-			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>((Predicate<DynamicVariableSpace>)null, true, false);
+			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
 			if (componentInParents == null)
 			{
 				return dynamicTypeField;

@@ -75,13 +75,13 @@ public class ButtonPressEventRelay : Component, IButtonPressReceiver
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.Target;
+        return this.Target;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

@@ -53,15 +53,15 @@ public class ButtonReferenceCycle<T> : Component, IButtonPressReceiver where T :
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.TargetReference;
+        return this.TargetReference;
       case 4:
-        return (ISyncMember) this.Targets;
+        return this.Targets;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

@@ -61,17 +61,17 @@ public class ButtonStringErase : Component, IButtonPressReceiver
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.TargetString;
+        return this.TargetString;
       case 4:
-        return (ISyncMember) this.Count;
+        return this.Count;
       case 5:
-        return (ISyncMember) this.EraseFromBeginning;
+        return this.EraseFromBeginning;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

@@ -69,15 +69,15 @@ public class ButtonValueCycle<T> : Component, IButtonPressReceiver
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.TargetValue;
+        return this.TargetValue;
       case 4:
-        return (ISyncMember) this.Values;
+        return this.Values;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

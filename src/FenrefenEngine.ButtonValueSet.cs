@@ -54,15 +54,15 @@ public class ButtonValueSet<T> : Component, IButtonPressReceiver
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.TargetValue;
+        return this.TargetValue;
       case 4:
-        return (ISyncMember) this.SetValue;
+        return this.SetValue;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

@@ -121,23 +121,23 @@ public class ButtonValueShift<T> : Component, IButtonPressReceiver
     switch (index)
     {
       case 0:
-        return (ISyncMember) this.persistent;
+        return this.persistent;
       case 1:
-        return (ISyncMember) this.updateOrder;
+        return this.updateOrder;
       case 2:
-        return (ISyncMember) this.EnabledField;
+        return this.EnabledField;
       case 3:
-        return (ISyncMember) this.TargetValue;
+        return this.TargetValue;
       case 4:
-        return (ISyncMember) this.Delta;
+        return this.Delta;
       case 5:
-        return (ISyncMember) this.Min;
+        return this.Min;
       case 6:
-        return (ISyncMember) this.Max;
+        return this.Max;
       case 7:
-        return (ISyncMember) this.WrapAround;
+        return this.WrapAround;
       case 8:
-        return (ISyncMember) this.MaxIsExclusive;
+        return this.MaxIsExclusive;
       default:
         throw new System.ArgumentOutOfRangeException();
     }

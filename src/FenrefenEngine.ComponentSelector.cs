@@ -43,7 +43,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 	public void SetupDefault()
 	{
 		// Opens at the library root, with no group, and shows a Back button where one applies.
-		SetupUI(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Title", (string)null, true, (Dictionary<string, object>)null), ComponentSelector.DEFAULT_SIZE);
+		SetupUI(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Title", null, true, null), ComponentSelector.DEFAULT_SIZE);
 	}
 
 	public void SetupUI(LocaleString title, float2 size)
@@ -151,7 +151,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 		// the previous view.
 		_customGenericArguments.Clear();
 		_genericType.Value = null;
-		UIBuilder ui = new UIBuilder(_uiRoot.Target, (Slot)null);
+		UIBuilder ui = new UIBuilder(_uiRoot.Target, null);
 		RadiantUI_Constants.SetupEditorStyle(ui, true);
 		ui.Style.TextAlignment = Alignment.MiddleLeft;
 		ui.Style.ButtonTextAlignment = Alignment.MiddleLeft;
@@ -171,9 +171,9 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 					// OnOpenCategoryPressed splits it off again.
 					text = text + "?" + group;
 				}
-				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", (string)null, true, (Dictionary<string, object>)null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, text, 0.35f);
+				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", null, true, null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, text, 0.35f);
 			}
-			ui.Text(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.CustomGenericArguments", (string)null, true, (Dictionary<string, object>)null), true, default(Alignment?), true, (string)null);
+			ui.Text(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.CustomGenericArguments", null, true, null), true, default(Alignment?), true, null);
 			// Fields are added in parameter order, which is the order GetCustomGenericType passes
 			// to MakeGenericType.
 			Type[] genericArguments = type.GetGenericArguments();
@@ -191,7 +191,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 			Button button = ui.Button("", RadiantUI_Constants.BUTTON_COLOR, OnCreateCustomType, 0.35f);
 			_customGenericTypeLabel.Target = button.Label.Content;
 			_customGenericTypeColor.Target = button.BaseColor;
-			ui.Text(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.CommonGenericTypes", (string)null, true, (Dictionary<string, object>)null), true, default(Alignment?), true, (string)null);
+			ui.Text(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.CommonGenericTypes", null, true, null), true, default(Alignment?), true, null);
 			DefaultGenericInstanceAttribute customAttribute = type.GetCustomAttribute<DefaultGenericInstanceAttribute>();
 			// The default instance is listed first, and only when the world supports it.
 			if (customAttribute != null && World.Types.IsSupported(customAttribute.Type))
@@ -240,7 +240,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 			{
 				// In a group view Back reopens the same category without the group. Otherwise it
 				// goes to the parent category.
-				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", (string)null, true, (Dictionary<string, object>)null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, (group == null) ? categoryNode.Parent.GetPath() : path, 0.35f);
+				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", null, true, null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, (group == null) ? categoryNode.Parent.GetPath() : path, 0.35f);
 			}
 			KeyCounter<string> keyCounter = null;
 			HashSet<string> hashSet = null;
@@ -322,7 +322,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 				list[j].Slot.OrderOffset = 10 + j;
 			}
 		}
-		ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("General.Cancel", (string)null, true, (Dictionary<string, object>)null), RadiantUI_Constants.Sub.RED, OnCancelPressed, 0.35f).Slot.OrderOffset = 1000000L;
+		ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("General.Cancel", null, true, null), RadiantUI_Constants.Sub.RED, OnCancelPressed, 0.35f).Slot.OrderOffset = 1000000L;
 		void makeButton(Type type)
 		{
 			ui.Button(type.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.CYAN, OnAddComponentPressed, World.Types.EncodeType(type), 0.35f).Label.ParseRichText.Value = false;

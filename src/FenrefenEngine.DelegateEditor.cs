@@ -21,7 +21,7 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 
 	public void Setup(ISyncDelegate target)
 	{
-		UIBuilder uIBuilder = new UIBuilder(Slot, (Slot)null);
+		UIBuilder uIBuilder = new UIBuilder(Slot, null);
 		RadiantUI_Constants.SetupEditorStyle(uIBuilder, false);
 		uIBuilder.HorizontalLayout(4f, 0f, default(Alignment?));
 		uIBuilder.Style.FlexibleWidth = -1f;
@@ -34,7 +34,7 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 		uIBuilder.Style.MinWidth = 24f;
 		uIBuilder.Button("∅").Pressed.Target = new ButtonEventHandler(RemovePressed);
 		// The value button's text is driven by OnChanges.
-		Text componentInChildren = button.Slot.GetComponentInChildren<Text>((Predicate<Text>)null, false, false);
+		Text componentInChildren = button.Slot.GetComponentInChildren<Text>(null, false, false);
 		_textDrive.Target = componentInChildren.Content;
 		_targetDelegate.Target = target;
 	}
@@ -68,7 +68,7 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 		{
 			// The first proxy whose delegate the target accepts wins, and the remaining items are
 			// ignored.
-			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>((Predicate<IDelegateProxy>)null, false, false))
+			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>(null, false, false))
 			{
 				if (componentsInChild.UntypedDelegate != null && _targetDelegate.Target.TrySet(componentsInChild.UntypedDelegate))
 				{
