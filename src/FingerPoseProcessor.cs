@@ -108,9 +108,9 @@ public abstract class FingerPoseProcessor : Component, IFingerPoseSourceComponen
 		GetData(chirality, out var sourcePositions, out var sourceRotations);
 		// Rotations must hold all 24 segments; positions may be empty, which is passed on by
 		// clearing the caller's list.
-		if ((sourcePositions.Count != 24 && sourcePositions.Count != 0) || sourceRotations.Count != 24)
+		if ((sourcePositions.Count != FingerPoseHelper.FINGER_SEGMENT_COUNT && sourcePositions.Count != 0) || sourceRotations.Count != FingerPoseHelper.FINGER_SEGMENT_COUNT)
 		{
-			throw new Exception($"Finger data has invalid number of elements for {chirality}. Positions: {sourcePositions.Count}, Rotations: {sourceRotations.Count}, " + $"Expected: {24}\n" + $"LeftTracking: {_isTrackingLeft}, RightTracking: {_isTrackingRight}, Metacarpals: {_metacarpals}, " + $"LastUpdate: {_lastUpdate} (current: {Time.LocalUpdateIndex})\n" + $"PositionsLeft: {_positionsLeft.Count}, RotationsLeft: {_rotationsLeft.Count}, " + $"PositionsRight: {_positionsRight.Count}, RotationsRight: {_rotationsRight.Count}\n" + $"On: {this}");
+			throw new Exception($"Finger data has invalid number of elements for {chirality}. Positions: {sourcePositions.Count}, Rotations: {sourceRotations.Count}, " + $"Expected: {FingerPoseHelper.FINGER_SEGMENT_COUNT}\n" + $"LeftTracking: {_isTrackingLeft}, RightTracking: {_isTrackingRight}, Metacarpals: {_metacarpals}, " + $"LastUpdate: {_lastUpdate} (current: {Time.LocalUpdateIndex})\n" + $"PositionsLeft: {_positionsLeft.Count}, RotationsLeft: {_rotationsLeft.Count}, " + $"PositionsRight: {_positionsRight.Count}, RotationsRight: {_rotationsRight.Count}\n" + $"On: {this}");
 		}
 		if (positions != null)
 		{
