@@ -62,16 +62,16 @@ public class AudioInputDeviceSelection : Component
 	// duplicate buttons. Each button keeps the index it had when created.
 	private void UpdateDevices()
 	{
-		FenrefenEngine.UIX.UIBuilder uIBuilder = new FenrefenEngine.UIX.UIBuilder(_deviceButtonRoot.Target);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-		uIBuilder.Style.ButtonTextPadding = 8f;
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(_deviceButtonRoot.Target);
+		RadiantUI_Constants.SetupDefaultStyle(ui);
+		ui.Style.ButtonTextPadding = 8f;
 		for (int i = 0; i < base.AudioSystem.AudioInputCount; i++)
 		{
 			AudioInput key = base.AudioSystem.AudioInputs[i];
 			if (!_deviceButtons.TryGetValue(key, out var result))
 			{
-				uIBuilder.Style.PreferredHeight = 48f;
-				FenrefenEngine.UIX.Button button = uIBuilder.Button(in key.Name);
+				ui.Style.PreferredHeight = 48f;
+				FenrefenEngine.UIX.Button button = ui.Button(in key.Name);
 				button.PassThroughVerticalMovement.Value = true;
 				button.Label.HorizontalAlign.Value = Elements.Assets.TextHorizontalAlignment.Left;
 				Slot slot = button.Slot;
@@ -122,35 +122,35 @@ public class AudioInputDeviceSelection : Component
 		// Clears existing children so a rebuild does not stack a second layout.
 		base.Slot.DestroyChildren();
 		base.Slot.SetContainerTitle("Settings.AudioInputDeviceSettings".AsLocaleKey());
-		FenrefenEngine.UIX.UIBuilder uIBuilder = new FenrefenEngine.UIX.UIBuilder(base.Slot);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-		uIBuilder.SplitHorizontally(0.6f, out var first, out var second);
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(base.Slot);
+		RadiantUI_Constants.SetupDefaultStyle(ui);
+		ui.SplitHorizontally(0.6f, out var first, out var second);
 		first.AddFixedPadding(8f);
 		second.AddFixedPadding(8f);
-		uIBuilder.NestInto(first);
-		uIBuilder.ScrollArea();
-		uIBuilder.VerticalLayout(8f);
-		uIBuilder.FitContent(FenrefenEngine.UIX.SizeFit.Disabled, FenrefenEngine.UIX.SizeFit.PreferredSize);
-		uIBuilder.PushStyle();
-		uIBuilder.Style.PreferredHeight = 48f;
-		uIBuilder.Text("Settings.AudioInputDeviceSettings.DevicePriorities.Breadcrumb".AsLocaleKey("<b>{0}</b>"));
-		uIBuilder.PopStyle();
+		ui.NestInto(first);
+		ui.ScrollArea();
+		ui.VerticalLayout(8f);
+		ui.FitContent(FenrefenEngine.UIX.SizeFit.Disabled, FenrefenEngine.UIX.SizeFit.PreferredSize);
+		ui.PushStyle();
+		ui.Style.PreferredHeight = 48f;
+		ui.Text("Settings.AudioInputDeviceSettings.DevicePriorities.Breadcrumb".AsLocaleKey("<b>{0}</b>"));
+		ui.PopStyle();
 		// Device buttons are added under this layout root by UpdateDevices, below the header text.
-		_deviceButtonRoot.Target = uIBuilder.Root;
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
-		uIBuilder.NestInto(second);
-		uIBuilder.SplitVertically(0.4f, out var testingSide, out var monitoringSide);
+		_deviceButtonRoot.Target = ui.Root;
+		ui.NestOut();
+		ui.NestOut();
+		ui.NestInto(second);
+		ui.SplitVertically(0.4f, out var testingSide, out var monitoringSide);
 		testingSide.AddFixedPadding(8f);
-		uIBuilder.NestInto(testingSide);
-		uIBuilder.Panel(colorX.Black.SetA(0.73f));
-		uIBuilder.VerticalLayout(8f);
-		uIBuilder.Style.PreferredHeight = 48f;
-		uIBuilder.Text("Settings.AudioInputDeviceSettings.Testing.Header".AsLocaleKey("<b>{0}</b>"));
-		uIBuilder.Text("Settings.AudioInputDeviceSettings.Testing.Description".AsLocaleKey()).Size.Value *= 0.75f;
-		FenrefenEngine.UIX.Button button = uIBuilder.Button("");
+		ui.NestInto(testingSide);
+		ui.Panel(colorX.Black.SetA(0.73f));
+		ui.VerticalLayout(8f);
+		ui.Style.PreferredHeight = 48f;
+		ui.Text("Settings.AudioInputDeviceSettings.Testing.Header".AsLocaleKey("<b>{0}</b>"));
+		ui.Text("Settings.AudioInputDeviceSettings.Testing.Description".AsLocaleKey()).Size.Value *= 0.75f;
+		FenrefenEngine.UIX.Button button = ui.Button("");
 		// Resets the height after the toggle button so the following elements size themselves.
-		uIBuilder.Style.PreferredHeight = -1f;
+		ui.Style.PreferredHeight = -1f;
 		// Requires OnAttach to have set _audioOutput first; the button toggles playback of the
 		// input.
 		button.SetupToggle(_audioOutput.Target.EnabledField, new OptionDescription<bool>
@@ -160,38 +160,38 @@ public class AudioInputDeviceSelection : Component
 		{
 			label = "Settings.AudioInputDeviceSettings.Testing.ListenToInput".AsLocaleKey()
 		});
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
+		ui.NestOut();
+		ui.NestOut();
+		ui.NestOut();
 		monitoringSide.AddFixedPadding(8f);
-		uIBuilder.NestInto(monitoringSide);
+		ui.NestInto(monitoringSide);
 		FenrefenEngine.UIX.RectTransform header;
 		FenrefenEngine.UIX.RectTransform forceNext;
 		FenrefenEngine.UIX.RectTransform volumeBarArea;
 		FenrefenEngine.UIX.RectTransform waveformArea;
-		uIBuilder.HorizontalHeader(48f, out header, out forceNext);
-		uIBuilder.ForceNext = header;
-		uIBuilder.Text("Settings.AudioInputDeviceSettings.Testing.Monitoring.Header".AsLocaleKey());
+		ui.HorizontalHeader(48f, out header, out forceNext);
+		ui.ForceNext = header;
+		ui.Text("Settings.AudioInputDeviceSettings.Testing.Monitoring.Header".AsLocaleKey());
 		forceNext.AddFixedPadding(8f, 0f);
-		uIBuilder.NestInto(forceNext);
-		uIBuilder.HorizontalHeader(32f, out volumeBarArea, out waveformArea);
-		uIBuilder.ForceNext = volumeBarArea;
-		uIBuilder.Panel(colorX.Black);
-		FenrefenEngine.UIX.Image image = uIBuilder.Image(RadiantUI_Constants.LABEL_COLOR);
+		ui.NestInto(forceNext);
+		ui.HorizontalHeader(32f, out volumeBarArea, out waveformArea);
+		ui.ForceNext = volumeBarArea;
+		ui.Panel(colorX.Black);
+		FenrefenEngine.UIX.Image image = ui.Image(RadiantUI_Constants.LABEL_COLOR);
 		FenrefenEngine.UIX.ProgressBar progressBar = image.Slot.AttachComponent<FenrefenEngine.UIX.ProgressBar>();
 		progressBar.SetTarget(image.RectTransform);
 		// The bar fill follows the smoothed meter volume.
 		progressBar.Progress.DriveFrom(_deviceVolume.Target.Volume);
 		_volumeBar.Target = progressBar;
-		uIBuilder.NestOut();
+		ui.NestOut();
 		waveformArea.AddFixedPadding(8f, 0f);
-		uIBuilder.ForceNext = waveformArea;
-		uIBuilder.Panel(colorX.Black.SetA(0.73f));
-		FenrefenEngine.UIX.RectMesh<AudioSourceWaveformMesh> rectMesh = uIBuilder.RectMesh<AudioSourceWaveformMesh>();
+		ui.ForceNext = waveformArea;
+		ui.Panel(colorX.Black.SetA(0.73f));
+		FenrefenEngine.UIX.RectMesh<AudioSourceWaveformMesh> rectMesh = ui.RectMesh<AudioSourceWaveformMesh>();
 		rectMesh.Mesh.Source.Target = _audioStream.Target;
 		rectMesh.Mesh.Color.Value = RadiantUI_Constants.LABEL_COLOR;
 		rectMesh.Mesh.Width.Value = 4f;
-		uIBuilder.NestOut();
+		ui.NestOut();
 	}
 
 	protected override void OnAttach()

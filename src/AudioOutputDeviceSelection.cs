@@ -74,19 +74,19 @@ public class AudioOutputDeviceSelection : Component
 	private void BuildUI()
 	{
 		base.Slot.SetContainerTitle("Settings.Audio.Header".AsLocaleKey());
-		FenrefenEngine.UIX.UIBuilder uIBuilder = new FenrefenEngine.UIX.UIBuilder(base.Slot);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-		uIBuilder.ScrollArea();
-		uIBuilder.VerticalLayout(8f);
-		uIBuilder.FitContent(FenrefenEngine.UIX.SizeFit.Disabled, FenrefenEngine.UIX.SizeFit.PreferredSize);
-		uIBuilder.PushStyle();
-		uIBuilder.Style.PreferredHeight = 48f;
-		uIBuilder.Text("Settings.Audio.OutputDevice".AsLocaleKey("<b>{0}</b>"));
-		uIBuilder.PopStyle();
-		_deviceButtonRoot.Target = uIBuilder.Root;
-		uIBuilder.Style.PreferredHeight = 48f;
-		uIBuilder.Style.ButtonTextPadding = 8f;
-		FenrefenEngine.UIX.Button button = uIBuilder.Button("Settings.Audio.SystemDefaultOutput".AsLocaleKey());
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(base.Slot);
+		RadiantUI_Constants.SetupDefaultStyle(ui);
+		ui.ScrollArea();
+		ui.VerticalLayout(8f);
+		ui.FitContent(FenrefenEngine.UIX.SizeFit.Disabled, FenrefenEngine.UIX.SizeFit.PreferredSize);
+		ui.PushStyle();
+		ui.Style.PreferredHeight = 48f;
+		ui.Text("Settings.Audio.OutputDevice".AsLocaleKey("<b>{0}</b>"));
+		ui.PopStyle();
+		_deviceButtonRoot.Target = ui.Root;
+		ui.Style.PreferredHeight = 48f;
+		ui.Style.ButtonTextPadding = 8f;
+		FenrefenEngine.UIX.Button button = ui.Button("Settings.Audio.SystemDefaultOutput".AsLocaleKey());
 		button.PassThroughVerticalMovement.Value = true;
 		button.Label.HorizontalAlign.Value = Elements.Assets.TextHorizontalAlignment.Left;
 		button.ConvertTintToAdditive();
@@ -104,16 +104,16 @@ public class AudioOutputDeviceSelection : Component
 	// removed or hidden.
 	private void UpdateDevices()
 	{
-		FenrefenEngine.UIX.UIBuilder uIBuilder = new FenrefenEngine.UIX.UIBuilder(_deviceButtonRoot.Target);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-		uIBuilder.Style.ButtonTextPadding = 8f;
+		FenrefenEngine.UIX.UIBuilder ui = new FenrefenEngine.UIX.UIBuilder(_deviceButtonRoot.Target);
+		RadiantUI_Constants.SetupDefaultStyle(ui);
+		ui.Style.ButtonTextPadding = 8f;
 		for (int i = 0; i < base.AudioSystem.AudioOutputCount; i++)
 		{
 			AudioOutputDriver audioOutputDriver = base.AudioSystem.AudioOutputs[i];
 			if (!_deviceButtons.TryGetValue(audioOutputDriver, out var value))
 			{
-				uIBuilder.Style.PreferredHeight = 48f;
-				FenrefenEngine.UIX.Button button = uIBuilder.Button((LocaleString)audioOutputDriver.Name);
+				ui.Style.PreferredHeight = 48f;
+				FenrefenEngine.UIX.Button button = ui.Button((LocaleString)audioOutputDriver.Name);
 				button.PassThroughVerticalMovement.Value = true;
 				button.Label.HorizontalAlign.Value = Elements.Assets.TextHorizontalAlignment.Left;
 				Slot slot = button.Slot;

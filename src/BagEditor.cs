@@ -127,18 +127,18 @@ public class BagEditor : Component
 	protected virtual void BuildBagItem(ISyncBag bag, object? key, IWorldElement? item, Slot root)
 	{
 		root.AttachComponent<HorizontalLayout>().Spacing.Value = 4f;
-		UIBuilder uIBuilder = new UIBuilder(root);
-		RadiantUI_Constants.SetupEditorStyle(uIBuilder);
-		uIBuilder.Style.MinWidth = MinLabelWidth;
-		BuildLabel(bag, key, item, uIBuilder);
+		UIBuilder ui = new UIBuilder(root);
+		RadiantUI_Constants.SetupEditorStyle(ui);
+		ui.Style.MinWidth = MinLabelWidth;
+		BuildLabel(bag, key, item, ui);
 		// A MinWidth of -1 clears the label's minimum. The element then takes the spare width, and
 		// the X button is 24 wide.
-		uIBuilder.Style.MinWidth = -1f;
-		uIBuilder.Style.FlexibleWidth = 1000f;
-		BuildBagElement(bag, key, item, uIBuilder);
-		uIBuilder.Style.FlexibleWidth = 0f;
-		uIBuilder.Style.MinWidth = 24f;
-		uIBuilder.Button("X").Pressed.Target = RemovePressed;
+		ui.Style.MinWidth = -1f;
+		ui.Style.FlexibleWidth = 1000f;
+		BuildBagElement(bag, key, item, ui);
+		ui.Style.FlexibleWidth = 0f;
+		ui.Style.MinWidth = 24f;
+		ui.Button("X").Pressed.Target = RemovePressed;
 	}
 
 	protected virtual void BuildLabel(ISyncBag bag, object? key, IWorldElement? item, UIBuilder ui)

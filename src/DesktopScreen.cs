@@ -28,10 +28,10 @@ public class DesktopScreen : RadiantDashScreen
 
 	private void Setup()
 	{
-		UIBuilder uIBuilder = new UIBuilder(ScreenCanvas);
-		RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-		uIBuilder.Panel();
-		uIBuilder.Root.AttachComponent<DesktopController>();
+		UIBuilder ui = new UIBuilder(ScreenCanvas);
+		RadiantUI_Constants.SetupDefaultStyle(ui);
+		ui.Panel();
+		ui.Root.AttachComponent<DesktopController>();
 	}
 
 	protected override void OnLoading(DataTreeNode node, LoadControl control)

@@ -496,32 +496,32 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 		panel.RectTransform.AnchorMax.Value = new float2(0.9f, 0.9f);
 		panel.RectTransform.AnchorMin.Value = new float2(0.1f, 0.1f);
 		ui.HorizontalHeader(64f, out var header, out var content);
-		UIBuilder uIBuilder = new UIBuilder(header);
-		uIBuilder.SplitHorizontally(0.7f, out var first, out var second);
-		uIBuilder = new UIBuilder(first);
-		uIBuilder.Panel(colorX.Yellow, false);
-		uIBuilder.Slider(64f, 0.5f);
-		uIBuilder = new UIBuilder(second);
-		uIBuilder.TextField("Edit me!");
-		uIBuilder = new UIBuilder(content);
-		uIBuilder.Image(new colorX(0.8f, 1f));
-		uIBuilder.SplitHorizontally(0.3f, out var buttonsArea, out var textArea, 0.05f);
-		uIBuilder = new UIBuilder(buttonsArea);
-		uIBuilder.VerticalLayout(8f, 8f);
+		UIBuilder sectionUI = new UIBuilder(header);
+		sectionUI.SplitHorizontally(0.7f, out var first, out var second);
+		sectionUI = new UIBuilder(first);
+		sectionUI.Panel(colorX.Yellow, false);
+		sectionUI.Slider(64f, 0.5f);
+		sectionUI = new UIBuilder(second);
+		sectionUI.TextField("Edit me!");
+		sectionUI = new UIBuilder(content);
+		sectionUI.Image(new colorX(0.8f, 1f));
+		sectionUI.SplitHorizontally(0.3f, out var buttonsArea, out var textArea, 0.05f);
+		sectionUI = new UIBuilder(buttonsArea);
+		sectionUI.VerticalLayout(8f, 8f);
 		for (int i = 0; i < 10; i++)
 		{
-			UIBuilder rowBuilder = uIBuilder;
+			UIBuilder rowBuilder = sectionUI;
 			string name = $"Button {i}";
 			// Hue i*0.1 gives ten evenly spaced hues from 0 to 0.9, one per button.
 			ColorHSV colorHSV = new ColorHSV((float)i * 0.1f, 0.5f, 1f);
 			rowBuilder.Button(name, colorHSV.ToRGB());
 		}
-		uIBuilder = new UIBuilder(textArea);
-		uIBuilder.ScrollArea();
-		uIBuilder.VerticalLayout(0f, 0f);
+		sectionUI = new UIBuilder(textArea);
+		sectionUI.ScrollArea();
+		sectionUI.VerticalLayout(0f, 0f);
 		// Only the height fits the content, so the long text grows vertically and scrolls.
-		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.MinSize);
-		uIBuilder.Text(IPSUM, 32f);
+		sectionUI.FitContent(SizeFit.Disabled, SizeFit.MinSize);
+		sectionUI.Text(IPSUM, 32f);
 	}
 
 	public static void SpawnUIXCanvasBlank(Slot slot)
@@ -539,16 +539,16 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 	public static void SpawnFacet(Slot slot)
 	{
 		Facet facet = slot.AttachComponent<Facet>();
-		UIBuilder uIBuilder = new UIBuilder(facet.Canvas.Target);
+		UIBuilder ui = new UIBuilder(facet.Canvas.Target);
 		colorX hue = RandomX.Hue;
 		// Halfway between a random hue and white, at 0.73 alpha, gives a pale translucent tint.
 		colorX tint = MathX.Lerp(in hue, colorX.White, 0.5f);
 		tint = tint.SetA(0.73f);
-		uIBuilder.Image(in tint).RectTransform.AddFixedPadding(16f);
-		uIBuilder.Current.Name = "REPLACE THIS";
-		uIBuilder.Nest();
+		ui.Image(in tint).RectTransform.AddFixedPadding(16f);
+		ui.Current.Name = "REPLACE THIS";
+		ui.Nest();
 		LocaleString text = "Replace this with your UI";
-		uIBuilder.Text(in text, bestFit: true);
+		ui.Text(in text, bestFit: true);
 	}
 
 	public static void SpawnReverbZone(Slot slot)
@@ -644,23 +644,23 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 		}
 		// Old buttons are cleared first so that category switches do not stack menus.
 		_contentRoot.Target.DestroyChildren();
-		UIBuilder uIBuilder = new UIBuilder(_contentRoot.Target);
-		RadiantUI_Constants.SetupEditorStyle(uIBuilder);
-		uIBuilder.Style.ButtonTextAlignment = Alignment.MiddleLeft;
-		uIBuilder.Panel();
-		uIBuilder.ScrollArea(Alignment.TopCenter);
-		uIBuilder.VerticalLayout(4f, childAlignment: Alignment.TopCenter).ForceExpandHeight.Value = false;
-		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.MinSize);
-		uIBuilder.Style.MinHeight = 32f;
+		UIBuilder ui = new UIBuilder(_contentRoot.Target);
+		RadiantUI_Constants.SetupEditorStyle(ui);
+		ui.Style.ButtonTextAlignment = Alignment.MiddleLeft;
+		ui.Panel();
+		ui.ScrollArea(Alignment.TopCenter);
+		ui.VerticalLayout(4f, childAlignment: Alignment.TopCenter).ForceExpandHeight.Value = false;
+		ui.FitContent(SizeFit.Disabled, SizeFit.MinSize);
+		ui.Style.MinHeight = 32f;
 		// The back button is hidden at the top node and at the configured CategoryRoot, so users
 		// cannot browse above the root they were given.
 		if (categoryNode.Parent != null && path != CategoryRoot.Value)
 		{
-			uIBuilder.Button<string>("CreateNew.Back".AsLocaleKey(), RadiantUI_Constants.Sub.RED, ReturnToCategory, categoryNode.Parent.GetPath());
+			ui.Button<string>("CreateNew.Back".AsLocaleKey(), RadiantUI_Constants.Sub.RED, ReturnToCategory, categoryNode.Parent.GetPath());
 		}
 		foreach (CategoryNode<CategoryItem> subcategory in categoryNode.Subcategories)
 		{
-			uIBuilder.Button<string>(GetLocalized(path, subcategory.Name), RadiantUI_Constants.Sub.YELLOW, NestIntoCategory, subcategory.GetPath());
+			ui.Button<string>(GetLocalized(path, subcategory.Name), RadiantUI_Constants.Sub.YELLOW, NestIntoCategory, subcategory.GetPath());
 		}
 		string text = categoryNode.GetPath();
 		// i runs over all elements, spacers included, so the index in the argument stays aligned
@@ -670,7 +670,7 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 			CategoryItem element = categoryNode.GetElement(i);
 			if (!element.IsSpacer)
 			{
-				uIBuilder.Button<string>(GetLocalized(text, element.name), null, RunAction, text + "/" + i);
+				ui.Button<string>(GetLocalized(text, element.name), null, RunAction, text + "/" + i);
 			}
 		}
 	}

@@ -46,26 +46,26 @@ namespace FenrefenEngine
 		{
 			base.OnAttach();
 			Slot.SetContainerTitle( "Tools.Debug".AsLocaleKey() );
-			UIBuilder uIBuilder = new UIBuilder( Slot );
-			RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-			uIBuilder.HorizontalHeader( 24f, out RectTransform header, out RectTransform slotScrollArea );
-			uIBuilder = new UIBuilder( header );
-			RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-			uIBuilder.HorizontalLayout();
-			uIBuilder.Button( "Gather Jobs", SwitchToGatherJobs );
-			uIBuilder.Button( "Worlds", SwitchToWorlds );
-			uIBuilder.Button( "Focused World", SwitchToFocusedWorld );
-			uIBuilder.Button( "Physics", SwitchToPhysics );
-			uIBuilder.Button( "Background Jobs", SwitchToBackgroundJobs );
-			uIBuilder.Button( "Assets", SwitchToLoadedAssets );
-			uIBuilder.Button( "Special", SwitchToSpecial );
+			UIBuilder ui = new UIBuilder( Slot );
+			RadiantUI_Constants.SetupDefaultStyle(ui);
+			ui.HorizontalHeader( 24f, out RectTransform header, out RectTransform slotScrollArea );
+			ui = new UIBuilder( header );
+			RadiantUI_Constants.SetupDefaultStyle(ui);
+			ui.HorizontalLayout();
+			ui.Button( "Gather Jobs", SwitchToGatherJobs );
+			ui.Button( "Worlds", SwitchToWorlds );
+			ui.Button( "Focused World", SwitchToFocusedWorld );
+			ui.Button( "Physics", SwitchToPhysics );
+			ui.Button( "Background Jobs", SwitchToBackgroundJobs );
+			ui.Button( "Assets", SwitchToLoadedAssets );
+			ui.Button( "Special", SwitchToSpecial );
 
-			uIBuilder = new UIBuilder(slotScrollArea);
-			RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
-			uIBuilder.ScrollArea();
-			uIBuilder.VerticalLayout();
-			uIBuilder.FitContent( SizeFit.Disabled, SizeFit.PreferredSize );
-			_contentRoot.Target = uIBuilder.Root;
+			ui = new UIBuilder(slotScrollArea);
+			RadiantUI_Constants.SetupDefaultStyle(ui);
+			ui.ScrollArea();
+			ui.VerticalLayout();
+			ui.FitContent( SizeFit.Disabled, SizeFit.PreferredSize );
+			_contentRoot.Target = ui.Root;
 			RunRefresh();
 		}
 
@@ -92,11 +92,11 @@ namespace FenrefenEngine
 			if ( DisplayMode.Value == Mode.Special )
 			{
 				_contentRoot.Target.DestroyChildren();
-				var uIBuilder = new UIBuilder( _contentRoot.Target );
-				RadiantUI_Constants.SetupDefaultStyle( uIBuilder );
-				uIBuilder.VerticalLayout( 4f );
-				uIBuilder.Style.MinHeight = 32f;
-				uIBuilder.Style.PreferredHeight = 32f;
+				var ui = new UIBuilder( _contentRoot.Target );
+				RadiantUI_Constants.SetupDefaultStyle( ui );
+				ui.VerticalLayout( 4f );
+				ui.Style.MinHeight = 32f;
+				ui.Style.PreferredHeight = 32f;
 
 				// The team-only buttons appear only when the current user carries the Team tag. A
 				// null user or a null tag list hides them.
@@ -104,15 +104,15 @@ namespace FenrefenEngine
 				{
 					if (Directory.Exists( CC0_TexturePath ))
 					{
-						uIBuilder.Button( "Upload CC0 Textures", UploadCC0Textures );
+						ui.Button( "Upload CC0 Textures", UploadCC0Textures );
 					}
-					uIBuilder.Button( "Switch to Normal Dash", SwitchToNormalDash );
+					ui.Button( "Switch to Normal Dash", SwitchToNormalDash );
 				}
 
-				uIBuilder.Button( "Copy background thread processing snapshot to clipboard", CopyBackgroundWorkerSnapshot );
-				uIBuilder.Button( "Start Recording Performance Metrics", StartRecordingPerfMetrics );
-				uIBuilder.Button( "Save Object Pool Stats", SaveObjectPoolStats );
-				uIBuilder.Button( "Force Full Garbage Collection", ForceFullGC );
+				ui.Button( "Copy background thread processing snapshot to clipboard", CopyBackgroundWorkerSnapshot );
+				ui.Button( "Start Recording Performance Metrics", StartRecordingPerfMetrics );
+				ui.Button( "Save Object Pool Stats", SaveObjectPoolStats );
+				ui.Button( "Force Full Garbage Collection", ForceFullGC );
 
 				return;
 			}
@@ -124,22 +124,22 @@ namespace FenrefenEngine
 				if (_text.Target == null)
 				{
 					_contentRoot.Target.DestroyChildren();
-					var uIBuilder = new UIBuilder(_contentRoot.Target);
-					RadiantUI_Constants.SetupDefaultStyle(uIBuilder);
+					var ui = new UIBuilder(_contentRoot.Target);
+					RadiantUI_Constants.SetupDefaultStyle(ui);
 
 					switch (DisplayMode.Value)
 					{
 						case Mode.FocusedWorld:
-							uIBuilder.Style.MinHeight = 32f;
-							uIBuilder.HorizontalLayout();
-							uIBuilder.Button("Capture Performance Stats", CapturePerformanceStats);
-							uIBuilder.NestOut();
-							uIBuilder.Style.MinHeight = -1f;
+							ui.Style.MinHeight = 32f;
+							ui.HorizontalLayout();
+							ui.Button("Capture Performance Stats", CapturePerformanceStats);
+							ui.NestOut();
+							ui.Style.MinHeight = -1f;
 							break;
 					}
 
 					// This text element receives the whole report on every pass.
-					_text.Target = uIBuilder.Text("", 12f, false, Alignment.TopLeft, true);
+					_text.Target = ui.Text("", 12f, false, Alignment.TopLeft, true);
 				}
 
 				StringBuilder str = new StringBuilder();

@@ -48,16 +48,16 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 
 	public void SetupUI(LocaleString title, float2 size)
 	{
-		UIBuilder uIBuilder = RadiantUI_Panel.SetupPanel(Slot, title, size, true, true);
-		RadiantUI_Constants.SetupEditorStyle(uIBuilder, true);
-		uIBuilder.Style.TextAlignment = Alignment.MiddleLeft;
-		uIBuilder.Style.ForceExpandHeight = false;
-		uIBuilder.ScrollArea(default(Alignment?));
-		uIBuilder.VerticalLayout(8f, 8f, default(Alignment?), default(bool?), default(bool?));
-		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.MinSize);
+		UIBuilder ui = RadiantUI_Panel.SetupPanel(Slot, title, size, true, true);
+		RadiantUI_Constants.SetupEditorStyle(ui, true);
+		ui.Style.TextAlignment = Alignment.MiddleLeft;
+		ui.Style.ForceExpandHeight = false;
+		ui.ScrollArea(default(Alignment?));
+		ui.VerticalLayout(8f, 8f, default(Alignment?), default(bool?), default(bool?));
+		ui.FitContent(SizeFit.Disabled, SizeFit.MinSize);
 		// BuildUI clears and refills this root on every navigation, so everything it builds goes
 		// under it.
-		_uiRoot.Target = uIBuilder.Root;
+		_uiRoot.Target = ui.Root;
 		BuildUI(null, false, null, false);
 	}
 

@@ -21,18 +21,18 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 
 	public void Setup(ISyncDelegate target)
 	{
-		UIBuilder uIBuilder = new UIBuilder(Slot, null);
-		RadiantUI_Constants.SetupEditorStyle(uIBuilder, false);
-		uIBuilder.HorizontalLayout(4f, 0f, default(Alignment?));
-		uIBuilder.Style.FlexibleWidth = -1f;
-		uIBuilder.Style.MinWidth = 24f;
-		uIBuilder.Button("⤴").Pressed.Target = new ButtonEventHandler(OpenInspectorButton);
-		uIBuilder.Style.FlexibleWidth = 100f;
-		Button button = uIBuilder.Button();
+		UIBuilder ui = new UIBuilder(Slot, null);
+		RadiantUI_Constants.SetupEditorStyle(ui, false);
+		ui.HorizontalLayout(4f, 0f, default(Alignment?));
+		ui.Style.FlexibleWidth = -1f;
+		ui.Style.MinWidth = 24f;
+		ui.Button("⤴").Pressed.Target = new ButtonEventHandler(OpenInspectorButton);
+		ui.Style.FlexibleWidth = 100f;
+		Button button = ui.Button();
 		_button.Target = button;
-		uIBuilder.Style.FlexibleWidth = -1f;
-		uIBuilder.Style.MinWidth = 24f;
-		uIBuilder.Button("∅").Pressed.Target = new ButtonEventHandler(RemovePressed);
+		ui.Style.FlexibleWidth = -1f;
+		ui.Style.MinWidth = 24f;
+		ui.Button("∅").Pressed.Target = new ButtonEventHandler(RemovePressed);
 		// The value button's text is driven by OnChanges.
 		Text componentInChildren = button.Slot.GetComponentInChildren<Text>(null, false, false);
 		_textDrive.Target = componentInChildren.Content;
