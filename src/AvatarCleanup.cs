@@ -11,10 +11,10 @@ public static class AvatarCleanup
 	/// </summary>
 	public static void OptimizeAvatar(Slot root)
 	{
-		Rig componentInChildren = root.GetComponentInChildren<Rig>();
-		if (componentInChildren != null)
+		Rig rig = root.GetComponentInChildren<Rig>();
+		if (rig != null)
 		{
-			foreach (Slot bone in componentInChildren.Bones)
+			foreach (Slot bone in rig.Bones)
 			{
 				// Only the first capsule collider found under each bone is removed.
 				bone.GetComponentInChildren<CapsuleCollider>()?.Destroy();

@@ -29,9 +29,9 @@ public static class AvatarHelper
 					// Waits one update, then clears the current avatar before equipping.
 					world.RunInUpdates(1, delegate
 					{
-						FenrefenEngine.CommonAvatar.AvatarManager registeredComponent = world.LocalUser.Root.GetRegisteredComponent<FenrefenEngine.CommonAvatar.AvatarManager>();
-						registeredComponent.ClearEquipped();
-						registeredComponent.Equip(slot);
+						FenrefenEngine.CommonAvatar.AvatarManager avatarManager = world.LocalUser.Root.GetRegisteredComponent<FenrefenEngine.CommonAvatar.AvatarManager>();
+						avatarManager.ClearEquipped();
+						avatarManager.Equip(slot);
 					});
 				});
 			}

@@ -1311,11 +1311,11 @@ public class BipedRig : Component, ICustomInspector
         {
             control.OnLoaded(this, delegate
             {
-                Rig? componentInParentsOrChildren = Slot.GetComponentInParentsOrChildren<Rig>();
-                if (componentInParentsOrChildren != null && Bones.TryGetTarget(BodyNode.Head, out var v))
+                Rig? rigComponent = Slot.GetComponentInParentsOrChildren<Rig>();
+                if (rigComponent != null && Bones.TryGetTarget(BodyNode.Head, out var v))
                 {
-                    componentInParentsOrChildren.AutoRepair();
-                    List<BoneNode> hierarchies = componentInParentsOrChildren.GenerateBoneHierarchies();
+                    rigComponent.AutoRepair();
+                    List<BoneNode> hierarchies = rigComponent.GenerateBoneHierarchies();
                     foreach (BoneNode hierarchy in hierarchies)
                     {
                         if (hierarchy.HasBone(v))

@@ -118,8 +118,8 @@ public class CharacterColliderSetterTool : BuilderActionTool
 	private void EnsureWalkRun(IButton button, ButtonEventData eventData)
 	{
 		// Needs a CommonAvatarBuilder in the world with LocomotionModules set.
-		CommonAvatarBuilder componentInChildren = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
-		Slot target = componentInChildren.LocomotionModules.Target;
+		CommonAvatarBuilder avatarBuilder = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
+		Slot target = avatarBuilder.LocomotionModules.Target;
 		// Slide locomotion is removed before the physical mode is added.
 		target.GetComponentInChildren<SlideLocomotion>()?.Slot.Destroy();
 		// Matching is by substring of the locomotion name, so a name containing "WalkRun" counts
@@ -128,34 +128,34 @@ public class CharacterColliderSetterTool : BuilderActionTool
 		{
 			target.AddSlot("Physical Locomotion").AttachComponent<PhysicalLocomotion>().WalkRun();
 			// Spawned users are refreshed only when a module was added.
-			componentInChildren.UpdateLocomotionForAllSpawnedUsers();
+			avatarBuilder.UpdateLocomotionForAllSpawnedUsers();
 		}
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
 	private void EnsureZeroG(IButton button, ButtonEventData eventData)
 	{
-		CommonAvatarBuilder componentInChildren = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
-		Slot target = componentInChildren.LocomotionModules.Target;
+		CommonAvatarBuilder avatarBuilder = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
+		Slot target = avatarBuilder.LocomotionModules.Target;
 		target.GetComponentInChildren<SlideLocomotion>()?.Slot.Destroy();
 		if (target.GetComponentInChildren((PhysicalLocomotion l) => l.LocomotionName.content?.Contains("ZeroG") ?? false) == null)
 		{
 			target.AddSlot("Physical Locomotion").AttachComponent<PhysicalLocomotion>().ZeroG();
-			componentInChildren.UpdateLocomotionForAllSpawnedUsers();
+			avatarBuilder.UpdateLocomotionForAllSpawnedUsers();
 		}
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
 	private void EnsurePhysicalFly(IButton button, ButtonEventData eventData)
 	{
-		CommonAvatarBuilder componentInChildren = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
-		Slot target = componentInChildren.LocomotionModules.Target;
+		CommonAvatarBuilder avatarBuilder = World.RootSlot.GetComponentInChildren<CommonAvatarBuilder>();
+		Slot target = avatarBuilder.LocomotionModules.Target;
 		target.GetComponentInChildren<SlideLocomotion>()?.Slot.Destroy();
 		// Any name containing "Fly" matches here, so an existing fly module blocks this one.
 		if (target.GetComponentInChildren((PhysicalLocomotion l) => l.LocomotionName.content?.Contains("Fly") ?? false) == null)
 		{
 			target.AddSlot("Physical Fly").AttachComponent<PhysicalLocomotion>().PhysicalFly();
-			componentInChildren.UpdateLocomotionForAllSpawnedUsers();
+			avatarBuilder.UpdateLocomotionForAllSpawnedUsers();
 		}
 	}
 }

@@ -111,20 +111,20 @@ public class CharacterParenter : CollisionListenerComponent
 		{
 			return;
 		}
-		LocomotionController componentInParents = characterController.Slot.GetComponentInParents<LocomotionController>();
+		LocomotionController locomotionController = characterController.Slot.GetComponentInParents<LocomotionController>();
 		if (!NestIntoSpace)
 		{
-			componentInParents = null;
+			locomotionController = null;
 		}
-		if (componentInParents != null)
+		if (locomotionController != null)
 		{
 			if (parent)
 			{
-				componentInParents.NestIntoSpace(ParentSpace.Space);
+				locomotionController.NestIntoSpace(ParentSpace.Space);
 			}
 			else
 			{
-				componentInParents.PopOutOfSpace(ParentSpace.Space);
+				locomotionController.PopOutOfSpace(ParentSpace.Space);
 			}
 		}
 		else if (parent)

@@ -65,13 +65,13 @@ public partial class ColorTool : Tool
 			return;
 		}
 		RaycastHit value = hit.Value;
-		MeshRenderer componentInParents = value.Collider.Slot.GetComponentInParents<MeshRenderer>();
+		MeshRenderer meshRenderer = value.Collider.Slot.GetComponentInParents<MeshRenderer>();
 		// Hits on the open colour dialog's own renderers are ignored, so using the dialog does not
 		// recolour it.
-		if (_colorDialog.Target == null || componentInParents == null || 
-		    !componentInParents.Slot.IsChildOf(_colorDialog.Target.Slot))
+		if (_colorDialog.Target == null || meshRenderer == null || 
+		    !meshRenderer.Slot.IsChildOf(_colorDialog.Target.Slot))
 		{
-			if (componentInParents != null)
+			if (meshRenderer != null)
 			{
 				// -1 means no submesh is known, as on non-mesh colliders, and all material slots
 				// get coloured.
@@ -83,19 +83,19 @@ public partial class ColorTool : Tool
 				World.BeginUndoBatch("Undo.ChangeColor".AsLocaleKey());
 				// An out-of-range submesh index also falls back to colouring every slot instead of
 				// indexing past Materials.
-				if (submeshIndex == -1 || submeshIndex >= componentInParents.Materials.Count)
+				if (submeshIndex == -1 || submeshIndex >= meshRenderer.Materials.Count)
 				{
-					for (int i = 0; i < componentInParents.Materials.Count; i++)
+					for (int i = 0; i < meshRenderer.Materials.Count; i++)
 					{
-						if (componentInParents.Materials[i] != null)
+						if (meshRenderer.Materials[i] != null)
 						{
-							SetColor(GetMaterial(componentInParents, i));
+							SetColor(GetMaterial(meshRenderer, i));
 						}
 					}
 				}
-				else if (componentInParents.Materials[submeshIndex] != null)
+				else if (meshRenderer.Materials[submeshIndex] != null)
 				{
-					SetColor(GetMaterial(componentInParents, submeshIndex));
+					SetColor(GetMaterial(meshRenderer, submeshIndex));
 				}
 				World.EndUndoBatch();
 			}

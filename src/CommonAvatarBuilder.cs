@@ -188,9 +188,9 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 	{
 		// This reuses a root "World" space that binds only directly, or attaches one, and then
 		// forces both settings.
-		DynamicVariableSpace componentOrAttach = base.World.RootSlot.GetComponentOrAttach((DynamicVariableSpace s) => s.SpaceName.Value == "World" && s.OnlyDirectBinding.Value);
-		componentOrAttach.SpaceName.Value = "World";
-		componentOrAttach.OnlyDirectBinding.Value = true;
+		DynamicVariableSpace variableSpace = base.World.RootSlot.GetComponentOrAttach((DynamicVariableSpace s) => s.SpaceName.Value == "World" && s.OnlyDirectBinding.Value);
+		variableSpace.SpaceName.Value = "World";
+		variableSpace.OnlyDirectBinding.Value = true;
 	}
 
 	private void SetupDefaultLocomotions(bool usePhysical = true)
@@ -338,14 +338,14 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		TransformStreamDriver transformStreamDriver = viewSlot.AttachComponent<TransformStreamDriver>();
 		ViewReferenceController viewReferenceController = viewSlot.AttachComponent<ViewReferenceController>();
 		AvatarObjectSlot avatarObjectSlot = viewSlot.AddSlot("BodyNode").AttachComponent<AvatarObjectSlot>();
-		ValueStream<float3> orAddPositionStream = GetOrAddPositionStream(user, "View");
-		ValueStream<floatQ> orAddRotationStream = GetOrAddRotationStream(user, "View");
-		transformStreamDriver.PositionStream.Target = orAddPositionStream;
-		transformStreamDriver.RotationStream.Target = orAddRotationStream;
+		ValueStream<float3> positionStream = GetOrAddPositionStream(user, "View");
+		ValueStream<floatQ> rotationStream = GetOrAddRotationStream(user, "View");
+		transformStreamDriver.PositionStream.Target = positionStream;
+		transformStreamDriver.RotationStream.Target = rotationStream;
 		transformStreamDriver.Position.Target = viewSlot.Position_Field;
 		transformStreamDriver.Rotation.Target = viewSlot.Rotation_Field;
 		avatarObjectSlot.Node.Value = BodyNode.View;
-		viewReferenceController.Init(orAddPositionStream, orAddRotationStream, avatarObjectSlot);
+		viewReferenceController.Init(positionStream, rotationStream, avatarObjectSlot);
 		head = SetupBodyNode(slot, "Head", BodyNode.Head, user);
 		Slot listenerRoot = userSlot.AddSlot("ListenerRoot");
 		PositionAtUser positionAtUser = listenerRoot.AttachComponent<PositionAtUser>();
@@ -674,10 +674,10 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		// The pose filter is the UserPoseController registered on the user root, which must
 		// already exist when this is called.
 		trackedDevicePositioner.PoseFilter.Target = user.Root.GetRegisteredComponent<UserPoseController>();
-		ValueStream<float3> orAddPositionStream = GetOrAddPositionStream(user, node.ToString());
-		ValueStream<floatQ> orAddRotationStream = GetOrAddRotationStream(user, node.ToString());
-		transformStreamDriver.PositionStream.Target = orAddPositionStream;
-		transformStreamDriver.RotationStream.Target = orAddRotationStream;
+		ValueStream<float3> positionStream = GetOrAddPositionStream(user, node.ToString());
+		ValueStream<floatQ> rotationStream = GetOrAddRotationStream(user, node.ToString());
+		transformStreamDriver.PositionStream.Target = positionStream;
+		transformStreamDriver.RotationStream.Target = rotationStream;
 		transformStreamDriver.Position.Target = nodeSlot.Position_Field;
 		transformStreamDriver.Rotation.Target = nodeSlot.Rotation_Field;
 		return nodeSlot;
@@ -685,20 +685,20 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 
 	private void SetupStreamSync(Slot slot, User user, string name, bool allowOffsets = false, bool scale = false, bool resetOnDestroy = false, bool rootSpace = false, bool beforePhysics = false)
 	{
-		ValueStream<float3> orAddPositionStream = GetOrAddPositionStream(user, name + ".Position");
-		ValueStream<floatQ> orAddRotationStream = GetOrAddRotationStream(user, name + ".Rotation");
+		ValueStream<float3> positionStream = GetOrAddPositionStream(user, name + ".Position");
+		ValueStream<floatQ> rotationStream = GetOrAddRotationStream(user, name + ".Rotation");
 		TransformStreamDriver transformStreamDriver = slot.AttachComponent<TransformStreamDriver>();
 		transformStreamDriver.ResetStreamsOnDestroy.Value = resetOnDestroy;
 		transformStreamDriver.AllowOffsets.Value = allowOffsets;
-		transformStreamDriver.PositionStream.Target = orAddPositionStream;
-		transformStreamDriver.RotationStream.Target = orAddRotationStream;
+		transformStreamDriver.PositionStream.Target = positionStream;
+		transformStreamDriver.RotationStream.Target = rotationStream;
 		transformStreamDriver.Position.Target = slot.Position_Field;
 		transformStreamDriver.Rotation.Target = slot.Rotation_Field;
 		transformStreamDriver.RunBeforePhysics.Value = beforePhysics;
 		if (scale)
 		{
-			ValueStream<float3> orAddScaleStream = GetOrAddScaleStream(user, name + ".Scale");
-			transformStreamDriver.ScaleStream.Target = orAddScaleStream;
+			ValueStream<float3> scaleStream = GetOrAddScaleStream(user, name + ".Scale");
+			transformStreamDriver.ScaleStream.Target = scaleStream;
 			transformStreamDriver.Scale.Target = slot.Scale_Field;
 		}
 		if (rootSpace)
@@ -708,7 +708,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 			{
 				// The root-space reference stream uses the same period and phase as the position
 				// stream, so the two update together.
-				streamOrAdd.SetUpdatePeriod(orAddPositionStream.Period, orAddPositionStream.Phase);
+				streamOrAdd.SetUpdatePeriod(positionStream.Period, positionStream.Phase);
 			}
 			transformStreamDriver.RootSpaceStream.Target = streamOrAdd;
 		}
@@ -818,17 +818,17 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 	{
 		foreach (User allUser in base.World.AllUsers)
 		{
-			LocomotionController componentInChildren = allUser.Root?.Slot.GetComponentInChildren<LocomotionController>();
-			if (componentInChildren != null)
+			LocomotionController locomotionController = allUser.Root?.Slot.GetComponentInChildren<LocomotionController>();
+			if (locomotionController != null)
 			{
-				foreach (ILocomotionModule locomotionModule in componentInChildren.LocomotionModules)
+				foreach (ILocomotionModule locomotionModule in locomotionController.LocomotionModules)
 				{
 					// Old module slots are destroyed and the list cleared before reinstalling, so
 					// repeated updates do not pile up duplicate modules.
 					locomotionModule.Slot.Destroy();
 				}
-				componentInChildren.LocomotionModules.Clear();
-				InstallLocomotionModules(componentInChildren);
+				locomotionController.LocomotionModules.Clear();
+				InstallLocomotionModules(locomotionController);
 			}
 		}
 	}

@@ -12,40 +12,40 @@ public static class ConfirmationHandlerHelper
 	public static bool Confirm(this IButton button, string confirmLabel, float time = 2f, colorX? confirmColor = null)
 	{
 		bool isNew;
-		ConfirmationHandler componentOrAttach = button.Slot.GetComponentOrAttach<ConfirmationHandler>(out isNew);
+		ConfirmationHandler handler = button.Slot.GetComponentOrAttach<ConfirmationHandler>(out isNew);
 		if (!isNew)
 		{
-			componentOrAttach.Destroy();
+			handler.Destroy();
 			return true;
 		}
 		FenrefenEngine.UIX.Button uixButton = button as FenrefenEngine.UIX.Button;
 		if (uixButton != null)
 		{
-			componentOrAttach.OriginalColor.Value = uixButton.BaseColor.Value;
+			handler.OriginalColor.Value = uixButton.BaseColor.Value;
 		}
 		// A localized label is changed through the driver's Format, so the driver does not
 		// overwrite the confirm text.
 		if (button.LabelTextField?.ActiveLink?.FindNearestParent<Component>() is LocaleStringDriver localeStringDriver)
 		{
-			componentOrAttach.OriginalLabel.Value = (string)localeStringDriver.Format;
-			componentOrAttach.Label.Target = localeStringDriver.Format;
+			handler.OriginalLabel.Value = (string)localeStringDriver.Format;
+			handler.Label.Target = localeStringDriver.Format;
 			localeStringDriver.Format.Value = confirmLabel;
 		}
 		else
 		{
-			componentOrAttach.OriginalLabel.Value = button.LabelText;
-			componentOrAttach.Label.Target = button.LabelTextField;
+			handler.OriginalLabel.Value = button.LabelText;
+			handler.Label.Target = button.LabelTextField;
 			button.LabelText = confirmLabel;
 		}
 		// Without confirmColor or a UIX Button, Color stays unset and Revert leaves the colour
 		// alone.
 		if (confirmColor.HasValue && uixButton != null)
 		{
-			componentOrAttach.Color.Target = uixButton.BaseColor;
+			handler.Color.Target = uixButton.BaseColor;
 			uixButton.BaseColor.Value = confirmColor.Value;
 		}
 		// For example, time 2 gives -2.0.
-		componentOrAttach.RevertTime.CurrentTime = 0.0 - (double)time;
+		handler.RevertTime.CurrentTime = 0.0 - (double)time;
 		return false;
 	}
 }

@@ -59,9 +59,9 @@ public class DataPreset : Component, ICustomInspector, IButtonPressReceiver
 		// Replaces the list outright, so entries added by hand from outside the child hierarchy
 		// are dropped.
 		Entries.Clear();
-		foreach (IDataPresetEntry componentsInChild in base.Slot.GetComponentsInChildren<IDataPresetEntry>())
+		foreach (IDataPresetEntry entry in base.Slot.GetComponentsInChildren<IDataPresetEntry>())
 		{
-			Entries.Add(componentsInChild);
+			Entries.Add(entry);
 		}
 	}
 

@@ -24,12 +24,12 @@ public static class DynamicReferenceExtensions
 		// returns a manager for the name. Otherwise the component is returned unchanged.
 		if (forceCurrentValue)
 		{
-			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
-			if (componentInParents == null)
+			DynamicVariableSpace space = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
+			if (space == null)
 			{
 				return dynamicReference;
 			}
-			DynamicVariableSpace.ValueManager<T> manager = componentInParents.GetManager<T>(variable, false);
+			DynamicVariableSpace.ValueManager<T> manager = space.GetManager<T>(variable, false);
 			if (manager == null)
 			{
 				return dynamicReference;

@@ -25,12 +25,12 @@ public static class DynamicTypeFieldExtensions
 		// name.
 		if (forceCurrentValue)
 		{
-			DynamicVariableSpace componentInParents = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
-			if (componentInParents == null)
+			DynamicVariableSpace space = parent.GetComponentInParents<DynamicVariableSpace>(null, true, false);
+			if (space == null)
 			{
 				return dynamicTypeField;
 			}
-			DynamicVariableSpace.ValueManager<Type> manager = componentInParents.GetManager<Type>(variable, false);
+			DynamicVariableSpace.ValueManager<Type> manager = space.GetManager<Type>(variable, false);
 			if (manager == null)
 			{
 				return dynamicTypeField;

@@ -18,10 +18,10 @@ namespace FenrefenEngine
         {
             if (ui.World.InputInterface.ScreenActive)
             {
-                ScreenController registeredComponent = ui.World.LocalUser.Root?.GetRegisteredComponent<ScreenController>((ScreenController _) => true);
-                if (registeredComponent != null)
+                ScreenController screenController = ui.World.LocalUser.Root?.GetRegisteredComponent<ScreenController>((ScreenController _) => true);
+                if (screenController != null)
                 {
-                    registeredComponent.FocusUI(ui);
+                    screenController.FocusUI(ui);
                 }
             }
         }
@@ -30,10 +30,10 @@ namespace FenrefenEngine
         /// </summary>
         public static void UnfocusUI(this World world)
         {
-            ScreenController registeredComponent = world.LocalUser.Root?.GetRegisteredComponent<ScreenController>((ScreenController _) => true);
-            if (registeredComponent != null)
+            ScreenController screenController = world.LocalUser.Root?.GetRegisteredComponent<ScreenController>((ScreenController _) => true);
+            if (screenController != null)
             {
-                registeredComponent.UnfocusUI();
+                screenController.UnfocusUI();
             }
         }
     }

@@ -34,8 +34,8 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 		ui.Style.MinWidth = 24f;
 		ui.Button("∅").Pressed.Target = new ButtonEventHandler(RemovePressed);
 		// The value button's text is driven by OnChanges.
-		Text componentInChildren = button.Slot.GetComponentInChildren<Text>(null, false, false);
-		_textDrive.Target = componentInChildren.Content;
+		Text label = button.Slot.GetComponentInChildren<Text>(null, false, false);
+		_textDrive.Target = label.Content;
 		_targetDelegate.Target = target;
 	}
 
@@ -68,9 +68,9 @@ public class DelegateEditor : Component, IUIGrabReceiver, IComponent, IComponent
 		{
 			// The first proxy whose delegate the target accepts wins, and the remaining items are
 			// ignored.
-			foreach (IDelegateProxy componentsInChild in item.Slot.GetComponentsInChildren<IDelegateProxy>(null, false, false))
+			foreach (IDelegateProxy proxy in item.Slot.GetComponentsInChildren<IDelegateProxy>(null, false, false))
 			{
-				if (componentsInChild.UntypedDelegate != null && _targetDelegate.Target.TrySet(componentsInChild.UntypedDelegate))
+				if (proxy.UntypedDelegate != null && _targetDelegate.Target.TrySet(proxy.UntypedDelegate))
 				{
 					return true;
 				}

@@ -27,12 +27,12 @@ public class FieldSlotReceiver<T> : Component, UIX.IUIGrabReceiver, IFieldSlotRe
 		}
 		foreach (IGrabbable item in items)
 		{
-			foreach (ReferenceProxy componentsInChild in item.Slot.GetComponentsInChildren<ReferenceProxy>())
+			foreach (ReferenceProxy proxy in item.Slot.GetComponentsInChildren<ReferenceProxy>())
 			{
 				Slot slot;
 				// Only proxies that reference a slot other than this receiver's own slot open the
 				// menu; a proxy pointing at this slot is skipped.
-				if (componentsInChild.Reference.Target is Slot referencedSlot && base.Slot != referencedSlot)
+				if (proxy.Reference.Target is Slot referencedSlot && base.Slot != referencedSlot)
 				{
 					slot = referencedSlot;
 					// Returns true as soon as the first matching proxy is found, so at most one

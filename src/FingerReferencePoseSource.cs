@@ -204,12 +204,12 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 	[SyncMethod(typeof(Delegate), null)]
 	private void AssignFromBipedRig(IButton button, ButtonEventData data)
 	{
-		BipedRig componentInParents = base.Slot.GetComponentInParents<BipedRig>();
-		if (componentInParents == null)
+		BipedRig bipedRig = base.Slot.GetComponentInParents<BipedRig>();
+		if (bipedRig == null)
 		{
 			return;
 		}
-		foreach (KeyValuePair<BodyNode, Slot> bone in componentInParents.Bones)
+		foreach (KeyValuePair<BodyNode, Slot> bone in bipedRig.Bones)
 		{
 			if (bone.Key == BodyNode.LeftHand || bone.Key == BodyNode.RightHand || bone.Key.IsFinger())
 			{

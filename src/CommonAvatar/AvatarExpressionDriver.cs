@@ -505,9 +505,9 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
     /// </summary>
     public void AutoAssign()
     {
-        foreach (SkinnedMeshRenderer componentsInChild in Slot.GetComponentsInChildren<SkinnedMeshRenderer>())
+        foreach (SkinnedMeshRenderer skinnedMesh in Slot.GetComponentsInChildren<SkinnedMeshRenderer>())
         {
-            AutoAssign(componentsInChild);
+            AutoAssign(skinnedMesh);
         }
         SetupVolumeSupression();
         SetDefaultVolumeSupressionWeights();

@@ -104,12 +104,12 @@ public class AvatarManager : UserRootComponent
 		{
 			if (user.Root != null)
 			{
-				AvatarManager registeredComponent = user.Root.GetRegisteredComponent<AvatarManager>();
-				if (registeredComponent != null)
+				AvatarManager avatarManager = user.Root.GetRegisteredComponent<AvatarManager>();
+				if (avatarManager != null)
 				{
-					Slot nameBadge = registeredComponent?.AutomaticNameBadge;
-					Slot iconBadge = registeredComponent?.AutomaticIconBadge;
-					Slot liveBadge = registeredComponent?.AutomaticLiveBadge;
+					Slot nameBadge = avatarManager?.AutomaticNameBadge;
+					Slot iconBadge = avatarManager?.AutomaticIconBadge;
+					Slot liveBadge = avatarManager?.AutomaticLiveBadge;
 					if (nameBadge != null)
 					{
 						onRootFound(nameBadge);
@@ -314,10 +314,10 @@ public class AvatarManager : UserRootComponent
 		{
 			return true;
 		}
-		AvatarGroup componentInParents = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
-		if (componentInParents != null)
+		AvatarGroup avatarGroup = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
+		if (avatarGroup != null)
 		{
-			return !componentInParents.Slot.ForeachComponentInChildren<IAvatarObject>((IAvatarObject o) => !o.IsEquipped);
+			return !avatarGroup.Slot.ForeachComponentInChildren<IAvatarObject>((IAvatarObject o) => !o.IsEquipped);
 		}
 		return false;
 	}
@@ -354,12 +354,12 @@ public class AvatarManager : UserRootComponent
 	public void ClearEquipped()
 	{
 		List<Slot> equippedSlots = new List<Slot>();
-		foreach (AvatarObjectSlot registeredComponent in Slot.ActiveUserRoot.GetRegisteredComponents<AvatarObjectSlot>())
+		foreach (AvatarObjectSlot objectSlot in Slot.ActiveUserRoot.GetRegisteredComponents<AvatarObjectSlot>())
 		{
-			if (registeredComponent.HasEquipped)
+			if (objectSlot.HasEquipped)
 			{
-				equippedSlots.Add(registeredComponent.Equipped.Target.Slot);
-				registeredComponent.Dequip();
+				equippedSlots.Add(objectSlot.Equipped.Target.Slot);
+				objectSlot.Dequip();
 			}
 		}
 		foreach (EquippedGroup objectGroup in _objectGroups)
@@ -447,7 +447,7 @@ public class AvatarManager : UserRootComponent
 			foreach (AvatarObjectSlot item in freeSlots)
 			{
 				IAvatarObject value = item.Equipped.Target;
-				AvatarGroup componentInParents = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
+				AvatarGroup avatarGroup = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
 				if (item.PreEquip(avatarObject, dequippedObjects))
 				{
 					equipPairs.Add(new EquipPair(item, avatarObject));
@@ -456,12 +456,12 @@ public class AvatarManager : UserRootComponent
 					// The slot is taken out so that no other object can claim it. The loop breaks
 					// right away, so the running enumeration never sees the changed list.
 					freeSlots.Remove(item);
-					if (componentInParents != null)
+					if (avatarGroup != null)
 					{
-						if (!groupedObjects.TryGetValue(componentInParents, out var groupObjects))
+						if (!groupedObjects.TryGetValue(avatarGroup, out var groupObjects))
 						{
 							groupObjects = new List<IAvatarObject>();
-							groupedObjects.Add(componentInParents, groupObjects);
+							groupedObjects.Add(avatarGroup, groupObjects);
 						}
 						groupObjects.Add(avatarObject);
 					}

@@ -22,12 +22,12 @@ public class AvatarNodeAssigner : Component, IAvatarObjectComponent, IComponent,
 	{
 		// Finds the object slot for Node under the equipping AvatarManager. If no such slot
 		// exists, the targets are left unchanged.
-		AvatarObjectSlot componentInChildren = slot.Slot.GetComponentInParents<AvatarManager>()?.Slot.GetComponentInChildren<AvatarObjectSlot>((AvatarObjectSlot s) => s.Node.Value == Node.Value);
-		if (componentInChildren != null)
+		AvatarObjectSlot objectSlot = slot.Slot.GetComponentInParents<AvatarManager>()?.Slot.GetComponentInChildren<AvatarObjectSlot>((AvatarObjectSlot s) => s.Node.Value == Node.Value);
+		if (objectSlot != null)
 		{
 			foreach (SyncRef<Slot> target in Targets)
 			{
-				target.Target = componentInChildren.Slot;
+				target.Target = objectSlot.Slot;
 			}
 		}
 	}

@@ -34,10 +34,10 @@ public class AvatarEyeDataSourceAssigner : Component, IAvatarObjectComponent, IC
 	{
 		if (TargetReference.Target != null)
 		{
-			AvatarEyeTrackingInfo registeredComponent = slot.Slot.ActiveUserRoot.GetRegisteredComponent<AvatarEyeTrackingInfo>();
+			AvatarEyeTrackingInfo eyeTrackingInfo = slot.Slot.ActiveUserRoot.GetRegisteredComponent<AvatarEyeTrackingInfo>();
 			// If the wearer's root has no registered AvatarEyeTrackingInfo, the target is set to
 			// null.
-			TargetReference.Target.Target = registeredComponent?.EyeDataSource.Target;
+			TargetReference.Target.Target = eyeTrackingInfo?.EyeDataSource.Target;
 		}
 	}
 
@@ -165,9 +165,9 @@ public class AvatarMouthDataSourceAssigner : Component, IAvatarObjectComponent, 
 	{
 		if (TargetReference.Target != null)
 		{
-			AvatarMouthTrackingInfo registeredComponent = slot.Slot.ActiveUserRoot.GetRegisteredComponent<AvatarMouthTrackingInfo>();
+			AvatarMouthTrackingInfo mouthTrackingInfo = slot.Slot.ActiveUserRoot.GetRegisteredComponent<AvatarMouthTrackingInfo>();
 			// Becomes null when no AvatarMouthTrackingInfo is registered.
-			TargetReference.Target.Target = registeredComponent?.MouthDataSource.Target;
+			TargetReference.Target.Target = mouthTrackingInfo?.MouthDataSource.Target;
 		}
 	}
 

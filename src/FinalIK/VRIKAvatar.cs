@@ -611,8 +611,8 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 
 	private void ClearDestroyRoots(Slot root)
 	{
-		List<DestroyRoot> componentsInChildren = root.GetComponentsInChildren<DestroyRoot>();
-		foreach (DestroyRoot destroyRoot in componentsInChildren)
+		List<DestroyRoot> destroyRoots = root.GetComponentsInChildren<DestroyRoot>();
+		foreach (DestroyRoot destroyRoot in destroyRoots)
 		{
 			destroyRoot.Destroy();
 		}
@@ -670,8 +670,8 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	/// </summary>
 	private void CleanupOldBones()
 	{
-		List<CapsuleCollider> componentsInChildren = Slot.GetComponentsInChildren<CapsuleCollider>();
-		foreach (CapsuleCollider capsuleCollider in componentsInChildren)
+		List<CapsuleCollider> capsuleColliders = Slot.GetComponentsInChildren<CapsuleCollider>();
+		foreach (CapsuleCollider capsuleCollider in capsuleColliders)
 		{
 			Slot slot = capsuleCollider.Slot;
 			capsuleCollider.Destroy();
@@ -928,7 +928,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 	public void OnEquip(AvatarObjectSlot slot)
 	{
 		UserRoot activeUserRoot = slot.Slot.ActiveUserRoot;
-		AvatarManager registeredComponent = activeUserRoot.GetRegisteredComponent<AvatarManager>();
+		AvatarManager avatarManager = activeUserRoot.GetRegisteredComponent<AvatarManager>();
 		_locomotionController.Target = activeUserRoot.GetRegisteredComponent<LocomotionController>();
 		SetControllerHandOffsets();
 		float headHeight = activeUserRoot.LocalHeadPosition.y;
@@ -942,7 +942,7 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 			UniLog.Warning("HeadHeight smaller than 0.2! Value: " + headHeight, true);
 			headHeight = 1.75f;
 		}
-		RescaleAvatar(activeUserRoot, headHeight, registeredComponent.IsEquippingManually);
+		RescaleAvatar(activeUserRoot, headHeight, avatarManager.IsEquippingManually);
 		// The simulation space must be the user root for ScaleAdjustment to return the avatar's
 		// local scale.
 		IK.Target.Solver.SimulationSpace.Target = activeUserRoot.Slot;
