@@ -62,8 +62,8 @@ public class AudioClip : Asset<AudioClipVariantDescriptor>
         {
             DownloadProgress = progress;
         };
-        string text = await gatherResult.GetFile().ConfigureAwait(continueOnCapturedContext: false);
-        if (!File.Exists(text))
+        string filePath = await gatherResult.GetFile().ConfigureAwait(continueOnCapturedContext: false);
+        if (!File.Exists(filePath))
         {
             FailLoad("Could not gather asset");
             return;
@@ -73,7 +73,7 @@ public class AudioClip : Asset<AudioClipVariantDescriptor>
             AudioLoadMode loadMode = variant.LoadMode;
             // StreamFromMemory reads the whole file into memory first; other modes stream from the
             // file path.
-            AudioX audioX = ((loadMode != AudioLoadMode.StreamFromMemory) ? new AudioX(text) : new AudioX(new MemoryStream(File.ReadAllBytes(text)), Path.GetExtension(text)));
+            AudioX audioX = ((loadMode != AudioLoadMode.StreamFromMemory) ? new AudioX(filePath) : new AudioX(new MemoryStream(File.ReadAllBytes(filePath)), Path.GetExtension(filePath)));
             // Uninitialized mode fully decodes only clips of 10 seconds or less; longer ones stay
             // streamed.
             if (loadMode == AudioLoadMode.FullyDecode || (loadMode == AudioLoadMode.Automatic && audioX.Duration <= 10.0))
@@ -89,7 +89,7 @@ public class AudioClip : Asset<AudioClipVariantDescriptor>
         }
         catch (Exception ex)
         {
-            UniLog.Warning($"Couldn't load audio file {text} ({AssetURL}):\n{DebugManager.PreprocessException(ex)}");
+            UniLog.Warning($"Couldn't load audio file {filePath} ({AssetURL}):\n{DebugManager.PreprocessException(ex)}");
             FailLoad("Could not load audio file");
         }
     }

@@ -104,13 +104,13 @@ public partial class Cubemap : Texture<Cubemap, CubemapVariantDescriptor, global
 		if (AssetURL != null)
 		{
 			await default(ToBackground);
-			string text = await AssetManager.GatherAssetFile(AssetURL);
+			string file = await AssetManager.GatherAssetFile(AssetURL);
 			await default(ToBackground);
-			if (text == null)
+			if (file == null)
 			{
 				return null;
 			}
-			return DecodeFile(text);
+			return DecodeFile(file);
 		}
 		if (Data != null)
 		{

@@ -22,9 +22,9 @@ namespace FenrefenEngine
             // may be reused.
             var builder = Pool.BorrowStringBuilder();
             BuildHierarchyToString(element, builder);
-            string text = builder.ToString();
+            string result = builder.ToString();
             Pool.Return(ref builder);
-            return text;
+            return result;
         }
 
         private static void BuildHierarchyToString(IWorldElement element, StringBuilder builder)
@@ -80,9 +80,9 @@ namespace FenrefenEngine
             }
             var builder = Pool.BorrowStringBuilder();
             BuildChildHierarchyString(member, builder, 0);
-            string text = builder.ToString();
+            string result = builder.ToString();
             Pool.Return(ref builder);
-            return text;
+            return result;
         }
 
         /// <summary>

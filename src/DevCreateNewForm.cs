@@ -662,7 +662,7 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 		{
 			ui.Button<string>(GetLocalized(path, subcategory.Name), RadiantUI_Constants.Sub.YELLOW, NestIntoCategory, subcategory.GetPath());
 		}
-		string text = categoryNode.GetPath();
+		string categoryPath = categoryNode.GetPath();
 		// i runs over all elements, spacers included, so the index in the argument stays aligned
 		// with GetElement in RunAction.
 		for (int i = 0; i < categoryNode.ElementCount; i++)
@@ -670,7 +670,7 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 			CategoryItem element = categoryNode.GetElement(i);
 			if (!element.IsSpacer)
 			{
-				ui.Button<string>(GetLocalized(text, element.name), null, RunAction, text + "/" + i);
+				ui.Button<string>(GetLocalized(categoryPath, element.name), null, RunAction, categoryPath + "/" + i);
 			}
 		}
 	}
@@ -681,9 +681,9 @@ public partial class DevCreateNewForm : Component, IDeveloperInterface
 	/// </summary>
 	private string GetLocalized(string path, string name)
 	{
-		string text = ConvertToLocalePath(path, name);
-		string localized = LocaleHelper.GetLocalized(this, text);
-		if (localized == text)
+		string localeKey = ConvertToLocalePath(path, name);
+		string localized = LocaleHelper.GetLocalized(this, localeKey);
+		if (localized == localeKey)
 		{
 			return name;
 		}

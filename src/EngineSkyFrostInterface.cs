@@ -298,17 +298,17 @@ public class EngineSkyFrostInterface : SkyFrostInterface, ILocalVariableAccessor
 
 	protected override void InstallConfigFile(string path, string content)
 	{
-		string text = Path.Combine(Engine.AppPath, path);
+		string fullPath = Path.Combine(Engine.AppPath, path);
 		// Creating an existing directory succeeds, so this fails only when it does not exist
 		// afterward.
-		if (!Directory.CreateDirectory(Path.GetDirectoryName(text)).Exists)
+		if (!Directory.CreateDirectory(Path.GetDirectoryName(fullPath)).Exists)
 		{
 			UniLog.Warning("Unable to create directory for config file: " + path);
 			return;
 		}
 		try
 		{
-			File.WriteAllText(text, content);
+			File.WriteAllText(fullPath, content);
 		}
 		catch (Exception value)
 		{

@@ -73,12 +73,12 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 		Type[] arguments = new Type[_customGenericArguments.Count];
 		for (int i = 0; i < _customGenericArguments.Count; i++)
 		{
-			string text = _customGenericArguments[i]?.TargetString;
-			if (string.IsNullOrWhiteSpace(text))
+			string typeName = _customGenericArguments[i]?.TargetString;
+			if (string.IsNullOrWhiteSpace(typeName))
 			{
 				return null;
 			}
-			Type type = World.Types.ParseNiceType(text, true);
+			Type type = World.Types.ParseNiceType(typeName, true);
 			if (type == null)
 			{
 				return null;
@@ -160,7 +160,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 		{
 			// Path.Combine may join with '\\', so the directory part is normalized to '/' before
 			// it is used as the Back target.
-			string text = PathUtility.GetDirectoryName(path).Replace('\\', '/');
+			string backPath = PathUtility.GetDirectoryName(path).Replace('\\', '/');
 			Type type = Type.GetType(PathUtility.GetFileName(path));
 			_genericType.Value = type;
 			if (!doNotGenerateBack)
@@ -169,9 +169,9 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 				{
 					// The "?group" suffix lets Back return to the group listing;
 					// OnOpenCategoryPressed splits it off again.
-					text = text + "?" + group;
+					backPath = backPath + "?" + group;
 				}
-				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", null, true, null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, text, 0.35f);
+				ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.Back", null, true, null), RadiantUI_Constants.BUTTON_COLOR, OnOpenCategoryPressed, backPath, 0.35f);
 			}
 			ui.Text(Elements.Core.LocaleHelper.AsLocaleKey("ComponentSelector.CustomGenericArguments", null, true, null), true, default(Alignment?), true, null);
 			// Fields are added in parameter order, which is the order GetCustomGenericType passes

@@ -88,10 +88,10 @@ public class FileMetadata : Component, ITouchable, IComponent, IComponentBase, I
 			{
 				IsProcessing.Value = true;
 				await default(ToBackground);
-				string text = await base.Engine.AssetManager.GatherAssetFile(url);
+				string file = await base.Engine.AssetManager.GatherAssetFile(url);
 				await default(ToWorld);
 				IsProcessing.Value = false;
-				if (text != null)
+				if (file != null)
 				{
 					// The import is placed in front of the user, facing back toward them.
 					SlotPositioning.GetPointInFrontOfUser(base.LocalUser, out var point, out var rotation, float3.Backward);
@@ -108,13 +108,13 @@ public class FileMetadata : Component, ITouchable, IComponent, IComponentBase, I
 					{
 						// Data imports are classified by extension, so a gathered file without one
 						// is copied to a temp name that carries the original extension.
-						if (assetClass == AssetClass.Data && string.IsNullOrEmpty(Path.GetExtension(text)))
+						if (assetClass == AssetClass.Data && string.IsNullOrEmpty(Path.GetExtension(file)))
 						{
 							string tempFileName = base.Engine.LocalDB.GetTempFileName(Path.GetExtension(Filename.Value));
-							File.Copy(text, tempFileName);
-							text = tempFileName;
+							File.Copy(file, tempFileName);
+							file = tempFileName;
 						}
-						UniversalImporter.Import(assetClass, new string[1] { text }, base.World, point, rotation);
+						UniversalImporter.Import(assetClass, new string[1] { file }, base.World, point, rotation);
 					}
 				}
 			}
@@ -143,12 +143,12 @@ public class FileMetadata : Component, ITouchable, IComponent, IComponentBase, I
 			{
 				IsProcessing.Value = true;
 				await default(ToBackground);
-                string text = await this.Engine.AssetManager.GatherAssetFile(url);
+                string file = await this.Engine.AssetManager.GatherAssetFile(url);
                 // IsProcessing and _exported are reset only after returning to the world thread.
                 // If there is no URL, _exported stays true.
-                if (text != null)
+                if (file != null)
                 {
-                    Engine.PlatformInterface.NotifyOfFile(text, Filename);
+                    Engine.PlatformInterface.NotifyOfFile(file, Filename);
                     await default(ToWorld);
                     IsProcessing.Value = false;
                 }

@@ -40,8 +40,8 @@ public class FileSystemItem : BrowserItem
 		}
 		else
 		{
-			string text = Path.Combine(BasePath, Name);
-			FileBrowser.OpenImporter(text, checkForDuplicates: false);
+			string fullPath = Path.Combine(BasePath, Name);
+			FileBrowser.OpenImporter(fullPath, checkForDuplicates: false);
 		}
 	}
 

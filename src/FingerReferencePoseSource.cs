@@ -373,8 +373,8 @@ public class FingerReferencePoseSource : Component, IFingerPoseSourceComponent, 
 		{
 			GenerateStaticFingerPoseCode(stringBuilder, Chirality.Right);
 		}
-		string text = stringBuilder.ToString();
-		base.InputInterface.Clipboard.SetText(text);
+		string code = stringBuilder.ToString();
+		base.InputInterface.Clipboard.SetText(code);
 		button.Enabled = false;
 		button.LabelText = "Copied to clipboard!";
 	}
