@@ -102,8 +102,7 @@ namespace FenrefenEngine
             var coord1 = TrianglePoint(changedAngle + 2 * MathX.PI / 3, InnerRadius.Value);
             var coord2 = TrianglePoint(changedAngle + 4 * MathX.PI / 3, InnerRadius.Value);
 
-            var barycentric = MathX.BarycentricCoord(ref localPoint, ref coord0, ref coord1, ref coord2);
-            return barycentric;
+            return MathX.BarycentricCoord(ref localPoint, ref coord0, ref coord1, ref coord2);
         }
 
         /// <summary>
