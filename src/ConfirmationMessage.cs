@@ -139,10 +139,10 @@ public abstract class BinaryMessageBatch : SyncMessage
 		int count = 0;
 		foreach (var r in dataRecords)
 		{
-			var r2 = r;
-			if (r2.validity == MessageValidity.Conflict)
+			var record = r;
+			if (record.validity == MessageValidity.Conflict)
 			{
-				ids.Add(r2.targetID);
+				ids.Add(record.targetID);
 				count++;
 			}
 		}

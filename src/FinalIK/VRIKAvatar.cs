@@ -998,13 +998,13 @@ public partial class VRIKAvatar : UserRootComponent, IAvatarObjectComponent, ICu
 
 	private void ComputeHandOffsets(out floatQ leftHandOffset, out floatQ rightHandOffset)
 	{
-		GetHandVectors(Chirality.Left, out var up, out var right, out var forward);
-		GetHandVectors(Chirality.Right, out var up2, out var right2, out var forward2);
+		GetHandVectors(Chirality.Left, out var leftHandUp, out var leftHandRight, out var leftHandForward);
+		GetHandVectors(Chirality.Right, out var rightHandUp, out var rightHandRight, out var rightHandForward);
 		// Offset rotates the arm's wrist-to-palm and palm-to-thumb axes onto world forward and up.
-		floatQ a = floatQ.LookRotation(in up, in right);
-		leftHandOffset = floatQ.FromToRotation(a, floatQ.LookRotation(in float3.Forward, in float3.Up));
-		floatQ a2 = floatQ.LookRotation(in up2, in right2);
-		rightHandOffset = floatQ.FromToRotation(a2, floatQ.LookRotation(in float3.Forward, in float3.Up));
+		floatQ leftHandRotation = floatQ.LookRotation(in leftHandUp, in leftHandRight);
+		leftHandOffset = floatQ.FromToRotation(leftHandRotation, floatQ.LookRotation(in float3.Forward, in float3.Up));
+		floatQ rightHandRotation = floatQ.LookRotation(in rightHandUp, in rightHandRight);
+		rightHandOffset = floatQ.FromToRotation(rightHandRotation, floatQ.LookRotation(in float3.Forward, in float3.Up));
 		// A computed offset more than 15 degrees away from the stored one is rejected in favour of
 		// the stored offset.
 		if (MathX.Angle(in leftHandOffset, LeftHandRotationOffset.Value) > 15f)
