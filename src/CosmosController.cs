@@ -78,23 +78,23 @@ public class CosmosController : ControllerBase<CosmosControllerState>, IVibratio
                 return;
             case LaserHoldInputs laserInputs:
                 laserInputs.Align.AddBinding(InputNode.Digital(TriggerClick), this);
-                laserInputs.Slide.AddBinding(InputNode.Y((IInputNode<float2>) InputNode.Analog2D(Joystick)), this);
-                laserInputs.Rotate.AddBinding(InputNode.X((IInputNode<float2>) InputNode.Analog2D(Joystick)), this);
+                laserInputs.Slide.AddBinding(InputNode.Y(InputNode.Analog2D(Joystick)), this);
+                laserInputs.Rotate.AddBinding(InputNode.X(InputNode.Analog2D(Joystick)), this);
                 return;
             case TeleportInputs teleportInputs:
                 // The ToDigital thresholds 0.8 and 0.4 act as a hysteresis pair, assuming
                 // ToDigital takes on-then-off values. Pushing past 0.8 on Y fires; it releases
                 // once the value falls below 0.4.
-                teleportInputs.Teleport.AddBinding(InputNode.ToDigital(InputNode.Y((IInputNode<float2>) InputNode.Analog2D(Joystick)), 0.8f, 0.4f), this);
+                teleportInputs.Teleport.AddBinding(InputNode.ToDigital(InputNode.Y(InputNode.Analog2D(Joystick)), 0.8f, 0.4f), this);
                 // Backstep reuses the same thresholds on negated Y, so pulling the stick back past
                 // -0.8 fires it.
-                teleportInputs.Backstep.AddBinding(InputNode.ToDigital(InputNode.Negate<float>(InputNode.Y((IInputNode<float2>) InputNode.Analog2D(Joystick))), 0.8f, 0.4f), this);
-                teleportInputs.TurnDelta.AddBinding(InputNode.LocomotionTurn(InputNode.X((IInputNode<float2>) InputNode.Analog2D(Joystick))), this);
+                teleportInputs.Backstep.AddBinding(InputNode.ToDigital(InputNode.Negate<float>(InputNode.Y(InputNode.Analog2D(Joystick))), 0.8f, 0.4f), this);
+                teleportInputs.TurnDelta.AddBinding(InputNode.LocomotionTurn(InputNode.X(InputNode.Analog2D(Joystick))), this);
                 return;
             case GrabWorldInputs grabWorldInputs:
                 // World grab uses a lower 0.5 on-threshold than teleport.
-                grabWorldInputs.Grab.AddBinding(InputNode.ToDigital(InputNode.Y((IInputNode<float2>) InputNode.Analog2D(Joystick)), 0.5f, 0.4f), this);
-                grabWorldInputs.TurnDelta.AddBinding(InputNode.LocomotionTurn(InputNode.X((IInputNode<float2>) InputNode.Analog2D(Joystick))), this);
+                grabWorldInputs.Grab.AddBinding(InputNode.ToDigital(InputNode.Y(InputNode.Analog2D(Joystick)), 0.5f, 0.4f), this);
+                grabWorldInputs.TurnDelta.AddBinding(InputNode.LocomotionTurn(InputNode.X(InputNode.Analog2D(Joystick))), this);
                 return;
             default:
                 UniLog.Log($"Cannot bind {group.GetType()} to {GetType()}");
@@ -117,7 +117,7 @@ public class CosmosController : ControllerBase<CosmosControllerState>, IVibratio
             case AnyInput anyInput:
                 if (name == "Jump")
                 {
-                    anyInput.Inputs.Add((IInputNode<bool>) InputNode.Digital(this.Side, "JoystickClick"));
+                    anyInput.Inputs.Add(InputNode.Digital(this.Side, "JoystickClick"));
                     return;
                 }
                 break;
@@ -146,7 +146,7 @@ public class CosmosController : ControllerBase<CosmosControllerState>, IVibratio
                     break;
                 // Release strength gains the joystick deflection magnitude, which is added to
                 // whatever else is summed.
-                sumInputs.Inputs.Add((IInputNode<float>) InputNode.Magnitude((IInputNode<float2>) InputNode.Analog2D(this.Side, "Joystick")));
+                sumInputs.Inputs.Add(InputNode.Magnitude(InputNode.Analog2D(this.Side, "Joystick")));
                 break;
         }
     }

@@ -26,7 +26,7 @@ public class ButtonPressEventRelay : Component, IButtonPressReceiver
     try
     {
       this._handlingEvent = true;
-      this.Target.Target.ForeachComponent<IButtonPressReceiver>((System.Action<IButtonPressReceiver>) (r => r.Pressed(button, eventData)), true, true);
+      this.Target.Target.ForeachComponent<IButtonPressReceiver>(r => r.Pressed(button, eventData), true, true);
     }
     finally
     {
@@ -41,7 +41,7 @@ public class ButtonPressEventRelay : Component, IButtonPressReceiver
     try
     {
       this._handlingEvent = true;
-      this.Target.Target.ForeachComponent<IButtonPressReceiver>((System.Action<IButtonPressReceiver>) (r => r.Pressing(button, eventData)), true, true);
+      this.Target.Target.ForeachComponent<IButtonPressReceiver>(r => r.Pressing(button, eventData), true, true);
     }
     finally
     {
@@ -56,7 +56,7 @@ public class ButtonPressEventRelay : Component, IButtonPressReceiver
     try
     {
       this._handlingEvent = true;
-      this.Target.Target.ForeachComponent<IButtonPressReceiver>((System.Action<IButtonPressReceiver>) (r => r.Released(button, eventData)), true, true);
+      this.Target.Target.ForeachComponent<IButtonPressReceiver>(r => r.Released(button, eventData), true, true);
     }
     finally
     {
