@@ -45,12 +45,12 @@ public class AtlasInfo : Component
         // The animator and its driver go on the slot owning the offset field. The TimeIntDriver
         // feeds the animator's Frame, with its Scale set to the given framerate.
         Slot slot = uvOffset.FindNearestParent<Slot>();
-        UVAtlasAnimator uVAtlasAnimator = slot.AttachComponent<UVAtlasAnimator>();
-        uVAtlasAnimator.AtlasInfo.Target = this;
-        uVAtlasAnimator.ScaleField.Target = uvScale;
-        uVAtlasAnimator.OffsetField.Target = uvOffset;
+        UVAtlasAnimator animator = slot.AttachComponent<UVAtlasAnimator>();
+        animator.AtlasInfo.Target = this;
+        animator.ScaleField.Target = uvScale;
+        animator.OffsetField.Target = uvOffset;
         TimeIntDriver timeIntDriver = slot.AttachComponent<TimeIntDriver>();
-        timeIntDriver.Target.Target = uVAtlasAnimator.Frame;
+        timeIntDriver.Target.Target = animator.Frame;
         timeIntDriver.Scale.Value = framerate;
     }
 

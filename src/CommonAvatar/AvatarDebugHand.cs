@@ -19,9 +19,9 @@ public class AvatarDebugHand : Component, IAvatarObjectComponent
 
 	public void OnDequip(AvatarObjectSlot slot)
 	{
-		foreach (Slot @object in _objects)
+		foreach (Slot jointObject in _objects)
 		{
-			@object.Destroy();
+			jointObject.Destroy();
 		}
 		_objects.Clear();
 	}

@@ -385,11 +385,11 @@ public class AvatarManager : UserRootComponent
 			{
 				continue;
 			}
-			foreach (IAvatarObject @object in objectGroup.Objects)
+			foreach (IAvatarObject groupMember in objectGroup.Objects)
 			{
-				if (@object != obj)
+				if (groupMember != obj)
 				{
-					AvatarObjectSlot equippingSlot = @object.EquippingSlot;
+					AvatarObjectSlot equippingSlot = groupMember.EquippingSlot;
 					if (equippingSlot != null)
 					{
 						equippingSlot.Dequip(dequippedObjects);
