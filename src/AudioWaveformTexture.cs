@@ -75,12 +75,12 @@ public class AudioWaveformTexture : ProceduralTexture
 			else
 			{
 				double lastUploadTime = _time.WorldTime;
-				RawValueList<float> rawValueList = Pool.BorrowRawValueList<float>();
-				if (rawValueList.Capacity < 512)
+				RawValueList<float> chunkBuffer = Pool.BorrowRawValueList<float>();
+				if (chunkBuffer.Capacity < 512)
 				{
-					rawValueList.Capacity = 512;
+					chunkBuffer.Capacity = 512;
 				}
-				float[] elements = rawValueList.Elements;
+				float[] elements = chunkBuffer.Elements;
 				float peak = 0f;
 				int filledColumns = 0;
 				long readPosition = 0L;
@@ -121,7 +121,7 @@ public class AudioWaveformTexture : ProceduralTexture
 						}
 					}
 				}
-				Pool.Return(ref rawValueList);
+				Pool.Return(ref chunkBuffer);
 			}
 			// Draws and uploads the columns not yet uploaded during the scan, up to the texture
 			// width.

@@ -56,7 +56,7 @@ public class ClipboardImporter : Component
 		}
 		if (_input.Paste.Pressed)
 		{
-			List<string> list = new List<string>();
+			List<string> pastedItems = new List<string>();
 			if (base.InputInterface.Clipboard.ContainsImage)
 			{
 				StartTask(async delegate
@@ -79,15 +79,15 @@ public class ClipboardImporter : Component
 			{
 				if (base.InputInterface.Clipboard.ContainsFiles)
 				{
-					list = base.InputInterface.Clipboard.GetFiles().Result;
+					pastedItems = base.InputInterface.Clipboard.GetFiles().Result;
 				}
 				else if (base.InputInterface.Clipboard.ContainsText)
 				{
-					list.Add(base.InputInterface.Clipboard.GetText().Result);
+					pastedItems.Add(base.InputInterface.Clipboard.GetText().Result);
 				}
-				if (list.Count > 0)
+				if (pastedItems.Count > 0)
 				{
-					ImportData(list);
+					ImportData(pastedItems);
 				}
 			}
 		}

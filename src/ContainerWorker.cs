@@ -148,9 +148,9 @@ public abstract class ContainerWorker<C> : Worker where C : ComponentBase<C>
 
 	public List<T> GetComponents<T>(Predicate<T> filter = null, bool excludeDisabled = false) where T : class
 	{
-		List<T> list = new List<T>();
-		GetComponents(list, filter, excludeDisabled);
-		return list;
+		List<T> components = new List<T>();
+		GetComponents(components, filter, excludeDisabled);
+		return components;
 	}
 
 	public void GetComponents<T>(List<T> results, Predicate<T> filter = null, bool excludeDisabled = false) where T : class

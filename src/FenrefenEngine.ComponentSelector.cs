@@ -269,7 +269,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 					}
 				}
 			}
-			List<Button> list = Pool.BorrowList<Button>();
+			List<Button> buttons = Pool.BorrowList<Button>();
 			foreach (Type elementType in categoryNode.Elements)
 			{
 				if (World.Types.IsSupported(elementType) && (ComponentFilter.Target == null || ComponentFilter.Target(elementType)))
@@ -292,7 +292,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 						string groupName = (grouping.GroupName.Split('.') as IEnumerable<string>)?.Last();
 						// OpenGroupPressed splits this on ':' into path and group.
 						elementButton = ui.Button(groupName, RadiantUI_Constants.Sub.PURPLE, OpenGroupPressed, path + ":" + grouping.GroupName, 0.35f);
-						list.Add(elementButton);
+						buttons.Add(elementButton);
 					}
 					else if (elementType.IsGenericTypeDefinition)
 					{
@@ -302,7 +302,7 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 							value += "?" + group;
 						}
 						elementButton = ui.Button(elementType.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.GREEN, OpenGenericTypesPressed, value, 0.35f);
-						list.Add(elementButton);
+						buttons.Add(elementButton);
 					}
 					else
 					{
@@ -311,15 +311,15 @@ public class ComponentSelector : Component, IDeveloperInterface, IComponent, ICo
 						elementButton = ui.Button(elementType.GetNiceName("<", ">", "+"), RadiantUI_Constants.Sub.CYAN, OnAddComponentPressed, World.Types.EncodeType(elementType), 0.35f);
 					}
 					elementButton.Label.ParseRichText.Value = false;
-					list.Add(elementButton);
+					buttons.Add(elementButton);
 				}
 			}
 			// Sorted by label, with offsets from 10 upward. Cancel's offset of 1000000 keeps it
 			// below up to 999990 entries.
-			list.Sort((Button a, Button b) => a.LabelText.CompareTo(b.LabelText));
-			for (int j = 0; j < list.Count; j++)
+			buttons.Sort((Button a, Button b) => a.LabelText.CompareTo(b.LabelText));
+			for (int j = 0; j < buttons.Count; j++)
 			{
-				list[j].Slot.OrderOffset = 10 + j;
+				buttons[j].Slot.OrderOffset = 10 + j;
 			}
 		}
 		ui.Button(Elements.Core.LocaleHelper.AsLocaleKey("General.Cancel", null, true, null), RadiantUI_Constants.Sub.RED, OnCancelPressed, 0.35f).Slot.OrderOffset = 1000000L;

@@ -574,13 +574,13 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 list.Add(new ExpressionCandidate(avatarExpression.Value, DetermineTarget(nameParts), element, nameParts));
             }
         }
-        DictionaryList<AvatarExpression, ExpressionCandidate> dictionaryList = new DictionaryList<AvatarExpression, ExpressionCandidate>();
+        DictionaryList<AvatarExpression, ExpressionCandidate> candidatesByExpression = new DictionaryList<AvatarExpression, ExpressionCandidate>();
         foreach (ExpressionCandidate item in list)
         {
-            dictionaryList.Add(item.expression, item);
+            candidatesByExpression.Add(item.expression, item);
         }
         list.Clear();
-        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in dictionaryList)
+        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in candidatesByExpression)
         {
             // A single candidate needs no trimming, even if its region is unknown.
             if (candidates.Value.Count == 1)
@@ -624,7 +624,7 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 candidates.Value.RemoveAll((ExpressionCandidate c) => c.target == FaceTarget.MouthJaw && c != firstMouthJaw);
             }
         }
-        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in dictionaryList)
+        foreach (KeyValuePair<AvatarExpression, List<ExpressionCandidate>> candidates in candidatesByExpression)
         {
             foreach (ExpressionCandidate candidate in candidates.Value)
             {
