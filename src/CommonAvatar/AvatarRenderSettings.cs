@@ -25,7 +25,7 @@ public class AvatarRenderSettings : Component, IRenderSettingsSource, IAvatarObj
     public void OnEquip(AvatarObjectSlot slot)
     {
         // Equipping replaces whatever render settings source was set before.
-        slot.Slot.ActiveUserRoot.RenderSettings.Target = (IRenderSettingsSource)this;
+        slot.Slot.ActiveUserRoot.RenderSettings.Target = this;
     }
 
     public void OnPreEquip(AvatarObjectSlot slot)
