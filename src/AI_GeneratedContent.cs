@@ -29,7 +29,7 @@ public class AI_GeneratedContent : Component, IItemMetadataSource
 			{
 				// Source is clamped to 128 characters here as well, so the tag stays bounded even
 				// before OnChanges has trimmed the stored value.
-				yield return AI_SOURCE_TAG + StringHelper.ClampLength(Source.Value, 128);
+				yield return AI_SOURCE_TAG + StringHelper.ClampLength(Source.Value, MAX_SOURCE_LENGTH);
 			}
 		}
 	}
@@ -41,9 +41,9 @@ public class AI_GeneratedContent : Component, IItemMetadataSource
 		base.OnChanges();
 		// Trims a Source longer than 128 characters in place; the null-conditional makes a null
 		// Source compare false and skip.
-		if (Source.Value?.Length > 128)
+		if (Source.Value?.Length > MAX_SOURCE_LENGTH)
 		{
-			Source.Value = StringHelper.ClampLength(Source.Value, 128);
+			Source.Value = StringHelper.ClampLength(Source.Value, MAX_SOURCE_LENGTH);
 		}
 	}
 }

@@ -96,8 +96,8 @@ public class ArrowMesh : ProceduralMesh
         base.OnAwake();
         Sides.Value = 8;
         Vector.Value = float3.Up;
-        BodyRadius.Value = 0.0025f;
-        HeadRadius.Value = 0.0075f;
+        BodyRadius.Value = DEFAULT_RADIUS;
+        HeadRadius.Value = DEFAULT_HEADRADIUS;
         // Head length doubles as the default minimal body length.
         HeadLength.Value = DEFAULT_HEADLENGTH;
         MinimalBodyLength.Value = DEFAULT_HEADLENGTH;

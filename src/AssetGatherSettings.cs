@@ -28,7 +28,7 @@ public class AssetGatherSettings : SettingComponent<AssetGatherSettings>
     public override void ResetToDefault()
     {
         // Same value as DEFAULT_CONCURRENT_TRANSFERS; change both together.
-        MaxConcurrentAssetTransfers.Value = 4;
+        MaxConcurrentAssetTransfers.Value = DEFAULT_CONCURRENT_TRANSFERS;
         MaxConcurrentDownloads.Value = 100;
     }
 

@@ -14,13 +14,13 @@ public static class DashTopBarInitializer
 
 	public static int GetVersion()
 	{
-		return 4;
+		return VERSION;
 	}
 
 	public static void InitializeGridContainer(GridContainer grid, int version)
 	{
 		// Only layouts older than version 4 are rebuilt; current ones are left as they are.
-		if (version < 4)
+		if (version < VERSION)
 		{
 			// All facets are cleared first so the preset layout does not stack on top of the old
 			// one.
