@@ -95,7 +95,7 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 	private void OnSetMaxTextureResolution(IButton button, ButtonEventData eventData)
 	{
 		Slot slot = Root.Target ?? base.World.RootSlot;
-		int value = _maxResolution.Target.ParsedValue.Value;
+		int maxResolution = _maxResolution.Target.ParsedValue.Value;
 		int resizedCount = 0;
 		foreach (MeshRenderer item in slot.GetComponentsInChildren<MeshRenderer>())
 		{
@@ -108,9 +108,9 @@ public class AssetOptimizationWizard : Component, IDeveloperInterface
 						// Only textures whose MaxSize differs are changed and counted. A texture
 						// shared by several materials counts once, and a rerun with the same value
 						// reports 0.
-						if (r.Target is StaticTexture2D texture && texture.MaxSize.Value != value)
+						if (r.Target is StaticTexture2D texture && texture.MaxSize.Value != maxResolution)
 						{
-							texture.MaxSize.Value = value;
+							texture.MaxSize.Value = maxResolution;
 							resizedCount++;
 						}
 					});

@@ -915,11 +915,11 @@ public class BipedRig : Component, ICustomInspector
             {
                 float3 lhsBorrowed = slot.GlobalPosition;
                 float3 rhs = link.GlobalPosition;
-                float value = MathX.Distance(ref lhsBorrowed, ref rhs);
-                if (value > 1E-05 && (ignoreRig || rig == null || rig.Bones.Contains(link)))
+                float distance = MathX.Distance(ref lhsBorrowed, ref rhs);
+                if (distance > 1E-05 && (ignoreRig || rig == null || rig.Bones.Contains(link)))
                 {
-                    chain.Add(new Segment(link) { length = value });
-                    length += value;
+                    chain.Add(new Segment(link) { length = distance });
+                    length += distance;
                     slot = link;
                 }
 

@@ -108,10 +108,10 @@ public class CapsuleCollider : PrimitiveShapeCollider<Capsule>, IHighlightable, 
 	{
 		// The Bepu Capsule takes the straight length, not the full height. After size processing,
 		// x and z are averaged because the capsule cross-section must stay round.
-		float3 value = new float3(Radius.Value, Length, Radius.Value);
-		ProcessColliderSize(ref value);
-		float capsuleRadius = (value.x + value.z) * 0.5f;
-		float capsuleLength = value.y;
+		float3 colliderSize = new float3(Radius.Value, Length, Radius.Value);
+		ProcessColliderSize(ref colliderSize);
+		float capsuleRadius = (colliderSize.x + colliderSize.z) * 0.5f;
+		float capsuleLength = colliderSize.y;
 		// A Length of 0 forces the margin to 0.
 		speculativeMargin = MathX.Min(speculativeMargin, capsuleRadius, capsuleLength);
 		Capsule result = new Capsule(capsuleRadius, capsuleLength);

@@ -331,9 +331,9 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		}
 		// Finger tracking is assumed for every device that is not a camera.
 		bool hasFingerTracking = !isCamera;
-		bool value = user.EyeTracking.Value;
+		bool hasEyeTracking = user.EyeTracking.Value;
 		bool mouthTracking = user.MouthTracking;
-		UniLog.Log(string.Concat("User ", user.UserName, " Role: ", user.Role?.RoleName.Value, ", HasFingerTracking: ", hasFingerTracking.ToString(), ", HasEyeTracking: ", value.ToString(), ", HasLipTracking: ", mouthTracking.ToString()));
+		UniLog.Log(string.Concat("User ", user.UserName, " Role: ", user.Role?.RoleName.Value, ", HasFingerTracking: ", hasFingerTracking.ToString(), ", HasEyeTracking: ", hasEyeTracking.ToString(), ", HasLipTracking: ", mouthTracking.ToString()));
 		Slot viewSlot = slot.AddSlot("View");
 		TransformStreamDriver transformStreamDriver = viewSlot.AttachComponent<TransformStreamDriver>();
 		ViewReferenceController viewReferenceController = viewSlot.AttachComponent<ViewReferenceController>();
@@ -442,7 +442,7 @@ public class CommonAvatarBuilder : Component, IAvatarBuilder, IEmptyAvatarSlotHa
 		{
 			userSlot.AttachComponent<PhotoCaptureManager>();
 		}
-		if (value)
+		if (hasEyeTracking)
 		{
 			EyeTrackingStreamManager eyeTrackingStreamManager = userSlot.AttachComponent<EyeTrackingStreamManager>();
 			eyeTrackingStreamManager.Setup(user, 4u, 0u, user.PupilTracking.Value);

@@ -17,16 +17,16 @@ public class DataPreset : Component, ICustomInspector, IButtonPressReceiver
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		bool value = true;
+		bool allTargetsSet = true;
 		foreach (IDataPresetEntry entry in Entries)
 		{
 			if (entry != null && entry.IsValidEntry && !entry.IsTargetSet)
 			{
-				value = false;
+				allTargetsSet = false;
 				break;
 			}
 		}
-		IsActive.Value = value;
+		IsActive.Value = allTargetsSet;
 	}
 
 	// Null and invalid entries are skipped here, in SetValues and in the mismatch report.

@@ -56,9 +56,9 @@ public class DynamicBlendShapeDriver : Component, ICustomInspector
 		}
 		foreach (BlendShape blendShape in BlendShapes)
 		{
-			IField<float> value = target.TryGetBlendShape(blendShape.BlendShapeName.Value);
+			IField<float> blendShapeField = target.TryGetBlendShape(blendShape.BlendShapeName.Value);
 			// Missing names or failed links clear the drive rather than keep a stale target.
-			if (!blendShape._drive.TrySet(value))
+			if (!blendShape._drive.TrySet(blendShapeField))
 			{
 				blendShape._drive.Target = null;
 			}

@@ -80,9 +80,9 @@ public class DynamicVisemeDriver : Component
             float drivenValue = 0f;
             foreach (VisemeSource source in driver.Sources)
             {
-                Viseme value = source.Viseme.Value;
+                Viseme viseme = source.Viseme.Value;
                 // A missing analyzer or viseme entry counts as 0.
-                float visemeValue = target?[value]?.Value ?? 0f;
+                float visemeValue = target?[viseme]?.Value ?? 0f;
                 if (mouthTracking != null)
                 {
                     visemeValue += mouthTracking.GetViseme(source.Viseme.Value) * trackingWeight;

@@ -49,12 +49,12 @@ public class FFT_RealAnalyzer : FixedBufferAudioAnalysisBase
     {
         get
         {
-            FFT_WindowSize value = WindowSize.Value;
-            if (!EnumsNET.Enums.IsDefined(value))
+            FFT_WindowSize windowSize = WindowSize.Value;
+            if (!EnumsNET.Enums.IsDefined(windowSize))
             {
                 return 0;
             }
-            return (int)value;
+            return (int)windowSize;
         }
     }
 

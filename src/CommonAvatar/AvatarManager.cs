@@ -446,13 +446,13 @@ public class AvatarManager : UserRootComponent
 		{
 			foreach (AvatarObjectSlot item in freeSlots)
 			{
-				IAvatarObject value = item.Equipped.Target;
+				IAvatarObject previouslyEquipped = item.Equipped.Target;
 				AvatarGroup avatarGroup = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
 				if (item.PreEquip(avatarObject, dequippedObjects))
 				{
 					equipPairs.Add(new EquipPair(item, avatarObject));
 					// Replacing a grouped object pulls out the rest of its group as well.
-					TryRemoveGroup(value, dequippedObjects);
+					TryRemoveGroup(previouslyEquipped, dequippedObjects);
 					// The slot is taken out so that no other object can claim it. The loop breaks
 					// right away, so the running enumeration never sees the changed list.
 					freeSlots.Remove(item);
