@@ -164,8 +164,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return mouth.GetSmileRight(estimate);
             case AvatarExpression.Smile:
                 x = mouth.GetSmileLeft(estimate);
-                float y = mouth.GetSmileRight(estimate);
-                return MathX.Average(ref x, ref y);
+                float smileRight = mouth.GetSmileRight(estimate);
+                return MathX.Average(ref x, ref smileRight);
             case AvatarExpression.SmirkLeft:
                 return mouth.GetSmirkLeft(estimate);
             case AvatarExpression.SmirkRight:
@@ -176,16 +176,16 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return mouth.GetFrownRight(estimate);
             case AvatarExpression.Frown:
                 x = mouth.GetFrownLeft(estimate);
-                float y2 = mouth.GetFrownRight(estimate);
-                return MathX.Average(ref x, ref y2);
+                float frownRight = mouth.GetFrownRight(estimate);
+                return MathX.Average(ref x, ref frownRight);
             case AvatarExpression.MouthDimpleLeft:
                 return mouth.GetMouthDimpleLeft(estimate);
             case AvatarExpression.MouthDimpleRight:
                 return mouth.GetMouthDimpleRight(estimate);
             case AvatarExpression.MouthDimple:
                 x = mouth.GetMouthDimpleLeft(estimate);
-                float y3 = mouth.GetMouthDimpleRight(estimate);
-                return MathX.Average(ref x, ref y3);
+                float mouthDimpleRight = mouth.GetMouthDimpleRight(estimate);
+                return MathX.Average(ref x, ref mouthDimpleRight);
             case AvatarExpression.TongueOut:
                 return mouth.Tongue.z;
             case AvatarExpression.TongueRaise:
@@ -226,16 +226,16 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return mouth.GetSmileClosedRight(estimate);
             case AvatarExpression.SmileClosed:
                 x = mouth.GetSmileClosedLeft(estimate);
-                float y4 = mouth.GetSmileClosedRight(estimate);
-                return MathX.Average(ref x, ref y4);
+                float smileClosedRight = mouth.GetSmileClosedRight(estimate);
+                return MathX.Average(ref x, ref smileClosedRight);
             case AvatarExpression.GrinLeft:
                 return mouth.GetGrinLeft(estimate);
             case AvatarExpression.GrinRight:
                 return mouth.GetGrinRight(estimate);
             case AvatarExpression.Grin:
                 x = mouth.GetGrinLeft(estimate);
-                float y5 = mouth.GetGrinRight(estimate);
-                return MathX.Average(ref x, ref y5);
+                float grinRight = mouth.GetGrinRight(estimate);
+                return MathX.Average(ref x, ref grinRight);
             case AvatarExpression.Angry:
                 return mouth.GetAngry(estimate);
             case AvatarExpression.CheekPuffLeft:
@@ -259,8 +259,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             case AvatarExpression.CheekRaise:
                 {
                     x = mouth.GetCheekRaiseLeft(estimate);
-                    float y6 = mouth.GetCheekRaiseRight(estimate);
-                    return MathX.Average(ref x, ref y6);
+                    float cheekRaiseRight = mouth.GetCheekRaiseRight(estimate);
+                    return MathX.Average(ref x, ref cheekRaiseRight);
                 }
             case AvatarExpression.LipRaiseUpperLeft:
                 return mouth.LipUpperLeftRaise;
@@ -292,25 +292,25 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 return mouth.LipTopRightOverturn;
             case AvatarExpression.LipTopOverturn:
                 x = mouth.LipTopLeftOverturn;
-                float y7 = mouth.LipTopRightOverturn;
-                return MathX.Average(ref x, ref y7);
+                float lipTopRightOverturn = mouth.LipTopRightOverturn;
+                return MathX.Average(ref x, ref lipTopRightOverturn);
             case AvatarExpression.LipBottomLeftOverturn:
                 return mouth.LipBottomLeftOverturn;
             case AvatarExpression.LipBottomRightOverturn:
                 return mouth.LipBottomRightOverturn;
             case AvatarExpression.LipBottomOverturn:
                 x = mouth.LipBottomLeftOverturn;
-                float y8 = mouth.LipBottomRightOverturn;
-                return MathX.Average(ref x, ref y8);
+                float lipBottomRightOverturn = mouth.LipBottomRightOverturn;
+                return MathX.Average(ref x, ref lipBottomRightOverturn);
             case AvatarExpression.LipOverlayUpper:
                 {
                     float floor = 0f;
                     x = mouth.LipTopLeftOverUnder;
-                    float y9 = mouth.LipTopRightOverUnder;
+                    float lipTopRightOverUnder = mouth.LipTopRightOverUnder;
                     // Overlay and underlay (and stretch and tighten) average both sides first and
                     // clamp after. Left 0.6 and right -0.4 give an overlay of 0.1 and an underlay
                     // of 0, not the two sides clamped separately.
-                    return MathX.Max(floor, MathX.Average(ref x, ref y9));
+                    return MathX.Max(floor, MathX.Average(ref x, ref lipTopRightOverUnder));
                 }
             case AvatarExpression.LipOverlayUpperLeft:
                 return MathX.Max(0f, mouth.LipTopLeftOverUnder);
@@ -320,8 +320,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 {
                     float floor = 0f;
                     x = mouth.LipTopLeftOverUnder;
-                    float y10 = mouth.LipTopRightOverUnder;
-                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y10));
+                    float lipTopRightOverUnder = mouth.LipTopRightOverUnder;
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref lipTopRightOverUnder));
                 }
             case AvatarExpression.LipUnderlayUpperLeft:
                 return MathX.Max(0f, 0f - mouth.LipTopLeftOverUnder);
@@ -331,8 +331,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 {
                     float floor = 0f;
                     x = mouth.LipBottomLeftOverUnder;
-                    float y11 = mouth.LipBottomRightOverUnder;
-                    return MathX.Max(floor, MathX.Average(ref x, ref y11));
+                    float lipBottomRightOverUnder = mouth.LipBottomRightOverUnder;
+                    return MathX.Max(floor, MathX.Average(ref x, ref lipBottomRightOverUnder));
                 }
             case AvatarExpression.LipOverlayLowerLeft:
                 return MathX.Max(0f, mouth.LipBottomLeftOverUnder);
@@ -342,8 +342,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 {
                     float floor = 0f;
                     x = mouth.LipBottomLeftOverUnder;
-                    float y12 = mouth.LipBottomRightOverUnder;
-                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y12));
+                    float lipBottomRightOverUnder = mouth.LipBottomRightOverUnder;
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref lipBottomRightOverUnder));
                 }
             case AvatarExpression.LipUnderlayLowerLeft:
                 return MathX.Max(0f, 0f - mouth.LipBottomLeftOverUnder);
@@ -353,8 +353,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 {
                     float floor = 0f;
                     x = mouth.LipLeftStretchTighten;
-                    float y13 = mouth.LipRightStretchTighten;
-                    return MathX.Max(floor, MathX.Average(ref x, ref y13));
+                    float lipRightStretchTighten = mouth.LipRightStretchTighten;
+                    return MathX.Max(floor, MathX.Average(ref x, ref lipRightStretchTighten));
                 }
             case AvatarExpression.LipStretchLeft:
                 return MathX.Max(0f, mouth.LipLeftStretchTighten);
@@ -364,8 +364,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
                 {
                     float floor = 0f;
                     x = mouth.LipLeftStretchTighten;
-                    float y14 = mouth.LipRightStretchTighten;
-                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref y14));
+                    float lipRightStretchTighten = mouth.LipRightStretchTighten;
+                    return MathX.Max(floor, 0f - MathX.Average(ref x, ref lipRightStretchTighten));
                 }
             case AvatarExpression.LipTightenLeft:
                 return MathX.Max(0f, 0f - mouth.LipLeftStretchTighten);
@@ -378,8 +378,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             case AvatarExpression.LipsPress:
                 {
                     x = mouth.LipsLeftPress;
-                    float y15 = mouth.LipsRightPress;
-                    return MathX.Average(ref x, ref y15);
+                    float lipsRightPress = mouth.LipsRightPress;
+                    return MathX.Average(ref x, ref lipsRightPress);
                 }
             case AvatarExpression.JawLeft:
                 return MathX.Max(0f, 0f - mouth.Jaw.x);
@@ -401,8 +401,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             case AvatarExpression.Pout:
                 {
                     x = mouth.MouthPoutLeft;
-                    float y16 = mouth.MouthPoutRight;
-                    return MathX.Average(ref x, ref y16);
+                    float mouthPoutRight = mouth.MouthPoutRight;
+                    return MathX.Average(ref x, ref mouthPoutRight);
                 }
             case AvatarExpression.NoseWrinkleLeft:
                 return mouth.GetNoseWrinkleLeft(estimate);
@@ -411,8 +411,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             case AvatarExpression.NoseWrinkle:
                 {
                     x = mouth.GetNoseWrinkleLeft(estimate);
-                    float y17 = mouth.GetNoseWrinkleRight(estimate);
-                    return MathX.Average(ref x, ref y17);
+                    float noseWrinkleRight = mouth.GetNoseWrinkleRight(estimate);
+                    return MathX.Average(ref x, ref noseWrinkleRight);
                 }
             case AvatarExpression.ChinRaiseBottom:
                 return mouth.ChinRaiseBottom;
@@ -421,8 +421,8 @@ public class AvatarExpressionDriver : Component, IAvatarObjectComponent, ICustom
             case AvatarExpression.ChinRaise:
                 {
                     x = mouth.ChinRaiseBottom;
-                    float y18 = mouth.ChinRaiseTop;
-                    return MathX.Average(ref x, ref y18);
+                    float chinRaiseTop = mouth.ChinRaiseTop;
+                    return MathX.Average(ref x, ref chinRaiseTop);
                 }
             default:
                 return 0f;
