@@ -444,18 +444,18 @@ public class AvatarManager : UserRootComponent
 		avatarObjects.Sort((IAvatarObject a, IAvatarObject b) => -a.EquipOrderPriority.CompareTo(b.EquipOrderPriority));
 		foreach (IAvatarObject avatarObject in avatarObjects)
 		{
-			foreach (AvatarObjectSlot item in freeSlots)
+			foreach (AvatarObjectSlot freeSlot in freeSlots)
 			{
-				IAvatarObject previouslyEquipped = item.Equipped.Target;
+				IAvatarObject previouslyEquipped = freeSlot.Equipped.Target;
 				AvatarGroup avatarGroup = avatarObject.Slot.GetComponentInParents<AvatarGroup>();
-				if (item.PreEquip(avatarObject, dequippedObjects))
+				if (freeSlot.PreEquip(avatarObject, dequippedObjects))
 				{
-					equipPairs.Add(new EquipPair(item, avatarObject));
+					equipPairs.Add(new EquipPair(freeSlot, avatarObject));
 					// Replacing a grouped object pulls out the rest of its group as well.
 					TryRemoveGroup(previouslyEquipped, dequippedObjects);
 					// The slot is taken out so that no other object can claim it. The loop breaks
 					// right away, so the running enumeration never sees the changed list.
-					freeSlots.Remove(item);
+					freeSlots.Remove(freeSlot);
 					if (avatarGroup != null)
 					{
 						if (!groupedObjects.TryGetValue(avatarGroup, out var groupObjects))
