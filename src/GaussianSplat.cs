@@ -173,37 +173,37 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
             return;
           }
           Elements.Assets.GaussianSplatVariantDescriptor variantDescriptor = Elements.Assets.GaussianSplatVariantDescriptor.FromIdentifier(fileVariant);
-          GaussianVectorFormat? nullable;
+          GaussianVectorFormat? vectorFormat;
           if (variantDescriptor.PositionFormat.HasValue)
           {
-            nullable = variantDescriptor.PositionFormat;
-            localPositionsFormat = nullable.Value;
+            vectorFormat = variantDescriptor.PositionFormat;
+            localPositionsFormat = vectorFormat.Value;
             positionsBuffer = MemMapSection(file, GaussianFormatHelper.TotalBytes(localPositionsFormat, localMetadata.SplatCount), readBuffer);
           }
           else
           {
-            GaussianRotationFormat? nullable1;
+            GaussianRotationFormat? rotationFormat;
             if (variantDescriptor.RotationFormat.HasValue)
             {
-              nullable1 = variantDescriptor.RotationFormat;
-              localRotationsFormat = nullable1.Value;
+              rotationFormat = variantDescriptor.RotationFormat;
+              localRotationsFormat = rotationFormat.Value;
               rotationsBuffer = MemMapSection(file, GaussianFormatHelper.TotalBytes(localRotationsFormat, localMetadata.SplatCount), readBuffer);
             }
             else if (variantDescriptor.ScaleFormat.HasValue)
             {
-              nullable = variantDescriptor.ScaleFormat;
-              localScalesFormat = nullable.Value;
+              vectorFormat = variantDescriptor.ScaleFormat;
+              localScalesFormat = vectorFormat.Value;
               scalesBuffer = MemMapSection(file, GaussianFormatHelper.TotalBytes(localScalesFormat, localMetadata.SplatCount), readBuffer);
             }
             else if (variantDescriptor.ColorFormat.HasValue)
             {
-              GaussianColorFormat? nullable2 = variantDescriptor.ColorFormat;
-              localColorsFormat = nullable2.Value;
-              GaussianColorFormat? nullable3 = variantDescriptor.ColorFormat;
+              GaussianColorFormat? colorFormat = variantDescriptor.ColorFormat;
+              localColorsFormat = colorFormat.Value;
+              GaussianColorFormat? requestedColorFormat = variantDescriptor.ColorFormat;
               GaussianColorFormat gaussianColorFormat = GaussianColorFormat.Texture;
               // Texture-format colors are uploaded as a separate RGBA32 texture, and the renderer
               // refers to it by asset id; other color formats go into a raw buffer.
-              if (nullable3.GetValueOrDefault() == gaussianColorFormat)
+              if (requestedColorFormat.GetValueOrDefault() == gaussianColorFormat)
               {
                 this._splatColors = new Texture2D();
                 this._splatColors.InitializeDynamic(this.AssetManager);
@@ -300,15 +300,15 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
       {
         using (LZ4Stream lz4Stream = new LZ4Stream((System.IO.Stream) fileStream, CompressionMode.Decompress))
         {
-          int num = size;
-          while (num > 0)
+          int bytesRemaining = size;
+          while (bytesRemaining > 0)
           {
-            int length = lz4Stream.Read(buffer, 0, MathX.Min(num, buffer.Length));
+            int length = lz4Stream.Read(buffer, 0, MathX.Min(bytesRemaining, buffer.Length));
             if (length == 0)
               throw new EndOfStreamException("Unexpected end of LZ4 stream");
-            // The write offset is the number of bytes already copied, size - num.
-            buffer.AsSpan<byte>(0, length).CopyTo(span.Slice(size - num, length));
-            num -= length;
+            // The write offset is the number of bytes already copied, size - bytesRemaining.
+            buffer.AsSpan<byte>(0, length).CopyTo(span.Slice(size - bytesRemaining, length));
+            bytesRemaining -= length;
           }
         }
       }

@@ -72,31 +72,31 @@ public class GridTexture : ProceduralTexture
 		{
 			// Absolute spacing with a minimum of 1, so zero or negative spacing cannot loop
 			// forever.
-			int2 val = MathX.Max(1, MathX.Abs(grid.Spacing.Value));
-			int2 val2 = MathX.Abs(grid.Width.Value);
+			int2 spacing = MathX.Max(1, MathX.Abs(grid.Spacing.Value));
+			int2 lineWidth = MathX.Abs(grid.Width.Value);
 			int2 value = grid.Offset.Value;
 			color color = grid.LineColor.Value.ToProfile(tex2D.Profile);
 			// Starts one spacing before the first line so lines whose band reaches into the
 			// texture from the left still draw; for example offset 3 with spacing 10 starts at -7.
-			int num = MathX.Repeat(value.x, val.x) - val.x;
-			int num2 = MathX.Repeat(value.y, val.y) - val.y;
-			if (val2.x != 0)
+			int lineX = MathX.Repeat(value.x, spacing.x) - spacing.x;
+			int lineY = MathX.Repeat(value.y, spacing.y) - spacing.y;
+			if (lineWidth.x != 0)
 			{
 				// Continues past the right edge by the width so bands straddling it are drawn;
 				// out-of-range pixels are skipped below.
-				for (; num < tex2D.Size.x + val2.x; num += val.x)
+				for (; lineX < tex2D.Size.x + lineWidth.x; lineX += spacing.x)
 				{
-					for (int i = 0; i < val2.x; i++)
+					for (int i = 0; i < lineWidth.x; i++)
 					{
 						// Band offsets alternate 0, -1, +1, -2, +2, so width 3 covers the line and
 						// one pixel on each side.
-						int num3 = (i + 1) / 2 * ((i % 2 == 0) ? 1 : (-1));
-						int num4 = num + num3;
-						if (num4 >= 0 && num4 < tex2D.Size.x)
+						int bandOffset = (i + 1) / 2 * ((i % 2 == 0) ? 1 : (-1));
+						int pixelX = lineX + bandOffset;
+						if (pixelX >= 0 && pixelX < tex2D.Size.x)
 						{
 							for (int j = 0; j < tex2D.Size.y; j++)
 							{
-								tex2D.SetPixel(num4, j, color);
+								tex2D.SetPixel(pixelX, j, color);
 							}
 						}
 					}
@@ -104,25 +104,25 @@ public class GridTexture : ProceduralTexture
 			}
 			// A zero height width skips horizontal lines while keeping any vertical lines already
 			// drawn.
-			if (val2.y == 0)
+			if (lineWidth.y == 0)
 			{
 				continue;
 			}
-			while (num2 < tex2D.Size.y + val2.y)
+			while (lineY < tex2D.Size.y + lineWidth.y)
 			{
-				for (int k = 0; k < val2.y; k++)
+				for (int k = 0; k < lineWidth.y; k++)
 				{
-					int num5 = (k + 1) / 2 * ((k % 2 == 0) ? 1 : (-1));
-					int num6 = num2 + num5;
-					if (num6 >= 0 && num6 < tex2D.Size.y)
+					int bandOffset = (k + 1) / 2 * ((k % 2 == 0) ? 1 : (-1));
+					int pixelY = lineY + bandOffset;
+					if (pixelY >= 0 && pixelY < tex2D.Size.y)
 					{
 						for (int l = 0; l < tex2D.Size.x; l++)
 						{
-							tex2D.SetPixel(l, num6, color);
+							tex2D.SetPixel(l, pixelY, color);
 						}
 					}
 				}
-				num2 += val.y;
+				lineY += spacing.y;
 			}
 		}
 		// The snapshot is cleared after the fill so the next preparation starts empty.

@@ -131,79 +131,79 @@ namespace FenrefenEngine
 					// Only colliders with a driven Enabled field get a haptic source.
 					foreach (CapsuleCollider capsuleCollider in registeredComponent.Slot.GetComponentsInChildren((CapsuleCollider c) => c.EnabledField.IsDriven && c.Slot != rootBone))
 					{
-						Slot slot2 = capsuleCollider.Slot.AddLocalSlot("HapticSource");
-						slot2.LocalPosition = capsuleCollider.Offset;
-						CapsuleCollider capsuleCollider2 = slot2.AttachComponent<CapsuleCollider>();
+						Slot sourceSlot = capsuleCollider.Slot.AddLocalSlot("HapticSource");
+						sourceSlot.LocalPosition = capsuleCollider.Offset;
+						CapsuleCollider capsuleCollider2 = sourceSlot.AttachComponent<CapsuleCollider>();
 						capsuleCollider2.Height.Value = capsuleCollider.Height;
 						capsuleCollider2.Radius.Value = capsuleCollider.Radius;
 						if (ShowDebugVisuals.Value)
 						{
-							capsuleCollider2.GenerateHighlight(slot2, sharedMaterial);
+							capsuleCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
 						// Intensity settings are copied when a source is built. Later changes
 						// apply only after Rebuild.
-						slot2.AttachComponent<HapticVolume>().Intensity.Value = InjectedBodyPartIntensity;
+						sourceSlot.AttachComponent<HapticVolume>().Intensity.Value = InjectedBodyPartIntensity;
 						// Each source's active flag is listed on the source manager.
-						value.HapticVolumeActiveStates.Add().Target = slot2.ActiveSelf_Field;
+						value.HapticVolumeActiveStates.Add().Target = sourceSlot.ActiveSelf_Field;
 						// Effective radius is 60% of the capsule length, but at least its radius.
 						// For example, length 0.5 and radius 0.1 give 0.3. With the default ratios
 						// that is a start of 0.225 and an end of 0.375.
-						float num = MathX.Max(capsuleCollider.Length * 0.6f, capsuleCollider.Radius);
-						RadialDistanceHapticFilter radialDistanceHapticFilter = slot2.AttachComponent<RadialDistanceHapticFilter>();
+						float effectiveRadius = MathX.Max(capsuleCollider.Length * 0.6f, capsuleCollider.Radius);
+						RadialDistanceHapticFilter radialDistanceHapticFilter = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
 						radialDistanceHapticFilter.EndIntensity.Value = 0.2f;
-						radialDistanceHapticFilter.StartRadius.Value = num * InjectedRadiusStartRatio.Value;
-						radialDistanceHapticFilter.EndRadius.Value = num * InjectedRadiusEndRatio.Value;
+						radialDistanceHapticFilter.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
+						radialDistanceHapticFilter.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
 						radialDistanceHapticFilter.Power.Value = InjectedRadiusPower.Value;
-						VelocityHapticFilter velocityHapticFilter = slot2.AttachComponent<VelocityHapticFilter>();
+						VelocityHapticFilter velocityHapticFilter = sourceSlot.AttachComponent<VelocityHapticFilter>();
 						velocityHapticFilter.StartIntensity.Value = 0.2f;
 						velocityHapticFilter.EndVelocity.Value = 0.25f;
 					}
 					foreach (BoxCollider boxCollider in registeredComponent.Slot.GetComponentsInChildren((BoxCollider c) => c.EnabledField.IsDriven))
 					{
-						Slot slot3 = boxCollider.Slot.AddLocalSlot("HapticSource");
-						slot3.LocalPosition = boxCollider.Offset;
-						BoxCollider boxCollider2 = slot3.AttachComponent<BoxCollider>();
+						Slot sourceSlot = boxCollider.Slot.AddLocalSlot("HapticSource");
+						sourceSlot.LocalPosition = boxCollider.Offset;
+						BoxCollider boxCollider2 = sourceSlot.AttachComponent<BoxCollider>();
 						boxCollider2.Size.Value = boxCollider.Size;
 						if (ShowDebugVisuals.Value)
 						{
-							boxCollider2.GenerateHighlight(slot3, sharedMaterial);
+							boxCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
-						slot3.AttachComponent<HapticVolume>().Intensity.Value = InjectedHandIntensity;
-						value.HapticVolumeActiveStates.Add().Target = slot3.ActiveSelf_Field;
-						RadialDistanceHapticFilter radialDistanceHapticFilter2 = slot3.AttachComponent<RadialDistanceHapticFilter>();
+						sourceSlot.AttachComponent<HapticVolume>().Intensity.Value = InjectedHandIntensity;
+						value.HapticVolumeActiveStates.Add().Target = sourceSlot.ActiveSelf_Field;
+						RadialDistanceHapticFilter radialDistanceHapticFilter2 = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
 						float3 size = boxCollider.Size.Value;
 						// Uses 60% of the largest box side. A size of (0.1, 0.2, 0.05) gives 0.12,
 						// so the defaults produce a start of 0.09 and an end of 0.15.
-						float num = MathX.MaxComponent(ref size) * 0.6f;
+						float effectiveRadius = MathX.MaxComponent(ref size) * 0.6f;
 						radialDistanceHapticFilter2.EndIntensity.Value = 0.2f;
-						radialDistanceHapticFilter2.StartRadius.Value = num * InjectedRadiusStartRatio.Value;
-						radialDistanceHapticFilter2.EndRadius.Value = num * InjectedRadiusEndRatio.Value;
+						radialDistanceHapticFilter2.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
+						radialDistanceHapticFilter2.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
 						radialDistanceHapticFilter2.Power.Value = InjectedRadiusPower.Value;
-						VelocityHapticFilter velocityHapticFilter2 = slot3.AttachComponent<VelocityHapticFilter>();
+						VelocityHapticFilter velocityHapticFilter2 = sourceSlot.AttachComponent<VelocityHapticFilter>();
 						velocityHapticFilter2.StartIntensity.Value = 0.2f;
 						velocityHapticFilter2.EndVelocity.Value = 0.3f;
 					}
 					foreach (SphereCollider sphereCollider in registeredComponent.Slot.GetComponentsInChildren((SphereCollider c) => c.EnabledField.IsDriven))
 					{
-						Slot slot4 = sphereCollider.Slot.AddLocalSlot("HapticSource");
-						slot4.LocalPosition = sphereCollider.Offset;
-						SphereCollider sphereCollider2 = slot4.AttachComponent<SphereCollider>();
+						Slot sourceSlot = sphereCollider.Slot.AddLocalSlot("HapticSource");
+						sourceSlot.LocalPosition = sphereCollider.Offset;
+						SphereCollider sphereCollider2 = sourceSlot.AttachComponent<SphereCollider>();
 						sphereCollider2.Radius.Value = sphereCollider.Radius;
 						if (ShowDebugVisuals.Value)
 						{
-							sphereCollider2.GenerateHighlight(slot4, sharedMaterial);
+							sphereCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
-						slot4.AttachComponent<HapticVolume>().Intensity.Value = InjectedHeadIntensity;
-						value.HapticVolumeActiveStates.Add().Target = slot4.ActiveSelf_Field;
-						RadialDistanceHapticFilter radialDistanceHapticFilter3 = slot4.AttachComponent<RadialDistanceHapticFilter>();
+						sourceSlot.AttachComponent<HapticVolume>().Intensity.Value = InjectedHeadIntensity;
+						value.HapticVolumeActiveStates.Add().Target = sourceSlot.ActiveSelf_Field;
+						RadialDistanceHapticFilter radialDistanceHapticFilter3 = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
 						// Spheres use their radius directly. A radius of 0.1 gives a start of
 						// 0.075 and an end of 0.125 with the defaults.
-						float value2 = sphereCollider.Radius.Value;
+						float effectiveRadius = sphereCollider.Radius.Value;
 						radialDistanceHapticFilter3.EndIntensity.Value = 0.2f;
-						radialDistanceHapticFilter3.StartRadius.Value = value2 * InjectedRadiusStartRatio.Value;
-						radialDistanceHapticFilter3.EndRadius.Value = value2 * InjectedRadiusEndRatio.Value;
+						radialDistanceHapticFilter3.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
+						radialDistanceHapticFilter3.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
 						radialDistanceHapticFilter3.Power.Value = InjectedRadiusPower.Value;
-						VelocityHapticFilter velocityHapticFilter3 = slot4.AttachComponent<VelocityHapticFilter>();
+						VelocityHapticFilter velocityHapticFilter3 = sourceSlot.AttachComponent<VelocityHapticFilter>();
 						velocityHapticFilter3.StartIntensity.Value = 0.2f;
 						velocityHapticFilter3.EndVelocity.Value = 0.3f;
 					}

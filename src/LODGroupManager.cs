@@ -26,36 +26,36 @@ public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGrou
 	{
 		state.crossFade = renderable.CrossFade;
 		state.animateCrossFading = renderable.AnimateCrossFading;
-		int num = 0;
-		int num2 = 0;
+		int validLodCount = 0;
+		int validRendererCount = 0;
 		foreach (LODGroup.LOD lOD in renderable.LODs)
 		{
-			int num3 = 0;
+			int lodRendererCount = 0;
 			foreach (MeshRenderer renderer in lOD.Renderers)
 			{
 				if (renderer != null)
 				{
-					num3++;
+					lodRendererCount++;
 				}
 			}
-			lOD.lastValidRenderers = num3;
-			if (num3 > 0)
+			lOD.lastValidRenderers = lodRendererCount;
+			if (lodRendererCount > 0)
 			{
-				num++;
-				num2 += num3;
+				validLodCount++;
+				validRendererCount += lodRendererCount;
 			}
 		}
-		state.lodCount = num;
+		state.lodCount = validLodCount;
 		// Totals size the shared buffers. For example, two LODs with 3 and 0 renderers add 1 LOD
 		// and 3 IDs.
 		updateData.totalLodCount += state.lodCount;
-		updateData.totalMeshRendererCount += num2;
+		updateData.totalMeshRendererCount += validRendererCount;
 	}
 
 	protected override void FinalizeUpdate(LODGroupRenderablesUpdate update, System.Span<LODGroupState> statesData, ref LODGroupUpdateData updateData)
 	{
-		int num = 0;
-		int num2 = 0;
+		int lodStateIndex = 0;
+		int rendererIdIndex = 0;
 		SharedMemoryBlockLease<LODState> sharedMemoryBlockLease = base.RenderSystem.AllocateBlock<LODState>(updateData.totalLodCount, headerContent: true, this);
 		System.Span<LODState> span = sharedMemoryBlockLease.AccessData();
 		SharedMemoryBlockLease<int> sharedMemoryBlockLease2 = base.RenderSystem.AllocateBlock<int>(updateData.totalMeshRendererCount, headerContent: true, this);
@@ -83,15 +83,15 @@ public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGrou
 				{
 					continue;
 				}
-				ref LODState reference2 = ref span[num++];
-				reference2.screenRelativeTransitionHeight = lOD.ScreenRelativeTransitionHeight;
-				reference2.fadeTransitionWidth = lOD.FadeTransitionWidth;
-				reference2.rendererCount = lOD.lastValidRenderers;
+				ref LODState lodState = ref span[lodStateIndex++];
+				lodState.screenRelativeTransitionHeight = lOD.ScreenRelativeTransitionHeight;
+				lodState.fadeTransitionWidth = lOD.FadeTransitionWidth;
+				lodState.rendererCount = lOD.lastValidRenderers;
 				foreach (MeshRenderer renderer in lOD.Renderers)
 				{
 					if (renderer != null)
 					{
-						span2[num2++] = RenderableHelper.PackRenderableId(renderer);
+						span2[rendererIdIndex++] = RenderableHelper.PackRenderableId(renderer);
 					}
 				}
 			}

@@ -92,28 +92,28 @@ public static class LegacyReverbHelper
 		System.Collections.Generic.IEnumerable<FieldInfo> enumerable = from f in typeof(LegacyReverbHelper).GetFields(BindingFlags.Static | BindingFlags.Public)
 			where f.Name.StartsWith("LegacyPreset")
 			select f;
-		float num = float.PositiveInfinity;
-		string text = "";
+		float nearestDiff = float.PositiveInfinity;
+		string nearestPreset = "";
 		using System.Collections.Generic.IEnumerator<FieldInfo> enumerator = enumerable.GetEnumerator();
 		while (((System.Collections.IEnumerator)enumerator).MoveNext())
 		{
 			FieldInfo current = enumerator.Current;
-			float num2 = (LegacyReverb)current.GetValue(null) - reverb;
-			UniLog.Log($"Preset: {current.Name}, Diff: {num2}");
+			float presetDiff = (LegacyReverb)current.GetValue(null) - reverb;
+			UniLog.Log($"Preset: {current.Name}, Diff: {presetDiff}");
 			// Strict less-than keeps the first preset found on a tie.
-			if (num2 < num)
+			if (presetDiff < nearestDiff)
 			{
-				num = num2;
-				text = current.Name;
+				nearestDiff = presetDiff;
+				nearestPreset = current.Name;
 			}
 		}
-		UniLog.Log($"Nearest preset: {text}, Diff: {num}");
+		UniLog.Log($"Nearest preset: {nearestPreset}, Diff: {nearestDiff}");
 		// "LegacyPresetRoom" becomes "PresetRoom"; a missing method throws instead of leaving the
 		// zone unchanged.
-		MethodInfo method = typeof(ZitaReverbHelper).GetMethod(text.Replace("Legacy", ""), BindingFlags.Static | BindingFlags.Public);
+		MethodInfo method = typeof(ZitaReverbHelper).GetMethod(nearestPreset.Replace("Legacy", ""), BindingFlags.Static | BindingFlags.Public);
 		if (method == null)
 		{
-			throw new Exception("Could not find new preset for legacy preset: " + text);
+			throw new Exception("Could not find new preset for legacy preset: " + nearestPreset);
 		}
 		method.Invoke(null, new object[1] { reverbZone });
 	}
@@ -169,16 +169,16 @@ public readonly struct LegacyReverb
 	/// </summary>
 	public static float operator -(LegacyReverb left, LegacyReverb right)
 	{
-		float[] array = GetArray(left);
-		float[] array2 = GetArray(right);
-		Normalize(array);
-		Normalize(array2);
-		float num = 0f;
-		for (int i = 0; i < array.Length; i++)
+		float[] leftValues = GetArray(left);
+		float[] rightValues = GetArray(right);
+		Normalize(leftValues);
+		Normalize(rightValues);
+		float squaredSum = 0f;
+		for (int i = 0; i < leftValues.Length; i++)
 		{
-			num += MathX.Pow(array[i] - array2[i], 2f);
+			squaredSum += MathX.Pow(leftValues[i] - rightValues[i], 2f);
 		}
-		return num / (float)array.Length;
+		return squaredSum / (float)leftValues.Length;
 	}
 
 	/// <summary>

@@ -518,15 +518,15 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                     if (text != null)
                     {
                         INodeOperation nodeOperation = null;
-                        int num = 0;
+                        int longestNameLength = 0;
                         foreach (INodeOperation current in protoFluxNode.NodeOperations)
                         {
                             // Picks the node operation whose name matches the saved method name,
                             // preferring the longest such name.
-                            if (IsValidCandidate(text, current.Name) && (nodeOperation == null || current.Name.Length > num))
+                            if (IsValidCandidate(text, current.Name) && (nodeOperation == null || current.Name.Length > longestNameLength))
                             {
                                 nodeOperation = current;
-                                num = current.Name.Length;
+                                longestNameLength = current.Name.Length;
                             }
                         }
 
@@ -730,9 +730,9 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                     Type genericTypeDefinition2 = type7.GetGenericTypeDefinition();
                     if (genericTypeDefinition2 == typeof(IField<>) || genericTypeDefinition2 == typeof(IValue<>))
                     {
-                        Slot slot7 = slot.Parent.AddSlot("INJECTED FieldSource");
-                        slot7.CopyTransform(slot);
-                        ISource source2 = (ISource)slot7.AttachComponent(ProtoFluxHelper.GetSourceNode(type7));
+                        Slot fieldSourceSlot = slot.Parent.AddSlot("INJECTED FieldSource");
+                        fieldSourceSlot.CopyTransform(slot);
+                        ISource source2 = (ISource)fieldSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type7));
                         source2.TrySetRootSource(((ISource)objectOrNull).RootSourceReference.Target);
                         reference.Target = source2;
                         return;
@@ -746,21 +746,21 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             {
                 if (type == ProtoFluxHelper.GetBindingForNode(typeof(SlotRefSource)))
                 {
-                    Slot slot12 = slot.Parent.AddSlot("INJECTED ReferenceAsVariable");
-                    slot12.CopyTransform(slot);
-                    ProtoFluxNode protoFluxNode22 = (ProtoFluxNode)slot12.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceAsVariable<>)).MakeGenericType(typeof(Slot)));
-                    protoFluxNode22.NodeInputs.First().Target = GetRemappedOutput(reference, objectOrNull);
-                    reference.Target = protoFluxNode22;
+                    Slot referenceVariableSlot = slot.Parent.AddSlot("INJECTED ReferenceAsVariable");
+                    referenceVariableSlot.CopyTransform(slot);
+                    ProtoFluxNode referenceVariable = (ProtoFluxNode)referenceVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceAsVariable<>)).MakeGenericType(typeof(Slot)));
+                    referenceVariable.NodeInputs.First().Target = GetRemappedOutput(reference, objectOrNull);
+                    reference.Target = referenceVariable;
                     return;
                 }
 
                 if (type == ProtoFluxHelper.GetBindingForNode(typeof(UserRefSource)))
                 {
-                    Slot slot13 = slot.Parent.AddSlot("INJECTED UserRefAsVariable");
-                    slot13.CopyTransform(slot);
-                    ProtoFluxNode protoFluxNode23 = (ProtoFluxNode)slot13.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(UserRefAsVariable)));
-                    protoFluxNode23.NodeInputs.First().Target = GetRemappedOutput(reference, objectOrNull);
-                    reference.Target = protoFluxNode23;
+                    Slot userRefVariableSlot = slot.Parent.AddSlot("INJECTED UserRefAsVariable");
+                    userRefVariableSlot.CopyTransform(slot);
+                    ProtoFluxNode userRefVariable = (ProtoFluxNode)userRefVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(UserRefAsVariable)));
+                    userRefVariable.NodeInputs.First().Target = GetRemappedOutput(reference, objectOrNull);
+                    reference.Target = userRefVariable;
                     return;
                 }
 
@@ -790,29 +790,29 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             // field source.
             if (objectOrNull is ISyncRef && type2 == typeof(RefID))
             {
-                Slot slot2 = slot.Parent.AddSlot("INJECTED FieldSource");
-                slot2.CopyTransform(slot);
-                ISource source = (ISource)slot2.AttachComponent(ProtoFluxHelper.GetSourceNode(typeof(RefID)));
+                Slot refIdSourceSlot = slot.Parent.AddSlot("INJECTED FieldSource");
+                refIdSourceSlot.CopyTransform(slot);
+                ISource source = (ISource)refIdSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(typeof(RefID)));
                 source.TrySetRootSource(objectOrNull);
                 reference.Target = source;
                 return;
             }
             else if (type2 != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == type2)
             {
-                Slot slot3 = slot.Parent.AddSlot("INJECTED SOURCE");
-                slot3.CopyTransform(slot);
+                Slot valueSourceSlot = slot.Parent.AddSlot("INJECTED SOURCE");
+                valueSourceSlot.CopyTransform(slot);
                 UniLog.Log($"INJECTING source for reference {reference.Name} ({reference.TargetType}) on {reference.Parent.Name}");
-                ISource source3 = (ISource)slot3.AttachComponent(ProtoFluxHelper.GetSourceNode(type2));
+                ISource source3 = (ISource)valueSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type2));
                 source3.RootSourceReference.TrySet(objectOrNull);
                 reference.Target = source3;
                 return;
             }
             else if (type4 != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == type4)
             {
-                Slot slot4 = slot.Parent.AddSlot("INJECTED SOURCE");
-                slot4.CopyTransform(slot);
+                Slot objectSourceSlot = slot.Parent.AddSlot("INJECTED SOURCE");
+                objectSourceSlot.CopyTransform(slot);
                 UniLog.Log($"INJECTING source for reference {reference.Name} ({reference.TargetType}) on {reference.Parent.Name}");
-                ISource source4 = (ISource)slot4.AttachComponent(ProtoFluxHelper.GetSourceNode(type4));
+                ISource source4 = (ISource)objectSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type4));
                 source4.RootSourceReference.TrySet(objectOrNull);
                 reference.Target = source4;
                 return;
@@ -838,11 +838,11 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 if (type8 != null)
                 {
                     Slot relativeTo = reference.FindNearestParent<Slot>();
-                    Slot slot11 = relativeTo.Parent.AddSlot("INJECTED ReferenceToProxy");
-                    slot11.CopyTransform(relativeTo);
+                    Slot proxySlot = relativeTo.Parent.AddSlot("INJECTED ReferenceToProxy");
+                    proxySlot.CopyTransform(relativeTo);
                     Type type9 = ProtoFluxHelper.GetBindingForNode(typeof(ExecutionNodes.ReferenceToOutput<>));
                     type9 = type9.MakeGenericType(type8);
-                    Component component = slot11.AttachComponent(type9);
+                    Component component = proxySlot.AttachComponent(type9);
                     reference.Target = component;
                     ((ISyncRef)component.GetSyncMember("Reference")).TrySet(objectOrNull);
                     return;
@@ -907,21 +907,21 @@ public class LegacyProtoFluxLoader : IWorkerLoader
         UniLog.Log($"ElementSource: {elementType}");
         if (elementType == typeof(UserRef))
         {
-            Slot slot8 = targetSlot.Parent.AddSlot("INJECTED UserRefAsVariable");
-            slot8.CopyTransform(targetSlot);
-            ProtoFluxNode protoFluxNode14 = (ProtoFluxNode)slot8.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(UserRefAsVariable)));
-            protoFluxNode14.NodeInputs.First().Target = rawTarget;
-            reference.Target = protoFluxNode14;
+            Slot userRefVariableSlot = targetSlot.Parent.AddSlot("INJECTED UserRefAsVariable");
+            userRefVariableSlot.CopyTransform(targetSlot);
+            ProtoFluxNode userRefVariable = (ProtoFluxNode)userRefVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(UserRefAsVariable)));
+            userRefVariable.NodeInputs.First().Target = rawTarget;
+            reference.Target = userRefVariable;
             return true;
         }
 
         if (elementType == typeof(ISyncRef<User>))
         {
-            Slot slot9 = targetSlot.Parent.AddSlot("INJECTED ReferenceAsVariable");
-            slot9.CopyTransform(targetSlot);
-            ProtoFluxNode protoFluxNode15 = (ProtoFluxNode)slot9.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceInterfaceAsVariable<User>)));
-            protoFluxNode15.NodeInputs.First().Target = rawTarget;
-            reference.Target = protoFluxNode15;
+            Slot userVariableSlot = targetSlot.Parent.AddSlot("INJECTED ReferenceAsVariable");
+            userVariableSlot.CopyTransform(targetSlot);
+            ProtoFluxNode userVariable = (ProtoFluxNode)userVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceInterfaceAsVariable<User>)));
+            userVariable.NodeInputs.First().Target = rawTarget;
+            reference.Target = userVariable;
             return true;
         }
 
@@ -931,22 +931,22 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             if (genericTypeDefinition2 == typeof(SyncRef<>))
             {
                 Type refType = elementType.GenericTypeArguments[0];
-                Slot slot10 = targetSlot.Parent.AddSlot("INJECTED ReferenceAsVariable");
-                slot10.CopyTransform(targetSlot);
-                ProtoFluxNode protoFluxNode16 = (ProtoFluxNode)slot10.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceAsVariable<>)).MakeGenericType(refType));
-                protoFluxNode16.NodeInputs.First().Target = rawTarget;
-                reference.Target = protoFluxNode16;
+                Slot referenceVariableSlot = targetSlot.Parent.AddSlot("INJECTED ReferenceAsVariable");
+                referenceVariableSlot.CopyTransform(targetSlot);
+                ProtoFluxNode referenceVariable = (ProtoFluxNode)referenceVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(ReferenceAsVariable<>)).MakeGenericType(refType));
+                referenceVariable.NodeInputs.First().Target = rawTarget;
+                reference.Target = referenceVariable;
                 return true;
             }
 
             if (genericTypeDefinition2 == typeof(IValue<>) || genericTypeDefinition2 == typeof(IField<>))
             {
                 Type valueType = elementType.GenericTypeArguments[0];
-                Slot slot14 = targetSlot.Parent.AddSlot("INJECTED FieldAsVariable");
-                slot14.CopyTransform(targetSlot);
-                ProtoFluxNode protoFluxNode24 = (ProtoFluxNode)slot14.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(FieldAsVariable<>)).MakeGenericType(valueType));
-                protoFluxNode24.NodeInputs.First().Target = rawTarget;
-                reference.Target = protoFluxNode24;
+                Slot fieldVariableSlot = targetSlot.Parent.AddSlot("INJECTED FieldAsVariable");
+                fieldVariableSlot.CopyTransform(targetSlot);
+                ProtoFluxNode fieldVariable = (ProtoFluxNode)fieldVariableSlot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(FieldAsVariable<>)).MakeGenericType(valueType));
+                fieldVariable.NodeInputs.First().Target = rawTarget;
+                reference.Target = fieldVariable;
                 return true;
             }
         }
@@ -1208,21 +1208,21 @@ public class LegacyProtoFluxLoader : IWorkerLoader
     /// </summary>
     public static void SplitName(string fullName, out string name, out string genericParams, out string @namespace)
     {
-        int num = fullName.IndexOf('`');
-        if (num >= 0)
+        int backtickIndex = fullName.IndexOf('`');
+        if (backtickIndex >= 0)
         {
-            genericParams = fullName.Substring(num + 2);
+            genericParams = fullName.Substring(backtickIndex + 2);
             genericParams = genericParams.Substring(2, genericParams.Length - 4);
-            fullName = fullName.Substring(0, num);
+            fullName = fullName.Substring(0, backtickIndex);
         }
         else
         {
             genericParams = null;
         }
 
-        int num2 = fullName.LastIndexOf('.');
-        @namespace = fullName.Substring(0, num2);
-        name = fullName.Substring(num2 + 1);
+        int lastDotIndex = fullName.LastIndexOf('.');
+        @namespace = fullName.Substring(0, lastDotIndex);
+        name = fullName.Substring(lastDotIndex + 1);
     }
 
     /// <summary>
@@ -1332,9 +1332,9 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             return true;
         }
 
-        string text = element.ToLower();
-        string text2 = candidate.ToLower();
-        if (text.Replace("uri", "url") == text2.Replace("uri", "url"))
+        string lowerElement = element.ToLower();
+        string lowerCandidate = candidate.ToLower();
+        if (lowerElement.Replace("uri", "url") == lowerCandidate.Replace("uri", "url"))
         {
             return true;
         }

@@ -539,12 +539,12 @@ namespace FenrefenEngine
                 // Gap from the centre item's middle to its neighbours: half its arc plus half its
                 // arc clamped to [half separation, separation]. Example: arc 40, separation 5
                 // gives 20 + 5 = 25; arc 6 gives 3 + 3 = 6; arc 0 gives 0 + 2.5 = 2.5.
-                float num = (float)itemsArc.CenterItem.Target.ArcLength * 0.5f +
+                float centerGap = (float)itemsArc.CenterItem.Target.ArcLength * 0.5f +
                             MathX.Clamp((float)itemsArc.CenterItem.Target.ArcLength * 0.5f,
                                 (float)itemsArc.SeparationAngle * 0.5f, itemsArc.SeparationAngle);
                 // Left items are laid out walking toward smaller angles, starting from the centre
                 // item's near edge.
-                float num2 = itemsArc.CenterItem.Target.AngleMiddle - num;
+                float arcCursor = itemsArc.CenterItem.Target.AngleMiddle - centerGap;
                 for (int j = 0; j < itemsArc.LeftCount; j++)
                 {
                     Item left = itemsArc.GetLeft(j);
@@ -552,27 +552,27 @@ namespace FenrefenEngine
                     {
                         // The item ends where the cursor stands, so its start is the cursor minus
                         // its own arc length.
-                        left.AngleStart.Value = num2 - (float)left.ArcLength;
-                        num2 -= (float)left.ArcLength;
+                        left.AngleStart.Value = arcCursor - (float)left.ArcLength;
+                        arcCursor -= (float)left.ArcLength;
                         // The gap is capped by the item's own arc, so a collapsed item (arc 0)
                         // adds no gap and closed arcs fold onto the centre.
-                        num2 -= MathX.Min(itemsArc.SeparationAngle, (float)left.ArcLength);
+                        arcCursor -= MathX.Min(itemsArc.SeparationAngle, (float)left.ArcLength);
                     }
                 }
 
                 // Right items walk toward larger angles from the centre item's far edge, mirroring
                 // the left side.
-                num2 = itemsArc.CenterItem.Target.AngleMiddle + num;
+                arcCursor = itemsArc.CenterItem.Target.AngleMiddle + centerGap;
                 for (int k = 0; k < itemsArc.RightCount; k++)
                 {
                     Item right = itemsArc.GetRight(k);
                     if (right != null)
                     {
-                        right.AngleStart.Value = num2;
-                        num2 += (float)right.ArcLength;
+                        right.AngleStart.Value = arcCursor;
+                        arcCursor += (float)right.ArcLength;
                         // Same cap as on the left: a gap never exceeds the arc of the item just
                         // placed.
-                        num2 += MathX.Min(itemsArc.SeparationAngle, (float)right.ArcLength);
+                        arcCursor += MathX.Min(itemsArc.SeparationAngle, (float)right.ArcLength);
                     }
                 }
             }
@@ -640,34 +640,34 @@ namespace FenrefenEngine
             item.IconRoot.Target = slot;
             item.FillColor.Value = legacyCircleSegmentMesh.FillColor;
             item.OutlineColor.Value = legacyCircleSegmentMesh.OutlineColor;
-            Slot slot2 = null;
+            Slot colliderSlot = null;
             if (GenerateColliders.Value)
             {
-                slot2 = menuItemsSlot.Target.AddSlot("Collider ");
+                colliderSlot = menuItemsSlot.Target.AddSlot("Collider ");
                 // Zero depth makes the collider a flat 1×1 plane; its position, rotation and scale
                 // are driven per item.
-                slot2.AttachComponent<BoxCollider>().Size.Value = new float3(1f, 1f, 0f);
-                item.ColliderRoot.Target = slot2;
-                item.ColliderPosition.Target = slot2.Position_Field;
-                item.ColliderRotation.Target = slot2.Rotation_Field;
-                item.ColliderScale.Target = slot2.Scale_Field;
+                colliderSlot.AttachComponent<BoxCollider>().Size.Value = new float3(1f, 1f, 0f);
+                item.ColliderRoot.Target = colliderSlot;
+                item.ColliderPosition.Target = colliderSlot.Position_Field;
+                item.ColliderRotation.Target = colliderSlot.Rotation_Field;
+                item.ColliderScale.Target = colliderSlot.Scale_Field;
             }
 
             item.IconPosition.Target = slot.Position_Field;
             item.IconRotation.Target = slot.Rotation_Field;
             item.IconScale.Target = slot.Scale_Field;
-            Slot slot3 = menuItemsSlot.Target.AddSlot("Label ");
-            TextRenderer textRenderer = slot3.AttachComponent<TextRenderer>();
+            Slot labelSlot = menuItemsSlot.Target.AddSlot("Label ");
+            TextRenderer textRenderer = labelSlot.AttachComponent<TextRenderer>();
             textRenderer.Material.Target =
                 DefaultFontMaterial.Target ?? textRenderer.GetDefaultMaterial();
-            item.LabelRoot.Target = slot3;
+            item.LabelRoot.Target = labelSlot;
             textRenderer.Text.Value = null;
             textRenderer.Size.Value = 5f;
             item.Label.Target = textRenderer;
             item.LabelColor.Value = colorX.White;
             item.LabelColorDrive.Target = textRenderer.Color;
-            item.LabelPosition.Target = slot3.Position_Field;
-            item.LabelScale.Target = slot3.Scale_Field;
+            item.LabelPosition.Target = labelSlot.Position_Field;
+            item.LabelScale.Target = labelSlot.Scale_Field;
             UnlitMaterial unlitMaterial = slot.AttachComponent<UnlitMaterial>();
             SlotMeshes.AttachQuad(slot, float2.One, unlitMaterial);
             StaticTexture2D staticTexture2D = slot.AttachComponent<StaticTexture2D>();
@@ -681,9 +681,9 @@ namespace FenrefenEngine
             // collider.
             if (GenerateColliders)
             {
-                slot2.AttachComponent<TouchEventRelay>().Touched.Target =
+                colliderSlot.AttachComponent<TouchEventRelay>().Touched.Target =
                     MenuItemTouched;
-                slot2.AttachComponent<ReferenceTag<Item>>().Reference.Target = item;
+                colliderSlot.AttachComponent<ReferenceTag<Item>>().Reference.Target = item;
             }
 
             return item;
@@ -920,7 +920,7 @@ namespace FenrefenEngine
             // The input angle is negated before it is compared with item middles.
             angle = 0f - angle;
             Item item = null;
-            float num = float.MaxValue;
+            float smallestRadiusStart = float.MaxValue;
             foreach (Item independentMenuItem in independentMenuItems)
             {
                 // An item matches if the angle is within its full arc length of its middle, so the
@@ -930,10 +930,10 @@ namespace FenrefenEngine
                 {
                     // Among matching items the one with the smallest RadiusStart wins; ties keep
                     // the first found.
-                    if (item == null || num > (float)independentMenuItem.RadiusStart)
+                    if (item == null || smallestRadiusStart > (float)independentMenuItem.RadiusStart)
                     {
                         item = independentMenuItem;
-                        num = independentMenuItem.RadiusStart;
+                        smallestRadiusStart = independentMenuItem.RadiusStart;
                     }
                 }
             }

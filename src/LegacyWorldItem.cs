@@ -102,14 +102,14 @@ public abstract class LegacyWorldItem : Component
 					{
 						try
 						{
-							bool flag = await Engine.LocalDB.GetVisitAsync(recordId.ToURL(Cloud.Platform).OriginalString) != null;
+							bool isVisited = await Engine.LocalDB.GetVisitAsync(recordId.ToURL(Cloud.Platform).OriginalString) != null;
 							if (IsDestroyed)
 							{
 								UniLog.Warning("Running async continuation on a destroyed updatable. This shouldn't occur.");
 							}
-							else if (flag != _visited.Value)
+							else if (isVisited != _visited.Value)
 							{
-								_visited.Value = flag;
+								_visited.Value = isVisited;
 								ForceUpdate(notifyManager: false);
 							}
 						}
@@ -231,13 +231,13 @@ public abstract class LegacyWorldItem : Component
 		prevSessionCount = sessions.Count;
 		// Counts add up across all sessions, so two sessions of 3 and 5 users give 8.
 		int value = sessions.Sum((SessionInfo i) => i.TotalActiveUsers);
-		int num = 0;
+		int contactCount = 0;
 		foreach (SessionInfo session in sessions)
 		{
-			num += Cloud.Contacts.CountPresentContacts(session);
+			contactCount += Cloud.Contacts.CountPresentContacts(session);
 		}
 		_totalActiveUsers.Value = value;
-		_totalContacts.Value = num;
+		_totalContacts.Value = contactCount;
 		// Thumbnail handlers are attached lazily here and at most once per world, so repeated
 		// refreshes do not stack subscriptions.
 		foreach (World world in _openedWorlds)
@@ -313,7 +313,7 @@ public abstract class LegacyWorldItem : Component
 	protected SessionInfo GetBestSession(IReadOnlyList<SessionInfo> sessions)
 	{
 		SessionInfo sessionInfo = null;
-		int num = 0;
+		int bestScore = 0;
 		foreach (SessionInfo session in sessions)
 		{
 			if (session.HasEnded)
@@ -323,13 +323,13 @@ public abstract class LegacyWorldItem : Component
 			if (sessionInfo == null)
 			{
 				sessionInfo = session;
-				num = ScoreSession(session);
+				bestScore = ScoreSession(session);
 				continue;
 			}
-			int num2 = ScoreSession(session);
-			if (num2 > num)
+			int score = ScoreSession(session);
+			if (score > bestScore)
 			{
-				num = num2;
+				bestScore = score;
 				sessionInfo = session;
 			}
 		}

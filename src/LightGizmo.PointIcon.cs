@@ -11,9 +11,9 @@ public partial class LightGizmo
 		IcoSphereMesh mesh = GetIcosphereMesh(base.World);
 		for (int i = 0; i < ICON_LAYERS; i++)
 		{
-			float num = (float)(i + 1) / (float)ICON_LAYERS;
+			float layerFraction = (float)(i + 1) / (float)ICON_LAYERS;
 			Slot layer = slot.AddSlot("Layer");
-			layer.LocalScale = float3.One * (0.1f * num);
+			layer.LocalScale = float3.One * (0.1f * layerFraction);
 			layer.AttachMesh(mesh, _iconMaterial.Target);
 		}
 	}

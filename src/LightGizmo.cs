@@ -69,24 +69,24 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		// it.
 		_iconMaterial.Target = base.Slot.AttachComponent<OverlayFresnelMaterial>(runOnAttachBehavior: true, null);
 		Slot slot = base.Slot.AddSlot("PointIcon");
-		Slot slot2 = base.Slot.AddSlot("SpotIcon");
-		Slot slot3 = base.Slot.AddSlot("DirectionalIcon");
+		Slot spotIconSlot = base.Slot.AddSlot("SpotIcon");
+		Slot directionalIconSlot = base.Slot.AddSlot("DirectionalIcon");
 		SetupPointIcon(slot);
-		SetupSpotIcon(slot2);
-		SetupDirectionalIcon(slot3);
-		Slot slot4 = base.Slot.AddSlot("PointGizmo");
-		Slot slot5 = base.Slot.AddSlot("SpotGizmo");
-		Slot slot6 = base.Slot.AddSlot("DirectionalGizmo");
+		SetupSpotIcon(spotIconSlot);
+		SetupDirectionalIcon(directionalIconSlot);
+		Slot pointGizmoSlot = base.Slot.AddSlot("PointGizmo");
+		Slot spotGizmoSlot = base.Slot.AddSlot("SpotGizmo");
+		Slot directionalGizmoSlot = base.Slot.AddSlot("DirectionalGizmo");
 		_pointIconActive.Target = slot.ActiveSelf_Field;
-		_spotIconActive.Target = slot2.ActiveSelf_Field;
-		_directionalIconActive.Target = slot3.ActiveSelf_Field;
-		_pointActive.Target = slot4.ActiveSelf_Field;
-		_spotActive.Target = slot5.ActiveSelf_Field;
-		_directionalActive.Target = slot6.ActiveSelf_Field;
+		_spotIconActive.Target = spotIconSlot.ActiveSelf_Field;
+		_directionalIconActive.Target = directionalIconSlot.ActiveSelf_Field;
+		_pointActive.Target = pointGizmoSlot.ActiveSelf_Field;
+		_spotActive.Target = spotGizmoSlot.ActiveSelf_Field;
+		_directionalActive.Target = directionalGizmoSlot.ActiveSelf_Field;
 		// The handle gizmos are created here, so Setup must run after OnAttach.
-		_pointGizmo.Target = slot4.AttachComponent<SphereGizmo>();
-		_spotGizmo.Target = slot5.AttachComponent<ConeGizmo>();
-		_dirGizmo.Target = slot6.AttachComponent<VectorGizmo>();
+		_pointGizmo.Target = pointGizmoSlot.AttachComponent<SphereGizmo>();
+		_spotGizmo.Target = spotGizmoSlot.AttachComponent<ConeGizmo>();
+		_dirGizmo.Target = directionalGizmoSlot.AttachComponent<VectorGizmo>();
 		_pointGizmo.Target.AddHandle(0.5f);
 		_pointGizmo.Target.AddHandle(0.25f);
 	}
@@ -108,10 +108,10 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		targetSlot.LocalRotation = floatQ.Euler(-90f, 0f, 0f);
 		for (int i = 0; i < ICON_LAYERS; i++)
 		{
-			float num = (float)(i + 1) / (float)ICON_LAYERS;
+			float layerFraction = (float)(i + 1) / (float)ICON_LAYERS;
 			ConeMesh coneMesh = SlotMeshes.AttachMesh<ConeMesh>(targetSlot, _iconMaterial.Target, false);
 			coneMesh.Height.Value = 0.1f;
-			coneMesh.RadiusBase.Value = 0.07f * num;
+			coneMesh.RadiusBase.Value = 0.07f * layerFraction;
 		}
 	}
 
@@ -121,10 +121,10 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		targetSlot.LocalRotation = floatQ.Euler(-90f, 0f, 0f);
 		for (int i = 0; i < ICON_LAYERS; i++)
 		{
-			float num = (float)(i + 1) / (float)ICON_LAYERS;
+			float layerFraction = (float)(i + 1) / (float)ICON_LAYERS;
 			CylinderMesh cylinderMesh = SlotMeshes.AttachMesh<CylinderMesh>(targetSlot, _iconMaterial.Target, false);
 			cylinderMesh.Height.Value = 0.1f;
-			cylinderMesh.Radius.Value = 0.025f * num;
+			cylinderMesh.Radius.Value = 0.025f * layerFraction;
 		}
 	}
 
@@ -149,17 +149,17 @@ public partial class LightGizmo : Component, IComponentGizmo, IGizmo, IComponent
 		_pointIconActive.Target.Value = value == LightType.Point;
 		_spotIconActive.Target.Value = value == LightType.Spot;
 		_directionalIconActive.Target.Value = value == LightType.Directional;
-		colorX value2 = target.Color.Value;
-		ColorHSV colorHSV = new ColorHSV(in value2);
+		colorX lightColor = target.Color.Value;
+		ColorHSV colorHSV = new ColorHSV(in lightColor);
 		// Per-layer brightness. Additive blending sums the overlapping layers back toward full
 		// value, and the behind colours use half of it.
-		float num = 1f / (float)ICON_LAYERS;
+		float layerBrightness = 1f / (float)ICON_LAYERS;
 		_iconMaterial.Target.BlendMode.Value = BlendMode.Additive;
 		// Far colours add 0.25 saturation, clamped to 1, so a saturation of 0.9 becomes 1.0.
-		_iconMaterial.Target.BehindFarColor.Value = new ColorHSV(colorHSV.h, MathX.Clamp01(colorHSV.s + 0.25f), num * 0.5f).ToRGB(value2.profile);
-		_iconMaterial.Target.FrontFarColor.Value = new ColorHSV(colorHSV.h, MathX.Clamp01(colorHSV.s + 0.25f), num).ToRGB(value2.profile);
-		_iconMaterial.Target.BehindNearColor.Value = new ColorHSV(colorHSV.h, colorHSV.s, num * 0.5f).ToRGB(value2.profile);
-		_iconMaterial.Target.FrontNearColor.Value = new ColorHSV(colorHSV.h, colorHSV.s, num).ToRGB(value2.profile);
+		_iconMaterial.Target.BehindFarColor.Value = new ColorHSV(colorHSV.h, MathX.Clamp01(colorHSV.s + 0.25f), layerBrightness * 0.5f).ToRGB(lightColor.profile);
+		_iconMaterial.Target.FrontFarColor.Value = new ColorHSV(colorHSV.h, MathX.Clamp01(colorHSV.s + 0.25f), layerBrightness).ToRGB(lightColor.profile);
+		_iconMaterial.Target.BehindNearColor.Value = new ColorHSV(colorHSV.h, colorHSV.s, layerBrightness * 0.5f).ToRGB(lightColor.profile);
+		_iconMaterial.Target.FrontNearColor.Value = new ColorHSV(colorHSV.h, colorHSV.s, layerBrightness).ToRGB(lightColor.profile);
 	}
 
 	public void Setup(Worker targetWorker)

@@ -42,34 +42,34 @@ public class LocalAudioDeviceStream : Component, IWorldAudioDataSource, IAudioDa
 	{
 		// A negative index selects the system default input; otherwise it is clamped to the input
 		// count.
-		int num = AudioDeviceIndex.Value;
-		if (num < 0)
+		int deviceIndex = AudioDeviceIndex.Value;
+		if (deviceIndex < 0)
 		{
-			num = Engine.AudioSystem.DefaultAudioInputIndex;
+			deviceIndex = Engine.AudioSystem.DefaultAudioInputIndex;
 		}
 		else
 		{
-			num = Elements.Core.MathX.Clamp(num, 0, base.AudioSystem.AudioInputCount - 1);
+			deviceIndex = Elements.Core.MathX.Clamp(deviceIndex, 0, base.AudioSystem.AudioInputCount - 1);
 		}
 		// Resubscribe only when the device or the raw/filtered choice changes, so the handler is
 		// never attached twice.
-		if (lastDeviceIndex != num || UseFilteredData.Value != lastFilteredData)
+		if (lastDeviceIndex != deviceIndex || UseFilteredData.Value != lastFilteredData)
 		{
 			// Detach from the old device first, since the unsubscribe uses lastDeviceIndex and
 			// lastFilteredData.
 			UnregisterEvents();
-			if (num >= 0 && num < base.AudioSystem.AudioInputCount)
+			if (deviceIndex >= 0 && deviceIndex < base.AudioSystem.AudioInputCount)
 			{
 				if (UseFilteredData.Value)
 				{
-					base.AudioSystem.AudioInputs[num].NewFilteredSamples += OnNewAudioData;
+					base.AudioSystem.AudioInputs[deviceIndex].NewFilteredSamples += OnNewAudioData;
 				}
 				else
 				{
-					base.AudioSystem.AudioInputs[num].NewRawSamples += OnNewAudioData;
+					base.AudioSystem.AudioInputs[deviceIndex].NewRawSamples += OnNewAudioData;
 				}
 			}
-			lastDeviceIndex = num;
+			lastDeviceIndex = deviceIndex;
 			lastFilteredData = UseFilteredData.Value;
 		}
 	}
@@ -125,9 +125,9 @@ public class LocalAudioDeviceStream : Component, IWorldAudioDataSource, IAudioDa
 		double dSPTime = engine.AudioSystem.DSPTime;
 		// Several listeners may read within one DSP tick; all of them read from the same start
 		// position, and the position only advances when the DSP time changes.
-		bool flag = _lastAudioTime != dSPTime;
+		bool isNewTick = _lastAudioTime != dSPTime;
 		_lastAudioTime = dSPTime;
-		if (flag)
+		if (isNewTick)
 		{
 			currentReadPosition = nextReadPosition;
 		}
@@ -136,11 +136,11 @@ public class LocalAudioDeviceStream : Component, IWorldAudioDataSource, IAudioDa
 		// position does not move.
 		if (((CircularAudioBuffer)_audioData).AvailableSamples(currentReadPosition) >= buffer.Length)
 		{
-			int num = _audioData.Read(buffer, ref readIndex, 1.0);
-			Span<S> span = buffer.Slice(num);
+			int samplesRead = _audioData.Read(buffer, ref readIndex, 1.0);
+			Span<S> span = buffer.Slice(samplesRead);
 			// Any shortfall from the buffer read is padded with silence.
 			span.Fill(default(S));
-			if (flag)
+			if (isNewTick)
 			{
 				nextReadPosition = readIndex;
 			}

@@ -270,23 +270,23 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 
 	protected virtual void SetBlendModeKeywords(ShaderKeywords keywords, BlendMode mode)
 	{
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
+		bool useCutout = false;
+		bool useAlphaBlend = false;
+		bool useAlphaPremultiply = false;
 		// Alpha, Additive and Multiply share the alpha-blend keyword, and Transparent uses the
 		// premultiply one. Unknown modes set none.
 		switch (mode)
 		{
 		case BlendMode.Cutout:
-			flag = true;
+			useCutout = true;
 			break;
 		case BlendMode.Alpha:
 		case BlendMode.Additive:
 		case BlendMode.Multiply:
-			flag2 = true;
+			useAlphaBlend = true;
 			break;
 		case BlendMode.Transparent:
-			flag3 = true;
+			useAlphaPremultiply = true;
 			break;
 		default:
 			Debug.Warning("Unsupported BlendMode: " + mode);
@@ -298,15 +298,15 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		// is reset by Reinitialize.
 		if (CutoutFlag != null)
 		{
-			keywords.UpdateKeyword(CutoutFlag, ref _lastCutoutFlag, flag);
+			keywords.UpdateKeyword(CutoutFlag, ref _lastCutoutFlag, useCutout);
 		}
 		if (AlphaBlendFlag != null)
 		{
-			keywords.UpdateKeyword(AlphaBlendFlag, ref _lastAlphaBlendFlag, flag2);
+			keywords.UpdateKeyword(AlphaBlendFlag, ref _lastAlphaBlendFlag, useAlphaBlend);
 		}
 		if (AlphaPremultiplyFlag != null)
 		{
-			keywords.UpdateKeyword(AlphaPremultiplyFlag, ref _lastAlphaPremultiplyFlag, flag3);
+			keywords.UpdateKeyword(AlphaPremultiplyFlag, ref _lastAlphaPremultiplyFlag, useAlphaPremultiply);
 		}
 	}
 
@@ -331,7 +331,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 
 	protected virtual void SetBlendMode(ref MaterialUpdateWriter writer, BlendMode mode, ZWrite zwrite = ZWrite.Auto, int renderQueue = -1)
 	{
-		int num;
+		int modeRenderQueue;
 		switch (mode)
 		{
 		// Unknown modes trigger a warning and are rendered as Opaque.
@@ -344,7 +344,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 			}
 			// Example: the opaque queue is 2000, or 2550 with UseLateRenderQueue, unless
 			// overridden.
-			int num2 = OverrideOpaqueRenderQueue ?? (UseLateRenderQueue ? 2550 : 2000);
+			int opaqueQueue = OverrideOpaqueRenderQueue ?? (UseLateRenderQueue ? 2550 : 2000);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.Opaque);
 			writer.SetFloat(SrcBlendProp, 1f);
 			writer.SetFloat(DstBlendProp, 0f);
@@ -354,12 +354,12 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 				writer.SetFloat(SrcAddBlendProp, 1f);
 				writer.SetFloat(DstAddBlendProp, 1f);
 			}
-			num = num2;
+			modeRenderQueue = opaqueQueue;
 			break;
 		}
 		case BlendMode.Cutout:
 		{
-			int num2 = OverrideCutoutRenderQueue ?? (UseLateRenderQueue ? 2750 : 2450);
+			int cutoutQueue = OverrideCutoutRenderQueue ?? (UseLateRenderQueue ? 2750 : 2450);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.TransparentCutout);
 			writer.SetFloat(SrcBlendProp, 1f);
 			writer.SetFloat(DstBlendProp, 0f);
@@ -368,12 +368,12 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 				writer.SetFloat(SrcAddBlendProp, 1f);
 				writer.SetFloat(DstAddBlendProp, 1f);
 			}
-			num = num2;
+			modeRenderQueue = cutoutQueue;
 			break;
 		}
 		case BlendMode.Alpha:
 		{
-			num = (OverrideTransparentRenderQueue ?? 3000);
+			modeRenderQueue = (OverrideTransparentRenderQueue ?? 3000);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.Transparent);
 			writer.SetFloat(SrcBlendProp, 5f);
 			writer.SetFloat(DstBlendProp, 10f);
@@ -386,7 +386,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		}
 		case BlendMode.Transparent:
 		{
-			num = (OverrideTransparentRenderQueue ?? 3000);
+			modeRenderQueue = (OverrideTransparentRenderQueue ?? 3000);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.Transparent);
 			writer.SetFloat(SrcBlendProp, 1f);
 			writer.SetFloat(DstBlendProp, 10f);
@@ -399,7 +399,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		}
 		case BlendMode.Additive:
 		{
-			num = (OverrideTransparentRenderQueue ?? 3000);
+			modeRenderQueue = (OverrideTransparentRenderQueue ?? 3000);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.Transparent);
 			writer.SetFloat(SrcBlendProp, 1f);
 			writer.SetFloat(DstBlendProp, 1f);
@@ -412,7 +412,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		}
 		case BlendMode.Multiply:
 		{
-			num = (OverrideTransparentRenderQueue ?? 3000);
+			modeRenderQueue = (OverrideTransparentRenderQueue ?? 3000);
 			writer.SetRenderType(Renderite.Shared.MaterialRenderType.Transparent);
 			writer.SetFloat(SrcBlendProp, 2f);
 			writer.SetFloat(DstBlendProp, 0f);
@@ -431,7 +431,7 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 		// A negative value uses the mode's queue; 0 and above are used as given.
 		if (renderQueue < 0)
 		{
-			writer.SetRenderQueue(num);
+			writer.SetRenderQueue(modeRenderQueue);
 		}
 		else
 		{

@@ -137,7 +137,7 @@ public class MultiAudioClipPlayer : AudioClipPlayerBase
 		// Scratch buffer for the second and later tracks; the first track renders straight into
 		// the output.
 		Span<S> span = stackalloc S[buffer.Length];
-		bool flag = false;
+		bool anyTrackRendered = false;
 		int result = 0;
 		// Position arrives in output samples; convert it to seconds so each clip can rescale by
 		// its own sample rate and speed.
@@ -147,31 +147,31 @@ public class MultiAudioClipPlayer : AudioClipPlayerBase
 			TrackData trackData = _data[i];
 			if (!(trackData.volume <= 0f) && !MathX.Approximately(trackData.relativeSpeed, 0.0))
 			{
-				Span<S> span2 = span;
-				if (!flag)
+				Span<S> trackBuffer = span;
+				if (!anyTrackRendered)
 				{
-					span2 = buffer;
+					trackBuffer = buffer;
 				}
 				// Clamps the combined speed to MAX_PLAYBACK_SPEED in magnitude.
-				double rate2 = MathX.ClampMagnitude(rate * trackData.relativeSpeed, (double)MAX_PLAYBACK_SPEED, 0.0);
-				int num = trackData.clip.Read(span2, position * trackData.relativeSpeed * (double)trackData.clip.SampleRate, rate2 * trackData.baseRate, loop);
-				if (num < span2.Length)
+				double trackRate = MathX.ClampMagnitude(rate * trackData.relativeSpeed, (double)MAX_PLAYBACK_SPEED, 0.0);
+				int samplesRead = trackData.clip.Read(trackBuffer, position * trackData.relativeSpeed * (double)trackData.clip.SampleRate, trackRate * trackData.baseRate, loop);
+				if (samplesRead < trackBuffer.Length)
 				{
-					Span<S> span3 = span2.Slice(num);
-					span3.Fill(default(S));
+					Span<S> unreadTail = trackBuffer.Slice(samplesRead);
+					unreadTail.Fill(default(S));
 				}
 				// Reports the longest read among tracks, so playback continues while any clip
 				// still has samples.
-				result = MathX.Max(num, result);
+				result = MathX.Max(samplesRead, result);
 				if (!MathX.Approximately(trackData.volume, 1f, 1E-06f))
 				{
-					SampleHelper.Multiply(span2, trackData.volume);
+					SampleHelper.Multiply(trackBuffer, trackData.volume);
 				}
-				if (flag)
+				if (anyTrackRendered)
 				{
-					SampleHelper.Add(buffer, span2);
+					SampleHelper.Add(buffer, trackBuffer);
 				}
-				flag = true;
+				anyTrackRendered = true;
 			}
 		}
 		return result;
@@ -187,29 +187,29 @@ public class MultiAudioClipPlayer : AudioClipPlayerBase
 			MarkChangeDirty();
 			return;
 		}
-		int num = 0;
-		int val = 0;
-		double val2 = 0.0;
-		double b = 0.0;
+		int validTrackCount = 0;
+		int maxChannelCount = 0;
+		double maxClipLength = 0.0;
+		double loopLength = 0.0;
 		foreach (Track track in Tracks)
 		{
 			if (track.IsValid)
 			{
-				num++;
+				validTrackCount++;
 			}
 		}
-		if (_stagingData?.Length != num)
+		if (_stagingData?.Length != validTrackCount)
 		{
-			if (num == 0)
+			if (validTrackCount == 0)
 			{
 				_stagingData = null;
 			}
 			else
 			{
-				_stagingData = new TrackData[num];
+				_stagingData = new TrackData[validTrackCount];
 			}
 		}
-		int num2 = 0;
+		int stagingIndex = 0;
 		foreach (Track track2 in Tracks)
 		{
 			if (!track2.IsValid)
@@ -218,35 +218,35 @@ public class MultiAudioClipPlayer : AudioClipPlayerBase
 			}
 			// The counting pass and this pass use the same IsValid test, so the array size
 			// matches.
-			ref TrackData reference = ref _stagingData[num2++];
+			ref TrackData reference = ref _stagingData[stagingIndex++];
 			AudioClip target = track2.Clip.Asset;
 			reference.clip = target.Data;
 			reference.volume = MathX.Clamp01(track2.Volume.Value);
 			reference.relativeSpeed = track2.RelativeSpeed.Value;
 			reference.baseRate = target.BaseRate;
 			// Effective duration at this speed, e.g. a 4 s clip at speed 2 lasts 2 s.
-			double num3 = reference.clip.Duration / (double)track2.RelativeSpeed.Value;
-			val = MathX.Max(reference.clip.ChannelCount, val);
-			val2 = MathX.Max(num3, val2);
+			double clipDuration = reference.clip.Duration / (double)track2.RelativeSpeed.Value;
+			maxChannelCount = MathX.Max(reference.clip.ChannelCount, maxChannelCount);
+			maxClipLength = MathX.Max(clipDuration, maxClipLength);
 			// The first valid track sets the loop length; later tracks extend it to a common
 			// multiple.
-			if (b == 0.0)
+			if (loopLength == 0.0)
 			{
-				b = num3;
+				loopLength = clipDuration;
 				continue;
 			}
-			if (!MathX.Approximately(b, num3))
+			if (!MathX.Approximately(loopLength, clipDuration))
 			{
 				// Loop length is the least common multiple in tenths of a second, e.g. 1.5 s and
 				// 2.0 s give 15 and 20, LCM 60, so 6.0 s.
-				int num4 = MathX.RoundToInt(b * 10.0);
-				int num5 = MathX.RoundToInt(num3 * 10.0);
-				b = (double)MathX.LeastCommonMultiple(num4, num5) / 10.0;
+				int loopTenths = MathX.RoundToInt(loopLength * 10.0);
+				int clipTenths = MathX.RoundToInt(clipDuration * 10.0);
+				loopLength = (double)MathX.LeastCommonMultiple(loopTenths, clipTenths) / 10.0;
 			}
 		}
-		_stagingMaxChannelCount = val;
-		_stagingMaxClipLength = val2;
-		_stagingMaxLoopLength = b;
+		_stagingMaxChannelCount = maxChannelCount;
+		_stagingMaxClipLength = maxClipLength;
+		_stagingMaxLoopLength = loopLength;
 		_stagingDataReady = true;
 	}
 }
