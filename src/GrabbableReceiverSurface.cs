@@ -83,7 +83,7 @@ public class GrabbableReceiverSurface : Component, IGrabbableReceiver, IGrabbabl
 			return null;
 		}
 		// float.MaxValue marks "no direction placed"; line 126 turns that into null.
-		float num = float.MaxValue;
+		float nearestDistance = float.MaxValue;
 		float3 globalPosition = grabbable.Slot.GlobalPosition;
 		floatQ globalRotation = grabbable.Slot.GlobalRotation;
 		foreach (float3 direction in Directions)
@@ -92,24 +92,24 @@ public class GrabbableReceiverSurface : Component, IGrabbableReceiver, IGrabbabl
 			// this surface.
 			if (SlotPositioning.PlaceFlat(grabbable.Slot, Slot.LocalDirectionToGlobal(in direction), Slot.LocalScaleToGlobal(MaxDistance), Slot.LocalScaleToGlobal(Offset), Slot.LocalScaleToGlobal(CheckOffset), (ICollider c) => c.Slot.GetComponentInParents<GrabbableReceiverSurface>() == this))
 			{
-				num = Math.Min(MathX.Distance(grabbable.Slot.GlobalPosition, globalPosition), num);
+				nearestDistance = Math.Min(MathX.Distance(grabbable.Slot.GlobalPosition, globalPosition), nearestDistance);
 			}
 			// Restores the original pose after every trial, so each direction starts from the same
 			// pose and the query leaves the object unmoved.
 			grabbable.Slot.GlobalPosition = globalPosition;
 			grabbable.Slot.GlobalRotation = globalRotation;
 		}
-		if (num != float.MaxValue)
+		if (nearestDistance != float.MaxValue)
 		{
-			return num;
+			return nearestDistance;
 		}
 		return null;
 	}
 
 	public void Receive(IGrabbable grabbable, Grabber grabber)
 	{
-		float3 val = grabbable.Slot.GlobalPosition;
-		floatQ val2 = grabbable.Slot.GlobalRotation;
+		float3 startPosition = grabbable.Slot.GlobalPosition;
+		floatQ startRotation = grabbable.Slot.GlobalRotation;
 		foreach (float3 direction in Directions)
 		{
 			// The first direction that places the object is used; the remaining directions
@@ -125,10 +125,10 @@ public class GrabbableReceiverSurface : Component, IGrabbableReceiver, IGrabbabl
 				{
 					// Converts the pre-placement pose into the current parent's space after
 					// reparenting, because the tween animates local fields.
-					val = grabbable.Slot.Parent.GlobalPointToLocal(in val);
-					val2 = grabbable.Slot.Parent.GlobalRotationToLocal(in val2);
-					grabbable.Slot.Position_Field.TweenFrom(val, TweenTime.Value, CurvePreset.Sine, null, null, grabbable.Slot.Parent);
-					grabbable.Slot.Rotation_Field.TweenFrom(val2, TweenTime.Value, CurvePreset.Sine, null, null, grabbable.Slot.Parent);
+					startPosition = grabbable.Slot.Parent.GlobalPointToLocal(in startPosition);
+					startRotation = grabbable.Slot.Parent.GlobalRotationToLocal(in startRotation);
+					grabbable.Slot.Position_Field.TweenFrom(startPosition, TweenTime.Value, CurvePreset.Sine, null, null, grabbable.Slot.Parent);
+					grabbable.Slot.Rotation_Field.TweenFrom(startRotation, TweenTime.Value, CurvePreset.Sine, null, null, grabbable.Slot.Parent);
 				}
 				this.OnLocalReceived?.Invoke(grabbable, grabber);
 				break;

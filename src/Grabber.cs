@@ -242,10 +242,10 @@ public partial class Grabber : UserRootComponent
 		// Priority of the first successful grab. Once it is set, the loop stops at the first
 		// candidate whose priority differs, so one press only takes items of a single priority
 		// tier.
-		int? num = null;
+		int? grabbedPriority = null;
 		foreach (IGrabbable grabbable in grabbables)
 		{
-			if (num.HasValue && grabbable.GrabPriority != num.Value)
+			if (grabbedPriority.HasValue && grabbable.GrabPriority != grabbedPriority.Value)
 			{
 				break;
 			}
@@ -272,7 +272,7 @@ public partial class Grabber : UserRootComponent
 			}
 			if (result)
 			{
-				num = grabbable.GrabPriority;
+				grabbedPriority = grabbable.GrabPriority;
 				if (singleItem)
 				{
 					break;
@@ -342,10 +342,10 @@ public partial class Grabber : UserRootComponent
 				float3 center = boundingSphere.center;
 				// The search radius is the holder's bounding radius times ReleaseCheckRadius,
 				// which defaults to 1.5. For example, a 0.2 radius gives 0.3.
-				float num = boundingSphere.radius * ReleaseCheckRadius;
+				float releaseRadius = boundingSphere.radius * ReleaseCheckRadius;
 				if (!supressEvents)
 				{
-					InformOfReleasedObjects(_grabbedObjects, World, center, num);
+					InformOfReleasedObjects(_grabbedObjects, World, center, releaseRadius);
 				}
 				// Objects no receiver took in this world are offered to userspace receivers too.
 				// Center and radius are converted into userspace coordinates first.
@@ -356,12 +356,12 @@ public partial class Grabber : UserRootComponent
 					List<IGrabbable> grabbableList = Pool.BorrowList<IGrabbable>();
 					grabbableList.AddRange(_grabbedObjects);
 					center = WorldManager.TransferPoint(center, World, Userspace.UserspaceWorld);
-					num = WorldManager.TransferScale(num, World, Userspace.UserspaceWorld);
+					releaseRadius = WorldManager.TransferScale(releaseRadius, World, Userspace.UserspaceWorld);
 					if (!supressEvents)
 					{
 						Userspace.UserspaceWorld.RunSynchronously(delegate
 						{
-							InformOfReleasedObjects(grabbableList, Userspace.UserspaceWorld, center, num);
+							InformOfReleasedObjects(grabbableList, Userspace.UserspaceWorld, center, releaseRadius);
 							Pool.Return(ref grabbableList);
 						});
 					}
@@ -407,19 +407,19 @@ public partial class Grabber : UserRootComponent
 			{
 				// Each object goes to the receiver reporting the smallest receive distance.
 				// Receivers that return null are ignored.
-				float num = float.MaxValue;
-				IGrabbableReceiver grabbableReceiver2 = null;
+				float nearestDistance = float.MaxValue;
+				IGrabbableReceiver nearestReceiver = null;
 				foreach (IGrabbableReceiver item2 in hashSet)
 				{
-					if (item2.GetReceiveDistance(@object, this) is float num2 && num2 < num)
+					if (item2.GetReceiveDistance(@object, this) is float receiveDistance && receiveDistance < nearestDistance)
 					{
-						num = num2;
-						grabbableReceiver2 = item2;
+						nearestDistance = receiveDistance;
+						nearestReceiver = item2;
 					}
 				}
-				if (grabbableReceiver2 != null)
+				if (nearestReceiver != null)
 				{
-					grabbableReceiver2.Receive(@object, this);
+					nearestReceiver.Receive(@object, this);
 					received.Add(@object);
 				}
 			}

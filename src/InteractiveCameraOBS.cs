@@ -374,21 +374,21 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 			}
 			_updateTask = this.StartTask(UpdateStatuses, _updateCancellation.Token);
 		}
-		long num = 0L;
+		long durationMs = 0L;
 		string text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Idle");
 		// Streaming takes priority over recording for the displayed time. When both are active,
 		// the stream duration is shown.
 		if (IsStreaming)
 		{
-			num = _streamingStatus?.Duration ?? 0;
+			durationMs = _streamingStatus?.Duration ?? 0;
 			text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Live");
 		}
 		else if (IsRecording)
 		{
-			num = _recordingStatus?.RecordingDuration ?? 0;
+			durationMs = _recordingStatus?.RecordingDuration ?? 0;
 			text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Recording");
 		}
-		_streamTime.Target.Content.Value = text + ": " + TimeSpan.FromMilliseconds(num).ToString("g", CultureInfo.CurrentCulture);
+		_streamTime.Target.Content.Value = text + ": " + TimeSpan.FromMilliseconds(durationMs).ToString("g", CultureInfo.CurrentCulture);
 		_bytesPerSec.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Bitrate", null, "n", CalculateAverageBytesPerSecond(_streamingStatus));
 		_fps.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.FPS", null, "n", (_obsStats?.FPS ?? 0.0).ToString("F2", CultureInfo.CurrentCulture));
 		_droppedFrames.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.DroppedFrames", null, "n", _streamingStatus?.SkippedFrames ?? 0);
@@ -435,12 +435,12 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 		}
 		// Duration is in milliseconds and is truncated to whole seconds. Any duration under 1000
 		// ms gives 0 and shows "---" rather than dividing by zero.
-		long num = status.Duration / 1000;
-		if (num == 0L)
+		long durationSeconds = status.Duration / 1000;
+		if (durationSeconds == 0L)
 		{
 			return "---";
 		}
-		return UnitFormatting.FormatBytes(status.BytesSent / num, 2);
+		return UnitFormatting.FormatBytes(status.BytesSent / durationSeconds, 2);
 	}
 
 	private void UpdateButton(Button button, OutputState state, string label)

@@ -152,23 +152,23 @@ public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent
 
 	protected override void OnCommonUpdate()
 	{
-		float num = 0f;
+		float fade = 0f;
 		if (Group != null)
 		{
 			float3 choiceGlobalPosition = _group.Target.ChoiceGlobalPosition;
 			float globalRadius = GlobalRadius;
 			float3 globalPosition = base.Slot.GlobalPosition;
 			// Marker inside the sphere fades it: with a global radius of 0.05 and the marker 0.04
-			// away, num2 is -0.01, num is 0.8 and alpha keeps 0.2. At the surface or the centre
-			// num is 0.
-			float num2 = choiceGlobalPosition.Distance(in globalPosition) - globalRadius;
-			if (num2 > 0f)
+			// away, surfaceDistance is -0.01, fade is 0.8 and alpha keeps 0.2. At the surface or the centre
+			// fade is 0.
+			float surfaceDistance = choiceGlobalPosition.Distance(in globalPosition) - globalRadius;
+			if (surfaceDistance > 0f)
 			{
-				num2 /= 2f;
+				surfaceDistance /= 2f;
 			}
-			if (num2 < 0f)
+			if (surfaceDistance < 0f)
 			{
-				num = 1f - -num2 / globalRadius;
+				fade = 1f - -surfaceDistance / globalRadius;
 			}
 		}
 		// Refresh the cached selection before the check below, so a true _lastIsSelected there
@@ -208,7 +208,7 @@ public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent
 		Style.UpdateMaterial(target2, base.Slot, OverrideColor, IsEnabled, flat: false);
 		// Scales the alpha that Style.UpdateMaterial just set, so the fade applies on top of the
 		// style.
-		target2.AlbedoColor.Value = new colorX(target2.AlbedoColor.Value.rgb, target2.AlbedoColor.Value.a * (1f - num));
+		target2.AlbedoColor.Value = new colorX(target2.AlbedoColor.Value.rgb, target2.AlbedoColor.Value.a * (1f - fade));
 		_colliderRadius.Target.Value = Radius;
 		Selected.Value = _lastIsSelected;
 	}

@@ -61,16 +61,16 @@ public class LegacySettingsData : Component
 	// 1, and the quoted "b.c" stays one key for the later steps.
 	private static int GetPathSeparatorIndex(string path)
 	{
-		bool flag = false;
+		bool inQuotes = false;
 		for (int i = 0; i < path.Length; i++)
 		{
 			switch (path[i])
 			{
 			case '"':
-				flag = !flag;
+				inQuotes = !inQuotes;
 				break;
 			case '.':
-				if (!flag)
+				if (!inQuotes)
 				{
 					return i;
 				}
@@ -83,12 +83,12 @@ public class LegacySettingsData : Component
 	private SyncVar GetSetting(string path, SyncDictionary<string, SyncVar> root)
 	{
 		string key;
-		int num = GetPathSeparatorIndex(path);
-		if (num >= 0)
+		int separatorIndex = GetPathSeparatorIndex(path);
+		if (separatorIndex >= 0)
 		{
 			// Quotes stay part of the key, so stored keys must contain them too.
-			key = path.Substring(0, num);
-			path = path.Substring(num + 1);
+			key = path.Substring(0, separatorIndex);
+			path = path.Substring(separatorIndex + 1);
 		}
 		else
 		{

@@ -195,23 +195,23 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 			MarkChangeDirty();
 			return;
 		}
-		int num = 0;
-		int num2 = 0;
+		int validTrackCount = 0;
+		int maxChannelCount = 0;
 		foreach (Track track in Tracks)
 		{
 			if (track.IsValid)
 			{
-				num++;
-				num2 = MathX.Max(track.ChannelCount, num2);
+				validTrackCount++;
+				maxChannelCount = MathX.Max(track.ChannelCount, maxChannelCount);
 			}
 		}
 		// The buffer is reused when the valid track count is unchanged, so every field must be
 		// rewritten below.
-		if (_stagingData?.Length != num)
+		if (_stagingData?.Length != validTrackCount)
 		{
-			if (num > 0)
+			if (validTrackCount > 0)
 			{
-				_stagingData = new TrackData[num];
+				_stagingData = new TrackData[validTrackCount];
 			}
 			else
 			{
@@ -221,12 +221,12 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 		}
 		// Entries are packed in list order skipping invalid tracks, which keeps indices aligned
 		// with the count computed above.
-		int num3 = 0;
+		int stagingIndex = 0;
 		foreach (Track track2 in Tracks)
 		{
 			if (track2.IsValid)
 			{
-				ref TrackData reference = ref _stagingData[num3++];
+				ref TrackData reference = ref _stagingData[stagingIndex++];
 				reference.clip = track2.Clip.Asset.Data;
 				reference.startPos = track2.StartPosition;
 				reference.endPos = track2.EndPosition;
@@ -237,7 +237,7 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 				reference.endVolumeFadeRatio = track2.EndVolumeTransitionRatio;
 			}
 		}
-		ChannelCount = num2;
+		ChannelCount = maxChannelCount;
 		_stagingDataReady = true;
 	}
 

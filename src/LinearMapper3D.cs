@@ -37,12 +37,12 @@ public class LinearMapper3D : Component
 			{
 				float3 minimum = TargetMin.Value;
 				float3 maximum = TargetMax.Value;
-				float num = MathX.LineInverseLerp(in minimum, in maximum, in value);
+				float lerp = MathX.LineInverseLerp(in minimum, in maximum, in value);
 				if (Clamp.Value)
 				{
-					num = MathX.Clamp01(num);
+					lerp = MathX.Clamp01(lerp);
 				}
-				Source.Target.Value = MathX.LerpUnclamped(SourceMin.Value, SourceMax.Value, num);
+				Source.Target.Value = MathX.LerpUnclamped(SourceMin.Value, SourceMax.Value, lerp);
 			}
 		});
 	}
@@ -55,17 +55,17 @@ public class LinearMapper3D : Component
 			return;
 		}
 		// A missing source reads as 0.
-		float num = Source.Target?.Value ?? 0f;
+		float sourceValue = Source.Target?.Value ?? 0f;
 		// With SourceMin 0 and SourceMax 2, a value of 1 gives 0.5, the midpoint of the targets.
 		// Unclamped, 3 gives 1.5.
-		float num2 = MathX.InverseLerp(SourceMin.Value, SourceMax.Value, num);
+		float lerp = MathX.InverseLerp(SourceMin.Value, SourceMax.Value, sourceValue);
 		if (Clamp.Value)
 		{
-			num2 = MathX.Clamp01(num2);
+			lerp = MathX.Clamp01(lerp);
 		}
 		IField<float3> field = Target.Target;
 		float3 minimum = TargetMin.Value;
 		float3 maximum = TargetMax.Value;
-		field.Value = MathX.LerpUnclamped(in minimum, in maximum, num2);
+		field.Value = MathX.LerpUnclamped(in minimum, in maximum, lerp);
 	}
 }

@@ -90,12 +90,12 @@ public class MergedWorldData
 	/// </summary>
 	public void UpdateSession(SessionInfo session)
 	{
-		int num = SessionInfoIndex(session);
-		if (num < 0)
+		int sessionIndex = SessionInfoIndex(session);
+		if (sessionIndex < 0)
 		{
 			throw new InvalidOperationException("This data doesn't contain session with the same session id");
 		}
-		sessions[num] = session;
+		sessions[sessionIndex] = session;
 	}
 
 	public void RemoveSession(SessionInfo session)
@@ -105,12 +105,12 @@ public class MergedWorldData
 
 	public void RemoveSession(string sessionId)
 	{
-		int num = SessionInfoIndex(sessionId);
-		if (num < 0)
+		int sessionIndex = SessionInfoIndex(sessionId);
+		if (sessionIndex < 0)
 		{
 			throw new InvalidOperationException("This data doesn't contain session with the same session id");
 		}
-		sessions.RemoveAt(num);
+		sessions.RemoveAt(sessionIndex);
 	}
 
 	public int SessionInfoIndex(SessionInfo session)
@@ -280,12 +280,12 @@ public class MergedWorldData
 	{
 		get
 		{
-			int num = sessions.Count + worlds.Count;
+			int entryCount = sessions.Count + worlds.Count;
 			if (HasRecord)
 			{
-				num++;
+				entryCount++;
 			}
-			return num > 1;
+			return entryCount > 1;
 		}
 	}
 

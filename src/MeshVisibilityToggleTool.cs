@@ -55,15 +55,15 @@ public class MeshVisibilityToggleTool : BuilderActionTool
 		slot.GetComponentsInChildren(list);
 		if (list.Count > 0)
 		{
-			List<IHighlightable> list2 = Pool.BorrowList<IHighlightable>();
+			List<IHighlightable> changedRenderers = Pool.BorrowList<IHighlightable>();
 			foreach (MeshRenderer item in list)
 			{
 				// Marks renderers this press actually changed, so only those flash.
-				bool flag = false;
+				bool isChanged = false;
 				if (item.Enabled != enable)
 				{
 					item.Enabled = enable;
-					flag = true;
+					isChanged = true;
 				}
 				if (enable)
 				{
@@ -73,23 +73,23 @@ public class MeshVisibilityToggleTool : BuilderActionTool
 					if (shadowCastMode.HasValue && item.ShadowCastMode.Value != shadowCastMode.Value)
 					{
 						item.ShadowCastMode.Value = shadowCastMode.Value;
-						flag = true;
+						isChanged = true;
 					}
 				}
-				if (flag)
+				if (isChanged)
 				{
-					list2.Add(item);
+					changedRenderers.Add(item);
 				}
 			}
 			// Showing meshes that are already visible with the shadow mode kept changes nothing,
 			// so there is no flash and no vibration.
-			if (list2.Count > 0)
+			if (changedRenderers.Count > 0)
 			{
-				HighlightHelper.FlashHighlight(list2, new colorX(0.2f, 0.5f, 0.5f, 1f, ColorProfile.sRGB));
+				HighlightHelper.FlashHighlight(changedRenderers, new colorX(0.2f, 0.5f, 0.5f, 1f, ColorProfile.sRGB));
 				HapticHelper.TryVibrateLong(Slot);
 			}
 			// Each borrowed list goes back to the pool even when it holds no renderers.
-			Pool.Return(ref list2);
+			Pool.Return(ref changedRenderers);
 		}
 		Pool.Return(ref list);
 	}

@@ -27,20 +27,20 @@ public class MultiTextureFader<A> : Component where A : class, ITexture
 	{
 		IAssetProvider<A> target = null;
 		IAssetProvider<A> target2 = null;
-		float num;
+		float blend;
 		if (Textures.Count > 0)
 		{
 			// The whole part of Position picks the first texture and the next one wraps around.
 			// For example, Position 4.25 with 3 textures gives indices 1 and 2, blended at 0.25.
-			int num2 = ((int)Math.Floor(Position.Value % (float)Textures.Count) + Textures.Count) % Textures.Count;
-			target = Textures[num2 % Textures.Count];
-			target2 = Textures[(num2 + 1) % Textures.Count];
+			int firstIndex = ((int)Math.Floor(Position.Value % (float)Textures.Count) + Textures.Count) % Textures.Count;
+			target = Textures[firstIndex % Textures.Count];
+			target2 = Textures[(firstIndex + 1) % Textures.Count];
 		}
-		num = Position.Value.Frac();
+		blend = Position.Value.Frac();
 		// Near-whole positions show only the first texture, with no blend.
-		if (num.Approximately(0f, 1E-06f))
+		if (blend.Approximately(0f, 1E-06f))
 		{
-			num = 0f;
+			blend = 0f;
 			target2 = null;
 		}
 		if (FirstTexture.IsLinkValid)
@@ -53,7 +53,7 @@ public class MultiTextureFader<A> : Component where A : class, ITexture
 		}
 		if (Lerp.IsLinkValid)
 		{
-			Lerp.Target.Value = num;
+			Lerp.Target.Value = blend;
 		}
 	}
 }

@@ -103,20 +103,20 @@ namespace FenrefenEngine
         private bool UpdateCanvasOffset()
         {
             int canvasOffset = _canvasOffset;
-            int num = _registeredCanvas?.LastRendererCount ?? 0;
-            int num2 = MathX.Min(num * 2, 512);
-            if (num > _canvasOffset)
+            int rendererCount = _registeredCanvas?.LastRendererCount ?? 0;
+            int slack = MathX.Min(rendererCount * 2, 512);
+            if (rendererCount > _canvasOffset)
             {
-                _canvasOffset = MathX.Max(16, num + num2);
+                _canvasOffset = MathX.Max(16, rendererCount + slack);
             }
             else
             {
-                num += num2;
-                int num3 = _canvasOffset - num;
-                int num4 = MathX.Max(16, _canvasOffset / 2);
-                if (num3 > num4)
+                rendererCount += slack;
+                int excess = _canvasOffset - rendererCount;
+                int shrinkThreshold = MathX.Max(16, _canvasOffset / 2);
+                if (excess > shrinkThreshold)
                 {
-                    _canvasOffset = num;
+                    _canvasOffset = rendererCount;
                 }
             }
             return canvasOffset != _canvasOffset;
