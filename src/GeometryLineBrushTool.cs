@@ -180,10 +180,10 @@ public partial class GeometryLineBrushTool : BrushTool
 	{
 		// delta 0.1 scales every MaxSize by 1.1. delta -1 makes them zero, and anything below -1
 		// makes them negative.
-		float num = 1f + delta;
+		float scaleFactor = 1f + delta;
 		foreach (Line lineStyle in LineStyles)
 		{
-			lineStyle.MaxSize.Value *= num;
+			lineStyle.MaxSize.Value *= scaleFactor;
 		}
 	}
 
@@ -302,11 +302,11 @@ public partial class GeometryLineBrushTool : BrushTool
 			int index = line.Positions.Count - 1;
 			// e.g. pressure 0.5 with MaxSize 0.02 gives 0.01. With pressure ignored, the size is
 			// always MaxSize.
-			float num = ((!PressureAffectsSize.Value) ? 1f : Pressure.Value) * line2.MaxSize.Value;
+			float pointSize = ((!PressureAffectsSize.Value) ? 1f : Pressure.Value) * line2.MaxSize.Value;
 			// Points are stored in the stroke slot's local space, and that slot was placed at the
 			// tip when the stroke began.
 			line.Positions[index] = _stroke.GlobalPointToLocal(ComputeGlobalPoint(line2, Position.Value));
-			line.Scales[index] = num;
+			line.Scales[index] = pointSize;
 			if (line2.ColorMode.Value == LineColorMode.ContinuousVertexColor)
 			{
 				line.Colors[index] = line2.Color.Value;
@@ -317,7 +317,7 @@ public partial class GeometryLineBrushTool : BrushTool
 				line.Orientations[index] = _stroke.GlobalRotationToLocal(in globalRotation);
 			}
 			// This is overwritten for every style, so the last style in the list sets _lastSize.
-			_lastSize = num;
+			_lastSize = pointSize;
 		}
 	}
 

@@ -58,23 +58,23 @@ public class GrabbableSetterTool : BuilderActionTool
 			grabbable = hitInfo.Collider.Slot.GetComponent<Grabbable>();
 		}
 
-		bool flag = false;
+		bool isChanged = false;
 		if (grabbable == null && enable)
 		{
 			grabbable = GetHitTarget(hitInfo).AttachComponent<Grabbable>();
-			flag = true;
+			isChanged = true;
 		}
 
 		if (grabbable != null)
 		{
 			// Feedback fires only when a component was added or its enabled or scalable state
 			// actually changes, so repeat clicks stay silent.
-			flag |= (grabbable.Enabled != enable || grabbable.Scalable.Value != SetScalable);
+			isChanged |= (grabbable.Enabled != enable || grabbable.Scalable.Value != SetScalable);
 			grabbable.Enabled = enable;
 			grabbable.Scalable.Value = SetScalable;
 		}
 
-		if (flag)
+		if (isChanged)
 		{
 			HapticHelper.TryVibrateLong(Slot);
 			// The flag is set only where grabbable is non-null, so grabbable.Slot can be read

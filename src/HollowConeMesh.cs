@@ -75,14 +75,14 @@ public class HollowConeMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool geometryChanged = false;
 		// The tube is rebuilt only when the segment count changes, because that alters the vertex
 		// layout; other values are applied to the existing shape.
 		if (tube == null || tube.Segments != _segments)
 		{
 			((MeshXShape)tube)?.Remove();
 			tube = new ConicalTube((TriangleSubmesh)meshx, _segments);
-			flag = true;
+			geometryChanged = true;
 		}
 		tube.Height = _height;
 		tube.LowerOuterRadius = _outerRadiusBase;
@@ -94,6 +94,6 @@ public class HollowConeMesh : ProceduralMesh
 		tube.UVScale = _uvScale;
 		((MeshXShape)tube).Update();
 		// Geometry is flagged for upload only after a rebuild; otherwise only vertex data changed.
-		uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+		uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
 	}
 }

@@ -43,14 +43,14 @@ public class HoverPlayback : Component, ITouchable, IComponent, IComponentBase, 
 		}
 		// Playback is wanted while the chosen event, hover or touch, is at Begin or Stay. Any
 		// other state pauses it.
-		bool flag = ((!(Trigger == PlayTrigger.Hover)) ? (eventInfo.touch == EventState.Begin || eventInfo.touch == EventState.Stay) : (eventInfo.hover == EventState.Begin || eventInfo.hover == EventState.Stay));
+		bool isTriggered = ((!(Trigger == PlayTrigger.Hover)) ? (eventInfo.touch == EventState.Begin || eventInfo.touch == EventState.Stay) : (eventInfo.hover == EventState.Begin || eventInfo.hover == EventState.Stay));
 		// Acting only when the wanted and actual states differ means repeated Stay events don't
 		// restart playback.
-		if (flag && !Target.Target.IsPlaying)
+		if (isTriggered && !Target.Target.IsPlaying)
 		{
 			Play();
 		}
-		if (!flag && Target.Target.IsPlaying)
+		if (!isTriggered && Target.Target.IsPlaying)
 		{
 			Target.Target.Pause();
 		}

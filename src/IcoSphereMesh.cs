@@ -51,21 +51,21 @@ public class IcoSphereMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool geometryChanged = false;
 		// Flat shading and subdivision level change topology, so either one forces a new sphere;
 		// radius and face settings are applied in place.
 		if (icosphere == null || icosphere.FlatShading != _flatShading || icosphere.Subdivisions != _subdiv)
 		{
 			((MeshXShape)icosphere)?.Remove();
 			icosphere = new IcoSphere((TriangleSubmesh)meshx, _subdiv, _flatShading);
-			flag = true;
+			geometryChanged = true;
 		}
 		icosphere.Radius = _radius;
 		icosphere.FlatFaceExtrude = _flatFaceExtrude;
 		icosphere.FlatFaceScale = _flatFaceScale;
 		((MeshXShape)icosphere).Update();
 		OnIcosphereUpdated(icosphere);
-		uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+		uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
 	}
 
 	public override void CreateCollider()

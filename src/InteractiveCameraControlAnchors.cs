@@ -82,11 +82,11 @@ public class InteractiveCameraControlAnchors : LegacyCanvasPanel
 				InteractiveCameraAnchor interactiveCameraAnchor = anchors[i];
 				Button button2 = anchorButtons[i];
 				button2.LabelText = $"{i + 1}: {interactiveCameraAnchor.Slot.Name}";
-				bool flag = _cameraControl.Target.FocusedWorldCamera?.ActiveAnchor.Target == interactiveCameraAnchor;
+				bool isActiveAnchor = _cameraControl.Target.FocusedWorldCamera?.ActiveAnchor.Target == interactiveCameraAnchor;
 				// The active anchor stays clickable; any other anchor is disabled while it is in
 				// use.
-				button2.Enabled = flag || !interactiveCameraAnchor.InUse.Value;
-				colorX colorX = (flag ? RadiantUI_Constants.Sub.GREEN : RadiantUI_Constants.BUTTON_COLOR);
+				button2.Enabled = isActiveAnchor || !interactiveCameraAnchor.InUse.Value;
+				colorX colorX = (isActiveAnchor ? RadiantUI_Constants.Sub.GREEN : RadiantUI_Constants.BUTTON_COLOR);
 				button2.SetColors(in colorX);
 			}
 			// The message is created only if none exists, so repeated empty refreshes add no

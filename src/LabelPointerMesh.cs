@@ -121,14 +121,14 @@ public class LabelPointerMesh : ProceduralMesh
 
 	protected override void UpdateMeshData(MeshX meshx)
 	{
-		bool flag = false;
+		bool geometryChanged = false;
 		// Switching between one- and two-sided changes the triangle set, so the pointer is
 		// rebuilt; other inputs update it in place.
 		if (pointer == null || pointer.DualSided != _dualSided)
 		{
 			((MeshXShape)pointer)?.Remove();
 			pointer = new LabelPointer((TriangleSubmesh)meshx, _dualSided);
-			flag = true;
+			geometryChanged = true;
 		}
 		// Invalid vectors fall back to zero and invalid scalars to 0, so NaN input cannot reach
 		// the generated vertices.
@@ -139,7 +139,7 @@ public class LabelPointerMesh : ProceduralMesh
 		pointer.Width = MathX.FilterInvalid(_width, 0f);
 		pointer.ExpandLerp = MathX.FilterInvalid(_expandLerp, 0f);
 		((MeshXShape)pointer).Update();
-		uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+		uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
 	}
 
 	/// <summary>

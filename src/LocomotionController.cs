@@ -45,8 +45,8 @@ public partial class LocomotionController : UserRootComponent
 				ActiveModuleIndex.Value = -1;
 				return;
 			}
-			int num = LocomotionModules.IndexOf(value);
-			if (num < 0)
+			int moduleIndex = LocomotionModules.IndexOf(value);
+			if (moduleIndex < 0)
 			{
 				UniLog.Warning("Assigned Active Module isn't in the list of LocomotionModules, adding.");
 				LocomotionModules.Add(value);
@@ -54,7 +54,7 @@ public partial class LocomotionController : UserRootComponent
 			}
 			else
 			{
-				ActiveModuleIndex.Value = num;
+				ActiveModuleIndex.Value = moduleIndex;
 			}
 			// Validation may move to another permitted module or clear the selection.
 			ValidateLocomotionMode();

@@ -124,13 +124,13 @@ public static partial class MaterialOptimizer
 					IAssetProvider<Material> assetProvider2 = item2.Value[j];
 					// Walked backwards so removing a match keeps the indices still to check valid;
 					// the lower-index item always survives.
-					for (int num = item2.Value.Count - 1; num > j; num--)
+					for (int laterIndex = item2.Value.Count - 1; laterIndex > j; laterIndex--)
 					{
-						IAssetProvider<Material> assetProvider3 = item2.Value[num];
+						IAssetProvider<Material> assetProvider3 = item2.Value[laterIndex];
 						if (AreMaterialsSame(assetProvider2, assetProvider3))
 						{
 							replacements.Add(assetProvider3, assetProvider2);
-							item2.Value.RemoveAt(num);
+							item2.Value.RemoveAt(laterIndex);
 							count++;
 						}
 					}

@@ -226,9 +226,9 @@ public class MaterialTool : OrbCartridgeTool
 			}
 			if (assetProvider != null)
 			{
-				Slot slot2 = base.World.AddSlot(AssetProviderHelper.GetSlot(assetProvider).Name);
-				MaterialOrb.ConstructMaterialOrb(assetProvider, slot2, 1f);
-				SnapTarget.TrySnap(slot2, force: true);
+				Slot orbSlot = base.World.AddSlot(AssetProviderHelper.GetSlot(assetProvider).Name);
+				MaterialOrb.ConstructMaterialOrb(assetProvider, orbSlot, 1f);
+				SnapTarget.TrySnap(orbSlot, force: true);
 			}
 		}
 	}

@@ -27,11 +27,11 @@ public class MazeWallData
 	{
 		Size = size;
 		Cells = new Wall[size.x, size.y];
-		for (int num = 0; num < size.y; num++)
+		for (int y = 0; y < size.y; y++)
 		{
-			for (int num2 = 0; num2 < size.x; num2++)
+			for (int x = 0; x < size.x; x++)
 			{
-				Cells[num2, num] = Wall.Left | Wall.Top | Wall.Right | Wall.Bottom;
+				Cells[x, y] = Wall.Left | Wall.Top | Wall.Right | Wall.Bottom;
 			}
 		}
 	}

@@ -182,18 +182,18 @@ public static class ModelExporter
 			// Strips a dotted suffix, e.g. "Rock.v2" becomes "Rock".
 			string fileName = Path.GetFileNameWithoutExtension(baseName);
 
-			int num = 0;
+			int suffixIndex = 0;
 			string result;
 			do
 			{
 				var str = fileName;
 				// Repeats of "Brick" give "textures/Brick.png", then "textures/Brick_0001.png",
 				// then "textures/Brick_0002.png".
-				if (num > 0) str += "_" + num.ToString("D4");
+				if (suffixIndex > 0) str += "_" + suffixIndex.ToString("D4");
 				str += extension;
 
 				result = Path.Combine(path, str);
-				num++;
+				suffixIndex++;
 			}
 			while (filePaths.Contains(result));
 			filePaths.Add(result);

@@ -168,10 +168,10 @@ namespace FenrefenEngine
 		{
 			filename = Path.GetFileNameWithoutExtension(filename);
 			string text = filename.ToLower();
-			int num = text.LastIndexOf('_');
-			if (num >= 0)
+			int underscoreIndex = text.LastIndexOf('_');
+			if (underscoreIndex >= 0)
 			{
-				text = text.Substring(num + 1);
+				text = text.Substring(underscoreIndex + 1);
 			}
 			return text;
 		}

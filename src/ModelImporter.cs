@@ -513,9 +513,9 @@ public static partial class ModelImporter
         Matrix4x4 globalToLocal2 = localToGlobal2;
         globalToLocal2.Inverse();
 
-        foreach (int num in node.MeshIndices)
+        foreach (int meshIndex in node.MeshIndices)
         {
-            foreach (Bone bone in scene.Meshes[num].Bones)
+            foreach (Bone bone in scene.Meshes[meshIndex].Bones)
             {
                 // Each bone is removed once it has been converted, so a bone shared between meshes
                 // gets its offset rewritten only the first time it is seen.

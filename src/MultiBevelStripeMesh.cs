@@ -248,7 +248,7 @@ public class MultiBevelStripeMesh : ProceduralMesh
     {
         // A change in stripe count alone marks geometry changed, even if every remaining stripe
         // reports no change.
-        bool flag = _generators.Count != _stripes.Count;
+        bool geometryChanged = _generators.Count != _stripes.Count;
         while (_generators.Count < _stripes.Count)
         {
             _generators.Add(new BevelStripe(meshx));
@@ -261,9 +261,9 @@ public class MultiBevelStripeMesh : ProceduralMesh
         }
         for (int i = 0; i < _generators.Count; i++)
         {
-            _stripes[i].Update(_generators[i], ref flag);
+            _stripes[i].Update(_generators[i], ref geometryChanged);
         }
-        uploadHint[MeshUploadHint.Flag.Geometry] = flag;
+        uploadHint[MeshUploadHint.Flag.Geometry] = geometryChanged;
         Pool.Return(ref _stripes);
     }
 

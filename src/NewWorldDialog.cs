@@ -199,10 +199,10 @@ namespace FenrefenEngine
 				foreach (WorldPreset preset in _presets)
 				{
 					UIBuilder uIBuilder2 = ui;
-					LocaleString text2 = preset.Name;
+					LocaleString presetName = preset.Name;
 					// Each radio's value is its index in _presets, so _presetIndex picks the
 					// preset by position.
-					uIBuilder2.ValueRadio(in text2, _presetIndex, group++);
+					uIBuilder2.ValueRadio(in presetName, _presetIndex, group++);
 				}
 			}
 			else if (customPresetUI == null)
