@@ -36,16 +36,16 @@ public class FontDataManager : Component
             value = [];
             _materials.Add(atlas, value);
         }
-        if (value.TryGetValue(template, out var value2))
+        if (value.TryGetValue(template, out var materialCopy))
         {
-            return value2;
+            return materialCopy;
         }
-        value2 = Slot.AddSlot().DuplicateComponent(template);
+        materialCopy = Slot.AddSlot().DuplicateComponent(template);
         // Subscribes once per copy, so a template used with several atlases subscribes several
         // times. Later runs of the handler find nothing left to remove.
         template.Destroyed += MaterialTemplateDestroyed;
         FontAtlasTexture texture = GetTexture(atlas);
-        ITextMaterial textMaterial = value2 as ITextMaterial;
+        ITextMaterial textMaterial = materialCopy as ITextMaterial;
         if (textMaterial != null)
         {
             // Render method and pixel range come from the atlas, not the template.
@@ -53,14 +53,14 @@ public class FontDataManager : Component
             textMaterial.PixelRange.Value = atlas.Atlas.PixelRange;
             textMaterial.FontAtlas.Target = texture;
         }
-        else if (value2 is ICommonMaterial commonMaterial)
+        else if (materialCopy is ICommonMaterial commonMaterial)
         {
             commonMaterial.MainTexture = texture;
         }
         // Pairs members by index, which relies on the copy having the same type as the template.
-        for (int i = 0; i < value2.SyncMemberCount; i++)
+        for (int i = 0; i < materialCopy.SyncMemberCount; i++)
         {
-            ISyncMember syncMember = value2.GetSyncMember(i);
+            ISyncMember syncMember = materialCopy.GetSyncMember(i);
             ISyncMember syncMember2 = template.GetSyncMember(i);
             if (syncMember is AssetRef<Shader> assetRef)
             {
@@ -92,8 +92,8 @@ public class FontDataManager : Component
                 field.DriveFrom(syncMember2 as IField);
             }
         }
-        value.Add(template, value2);
-        return value2;
+        value.Add(template, materialCopy);
+        return materialCopy;
     }
 
     /// <summary>
@@ -157,9 +157,9 @@ public class FontDataManager : Component
             }
             _materials.Remove(atlas);
         }
-        if (_textures.TryGetValue(atlas, out var value2))
+        if (_textures.TryGetValue(atlas, out var atlasTexture))
         {
-            value2.Destroy();
+            atlasTexture.Destroy();
             _textures.Remove(atlas);
         }
     }

@@ -479,12 +479,12 @@ public partial class Grabber : UserRootComponent
 
 	private Slot GrabbableGetDestroyRoot(Slot root)
 	{
-		Slot obj = GrabbableGetComponentInParents<IDestroyRoot>(root, (IDestroyRoot r) => r.Enabled)?.Slot;
-		if (obj == null)
+		Slot destroyRoot = GrabbableGetComponentInParents<IDestroyRoot>(root, (IDestroyRoot r) => r.Enabled)?.Slot;
+		if (destroyRoot == null)
 		{
-			obj = root;
+			destroyRoot = root;
 		}
-		return obj;
+		return destroyRoot;
 	}
 
 	public T GrabbableGetComponentInParents<T>(Slot root, Predicate<T> filter = null, bool excludeDisabled = false) where T : class

@@ -22,9 +22,9 @@ public class InspectorTool : Tool
 			slot.GlobalPosition = Tip;
 			slot.Forward = Slot.Forward;
 			SceneInspector sceneInspector = slot.AttachComponent<SceneInspector>();
-			if (current.Collider.Slot.GetObjectRoot() is Slot slot2)
+			if (current.Collider.Slot.GetObjectRoot() is Slot objectRoot)
 			{
-				sceneInspector.Root.Target = slot2;
+				sceneInspector.Root.Target = objectRoot;
 			}
 		}
 	}
@@ -37,8 +37,8 @@ public class InspectorTool : Tool
 		Slot slot = World.AddSlot("Inspector");
 		slot.GlobalPosition = Tip;
 		slot.Forward = Slot.Forward;
-		SceneInspector obj = slot.AttachComponent<SceneInspector>();
+		SceneInspector inspector = slot.AttachComponent<SceneInspector>();
 		Slot rootSlot = World.RootSlot;
-		obj.Root.Target = rootSlot;
+		inspector.Root.Target = rootSlot;
 	}
 }

@@ -81,8 +81,8 @@ public class InteractionHandlerPermissions : PermissionsComponent
 		foreach (ToolRule toolRule in ToolRules)
 		{
 			// A rule matches the exact type only, or subclasses too when IncludeDerived is set.
-			bool flag = ((!toolRule.IncludeDerived) ? (type == toolRule.Type.Value) : type.InheritsFrom(toolRule.Type.Value));
-			if (flag)
+			bool ruleMatches = ((!toolRule.IncludeDerived) ? (type == toolRule.Type.Value) : type.InheritsFrom(toolRule.Type.Value));
+			if (ruleMatches)
 			{
 				return toolRule.Allow.Value;
 			}

@@ -58,24 +58,24 @@ public class Laser : Component
 
 	protected override void OnAttach()
 	{
-		AttachedModel<SegmentMesh, PBS_RimMetallic> obj = Slot.AttachMesh<SegmentMesh, PBS_RimMetallic>();
+		AttachedModel<SegmentMesh, PBS_RimMetallic> model = Slot.AttachMesh<SegmentMesh, PBS_RimMetallic>();
 		// The ray driver sits on the laser's own slot, next to the mesh.
 		RayDriver componentInChildren = Slot.AttachComponent<RayDriver>();
-		obj.mesh.HighPriorityIntegration.Value = true;
+		model.mesh.HighPriorityIntegration.Value = true;
 		// A thin beam needs no shadow.
-		obj.renderer.ShadowCastMode.Value = ShadowCastMode.Off;
-		_material.Target = obj.material;
+		model.renderer.ShadowCastMode.Value = ShadowCastMode.Off;
+		_material.Target = model.material;
 		_rayDriver.Target = componentInChildren;
-		_meshRenderer.Target = obj.renderer;
+		_meshRenderer.Target = model.renderer;
 		// Same value as DEFAULT_RADIUS.
-		obj.mesh.Radius.Value = 0.0025f;
+		model.mesh.Radius.Value = 0.0025f;
 		SetColor(new colorX(1f, 0.1f, 0.1f));
-		obj.material.Transparent.Value = true;
-		obj.material.Metallic.Value = 0.6f;
-		obj.material.Smoothness.Value = 0.8f;
-		obj.material.RimPower.Value = 1f;
+		model.material.Transparent.Value = true;
+		model.material.Metallic.Value = 0.6f;
+		model.material.Smoothness.Value = 0.8f;
+		model.material.RimPower.Value = 1f;
 		// The ray driver writes the segment's endpoints, so the drawn beam follows the ray.
-		componentInChildren.PointA.Target = obj.mesh.PointA;
-		componentInChildren.PointB.Target = obj.mesh.PointB;
+		componentInChildren.PointA.Target = model.mesh.PointA;
+		componentInChildren.PointB.Target = model.mesh.PointB;
 	}
 }

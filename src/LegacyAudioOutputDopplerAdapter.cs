@@ -17,7 +17,7 @@ public class LegacyAudioOutputDopplerAdapter : FieldAdapter<float>
 		{
 			return 0f;
 		}
-		float num = SpatialBlend.Target?.Value ?? 1f;
-		return value * num;
+		float spatialBlend = SpatialBlend.Target?.Value ?? 1f;
+		return value * spatialBlend;
 	}
 }

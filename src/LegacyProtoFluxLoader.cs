@@ -364,10 +364,10 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                             Slot slot = protoFluxNode.Slot.Parent.AddSlot("INJECTED GLOBALREF DRIVER");
                             slot.CopyTransform(protoFluxNode.Slot);
                             IDrive drive = (IDrive)slot.AttachComponent(ProtoFluxHelper.GetDriverNode(type));
-                            ISyncRef obj = ((ProtoFluxNode)drive).NodeInputs.First();
+                            ISyncRef driverInput = ((ProtoFluxNode)drive).NodeInputs.First();
                             if (objectOrNull is INodeOutput)
                             {
-                                obj.Target = objectOrNull;
+                                driverInput.Target = objectOrNull;
                             }
                             else
                             {
@@ -376,7 +376,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                                 // with the value type as its first argument.
                                 ISource nodeOutput = (ISource)protoFluxNode.Slot.Parent.AddSlot("INJECTED SOURCE FOR GLOBALREF DRIVER").AttachComponent(ProtoFluxHelper.GetSourceNode(objectOrNull.GetType().GenericTypeArguments[0]));
                                 nodeOutput.TrySetRootSource(objectOrNull);
-                                obj.Target = nodeOutput;
+                                driverInput.Target = nodeOutput;
                             }
 
                             drive.TrySetRootTarget(globalValueProxy.ValueElement);

@@ -29,10 +29,10 @@ public class LegacySettingsData : Component
 	// exists.
 	public async Task TrySetFromVariable<T>(string path, Action<T> onFound)
 	{
-		LocalDB.VariableResult<T> obj = await base.Engine.LocalDB.TryReadVariableAsync<T>(path);
-		if (obj.hasValue)
+		LocalDB.VariableResult<T> variable = await base.Engine.LocalDB.TryReadVariableAsync<T>(path);
+		if (variable.hasValue)
 		{
-			onFound((T)obj.value);
+			onFound((T)variable.value);
 		}
 		else
 		{

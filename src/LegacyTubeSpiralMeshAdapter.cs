@@ -21,11 +21,11 @@ namespace FenrefenEngine
 		protected override void OnChanges()
 		{
 			base.OnChanges();
-			float num = UpwardTrend.Value * Length.Value;
+			float height = UpwardTrend.Value * Length.Value;
 			// Each target is written only while its drive link is valid.
 			if (EndPoint.IsLinkValid)
 			{
-				EndPoint.Target.Value = new float3(0f, num, 0f);
+				EndPoint.Target.Value = new float3(0f, height, 0f);
 			}
 			if (CoilCount.IsLinkValid)
 			{

@@ -388,25 +388,25 @@ public abstract class LegacyWorldItem : Component
 	{
 		return SharedComponents.GetSharedComponentOrCreate(world, "WorldIconFontCollection", delegate(FontCollection collection)
 		{
-			DynamicSpriteFont obj = world.RootSlot.AttachComponent<DynamicSpriteFont>();
-			obj.MaxSize.Value = 64;
-			obj.AddSprite("host", OfficialAssets.Graphics.Badges.Host, 1.25f);
-			obj.AddSprite("mobile", OfficialAssets.Graphics.Badges.Mobile, 1.25f);
-			obj.AddSprite("linux", OfficialAssets.Graphics.Badges.Linux, 1.25f);
-			obj.AddSprite("headless", OfficialAssets.Graphics.Badges.Headless, 1.25f);
-			obj.AddSprite("multiple", OfficialAssets.Graphics.Icons.Dash.SaveWorldCopy, 1.25f);
-			obj.AddSprite("featured", OfficialAssets.Graphics.Icons.World_Categories.FeaturedRibbon, 1.25f);
-			obj.AddSprite("people", OfficialAssets.Graphics.Icons.Dash.Contacts, 1.25f);
+			DynamicSpriteFont spriteFont = world.RootSlot.AttachComponent<DynamicSpriteFont>();
+			spriteFont.MaxSize.Value = 64;
+			spriteFont.AddSprite("host", OfficialAssets.Graphics.Badges.Host, 1.25f);
+			spriteFont.AddSprite("mobile", OfficialAssets.Graphics.Badges.Mobile, 1.25f);
+			spriteFont.AddSprite("linux", OfficialAssets.Graphics.Badges.Linux, 1.25f);
+			spriteFont.AddSprite("headless", OfficialAssets.Graphics.Badges.Headless, 1.25f);
+			spriteFont.AddSprite("multiple", OfficialAssets.Graphics.Icons.Dash.SaveWorldCopy, 1.25f);
+			spriteFont.AddSprite("featured", OfficialAssets.Graphics.Icons.World_Categories.FeaturedRibbon, 1.25f);
+			spriteFont.AddSprite("people", OfficialAssets.Graphics.Icons.Dash.Contacts, 1.25f);
 			// Access level sprites are named by the enum's text, matching the tag
 			// GenerateSessionIcons writes.
-			obj.AddSprite(SessionAccessLevel.Anyone.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Anyone, 1.25f);
-			obj.AddSprite(SessionAccessLevel.RegisteredUsers.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.RegisteredUser, 1.25f);
-			obj.AddSprite(SessionAccessLevel.LAN.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.LAN, 1.25f);
-			obj.AddSprite(SessionAccessLevel.Contacts.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Contacts, 1.25f);
-			obj.AddSprite(SessionAccessLevel.ContactsPlus.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.ContactsPlus, 1.25f);
-			obj.AddSprite(SessionAccessLevel.Private.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Invite, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.Anyone.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Anyone, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.RegisteredUsers.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.RegisteredUser, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.LAN.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.LAN, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.Contacts.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Contacts, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.ContactsPlus.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.ContactsPlus, 1.25f);
+			spriteFont.AddSprite(SessionAccessLevel.Private.ToString(), OfficialAssets.Graphics.Icons.SessionVisibility.Invite, 1.25f);
 			collection.FontSets.Add(TextRenderHelper.GetDefaultFont(world));
-			collection.FontSets.Add(obj);
+			collection.FontSets.Add(spriteFont);
 		});
 	}
 

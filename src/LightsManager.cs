@@ -33,7 +33,7 @@ public class LightsManager : ChangesHandlingRenderableComponentManager<Light, Li
 	protected override void FillState(ref LightState state, Light light, ref dummy updateData)
 	{
 		float3 globalScale = light.Slot.GlobalScale;
-		float num = globalScale.AvgComponent();
+		float averageScale = globalScale.AvgComponent();
 		state.renderableIndex = light.RenderableIndex;
 		// An undefined light type sends an all-zero light, so the renderer never gets an
 		// out-of-range enum.
@@ -57,12 +57,12 @@ public class LightsManager : ChangesHandlingRenderableComponentManager<Light, Li
 		// Invalid values are filtered first, then clamped: intensity to ±1024, spot angle to
 		// 0..180, color components to ±64.
 		state.intensity = MathX.Clamp(light.Intensity.Value.FilterInvalid(), -1024f, 1024f);
-		state.range = (light.Range.Value * num).FilterInvalid();
+		state.range = (light.Range.Value * averageScale).FilterInvalid();
 		state.spotAngle = MathX.Clamp(light.SpotAngle.Value.FilterInvalid(), 0f, 180f);
 		float4 value = light.Color.Value.ToProfile(ColorProfile.sRGB);
 		float4 minValue = value.FilterInvalid();
-		float4 value2 = minValue.Clamp(-64f, 64f);
-		state.color = value2;
+		float4 clampedColor = minValue.Clamp(-64f, 64f);
+		state.color = clampedColor;
 		state.shadowType = (ShadowType)light.ShadowType;
 		state.shadowStrength = ((float)light.ShadowStrength).FilterInvalid().Clamp01();
 		// Minimum 0.001 keeps the shadow near plane positive.

@@ -395,19 +395,19 @@ public class MaterialTool : OrbCartridgeTool
 		base.GenerateMenuItems(tool, menu);
 		ContextMenu contextMenu = menu;
 		Sync<AssetToolReplacementMode> replacementMode = ReplacementMode;
-		List<OptionDescription<AssetToolReplacementMode>> obj = new List<OptionDescription<AssetToolReplacementMode>>
+		List<OptionDescription<AssetToolReplacementMode>> modeOptions = new List<OptionDescription<AssetToolReplacementMode>>
 		{
 			new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Ray, "Tools.Material.RayMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.RayMode)
 		};
 		colorX? tint = null;
-		obj.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Area, "Tools.Material.AreaMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.AreaMode, null, tint));
-		List<OptionDescription<AssetToolReplacementMode>> list = obj;
+		modeOptions.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.Area, "Tools.Material.AreaMode".AsLocaleKey(), new colorX(0.3f, 0.6f, 1f), OfficialAssets.Graphics.Icons.Tool.AreaMode, null, tint));
+		List<OptionDescription<AssetToolReplacementMode>> list = modeOptions;
 		tint = null;
 		list.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.ObjectGlobal, "Tools.Material.ObjectMode".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.MaterialObject, null, tint));
-		List<OptionDescription<AssetToolReplacementMode>> list2 = obj;
+		List<OptionDescription<AssetToolReplacementMode>> list2 = modeOptions;
 		tint = null;
 		list2.Add(new OptionDescription<AssetToolReplacementMode>(AssetToolReplacementMode.SceneGlobal, "Tools.Material.SceneMode".AsLocaleKey(), colorX.Red, OfficialAssets.Graphics.Icons.Tool.MaterialScene, null, tint));
-		contextMenu.AddEnumShiftItem(replacementMode, obj);
+		contextMenu.AddEnumShiftItem(replacementMode, modeOptions);
 		if (HasOrb)
 		{
 			ContextMenu contextMenu2 = menu;

@@ -130,8 +130,8 @@ public abstract class MeshBasedCollider<TShape, TData> : Collider<TShape>, IMesh
 		MeshRenderer meshRenderer = slot.AttachComponent<MeshRenderer>();
 		meshRenderer.Mesh.Target = Mesh.Target;
 		// Adds one material per submesh, or a single one while the mesh data is not loaded.
-		int num = meshRenderer.Mesh.Asset?.Data?.SubmeshCount ?? 1;
-		for (int i = 0; i < num; i++)
+		int submeshCount = meshRenderer.Mesh.Asset?.Data?.SubmeshCount ?? 1;
+		for (int i = 0; i < submeshCount; i++)
 		{
 			meshRenderer.Materials.Add(highlightMaterial);
 		}

@@ -124,7 +124,7 @@ public class MultiValueStream<T> : ValueStreamBase<T>
         // data.
         for (int index = 0; index < frame.Length; index++)
         {
-            T val = Encoding switch
+            T decodedValue = Encoding switch
             {
                 ValueEncoding.Full => Coder<T>.Decode(reader), 
                 ValueEncoding.Quantized => Coder<T>.DecodeQuantized(FullFrameMin, FullFrameMax, (int)FullFrameBits, reader), 
@@ -134,11 +134,11 @@ public class MultiValueStream<T> : ValueStreamBase<T>
             {
                 if (buffer)
                 {
-                    dataPoints.Add(val);
+                    dataPoints.Add(decodedValue);
                 }
                 else
                 {
-                    frame[index] = val;
+                    frame[index] = decodedValue;
                 }
             }
         }

@@ -29,8 +29,8 @@ public readonly struct NextUpdate : INotifyCompletion
         _manager.PostDelayed(delegate(object u)
         {
             IUpdatable updatable = u as IUpdatable;
-            CoroutineManager value = CoroutineManager.Manager.Value;
-            IUpdatable value2 = CoroutineManager.Updatable.Value;
+            CoroutineManager previousManager = CoroutineManager.Manager.Value;
+            IUpdatable previousUpdatable = CoroutineManager.Updatable.Value;
             // The continuation sees this coroutine's updatable and manager, and the previous
             // values are put back afterwards.
             CoroutineManager.Updatable.Value = updatable;
@@ -40,8 +40,8 @@ public readonly struct NextUpdate : INotifyCompletion
                 _manager.World.UpdateManager.NestCurrentlyUpdating(updatable);
             }
             continuation();
-            CoroutineManager.Updatable.Value = value2;
-            CoroutineManager.Manager.Value = value;
+            CoroutineManager.Updatable.Value = previousUpdatable;
+            CoroutineManager.Manager.Value = previousManager;
             if (updatable != null && _manager.World != null)
             {
                 _manager.World.UpdateManager.PopCurrentlyUpdating(updatable);
