@@ -39,12 +39,12 @@ public class LightsManager : ChangesHandlingRenderableComponentManager<Light, Li
 		// out-of-range enum.
 		if (!Enums.IsDefined(light.LightType.Value))
 		{
-			state.type = (LightType)0;
+			state.type = LightType.Point;
 			state.intensity = 0f;
 			state.range = 0f;
 			state.spotAngle = 0f;
 			state.color = default(Renderite.Shared.RenderVector4);
-			state.shadowType = (ShadowType)0;
+			state.shadowType = ShadowType.NoShadows;
 			state.shadowStrength = 0f;
 			state.shadowNearPlane = 0f;
 			state.shadowMapResolutionOverride = 0;
