@@ -294,26 +294,26 @@ public class InputBindingManager : IDisposable
 		// added and removed during one update therefore ends up removed.
 		if (_receiversToAdd != null)
 		{
-			foreach (var rta in _receiversToAdd)
-				_receivers.Add(rta);
+			foreach (var receiver in _receiversToAdd)
+				_receivers.Add(receiver);
 			Pool.Return(ref _receiversToAdd);
 		}
 		if (_receiversToRemove != null)
 		{
-			foreach (var rtr in _receiversToRemove)
-				_receivers.Remove(rtr);
+			foreach (var receiver in _receiversToRemove)
+				_receivers.Remove(receiver);
 			Pool.Return(ref _receiversToRemove);
         }
 		if (_inputGroupsToAdd != null)
 		{
-			foreach(var igta in _inputGroupsToAdd)
-				_inputGroups.Add(igta);
+			foreach(var inputGroup in _inputGroupsToAdd)
+				_inputGroups.Add(inputGroup);
 			Pool.Return(ref _inputGroupsToAdd);
         }
 		if (_inputGroupsToRemove != null)
 		{
-			foreach(var igtr in _inputGroupsToRemove)
-				_inputGroups.Remove(igtr);
+			foreach(var inputGroup in _inputGroupsToRemove)
+				_inputGroups.Remove(inputGroup);
 			Pool.Return(ref _inputGroupsToRemove);
         }
 
@@ -332,16 +332,16 @@ public class InputBindingManager : IDisposable
 	private void SendInputUpdateEvents(Action<IInputUpdateReceiver> action, HashSet<IInputUpdateReceiver> sentEvents)
 	{
         sentEvents.Clear();
-        int rls = 0;
-        int sgs = 0;
-        while (rls < _receivers.Count || sgs < _inputGroups.Count)
+        int receiverIndex = 0;
+        int groupIndex = 0;
+        while (receiverIndex < _receivers.Count || groupIndex < _inputGroups.Count)
         {
-			bool doInputGroup = rls >= _receivers.Count || (sgs < _inputGroups.Count && _receivers[rls].UpdateOrder > _inputGroups[sgs].Priority);
+			bool doInputGroup = receiverIndex >= _receivers.Count || (groupIndex < _inputGroups.Count && _receivers[receiverIndex].UpdateOrder > _inputGroups[groupIndex].Priority);
 			if (doInputGroup)
 			{
 				// An owner that has already been sent the event, either as a receiver or as the
 				// owner of an earlier group, is skipped.
-				if (_inputGroups[sgs].Owner is IInputUpdateReceiver receiver && sentEvents.Add(receiver))
+				if (_inputGroups[groupIndex].Owner is IInputUpdateReceiver receiver && sentEvents.Add(receiver))
 				{
 					IUpdatable updatable = receiver as IUpdatable;
 					if (updatable != null)
@@ -362,11 +362,11 @@ public class InputBindingManager : IDisposable
 					}
 				}
 
-				sgs++;
+				groupIndex++;
 				continue;
 			}
 
-			var current = _receivers[rls];
+			var current = _receivers[receiverIndex];
             // Disabled components are skipped, but still advance the index.
             if (current is not IComponentBase cb || cb.Enabled)
 			{
@@ -389,7 +389,7 @@ public class InputBindingManager : IDisposable
 						World.UpdateManager.PopCurrentlyUpdating(updatable);
 				}
 			}
-            rls++;
+            receiverIndex++;
         }
     }
 
