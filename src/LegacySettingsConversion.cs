@@ -92,25 +92,25 @@ public static class LegacySettingsConversion
 			{
 				s.SmoothSpeed.Value = value;
 			}
-			if (data.TryGetValue<float>("Input.Laser.SmoothModulateStartAngle", out var value2))
+			if (data.TryGetValue<float>("Input.Laser.SmoothModulateStartAngle", out var startAngle))
 			{
-				s.ModulateStartAngle.Value = value2;
+				s.ModulateStartAngle.Value = startAngle;
 			}
-			if (data.TryGetValue<float>("Input.Laser.SmoothModulateEndAngle", out var value3))
+			if (data.TryGetValue<float>("Input.Laser.SmoothModulateEndAngle", out var endAngle))
 			{
-				s.ModulateEndAngle.Value = value3;
+				s.ModulateEndAngle.Value = endAngle;
 			}
-			if (data.TryGetValue<float>("Input.Laser.SmoothModulateExp", out var value4))
+			if (data.TryGetValue<float>("Input.Laser.SmoothModulateExp", out var exponent))
 			{
-				s.ModulateExponent.Value = value4;
+				s.ModulateExponent.Value = exponent;
 			}
-			if (data.TryGetValue<float>("Input.Laser.SmoothModulateMultiplier", out var value5))
+			if (data.TryGetValue<float>("Input.Laser.SmoothModulateMultiplier", out var speedMultiplier))
 			{
-				s.ModulateSpeedMultiplier.Value = value5;
+				s.ModulateSpeedMultiplier.Value = speedMultiplier;
 			}
-			if (data.TryGetValue<float>("Input.Laser.StickThreshold", out var value6))
+			if (data.TryGetValue<float>("Input.Laser.StickThreshold", out var stickThreshold))
 			{
-				s.StickThreshold.Value = value6;
+				s.StickThreshold.Value = stickThreshold;
 			}
 		});
 	}
@@ -138,9 +138,9 @@ public static class LegacySettingsConversion
 			{
 				s.UserHeight.Value = value;
 			}
-			else if (data.TryGetValue<double>("Input.User.Height", out var value2) && value2 > 0.0)
+			else if (data.TryGetValue<double>("Input.User.Height", out var doubleHeight) && doubleHeight > 0.0)
 			{
-				s.UserHeight.Value = (float)value2;
+				s.UserHeight.Value = (float)doubleHeight;
 			}
 		});
 	}
@@ -205,25 +205,25 @@ public static class LegacySettingsConversion
 			{
 				s.UseSmoothTurn.Value = value;
 			}
-			if (data.TryGetValue<float>("Input.SmoothTurn.Speed", out var value2))
+			if (data.TryGetValue<float>("Input.SmoothTurn.Speed", out var turnSpeed))
 			{
-				s.SmoothTurnSpeed.Value = value2;
+				s.SmoothTurnSpeed.Value = turnSpeed;
 			}
-			if (data.TryGetValue<float>("Input.SnapTurn.Angle", out var value3))
+			if (data.TryGetValue<float>("Input.SnapTurn.Angle", out var snapAngle))
 			{
-				s.SnapTurnAngle.Value = value3;
+				s.SnapTurnAngle.Value = snapAngle;
 			}
-			if (data.TryGetValue<bool>("Input.SmoothTurn.ExclusiveMode", out var value4))
+			if (data.TryGetValue<bool>("Input.SmoothTurn.ExclusiveMode", out var exclusiveMode))
 			{
-				s.SmoothTurnExclusiveMode.Value = value4;
+				s.SmoothTurnExclusiveMode.Value = exclusiveMode;
 			}
-			if (data.TryGetValue<bool>("Input.UseHeadDirection", out var value5))
+			if (data.TryGetValue<bool>("Input.UseHeadDirection", out var useHeadDirection))
 			{
-				s.UseHeadDirectionForMovement.Value = value5;
+				s.UseHeadDirectionForMovement.Value = useHeadDirection;
 			}
-			if (data.TryGetValue<float>("Input.MovementSpeed", out var value6))
+			if (data.TryGetValue<float>("Input.MovementSpeed", out var movementSpeed))
 			{
-				s.NoClipSpeed.Value = value6;
+				s.NoClipSpeed.Value = movementSpeed;
 			}
 		});
 	}
@@ -340,13 +340,13 @@ public static class LegacySettingsConversion
 		// Mutual. Full bans and world bans add to the same entry without resetting its block type.
 		await Settings.UpdateActiveSettingAsync(delegate(UserRestrictionsSettings s)
 		{
-			SyncDictionary<string, SyncVar> syncDictionary = data.GetSetting("Security.Ban.Blacklist")?.AsDictionary<string, SyncVar>();
-			SyncDictionary<string, SyncVar> syncDictionary2 = data.GetSetting("Security.Ban.WorldBlacklist")?.AsDictionary<string, SyncVar>();
-			SyncDictionary<string, SyncVar> syncDictionary3 = data.GetSetting("Security.Block.MutualBanList")?.AsDictionary<string, SyncVar>();
-			SyncDictionary<string, SyncVar> syncDictionary4 = data.GetSetting("Security.Block.AvatarBlockList")?.AsDictionary<string, SyncVar>();
-			if (syncDictionary4 != null)
+			SyncDictionary<string, SyncVar> fullBans = data.GetSetting("Security.Ban.Blacklist")?.AsDictionary<string, SyncVar>();
+			SyncDictionary<string, SyncVar> worldBans = data.GetSetting("Security.Ban.WorldBlacklist")?.AsDictionary<string, SyncVar>();
+			SyncDictionary<string, SyncVar> mutualBlocks = data.GetSetting("Security.Block.MutualBanList")?.AsDictionary<string, SyncVar>();
+			SyncDictionary<string, SyncVar> avatarBlocks = data.GetSetting("Security.Block.AvatarBlockList")?.AsDictionary<string, SyncVar>();
+			if (avatarBlocks != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element in syncDictionary4.Elements)
+				foreach (KeyValuePair<string, SyncVar> element in avatarBlocks.Elements)
 				{
 					UserFingerprint fingerprint = GetFingerprint(element.Value);
 					if (fingerprint == null)
@@ -359,9 +359,9 @@ public static class LegacySettingsConversion
 					}
 				}
 			}
-			if (syncDictionary3 != null)
+			if (mutualBlocks != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element2 in syncDictionary3.Elements)
+				foreach (KeyValuePair<string, SyncVar> element2 in mutualBlocks.Elements)
 				{
 					UserFingerprint fingerprint2 = GetFingerprint(element2.Value);
 					if (fingerprint2 == null)
@@ -374,9 +374,9 @@ public static class LegacySettingsConversion
 					}
 				}
 			}
-			if (syncDictionary != null)
+			if (fullBans != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element3 in syncDictionary.Elements)
+				foreach (KeyValuePair<string, SyncVar> element3 in fullBans.Elements)
 				{
 					UserFingerprint fingerprint3 = GetFingerprint(element3.Value);
 					if (fingerprint3 == null)
@@ -388,27 +388,27 @@ public static class LegacySettingsConversion
 					UniLog.Log("Converted full ban " + element3.Key);
 				}
 			}
-			if (syncDictionary2 != null)
+			if (worldBans != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element4 in syncDictionary2.Elements)
+				foreach (KeyValuePair<string, SyncVar> element4 in worldBans.Elements)
 				{
 					string key = element4.Key;
-					SyncDictionary<string, SyncVar> syncDictionary5 = element4.Value.AsDictionary<string, SyncVar>();
-					if (syncDictionary5 == null)
+					SyncDictionary<string, SyncVar> ownerBans = element4.Value.AsDictionary<string, SyncVar>();
+					if (ownerBans == null)
 					{
 						UniLog.Warning("OwnerId " + key + " world bans have no subitems");
 						continue;
 					}
-					foreach (KeyValuePair<string, SyncVar> element5 in syncDictionary5.Elements)
+					foreach (KeyValuePair<string, SyncVar> element5 in ownerBans.Elements)
 					{
-						string key2 = element5.Key;
-						SyncDictionary<string, SyncVar> syncDictionary6 = element5.Value.AsDictionary<string, SyncVar>();
-						if (syncDictionary6 == null)
+						string recordId = element5.Key;
+						SyncDictionary<string, SyncVar> recordBans = element5.Value.AsDictionary<string, SyncVar>();
+						if (recordBans == null)
 						{
-							UniLog.Warning("OwnerId " + key + ", RecordId " + key2 + " has no bans");
+							UniLog.Warning("OwnerId " + key + ", RecordId " + recordId + " has no bans");
 							continue;
 						}
-						foreach (KeyValuePair<string, SyncVar> element6 in syncDictionary6.Elements)
+						foreach (KeyValuePair<string, SyncVar> element6 in recordBans.Elements)
 						{
 							UserFingerprint fingerprint4 = GetFingerprint(element6.Value);
 							if (fingerprint4 == null)
@@ -418,8 +418,8 @@ public static class LegacySettingsConversion
 								UniLog.Warning($"Could not get fingerprint for world ban ID: {element6.Key}. ValueType: {element4.Value.ElementType}");
 								continue;
 							}
-							s.GetEntryForUpdate(fingerprint4).BannedWorldList.Add(key + ":" + key2);
-							UniLog.Log($"Converted world {key}:{key2} ban {element6.Key}");
+							s.GetEntryForUpdate(fingerprint4).BannedWorldList.Add(key + ":" + recordId);
+							UniLog.Log($"Converted world {key}:{recordId} ban {element6.Key}");
 						}
 					}
 				}
