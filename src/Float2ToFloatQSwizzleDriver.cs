@@ -39,8 +39,8 @@ public class Float2ToFloatQSwizzleDriver : Component
         float2 value = Source.Target?.Value ?? default(float2);
         // Example: with X=1 and Y=0, a source of (3,4) puts 4 in the first part and 3 in the
         // second.
-        floatQ value3 = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        floatQ swizzled = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float2ToFloatQSwizzleDriver __New()

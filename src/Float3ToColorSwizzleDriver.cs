@@ -38,8 +38,8 @@ public class Float3ToColorSwizzleDriver : Component
         // A missing source counts as all zeros, so the target stays driven.
         float3 value = Source.Target?.Value ?? default(float3);
         // Example: with X=2 and Z=0, a source of (1,2,3) sets red to 3 and blue to 1.
-        color value3 = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        color swizzled = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float3ToColorSwizzleDriver __New()

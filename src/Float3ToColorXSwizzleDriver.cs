@@ -40,8 +40,8 @@ public class Float3ToColorXSwizzleDriver : Component
         float3 value = Source.Target?.Value ?? default(float3);
         // The profile is always sRGB, whatever the target held before. Example: with X=2, a source
         // of (1,2,3) sets red to 3.
-        colorX value3 = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
-        Target.Target.Value = value3;
+        colorX swizzled = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
+        Target.Target.Value = swizzled;
     }
 
     public static Float3ToColorXSwizzleDriver __New()

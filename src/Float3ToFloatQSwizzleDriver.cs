@@ -39,8 +39,8 @@ public class Float3ToFloatQSwizzleDriver : Component
         float3 value = Source.Target?.Value ?? default(float3);
         // Example: with X=2, Y=1 and Z=0, a source of (1,2,3) gives 3, 2 and 1 as the first three
         // parts.
-        floatQ value3 = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        floatQ swizzled = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float3ToFloatQSwizzleDriver __New()

@@ -38,8 +38,8 @@ public class Float4ToColorSwizzleDriver : Component
         // A missing source counts as all zeros, so the target stays driven.
         float4 value = Source.Target?.Value ?? default(float4);
         // Example: with W=0, a source of (1,2,3,4) puts 1 in alpha.
-        color value3 = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        color swizzled = new color(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float4ToColorSwizzleDriver __New()

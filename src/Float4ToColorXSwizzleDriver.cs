@@ -40,8 +40,8 @@ public class Float4ToColorXSwizzleDriver : Component
         float4 value = Source.Target?.Value ?? default(float4);
         // The profile is always sRGB, whatever the target held before. Example: with W=0, a source
         // of (1,2,3,4) puts 1 in alpha.
-        colorX value3 = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
-        Target.Target.Value = value3;
+        colorX swizzled = new colorX(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W], ColorProfile.sRGB);
+        Target.Target.Value = swizzled;
     }
 
     public static Float4ToColorXSwizzleDriver __New()

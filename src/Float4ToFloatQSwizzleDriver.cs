@@ -38,8 +38,8 @@ public class Float4ToFloatQSwizzleDriver : Component
         // A missing source counts as all zeros, so the target stays driven.
         float4 value = Source.Target?.Value ?? default(float4);
         // Example: with W=0 and X, Y, Z at 1, 2, 3, a source of (1,2,3,4) gives (2,3,4,1).
-        floatQ value3 = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
-        Target.Target.Value = value3;
+        floatQ swizzled = new floatQ(value[(int)X], value[(int)Y], value[(int)Z], value[(int)W]);
+        Target.Target.Value = swizzled;
     }
 
     public static Float4ToFloatQSwizzleDriver __New()

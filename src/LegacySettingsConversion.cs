@@ -444,20 +444,20 @@ public static class LegacySettingsConversion
 	/// </summary>
 	private static UserFingerprint GetFingerprint(SyncDictionary<string, SyncVar> dict)
 	{
-		string value = null;
-		string value2 = null;
-		string value3 = null;
+		string userName = null;
+		string userId = null;
+		string machineId = null;
 		if (dict.TryGetElement("UserName", out var element))
 		{
-			element.TryGetValue<string>(out value);
+			element.TryGetValue<string>(out userName);
 		}
 		if (dict.TryGetElement("UserId", out var element2))
 		{
-			element2.TryGetValue<string>(out value2);
+			element2.TryGetValue<string>(out userId);
 		}
 		if (dict.TryGetElement("MachineId", out var element3))
 		{
-			element3.TryGetValue<string>(out value3);
+			element3.TryGetValue<string>(out machineId);
 		}
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 		if (dict.TryGetElement("ExtraIds", out var element4))
@@ -467,14 +467,14 @@ public static class LegacySettingsConversion
 			{
 				foreach (KeyValuePair<string, SyncVar> element5 in syncDictionary.Elements)
 				{
-					if (element5.Value.TryGetValue<string>(out var value4))
+					if (element5.Value.TryGetValue<string>(out var extraId))
 					{
-						dictionary.Add(element5.Key, value4);
+						dictionary.Add(element5.Key, extraId);
 					}
 				}
 			}
 		}
-		UserFingerprint userFingerprint = new UserFingerprint(value, value2, value3, dictionary);
+		UserFingerprint userFingerprint = new UserFingerprint(userName, userId, machineId, dictionary);
 		UniLog.Log($"Fingerprint has any ids: {userFingerprint.HasAnyId}");
 		if (!userFingerprint.HasAnyId)
 		{
