@@ -170,23 +170,23 @@ public class GradientSkyMaterial : SingleShaderMaterialProvider, ISkyboxMaterial
 		{
 			return;
 		}
-		Span<float4> span = writer.AllocateFloat4Array(_DirsSpread, GradientCount);
-		Span<float4> span2 = writer.AllocateFloat4Array(_Color0, GradientCount);
-		Span<float4> span3 = writer.AllocateFloat4Array(_Color1, GradientCount);
-		Span<float4> span4 = writer.AllocateFloat4Array(_Params, GradientCount);
+		Span<float4> dirsSpread = writer.AllocateFloat4Array(_DirsSpread, GradientCount);
+		Span<float4> fromColors = writer.AllocateFloat4Array(_Color0, GradientCount);
+		Span<float4> toColors = writer.AllocateFloat4Array(_Color1, GradientCount);
+		Span<float4> gradientParams = writer.AllocateFloat4Array(_Params, GradientCount);
 		for (int i = 0; i < GradientCount; i++)
 		{
 			Gradient gradient = GetGradient(i);
-			span[i] = new float4(gradient.Direction, gradient.Spread);
+			dirsSpread[i] = new float4(gradient.Direction, gradient.Spread);
 			colorX value = gradient.FromColor.Value;
 			color linearColor = value.LinearColor;
-			span2[i] = linearColor;
+			fromColors[i] = linearColor;
 			value = gradient.ToColor.Value;
 			linearColor = value.LinearColor;
-			span3[i] = linearColor;
+			toColors[i] = linearColor;
 			// Packs the parameters as x = 1 for additive or 0 for alpha blending, y = exponent, z
 			// = from, w = to.
-			span4[i] = new float4((gradient.BlendMode.Value == Gradient.GradientBlendmode.Additive) ? 1f : 0f, gradient.Exp, gradient.From, gradient.To);
+			gradientParams[i] = new float4((gradient.BlendMode.Value == Gradient.GradientBlendmode.Additive) ? 1f : 0f, gradient.Exp, gradient.From, gradient.To);
 		}
 	}
 

@@ -333,15 +333,15 @@ public static class ImageImporter
 		{
 		case TextureConversion.PNG:
 		{
-			string tempFilePath3 = localDB.GetTempFilePath("png");
-			TextureEncoder.ConvertToPNG(path, tempFilePath3);
-			return tempFilePath3;
+			string pngPath = localDB.GetTempFilePath("png");
+			TextureEncoder.ConvertToPNG(path, pngPath);
+			return pngPath;
 		}
 		case TextureConversion.JPEG:
 		{
-			string tempFilePath2 = localDB.GetTempFilePath("jpg");
-			TextureEncoder.ConvertToJPG(path, tempFilePath2);
-			return tempFilePath2;
+			string jpgPath = localDB.GetTempFilePath("jpg");
+			TextureEncoder.ConvertToJPG(path, jpgPath);
+			return jpgPath;
 		}
 		case TextureConversion.WEBP:
 		{

@@ -35,9 +35,9 @@ public class MigrationDetailFacetPreset : FacetPreset
     AccountMigrationStatus data = root.AttachComponent<AccountMigrationStatus>();
     // Shares the task id with the list panel, so choosing a task there reloads this report.
     data.TaskId.SyncWithVariable("Migration.TaskId", true, false);
-    LocalDateTimeConvertor localTimeFromUtc1 = data.CreatedOn.ToLocal();
-    LocalNullableDateTimeConvertor localTimeFromUtc2 = data.StartedOn.ToLocal();
-    LocalNullableDateTimeConvertor localTimeFromUtc3 = data.CompletedOn.ToLocal();
+    LocalDateTimeConvertor createdOn = data.CreatedOn.ToLocal();
+    LocalNullableDateTimeConvertor startedOn = data.StartedOn.ToLocal();
+    LocalNullableDateTimeConvertor completedOn = data.CompletedOn.ToLocal();
     UIBuilder ui = new UIBuilder(root);
     RadiantUI_Constants.SetupDefaultStyle(ui);
     // The empty panel and the report below are driven from the same Exists flag in opposite
@@ -55,15 +55,15 @@ public class MigrationDetailFacetPreset : FacetPreset
     ui.Style.MinHeight = 32f;
     ui.Text("Migration.Report.Description".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.Description)));
     ui.Text("Migration.Report.Status".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.State)));
-    ui.Text("Migration.Report.CreatedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) localTimeFromUtc1.LocalDateTime)));
+    ui.Text("Migration.Report.CreatedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) createdOn.LocalDateTime)));
     // Queue position only matters while waiting, so it shows only in the InQueue state.
     ui.Text("Migration.Report.EstimatedQueuePosition".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.EstimatedQueuePosition))).Slot.ActiveSelf_Field.DriveByEquality<MigrationState>(data.State, MigrationState.InQueue, false);
     // The timing and progress rows are nested here and hidden while InQueue, the inverse of the
     // queue position line.
     ui.VerticalLayout(4f, 0f).Slot.ActiveSelf_Field.DriveByEquality<MigrationState>(data.State, MigrationState.InQueue, true);
     ui.FitContent(SizeFit.Disabled, SizeFit.MinSize);
-    ui.Text("Migration.Report.StartedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) localTimeFromUtc2.LocalDateTime)));
-    ui.Text("Migration.Report.CompletedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) localTimeFromUtc3.LocalDateTime)));
+    ui.Text("Migration.Report.StartedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) startedOn.LocalDateTime)));
+    ui.Text("Migration.Report.CompletedOn".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) completedOn.LocalDateTime)));
     ui.Text("Migration.Report.CurrentlyMigrating".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.CurrentlyMigrating)));
     ui.Text("Migration.Report.CurrentItem".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.CurrentItem)));
     // The rate goes through a string field so it can be formatted to two decimals, for example
