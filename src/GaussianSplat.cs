@@ -44,10 +44,10 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
     if (this.Data != null)
       return this.Data;
     if (!(this.AssetURL != (Uri) null))
-      return (GaussianCloud) null;
+      return null;
     await default(ToBackground);
     string path = await this.AssetManager.GatherAssetFile(this.AssetURL).ConfigureAwait(false);
-    return path == null ? (GaussianCloud) null : new GaussianCloud(path);
+    return path == null ? null : new GaussianCloud(path);
   }
 
   public BoundingBox Bounds
@@ -91,7 +91,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
     variant.GenerateLoadChain(list);
     // With no renderer, allocator stays null, so shared memory blocks cannot be allocated for
     // upload.
-    RenderSystem allocator = gaussianSplat.RenderSystem.HasRenderer ? gaussianSplat.RenderSystem : (RenderSystem) null;
+    RenderSystem allocator = gaussianSplat.RenderSystem.HasRenderer ? gaussianSplat.RenderSystem : null;
 
     // A load chain holding one null entry stands for the original file, decoded fully in memory
     // instead of read from variant files.
@@ -137,7 +137,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
         // The cloud is disposed only after the renderer confirms the upload, because the upload
         // reads from its buffers until then.
         if (gaussianSplat.Data == gaussianData)
-          gaussianSplat.Data = (GaussianCloud) null;
+          gaussianSplat.Data = null;
         gaussianData.Dispose();
       }
     }
@@ -223,7 +223,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
                   // The texture's shared memory block is freed once the upload has been confirmed.
                   texture?.Buffer?.Dispose();
                 }
-                texture = (Bitmap2D) null;
+                texture = null;
               }
               else
               {
@@ -243,7 +243,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
               divBuffer = MemMapSection(file, GaussianSplatCompressor.ChunkCount(localMetadata.SplatCount) * 64, readBuffer);
             }
           }
-          file = (string) null;
+          file = null;
         }
         TaskCompletionSource<bool> resultReady = new TaskCompletionSource<bool>();
         // -1 tells the renderer the SH format has no cluster index section.
@@ -324,7 +324,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
     command.assetId = this.AssetId;
     this.RenderSystem.SendAssetUpdate(command);
     this._splatColors?.Unload();
-    this._splatColors = (Texture2D) null;
+    this._splatColors = null;
     base.Unload();
   }
 

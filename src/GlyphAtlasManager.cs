@@ -81,10 +81,10 @@ public class GlyphAtlasManager
     if (this.Texture != null)
     {
       this.Texture.Unload();
-      this.Texture = (Texture2D) null;
+      this.Texture = null;
     }
     this.Atlas?.Dispose();
-    this.Atlas = (Elements.Assets.GlyphAtlas) null;
+    this.Atlas = null;
     // Listeners are called and cleared under the same lock that the Unloaded accessor takes, so a
     // handler added concurrently is either called here or called at once by the accessor, never
     // lost.
@@ -93,8 +93,8 @@ public class GlyphAtlasManager
       Action<GlyphAtlasManager> unloaded = this._unloaded;
       if (unloaded != null)
         unloaded(this);
-      this._unloaded = (Action<GlyphAtlasManager>) null;
-      this.TextureUpdated = (Action<GlyphAtlasManager>) null;
+      this._unloaded = null;
+      this.TextureUpdated = null;
       this.IsUnloaded = true;
     }
   }

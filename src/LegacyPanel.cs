@@ -321,7 +321,7 @@ public class LegacyPanel :
       this._highlightedButton.Target = titleButton;
     }
     if (eventInfo.hover == EventState.End && this._highlightedButton.Target == titleButton)
-      this._highlightedButton.Target = (LegacyPanel.TitleButton) null;
+      this._highlightedButton.Target = null;
     // Presses act only on the touch start of an enabled button; a disabled button can still lose
     // its highlight on hover end but never becomes highlighted.
     if (eventInfo.touch != EventState.Begin || !titleButton.Enabled.Value)
