@@ -255,10 +255,10 @@ public partial class Grabber : UserRootComponent
 			{
 				continue;
 			}
-			IGrabbable grabbable2 = grabbable.Grab(this, HolderSlot);
-			if (grabbable2 != null)
+			IGrabbable grabbed = grabbable.Grab(this, HolderSlot);
+			if (grabbed != null)
 			{
-				_grabbedObjects.Add(grabbable2);
+				_grabbedObjects.Add(grabbed);
 				result = true;
 			}
 			else if (_scaleReference.Target == null && grabbable.Grabber is Grabber grabber && grabber != this && grabber.Slot.ActiveUserRoot?.ActiveUser == World.LocalUser && grabber.CanScaleHeldObjects)
@@ -289,10 +289,10 @@ public partial class Grabber : UserRootComponent
 		{
 			return false;
 		}
-		IGrabbable grabbable2 = grabbable.Grab(this, HolderSlot);
-		if (grabbable2 != null)
+		IGrabbable grabbed = grabbable.Grab(this, HolderSlot);
+		if (grabbed != null)
 		{
-			_grabbedObjects.Add(grabbable2);
+			_grabbedObjects.Add(grabbed);
 			return true;
 		}
 		return false;
@@ -308,9 +308,9 @@ public partial class Grabber : UserRootComponent
 		}
 		if (grabbables != null)
 		{
-			foreach (IGrabbable grabbable2 in grabbables)
+			foreach (IGrabbable other in grabbables)
 			{
-				if (grabbable2.CanGrab(this) && grabbable.GrabPriority == grabbable2.GrabPriority && grabbable.Slot.IsChildOf(grabbable2.Slot, includeSelf: false))
+				if (other.CanGrab(this) && grabbable.GrabPriority == other.GrabPriority && grabbable.Slot.IsChildOf(other.Slot, includeSelf: false))
 				{
 					return false;
 				}
@@ -409,12 +409,12 @@ public partial class Grabber : UserRootComponent
 				// Receivers that return null are ignored.
 				float nearestDistance = float.MaxValue;
 				IGrabbableReceiver nearestReceiver = null;
-				foreach (IGrabbableReceiver item2 in hashSet)
+				foreach (IGrabbableReceiver receiver in hashSet)
 				{
-					if (item2.GetReceiveDistance(@object, this) is float receiveDistance && receiveDistance < nearestDistance)
+					if (receiver.GetReceiveDistance(@object, this) is float receiveDistance && receiveDistance < nearestDistance)
 					{
 						nearestDistance = receiveDistance;
-						nearestReceiver = item2;
+						nearestReceiver = receiver;
 					}
 				}
 				if (nearestReceiver != null)

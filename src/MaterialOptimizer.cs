@@ -107,36 +107,36 @@ public static partial class MaterialOptimizer
 			{
 				continue;
 			}
-			DictionaryList<MaterialBucketKey, IAssetProvider<Material>> dictionaryList2 = Pool.BorrowDictionaryList<MaterialBucketKey, IAssetProvider<Material>>();
+			DictionaryList<MaterialBucketKey, IAssetProvider<Material>> buckets = Pool.BorrowDictionaryList<MaterialBucketKey, IAssetProvider<Material>>();
 			for (int i = 0; i < item.Value.Count; i++)
 			{
 				IAssetProvider<Material> assetProvider = item.Value[i];
-				dictionaryList2.Add(new MaterialBucketKey(assetProvider), assetProvider);
+				buckets.Add(new MaterialBucketKey(assetProvider), assetProvider);
 			}
-			foreach (KeyValuePair<MaterialBucketKey, List<IAssetProvider<Material>>> item2 in dictionaryList2)
+			foreach (KeyValuePair<MaterialBucketKey, List<IAssetProvider<Material>>> bucket in buckets)
 			{
-				if (item2.Value.Count <= 1)
+				if (bucket.Value.Count <= 1)
 				{
 					continue;
 				}
-				for (int j = 0; j < item2.Value.Count; j++)
+				for (int j = 0; j < bucket.Value.Count; j++)
 				{
-					IAssetProvider<Material> assetProvider2 = item2.Value[j];
+					IAssetProvider<Material> original = bucket.Value[j];
 					// Walked backwards so removing a match keeps the indices still to check valid;
 					// the lower-index item always survives.
-					for (int laterIndex = item2.Value.Count - 1; laterIndex > j; laterIndex--)
+					for (int laterIndex = bucket.Value.Count - 1; laterIndex > j; laterIndex--)
 					{
-						IAssetProvider<Material> assetProvider3 = item2.Value[laterIndex];
-						if (AreMaterialsSame(assetProvider2, assetProvider3))
+						IAssetProvider<Material> duplicate = bucket.Value[laterIndex];
+						if (AreMaterialsSame(original, duplicate))
 						{
-							replacements.Add(assetProvider3, assetProvider2);
-							item2.Value.RemoveAt(laterIndex);
+							replacements.Add(duplicate, original);
+							bucket.Value.RemoveAt(laterIndex);
 							count++;
 						}
 					}
 				}
 			}
-			Pool.Return(ref dictionaryList2);
+			Pool.Return(ref buckets);
 		}
 		Pool.Return(ref dictionaryList);
 		if (replacements.Count > 0)
@@ -144,9 +144,9 @@ public static partial class MaterialOptimizer
 			// Merged duplicates are always destroyed, even if a reference outside replaceRoot
 			// still points at them.
 			replaceRoot.World.ReplaceReferenceTargets(replacements, replaceLocalRoot: false, replaceRoot);
-			foreach (KeyValuePair<IWorldElement, IWorldElement> item3 in replacements)
+			foreach (KeyValuePair<IWorldElement, IWorldElement> replacement in replacements)
 			{
-				((Component)item3.Key).Destroy();
+				((Component)replacement.Key).Destroy();
 			}
 		}
 		Pool.Return(ref replacements);

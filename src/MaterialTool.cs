@@ -147,11 +147,11 @@ public class MaterialTool : OrbCartridgeTool
 						// With no submesh resolved, each of the renderer's materials is swapped
 						// under the root; null entries are skipped because there is nothing to
 						// match.
-						foreach (IAssetProvider<Material> material2 in item.renderer.Materials)
+						foreach (IAssetProvider<Material> rendererMaterial in item.renderer.Materials)
 						{
-							if (material2 != null)
+							if (rendererMaterial != null)
 							{
-								MaterialHelper.ReplaceAll(rebindRoot, material2, material);
+								MaterialHelper.ReplaceAll(rebindRoot, rendererMaterial, material);
 							}
 						}
 						component = null;
@@ -182,8 +182,8 @@ public class MaterialTool : OrbCartridgeTool
 			{
 				skybox = base.World.RootSlot.AddSlot("Skybox").AttachComponent<Skybox>();
 			}
-			IMaterialApplyPolicy materialApplyPolicy2 = skybox.Slot.GetComponent((IMaterialApplyPolicy p) => p.Enabled);
-			if (materialApplyPolicy2 != null && !materialApplyPolicy2.CanApplyMaterial)
+			IMaterialApplyPolicy skyboxPolicy = skybox.Slot.GetComponent((IMaterialApplyPolicy p) => p.Enabled);
+			if (skyboxPolicy != null && !skyboxPolicy.CanApplyMaterial)
 			{
 				return;
 			}
@@ -265,12 +265,12 @@ public class MaterialTool : OrbCartridgeTool
 						});
 						continue;
 					}
-					MeshRenderer componentInParents2 = item.Slot.GetComponentInParents<MeshRenderer>();
-					if (componentInParents2 != null)
+					MeshRenderer parentRenderer = item.Slot.GetComponentInParents<MeshRenderer>();
+					if (parentRenderer != null)
 					{
 						targets.Add(new Target
 						{
-							renderer = componentInParents2,
+							renderer = parentRenderer,
 							materialIndex = -1
 						});
 					}
@@ -297,20 +297,20 @@ public class MaterialTool : OrbCartridgeTool
 		MeshRenderer meshRenderer = raycastHit.Collider.Slot.GetComponentInParents<MeshRenderer>();
 		if (!(meshRenderer == null))
 		{
-			Target item2 = default(Target);
-			item2.renderer = meshRenderer;
-			item2.materialIndex = -1;
+			Target rendererTarget = default(Target);
+			rendererTarget.renderer = meshRenderer;
+			rendererTarget.materialIndex = -1;
 			// A mesh collider tells which submesh was hit; for other colliders a single-material
 			// renderer is still unambiguous, else all materials are targeted.
 			if (raycastHit.IsMeshCollider)
 			{
-				item2.materialIndex = raycastHit.GetTriangle().SubmeshIndex;
+				rendererTarget.materialIndex = raycastHit.GetTriangle().SubmeshIndex;
 			}
 			else if (meshRenderer.Materials.Count == 1)
 			{
-				item2.materialIndex = 0;
+				rendererTarget.materialIndex = 0;
 			}
-			targets.Add(item2);
+			targets.Add(rendererTarget);
 		}
 	}
 

@@ -465,8 +465,8 @@ public static partial class ModelImporter
     private static void GetGlobalMatrices(Assimp.Scene scene, Node node, ref Matrix4x4 localToGlobal,
         Dictionary<Node, Matrix4x4> matrices, Dictionary<Bone, Matrix4x4> bones)
     {
-        Matrix4x4 localToGlobal2 = localToGlobal * node.Transform;
-        matrices.Add(node, localToGlobal2);
+        Matrix4x4 nodeLocalToGlobal = localToGlobal * node.Transform;
+        matrices.Add(node, nodeLocalToGlobal);
 
         foreach (int newor in node.MeshIndices)
         {
@@ -481,16 +481,16 @@ public static partial class ModelImporter
                     // that into a global bind pose.
                     Matrix4x4 value = bone.OffsetMatrix;
                     value.Inverse();
-                    value = localToGlobal2 * value;
+                    value = nodeLocalToGlobal * value;
 
                     bones.Add(bone, value);
                 }
             }
         }
 
-        foreach (Node node2 in node.Children)
+        foreach (Node child in node.Children)
         {
-            GetGlobalMatrices(scene, node2, ref localToGlobal2, matrices, bones);
+            GetGlobalMatrices(scene, child, ref nodeLocalToGlobal, matrices, bones);
         }
     }
 
@@ -504,14 +504,14 @@ public static partial class ModelImporter
         var globalTransform = matrices[node];
         Matrix4x4 globalToLocal = localToGlobal;
         globalToLocal.Inverse();
-        Matrix4x4 transform2 = globalToLocal * globalTransform;
+        Matrix4x4 localTransform = globalToLocal * globalTransform;
         // The trailing mirror pairs with the leading mirror in the root matrix passed to
         // GetGlobalMatrices. The result is S * M * S in local terms.
-        transform2 *= Matrix4x4.FromScaling(new Vector3D(-1f, 1f, 1f));
-        node.Transform = transform2;
-        Matrix4x4 localToGlobal2 = localToGlobal * transform2;
-        Matrix4x4 globalToLocal2 = localToGlobal2;
-        globalToLocal2.Inverse();
+        localTransform *= Matrix4x4.FromScaling(new Vector3D(-1f, 1f, 1f));
+        node.Transform = localTransform;
+        Matrix4x4 nodeLocalToGlobal = localToGlobal * localTransform;
+        Matrix4x4 nodeGlobalToLocal = nodeLocalToGlobal;
+        nodeGlobalToLocal.Inverse();
 
         foreach (int meshIndex in node.MeshIndices)
         {
@@ -523,7 +523,7 @@ public static partial class ModelImporter
                 {
                     Matrix4x4 bindPoseMatrix = bones[bone];
                     bones.Remove(bone);
-                    Matrix4x4 globalBoneBindPoseMatrix = globalToLocal2 * bindPoseMatrix;
+                    Matrix4x4 globalBoneBindPoseMatrix = nodeGlobalToLocal * bindPoseMatrix;
                     globalBoneBindPoseMatrix *= Matrix4x4.FromScaling(new Vector3D(-1f, 1f, 1f));
                     // Inverting the converted bind pose turns it back into an offset matrix, which
                     // is the form Assimp stores on the bone.
@@ -533,9 +533,9 @@ public static partial class ModelImporter
             }
         }
 
-        foreach (Node node2 in node.Children)
+        foreach (Node child in node.Children)
         {
-            AssignLocalMatrices(scene, node2, ref localToGlobal2, matrices, bones);
+            AssignLocalMatrices(scene, child, ref nodeLocalToGlobal, matrices, bones);
         }
     }
 
