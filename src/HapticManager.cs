@@ -133,12 +133,12 @@ namespace FenrefenEngine
 					{
 						Slot sourceSlot = capsuleCollider.Slot.AddLocalSlot("HapticSource");
 						sourceSlot.LocalPosition = capsuleCollider.Offset;
-						CapsuleCollider capsuleCollider2 = sourceSlot.AttachComponent<CapsuleCollider>();
-						capsuleCollider2.Height.Value = capsuleCollider.Height;
-						capsuleCollider2.Radius.Value = capsuleCollider.Radius;
+						CapsuleCollider sourceCollider = sourceSlot.AttachComponent<CapsuleCollider>();
+						sourceCollider.Height.Value = capsuleCollider.Height;
+						sourceCollider.Radius.Value = capsuleCollider.Radius;
 						if (ShowDebugVisuals.Value)
 						{
-							capsuleCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
+							sourceCollider.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
 						// Intensity settings are copied when a source is built. Later changes
 						// apply only after Rebuild.
@@ -162,50 +162,50 @@ namespace FenrefenEngine
 					{
 						Slot sourceSlot = boxCollider.Slot.AddLocalSlot("HapticSource");
 						sourceSlot.LocalPosition = boxCollider.Offset;
-						BoxCollider boxCollider2 = sourceSlot.AttachComponent<BoxCollider>();
-						boxCollider2.Size.Value = boxCollider.Size;
+						BoxCollider sourceCollider = sourceSlot.AttachComponent<BoxCollider>();
+						sourceCollider.Size.Value = boxCollider.Size;
 						if (ShowDebugVisuals.Value)
 						{
-							boxCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
+							sourceCollider.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
 						sourceSlot.AttachComponent<HapticVolume>().Intensity.Value = InjectedHandIntensity;
 						value.HapticVolumeActiveStates.Add().Target = sourceSlot.ActiveSelf_Field;
-						RadialDistanceHapticFilter radialDistanceHapticFilter2 = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
+						RadialDistanceHapticFilter radialDistanceHapticFilter = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
 						float3 size = boxCollider.Size.Value;
 						// Uses 60% of the largest box side. A size of (0.1, 0.2, 0.05) gives 0.12,
 						// so the defaults produce a start of 0.09 and an end of 0.15.
 						float effectiveRadius = MathX.MaxComponent(ref size) * 0.6f;
-						radialDistanceHapticFilter2.EndIntensity.Value = 0.2f;
-						radialDistanceHapticFilter2.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
-						radialDistanceHapticFilter2.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
-						radialDistanceHapticFilter2.Power.Value = InjectedRadiusPower.Value;
-						VelocityHapticFilter velocityHapticFilter2 = sourceSlot.AttachComponent<VelocityHapticFilter>();
-						velocityHapticFilter2.StartIntensity.Value = 0.2f;
-						velocityHapticFilter2.EndVelocity.Value = 0.3f;
+						radialDistanceHapticFilter.EndIntensity.Value = 0.2f;
+						radialDistanceHapticFilter.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
+						radialDistanceHapticFilter.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
+						radialDistanceHapticFilter.Power.Value = InjectedRadiusPower.Value;
+						VelocityHapticFilter velocityHapticFilter = sourceSlot.AttachComponent<VelocityHapticFilter>();
+						velocityHapticFilter.StartIntensity.Value = 0.2f;
+						velocityHapticFilter.EndVelocity.Value = 0.3f;
 					}
 					foreach (SphereCollider sphereCollider in registeredComponent.Slot.GetComponentsInChildren((SphereCollider c) => c.EnabledField.IsDriven))
 					{
 						Slot sourceSlot = sphereCollider.Slot.AddLocalSlot("HapticSource");
 						sourceSlot.LocalPosition = sphereCollider.Offset;
-						SphereCollider sphereCollider2 = sourceSlot.AttachComponent<SphereCollider>();
-						sphereCollider2.Radius.Value = sphereCollider.Radius;
+						SphereCollider sourceCollider = sourceSlot.AttachComponent<SphereCollider>();
+						sourceCollider.Radius.Value = sphereCollider.Radius;
 						if (ShowDebugVisuals.Value)
 						{
-							sphereCollider2.GenerateHighlight(sourceSlot, sharedMaterial);
+							sourceCollider.GenerateHighlight(sourceSlot, sharedMaterial);
 						}
 						sourceSlot.AttachComponent<HapticVolume>().Intensity.Value = InjectedHeadIntensity;
 						value.HapticVolumeActiveStates.Add().Target = sourceSlot.ActiveSelf_Field;
-						RadialDistanceHapticFilter radialDistanceHapticFilter3 = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
+						RadialDistanceHapticFilter radialDistanceHapticFilter = sourceSlot.AttachComponent<RadialDistanceHapticFilter>();
 						// Spheres use their radius directly. A radius of 0.1 gives a start of
 						// 0.075 and an end of 0.125 with the defaults.
 						float effectiveRadius = sphereCollider.Radius.Value;
-						radialDistanceHapticFilter3.EndIntensity.Value = 0.2f;
-						radialDistanceHapticFilter3.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
-						radialDistanceHapticFilter3.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
-						radialDistanceHapticFilter3.Power.Value = InjectedRadiusPower.Value;
-						VelocityHapticFilter velocityHapticFilter3 = sourceSlot.AttachComponent<VelocityHapticFilter>();
-						velocityHapticFilter3.StartIntensity.Value = 0.2f;
-						velocityHapticFilter3.EndVelocity.Value = 0.3f;
+						radialDistanceHapticFilter.EndIntensity.Value = 0.2f;
+						radialDistanceHapticFilter.StartRadius.Value = effectiveRadius * InjectedRadiusStartRatio.Value;
+						radialDistanceHapticFilter.EndRadius.Value = effectiveRadius * InjectedRadiusEndRatio.Value;
+						radialDistanceHapticFilter.Power.Value = InjectedRadiusPower.Value;
+						VelocityHapticFilter velocityHapticFilter = sourceSlot.AttachComponent<VelocityHapticFilter>();
+						velocityHapticFilter.StartIntensity.Value = 0.2f;
+						velocityHapticFilter.EndVelocity.Value = 0.3f;
 					}
 				}
 				_hapticSources.Add(allUser, value);
