@@ -219,29 +219,29 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 for (int j = candidates.Count - 1; j >= 0; j--)
                 {
                     Element element = candidates[j];
-                    Element element2 = default;
+                    Element bestMatch = default;
                     // Among the unmapped members that match this candidate, the longest name wins;
                     // a strict "<" keeps the first-seen match on ties. For example candidate
                     // "ValueInput" against members "Value" and "ValueInputA" picks "ValueInputA".
                     for (int k = unmappedElements.Count - 1; k >= 0; k--)
                     {
-                        Element element3 = unmappedElements[k];
-                        if (IsValidCandidate(element3, element))
+                        Element unmapped = unmappedElements[k];
+                        if (IsValidCandidate(unmapped, element))
                         {
-                            if (element2.name == null)
+                            if (bestMatch.name == null)
                             {
-                                element2 = element3;
+                                bestMatch = unmapped;
                             }
-                            else if (element2.name.Length < element3.name.Length)
+                            else if (bestMatch.name.Length < unmapped.name.Length)
                             {
-                                element2 = element3;
+                                bestMatch = unmapped;
                             }
                         }
                     }
 
-                    if (element2.name != null)
+                    if (bestMatch.name != null)
                     {
-                        remapNormal(element2, element);
+                        remapNormal(bestMatch, element);
                     }
                 }
 
@@ -324,8 +324,8 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                     ISyncRef impulse = (ISyncRef)nodeImpulseList.GetElement(l);
                     // Both the list key and index l may be missing in the old data; the
                     // null-conditional chain then passes null to FixImpulse.
-                    DataTreeDictionary dataTreeDictionary4 = dict.TryGetDictionary(remap(nodeImpulseList.Name))?.TryGetList("Data")?[l] as DataTreeDictionary;
-                    FixImpulse(protoFluxNode, impulse, dataTreeDictionary4, loadControl);
+                    DataTreeDictionary impulseData = dict.TryGetDictionary(remap(nodeImpulseList.Name))?.TryGetList("Data")?[l] as DataTreeDictionary;
+                    FixImpulse(protoFluxNode, impulse, impulseData, loadControl);
                 }
             }
 
@@ -347,7 +347,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                             ((IGlobalValueProxy)protoFluxNode.Slot.AttachComponent(typeof(GlobalValue<>).MakeGenericType(type))));
                         nodeGlobalRef.Target = globalValueProxy;
                         ISource nearestParent = objectOrNull.FindNearestParent<ISource>();
-                        IInput nearestParent2 = objectOrNull.FindNearestParent<IInput>();
+                        IInput nearestInput = objectOrNull.FindNearestParent<IInput>();
                         // A source node or an input yields a value that can be copied once. Any
                         // other element has no such value, so a driver node is injected to keep
                         // the proxy fed live.
@@ -355,9 +355,9 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                         {
                             globalValueProxy.TrySetValue(nearestParent.BoxedRootValue);
                         }
-                        else if (nearestParent2 != null)
+                        else if (nearestInput != null)
                         {
-                            globalValueProxy.TrySetValue(nearestParent2.BoxedValue);
+                            globalValueProxy.TrySetValue(nearestInput.BoxedValue);
                         }
                         else
                         {
@@ -398,10 +398,10 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 {
                     for (int n = 0; n < list.Count; n++)
                     {
-                        ISyncRef reference2 = list.GetElement(n) as ISyncRef;
-                        if (reference2 != null)
+                        ISyncRef listReference = list.GetElement(n) as ISyncRef;
+                        if (listReference != null)
                         {
-                            FixReference(reference2);
+                            FixReference(listReference);
                         }
                     }
                 }
@@ -433,11 +433,11 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                         Slot slot = protoFluxNode.Slot.Parent.AddSlot("INJECTED CALL RELAY");
                         slot.CopyTransform(protoFluxNode.Slot);
                         ISyncRef impulse = protoFluxNode.GetImpulse(loop.ImpulseIndex);
-                        ProtoFluxNode protoFluxNode2 = (ProtoFluxNode)slot.AttachComponent(ProtoFluxHelper.GetBindingForNode(loop.IsAsync ? typeof(ExecutionNodes.AsyncCallRelay) : typeof(ExecutionNodes.CallRelay)));
+                        ProtoFluxNode relayNode = (ProtoFluxNode)slot.AttachComponent(ProtoFluxHelper.GetBindingForNode(loop.IsAsync ? typeof(ExecutionNodes.AsyncCallRelay) : typeof(ExecutionNodes.CallRelay)));
                         // The relay first takes over the old target and only then is wired in, so
                         // the chain stays continuous.
-                        protoFluxNode2.GetImpulse(0).Target = impulse.Target;
-                        impulse.Target = protoFluxNode2;
+                        relayNode.GetImpulse(0).Target = impulse.Target;
+                        impulse.Target = relayNode;
                         int rebuildCount = callRelayNode.Group.RebuildCount;
                         // Re-checking the error before RebuildCount changes would see the stale
                         // loop again and inject a duplicate relay.
@@ -544,7 +544,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             else if (objectOrNull is Component)
             {
                 Slot slot = node.Slot.Parent.AddSlot("INJECTED SYNCMETHOD PROXY");
-                ProtoFluxNode protoFluxNode2 = (ProtoFluxNode)slot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(SyncMethodProxy)));
+                ProtoFluxNode proxyNode = (ProtoFluxNode)slot.AttachComponent(ProtoFluxHelper.GetBindingForNode(typeof(SyncMethodProxy)));
                 GlobalDelegate<Action> globalDelegate = slot.AttachComponent<GlobalDelegate<Action>>();
                 // Reference association is switched off while the delegate loads, so the saved IDs
                 // are not bound to the new delegate. The finally block switches it back on even if
@@ -559,8 +559,8 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                     control.AssociateReferences = true;
                 }
 
-                protoFluxNode2.GetGlobalRef(0).Target = globalDelegate;
-                impulse.Target = protoFluxNode2;
+                proxyNode.GetGlobalRef(0).Target = globalDelegate;
+                impulse.Target = proxyNode;
             }
         }
 
@@ -599,10 +599,10 @@ public class LegacyProtoFluxLoader : IWorkerLoader
         // A target that never resolved may still be an async operation by its raw RefID.
         if (impulse.Target == null && impulse.Value != RefID.Null)
         {
-            IAsyncNodeOperation asyncNodeOperation2 = impulse.World.ReferenceController.GetObjectOrNull(impulse.Value) as IAsyncNodeOperation;
-            if (asyncNodeOperation2 != null)
+            IAsyncNodeOperation rawAsyncOperation = impulse.World.ReferenceController.GetObjectOrNull(impulse.Value) as IAsyncNodeOperation;
+            if (rawAsyncOperation != null)
             {
-                return asyncNodeOperation2;
+                return rawAsyncOperation;
             }
         }
 
@@ -706,12 +706,12 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
             Slot slot = reference.FindNearestParent<Slot>();
             Type type = objectOrNull.GetType();
-            Type type2 = ExtractNodeValueOutputType(reference.TargetType);
-            Type type4 = ExtractNodeObjectOutputType(reference.TargetType);
-            Type type6 = null;
+            Type valueOutputType = ExtractNodeValueOutputType(reference.TargetType);
+            Type objectOutputType = ExtractNodeObjectOutputType(reference.TargetType);
+            Type targetGenericDefinition = null;
             if (type.IsGenericType)
             {
-                type6 = type.GetGenericTypeDefinition();
+                targetGenericDefinition = type.GetGenericTypeDefinition();
             }
 
             // Data model stores are referenced through their root element.
@@ -720,21 +720,21 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 reference.TrySet(dataModelStore.RootDataModelElement);
                 return;
             }
-            else if (type6 == ProtoFluxHelper.GetBindingForNode(typeof(ValueSource<>)) || type6 == ProtoFluxHelper.GetBindingForNode(typeof(ObjectValueSource<>)))
+            else if (targetGenericDefinition == ProtoFluxHelper.GetBindingForNode(typeof(ValueSource<>)) || targetGenericDefinition == ProtoFluxHelper.GetBindingForNode(typeof(ObjectValueSource<>)))
             {
                 // Value source nodes targeted where a field or value source is expected get a new
                 // field source aimed at the same root field.
-                Type type7 = ExtractNodeObjectOutputType(reference.TargetType);
-                if (type7.IsGenericType)
+                Type fieldOutputType = ExtractNodeObjectOutputType(reference.TargetType);
+                if (fieldOutputType.IsGenericType)
                 {
-                    Type genericTypeDefinition2 = type7.GetGenericTypeDefinition();
-                    if (genericTypeDefinition2 == typeof(IField<>) || genericTypeDefinition2 == typeof(IValue<>))
+                    Type outputGenericDefinition = fieldOutputType.GetGenericTypeDefinition();
+                    if (outputGenericDefinition == typeof(IField<>) || outputGenericDefinition == typeof(IValue<>))
                     {
                         Slot fieldSourceSlot = slot.Parent.AddSlot("INJECTED FieldSource");
                         fieldSourceSlot.CopyTransform(slot);
-                        ISource source2 = (ISource)fieldSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type7));
-                        source2.TrySetRootSource(((ISource)objectOrNull).RootSourceReference.Target);
-                        reference.Target = source2;
+                        ISource fieldSource = (ISource)fieldSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(fieldOutputType));
+                        fieldSource.TrySetRootSource(((ISource)objectOrNull).RootSourceReference.Target);
+                        reference.Target = fieldSource;
                         return;
                     }
                 }
@@ -742,7 +742,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
             // A variable target, IVariable<,>, gets an injected adapter node chosen by the raw
             // target's type, wrapping slot refs, user refs, element sources or any object output.
-            if (type4 != null && type4.IsGenericType && type4.GetGenericTypeDefinition() == typeof(global::ProtoFlux.Runtimes.Execution.IVariable<,>))
+            if (objectOutputType != null && objectOutputType.IsGenericType && objectOutputType.GetGenericTypeDefinition() == typeof(global::ProtoFlux.Runtimes.Execution.IVariable<,>))
             {
                 if (type == ProtoFluxHelper.GetBindingForNode(typeof(SlotRefSource)))
                 {
@@ -764,7 +764,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                     return;
                 }
 
-                if (type6 == ProtoFluxHelper.GetBindingForNode(typeof(ElementSource<>)))
+                if (targetGenericDefinition == ProtoFluxHelper.GetBindingForNode(typeof(ElementSource<>)))
                 {
                     Type genericTypeArguments = type.GenericTypeArguments[0];
                     if (InjectAsVariable(reference, slot, genericTypeArguments, objectOrNull))
@@ -777,8 +777,8 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 {
                     if (item.IsGenericType && item.GetGenericTypeDefinition() == typeof(INodeObjectOutput<>))
                     {
-                        Type genericTypeArguments2 = item.GenericTypeArguments[0];
-                        if (InjectAsVariable(reference, slot, genericTypeArguments2, objectOrNull))
+                        Type outputElementType = item.GenericTypeArguments[0];
+                        if (InjectAsVariable(reference, slot, outputElementType, objectOrNull))
                         {
                             return;
                         }
@@ -788,7 +788,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
             // A sync ref offered where a RefID value output is wanted is exposed through a RefID
             // field source.
-            if (objectOrNull is ISyncRef && type2 == typeof(RefID))
+            if (objectOrNull is ISyncRef && valueOutputType == typeof(RefID))
             {
                 Slot refIdSourceSlot = slot.Parent.AddSlot("INJECTED FieldSource");
                 refIdSourceSlot.CopyTransform(slot);
@@ -797,31 +797,31 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 reference.Target = source;
                 return;
             }
-            else if (type2 != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == type2)
+            else if (valueOutputType != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == valueOutputType)
             {
                 Slot valueSourceSlot = slot.Parent.AddSlot("INJECTED SOURCE");
                 valueSourceSlot.CopyTransform(slot);
                 UniLog.Log($"INJECTING source for reference {reference.Name} ({reference.TargetType}) on {reference.Parent.Name}");
-                ISource source3 = (ISource)valueSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type2));
-                source3.RootSourceReference.TrySet(objectOrNull);
-                reference.Target = source3;
+                ISource valueSource = (ISource)valueSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(valueOutputType));
+                valueSource.RootSourceReference.TrySet(objectOrNull);
+                reference.Target = valueSource;
                 return;
             }
-            else if (type4 != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == type4)
+            else if (objectOutputType != null && objectOrNull is IField && ((IField)objectOrNull).ValueType == objectOutputType)
             {
                 Slot objectSourceSlot = slot.Parent.AddSlot("INJECTED SOURCE");
                 objectSourceSlot.CopyTransform(slot);
                 UniLog.Log($"INJECTING source for reference {reference.Name} ({reference.TargetType}) on {reference.Parent.Name}");
-                ISource source4 = (ISource)objectSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(type4));
-                source4.RootSourceReference.TrySet(objectOrNull);
-                reference.Target = source4;
+                ISource objectSource = (ISource)objectSourceSlot.AttachComponent(ProtoFluxHelper.GetSourceNode(objectOutputType));
+                objectSource.RootSourceReference.TrySet(objectOrNull);
+                reference.Target = objectSource;
                 return;
             }
             else if (objectOrNull is ProtoFluxNode node)
             {
                 // A node that implements IVariable<,> is exposed to the reference through
                 // ReferenceToOutput, closed over that interface type.
-                Type type8 = node.NodeType.EnumerateInterfacesRecursively().FirstOrDefault(delegate (Type t)
+                Type variableInterface = node.NodeType.EnumerateInterfacesRecursively().FirstOrDefault(delegate (Type t)
                 {
                     if (!t.IsGenericType)
                     {
@@ -835,14 +835,14 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
                     return false;
                 });
-                if (type8 != null)
+                if (variableInterface != null)
                 {
                     Slot relativeTo = reference.FindNearestParent<Slot>();
                     Slot proxySlot = relativeTo.Parent.AddSlot("INJECTED ReferenceToProxy");
                     proxySlot.CopyTransform(relativeTo);
-                    Type type9 = ProtoFluxHelper.GetBindingForNode(typeof(ExecutionNodes.ReferenceToOutput<>));
-                    type9 = type9.MakeGenericType(type8);
-                    Component component = proxySlot.AttachComponent(type9);
+                    Type proxyType = ProtoFluxHelper.GetBindingForNode(typeof(ExecutionNodes.ReferenceToOutput<>));
+                    proxyType = proxyType.MakeGenericType(variableInterface);
+                    Component component = proxySlot.AttachComponent(proxyType);
                     reference.Target = component;
                     ((ISyncRef)component.GetSyncMember("Reference")).TrySet(objectOrNull);
                     return;
@@ -1042,14 +1042,14 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             }
 
             Type type = loadControl.World.Types.DecodeLegacyType(array[0]);
-            Type type2 = loadControl.World.Types.DecodeLegacyType(array[1]);
+            Type outputType = loadControl.World.Types.DecodeLegacyType(array[1]);
             if (type == null)
             {
                 UniLog.Warning("UNSUPPORTED INPUT class type: " + array[0]);
                 return null;
             }
 
-            if (type2 == null)
+            if (outputType == null)
             {
                 UniLog.Warning("UNSUPPORTED INPUT class type: " + array[1]);
                 return null;
@@ -1057,7 +1057,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
             // Casts to object from enums and unmanaged values box through ValueToObjectCast, and
             // nullables through NullableToObjectCast. Every other cast becomes ObjectCast.
-            if (type2 == typeof(object))
+            if (outputType == typeof(object))
             {
                 if (type.IsEnum || ProtoFluxReflection.IsUnmanaged(type))
                 {
@@ -1070,7 +1070,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 }
             }
 
-            return ProtoFluxHelper.GetBindingForNode(typeof(ObjectCast<,>)).MakeGenericType(type, type2);
+            return ProtoFluxHelper.GetBindingForNode(typeof(ObjectCast<,>)).MakeGenericType(type, outputType);
         }
 
         if (name.StartsWith("Cast_") && name.EndsWith("_To_object"))
@@ -1078,24 +1078,24 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             // The source type is embedded in the name, e.g. "Cast_float3_To_object" leaves
             // "float3". A name without a known primitive gives null, and reading IsValueType on it
             // throws.
-            Type type3 = ExtractBakedInType(name.Replace("Cast_", "").Replace("_To_object", ""));
-            if (type3.IsValueType)
+            Type sourceType = ExtractBakedInType(name.Replace("Cast_", "").Replace("_To_object", ""));
+            if (sourceType.IsValueType)
             {
-                if (ProtoFluxReflection.IsUnmanaged(type3))
+                if (ProtoFluxReflection.IsUnmanaged(sourceType))
                 {
-                    return ProtoFluxHelper.GetBindingForNode(typeof(ValueToObjectCast<>)).MakeGenericType(type3);
+                    return ProtoFluxHelper.GetBindingForNode(typeof(ValueToObjectCast<>)).MakeGenericType(sourceType);
                 }
 
-                if (type3.IsNullable())
+                if (sourceType.IsNullable())
                 {
-                    return ProtoFluxHelper.GetBindingForNode(typeof(NullableToObjectCast<>).MakeGenericType(Nullable.GetUnderlyingType(type3)));
+                    return ProtoFluxHelper.GetBindingForNode(typeof(NullableToObjectCast<>).MakeGenericType(Nullable.GetUnderlyingType(sourceType)));
                 }
 
-                UniLog.Log($"UNSUPPORTED TO OBJECT CAST SOURCE TYPE. Name: {name} Generic: {genericParams} Namespace: {@namespace}, GenericArg: {type3}");
+                UniLog.Log($"UNSUPPORTED TO OBJECT CAST SOURCE TYPE. Name: {name} Generic: {genericParams} Namespace: {@namespace}, GenericArg: {sourceType}");
                 return null;
             }
 
-            return ProtoFluxHelper.GetBindingForNode(typeof(ObjectCast<,>)).MakeGenericType(type3, typeof(object));
+            return ProtoFluxHelper.GetBindingForNode(typeof(ObjectCast<,>)).MakeGenericType(sourceType, typeof(object));
         }
 
         ProtoFluxTypeMapping protoFluxTypeMapping = ProtoFluxHelper.MapNode(name, @namespace);
@@ -1153,14 +1153,14 @@ public class LegacyProtoFluxLoader : IWorkerLoader
             type = control.World.Types.DecodeLegacyType(genericParams);
             if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IValue<>))
             {
-                Type type2 = type.GetGenericArguments()[0];
-                if (type2 == typeof(User))
+                Type valueType = type.GetGenericArguments()[0];
+                if (valueType == typeof(User))
                 {
                     type = typeof(ISyncRef<User>);
                 }
-                else if (typeof(IWorldElement).IsAssignableFrom(type2))
+                else if (typeof(IWorldElement).IsAssignableFrom(valueType))
                 {
-                    type = typeof(SyncRef<>).MakeGenericType(type2);
+                    type = typeof(SyncRef<>).MakeGenericType(valueType);
                 }
             }
 
@@ -1172,10 +1172,10 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
         // Without usable generic parameters, the type is read from a primitive name embedded in
         // the node name.
-        Type type3 = ExtractBakedInType(name);
-        if (type3 != null)
+        Type bakedInType = ExtractBakedInType(name);
+        if (bakedInType != null)
         {
-            return mapping.MakeGenericType(type3);
+            return mapping.MakeGenericType(bakedInType);
         }
 
         UniLog.Log($"INVALID GENERICS. Name: {name}. Mapper: {mapping}.\nGenericParams: {genericParams}. Type: {type}");
