@@ -61,7 +61,7 @@ public class FontDataManager : Component
         for (int i = 0; i < materialCopy.SyncMemberCount; i++)
         {
             ISyncMember syncMember = materialCopy.GetSyncMember(i);
-            ISyncMember syncMember2 = template.GetSyncMember(i);
+            ISyncMember templateMember = template.GetSyncMember(i);
             if (syncMember is AssetRef<Shader> assetRef)
             {
                 // Shader references on the copy are always cleared instead of following the
@@ -85,11 +85,11 @@ public class FontDataManager : Component
                 {
                     continue;
                 }
-                syncRef.DriveFromRef(syncMember2 as ISyncRef);
+                syncRef.DriveFromRef(templateMember as ISyncRef);
             }
             else if (syncMember is IField field && (textMaterial == null || (textMaterial.PixelRange != field && textMaterial.GlyphRenderMethod != field)))
             {
-                field.DriveFrom(syncMember2 as IField);
+                field.DriveFrom(templateMember as IField);
             }
         }
         value.Add(template, materialCopy);

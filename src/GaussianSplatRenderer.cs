@@ -125,9 +125,9 @@ public class GaussianSplatRenderer : ChangeHandlingRenderableComponent, IBounded
             Uri address = await base.Engine.LocalDB.SaveAssetAsync(meshX);
             await default(ToWorld);
             MeshCollider component = base.Slot.AttachComponent<MeshCollider>();
-            StaticMesh component2 = base.Slot.AttachComponent<StaticMesh>();
-            component2.URL.Value = address;
-            component.Mesh.Target = component2;
+            StaticMesh staticMesh = base.Slot.AttachComponent<StaticMesh>();
+            staticMesh.URL.Value = address;
+            component.Mesh.Target = staticMesh;
             return component;
         }
         catch (Exception arg)

@@ -256,16 +256,16 @@ public partial class GeometryLineBrushTool : BrushTool
 			{
 				break;
 			}
-			Line line2 = LineStyles[i];
+			Line lineStyle = LineStyles[i];
 			// Placeholder entries that UpdatePoint overwrites at the last index. Orientations are
 			// added only when UseTipRotation is set, matching the writes there.
 			line.Positions.Append(default(float3));
 			line.Scales.Append(0f);
-			if (line2.ColorMode.Value == LineColorMode.ContinuousVertexColor)
+			if (lineStyle.ColorMode.Value == LineColorMode.ContinuousVertexColor)
 			{
 				line.Colors.Append(default(color));
 			}
-			if (line2.UseTipRotation.Value)
+			if (lineStyle.UseTipRotation.Value)
 			{
 				line.Orientations.Append(default(floatQ));
 			}
@@ -298,22 +298,22 @@ public partial class GeometryLineBrushTool : BrushTool
 			{
 				break;
 			}
-			Line line2 = LineStyles[i];
+			Line lineStyle = LineStyles[i];
 			int index = line.Positions.Count - 1;
 			// e.g. pressure 0.5 with MaxSize 0.02 gives 0.01. With pressure ignored, the size is
 			// always MaxSize.
-			float pointSize = ((!PressureAffectsSize.Value) ? 1f : Pressure.Value) * line2.MaxSize.Value;
+			float pointSize = ((!PressureAffectsSize.Value) ? 1f : Pressure.Value) * lineStyle.MaxSize.Value;
 			// Points are stored in the stroke slot's local space, and that slot was placed at the
 			// tip when the stroke began.
-			line.Positions[index] = _stroke.GlobalPointToLocal(ComputeGlobalPoint(line2, Position.Value));
+			line.Positions[index] = _stroke.GlobalPointToLocal(ComputeGlobalPoint(lineStyle, Position.Value));
 			line.Scales[index] = pointSize;
-			if (line2.ColorMode.Value == LineColorMode.ContinuousVertexColor)
+			if (lineStyle.ColorMode.Value == LineColorMode.ContinuousVertexColor)
 			{
-				line.Colors[index] = line2.Color.Value;
+				line.Colors[index] = lineStyle.Color.Value;
 			}
-			if (line2.UseTipRotation.Value)
+			if (lineStyle.UseTipRotation.Value)
 			{
-				floatQ globalRotation = StyleGlobalRotation(line2);
+				floatQ globalRotation = StyleGlobalRotation(lineStyle);
 				line.Orientations[index] = _stroke.GlobalRotationToLocal(in globalRotation);
 			}
 			// This is overwritten for every style, so the last style in the list sets _lastSize.

@@ -62,12 +62,12 @@ public class GizmoLink : Component
 		if (!Validate())
 		{
 			Worker target = _worker.Target;
-			IComponentGizmo target2 = _gizmo.Target;
+			IComponentGizmo existingGizmo = _gizmo.Target;
 			Type value = _type.Value;
 			_worker.Target = null;
 			_gizmo.Target = null;
 			_type.Value = null;
-			throw new Exception($"A GizmoLink already exists for this component. Worker: {target}, Gizmo: {target2}, Type: {value}");
+			throw new Exception($"A GizmoLink already exists for this component. Worker: {target}, Gizmo: {existingGizmo}, Type: {value}");
 		}
 	}
 

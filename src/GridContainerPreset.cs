@@ -52,8 +52,8 @@ public class GridContainerPreset : Component, IModifiedEventReceiver, IComponent
 				UniLog.Warning($"Could not find {INIT_METHOD_NAME} method on {type}");
 				return;
 			}
-			MethodInfo methodInfo2 = type.GetMethod(VERSION_METHOD_NAME, BindingFlags.Static | BindingFlags.Public);
-			if (methodInfo2 == null)
+			MethodInfo versionMethod = type.GetMethod(VERSION_METHOD_NAME, BindingFlags.Static | BindingFlags.Public);
+			if (versionMethod == null)
 			{
 				UniLog.Warning($"Could not find {VERSION_METHOD_NAME} method on {type}");
 				return;
@@ -64,7 +64,7 @@ public class GridContainerPreset : Component, IModifiedEventReceiver, IComponent
 				{
 					UniLog.Warning($"{INIT_METHOD_NAME} method on {type} has a wrong signature");
 				}
-				else if (!(methodInfo2.CreateDelegate(typeof(GridContainerVersionFetcher)) is GridContainerVersionFetcher versionFetcher))
+				else if (!(versionMethod.CreateDelegate(typeof(GridContainerVersionFetcher)) is GridContainerVersionFetcher versionFetcher))
 				{
 					UniLog.Warning($"{VERSION_METHOD_NAME} method on {type} has a wrong signature");
 				}

@@ -140,12 +140,12 @@ public partial class GridContainer
 		{
 			return false;
 		}
-		IntRect rect2 = new IntRect(rect.x, rect.y, rect.width, rect.height + 1);
-		if (IntersectsAny(rect2, rects))
+		IntRect expanded = new IntRect(rect.x, rect.y, rect.width, rect.height + 1);
+		if (IntersectsAny(expanded, rects))
 		{
 			return false;
 		}
-		rect = rect2;
+		rect = expanded;
 		return true;
 	}
 
@@ -155,12 +155,12 @@ public partial class GridContainer
 		{
 			return false;
 		}
-		IntRect rect2 = new IntRect(rect.x - 1, rect.y, rect.width + 1, rect.height);
-		if (IntersectsAny(rect2, rects))
+		IntRect expanded = new IntRect(rect.x - 1, rect.y, rect.width + 1, rect.height);
+		if (IntersectsAny(expanded, rects))
 		{
 			return false;
 		}
-		rect = rect2;
+		rect = expanded;
 		return true;
 	}
 

@@ -254,20 +254,20 @@ public partial class GripPoseReference : Component
 			Slot root = null!;
 			if (directionEvaluator != null)
 			{
-				var node2 = (ValueEvaluationPoint<float3>)directionEvaluator.NodeInstance;
-				localDir = directionEvaluator.Group.EvaluateImmediatelly<float3>(node2.Input);
+				var evaluationPoint = (ValueEvaluationPoint<float3>)directionEvaluator.NodeInstance;
+				localDir = directionEvaluator.Group.EvaluateImmediatelly<float3>(evaluationPoint.Input);
 				UniLog.Log("Evaluated direction: " + localDir, false);
 			}
 			if (originEvaluator != null)
 			{
-				var node2 = (ValueEvaluationPoint<float3>)originEvaluator.NodeInstance;
-				localPos = originEvaluator.Group.EvaluateImmediatelly<float3>(node2.Input);
+				var evaluationPoint = (ValueEvaluationPoint<float3>)originEvaluator.NodeInstance;
+				localPos = originEvaluator.Group.EvaluateImmediatelly<float3>(evaluationPoint.Input);
 				UniLog.Log("Evaluated origin: " + localPos, false);
 			}
 			if (rootEvaluator != null)
 			{
-				var node2 = (ObjectEvaluationPoint<Slot>)rootEvaluator.NodeInstance;
-				root = rootEvaluator.Group.EvaluateImmediatelly<Slot>(node2.Input);
+				var evaluationPoint = (ObjectEvaluationPoint<Slot>)rootEvaluator.NodeInstance;
+				root = rootEvaluator.Group.EvaluateImmediatelly<Slot>(evaluationPoint.Input);
 				UniLog.Log("Evaluated root: " + root, false);
 			}
 			// With no root evaluated, the world root is used, so origin and direction are taken as

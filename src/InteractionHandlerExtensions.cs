@@ -18,9 +18,9 @@ public static class InteractionHandlerExtensions
 		{
 			yield return activeTool;
 		}
-		foreach (ITool activeTool2 in user.GetActiveTools(Chirality.Right))
+		foreach (ITool activeTool in user.GetActiveTools(Chirality.Right))
 		{
-			yield return activeTool2;
+			yield return activeTool;
 		}
 	}
 

@@ -611,12 +611,12 @@ namespace FenrefenEngine
 			IInteractionTarget interactionTarget = null;
 			for (int i = 0; i < list.Count; i++)
 			{
-				IInteractionTarget interactionTarget2 = list[i];
+				IInteractionTarget candidate = list[i];
 				// Strictly greater keeps the first found among equal priorities, and the list is
 				// filled from the hit slot upward, so the nearest target wins ties.
-				if (interactionTarget == null || interactionTarget2.InteractionTargetPriority > interactionTarget.InteractionTargetPriority)
+				if (interactionTarget == null || candidate.InteractionTargetPriority > interactionTarget.InteractionTargetPriority)
 				{
-					interactionTarget = interactionTarget2;
+					interactionTarget = candidate;
 				}
 			}
 			if (interactionTarget is IGrabbable grabbable)

@@ -80,14 +80,14 @@ public class InteractiveCameraControlAnchors : LegacyCanvasPanel
 			for (int i = 0; i < anchors.Count; i++)
 			{
 				InteractiveCameraAnchor interactiveCameraAnchor = anchors[i];
-				Button button2 = anchorButtons[i];
-				button2.LabelText = $"{i + 1}: {interactiveCameraAnchor.Slot.Name}";
+				Button anchorButton = anchorButtons[i];
+				anchorButton.LabelText = $"{i + 1}: {interactiveCameraAnchor.Slot.Name}";
 				bool isActiveAnchor = _cameraControl.Target.FocusedWorldCamera?.ActiveAnchor.Target == interactiveCameraAnchor;
 				// The active anchor stays clickable; any other anchor is disabled while it is in
 				// use.
-				button2.Enabled = isActiveAnchor || !interactiveCameraAnchor.InUse.Value;
+				anchorButton.Enabled = isActiveAnchor || !interactiveCameraAnchor.InUse.Value;
 				colorX colorX = (isActiveAnchor ? RadiantUI_Constants.Sub.GREEN : RadiantUI_Constants.BUTTON_COLOR);
-				button2.SetColors(in colorX);
+				anchorButton.SetColors(in colorX);
 			}
 			// The message is created only if none exists, so repeated empty refreshes add no
 			// duplicates.

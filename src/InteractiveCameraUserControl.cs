@@ -79,10 +79,10 @@ public class InteractiveCameraUserControl : LegacyCanvasPanel
 		}
 		// Rows belonging to departed users are destroyed and their map entries are removed,
 		// keeping the map in step with the UI.
-		foreach (User item2 in hashSet)
+		foreach (User departedUser in hashSet)
 		{
-			_userUi[item2].Destroy();
-			_userUi.Remove(item2);
+			_userUi[departedUser].Destroy();
+			_userUi.Remove(departedUser);
 		}
 		Pool.Return(ref hashSet);
 		_lastWorld = focusedWorld;

@@ -208,9 +208,9 @@ public static partial class ItemHelper
 			}
 			return;
 		}
-		foreach (Slot child2 in root.Children)
+		foreach (Slot child in root.Children)
 		{
-			GetExcludeRoots(child2, exclude, isRoot: false);
+			GetExcludeRoots(child, exclude, isRoot: false);
 		}
 	}
 }

@@ -93,21 +93,21 @@ public class LNL_Implementer
 		{
 			UniLog.Warning("No LNL Bridge nodes found, NAT Punchthrough will not function.");
 		}
-		foreach (NetworkNodeInfo item2 in nodes)
+		foreach (NetworkNodeInfo node in nodes)
 		{
-			if (!item2.HasCapacity)
+			if (!node.HasCapacity)
 			{
 				continue;
 			}
 			if (!dateTimeOffset.HasValue)
 			{
-				dateTimeOffset = item2.Timestamp;
-				current = item2;
+				dateTimeOffset = node.Timestamp;
+				current = node;
 			}
-			else if (item2.Timestamp > dateTimeOffset)
+			else if (node.Timestamp > dateTimeOffset)
 			{
-				dateTimeOffset = item2.Timestamp;
-				current = item2;
+				dateTimeOffset = node.Timestamp;
+				current = node;
 			}
 		}
 	}

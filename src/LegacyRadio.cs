@@ -198,17 +198,17 @@ public class LegacyRadio : LegacyUIElement, IRadio, ILegacyUIElement, IComponent
 			_expand = _expand.Progress01(-Time.Delta * (_lastIsSelected ? 4 : 2));
 		}
 		IcoSphereMesh target = _icosphere.Target;
-		PBS_RimMetallic target2 = _material.Target;
+		PBS_RimMetallic material = _material.Target;
 		target.FlatShading.Value = true;
 		target.Subdivisions.Value = 2;
 		target.Radius.Value = Radius;
 		target.FlatFaceScale.Value = 1.2f;
 		// At full swell the faces extrude by half the radius.
 		target.FlatFaceExtrude.Value = MathX.SmoothStep(_expand) * 0.5f * Radius;
-		Style.UpdateMaterial(target2, base.Slot, OverrideColor, IsEnabled, flat: false);
+		Style.UpdateMaterial(material, base.Slot, OverrideColor, IsEnabled, flat: false);
 		// Scales the alpha that Style.UpdateMaterial just set, so the fade applies on top of the
 		// style.
-		target2.AlbedoColor.Value = new colorX(target2.AlbedoColor.Value.rgb, target2.AlbedoColor.Value.a * (1f - fade));
+		material.AlbedoColor.Value = new colorX(material.AlbedoColor.Value.rgb, material.AlbedoColor.Value.a * (1f - fade));
 		_colliderRadius.Target.Value = Radius;
 		Selected.Value = _lastIsSelected;
 	}

@@ -155,7 +155,7 @@ namespace FenrefenEngine
             public void StopTransitions()
             {
                 Tween<colorX> activeTween = IconMaterial.Target.TintColor.GetActiveTween();
-                Tween<colorX> activeTween2 = LabelColor.GetActiveTween();
+                Tween<colorX> labelTween = LabelColor.GetActiveTween();
                 if (activeTween != null)
                 {
                     colorX from = activeTween.From.Value;
@@ -168,13 +168,13 @@ namespace FenrefenEngine
                     IconMaterial.Target.TintColor.Value = item;
                 }
 
-                if (activeTween2 != null)
+                if (labelTween != null)
                 {
-                    colorX from = activeTween2.From.Value;
-                    colorX to = activeTween2.To.Value;
-                    colorX item3 = MathX.Max(ref from, ref to, ColorProfileAwareOperation.Unchanged);
-                    activeTween2.Destroy();
-                    LabelColor.Value = item3;
+                    colorX from = labelTween.From.Value;
+                    colorX to = labelTween.To.Value;
+                    colorX maxColor = MathX.Max(ref from, ref to, ColorProfileAwareOperation.Unchanged);
+                    labelTween.Destroy();
+                    LabelColor.Value = maxColor;
                 }
             }
 

@@ -115,11 +115,11 @@ public class LegacySessionOrbsController : LegacyWorldOrbPlateManager
 		// The id set only removes duplicates within one pass.
 		_sessionIds.Clear();
 		// Orbs not matched by a listed session in this pass are removed.
-		foreach (WorldOrb orb2 in orbs)
+		foreach (WorldOrb orb in orbs)
 		{
-			if (!_activeSessions.Contains(orb2))
+			if (!_activeSessions.Contains(orb))
 			{
-				RemoveWorldOrb(orb2);
+				RemoveWorldOrb(orb);
 			}
 		}
 		_activeSessions.Clear();

@@ -222,19 +222,19 @@ public class LerpingMultiClipPlayer : Component, IWorldAudioDataSource, IAudioDa
 		// Entries are packed in list order skipping invalid tracks, which keeps indices aligned
 		// with the count computed above.
 		int stagingIndex = 0;
-		foreach (Track track2 in Tracks)
+		foreach (Track track in Tracks)
 		{
-			if (track2.IsValid)
+			if (track.IsValid)
 			{
 				ref TrackData reference = ref _stagingData[stagingIndex++];
-				reference.clip = track2.Clip.Asset.Data;
-				reference.startPos = track2.StartPosition;
-				reference.endPos = track2.EndPosition;
+				reference.clip = track.Clip.Asset.Data;
+				reference.startPos = track.StartPosition;
+				reference.endPos = track.EndPosition;
 				// Speeds are clamped to the shared maximum playback speed.
-				reference.startSpeed = MathX.ClampMagnitude((float)track2.StartSpeed, AudioClipPlayerBase.MAX_PLAYBACK_SPEED);
-				reference.endSpeed = MathX.ClampMagnitude((float)track2.EndSpeed, AudioClipPlayerBase.MAX_PLAYBACK_SPEED);
-				reference.startVolumeFadeRatio = track2.StartVolumeTransitionRatio;
-				reference.endVolumeFadeRatio = track2.EndVolumeTransitionRatio;
+				reference.startSpeed = MathX.ClampMagnitude((float)track.StartSpeed, AudioClipPlayerBase.MAX_PLAYBACK_SPEED);
+				reference.endSpeed = MathX.ClampMagnitude((float)track.EndSpeed, AudioClipPlayerBase.MAX_PLAYBACK_SPEED);
+				reference.startVolumeFadeRatio = track.StartVolumeTransitionRatio;
+				reference.endVolumeFadeRatio = track.EndVolumeTransitionRatio;
 			}
 		}
 		ChannelCount = maxChannelCount;

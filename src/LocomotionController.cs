@@ -219,10 +219,10 @@ public partial class LocomotionController : UserRootComponent
 		Pool.Return(ref hashSet);
 		if (preferredArchetype.HasValue)
 		{
-			ILocomotionModule locomotionModule2 = TryFindModule((ILocomotionModule m) => m.LocomotionArchetype == preferredArchetype);
-			if (locomotionModule2 != null)
+			ILocomotionModule preferredModule = TryFindModule((ILocomotionModule m) => m.LocomotionArchetype == preferredArchetype);
+			if (preferredModule != null)
 			{
-				ActiveModule = locomotionModule2;
+				ActiveModule = preferredModule;
 			}
 		}
 	}

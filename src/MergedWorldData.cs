@@ -306,12 +306,12 @@ public class MergedWorldData
 		get
 		{
 			SessionInfo session = null;
-			foreach (SessionInfo session2 in sessions)
+			foreach (SessionInfo candidate in sessions)
 			{
 				// The strict comparison keeps the earlier session when LastUpdate values tie.
-				if (session == null || session2.LastUpdate > session.LastUpdate)
+				if (session == null || candidate.LastUpdate > session.LastUpdate)
 				{
-					session = session2;
+					session = candidate;
 				}
 			}
 			return session;

@@ -19,21 +19,21 @@ public class MergedWorldDataFeedItem : DataFeedItem
 	{
 		InitBase(worldData.UniqueId, null, null, (LocaleString)worldData.MainName);
 		Data = worldData;
-		foreach (SessionInfo session2 in worldData.sessions)
+		foreach (SessionInfo session in worldData.sessions)
 		{
 			DataFeedEntity<SessionInfo> dataFeedEntity = new DataFeedEntity<SessionInfo>();
 			// Session entries are keyed by SessionId; world entries below use the local world
 			// handle.
-			dataFeedEntity.InitBase(session2.SessionId, null, null, (LocaleString)session2.Name);
-			dataFeedEntity.InitEntity(session2);
+			dataFeedEntity.InitBase(session.SessionId, null, null, (LocaleString)session.Name);
+			dataFeedEntity.InitEntity(session);
 			Sessions.Add(dataFeedEntity);
 		}
 		foreach (World world in worldData.worlds)
 		{
-			DataFeedEntity<World> dataFeedEntity2 = new DataFeedEntity<World>();
-			dataFeedEntity2.InitBase(world.LocalWorldHandle.ToString(), null, null, (LocaleString)world.Name);
-			dataFeedEntity2.InitEntity(world);
-			Worlds.Add(dataFeedEntity2);
+			DataFeedEntity<World> worldEntity = new DataFeedEntity<World>();
+			worldEntity.InitBase(world.LocalWorldHandle.ToString(), null, null, (LocaleString)world.Name);
+			worldEntity.InitEntity(world);
+			Worlds.Add(worldEntity);
 		}
 	}
 }

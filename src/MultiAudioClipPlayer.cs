@@ -210,22 +210,22 @@ public class MultiAudioClipPlayer : AudioClipPlayerBase
 			}
 		}
 		int stagingIndex = 0;
-		foreach (Track track2 in Tracks)
+		foreach (Track track in Tracks)
 		{
-			if (!track2.IsValid)
+			if (!track.IsValid)
 			{
 				continue;
 			}
 			// The counting pass and this pass use the same IsValid test, so the array size
 			// matches.
 			ref TrackData reference = ref _stagingData[stagingIndex++];
-			AudioClip target = track2.Clip.Asset;
+			AudioClip target = track.Clip.Asset;
 			reference.clip = target.Data;
-			reference.volume = MathX.Clamp01(track2.Volume.Value);
-			reference.relativeSpeed = track2.RelativeSpeed.Value;
+			reference.volume = MathX.Clamp01(track.Volume.Value);
+			reference.relativeSpeed = track.RelativeSpeed.Value;
 			reference.baseRate = target.BaseRate;
 			// Effective duration at this speed, e.g. a 4 s clip at speed 2 lasts 2 s.
-			double clipDuration = reference.clip.Duration / (double)track2.RelativeSpeed.Value;
+			double clipDuration = reference.clip.Duration / (double)track.RelativeSpeed.Value;
 			maxChannelCount = MathX.Max(reference.clip.ChannelCount, maxChannelCount);
 			maxClipLength = MathX.Max(clipDuration, maxClipLength);
 			// The first valid track sets the loop length; later tracks extend it to a common
