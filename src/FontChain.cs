@@ -35,7 +35,7 @@ public class FontChain : DynamicAssetProvider<FontSet>
 
     protected override void UpdateAsset(FontSet asset)
     {
-        List<FontAssetSet> list = new List<FontAssetSet>();
+        List<FontAssetSet> fontSets = new List<FontAssetSet>();
         // Without loaded main font data, the set is cleared even if fallbacks are loaded, and
         // AssetUpdated is not called.
         if (MainFont.Asset?.Data == null)
@@ -53,8 +53,8 @@ public class FontChain : DynamicAssetProvider<FontSet>
                 fontAssetSet.Add(item);
             }
         }
-        list.Add(fontAssetSet);
-        asset.UpdateSets(list);
+        fontSets.Add(fontAssetSet);
+        asset.UpdateSets(fontSets);
         AssetUpdated();
     }
 

@@ -36,7 +36,7 @@ public class FontCollection : DynamicAssetProvider<FontSet>
 
     protected override void UpdateAsset(FontSet asset)
     {
-        List<FontAssetSet> list = new List<FontAssetSet>();
+        List<FontAssetSet> fontSets = new List<FontAssetSet>();
         // Flattens the sets of every listed FontSet in list order. Entries with no asset or no
         // sets are skipped.
         foreach (IAssetProvider<FontSet> fontSet in FontSets)
@@ -48,17 +48,17 @@ public class FontCollection : DynamicAssetProvider<FontSet>
             }
             foreach (FontAssetSet item in sets)
             {
-                list.Add(item);
+                fontSets.Add(item);
             }
         }
         // An empty result is passed as null rather than an empty list.
-        if (list.Count == 0)
+        if (fontSets.Count == 0)
         {
             asset.UpdateSets(null);
         }
         else
         {
-            asset.UpdateSets(list);
+            asset.UpdateSets(fontSets);
         }
         AssetUpdated();
     }

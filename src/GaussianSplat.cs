@@ -87,15 +87,15 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
     if (!variant.IsComposite && !variant.OriginalAsset)
       throw new ArgumentException("Gaussian splat variant must be either original or a composite");
     gaussianSplat.ActualLoadedVariant = variant?.VariantIdentifier ?? gaussianSplat.ActualLoadedVariant;
-    List<string> list = new List<string>();
-    variant.GenerateLoadChain(list);
+    List<string> loadChain = new List<string>();
+    variant.GenerateLoadChain(loadChain);
     // With no renderer, allocator stays null, so shared memory blocks cannot be allocated for
     // upload.
     RenderSystem allocator = gaussianSplat.RenderSystem.HasRenderer ? gaussianSplat.RenderSystem : null;
 
     // A load chain holding one null entry stands for the original file, decoded fully in memory
     // instead of read from variant files.
-    if (list.Count == 1 && list[0] == null)
+    if (loadChain.Count == 1 && loadChain[0] == null)
     {
       gaussianSplat.MemoryUsage = 0L;
       GatherResult gatherResult = await gaussianSplat.AssetManager.GatherAsset(gaussianSplat.AssetURL).ConfigureAwait(false);
@@ -164,7 +164,7 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
       {
         // Reusable 128 KiB staging buffer for LZ4 reads, shared by every chain file.
         byte[] readBuffer = new byte[131072];
-        foreach (string fileVariant in list)
+        foreach (string fileVariant in loadChain)
         {
           string file = await gaussianSplat.AssetManager.RequestVariant(gaussianSplat.AssetURL, fileVariant, variant);
           if (string.IsNullOrEmpty(file) || !System.IO.File.Exists(file))

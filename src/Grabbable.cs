@@ -122,10 +122,10 @@ public class Grabbable : Component, IGrabbable, IInteractionTarget
 	{
 		try
 		{
-			List<IGrabEventReceiver> list = Pool.BorrowList<IGrabEventReceiver>();
-			Slot.GetComponents(list);
-			World.RootSlot.GetComponents(list);
-			foreach (IGrabEventReceiver receiver in list)
+			List<IGrabEventReceiver> receivers = Pool.BorrowList<IGrabEventReceiver>();
+			Slot.GetComponents(receivers);
+			World.RootSlot.GetComponents(receivers);
+			foreach (IGrabEventReceiver receiver in receivers)
 			{
 				if (released)
 				{
@@ -136,7 +136,7 @@ public class Grabbable : Component, IGrabbable, IInteractionTarget
 					receiver.OnGrabbed(this);
 				}
 			}
-			Pool.Return(ref list);
+			Pool.Return(ref receivers);
 			if (released)
 			{
 				OnLocalReleased?.Invoke(this);

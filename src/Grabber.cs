@@ -175,23 +175,23 @@ public partial class Grabber : UserRootComponent
 
 	public bool Grab(float3 point, float radius)
 	{
-		List<ICollider> list = Pool.BorrowList<ICollider>();
-		World.Physics.SphereOverlap(in point, radius, list);
-		bool result = Grab(list);
-		Pool.Return(ref list);
+		List<ICollider> colliders = Pool.BorrowList<ICollider>();
+		World.Physics.SphereOverlap(in point, radius, colliders);
+		bool result = Grab(colliders);
+		Pool.Return(ref colliders);
 		return result;
 	}
 
 	public bool Grab(List<ICollider> colliders, Predicate<IGrabbable> filter = null, bool includeDynamic = true, bool singleItem = false)
 	{
-		List<IGrabbable> list = Pool.BorrowList<IGrabbable>();
-		HashSet<IGrabbable> hashSet = Pool.BorrowHashSet<IGrabbable>();
+		List<IGrabbable> grabbables = Pool.BorrowList<IGrabbable>();
+		HashSet<IGrabbable> seenGrabbables = Pool.BorrowHashSet<IGrabbable>();
 		foreach (ICollider collider in colliders)
 		{
 			IGrabbable grabbable = FindGrabbableInParents(collider.Slot, filter);
-			if (grabbable != null && hashSet.Add(grabbable))
+			if (grabbable != null && seenGrabbables.Add(grabbable))
 			{
-				list.Add(grabbable);
+				grabbables.Add(grabbable);
 			}
 		}
 		if (includeDynamic)
@@ -200,16 +200,16 @@ public partial class Grabber : UserRootComponent
 			{
 				if (filter == null || filter(dynamicGrabbable))
 				{
-					if (hashSet.Add(dynamicGrabbable))
+					if (seenGrabbables.Add(dynamicGrabbable))
 					{
-						list.Add(dynamicGrabbable);
+						grabbables.Add(dynamicGrabbable);
 					}
 				}
 			}
 		}
-		Pool.Return(ref hashSet);
-		bool result = Grab(list, singleItem);
-		Pool.Return(ref list);
+		Pool.Return(ref seenGrabbables);
+		bool result = Grab(grabbables, singleItem);
+		Pool.Return(ref grabbables);
 		return result;
 	}
 
@@ -384,23 +384,23 @@ public partial class Grabber : UserRootComponent
 
 	private void InformOfReleasedObjects(List<IGrabbable> objects, World world, float3 point, float radius)
 	{
-		HashSet<IGrabbableReceiver> hashSet = Pool.BorrowHashSet<IGrabbableReceiver>();
+		HashSet<IGrabbableReceiver> receivers = Pool.BorrowHashSet<IGrabbableReceiver>();
 		// Receivers are searched only when the point and radius are finite and the radius is below
 		// 100000. Otherwise no receiver is found.
 		if (!float.IsNaN(radius) && !float.IsInfinity(radius) && !point.IsInfinity && !point.IsNaN && radius < 100000f)
 		{
-			List<ICollider> list = Pool.BorrowList<ICollider>();
-			world.Physics.SphereOverlap(in point, radius, list);
-			foreach (ICollider item in list)
+			List<ICollider> colliders = Pool.BorrowList<ICollider>();
+			world.Physics.SphereOverlap(in point, radius, colliders);
+			foreach (ICollider item in colliders)
 			{
 				if (item != null && item.Slot.GetComponentInParents<IGrabbableReceiver>() is IGrabbableReceiver { Enabled: not false, Slot.IsActive: not false } grabbableReceiver)
 				{
-					hashSet.Add(grabbableReceiver);
+					receivers.Add(grabbableReceiver);
 				}
 			}
-			Pool.Return(ref list);
+			Pool.Return(ref colliders);
 		}
-		if (hashSet.Count > 0)
+		if (receivers.Count > 0)
 		{
 			HashSet<IGrabbable> received = Pool.BorrowHashSet<IGrabbable>();
 			foreach (IGrabbable @object in objects)
@@ -409,7 +409,7 @@ public partial class Grabber : UserRootComponent
 				// Receivers that return null are ignored.
 				float nearestDistance = float.MaxValue;
 				IGrabbableReceiver nearestReceiver = null;
-				foreach (IGrabbableReceiver receiver in hashSet)
+				foreach (IGrabbableReceiver receiver in receivers)
 				{
 					if (receiver.GetReceiveDistance(@object, this) is float receiveDistance && receiveDistance < nearestDistance)
 					{
@@ -428,7 +428,7 @@ public partial class Grabber : UserRootComponent
 			objects.RemoveAll((IGrabbable g) => received.Contains(g));
 			Pool.Return(ref received);
 		}
-		Pool.Return(ref hashSet);
+		Pool.Return(ref receivers);
 	}
 
 	public void DestroyGrabbed(bool preserveAssets = true)
