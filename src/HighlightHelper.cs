@@ -9,12 +9,12 @@ public static class HighlightHelper
 {
 	public static Slot FlashHighlight(Slot root, Predicate<IHighlightable> filter, colorX color, float duration = 0.5f, bool excludeDisabled = false, bool trackPosition = true)
 	{
-		List<IHighlightable> list = Pool.BorrowList<IHighlightable>();
-		root.GetComponentsInChildren(list, filter, excludeDisabled);
-		Slot result = FlashHighlight(list, color, duration, trackPosition);
+		List<IHighlightable> highlightables = Pool.BorrowList<IHighlightable>();
+		root.GetComponentsInChildren(highlightables, filter, excludeDisabled);
+		Slot result = FlashHighlight(highlightables, color, duration, trackPosition);
 		// The list goes back to the pool after the flash is built, so it must not be used
 		// afterwards.
-		Pool.Return(ref list);
+		Pool.Return(ref highlightables);
 		return result;
 	}
 

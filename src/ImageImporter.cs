@@ -249,14 +249,14 @@ public static class ImageImporter
 				// Move takes the user's file into the store. A temp file produced by stripping or
 				// converting is copied instead.
 				FenrefenEngine.Store.LocalDB.ImportLocation location = FenrefenEngine.Store.LocalDB.ImportLocation.Move;
-				string text = item.filePath;
+				string sourcePath = item.filePath;
 				if (stripMetadata)
 				{
 					string path = localDB.GetTempFilePath(item.extension);
-					if (TextureEncoder.ClearMetadata(text, path))
+					if (TextureEncoder.ClearMetadata(sourcePath, path))
 					{
 						location = FenrefenEngine.Store.LocalDB.ImportLocation.Copy;
-						text = path;
+						sourcePath = path;
 					}
 					else
 					{
@@ -267,16 +267,16 @@ public static class ImageImporter
 				}
 				if (convert != TextureConversion.Auto)
 				{
-					string path = ConvertImage(text, convert, localDB);
+					string path = ConvertImage(sourcePath, convert, localDB);
 					// ConvertImage returns the same path for conversions it does not handle, so
 					// the import location stays unchanged.
-					if (path != text)
+					if (path != sourcePath)
 					{
-						text = path;
+						sourcePath = path;
 						location = FenrefenEngine.Store.LocalDB.ImportLocation.Copy;
 					}
 				}
-				uri = await localDB.ImportLocalAssetAsync(text, location).ConfigureAwait(false);
+				uri = await localDB.ImportLocalAssetAsync(sourcePath, location).ConfigureAwait(false);
 				await default(ToWorld);
 			}
 		}

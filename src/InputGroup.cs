@@ -100,15 +100,15 @@ public abstract class InputGroup
 		{
 			if (!_actionFields.TryGetValue(type, out FieldInfo[] fields))
 			{
-				List<FieldInfo> list = new List<FieldInfo>();
+				List<FieldInfo> inputFields = new List<FieldInfo>();
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
 				{
 					if (typeof(InputAction).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
 					{
-						list.Add(field);
+						inputFields.Add(field);
 					}
 				}
-				fields = list.ToArray();
+				fields = inputFields.ToArray();
 				_actionFields.Add(type, fields);
 			}
 			return fields;

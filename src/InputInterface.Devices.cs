@@ -119,9 +119,9 @@ public partial class InputInterface
 
 	public List<T> GetDevices<T>() where T : class, IInputDevice
 	{
-		List<T> list = new List<T>();
-		GetDevices(list);
-		return list;
+		List<T> devices = new List<T>();
+		GetDevices(devices);
+		return devices;
 	}
 
 	public void GetDevices<T>(List<T> list) where T : class, IInputDevice

@@ -606,12 +606,12 @@ namespace FenrefenEngine
 
 		private IInteractionTarget GetInteractionTarget(Slot target)
 		{
-			List<IInteractionTarget> list = Pool.BorrowList<IInteractionTarget>();
-			GetInteractionTargetsInParents(target, list);
+			List<IInteractionTarget> targets = Pool.BorrowList<IInteractionTarget>();
+			GetInteractionTargetsInParents(target, targets);
 			IInteractionTarget interactionTarget = null;
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < targets.Count; i++)
 			{
-				IInteractionTarget candidate = list[i];
+				IInteractionTarget candidate = targets[i];
 				// Strictly greater keeps the first found among equal priorities, and the list is
 				// filled from the hit slot upward, so the nearest target wins ties.
 				if (interactionTarget == null || candidate.InteractionTargetPriority > interactionTarget.InteractionTargetPriority)

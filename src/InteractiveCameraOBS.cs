@@ -98,17 +98,17 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 		// null and the launch button stays disabled.
 		RunInBackground(delegate
 		{
-			string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "obs-studio\\bin\\64bit\\obs64.exe");
-			if (File.Exists(text))
+			string obsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86), "obs-studio\\bin\\64bit\\obs64.exe");
+			if (File.Exists(obsPath))
 			{
-				obsExecutable = text;
+				obsExecutable = obsPath;
 			}
 			else
 			{
-				text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "obs-studio\\bin\\64bit\\obs64.exe");
-				if (File.Exists(text))
+				obsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "obs-studio\\bin\\64bit\\obs64.exe");
+				if (File.Exists(obsPath))
 				{
-					obsExecutable = text;
+					obsExecutable = obsPath;
 				}
 			}
 		});
@@ -375,20 +375,20 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 			_updateTask = this.StartTask(UpdateStatuses, _updateCancellation.Token);
 		}
 		long durationMs = 0L;
-		string text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Idle");
+		string statusLabel = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Idle");
 		// Streaming takes priority over recording for the displayed time. When both are active,
 		// the stream duration is shown.
 		if (IsStreaming)
 		{
 			durationMs = _streamingStatus?.Duration ?? 0;
-			text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Live");
+			statusLabel = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Live");
 		}
 		else if (IsRecording)
 		{
 			durationMs = _recordingStatus?.RecordingDuration ?? 0;
-			text = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Recording");
+			statusLabel = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Recording");
 		}
-		_streamTime.Target.Content.Value = text + ": " + TimeSpan.FromMilliseconds(durationMs).ToString("g", CultureInfo.CurrentCulture);
+		_streamTime.Target.Content.Value = statusLabel + ": " + TimeSpan.FromMilliseconds(durationMs).ToString("g", CultureInfo.CurrentCulture);
 		_bytesPerSec.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.Bitrate", null, "n", CalculateAverageBytesPerSecond(_streamingStatus));
 		_fps.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.FPS", null, "n", (_obsStats?.FPS ?? 0.0).ToString("F2", CultureInfo.CurrentCulture));
 		_droppedFrames.Target.Content.Value = LocaleHelper.GetLocalized(this, "CameraControl.OBS.DroppedFrames", null, "n", _streamingStatus?.SkippedFrames ?? 0);

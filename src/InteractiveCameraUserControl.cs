@@ -54,10 +54,10 @@ public class InteractiveCameraUserControl : LegacyCanvasPanel
 		}
 		// The set starts with every user that has a row. Users still present are removed from it
 		// below, so what remains is the users who left.
-		HashSet<User> hashSet = Pool.BorrowHashSet<User>();
+		HashSet<User> departedUsers = Pool.BorrowHashSet<User>();
 		foreach (KeyValuePair<User, Slot> item in _userUi)
 		{
-			hashSet.Add(item.Key);
+			departedUsers.Add(item.Key);
 		}
 		foreach (User allUser in focusedWorld.AllUsers)
 		{
@@ -74,17 +74,17 @@ public class InteractiveCameraUserControl : LegacyCanvasPanel
 			}
 			else
 			{
-				hashSet.Remove(allUser);
+				departedUsers.Remove(allUser);
 			}
 		}
 		// Rows belonging to departed users are destroyed and their map entries are removed,
 		// keeping the map in step with the UI.
-		foreach (User departedUser in hashSet)
+		foreach (User departedUser in departedUsers)
 		{
 			_userUi[departedUser].Destroy();
 			_userUi.Remove(departedUser);
 		}
-		Pool.Return(ref hashSet);
+		Pool.Return(ref departedUsers);
 		_lastWorld = focusedWorld;
 	}
 }

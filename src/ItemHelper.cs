@@ -138,10 +138,10 @@ public static partial class ItemHelper
 		{
 			if (componentsInChild.Slot == nameSlot)
 			{
-				string text = componentsInChild.ItemName;
-				if (text != null)
+				string itemName = componentsInChild.ItemName;
+				if (itemName != null)
 				{
-					item.Name = text;
+					item.Name = itemName;
 				}
 			}
 			foreach (string itemTag in componentsInChild.ItemTags)

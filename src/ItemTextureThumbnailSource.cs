@@ -85,12 +85,12 @@ public class ItemTextureThumbnailSource : Component, IItemThumbnailSource, ICust
 	{
 		// Every other thumbnail source in this slot and below is destroyed, leaving this one as
 		// the only source, which the single-source rule in saving requires.
-		System.Collections.Generic.List<IItemThumbnailSource> list = base.Slot.GetComponentsInChildren<IItemThumbnailSource>((IItemThumbnailSource s) => s != this);
-		foreach (IItemThumbnailSource item in list)
+		System.Collections.Generic.List<IItemThumbnailSource> thumbnailSources = base.Slot.GetComponentsInChildren<IItemThumbnailSource>((IItemThumbnailSource s) => s != this);
+		foreach (IItemThumbnailSource item in thumbnailSources)
 		{
 			item.Destroy();
 		}
-		button.LabelText = $"Removed {list.Count} thumbnail sources in hierachy";
+		button.LabelText = $"Removed {thumbnailSources.Count} thumbnail sources in hierachy";
 		// The button is disabled after one use; the label reports how many were removed.
 		button.Enabled = false;
 	}
