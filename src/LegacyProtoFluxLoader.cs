@@ -514,8 +514,8 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 // impulses that point at them.
                 if (!(protoFluxNode is IAsyncNodeOperation))
                 {
-                    string text = ((DataTreeDictionary)dict["Data"]).ExtractOrDefault<string>("Method", null);
-                    if (text != null)
+                    string methodName = ((DataTreeDictionary)dict["Data"]).ExtractOrDefault<string>("Method", null);
+                    if (methodName != null)
                     {
                         INodeOperation nodeOperation = null;
                         int longestNameLength = 0;
@@ -523,7 +523,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                         {
                             // Picks the node operation whose name matches the saved method name,
                             // preferring the longest such name.
-                            if (IsValidCandidate(text, current.Name) && (nodeOperation == null || current.Name.Length > longestNameLength))
+                            if (IsValidCandidate(methodName, current.Name) && (nodeOperation == null || current.Name.Length > longestNameLength))
                             {
                                 nodeOperation = current;
                                 longestNameLength = current.Name.Length;
@@ -536,7 +536,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                         }
                         else
                         {
-                            UniLog.Log($"FAILED TO REMAP IMPULSE {impulse.Name} on {node}\nRawTarget: {protoFluxNode}\nOperation: {text}");
+                            UniLog.Log($"FAILED TO REMAP IMPULSE {impulse.Name} on {node}\nRawTarget: {protoFluxNode}\nOperation: {methodName}");
                         }
                     }
                 }
@@ -982,39 +982,39 @@ public class LegacyProtoFluxLoader : IWorkerLoader
     Type IWorkerLoader.FindType(WorkerSaveLoad.WorkerData data, LoadControl loadControl)
     {
         string name;
-        string text = data.workerTypename;
+        string typeName = data.workerTypename;
         // Name rewriting must run before SplitName and the mapping lookup. The Contains guards
         // keep an already-upgraded name from being doubled, e.g. "colorX" becoming "colorXX".
-        text = text.Replace("ToolTip", "Tool").Replace("Tooltip", "Tool");
+        typeName = typeName.Replace("ToolTip", "Tool").Replace("Tooltip", "Tool");
         if (upgradeColorX)
         {
-            if (!text.Contains(".colorX"))
+            if (!typeName.Contains(".colorX"))
             {
-                text = text.Replace(".color", ".colorX");
+                typeName = typeName.Replace(".color", ".colorX");
             }
 
-            if (!text.Contains("ColorX"))
+            if (!typeName.Contains("ColorX"))
             {
-                text = text.Replace("Color", "ColorX");
+                typeName = typeName.Replace("Color", "ColorX");
             }
 
-            if (!text.Contains("colorX"))
+            if (!typeName.Contains("colorX"))
             {
-                text = text.Replace("color", "colorX");
+                typeName = typeName.Replace("color", "colorX");
             }
         }
 
         // Rounding nodes and float/double-to-int casts are sent to their Legacy variants.
-        text = text.Replace("RoundToInt", "LegacyRoundToInt").Replace("CeilToInt", "LegacyCeilToInt").Replace("FloorToInt", "LegacyFloorToInt");
-        if (text.Contains("Cast_float") || text.Contains("Cast_double"))
+        typeName = typeName.Replace("RoundToInt", "LegacyRoundToInt").Replace("CeilToInt", "LegacyCeilToInt").Replace("FloorToInt", "LegacyFloorToInt");
+        if (typeName.Contains("Cast_float") || typeName.Contains("Cast_double"))
         {
-            if (text.Contains("_To_int"))
+            if (typeName.Contains("_To_int"))
             {
-                text = text.Replace("Cast", "Legacy_Cast");
+                typeName = typeName.Replace("Cast", "Legacy_Cast");
             }
         }
 
-        SplitName(text, out name, out var genericParams, out var @namespace);
+        SplitName(typeName, out name, out var genericParams, out var @namespace);
         if (LegacyProtoFluxMapping.ShouldSupress(name))
         {
             return typeof(void);
@@ -1035,23 +1035,23 @@ public class LegacyProtoFluxLoader : IWorkerLoader
         {
             // CastClass must carry exactly two bracketed generic arguments, input then output;
             // anything else throws.
-            string[] array = genericParams.Split(new string[1] { "],[" }, StringSplitOptions.RemoveEmptyEntries);
-            if (array.Length != 2)
+            string[] genericArgs = genericParams.Split(new string[1] { "],[" }, StringSplitOptions.RemoveEmptyEntries);
+            if (genericArgs.Length != 2)
             {
                 throw new Exception("Unsupported number of generic parameters for CastClass: " + genericParams);
             }
 
-            Type type = loadControl.World.Types.DecodeLegacyType(array[0]);
-            Type outputType = loadControl.World.Types.DecodeLegacyType(array[1]);
+            Type type = loadControl.World.Types.DecodeLegacyType(genericArgs[0]);
+            Type outputType = loadControl.World.Types.DecodeLegacyType(genericArgs[1]);
             if (type == null)
             {
-                UniLog.Warning("UNSUPPORTED INPUT class type: " + array[0]);
+                UniLog.Warning("UNSUPPORTED INPUT class type: " + genericArgs[0]);
                 return null;
             }
 
             if (outputType == null)
             {
-                UniLog.Warning("UNSUPPORTED INPUT class type: " + array[1]);
+                UniLog.Warning("UNSUPPORTED INPUT class type: " + genericArgs[1]);
                 return null;
             }
 
@@ -1189,10 +1189,10 @@ public class LegacyProtoFluxLoader : IWorkerLoader
     /// </summary>
     public static Type ExtractBakedInType(string name)
     {
-        string text = name.ToLower();
+        string lowerName = name.ToLower();
         for (int i = 0; i < primitives.Count; i++)
         {
-            if (text.StartsWith(primitives[i].lowerCaseName) || text.EndsWith(primitives[i].lowerCaseName) || name.Contains(primitives[i].capitalizedName))
+            if (lowerName.StartsWith(primitives[i].lowerCaseName) || lowerName.EndsWith(primitives[i].lowerCaseName) || name.Contains(primitives[i].capitalizedName))
             {
                 return primitives[i].type;
             }

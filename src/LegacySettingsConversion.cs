@@ -271,33 +271,33 @@ public static class LegacySettingsConversion
 					continue;
 				}
 				// Keys go through Trim and the replacements with no null check.
-				string text = element.Key?.Trim();
-				text = text.Replace("http://", "").Replace("https://", "").Replace("ftp://", "");
-				if (text.StartsWith("\"") && text.EndsWith("\""))
+				string address = element.Key?.Trim();
+				address = address.Replace("http://", "").Replace("https://", "").Replace("ftp://", "");
+				if (address.StartsWith("\"") && address.EndsWith("\""))
 				{
-					text = text.Substring(1, text.Length - 2);
+					address = address.Substring(1, address.Length - 2);
 				}
-				if (text.EndsWith("/"))
+				if (address.EndsWith("/"))
 				{
-					text = text.Substring(0, text.Length - 1);
+					address = address.Substring(0, address.Length - 1);
 				}
 				string host;
 				int result = 0;
 				// Only the part after the first colon is parsed as the port; any text after a
 				// second colon is dropped.
-				if (text.Contains(":"))
+				if (address.Contains(":"))
 				{
-					string[] array = text.Split(':');
-					host = array[0];
-					if (!int.TryParse(array[1], out result))
+					string[] hostParts = address.Split(':');
+					host = hostParts[0];
+					if (!int.TryParse(hostParts[1], out result))
 					{
-						UniLog.Warning("Failed to parse port for host: " + text + " (port: " + array[1]);
+						UniLog.Warning("Failed to parse port for host: " + address + " (port: " + hostParts[1]);
 						continue;
 					}
 				}
 				else
 				{
-					host = text;
+					host = address;
 				}
 				if (value == HostAccessPermission.Allowed)
 				{
@@ -459,7 +459,7 @@ public static class LegacySettingsConversion
 		{
 			element3.TryGetValue<string>(out machineId);
 		}
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
+		Dictionary<string, string> extraIds = new Dictionary<string, string>();
 		if (dict.TryGetElement("ExtraIds", out var element4))
 		{
 			SyncDictionary<string, SyncVar> syncDictionary = element4.AsDictionary<string, SyncVar>();
@@ -469,12 +469,12 @@ public static class LegacySettingsConversion
 				{
 					if (element5.Value.TryGetValue<string>(out var extraId))
 					{
-						dictionary.Add(element5.Key, extraId);
+						extraIds.Add(element5.Key, extraId);
 					}
 				}
 			}
 		}
-		UserFingerprint userFingerprint = new UserFingerprint(userName, userId, machineId, dictionary);
+		UserFingerprint userFingerprint = new UserFingerprint(userName, userId, machineId, extraIds);
 		UniLog.Log($"Fingerprint has any ids: {userFingerprint.HasAnyId}");
 		if (!userFingerprint.HasAnyId)
 		{
