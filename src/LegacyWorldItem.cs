@@ -158,13 +158,13 @@ public abstract class LegacyWorldItem : Component
 	{
 		RunSynchronously(delegate
 		{
-			List<SessionInfo> list = Pool.BorrowList<SessionInfo>();
+			List<SessionInfo> sessions = Pool.BorrowList<SessionInfo>();
 			if (session != null)
 			{
-				list.Add(session);
+				sessions.Add(session);
 			}
-			UpdateData(list);
-			Pool.Return(ref list);
+			UpdateData(sessions);
+			Pool.Return(ref sessions);
 		}, false);
 	}
 
@@ -198,14 +198,14 @@ public abstract class LegacyWorldItem : Component
 
 	protected void ForceUpdate(bool notifyManager = true)
 	{
-		List<SessionInfo> list = Pool.BorrowList<SessionInfo>();
+		List<SessionInfo> sessions = Pool.BorrowList<SessionInfo>();
 		// _lastRecordId is set only for world ids, so it decides whether to gather every session
 		// of the world or look up the single session.
 		if (_lastRecordId != null)
 		{
 			if (RecordId.TryParse(_lastId, out var workdlLink))
 			{
-				Engine.Cloud.Sessions.GetSessionsForWorldId(workdlLink, list);
+				Engine.Cloud.Sessions.GetSessionsForWorldId(workdlLink, sessions);
 			}
 		}
 		else
@@ -213,11 +213,11 @@ public abstract class LegacyWorldItem : Component
 			SessionInfo sessionInfo = Engine.Cloud.Sessions.TryGetInfo(_lastId);
 			if (sessionInfo != null)
 			{
-				list.Add(sessionInfo);
+				sessions.Add(sessionInfo);
 			}
 		}
-		UpdateData(list, notifyManager);
-		Pool.Return(ref list);
+		UpdateData(sessions, notifyManager);
+		Pool.Return(ref sessions);
 	}
 
 	private void UpdateData(IReadOnlyList<SessionInfo> sessions, bool notifyManager = true)
@@ -422,20 +422,20 @@ public abstract class LegacyWorldItem : Component
 
 	public static string GenerateSessionIcons(SessionInfo info, World world)
 	{
-		string text = "";
+		string badges = "";
 		if (world != null && world.IsAuthority)
 		{
-			text += "<sprite name=host>";
+			badges += "<sprite name=host>";
 		}
 		// Live session info is used first; without it the local world's host device decides. The
 		// world must then be non-null.
 		if ((info?.HeadlessHost ?? world.HostUser.HeadDevice == HeadOutputDevice.Headless) ? true : false)
 		{
-			text += "<sprite name=headless>";
+			badges += "<sprite name=headless>";
 		}
 		// The access level comes from the session info when present, otherwise from the local
 		// world.
-		text = text + "<sprite name=" + (info?.AccessLevel ?? world.AccessLevel).ToString() + ">";
-		return text;
+		badges = badges + "<sprite name=" + (info?.AccessLevel ?? world.AccessLevel).ToString() + ">";
+		return badges;
 	}
 }

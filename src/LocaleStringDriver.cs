@@ -75,10 +75,10 @@ public class LocaleStringDriver : Component
 			}
 		}
 		string format = string.IsNullOrEmpty(Format.Value) ? "{0}" : Format.Value;
-		string text = string.Format(format, Locale.Asset.Format(Key.Value, arguments));
-		if (Target.Target.Value != text)
+		string formatted = string.Format(format, Locale.Asset.Format(Key.Value, arguments));
+		if (Target.Target.Value != formatted)
 		{
-			Target.Target.Value = text;
+			Target.Target.Value = formatted;
 		}
 	}
 }

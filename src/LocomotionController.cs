@@ -207,16 +207,16 @@ public partial class LocomotionController : UserRootComponent
 	private async Task ActivatePreferredModule()
 	{
 		LocomotionSettings activeSettingAsync = await Settings.GetActiveSettingAsync<LocomotionSettings>();
-		HashSet<LocomotionArchetype> hashSet = Pool.BorrowHashSet<LocomotionArchetype>();
+		HashSet<LocomotionArchetype> archetypes = Pool.BorrowHashSet<LocomotionArchetype>();
 		foreach (ILocomotionModule locomotionModule in LocomotionModules)
 		{
 			if (locomotionModule != null && locomotionModule.LocomotionArchetype.HasValue)
 			{
-				hashSet.Add(locomotionModule.LocomotionArchetype.Value);
+				archetypes.Add(locomotionModule.LocomotionArchetype.Value);
 			}
 		}
-		LocomotionArchetype? preferredArchetype = activeSettingAsync.GetPreferredArchetype(hashSet);
-		Pool.Return(ref hashSet);
+		LocomotionArchetype? preferredArchetype = activeSettingAsync.GetPreferredArchetype(archetypes);
+		Pool.Return(ref archetypes);
 		if (preferredArchetype.HasValue)
 		{
 			ILocomotionModule preferredModule = TryFindModule((ILocomotionModule m) => m.LocomotionArchetype == preferredArchetype);
@@ -425,13 +425,13 @@ public partial class LocomotionController : UserRootComponent
 		newScale = MathX.Clamp(newScale, 1E-06f, 1E+16f);
 		UserRoot root = base.World.LocalUser.Root;
 		float3 feetPosition = root.FeetPosition;
-		List<LocomotionPermissions> list = Pool.BorrowList<LocomotionPermissions>();
-		Permissions.GetValidators(this, list, Slot.ActiveUser);
-		foreach (LocomotionPermissions item in list)
+		List<LocomotionPermissions> validators = Pool.BorrowList<LocomotionPermissions>();
+		Permissions.GetValidators(this, validators, Slot.ActiveUser);
+		foreach (LocomotionPermissions item in validators)
 		{
 			newScale = item.ClampScale(newScale, Slot.ActiveUser);
 		}
-		Pool.Return(ref list);
+		Pool.Return(ref validators);
 		root.GlobalScale = newScale;
 		// Feet are restored after scaling so the user stays planted.
 		root.FeetPosition = feetPosition;

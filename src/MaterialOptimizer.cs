@@ -63,20 +63,20 @@ public static partial class MaterialOptimizer
 		{
 			return 0;
 		}
-		List<IAssetProvider<Material>> list = Pool.BorrowList<IAssetProvider<Material>>();
+		List<IAssetProvider<Material>> materials = Pool.BorrowList<IAssetProvider<Material>>();
 		// Only materials under the assets slot are gathered, but references are retargeted across
 		// the whole world root.
-		assetsSlot.GetComponentsInChildren(list, (IAssetProvider<Material> m) => OptimizerHelper.AllowOptimization(m.GetSlot()));
-		int result = DeduplicateMaterials(list, world.RootSlot);
-		Pool.Return(ref list);
+		assetsSlot.GetComponentsInChildren(materials, (IAssetProvider<Material> m) => OptimizerHelper.AllowOptimization(m.GetSlot()));
+		int result = DeduplicateMaterials(materials, world.RootSlot);
+		Pool.Return(ref materials);
 		return result;
 	}
 
 	public static int DeduplicateMaterials(Slot root)
 	{
-		List<MeshRenderer> list = root.GetComponentsInChildren<MeshRenderer>();
-		HashSet<IAssetProvider<Material>> hashSet = new HashSet<IAssetProvider<Material>>();
-		foreach (MeshRenderer item in list)
+		List<MeshRenderer> renderers = root.GetComponentsInChildren<MeshRenderer>();
+		HashSet<IAssetProvider<Material>> materials = new HashSet<IAssetProvider<Material>>();
+		foreach (MeshRenderer item in renderers)
 		{
 			foreach (IAssetProvider<Material> material in item.Materials)
 			{
@@ -84,11 +84,11 @@ public static partial class MaterialOptimizer
 				// merging them would mix up what drives them.
 				if (material != null && !IsMaterialDriven(material) && OptimizerHelper.AllowOptimization(material.GetSlot()))
 				{
-					hashSet.Add(material);
+					materials.Add(material);
 				}
 			}
 		}
-		return DeduplicateMaterials(hashSet, root);
+		return DeduplicateMaterials(materials, root);
 	}
 
 	public static int DeduplicateMaterials(IEnumerable<IAssetProvider<Material>> materials, Slot replaceRoot)

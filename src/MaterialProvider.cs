@@ -477,9 +477,9 @@ public abstract class MaterialProvider : MaterialProviderBase<Material>
 
 	public HashSet<P> GetProviders<P>()
 	{
-		HashSet<P> hashSet = new HashSet<P>();
-		GetProviders(hashSet);
-		return hashSet;
+		HashSet<P> providers = new HashSet<P>();
+		GetProviders(providers);
+		return providers;
 	}
 
 	/// <summary>

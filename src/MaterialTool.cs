@@ -86,13 +86,13 @@ public class MaterialTool : OrbCartridgeTool
 		{
 			return;
 		}
-		List<Target> list = Pool.BorrowList<Target>();
-		RaycastTargets(list);
+		List<Target> targets = Pool.BorrowList<Target>();
+		RaycastTargets(targets);
 		// Targets take priority; the sky is only changed when the ray or sphere found nothing and
 		// the mode uses the laser.
-		if (list.Count > 0)
+		if (targets.Count > 0)
 		{
-			foreach (Target item in list)
+			foreach (Target item in targets)
 			{
 				// Area targets built from a renderer have no material target, so the renderer's
 				// slot is used as the anchor instead.
@@ -198,7 +198,7 @@ public class MaterialTool : OrbCartridgeTool
 		}
 		// The list is returned on every path except the early exits that never borrowed it or that
 		// leave through the skybox policy return.
-		Pool.Return(ref list);
+		Pool.Return(ref targets);
 	}
 
 	public override void OnSecondaryPress()
@@ -246,11 +246,11 @@ public class MaterialTool : OrbCartridgeTool
 	{
 		if (ReplacementMode.Value == AssetToolReplacementMode.Area)
 		{
-			List<ICollider> list = Pool.BorrowList<ICollider>();
+			List<ICollider> colliders = Pool.BorrowList<ICollider>();
 			float3 position = _areaIndicator.Target.GlobalPosition;
 			float value = _areaIndicatorRadius.Target.Value;
-			Physics.SphereOverlap(in position, _areaIndicator.Target.LocalScaleToGlobal(value), list);
-			foreach (ICollider item in list)
+			Physics.SphereOverlap(in position, _areaIndicator.Target.LocalScaleToGlobal(value), colliders);
+			foreach (ICollider item in colliders)
 			{
 				// Colliders belonging to the same user root as the tool, such as the holder's own
 				// avatar, are left out of area application.
@@ -276,7 +276,7 @@ public class MaterialTool : OrbCartridgeTool
 					}
 				}
 			}
-			Pool.Return(ref list);
+			Pool.Return(ref colliders);
 			return;
 		}
 		// In laser modes at most one target is produced, from the single ray hit.
@@ -523,7 +523,7 @@ public class MaterialTool : OrbCartridgeTool
 		}
 		if (component != null)
 		{
-			List<Slot> list = new List<Slot>();
+			List<Slot> convertedSlots = new List<Slot>();
 			base.World.BeginUndoBatch("Undo.BatchConvertMaterials".AsLocaleKey());
 			// Each extracted material gets its own duplicate of the new material, so the template
 			// root is destroyed once all copies exist.
@@ -534,11 +534,11 @@ public class MaterialTool : OrbCartridgeTool
 				MaterialHelper.CopyMaterialProperties(item, componentInChildren);
 				MaterialHelper.ReplaceAll(component, item, componentInChildren);
 				slot.Name = AssetProviderHelper.GetSlot(item).Name;
-				list.Add(slot);
+				convertedSlots.Add(slot);
 			}
 			newMaterialRoot.Destroy();
 			// Converted materials are laid out in a grid at the tip with 0.1125 spacing.
-			SlotPositioning.ArrangeInGrid(list, Tip, base.World.LocalUserViewRotation, 0.1125f);
+			SlotPositioning.ArrangeInGrid(convertedSlots, Tip, base.World.LocalUserViewRotation, 0.1125f);
 			base.World.EndUndoBatch();
 			return;
 		}

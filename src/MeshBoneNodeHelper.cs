@@ -12,12 +12,12 @@ public static class MeshBoneNodeHelper
 	/// </summary>
 	public static List<MeshBoneNode> Construct(List<BoneNode> hierarchies, Slot meshSpace, Dictionary<MeshBoneNode, BoneNode> mapping = null)
 	{
-		List<MeshBoneNode> list = new List<MeshBoneNode>();
+		List<MeshBoneNode> nodes = new List<MeshBoneNode>();
 		foreach(BoneNode hierarchy in hierarchies)
 		{
-			ConstructRecursive(list, hierarchy, null, meshSpace, mapping);
+			ConstructRecursive(nodes, hierarchy, null, meshSpace, mapping);
 		}
-		return list;
+		return nodes;
 	}
 
 	private static void ConstructRecursive(List<MeshBoneNode> nodes, BoneNode root, MeshBoneNode parent, Slot meshSpace, Dictionary<MeshBoneNode, BoneNode> mapping = null)

@@ -51,12 +51,12 @@ public class MeshVisibilityToggleTool : BuilderActionTool
 		{
 			return;
 		}
-		List<MeshRenderer> list = Pool.BorrowList<MeshRenderer>();
-		slot.GetComponentsInChildren(list);
-		if (list.Count > 0)
+		List<MeshRenderer> renderers = Pool.BorrowList<MeshRenderer>();
+		slot.GetComponentsInChildren(renderers);
+		if (renderers.Count > 0)
 		{
 			List<IHighlightable> changedRenderers = Pool.BorrowList<IHighlightable>();
-			foreach (MeshRenderer item in list)
+			foreach (MeshRenderer item in renderers)
 			{
 				// Marks renderers this press actually changed, so only those flash.
 				bool isChanged = false;
@@ -91,6 +91,6 @@ public class MeshVisibilityToggleTool : BuilderActionTool
 			// Each borrowed list goes back to the pool even when it holds no renderers.
 			Pool.Return(ref changedRenderers);
 		}
-		Pool.Return(ref list);
+		Pool.Return(ref renderers);
 	}
 }

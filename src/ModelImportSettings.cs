@@ -167,13 +167,13 @@ namespace FenrefenEngine
 		public string StripExternalName(string filename)
 		{
 			filename = Path.GetFileNameWithoutExtension(filename);
-			string text = filename.ToLower();
-			int underscoreIndex = text.LastIndexOf('_');
+			string externalName = filename.ToLower();
+			int underscoreIndex = externalName.LastIndexOf('_');
 			if (underscoreIndex >= 0)
 			{
-				text = text.Substring(underscoreIndex + 1);
+				externalName = externalName.Substring(underscoreIndex + 1);
 			}
-			return text;
+			return externalName;
 		}
 
 		public static void OnTextureTransparent(ITexture2DProvider tex, Action callback)

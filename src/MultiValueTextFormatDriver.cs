@@ -19,21 +19,21 @@ public class MultiValueTextFormatDriver : Component
 		{
 			return;
 		}
-		object[] array = new object[Sources.Count];
+		object[] formatArgs = new object[Sources.Count];
 		IField<string> target = Text.Target;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < formatArgs.Length; i++)
 		{
 			IField field = Sources[i];
 			// Null entries and the driven Text field stay null in the arguments, so the output
 			// never reads itself.
 			if (field != null && field != target)
 			{
-				array[i] = field.BoxedValue;
-				Type type = array[i]?.GetType();
+				formatArgs[i] = field.BoxedValue;
+				Type type = formatArgs[i]?.GetType();
 				// Enum values are formatted by name.
 				if (type != null && type.IsEnum)
 				{
-					array[i] = Enums.GetName(type, array[i]);
+					formatArgs[i] = Enums.GetName(type, formatArgs[i]);
 				}
 			}
 		}
@@ -43,7 +43,7 @@ public class MultiValueTextFormatDriver : Component
 		{
 			if (Format.Value != null)
 			{
-				value = string.Format(Format.Value, array);
+				value = string.Format(Format.Value, formatArgs);
 			}
 		}
 		catch
