@@ -73,7 +73,7 @@ public class LegacyPanel :
 
   public override int Version => 2;
 
-  public IField<string> ContainerTitle => (IField<string>) this.TitleField;
+  public IField<string> ContainerTitle => this.TitleField;
 
   public colorX Color
   {

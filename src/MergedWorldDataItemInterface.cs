@@ -70,33 +70,33 @@ public class MergedWorldDataItemInterface : FeedItemInterface
   {
     switch (index)
     {
-      case 0: return (ISyncMember) this.persistent;
-      case 1: return (ISyncMember) this.updateOrder;
-      case 2: return (ISyncMember) this.EnabledField;
-      case 3: return (ISyncMember) this.HasData;
-      case 4: return (ISyncMember) this.ItemName;
-      case 5: return (ISyncMember) this.ItemKey;
-      case 6: return (ISyncMember) this.ItemDescription;
-      case 7: return (ISyncMember) this.HasDescription;
-      case 8: return (ISyncMember) this.DescriptionCleanup;
-      case 9: return (ISyncMember) this.ItemIcon;
-      case 10: return (ISyncMember) this.HasIcon;
-      case 11: return (ISyncMember) this.IconCleanup;
-      case 12: return (ISyncMember) this.View;
-      case 13: return (ISyncMember) this.ParentContainer;
-      case 14: return (ISyncMember) this.ChildContainer;
-      case 15: return (ISyncMember) this.NestedItems;
-      case 16: return (ISyncMember) this.EnabledState;
-      case 17: return (ISyncMember) this.IsMerged;
-      case 18: return (ISyncMember) this.SessionCount;
-      case 19: return (ISyncMember) this.WorldCount;
-      case 20: return (ISyncMember) this.MainName;
-      case 21: return (ISyncMember) this.MainThumbnail;
-      case 22: return (ISyncMember) this.WorldOrSessionId;
-      case 23: return (ISyncMember) this.TotalAggregateActiveUsers;
-      case 24: return (ISyncMember) this.TotalAggregateContacts;
-      case 25: return (ISyncMember) this.Sessions;
-      case 26: return (ISyncMember) this.Worlds;
+      case 0: return this.persistent;
+      case 1: return this.updateOrder;
+      case 2: return this.EnabledField;
+      case 3: return this.HasData;
+      case 4: return this.ItemName;
+      case 5: return this.ItemKey;
+      case 6: return this.ItemDescription;
+      case 7: return this.HasDescription;
+      case 8: return this.DescriptionCleanup;
+      case 9: return this.ItemIcon;
+      case 10: return this.HasIcon;
+      case 11: return this.IconCleanup;
+      case 12: return this.View;
+      case 13: return this.ParentContainer;
+      case 14: return this.ChildContainer;
+      case 15: return this.NestedItems;
+      case 16: return this.EnabledState;
+      case 17: return this.IsMerged;
+      case 18: return this.SessionCount;
+      case 19: return this.WorldCount;
+      case 20: return this.MainName;
+      case 21: return this.MainThumbnail;
+      case 22: return this.WorldOrSessionId;
+      case 23: return this.TotalAggregateActiveUsers;
+      case 24: return this.TotalAggregateContacts;
+      case 25: return this.Sessions;
+      case 26: return this.Worlds;
       default: throw new ArgumentOutOfRangeException();
     }
   }
