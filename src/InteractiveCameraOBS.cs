@@ -445,35 +445,35 @@ public class InteractiveCameraOBS : LegacySwapCanvasPanel
 
 	private void UpdateButton(Button button, OutputState state, string label)
 	{
-		colorX a = default(colorX);
+		colorX stateColor = default(colorX);
 		string key = null;
 		switch (state)
 		{
 		case OutputState.OBS_WEBSOCKET_OUTPUT_STOPPED:
-			a = colorX.Red;
+			stateColor = colorX.Red;
 			key = "CameraControl.OBS." + label + ".Start";
 			break;
 		case OutputState.OBS_WEBSOCKET_OUTPUT_STARTING:
-			a = colorX.Yellow;
+			stateColor = colorX.Yellow;
 			key = "CameraControl.OBS." + label + ".Starting";
 			break;
 		case OutputState.OBS_WEBSOCKET_OUTPUT_STARTED:
 		case OutputState.OBS_WEBSOCKET_OUTPUT_RECONNECTED:
-			a = colorX.Green;
+			stateColor = colorX.Green;
 			key = "CameraControl.OBS." + label + ".Stop";
 			break;
 		case OutputState.OBS_WEBSOCKET_OUTPUT_STOPPING:
-			a = colorX.Orange;
+			stateColor = colorX.Orange;
 			key = "CameraControl.OBS." + label + ".Stopping";
 			break;
 		// While reconnecting, the button shows the orange colour but keeps the "Start" label.
 		case OutputState.OBS_WEBSOCKET_OUTPUT_RECONNECTING:
-			a = colorX.Orange;
+			stateColor = colorX.Orange;
 			key = "CameraControl.OBS." + label + ".Start";
 			break;
 		}
 		// The state colour is blended halfway toward white before it is applied.
-		button.SetColors(MathX.Lerp(in a, in colorX.White, 0.5f));
+		button.SetColors(MathX.Lerp(in stateColor, in colorX.White, 0.5f));
 		button.LabelText = LocaleHelper.GetLocalized(this, key);
 	}
 

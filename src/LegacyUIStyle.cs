@@ -152,10 +152,10 @@ public static class LegacyUIStyleExtensions
 		// Overlay focus beats user-parenting: private colour for overlays, parented colour when
 		// under an active user root, otherwise the base colour, each with a fallback when style is
 		// null.
-		colorX b = ((world.Focus == World.WorldFocus.PrivateOverlay || world.Focus == World.WorldFocus.Overlay) ? (style?.PrivateColor.Value ?? MathX.Lerp(RadiantUI_Constants.BG_COLOR, RadiantUI_Constants.HEADING_COLOR, 0.25f)) : ((target.ActiveUserRoot == null) ? (style?.Color.Value ?? RadiantUI_Constants.BG_COLOR) : (style?.UserParentedColor.Value ?? MathX.Lerp(RadiantUI_Constants.BG_COLOR, colorX.Yellow, 0.25f))));
+		colorX contextColor = ((world.Focus == World.WorldFocus.PrivateOverlay || world.Focus == World.WorldFocus.Overlay) ? (style?.PrivateColor.Value ?? MathX.Lerp(RadiantUI_Constants.BG_COLOR, RadiantUI_Constants.HEADING_COLOR, 0.25f)) : ((target.ActiveUserRoot == null) ? (style?.Color.Value ?? RadiantUI_Constants.BG_COLOR) : (style?.UserParentedColor.Value ?? MathX.Lerp(RadiantUI_Constants.BG_COLOR, colorX.Yellow, 0.25f))));
 		// The override is blended over the context colour by its own alpha, so a clear override
 		// leaves that colour unchanged; the result is then forced opaque.
-		b = colorX.AlphaBlend(overrideColor, b);
-		return b.SetA(1f);
+		contextColor = colorX.AlphaBlend(overrideColor, contextColor);
+		return contextColor.SetA(1f);
 	}
 }
