@@ -146,10 +146,10 @@ public class LegacyPanel :
     button._itemRoot.Target = subButton;
     button._position.Target = subButton.Position_Field;
     button._material.Target = subButton.AttachComponent<PBS_RimMetallic>();
-    BoxCollider component1 = subButton.AttachComponent<BoxCollider>();
-    TouchEventRelay component2 = subButton.AttachComponent<TouchEventRelay>();
-    button._colliderSize.Target = component1.Size;
-    component2.Touched.Target = new TouchEvent(this.HeaderButtonTouched);
+    BoxCollider collider = subButton.AttachComponent<BoxCollider>();
+    TouchEventRelay touchRelay = subButton.AttachComponent<TouchEventRelay>();
+    button._colliderSize.Target = collider.Size;
+    touchRelay.Touched.Target = new TouchEvent(this.HeaderButtonTouched);
     // The button mesh is shared with every other button; only the material is per button, so each
     // button can have its own color.
     SlotMeshes.AttachMesh(subButton, (IAssetProvider<Mesh>) this._headerButtonMesh.Target, (IAssetProvider<Material>) button._material.Target, -32000);
@@ -218,29 +218,29 @@ public class LegacyPanel :
   protected override void OnAttach()
   {
     this.Slot.AttachComponent<Grabbable>().Scalable.Value = true;
-    Slot parent1 = this.Slot.AddSlot("Panel");
-    Slot parent2 = this.Slot.AddSlot("Handle");
+    Slot panelSlot = this.Slot.AddSlot("Panel");
+    Slot handleSlot = this.Slot.AddSlot("Handle");
     Slot contentSlot = this.Slot.AddSlot("Content");
     Slot anchorPoint = this.Slot.AddSlot("HandleAnchor");
-    this._handleActive.Target = parent2.ActiveSelf_Field;
+    this._handleActive.Target = handleSlot.ActiveSelf_Field;
     // The handle stripe is rotated 90 degrees so that it runs vertically.
-    parent2.LocalRotation = floatQ.Euler(0.0f, 0.0f, 90f);
-    AttachedModel<BevelPlaneMesh, PBS_RimMetallic> attachedModel = SlotMeshes.AttachMesh<BevelPlaneMesh, PBS_RimMetallic>(parent1, false, -32000);
+    handleSlot.LocalRotation = floatQ.Euler(0.0f, 0.0f, 90f);
+    AttachedModel<BevelPlaneMesh, PBS_RimMetallic> attachedModel = SlotMeshes.AttachMesh<BevelPlaneMesh, PBS_RimMetallic>(panelSlot, false, -32000);
     // A second, refracting blur pass reuses the panel mesh; ZWrite is off so it does not hide what
     // is behind the panel.
-    BlurMaterial asset = SlotMeshes.AttachMesh<BlurMaterial>(parent1, (IAssetProvider<Mesh>) attachedModel.mesh, false, -32000);
+    BlurMaterial asset = SlotMeshes.AttachMesh<BlurMaterial>(panelSlot, (IAssetProvider<Mesh>) attachedModel.mesh, false, -32000);
     asset.ZWrite.Value = ZWrite.Off;
     asset.Sidedness.Value = Sidedness.Front;
     asset.Refract.Value = true;
     attachedModel.mesh.HighPriorityIntegration.Value = true;
     this._panelMesh.Target = attachedModel.mesh;
     this._material.Target = attachedModel.material;
-    this._panelPos.Target = parent1.Position_Field;
-    BevelStripeMesh asset1 = SlotMeshes.AttachMesh<BevelStripeMesh>(parent2, (IAssetProvider<Material>) attachedModel.material, false, -32000);
-    SlotMeshes.AttachMesh(parent2, (IAssetProvider<Mesh>) asset1, (IAssetProvider<Material>) asset, -32000);
-    this._handleMesh.Target = asset1;
-    this._handlePos.Target = parent2.Position_Field;
-    BoxCollider component = parent2.AttachComponent<BoxCollider>();
+    this._panelPos.Target = panelSlot.Position_Field;
+    BevelStripeMesh handleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(handleSlot, (IAssetProvider<Material>) attachedModel.material, false, -32000);
+    SlotMeshes.AttachMesh(handleSlot, (IAssetProvider<Mesh>) handleMesh, (IAssetProvider<Material>) asset, -32000);
+    this._handleMesh.Target = handleMesh;
+    this._handlePos.Target = handleSlot.Position_Field;
+    BoxCollider component = handleSlot.AttachComponent<BoxCollider>();
     this._handleColliderSize.Target = component.Size;
     this._contentSlot.Target = contentSlot;
     this._handleAnchorPoint.Target = anchorPoint;
@@ -250,27 +250,27 @@ public class LegacyPanel :
 
   private void SpawnHeader()
   {
-    Slot parent1 = this.Slot.AddSlot("Header");
-    Slot parent2 = parent1.AddSlot("Title Mesh");
-    BevelStripeMesh asset1 = SlotMeshes.AttachMesh<BevelStripeMesh>(parent2, (IAssetProvider<Material>) this._material.Target, false, -32000);
-    BevelStripeMesh component = parent1.AttachComponent<BevelStripeMesh>();
-    BoxCollider component1 = parent1.AttachComponent<BoxCollider>();
-    this._headerRoot.Target = parent1;
-    this._headerActive.Target = parent1.ActiveSelf_Field;
-    this._headerTitleMesh.Target = asset1;
-    this._headerPos.Target = parent1.Position_Field;
-    this._headerTitlePos.Target = parent2.Position_Field;
+    Slot headerSlot = this.Slot.AddSlot("Header");
+    Slot titleMeshSlot = headerSlot.AddSlot("Title Mesh");
+    BevelStripeMesh titleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(titleMeshSlot, (IAssetProvider<Material>) this._material.Target, false, -32000);
+    BevelStripeMesh component = headerSlot.AttachComponent<BevelStripeMesh>();
+    BoxCollider headerCollider = headerSlot.AttachComponent<BoxCollider>();
+    this._headerRoot.Target = headerSlot;
+    this._headerActive.Target = headerSlot.ActiveSelf_Field;
+    this._headerTitleMesh.Target = titleMesh;
+    this._headerPos.Target = headerSlot.Position_Field;
+    this._headerTitlePos.Target = titleMeshSlot.Position_Field;
     this._headerButtonMesh.Target = component;
-    this._headerCollider.Target = component1.Size;
-    Slot slot = parent1.AddSlot("Title");
-    TextRenderer component2 = slot.AttachComponent<TextRenderer>();
-    this._titleText.Target = component2;
+    this._headerCollider.Target = headerCollider.Size;
+    Slot slot = headerSlot.AddSlot("Title");
+    TextRenderer titleText = slot.AttachComponent<TextRenderer>();
+    this._titleText.Target = titleText;
     this._titlePos.Target = slot.Position_Field;
-    this._titleBounds.Target = component2.BoundsSize;
-    component2.AutoSize = true;
-    component2.Bounded.Value = true;
-    component2.Align = Alignment.MiddleLeft;
-    component2.Color.Value = colorX.Black;
+    this._titleBounds.Target = titleText.BoundsSize;
+    titleText.AutoSize = true;
+    titleText.Bounded.Value = true;
+    titleText.Align = Alignment.MiddleLeft;
+    titleText.Color.Value = colorX.Black;
   }
 
   private float ComputeItemsWidth(float height)
