@@ -56,10 +56,10 @@ public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGrou
 	{
 		int lodStateIndex = 0;
 		int rendererIdIndex = 0;
-		SharedMemoryBlockLease<LODState> sharedMemoryBlockLease = base.RenderSystem.AllocateBlock<LODState>(updateData.totalLodCount, headerContent: true, this);
-		System.Span<LODState> span = sharedMemoryBlockLease.AccessData();
-		SharedMemoryBlockLease<int> sharedMemoryBlockLease2 = base.RenderSystem.AllocateBlock<int>(updateData.totalMeshRendererCount, headerContent: true, this);
-		System.Span<int> span2 = sharedMemoryBlockLease2.AccessData();
+		SharedMemoryBlockLease<LODState> lodStatesLease = base.RenderSystem.AllocateBlock<LODState>(updateData.totalLodCount, headerContent: true, this);
+		System.Span<LODState> lodStatesData = lodStatesLease.AccessData();
+		SharedMemoryBlockLease<int> rendererIdsLease = base.RenderSystem.AllocateBlock<int>(updateData.totalMeshRendererCount, headerContent: true, this);
+		System.Span<int> rendererIdsData = rendererIdsLease.AccessData();
 		// Walks the packed states in order until the -1 end marker. A group's LOD states and
 		// renderer IDs are laid out in that order, and each LOD state owns the next rendererCount
 		// IDs.
@@ -83,7 +83,7 @@ public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGrou
 				{
 					continue;
 				}
-				ref LODState lodState = ref span[lodStateIndex++];
+				ref LODState lodState = ref lodStatesData[lodStateIndex++];
 				lodState.screenRelativeTransitionHeight = lOD.ScreenRelativeTransitionHeight;
 				lodState.fadeTransitionWidth = lOD.FadeTransitionWidth;
 				lodState.rendererCount = lOD.lastValidRenderers;
@@ -91,13 +91,13 @@ public class LODGroupManager : ChangesHandlingRenderableComponentManager<LODGrou
 				{
 					if (renderer != null)
 					{
-						span2[rendererIdIndex++] = RenderableHelper.PackRenderableId(renderer);
+						rendererIdsData[rendererIdIndex++] = RenderableHelper.PackRenderableId(renderer);
 					}
 				}
 			}
 		}
-		update.lodStates = sharedMemoryBlockLease?.Descriptor ?? default(SharedMemoryBufferDescriptor<LODState>);
-		update.packedMeshRendererIds = sharedMemoryBlockLease2?.Descriptor ?? default(SharedMemoryBufferDescriptor<int>);
+		update.lodStates = lodStatesLease?.Descriptor ?? default(SharedMemoryBufferDescriptor<LODState>);
+		update.packedMeshRendererIds = rendererIdsLease?.Descriptor ?? default(SharedMemoryBufferDescriptor<int>);
 	}
 
 	protected override LODGroupUpdateData InitUpdateData(LODGroupRenderablesUpdate update)

@@ -185,7 +185,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 // Keys starting with "_" are skipped, and so are children whose ID is already in
                 // the ReferenceTranslator, since those were consumed by a member that loaded under
                 // its own name. ExtractOrThrow throws when a dictionary child has no "ID".
-                if (!key.StartsWith("_") && child.Value is DataTreeDictionary dataTreeDictionary2 && !loadControl.ReferenceTranslator.Contains(new Guid(dataTreeDictionary2.ExtractOrThrow<string>("ID"))))
+                if (!key.StartsWith("_") && child.Value is DataTreeDictionary memberData && !loadControl.ReferenceTranslator.Contains(new Guid(memberData.ExtractOrThrow<string>("ID"))))
                 {
                     ElementType type = ElementType.Unknown;
                     if (child.Value is DataTreeDictionary dataTreeDictionary)
@@ -927,8 +927,8 @@ public class LegacyProtoFluxLoader : IWorkerLoader
 
         if (elementType.IsGenericType)
         {
-            Type genericTypeDefinition2 = elementType.GetGenericTypeDefinition();
-            if (genericTypeDefinition2 == typeof(SyncRef<>))
+            Type genericDefinition = elementType.GetGenericTypeDefinition();
+            if (genericDefinition == typeof(SyncRef<>))
             {
                 Type refType = elementType.GenericTypeArguments[0];
                 Slot referenceVariableSlot = targetSlot.Parent.AddSlot("INJECTED ReferenceAsVariable");
@@ -939,7 +939,7 @@ public class LegacyProtoFluxLoader : IWorkerLoader
                 return true;
             }
 
-            if (genericTypeDefinition2 == typeof(IValue<>) || genericTypeDefinition2 == typeof(IField<>))
+            if (genericDefinition == typeof(IValue<>) || genericDefinition == typeof(IField<>))
             {
                 Type valueType = elementType.GenericTypeArguments[0];
                 Slot fieldVariableSlot = targetSlot.Parent.AddSlot("INJECTED FieldAsVariable");

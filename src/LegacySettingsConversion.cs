@@ -361,65 +361,65 @@ public static class LegacySettingsConversion
 			}
 			if (mutualBlocks != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element2 in mutualBlocks.Elements)
+				foreach (KeyValuePair<string, SyncVar> element in mutualBlocks.Elements)
 				{
-					UserFingerprint fingerprint2 = GetFingerprint(element2.Value);
-					if (fingerprint2 == null)
+					UserFingerprint fingerprint = GetFingerprint(element.Value);
+					if (fingerprint == null)
 					{
-						UniLog.Warning("Could not get fingerprint for mutual block ID: " + element2.Key);
+						UniLog.Warning("Could not get fingerprint for mutual block ID: " + element.Key);
 					}
 					else
 					{
-						s.GetEntryForUpdate(fingerprint2).BlockType.Value = BlockType.Mutual;
+						s.GetEntryForUpdate(fingerprint).BlockType.Value = BlockType.Mutual;
 					}
 				}
 			}
 			if (fullBans != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element3 in fullBans.Elements)
+				foreach (KeyValuePair<string, SyncVar> element in fullBans.Elements)
 				{
-					UserFingerprint fingerprint3 = GetFingerprint(element3.Value);
-					if (fingerprint3 == null)
+					UserFingerprint fingerprint = GetFingerprint(element.Value);
+					if (fingerprint == null)
 					{
-						UniLog.Warning("Could not get fingerprint for ban ID: " + element3.Key);
+						UniLog.Warning("Could not get fingerprint for ban ID: " + element.Key);
 						continue;
 					}
-					s.GetEntryForUpdate(fingerprint3).IsFullyBanned.Value = true;
-					UniLog.Log("Converted full ban " + element3.Key);
+					s.GetEntryForUpdate(fingerprint).IsFullyBanned.Value = true;
+					UniLog.Log("Converted full ban " + element.Key);
 				}
 			}
 			if (worldBans != null)
 			{
-				foreach (KeyValuePair<string, SyncVar> element4 in worldBans.Elements)
+				foreach (KeyValuePair<string, SyncVar> ownerEntry in worldBans.Elements)
 				{
-					string key = element4.Key;
-					SyncDictionary<string, SyncVar> ownerBans = element4.Value.AsDictionary<string, SyncVar>();
+					string key = ownerEntry.Key;
+					SyncDictionary<string, SyncVar> ownerBans = ownerEntry.Value.AsDictionary<string, SyncVar>();
 					if (ownerBans == null)
 					{
 						UniLog.Warning("OwnerId " + key + " world bans have no subitems");
 						continue;
 					}
-					foreach (KeyValuePair<string, SyncVar> element5 in ownerBans.Elements)
+					foreach (KeyValuePair<string, SyncVar> recordEntry in ownerBans.Elements)
 					{
-						string recordId = element5.Key;
-						SyncDictionary<string, SyncVar> recordBans = element5.Value.AsDictionary<string, SyncVar>();
+						string recordId = recordEntry.Key;
+						SyncDictionary<string, SyncVar> recordBans = recordEntry.Value.AsDictionary<string, SyncVar>();
 						if (recordBans == null)
 						{
 							UniLog.Warning("OwnerId " + key + ", RecordId " + recordId + " has no bans");
 							continue;
 						}
-						foreach (KeyValuePair<string, SyncVar> element6 in recordBans.Elements)
+						foreach (KeyValuePair<string, SyncVar> banEntry in recordBans.Elements)
 						{
-							UserFingerprint fingerprint4 = GetFingerprint(element6.Value);
-							if (fingerprint4 == null)
+							UserFingerprint fingerprint = GetFingerprint(banEntry.Value);
+							if (fingerprint == null)
 							{
 								// The type in this log is that of the owner-level value, not of
 								// the failing entry.
-								UniLog.Warning($"Could not get fingerprint for world ban ID: {element6.Key}. ValueType: {element4.Value.ElementType}");
+								UniLog.Warning($"Could not get fingerprint for world ban ID: {banEntry.Key}. ValueType: {ownerEntry.Value.ElementType}");
 								continue;
 							}
-							s.GetEntryForUpdate(fingerprint4).BannedWorldList.Add(key + ":" + recordId);
-							UniLog.Log($"Converted world {key}:{recordId} ban {element6.Key}");
+							s.GetEntryForUpdate(fingerprint).BannedWorldList.Add(key + ":" + recordId);
+							UniLog.Log($"Converted world {key}:{recordId} ban {banEntry.Key}");
 						}
 					}
 				}
