@@ -44,8 +44,8 @@ public abstract class ImportDialog : WizardForm
 		{
 			// The 64-unit Back button row is split off the bottom, and content nests into the area
 			// above it.
-			ui.HorizontalFooter(64f, out var footer2, out footer);
-			ui.ForceNext = footer2;
+			ui.HorizontalFooter(64f, out var backButtonArea, out footer);
+			ui.ForceNext = backButtonArea;
 			LocaleString buttonText = "General.Back".AsLocaleKey();
 			colorX? backgroundColor = RadiantUI_Constants.Sub.RED;
 			ButtonEventHandler onPress = Return;

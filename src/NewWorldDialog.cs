@@ -217,13 +217,13 @@ namespace FenrefenEngine
 			}
 			ui = new UIBuilder(main);
 			RadiantUI_Constants.SetupDefaultStyle(ui);
-			ui.HorizontalHeader(48f, out var content2, out var itemsContainer2);
-			ui = new UIBuilder(content2);
+			ui.HorizontalHeader(48f, out var sessionHeader, out var sessionItems);
+			ui = new UIBuilder(sessionHeader);
 			RadiantUI_Constants.SetupDefaultStyle(ui);
 			UIBuilder uIBuilder4 = ui;
 			text = "NewWorld.SessionSettings".AsLocaleKey("<b>{0}</b>");
 			uIBuilder4.Text(in text, bestFit: true);
-			ui = new UIBuilder(itemsContainer2);
+			ui = new UIBuilder(sessionItems);
 			RadiantUI_Constants.SetupDefaultStyle(ui);
 			ui.VerticalLayout(4f);
 			ui.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
