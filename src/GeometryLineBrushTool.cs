@@ -336,8 +336,8 @@ public partial class GeometryLineBrushTool : BrushTool
 		// A group removed mid-stroke gets no colliders, but the reference is kept.
 		if (!(_strokeGroup == null) && !_strokeGroup.IsRemoved)
 		{
-			List<MultiLineMesh> componentsInChildren = _strokeGroup.GetComponentsInChildren<MultiLineMesh>();
-			foreach (MultiLineMesh multiLineMesh in componentsInChildren)
+			List<MultiLineMesh> strokeMeshes = _strokeGroup.GetComponentsInChildren<MultiLineMesh>();
+			foreach (MultiLineMesh multiLineMesh in strokeMeshes)
 			{
 				multiLineMesh.Slot.AttachComponent<MeshCollider>().Mesh.Target = multiLineMesh;
 			}

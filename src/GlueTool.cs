@@ -37,16 +37,16 @@ public partial class GlueTool : Tool
 			// the other modes.
 			if (ActiveHandler.Grabber.IsHoldingObjects)
 			{
-				ReferenceProxy componentInChildren = ActiveHandler.Grabber.HolderSlot.GetComponentInChildren<ReferenceProxy>();
+				ReferenceProxy heldProxy = ActiveHandler.Grabber.HolderSlot.GetComponentInChildren<ReferenceProxy>();
 				// The held proxy must reference a slot; any other target also falls through to
 				// drying.
-				if (componentInChildren?.Reference.Target is Slot root)
+				if (heldProxy?.Reference.Target is Slot root)
 				{
 					// Skinned meshes are converted only in BakeSkinnedMeshes mode.
 					MeshBaker.BakeMeshes(root, destroyOriginal: true, undoable: true, includeInactive: true, skinnedMeshMode: GlueMode.Value == Glue.Mode.BakeSkinnedMeshes);
 					// The return skips drying and clearing, so active glues stay in the list after
 					// a bake.
-					componentInChildren.Slot.Destroy();
+					heldProxy.Slot.Destroy();
 					return;
 				}
 			}

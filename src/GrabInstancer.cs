@@ -38,14 +38,14 @@ namespace FenrefenEngine
 			{
 				return false;
 			}
-			IGrabbable componentInChildren = Template.Target.GetComponentInChildren<IGrabbable>();
+			IGrabbable templateGrabbable = Template.Target.GetComponentInChildren<IGrabbable>();
 			// A template with no grabbable in its children cannot be grabbed, since there is
 			// nothing to pass the grab to.
-			if (componentInChildren == null)
+			if (templateGrabbable == null)
 			{
 				return false;
 			}
-			if (!Permissions.Check(this, (GrabbablePermissions p) => p.CanGrab(componentInChildren)))
+			if (!Permissions.Check(this, (GrabbablePermissions p) => p.CanGrab(templateGrabbable)))
 			{
 				return false;
 			}

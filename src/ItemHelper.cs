@@ -92,12 +92,12 @@ public static partial class ItemHelper
 	{
 		await default(ToWorld);
 		SavedItem item = new SavedItem();
-		SaveProxy componentInChildren = itemSlot.GetComponentInChildren<SaveProxy>();
-		if (componentInChildren != null)
+		SaveProxy saveProxy = itemSlot.GetComponentInChildren<SaveProxy>();
+		if (saveProxy != null)
 		{
 			// A SaveProxy redirects the save to its target, which is always saved including the
 			// root.
-			itemSlot = componentInChildren.Target.Target;
+			itemSlot = saveProxy.Target.Target;
 			saveRoot = true;
 		}
 		if (!CanSave(itemSlot))
@@ -153,12 +153,12 @@ public static partial class ItemHelper
 		// never stays in the world.
 		SavedGraph graph = itemSlot.SaveObject(DependencyHandling.CollectAssets);
 		inventoryItem?.Destroy();
-		List<IItemThumbnailSource> componentsInChildren = itemSlot.GetComponentsInChildren((IItemThumbnailSource s) => s.HasThumbnail && s.Slot.IsActive, includeLocal: true, includeInactive: false);
+		List<IItemThumbnailSource> thumbnailSources = itemSlot.GetComponentsInChildren((IItemThumbnailSource s) => s.HasThumbnail && s.Slot.IsActive, includeLocal: true, includeInactive: false);
 		// A thumbnail source is used only when exactly one exists and it sits on the name slot;
 		// otherwise the object is rendered.
-		if (componentsInChildren.Count == 1 && componentsInChildren[0].Slot == nameSlot)
+		if (thumbnailSources.Count == 1 && thumbnailSources[0].Slot == nameSlot)
 		{
-			Bitmap2D thumbNail = await componentsInChildren[0].GetThumbnail(THUMBNAIL_SIZE.x).ConfigureAwait(continueOnCapturedContext: false);
+			Bitmap2D thumbNail = await thumbnailSources[0].GetThumbnail(THUMBNAIL_SIZE.x).ConfigureAwait(continueOnCapturedContext: false);
 			item.Thumbnail = await itemSlot.Engine.LocalDB.SaveAssetAsync(thumbNail, THUMBNAIL_FORMAT, THUMBNAIL_QUALITY);
 		}
 		else

@@ -60,12 +60,12 @@ public class Laser : Component
 	{
 		AttachedModel<SegmentMesh, PBS_RimMetallic> model = Slot.AttachMesh<SegmentMesh, PBS_RimMetallic>();
 		// The ray driver sits on the laser's own slot, next to the mesh.
-		RayDriver componentInChildren = Slot.AttachComponent<RayDriver>();
+		RayDriver rayDriver = Slot.AttachComponent<RayDriver>();
 		model.mesh.HighPriorityIntegration.Value = true;
 		// A thin beam needs no shadow.
 		model.renderer.ShadowCastMode.Value = ShadowCastMode.Off;
 		_material.Target = model.material;
-		_rayDriver.Target = componentInChildren;
+		_rayDriver.Target = rayDriver;
 		_meshRenderer.Target = model.renderer;
 		// Same value as DEFAULT_RADIUS.
 		model.mesh.Radius.Value = 0.0025f;
@@ -75,7 +75,7 @@ public class Laser : Component
 		model.material.Smoothness.Value = 0.8f;
 		model.material.RimPower.Value = 1f;
 		// The ray driver writes the segment's endpoints, so the drawn beam follows the ray.
-		componentInChildren.PointA.Target = model.mesh.PointA;
-		componentInChildren.PointB.Target = model.mesh.PointB;
+		rayDriver.PointA.Target = model.mesh.PointA;
+		rayDriver.PointB.Target = model.mesh.PointB;
 	}
 }

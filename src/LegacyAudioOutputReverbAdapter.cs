@@ -89,12 +89,12 @@ public static class LegacyReverbHelper
 			LoadSaveHelper.LoadFloat((DataTreeValue)((DataTreeDictionary)dataTreeDictionary.TryGetNode("Density"))["Data"]));
 		// Presets are found by reflection, so renaming a field changes which ZitaReverbHelper
 		// method is looked up.
-		System.Collections.Generic.IEnumerable<FieldInfo> enumerable = from f in typeof(LegacyReverbHelper).GetFields(BindingFlags.Static | BindingFlags.Public)
+		System.Collections.Generic.IEnumerable<FieldInfo> presetFields = from f in typeof(LegacyReverbHelper).GetFields(BindingFlags.Static | BindingFlags.Public)
 			where f.Name.StartsWith("LegacyPreset")
 			select f;
 		float nearestDiff = float.PositiveInfinity;
 		string nearestPreset = "";
-		using System.Collections.Generic.IEnumerator<FieldInfo> enumerator = enumerable.GetEnumerator();
+		using System.Collections.Generic.IEnumerator<FieldInfo> enumerator = presetFields.GetEnumerator();
 		while (((System.Collections.IEnumerator)enumerator).MoveNext())
 		{
 			FieldInfo current = enumerator.Current;

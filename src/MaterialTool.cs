@@ -105,8 +105,8 @@ public class MaterialTool : OrbCartridgeTool
 				{
 					// The nearest enabled policy up the hierarchy decides; a disabled policy is
 					// ignored and does not block.
-					IMaterialApplyPolicy componentInParents = slot.GetComponentInParents((IMaterialApplyPolicy p) => p.Enabled);
-					if (componentInParents != null && !componentInParents.CanApplyMaterial)
+					IMaterialApplyPolicy applyPolicy = slot.GetComponentInParents((IMaterialApplyPolicy p) => p.Enabled);
+					if (applyPolicy != null && !applyPolicy.CanApplyMaterial)
 					{
 						continue;
 					}
@@ -256,12 +256,12 @@ public class MaterialTool : OrbCartridgeTool
 				// avatar, are left out of area application.
 				if (item.Slot.ActiveUserRoot != base.Slot.ActiveUserRoot)
 				{
-					IMaterialTarget componentInParents = item.Slot.GetComponentInParents((IMaterialTarget t) => t.IsValidMaterialTarget);
-					if (componentInParents != null)
+					IMaterialTarget materialTarget = item.Slot.GetComponentInParents((IMaterialTarget t) => t.IsValidMaterialTarget);
+					if (materialTarget != null)
 					{
 						targets.Add(new Target
 						{
-							target = componentInParents
+							target = materialTarget
 						});
 						continue;
 					}
@@ -530,9 +530,9 @@ public class MaterialTool : OrbCartridgeTool
 			foreach (IAssetProvider<Material> item in MaterialOrb.ExtractAllMaterials(component))
 			{
 				Slot slot = newMaterialRoot.Duplicate();
-				IAssetProvider<Material> componentInChildren = slot.GetComponentInChildren<IAssetProvider<Material>>();
-				MaterialHelper.CopyMaterialProperties(item, componentInChildren);
-				MaterialHelper.ReplaceAll(component, item, componentInChildren);
+				IAssetProvider<Material> convertedMaterial = slot.GetComponentInChildren<IAssetProvider<Material>>();
+				MaterialHelper.CopyMaterialProperties(item, convertedMaterial);
+				MaterialHelper.ReplaceAll(component, item, convertedMaterial);
 				slot.Name = AssetProviderHelper.GetSlot(item).Name;
 				convertedSlots.Add(slot);
 			}

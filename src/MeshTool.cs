@@ -86,10 +86,10 @@ public class MeshTool : OrbCartridgeTool
 				return null;
 			}
 			// Searching parents lets a hit on a child collider still find the renderer higher up.
-			MeshRenderer componentInParents = value.Collider.Slot.GetComponentInParents<MeshRenderer>();
-			if (componentInParents != null)
+			MeshRenderer parentRenderer = value.Collider.Slot.GetComponentInParents<MeshRenderer>();
+			if (parentRenderer != null)
 			{
-				return componentInParents;
+				return parentRenderer;
 			}
 		}
 		return null;

@@ -33,7 +33,7 @@ public static class NameHeuristicsHelper
 	public static List<string> SplitName(string name)
 	{
 		StringBuilder str = new StringBuilder();
-		List<string> list = new List<string>();
+		List<string> segments = new List<string>();
 		for (int i = 0; i < name.Length; i++)
 		{
 			char character = name[i];
@@ -43,10 +43,10 @@ public static class NameHeuristicsHelper
 			}
 			else
 			{
-				AppendNameSegment(list, str);
+				AppendNameSegment(segments, str);
 			}
 		}
-		AppendNameSegment(list, str);
+		AppendNameSegment(segments, str);
 		// The same name is split again at each uppercase letter on top of the first pass.
 		for (int j = 0; j < name.Length; j++)
 		{
@@ -55,21 +55,21 @@ public static class NameHeuristicsHelper
 			{
 				if (char.IsUpper(character))
 				{
-					AppendNameSegment(list, str);
+					AppendNameSegment(segments, str);
 				}
 				str.Append(character);
 			}
 			else
 			{
-				AppendNameSegment(list, str);
+				AppendNameSegment(segments, str);
 			}
 		}
-		AppendNameSegment(list, str);
+		AppendNameSegment(segments, str);
 		bool hasLeft = false;
 		bool hasRight = false;
 		// Pieces that contain a side word without being it are dropped and replaced by the bare
 		// word, so "lefthandik" leaves just "left".
-		foreach (string item in list)
+		foreach (string item in segments)
 		{
 			if (item.Contains("left") && item != "left")
 			{
@@ -80,16 +80,16 @@ public static class NameHeuristicsHelper
 				hasRight = true;
 			}
 		}
-		list.RemoveAll((string n) => (n.Contains("left") && n != "left") || (n.Contains("right") && n != "right"));
+		segments.RemoveAll((string n) => (n.Contains("left") && n != "left") || (n.Contains("right") && n != "right"));
 		if (hasLeft)
 		{
-			list.AddUnique("left");
+			segments.AddUnique("left");
 		}
 		if (hasRight)
 		{
-			list.AddUnique("right");
+			segments.AddUnique("right");
 		}
-		return list;
+		return segments;
 	}
 
 	private static void AppendNameSegment(List<string> names, StringBuilder str)

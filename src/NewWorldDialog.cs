@@ -175,9 +175,9 @@ namespace FenrefenEngine
 			RadiantUI_Constants.SetupDefaultStyle(ui);
 			// Widths 0.4, 0.05 and 0.6: the sidebar takes the first part, the gap is unused, and
 			// the settings take the last.
-			List<RectTransform> list = ui.SplitHorizontally(0.4f, 0.05f, 0.6f);
-			RectTransform sidebar = list[0];
-			RectTransform main = list[2];
+			List<RectTransform> columns = ui.SplitHorizontally(0.4f, 0.05f, 0.6f);
+			RectTransform sidebar = columns[0];
+			RectTransform main = columns[2];
 			ui = new UIBuilder(sidebar);
 			RadiantUI_Constants.SetupDefaultStyle(ui);
 			ui.HorizontalHeader(48f, out var content, out var itemsContainer);
