@@ -354,11 +354,11 @@ public class GaussianSplat : RendererAsset<GaussianSplat, GaussianSplatVariantDe
       raw.assetId = this.AssetId;
       raw.splatCount = cloud.SplatCount;
       raw.bounds = (RenderBoundingBox) boundingBox;
-      raw.positionsBuffer = GaussianSplat.GetDescriptor<float3>(cloud.PositionsBuffer, (Span<float3>) cloud.Positions);
-      raw.rotationsBuffer = GaussianSplat.GetDescriptor<floatQ>(cloud.RotationsBuffer, (Span<floatQ>) cloud.Rotations);
-      raw.scalesBuffer = GaussianSplat.GetDescriptor<float3>(cloud.ScalesBuffer, (Span<float3>) cloud.Scales);
-      raw.colorsBuffer = GaussianSplat.GetDescriptor<byte>(cloud.ColorDataBuffer, (Span<byte>) cloud.RawColorData);
-      raw.alphasBuffer = GaussianSplat.GetDescriptor<float>(cloud.AlphasBuffer, (Span<float>) cloud.Alphas);
+      raw.positionsBuffer = GaussianSplat.GetDescriptor<float3>(cloud.PositionsBuffer, cloud.Positions);
+      raw.rotationsBuffer = GaussianSplat.GetDescriptor<floatQ>(cloud.RotationsBuffer, cloud.Rotations);
+      raw.scalesBuffer = GaussianSplat.GetDescriptor<float3>(cloud.ScalesBuffer, cloud.Scales);
+      raw.colorsBuffer = GaussianSplat.GetDescriptor<byte>(cloud.ColorDataBuffer, cloud.RawColorData);
+      raw.alphasBuffer = GaussianSplat.GetDescriptor<float>(cloud.AlphasBuffer, cloud.Alphas);
       this._onUpdated = onUpdated;
       this.RenderSystem.SendAssetUpdate(raw);
     }

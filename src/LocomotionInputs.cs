@@ -473,13 +473,13 @@ public abstract class VR_LocomotionTurnBase<T> : IInputNode<T> where T : struct
         // falls through to the right-hand modes.
         if (primarySide == Chirality.Left)
         {
-            primaryMode = (SidewaysMovementMode)settings.LeftSidewaysMode.Value;
-            secondaryMode = (SidewaysMovementMode)settings.RightSidewaysMode.Value;
+            primaryMode = settings.LeftSidewaysMode.Value;
+            secondaryMode = settings.RightSidewaysMode.Value;
         }
         else
         {
-            primaryMode = (SidewaysMovementMode)settings.RightSidewaysMode.Value;
-            secondaryMode = (SidewaysMovementMode)settings.LeftSidewaysMode.Value;
+            primaryMode = settings.RightSidewaysMode.Value;
+            secondaryMode = settings.LeftSidewaysMode.Value;
         }
 
         // With only one stick present, it is switched to TurnAndMove when turning was assigned to

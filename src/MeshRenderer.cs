@@ -133,7 +133,7 @@ public partial class MeshRenderer : RenderableComponent, IRenderable, IComponent
 		{
 			return material;
 		}
-		MaterialProvider copy = (MaterialProvider)material.Slot.DuplicateComponent(material);
+		MaterialProvider copy = material.Slot.DuplicateComponent(material);
 		Materials[index] = copy;
 		return copy;
 	}

@@ -71,7 +71,7 @@ public class MigrationDetailFacetPreset : FacetPreset
     LocaleStringDriver localized = ui.Text((LocaleString) "", true, new Alignment?(), true, (string) null).Content.DriveLocalized("Migration.Report.CurrentRate", (string) null, ("hex", (object) hex));
     ValueField<string> valueField = localized.Slot.AttachComponent<ValueField<string>>();
     valueField.Value.DriveFrom<double>(data.RecordsPerMinute, "{0:F2}");
-    localized.ArgumentSources.Add("value").Target = (IField) valueField.Value;
+    localized.ArgumentSources.Add("value").Target = valueField.Value;
     ui.Text("Migration.Report.ContactStatus".AsLocaleKey((string) null, ("hex", (object) hex), ("current", (object) data.MigratedContactCount), ("total", (object) data.TotalContactCount)));
     ui.Text("Migration.Report.MessageStatus".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.MigratedMessageCount)));
     ui.Text("Migration.Report.CloudVariableDefinitionStatus".AsLocaleKey((string) null, ("hex", (object) hex), ("value", (object) data.TotalMigratedVariableDefinitionCount)));

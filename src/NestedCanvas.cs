@@ -205,7 +205,7 @@ namespace FenrefenEngine
                 // all later events.
                 _nestedInteraction = true;
                 float3 ointVal = RectTransform.Canvas.Slot.LocalPointToGlobal((float3)eventData.position);
-                float3 tipVal = RectTransform.Canvas.Slot.GlobalDirectionToLocal((float3)eventData.direction);
+                float3 tipVal = RectTransform.Canvas.Slot.GlobalDirectionToLocal(eventData.direction);
                 tipVal = _registeredCanvas.Slot.LocalDirectionToGlobal(tipVal);
                 float3 tip = eventData.tip;
                 return _registeredCanvas.ProcessTouchEvent(new TouchEventInfo(eventData.hover, eventData.touch, in ointVal, in tip, in tipVal, eventData.type, eventData.source), eventData.filters);
