@@ -413,32 +413,32 @@ public class MaterialTool : OrbCartridgeTool
 			ContextMenu contextMenu2 = menu;
 			LocaleString label = "Tools.Material.CreateCopy".AsLocaleKey();
 			Uri icon = OfficialAssets.Graphics.Icons.Tool.DuplicateMaterial;
-			colorX? tint2 = new colorX(0.2f, 1f, 0.4f);
-			contextMenu2.AddItem(in label, icon, in tint2, CreateCopy);
+			colorX? itemTint = new colorX(0.2f, 1f, 0.4f);
+			contextMenu2.AddItem(in label, icon, in itemTint, CreateCopy);
 			ContextMenu contextMenu3 = menu;
 			label = "Tools.Material.Edit".AsLocaleKey();
 			icon = OfficialAssets.Graphics.Icons.Tool.MaterialPanel;
-			tint2 = colorX.White;
-			contextMenu3.AddItem(in label, icon, in tint2, EditMaterial);
+			itemTint = colorX.White;
+			contextMenu3.AddItem(in label, icon, in itemTint, EditMaterial);
 			ContextMenu contextMenu4 = menu;
 			label = "Tools.Material.Convert".AsLocaleKey();
 			icon = OfficialAssets.Graphics.Icons.Tool.ConvertMaterial;
-			tint2 = new colorX(1f, 0.7f, 0.2f);
-			contextMenu4.AddItem(in label, icon, in tint2, ConvertMaterial);
+			itemTint = new colorX(1f, 0.7f, 0.2f);
+			contextMenu4.AddItem(in label, icon, in itemTint, ConvertMaterial);
 		}
 		if (this.GetHeldReference<Slot>() is Slot @ref)
 		{
 			ContextMenu contextMenu5 = menu;
 			LocaleString label = "Tools.Material.ConvertAll".AsLocaleKey();
 			Uri icon = OfficialAssets.Graphics.Icons.Tool.ConvertMaterial;
-			colorX? tint2 = new colorX(1f, 0.7f, 0.4f);
-			contextMenu5.AddRefItem(in label, icon, in tint2, ConvertAllMaterials, @ref);
+			colorX? itemTint = new colorX(1f, 0.7f, 0.4f);
+			contextMenu5.AddRefItem(in label, icon, in itemTint, ConvertAllMaterials, @ref);
 		}
 		ContextMenu contextMenu6 = menu;
-		LocaleString label2 = "Tools.Material.CreateNew".AsLocaleKey();
-		Uri icon2 = OfficialAssets.Graphics.Icons.Tool.AddMaterial;
-		colorX? tint3 = new colorX(0.2f, 1f, 0.2f);
-		contextMenu6.AddItem(in label2, icon2, in tint3, CreateMaterial);
+		LocaleString newMaterialLabel = "Tools.Material.CreateNew".AsLocaleKey();
+		Uri newMaterialIcon = OfficialAssets.Graphics.Icons.Tool.AddMaterial;
+		colorX? newMaterialTint = new colorX(0.2f, 1f, 0.2f);
+		contextMenu6.AddItem(in newMaterialLabel, newMaterialIcon, in newMaterialTint, CreateMaterial);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
