@@ -113,9 +113,9 @@ public abstract class LegacyWorldItem : Component
 								ForceUpdate(notifyManager: false);
 							}
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							UniLog.Error("Exception getting visit status:\n" + ex2?.ToString() + "\nOn Item:\n" + this.ParentHierarchyToString());
+							UniLog.Error("Exception getting visit status:\n" + ex?.ToString() + "\nOn Item:\n" + this.ParentHierarchyToString());
 						}
 					});
 					_lastRecordId = recordId;
