@@ -152,8 +152,8 @@ public class LegacyPanel :
     touchRelay.Touched.Target = new TouchEvent(this.HeaderButtonTouched);
     // The button mesh is shared with every other button; only the material is per button, so each
     // button can have its own color.
-    SlotMeshes.AttachMesh(subButton, (IAssetProvider<Mesh>) this._headerButtonMesh.Target, (IAssetProvider<Material>) button._material.Target, -32000);
-    AttachedModel<QuadMesh, UnlitMaterial> attachedModel = SlotMeshes.AttachMesh<QuadMesh, UnlitMaterial>(parent, false, -32000);
+    SlotMeshes.AttachMesh(subButton, (IAssetProvider<Mesh>) this._headerButtonMesh.Target, (IAssetProvider<Material>) button._material.Target, DEFAULT_SORTING_ORDER);
+    AttachedModel<QuadMesh, UnlitMaterial> attachedModel = SlotMeshes.AttachMesh<QuadMesh, UnlitMaterial>(parent, false, DEFAULT_SORTING_ORDER);
     button._iconMaterial.Target = attachedModel.material;
     button._iconOffset.Target = parent.Position_Field;
     button._iconSize.Target = attachedModel.mesh.Size;
@@ -225,10 +225,10 @@ public class LegacyPanel :
     this._handleActive.Target = handleSlot.ActiveSelf_Field;
     // The handle stripe is rotated 90 degrees so that it runs vertically.
     handleSlot.LocalRotation = floatQ.Euler(0.0f, 0.0f, 90f);
-    AttachedModel<BevelPlaneMesh, PBS_RimMetallic> attachedModel = SlotMeshes.AttachMesh<BevelPlaneMesh, PBS_RimMetallic>(panelSlot, false, -32000);
+    AttachedModel<BevelPlaneMesh, PBS_RimMetallic> attachedModel = SlotMeshes.AttachMesh<BevelPlaneMesh, PBS_RimMetallic>(panelSlot, false, DEFAULT_SORTING_ORDER);
     // A second, refracting blur pass reuses the panel mesh; ZWrite is off so it does not hide what
     // is behind the panel.
-    BlurMaterial asset = SlotMeshes.AttachMesh<BlurMaterial>(panelSlot, (IAssetProvider<Mesh>) attachedModel.mesh, false, -32000);
+    BlurMaterial asset = SlotMeshes.AttachMesh<BlurMaterial>(panelSlot, (IAssetProvider<Mesh>) attachedModel.mesh, false, DEFAULT_SORTING_ORDER);
     asset.ZWrite.Value = ZWrite.Off;
     asset.Sidedness.Value = Sidedness.Front;
     asset.Refract.Value = true;
@@ -236,8 +236,8 @@ public class LegacyPanel :
     this._panelMesh.Target = attachedModel.mesh;
     this._material.Target = attachedModel.material;
     this._panelPos.Target = panelSlot.Position_Field;
-    BevelStripeMesh handleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(handleSlot, (IAssetProvider<Material>) attachedModel.material, false, -32000);
-    SlotMeshes.AttachMesh(handleSlot, (IAssetProvider<Mesh>) handleMesh, (IAssetProvider<Material>) asset, -32000);
+    BevelStripeMesh handleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(handleSlot, (IAssetProvider<Material>) attachedModel.material, false, DEFAULT_SORTING_ORDER);
+    SlotMeshes.AttachMesh(handleSlot, (IAssetProvider<Mesh>) handleMesh, (IAssetProvider<Material>) asset, DEFAULT_SORTING_ORDER);
     this._handleMesh.Target = handleMesh;
     this._handlePos.Target = handleSlot.Position_Field;
     BoxCollider component = handleSlot.AttachComponent<BoxCollider>();
@@ -252,7 +252,7 @@ public class LegacyPanel :
   {
     Slot headerSlot = this.Slot.AddSlot("Header");
     Slot titleMeshSlot = headerSlot.AddSlot("Title Mesh");
-    BevelStripeMesh titleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(titleMeshSlot, (IAssetProvider<Material>) this._material.Target, false, -32000);
+    BevelStripeMesh titleMesh = SlotMeshes.AttachMesh<BevelStripeMesh>(titleMeshSlot, (IAssetProvider<Material>) this._material.Target, false, DEFAULT_SORTING_ORDER);
     BevelStripeMesh component = headerSlot.AttachComponent<BevelStripeMesh>();
     BoxCollider headerCollider = headerSlot.AttachComponent<BoxCollider>();
     this._headerRoot.Target = headerSlot;
@@ -301,7 +301,7 @@ public class LegacyPanel :
       return;
     // Saves older than version 2 predate the shared sorting order, so every mesh renderer under
     // the panel is forced to -32000 once the load completes.
-    this.RunSynchronously((Action) (() => this.Slot.ForeachComponentInChildren<MeshRenderer>((Action<MeshRenderer>) (m => m.SortingOrder.Value = -32000), false, false)), false);
+    this.RunSynchronously((Action) (() => this.Slot.ForeachComponentInChildren<MeshRenderer>((Action<MeshRenderer>) (m => m.SortingOrder.Value = DEFAULT_SORTING_ORDER), false, false)), false);
   }
 
   [SyncMethod(typeof (Delegate), null)]
