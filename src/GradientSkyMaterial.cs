@@ -84,7 +84,7 @@ public class GradientSkyMaterial : SingleShaderMaterialProvider, ISkyboxMaterial
 	{
 		// Only blocks additions made through this method. Entries added directly to the list are
 		// trimmed later in GradientAdded.
-		if (GradientCount == 16)
+		if (GradientCount == MAX_GRADIENTS)
 		{
 			throw new ArgumentOutOfRangeException("Maximum gradient count has been reached");
 		}
@@ -116,9 +116,9 @@ public class GradientSkyMaterial : SingleShaderMaterialProvider, ISkyboxMaterial
 			{
 				// Excess entries are removed from the end. Each removal raises ElementsRemoved,
 				// and that handler refreshes the sky, so no refresh is needed in this branch.
-				if (list.Count > 16)
+				if (list.Count > MAX_GRADIENTS)
 				{
-					while (list.Count > 16)
+					while (list.Count > MAX_GRADIENTS)
 					{
 						list.RemoveAt(list.Count - 1);
 					}

@@ -13,7 +13,7 @@ public class HelpScreenInitializer
 
 	public static int GetVersion()
 	{
-		return 3;
+		return VERSION;
 	}
 
 	public static void InitializeGridContainer(GridContainer grid, int version)

@@ -19,7 +19,7 @@ public static class HomeScreenInitializer
 
 	public static int GetVersion()
 	{
-		return 6;
+		return VERSION;
 	}
 
 	public static void InitializeGridContainer(GridContainer grid, int version)

@@ -58,10 +58,10 @@ public abstract class ImportDialog : WizardForm
 	protected void SetupVertical(UIBuilder ui)
 	{
 		ui.ScrollArea(Alignment.TopCenter);
-		ui.VerticalLayout(4f, 0f, Alignment.TopCenter, null, null);
+		ui.VerticalLayout(ItemSpacing, 0f, Alignment.TopCenter, null, null);
 		ui.FitContent(SizeFit.Disabled, SizeFit.MinSize);
 		// The 64 minimum height and the 4 layout spacing match ItemHeight and ItemSpacing.
-		ui.Style.MinHeight = 64f;
+		ui.Style.MinHeight = ItemHeight;
 	}
 
 	protected void SetupCheckbox(UIBuilder ui, IField<bool> field, LocaleString label)

@@ -352,7 +352,7 @@ namespace FenrefenEngine
 			_directCursorImageRoot.Target = directCursorImageRoot;
 			// The direct cursor reuses the cursor material, drawn at a quarter alpha to match
 			// DIRECT_CURSOR_ALPHA.
-			SlotMeshes.AttachQuad(directCursorImageRoot, quadSize, material).Color.Value = colorX.White.SetA(0.25f);
+			SlotMeshes.AttachQuad(directCursorImageRoot, quadSize, material).Color.Value = colorX.White.SetA(DIRECT_CURSOR_ALPHA);
 			directCursorRoot.ActiveSelf = false;
 
 			Slot directLine = directCursorRoot.AddSlot("Line");

@@ -68,7 +68,7 @@ public class Laser : Component
 		_rayDriver.Target = rayDriver;
 		_meshRenderer.Target = model.renderer;
 		// Same value as DEFAULT_RADIUS.
-		model.mesh.Radius.Value = 0.0025f;
+		model.mesh.Radius.Value = DEFAULT_RADIUS;
 		SetColor(new colorX(1f, 0.1f, 0.1f));
 		model.material.Transparent.Value = true;
 		model.material.Metallic.Value = 0.6f;

@@ -327,7 +327,7 @@ public partial class LeapMotionDriver : IInputDriver, IInputDevice, IDisposable
 	public float Transform(float size)
 	{
 		// Same scale as LEAP_SCALE, so 18 mm becomes 0.018 m.
-		return size * 0.001f;
+		return size * LEAP_SCALE;
 	}
 
 	public float3 Transform(Vector pos, bool isUnderWrist)
