@@ -69,16 +69,16 @@ public class NullableSourceDriver<T> : Component where T : struct
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		T? val = Source.Target?.Value;
+		T? sourceValue = Source.Target?.Value;
 		if (Value.IsLinkValid)
 		{
 			// A null or missing source shows DefaultValue.
-			T value = val.HasValue ? val.GetValueOrDefault() : DefaultValue.Value;
+			T value = sourceValue.HasValue ? sourceValue.GetValueOrDefault() : DefaultValue.Value;
 			Value.Target.Value = value;
 		}
 		if (HasValue.IsLinkValid)
 		{
-			HasValue.Target.Value = val.HasValue;
+			HasValue.Target.Value = sourceValue.HasValue;
 		}
 	}
 }

@@ -46,10 +46,10 @@ public class NumericUserOverrideGather<T> : ValueUserOverride<T>
 		base.OnChanges();
 		// Min starts at the largest value and Max at the smallest, so the first counted value
 		// replaces both. If no user is counted, they keep these extremes.
-		T val = Coder<T>.MaxValue;
-		T val2 = Coder<T>.MinValue;
-		T val3 = Coder<T>.Default;
-		int num = 0;
+		T minValue = Coder<T>.MaxValue;
+		T maxValue = Coder<T>.MinValue;
+		T total = Coder<T>.Default;
+		int userCount = 0;
 		foreach (User allUser in World.AllUsers)
 		{
 			// A user is skipped only when ExcludeHeadless is set and the user is both the host and
@@ -59,23 +59,23 @@ public class NumericUserOverrideGather<T> : ValueUserOverride<T>
 				// cache is false so that gathering over all users does not replace the cached
 				// override of the local user.
 				ValueOverrideBase<T>.Override overrideForUser = GetOverrideForUser(allUser, cache: false);
-				T val4 = ((overrideForUser != null) ? overrideForUser.Value.Value : Default.Value);
-				val = Coder<T>.Min(val, val4);
-				val2 = Coder<T>.Max(val2, val4);
-				val3 = Coder<T>.Add(val3, val4);
-				num++;
+				T userValue = ((overrideForUser != null) ? overrideForUser.Value.Value : Default.Value);
+				minValue = Coder<T>.Min(minValue, userValue);
+				maxValue = Coder<T>.Max(maxValue, userValue);
+				total = Coder<T>.Add(total, userValue);
+				userCount++;
 			}
 		}
 		T value = Coder<T>.Default;
-		if (num > 0)
+		if (userCount > 0)
 		{
 			// The average is the sum divided by the count, with the count built as Identity scaled
-			// by num. For example, values 2, 4 and 6 give 12 / 3 = 4.
-			value = Coder<T>.Div(val3, Coder<T>.Scale(Coder<T>.Identity, num));
+			// by userCount. For example, values 2, 4 and 6 give 12 / 3 = 4.
+			value = Coder<T>.Div(total, Coder<T>.Scale(Coder<T>.Identity, userCount));
 		}
-		Min.Value = val;
-		Max.Value = val2;
-		Sum.Value = val3;
+		Min.Value = minValue;
+		Max.Value = maxValue;
+		Sum.Value = total;
 		Average.Value = value;
 	}
 }

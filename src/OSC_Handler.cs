@@ -49,15 +49,15 @@ public abstract class OSC_Handler : Component
     /// </summary>
     protected void TrySetValue(OSC_Mapping mapping, object value)
     {
-        if (RegisteredValues.TryGetValue(mapping.path, out var value2))
+        if (RegisteredValues.TryGetValue(mapping.path, out var argumentHandlers))
         {
-            HashSet<OSC_ValueHandler> hashSet = value2.TryGetSet(mapping.argumentIndex);
-            if (hashSet == null)
+            HashSet<OSC_ValueHandler> handlers = argumentHandlers.TryGetSet(mapping.argumentIndex);
+            if (handlers == null)
             {
                 return;
             }
             {
-                foreach (OSC_ValueHandler item in hashSet)
+                foreach (OSC_ValueHandler item in handlers)
                 {
                     item.SetValue(value);
                 }
@@ -68,14 +68,14 @@ public abstract class OSC_Handler : Component
 
     internal void Register(OSC_Mapping mapping, OSC_ValueHandler value)
     {
-        if (!RegisteredValues.TryGetValue(mapping.path, out var value2))
+        if (!RegisteredValues.TryGetValue(mapping.path, out var argumentHandlers))
         {
-            value2 = new DictionaryHashSet<int, OSC_ValueHandler>();
-            RegisteredValues.Add(mapping.path, value2);
+            argumentHandlers = new DictionaryHashSet<int, OSC_ValueHandler>();
+            RegisteredValues.Add(mapping.path, argumentHandlers);
         }
         // Registering the same handler twice at one mapping is an error. Unregistering one that
         // was never registered is also an error.
-        if (!value2.Add(mapping.argumentIndex, value))
+        if (!argumentHandlers.Add(mapping.argumentIndex, value))
         {
             throw new InvalidOperationException($"Value handler is already registered at mapping {mapping}: {value}");
         }
@@ -83,7 +83,7 @@ public abstract class OSC_Handler : Component
 
     internal void Unregister(OSC_Mapping mapping, OSC_ValueHandler value)
     {
-        if (!RegisteredValues.TryGetValue(mapping.path, out var value2) || !value2.Remove(mapping.argumentIndex, value))
+        if (!RegisteredValues.TryGetValue(mapping.path, out var argumentHandlers) || !argumentHandlers.Remove(mapping.argumentIndex, value))
         {
             throw new InvalidOperationException($"Value handler is not registered at mapping {mapping}: {value}");
         }
@@ -129,10 +129,10 @@ public abstract class OSC_Handler : Component
     protected override void OnChanges()
     {
         base.OnChanges();
-        bool flag = ShouldBeHandling && IsConfigurationValid;
-        if (flag != IsHandling)
+        bool shouldHandle = ShouldBeHandling && IsConfigurationValid;
+        if (shouldHandle != IsHandling)
         {
-            if (flag)
+            if (shouldHandle)
             {
                 Start();
             }
@@ -141,7 +141,7 @@ public abstract class OSC_Handler : Component
                 Stop();
             }
         }
-        else if (flag)
+        else if (shouldHandle)
         {
             UpdateConfiguration();
         }

@@ -260,29 +260,29 @@ public abstract class PBS_DistanceLerpMaterial : MaterialProvider, ICullingMater
 		writer.UpdateColor((int)_EmissionColorTo, EmissionColorTo);
 		writer.UpdateFloat3((int)_DisplacementDirection, OverrideDisplacementDirection);
 		// Points beyond 16 are ignored. For example, 20 points upload only the first 16.
-		int num = MathX.Min(16, Points.Count);
+		int pointCount = MathX.Min(MAX_POINT_COUNT, Points.Count);
 		// With no points, neither array is allocated or written.
-		if (num > 0)
+		if (pointCount > 0)
 		{
-			Span<float4> span = writer.AllocateFloat4Array((int)_Points, 16);
-			Span<float4> span2 = writer.AllocateFloat4Array((int)_TintColors, 16);
-			for (int i = 0; i < num; i++)
+			Span<float4> positions = writer.AllocateFloat4Array((int)_Points, MAX_POINT_COUNT);
+			Span<float4> tints = writer.AllocateFloat4Array((int)_TintColors, MAX_POINT_COUNT);
+			for (int i = 0; i < pointCount; i++)
 			{
 				Point point = Points[i];
-				span[i] = point.Position.Value;
+				positions[i] = point.Position.Value;
 				// Tints are converted to the render system's material colour profile before
 				// upload.
-				span2[i] = (float4)point.Tint.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
+				tints[i] = (float4)point.Tint.Value.ToProfile(base.Engine.RenderSystem.MaterialColorProfile);
 			}
 			// The full 16-entry arrays are sent, so slots past the point count are zeroed rather
 			// than left undefined.
-			for (int j = num; j < 16; j++)
+			for (int j = pointCount; j < MAX_POINT_COUNT; j++)
 			{
-				span[j] = default(float4);
-				span2[j] = default(float4);
+				positions[j] = default(float4);
+				tints[j] = default(float4);
 			}
 		}
-		writer.SetFloat((int)_PointCount, num);
+		writer.SetFloat((int)_PointCount, pointCount);
 		writer.UpdateFloat((int)_OffsetFactor, OffsetFactor);
 		writer.UpdateFloat((int)_OffsetUnits, OffsetUnits);
 		writer.UpdateRenderQueue(RenderQueue);

@@ -297,25 +297,25 @@ public abstract class PBS_DualSidedMaterial : MaterialProvider, IPBS_Material, I
 		}
 		AlphaHandling.WasChanged = false;
 		RenderQueue.WasChanged = false;
-		int num = RenderQueue.Value;
+		int renderQueue = RenderQueue.Value;
 		// The automatic queue follows AlphaHandling: Opaque 2000, AlphaClip 2450, AlphaBlend 3000.
 		// For example, RenderQueue -1 with AlphaClip gives 2450. A value of 0 or more is used as
 		// given.
-		if (num < 0)
+		if (renderQueue < 0)
 		{
 			switch (AlphaHandling.Value)
 			{
 			case global::FenrefenEngine.AlphaHandling.Opaque:
-				num = 2000;
+				renderQueue = 2000;
 				break;
 			case global::FenrefenEngine.AlphaHandling.AlphaClip:
-				num = 2450;
+				renderQueue = 2450;
 				break;
 			case global::FenrefenEngine.AlphaHandling.AlphaBlend:
-				num = 3000;
+				renderQueue = 3000;
 				break;
 			}
 		}
-		writer.SetRenderQueue(num);
+		writer.SetRenderQueue(renderQueue);
 	}
 }

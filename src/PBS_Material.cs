@@ -381,17 +381,17 @@ namespace FenrefenEngine
 				float3 emissiveRgb = EmissiveColor.Value.rgb;
 				// Emission turns on when a map is set or any RGB channel is above zero. Alpha is
 				// ignored. For example, (0, 0, 0.01) enables it and pure black disables it.
-				bool flag = EmissiveMap.Target != null || MathX.MaxComponent(ref emissiveRgb) > 0f;
-				keywords.UpdateKeyword("_EMISSION", flag, ref _lastEmission);
+				bool hasEmission = EmissiveMap.Target != null || MathX.MaxComponent(ref emissiveRgb) > 0f;
+				keywords.UpdateKeyword("_EMISSION", hasEmission, ref _lastEmission);
 			}
 			// A detail normal map alone also turns on _NORMALMAP.
-			bool value = NormalMap.Target != null || DetailNormalMap.Target != null;
+			bool hasNormalMap = NormalMap.Target != null || DetailNormalMap.Target != null;
 			// This tests the loaded Asset, not the Target reference. The detail keyword stays off
 			// until the texture has actually loaded.
-			bool value2 = DetailAlbedoTexture.Asset != null || DetailNormalMap.Asset != null;
-			keywords.UpdateKeyword("_NORMALMAP", value, ref _lastNormalMap);
+			bool hasDetail = DetailAlbedoTexture.Asset != null || DetailNormalMap.Asset != null;
+			keywords.UpdateKeyword("_NORMALMAP", hasNormalMap, ref _lastNormalMap);
 			keywords.UpdateKeyword("_PARALLAXMAP", HeightMap);
-			keywords.UpdateKeyword("_DETAIL_MULX2", value2, ref _lastDetailMap);
+			keywords.UpdateKeyword("_DETAIL_MULX2", hasDetail, ref _lastDetailMap);
 		}
 
 		protected override void UpdateMaterial(ref MaterialUpdateWriter writer)

@@ -411,21 +411,21 @@ public abstract class PBS_MultiUV_Material : SingleShaderMaterialProvider, IPBS_
 		{
 			AlphaHandling.WasChanged = false;
 			RenderQueue.WasChanged = false;
-			int num = RenderQueue;
+			int renderQueue = RenderQueue;
 			// A negative RenderQueue, including the -1 default, means derive it from
 			// AlphaHandling: Opaque gives 2000, AlphaClip 2450 and AlphaBlend 3000. A value such
 			// as 2500 is sent unchanged. An unlisted AlphaHandling keeps the negative number.
-			if (num < 0)
+			if (renderQueue < 0)
 			{
-				num = AlphaHandling.Value switch
+				renderQueue = AlphaHandling.Value switch
 				{
 					global::FenrefenEngine.AlphaHandling.Opaque => 2000, 
 					global::FenrefenEngine.AlphaHandling.AlphaClip => 2450, 
 					global::FenrefenEngine.AlphaHandling.AlphaBlend => 3000, 
-					_ => num, 
+					_ => renderQueue, 
 				};
 			}
-			writer.SetRenderQueue(num);
+			writer.SetRenderQueue(renderQueue);
 		}
 	}
 

@@ -307,20 +307,20 @@ public abstract class PBS_VertexColor : MaterialProvider, IPBS_Material, ICompon
 		{
 			AlphaHandling.WasChanged = false;
 			RenderQueue.WasChanged = false;
-			int num = RenderQueue;
-			if (num < 0)
+			int renderQueue = RenderQueue;
+			if (renderQueue < 0)
 			{
 				// An AlphaHandling outside the three listed values leaves the negative queue
 				// unchanged.
-				num = AlphaHandling.Value switch
+				renderQueue = AlphaHandling.Value switch
 				{
 					FenrefenEngine.AlphaHandling.Opaque => 2000, 
 					FenrefenEngine.AlphaHandling.AlphaClip => 2450, 
 					FenrefenEngine.AlphaHandling.AlphaBlend => 3000, 
-					_ => num, 
+					_ => renderQueue, 
 				};
 			}
-			writer.SetRenderQueue(num);
+			writer.SetRenderQueue(renderQueue);
 		}
 	}
 }

@@ -36,11 +36,11 @@ internal struct MainNarrowPhaseCallbacks : INarrowPhaseCallbacks
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public bool AllowContactGeneration(int workerIndex, CollidableReference a, CollidableReference b)
     {
-        CollisionMask collisionMask = contactMask[a];
-        CollisionMask collisionMask2 = contactMask[b];
+        CollisionMask maskA = contactMask[a];
+        CollisionMask maskB = contactMask[b];
         // Contacts are generated only when the two contact masks overlap; with no overlap the pair
         // is dropped before any manifold or event exists.
-        return collisionMask & collisionMask2;
+        return maskA & maskB;
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -57,9 +57,9 @@ internal struct MainNarrowPhaseCallbacks : INarrowPhaseCallbacks
         // Contact events are handed every manifold before the response test, so pairs that touch
         // without a physical response still raise events.
         contactEventManager.HandleManifold(workerIndex, pair, ref manifold);
-        CollisionMask collisionMask = responseMask[pair.A];
-        CollisionMask collisionMask2 = responseMask[pair.B];
-        if (collisionMask & collisionMask2)
+        CollisionMask maskA = responseMask[pair.A];
+        CollisionMask maskB = responseMask[pair.B];
+        if (maskA & maskB)
         {
             // Every responding pair gets the same material: friction 1, at most 2 units per second
             // of recovery velocity, and springs at 30 Hz with damping ratio 1.
@@ -73,19 +73,19 @@ internal struct MainNarrowPhaseCallbacks : INarrowPhaseCallbacks
             {
                 // Bit 128 of a response mask marks a character controller; each flagged side gets
                 // the contacts reported with itself as the first argument.
-                bool flag = (collisionMask.PackedData & 128) != 0;
-                bool flag2 = (collisionMask2.PackedData & 128) != 0;
-                if (flag)
+                bool isCharacterA = (maskA.PackedData & 128) != 0;
+                bool isCharacterB = (maskB.PackedData & 128) != 0;
+                if (isCharacterA)
                 {
                     characterControllerManager.ReportContacts(pair.A, pair.B, pair, ref manifold, workerIndex);
                 }
-                if (flag2)
+                if (isCharacterB)
                 {
                     characterControllerManager.ReportContacts(pair.B, pair.A, pair, ref manifold, workerIndex);
                 }
                 // Friction is zeroed whenever either side is a character controller, so the
                 // controller's own movement logic alone decides sliding against surfaces.
-                if (flag || flag2)
+                if (isCharacterA || isCharacterB)
                 {
                     pairMaterial.FrictionCoefficient = 0f;
                 }

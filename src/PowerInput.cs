@@ -17,11 +17,11 @@ public class PowerInput<T> : IInputNode<T> where T : struct
     {
         // Both operands must produce a value; if either node is missing or yields null, the result
         // is null.
-        T? nullable = Value?.Evaluate(in context);
+        T? inputValue = Value?.Evaluate(in context);
         float? power = Power?.Evaluate(in context);
         // PowMagnitude raises the magnitude to the power; the direction handling is up to
         // Coder<T>.
-        return nullable.HasValue && power.HasValue ? new T?(Coder<T>.PowMagnitude(nullable.Value, power.Value)) : new T?();
+        return inputValue.HasValue && power.HasValue ? new T?(Coder<T>.PowMagnitude(inputValue.Value, power.Value)) : new T?();
     }
 
     public void ResetNode()

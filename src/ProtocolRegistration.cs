@@ -107,15 +107,15 @@ public static class ProtocolRegistration
 			}
 			// A missing ProtocolVersion value reads as -1, while a value that is present but not
 			// an integer throws and lands in the catch.
-			int? num = (int?)registryKey.GetValue("ProtocolVersion", -1);
+			int? registeredVersion = (int?)registryKey.GetValue("ProtocolVersion", -1);
 			// A key with no version value is taken as registered, whatever version was asked for.
-			if (num == -1)
+			if (registeredVersion == -1)
 			{
 				return true;
 			}
 			// With a version present, the key needs at least one subkey and an exact version
 			// match.
-			return (registryKey.SubKeyCount <= 0) ? false : (num == version);
+			return (registryKey.SubKeyCount <= 0) ? false : (registeredVersion == version);
 		}
 		catch (Exception ex)
 		{

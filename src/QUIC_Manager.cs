@@ -118,10 +118,10 @@ public class QUIC_Manager : INetworkManager
 	{
 		byte[] buffer = data.Data.GetBuffer();
 		int length = (int)data.Data.Length;
-		int num = data.Targets.Count((IConnection t) => t is QUIC_Connection);
-		if (num != 0)
+		int quicTargetCount = data.Targets.Count((IConnection t) => t is QUIC_Connection);
+		if (quicTargetCount != 0)
 		{
-			QUIC_TransmissionData transmissionData = new QUIC_TransmissionData(data, num, buffer, length);
+			QUIC_TransmissionData transmissionData = new QUIC_TransmissionData(data, quicTargetCount, buffer, length);
 			foreach (IConnection target in data.Targets)
 			{
 				if (target is QUIC_Connection connection)

@@ -105,24 +105,24 @@ public abstract class RandomAudioClipPlayerBase : Component
 		float? num2 = randomWithWeight.MaxDistance.Value ?? MaxDistance.Value;
 		float? num3 = randomWithWeight.DopplerLevel.Value ?? DopplerLevel.Value;
 		// Volume and speed are drawn uniformly between each clip's min and max.
-		AudioOutput val = SlotAssets.PlayOneShot(World, point, randomWithWeight.Clip.Target, RandomX.Range(randomWithWeight.MinVolume.Value, randomWithWeight.MaxVolume.Value), randomWithWeight.Spatialize.Value, randomWithWeight.Global.Value, RandomX.Range(randomWithWeight.MinSpeed.Value, randomWithWeight.MaxSpeed.Value), ParentUnder.Target, AudioDistanceSpace.Local, false);
-		val.SpatialBlend.Value = randomWithWeight.SpatialBlend.Value;
-		val.IgnoreAudioEffects.Value = randomWithWeight.IgnoreAudioEffects.Value ?? IgnoreAudioEffects.Value;
+		AudioOutput audioOutput = SlotAssets.PlayOneShot(World, point, randomWithWeight.Clip.Target, RandomX.Range(randomWithWeight.MinVolume.Value, randomWithWeight.MaxVolume.Value), randomWithWeight.Spatialize.Value, randomWithWeight.Global.Value, RandomX.Range(randomWithWeight.MinSpeed.Value, randomWithWeight.MaxSpeed.Value), ParentUnder.Target, AudioDistanceSpace.Local, false);
+		audioOutput.SpatialBlend.Value = randomWithWeight.SpatialBlend.Value;
+		audioOutput.IgnoreAudioEffects.Value = randomWithWeight.IgnoreAudioEffects.Value ?? IgnoreAudioEffects.Value;
 		if (value.HasValue)
 		{
-			val.RolloffMode.Value = value.Value;
+			audioOutput.RolloffMode.Value = value.Value;
 		}
 		if (num.HasValue)
 		{
-			val.MinDistance.Value = num.Value;
+			audioOutput.MinDistance.Value = num.Value;
 		}
 		if (num2.HasValue)
 		{
-			val.MaxDistance.Value = num2.Value;
+			audioOutput.MaxDistance.Value = num2.Value;
 		}
 		if (num3.HasValue)
 		{
-			val.DopplerLevel.Value = num3.Value;
+			audioOutput.DopplerLevel.Value = num3.Value;
 		}
 	}
 

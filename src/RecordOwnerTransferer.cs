@@ -64,15 +64,15 @@ public class RecordOwnerTransferer : RecursiveRecordProcessor
 		{
 			foreach (DataTreeValue url in graph.URLNodes)
 			{
-				Uri val = url.Extract<Uri>();
+				Uri assetUrl = url.Extract<Uri>();
 				// Only http(s) and asset-DB URLs that the local DB knows are moved to permanent
 				// storage. Other URLs are left as they are.
-				if ((val.Scheme == "http" || val.Scheme == "https" || val.Scheme == Engine.Cloud.Assets.DBScheme)
-				    && await Engine.LocalDB.TryFetchAssetRecordAsync(val) != null)
+				if ((assetUrl.Scheme == "http" || assetUrl.Scheme == "https" || assetUrl.Scheme == Engine.Cloud.Assets.DBScheme)
+				    && await Engine.LocalDB.TryFetchAssetRecordAsync(assetUrl) != null)
 				{
 					var target = url;
-					Uri val2 = await Engine.LocalDB.EnsurePermanentStorageAsync(val);
-					target.UpdateValue(val2);
+					Uri permanentUrl = await Engine.LocalDB.EnsurePermanentStorageAsync(assetUrl);
+					target.UpdateValue(permanentUrl);
 				}
 			}
 		}

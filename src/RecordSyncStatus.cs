@@ -44,10 +44,10 @@ namespace FenrefenEngine
 					{
 						long? currentStorageFree = Cloud.Storage.CurrentStorageFree;
 						// 10485760 bytes is 10 × 1024 × 1024, or 10 MiB.
-						long num = 10485760L;
+						long outOfSpaceThreshold = 10485760L;
 						// The out-of-space text needs a known free amount below 10 MiB. Unknown
 						// storage shows the generic error.
-						if (currentStorageFree.GetValueOrDefault() < num && currentStorageFree.HasValue)
+						if (currentStorageFree.GetValueOrDefault() < outOfSpaceThreshold && currentStorageFree.HasValue)
 						{
 							return LocaleHelper.GetLocalized(this, "Indicator.Sync.OutOfSpace", "<color=" + ErrorColor.Value.ToHexString() + "><b>{0}");
 						}

@@ -28,11 +28,11 @@ public class RemapInput<T> : IInputNode<T> where T : struct
 
     public T? Evaluate(in InputEvaluationContext context)
     {
-        T? nullable = Value?.Evaluate(in context);
+        T? inputValue = Value?.Evaluate(in context);
         // InverseLerp finds the fraction of the value within the input range, and Lerp maps that
         // fraction into the output range. For example, with an input range of 0..2 and an output
         // range of 10..20, the value 1 becomes 0.5 and then 15.
-        return !nullable.HasValue ? new T?() : Coder<T>.Lerp(OutputMin, OutputMax, Coder<T>.InverseLerp(InputMin, InputMax, nullable.Value));
+        return !inputValue.HasValue ? new T?() : Coder<T>.Lerp(OutputMin, OutputMax, Coder<T>.InverseLerp(InputMin, InputMax, inputValue.Value));
     }
 
     public void ResetNode() => Value?.ResetNode();

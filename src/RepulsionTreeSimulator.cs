@@ -53,13 +53,13 @@ namespace FenrefenEngine
             // force 1 the push is at most 100.
             Action<float3, float, float> applyForce = delegate(float3 otherPos, float otherForce, float minDistance)
             {
-                float num = MathX.Distance(in _currentItem.NodePosition, in otherPos);
-                float num2 = MathX.Max((_currentItem.Radius + this.Radius) * _currentItem.Radius, minDistance);
-                if (num < num2)
+                float separation = MathX.Distance(in _currentItem.NodePosition, in otherPos);
+                float floorDistance = MathX.Max((_currentItem.Radius + this.Radius) * _currentItem.Radius, minDistance);
+                if (separation < floorDistance)
                 {
-                    num = num2;
+                    separation = floorDistance;
                 }
-                _currentItem.NodeForce += MathX.Normalized(_currentItem.NodePosition - otherPos) / MathX.Pow(num, this.FalloffPower) * otherForce;
+                _currentItem.NodeForce += MathX.Normalized(_currentItem.NodePosition - otherPos) / MathX.Pow(separation, this.FalloffPower) * otherForce;
             };
             Action<RepulsionTreeItem> cachedSimulation = delegate(RepulsionTreeItem other)
             {

@@ -190,14 +190,14 @@ namespace FenrefenEngine
             {
                 return null;
             }
-            Slot slot2 = slot;
-            while (!slot2.IsRootSlot)
+            Slot current = slot;
+            while (!current.IsRootSlot)
             {
-                if (componentInParents.IsBone(slot2))
+                if (componentInParents.IsBone(current))
                 {
-                    return slot2;
+                    return current;
                 }
-                slot2 = slot2.Parent;
+                current = current.Parent;
             }
             return null;
         }

@@ -77,20 +77,20 @@ namespace FenrefenEngine
 
             // Every leftover source bone gets an entry, possibly null, so the lookup into
             // translatedBones below never throws for a source rig bone.
-            foreach (Slot item2 in slots)
+            foreach (Slot leftoverBone in slots)
             {
-                Slot value = Transplant(item2, source.Slot, translatedBones);
+                Slot value = Transplant(leftoverBone, source.Slot, translatedBones);
                 if (value == null)
                 {
-                    UniLog.Warning("Could not transplant source bone: " + item2);
+                    UniLog.Warning("Could not transplant source bone: " + leftoverBone);
                 }
-                translatedBones.Add(item2, value);
+                translatedBones.Add(leftoverBone, value);
             }
 
             
-            foreach (SkinnedMeshRenderer item4 in targetModelRenderers)
+            foreach (SkinnedMeshRenderer targetRenderer in targetModelRenderers)
             {
-                SkinnedMeshRenderer closestRenderer = FindClosestRenderer(item4, sourceModelRenderers, targetModelRenderers);
+                SkinnedMeshRenderer closestRenderer = FindClosestRenderer(targetRenderer, sourceModelRenderers, targetModelRenderers);
                 if (closestRenderer == null)
                 {
                     continue;
@@ -105,34 +105,34 @@ namespace FenrefenEngine
                 // inserted when the source index is further ahead, and a name missing from the
                 // source is dropped. Names are read by their own index, so after RemoveAt the
                 // next weight is checked against its own name.
-                for (int num = 0, nameIndex = 0; num < item4.BlendShapeWeights.Count; num++, nameIndex++)
+                for (int weightIndex = 0, nameIndex = 0; weightIndex < targetRenderer.BlendShapeWeights.Count; weightIndex++, nameIndex++)
                 {
-                    string key = item4.BlendShapeName(nameIndex);
-                    if (dictionary.TryGetValue(key, out var value2))
+                    string key = targetRenderer.BlendShapeName(nameIndex);
+                    if (dictionary.TryGetValue(key, out var sourceIndex))
                     {
-                        if (value2 > num)
+                        if (sourceIndex > weightIndex)
                         {
-                            item4.BlendShapeWeights.Insert(num);
+                            targetRenderer.BlendShapeWeights.Insert(weightIndex);
                         }
                     }
                     else
                     {
-                        item4.BlendShapeWeights.RemoveAt(num);
-                        num--;
+                        targetRenderer.BlendShapeWeights.RemoveAt(weightIndex);
+                        weightIndex--;
                     }
                 }
                 // Pads with new weights until the count matches the source mesh.
-                while (item4.BlendShapeWeights.Count < closestRenderer.BlendShapeWeights.Count)
+                while (targetRenderer.BlendShapeWeights.Count < closestRenderer.BlendShapeWeights.Count)
                 {
-                    item4.BlendShapeWeights.Add();
+                    targetRenderer.BlendShapeWeights.Add();
                 }
-                item4.Mesh.Target = closestRenderer.Mesh.Target;
-                item4.Bones.Clear();
-                foreach (Slot item5 in closestRenderer.Bones)
+                targetRenderer.Mesh.Target = closestRenderer.Mesh.Target;
+                targetRenderer.Bones.Clear();
+                foreach (Slot sourceBone in closestRenderer.Bones)
                 {
                     // Throws if the renderer uses a bone missing from the source rig's Bones, and
                     // may add null when a transplant failed.
-                    item4.Bones.Add(translatedBones[item5]);
+                    targetRenderer.Bones.Add(translatedBones[sourceBone]);
                 }
             }
             
@@ -164,16 +164,16 @@ namespace FenrefenEngine
             }
             // find closest vertex count
             int vertexCount = target.Mesh.Asset.Data.VertexCount;
-            int num = int.MaxValue;
+            int closestDifference = int.MaxValue;
             SkinnedMeshRenderer result = null;
             foreach (SkinnedMeshRenderer source in sources)
             {
                 if (source.Mesh.Asset != null)
                 {
-                    int num2 = MathX.Abs(source.Mesh.Asset.Data.VertexCount - vertexCount);
-                    if (num2 < num)
+                    int difference = MathX.Abs(source.Mesh.Asset.Data.VertexCount - vertexCount);
+                    if (difference < closestDifference)
                     {
-                        num = num2;
+                        closestDifference = difference;
                         result = source;
                     }
                 }

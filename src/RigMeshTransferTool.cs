@@ -32,13 +32,13 @@ public class RigMeshTransferTool : Tool
 		{
 			return;
 		}
-		Rig val = RaycastRig();
+		Rig targetRig = RaycastRig();
 		// Casting to object compares references, so a rig is never transferred onto the source
 		// itself.
-		if (!(val == null) && ((object)val != SourceRig.Target))
+		if (!(targetRig == null) && ((object)targetRig != SourceRig.Target))
 		{
-			RigHelper.TransferRig(SourceRig.Target, val);
-			HighlightHelper.FlashHighlight(val.Slot, null, colorX.White);
+			RigHelper.TransferRig(SourceRig.Target, targetRig);
+			HighlightHelper.FlashHighlight(targetRig.Slot, null, colorX.White);
 		}
 	}
 
@@ -69,11 +69,11 @@ public class RigMeshTransferTool : Tool
 
 	public override void GenerateMenuItems(InteractionHandler tool, ContextMenu menu)
 	{
-		ContextMenu obj = menu;
-		LocaleString val = "Tools.RigTransfer.ClearSource".AsLocaleKey();
+		ContextMenu contextMenu = menu;
+		LocaleString label = "Tools.RigTransfer.ClearSource".AsLocaleKey();
 		Uri rubbish = OfficialAssets.Common.Icons.Rubbish;
-		colorX? val2 = colorX.Red;
-		obj.AddItem(in val, rubbish, in val2, OnClearSource);
+		colorX? color = colorX.Red;
+		contextMenu.AddItem(in label, rubbish, in color, OnClearSource);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

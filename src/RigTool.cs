@@ -318,10 +318,10 @@ public partial class RigTool : Tool
         TrigIK.Target = trigonometricIK;
         trigonometricIK.SetupFrom(rig);
         // The end bone gets the target effector and the mid bone gets the bend effector.
-        Slot slot = InstantiateEffector(trigonometricIK.EndBone.Bone.Target);
-        Slot slot2 = InstantiateEffector(trigonometricIK.MidBone.Bone.Target);
-        trigonometricIK.TargetEffector.Target = slot;
-        trigonometricIK.BendEffector.Target = slot2;
+        Slot targetEffector = InstantiateEffector(trigonometricIK.EndBone.Bone.Target);
+        Slot bendEffector = InstantiateEffector(trigonometricIK.MidBone.Bone.Target);
+        trigonometricIK.TargetEffector.Target = targetEffector;
+        trigonometricIK.BendEffector.Target = bendEffector;
         ActiveHandler?.CloseContextMenu();
     }
 

@@ -46,9 +46,9 @@ public class RingMesh : ProceduralMesh
 		{
 			// The shift is applied to both radii, so the width stays the same; for example inner
 			// 0.9 and outer 1 set to a radius of 2 become 1.45 and 2.55.
-			float num = value - Radius;
-			InnerRadius.Value += num;
-			OuterRadius.Value += num;
+			float delta = value - Radius;
+			InnerRadius.Value += delta;
+			OuterRadius.Value += delta;
 		}
 	}
 
@@ -61,9 +61,9 @@ public class RingMesh : ProceduralMesh
 		set
 		{
 			float radius = Radius;
-			float num = value * 0.5f;
-			InnerRadius.Value = radius - num;
-			OuterRadius.Value = radius + num;
+			float halfWidth = value * 0.5f;
+			InnerRadius.Value = radius - halfWidth;
+			OuterRadius.Value = radius + halfWidth;
 		}
 	}
 

@@ -200,15 +200,15 @@ public class RootCategoryView : DataFeedViewBase, ICustomInspector, IWorker, IWo
 			layout.Spacing.Value = 8f;
 			layout.HorizontalAlign.Value = LayoutHorizontalAlignment.Left;
 		});
-		Slot slot2 = slot.AddSlot("Icon");
-		Image image = slot2.AttachComponent<Image>();
-		SpriteProvider spriteProvider = slot2.AttachComponent<SpriteProvider>();
-		StaticTexture2D staticTexture2D = slot2.AttachComponent<StaticTexture2D>();
-		slot2.AttachComponent<LayoutElement>().MinWidth.Value = 32f;
+		Slot iconSlot = slot.AddSlot("Icon");
+		Image image = iconSlot.AttachComponent<Image>();
+		SpriteProvider spriteProvider = iconSlot.AttachComponent<SpriteProvider>();
+		StaticTexture2D staticTexture2D = iconSlot.AttachComponent<StaticTexture2D>();
+		iconSlot.AttachComponent<LayoutElement>().MinWidth.Value = 32f;
 		image.Sprite.Target = spriteProvider;
 		spriteProvider.Texture.Target = staticTexture2D;
-		Slot slot3 = slot.AddSlot("Text");
-		Text text = slot3.AttachComponent<Text>();
+		Slot textSlot = slot.AddSlot("Text");
+		Text text = textSlot.AttachComponent<Text>();
 		text.Color.Value = RadiantUI_Constants.LABEL_COLOR;
 		text.Size.Value = 32f;
 		text.HorizontalAlign.Value = TextHorizontalAlignment.Left;
@@ -218,7 +218,7 @@ public class RootCategoryView : DataFeedViewBase, ICustomInspector, IWorker, IWo
 		feedCategoryInterface.ItemName.Target = text.Content;
 		feedCategoryInterface.View.Target = setDataFeedCategory.View;
 		feedCategoryInterface.ItemIcon.Target = staticTexture2D.URL;
-		feedCategoryInterface.HasIcon.Target = slot2.ActiveSelf_Field;
+		feedCategoryInterface.HasIcon.Target = iconSlot.ActiveSelf_Field;
 		feedCategoryInterface.Path.Target = setDataFeedCategory.CategoryPath;
 		// The template slot is hidden so it does not show as an entry itself.
 		slot.ActiveSelf = false;

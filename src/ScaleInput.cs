@@ -16,9 +16,9 @@ public class ScaleInput<T> : IInputNode<T> where T : struct
     public T? Evaluate(in InputEvaluationContext context)
     {
         // Any missing operand makes the whole result null rather than defaulting the scale to 1.
-        T? nullable = Value?.Evaluate(in context);
+        T? inputValue = Value?.Evaluate(in context);
         float? amplitude = Amplitude?.Evaluate(in context);
-        return nullable.HasValue && amplitude.HasValue ? new T?(Coder<T>.Scale(nullable.Value, amplitude.Value)) : new T?();
+        return inputValue.HasValue && amplitude.HasValue ? new T?(Coder<T>.Scale(inputValue.Value, amplitude.Value)) : new T?();
     }
 
     public void ResetNode()

@@ -31,11 +31,11 @@ namespace FenrefenEngine
 			// Until Setup links both drives and a next joint, updates are skipped.
 			if (_scale.IsLinkValid && _offset.IsLinkValid && _nextJoint.Target != null)
 			{
-				float num = MathX.Distance(Slot.Position_Field.Value, _nextJoint.Target.Position_Field.Value);
-				_scale.Target.Value = new float3(Width, Width, num);
+				float segmentLength = MathX.Distance(Slot.Position_Field.Value, _nextJoint.Target.Position_Field.Value);
+				_scale.Target.Value = new float3(Width, Width, segmentLength);
 				// Offsetting by half the length centres the segment between the joints; joints
 				// 0.04 apart give length 0.04 and offset 0.02.
-				_offset.Target.Value = new float3(0f, 0f, num / 2f);
+				_offset.Target.Value = new float3(0f, 0f, segmentLength / 2f);
 			}
 		}
 	}

@@ -11,21 +11,21 @@ public class SessionCaptureThumbnailSource : CaptureThumbnailSource, ISessionThu
 		{
 			// Weight is one over the summed head distances of all users, so heads at 2 and 3 give
 			// 1/5 = 0.2.
-			float num = 0f;
+			float totalDistance = 0f;
 			foreach (User allUser in World.AllUsers)
 			{
 				UserRoot root = allUser.Root;
 				if (root != null)
 				{
-					num += MathX.Distance(Slot.GlobalPosition, root.HeadPosition);
+					totalDistance += MathX.Distance(Slot.GlobalPosition, root.HeadPosition);
 				}
 			}
 			// A zero total, as with no users, gives weight 0 instead of dividing by zero.
-			if (num <= 0f)
+			if (totalDistance <= 0f)
 			{
 				return 0f;
 			}
-			return 1f / num;
+			return 1f / totalDistance;
 		}
 	}
 

@@ -326,7 +326,7 @@ namespace FenrefenEngine
     private void ProcessSyncMessages(ulong lastDeltaSyncTime, ref bool runMessageProcessing)
     {
       int count = messagesToProcess.Count;
-      int num = 0;
+      int processedCount = 0;
       do
       {
         SyncMessage result;
@@ -344,12 +344,12 @@ namespace FenrefenEngine
         }
         CurrentlyProcessingSyncMessage = (SyncMessage) null;
         ++TotalProcessedMessages;
-        ++num;
+        ++processedCount;
         messagesToProcess.TryDequeue(out SyncMessage dequeued);
         if (result != dequeued)
           throw new Exception("The front of the message queue has been modified outside the sync loop!");
       }
-      while (!stopProcessing || num < count);
+      while (!stopProcessing || processedCount < count);
     }
 
     private void GenerateDeltaBatchAndSend()
@@ -590,7 +590,7 @@ namespace FenrefenEngine
       try
       {
         int dataRecordCount = toProcess.DataRecordCount;
-        int num1 = dataRecordCount;
+        int previousRemaining = dataRecordCount;
         FullBatch fullBatch = toProcess as FullBatch;
         DeltaBatch deltaBatch = toProcess as DeltaBatch;
         while (dataRecordCount > 0)
@@ -602,9 +602,9 @@ namespace FenrefenEngine
           {
             if (!toProcess.IsProcessed(index))
             {
-              bool flag;
-              flag = deltaBatch == null ? World.SyncController.DecodeFullMessage(index, fullBatch) : World.SyncController.DecodeDeltaMessage(index, deltaBatch);
-              if (flag)
+              bool decoded;
+              decoded = deltaBatch == null ? World.SyncController.DecodeFullMessage(index, fullBatch) : World.SyncController.DecodeDeltaMessage(index, deltaBatch);
+              if (decoded)
               {
                 toProcess.MarkDataRecordAsProcessed(index);
                 --dataRecordCount;
@@ -613,9 +613,9 @@ namespace FenrefenEngine
           }
           // A pass with no progress ends the loop. The return value is the number of records left
           // undecoded.
-          if (dataRecordCount == num1)
+          if (dataRecordCount == previousRemaining)
             return dataRecordCount;
-          num1 = dataRecordCount;
+          previousRemaining = dataRecordCount;
         }
         return 0;
       }

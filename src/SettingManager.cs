@@ -85,22 +85,22 @@ public class SettingManager : Component
 		{
 			item.Value.RegisterAsActive();
 		}
-		List<Type> list2 = Pool.BorrowList<Type>();
-		Settings.GetSettingTypes(list2);
-		foreach (Type item2 in list2)
+		List<Type> settingTypes = Pool.BorrowList<Type>();
+		Settings.GetSettingTypes(settingTypes);
+		foreach (Type settingType in settingTypes)
 		{
-			if (!dictionary.ContainsKey(item2))
+			if (!dictionary.ContainsKey(settingType))
 			{
-				List<SettingSwitchValue> list3 = null;
+				List<SettingSwitchValue> defaultSwitches = null;
 				// A setting type may supply a public static GetDefaultSettingSwitches(World) so
 				// its default instance is created under those switches instead of at the root.
-				MethodInfo method = item2.GetMethod("GetDefaultSettingSwitches", BindingFlags.Static | BindingFlags.Public);
+				MethodInfo method = settingType.GetMethod("GetDefaultSettingSwitches", BindingFlags.Static | BindingFlags.Public);
 				if (method != null)
 				{
-					list3 = (List<SettingSwitchValue>)method.Invoke(null, new object[1] { base.World });
+					defaultSwitches = (List<SettingSwitchValue>)method.Invoke(null, new object[1] { base.World });
 				}
-				UniLog.Log("Instantiating new setting component: " + item2);
-				AddSettingComponent(item2, list3).RegisterAsActive();
+				UniLog.Log("Instantiating new setting component: " + settingType);
+				AddSettingComponent(settingType, defaultSwitches).RegisterAsActive();
 			}
 		}
 		Pool.Return(ref dictionary);

@@ -31,26 +31,26 @@ public class ShaderKeywords
 			{
 				continue;
 			}
-			bool flag = true;
-			uint num = 0u;
+			bool noKeywordSet = true;
+			uint firstKeywordMask = 0u;
 			for (int i = 0; i < variantGroup.Count; i++)
 			{
 				// Assumes every keyword listed in a group resolves to an index from 0 to 31; the 1
 				// << index shift only fits a 32-bit mask in that range.
-				uint num2 = (uint)(1 << MetadataShader.Metadata.GetKeywordIndex(variantGroup[i]));
+				uint keywordMask = (uint)(1 << MetadataShader.Metadata.GetKeywordIndex(variantGroup[i]));
 				if (i == 0)
 				{
-					num = num2;
+					firstKeywordMask = keywordMask;
 				}
-				if ((variant & num2) != 0)
+				if ((variant & keywordMask) != 0)
 				{
-					flag = false;
+					noKeywordSet = false;
 					break;
 				}
 			}
-			if (flag)
+			if (noKeywordSet)
 			{
-				variant |= num;
+				variant |= firstKeywordMask;
 			}
 		}
 		return variant;
@@ -69,14 +69,14 @@ public class ShaderKeywords
 		{
 			return;
 		}
-		uint num = (uint)(1 << keywordIndex);
+		uint keywordMask = (uint)(1 << keywordIndex);
 		if (state)
 		{
-			Variant |= num;
+			Variant |= keywordMask;
 		}
 		else
 		{
-			Variant &= ~num;
+			Variant &= ~keywordMask;
 		}
 	}
 
@@ -155,8 +155,8 @@ public class ShaderKeywords
 			// Unlike SetKeyword, an unknown keyword throws here.
 			throw new Exception("Invalid keyword: " + keyword);
 		}
-		uint num = (uint)(1 << keywordIndex);
-		return (Variant & num) != 0;
+		uint keywordMask = (uint)(1 << keywordIndex);
+		return (Variant & keywordMask) != 0;
 	}
 
 	public void SetInitialized()

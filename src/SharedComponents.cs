@@ -43,10 +43,10 @@ public static class SharedComponents
 
         // The component goes under getRoot's result, or under the world root when getRoot is
         // missing or returns null.
-        Slot val2 = ((getRoot != null) ? getRoot() : null) ?? world.RootSlot;
-        T val3 = val2.AttachComponent<T>();
-        onCreate(val3);
-        world.RequestKey(val3, sharedKey, version);
-        return val3;
+        Slot parentSlot = ((getRoot != null) ? getRoot() : null) ?? world.RootSlot;
+        T created = parentSlot.AttachComponent<T>();
+        onCreate(created);
+        world.RequestKey(created, sharedKey, version);
+        return created;
     }
 }

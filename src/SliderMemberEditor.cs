@@ -80,8 +80,8 @@ namespace FenrefenEngine
     {
       // Converts to the member's actual type. For an int member, 2.6 becomes 3. A value outside
       // that type's range throws.
-      object obj = ((IConvertible) value).ToType(this.Accessor.TargetType, (IFormatProvider) null);
-      this.SetMemberValue(obj);
+      object convertedValue = ((IConvertible) value).ToType(this.Accessor.TargetType, (IFormatProvider) null);
+      this.SetMemberValue(convertedValue);
     }
   }
 }

@@ -76,18 +76,18 @@ namespace FenrefenEngine
 			{
 				return;
 			}
-			List<SnapTargetCandidate> list = Pool.BorrowList<SnapTargetCandidate>();
+			List<SnapTargetCandidate> candidateList = Pool.BorrowList<SnapTargetCandidate>();
 			float3 snapCenterPoint = SnapCenterPoint;
 			// A non-empty whitelist replaces the physics search, and null entries are skipped.
 			// Whitelisted targets are ranked by slot position and snap without a point.
 			if (SnapTargetWhitelist.Count > 0)
 			{
-				foreach (SnapTarget item3 in SnapTargetWhitelist)
+				foreach (SnapTarget whitelistedTarget in SnapTargetWhitelist)
 				{
-					if (item3 != null)
+					if (whitelistedTarget != null)
 					{
-						float3 targetPosition = item3.Slot.GlobalPosition;
-						list.Add(new SnapTargetCandidate(item3, MathX.Distance(ref snapCenterPoint, ref targetPosition), usePoint: false));
+						float3 targetPosition = whitelistedTarget.Slot.GlobalPosition;
+						candidateList.Add(new SnapTargetCandidate(whitelistedTarget, MathX.Distance(ref snapCenterPoint, ref targetPosition), usePoint: false));
 					}
 				}
 			}
@@ -95,30 +95,30 @@ namespace FenrefenEngine
 			{
 				// Overlap candidates are ranked by collider centre, and the snap centre is passed
 				// as the snap point.
-				List<ICollider> list2 = Pool.BorrowList<ICollider>();
-				Physics.SphereOverlap(in snapCenterPoint, base.Slot.LocalScaleToGlobal(SnapCheckRadius), list2, FilterCollider);
-				foreach (ICollider item4 in list2)
+				List<ICollider> colliders = Pool.BorrowList<ICollider>();
+				Physics.SphereOverlap(in snapCenterPoint, base.Slot.LocalScaleToGlobal(SnapCheckRadius), colliders, FilterCollider);
+				foreach (ICollider overlapCollider in colliders)
 				{
-					SnapTarget component = item4.Slot.GetComponent<SnapTarget>(null, excludeDisabled: false);
+					SnapTarget component = overlapCollider.Slot.GetComponent<SnapTarget>(null, excludeDisabled: false);
 					if (component != null)
 					{
-						float3 colliderCenter = item4.GlobalBoundingBox.Center;
-						list.Add(new SnapTargetCandidate(component, MathX.Distance(ref snapCenterPoint, ref colliderCenter), usePoint: true));
+						float3 colliderCenter = overlapCollider.GlobalBoundingBox.Center;
+						candidateList.Add(new SnapTargetCandidate(component, MathX.Distance(ref snapCenterPoint, ref colliderCenter), usePoint: true));
 					}
 				}
-				Pool.Return(ref list2);
+				Pool.Return(ref colliders);
 			}
 			// The nearest target is tried first. The first successful snap ends the search, so at
 			// most one target takes the object.
-			list.Sort((SnapTargetCandidate a, SnapTargetCandidate b) => a.distance.CompareTo(b.distance));
-			foreach (SnapTargetCandidate item in list)
+			candidateList.Sort((SnapTargetCandidate a, SnapTargetCandidate b) => a.distance.CompareTo(b.distance));
+			foreach (SnapTargetCandidate item in candidateList)
 			{
 				if (item.target.TrySnap(this, fromFar: false, item.usePoint ? new float3?(snapCenterPoint) : ((float3?)null)))
 				{
 					break;
 				}
 			}
-			Pool.Return(ref list);
+			Pool.Return(ref candidateList);
 		}
 
 		public void LinkWithSnapSlot(SnapTarget target, bool oneToOne = true)
@@ -142,12 +142,12 @@ namespace FenrefenEngine
 		{
 			// The new snap slot takes the object's place in the hierarchy. The object then sits
 			// under it with an identity transform, at the snap point.
-			Slot slot2 = slot.Parent.AddSlot(slot.Name + " - SnapSlot");
-			slot2.CopyTransform(slot);
-			SnapTarget snapTarget = slot2.AttachComponent<SnapTarget>();
+			Slot snapSlot = slot.Parent.AddSlot(slot.Name + " - SnapSlot");
+			snapSlot.CopyTransform(slot);
+			SnapTarget snapTarget = snapSlot.AttachComponent<SnapTarget>();
 			// Converts the default distance from global units into the object's local scale.
 			snapTarget.MaximumSnapDistance.Value = slot.GlobalScaleToLocal(snapTarget.MaximumSnapDistance.Value);
-			slot.SetParent(slot2);
+			slot.SetParent(snapSlot);
 			slot.SetIdentityTransform();
 			slot.AttachComponent<Snapper>().LinkWithSnapSlot(snapTarget);
 			// An existing Grabbable keeps its own Scalable setting; only a newly attached one is

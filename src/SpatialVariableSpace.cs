@@ -86,9 +86,9 @@ public class SpatialVariableSpace<T> : SpatialVariableSpace
 
 	protected override void UpdateVariableBounds()
 	{
-		// Taking and resetting the flag here makes a new registration force one refit even with no
+		// Taking and resetting the needsRefit here makes a new registration force one refit even with no
 		// bounds changes pending.
-		bool flag = variablesAdded;
+		bool needsRefit = variablesAdded;
 		variablesAdded = false;
 		if (dirtyVariables != null)
 		{
@@ -99,12 +99,12 @@ public class SpatialVariableSpace<T> : SpatialVariableSpace
 				if (!dirtyVariable.IsRemoved && variables.UpdateBoundsIfExists(dirtyVariable, dirtyVariable.Bounds))
 				{
 					dirtyVariable.ClearBoundsDirty();
-					flag = true;
+					needsRefit = true;
 				}
 			}
 			Pool.Return(ref dirtyVariables);
 		}
-		if (flag)
+		if (needsRefit)
 		{
 			variables.RefitAndRefine();
 		}

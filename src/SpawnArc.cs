@@ -77,17 +77,17 @@ public partial class SpawnArc : Component, IUserSpawnArea
 	{
 		// Reuses the first freed seat so the arc fills from its lowest index and gaps close before
 		// new rows start.
-		int num = _users.FindIndex((User u) => u == null || u.IsDestroyed);
-		if (num < 0)
+		int seatIndex = _users.FindIndex((User u) => u == null || u.IsDestroyed);
+		if (seatIndex < 0)
 		{
-			num = _users.Count;
+			seatIndex = _users.Count;
 			_users.Add(root.ActiveUser);
 		}
 		else
 		{
-			_users[num] = root.ActiveUser;
+			_users[seatIndex] = root.ActiveUser;
 		}
-		GetLocalSpawnCoordinates(num, out var point, out var rotation);
+		GetLocalSpawnCoordinates(seatIndex, out var point, out var rotation);
 		if (ParentUser.Value)
 		{
 			// Parenting happens before positioning so the global pose set below is kept under the

@@ -23,13 +23,13 @@ public static partial class SpawnHelper
 		}
 		// getIndex chooses among the filtered, sorted array; any result outside it leaves the user
 		// at the origin and returns false.
-		int num = getIndex(array);
-		if (num < 0 || num >= array.Length)
+		int spawnIndex = getIndex(array);
+		if (spawnIndex < 0 || spawnIndex >= array.Length)
 		{
-			UniLog.Warning("getIndex returned an out of range idx=" + num + "! Leaving the user in 0 0 0");
+			UniLog.Warning("getIndex returned an out of range idx=" + spawnIndex + "! Leaving the user in 0 0 0");
 			return false;
 		}
-		IUserSpawnArea userSpawnArea = array[num];
+		IUserSpawnArea userSpawnArea = array[spawnIndex];
 		if (userSpawnArea == null)
 		{
 			UniLog.Warning("Spawn index chosen to be null! Leaving the user in 0 0 0");

@@ -25,12 +25,12 @@ public class AlphaOverLifetimeLinearGradient : ParticleSystemModule<Native.Alpha
 	{
 		// The track is rebuilt from scratch each time, so removed keys never linger. An empty key
 		// list gives an empty track.
-		CurveFloatAnimationTrack val = new CurveFloatAnimationTrack();
+		CurveFloatAnimationTrack gradient = new CurveFloatAnimationTrack();
 		foreach (LinearKey<float> item in AlphaOverLifetime)
 		{
-			val.InsertKeyFrame(item.value, item.time, KeyframeInterpolation.Linear, 0f, 0f);
+			gradient.InsertKeyFrame(item.value, item.time, KeyframeInterpolation.Linear, 0f, 0f);
 		}
-		manager.NativeModule.Gradient = val;
+		manager.NativeModule.Gradient = gradient;
 	}
 
 	[SyncMethod(typeof(Delegate), null)]
@@ -65,7 +65,7 @@ public class AlphaOverLifetimeLinearGradient : ParticleSystemModule<Native.Alpha
 	{
 		fadeIn = MathX.Clamp01(fadeIn);
 		fadeOut = MathX.Clamp01(fadeOut);
-		float num = 1f - fadeOut;
+		float fadeOutStart = 1f - fadeOut;
 		// This is checked after clamping, so 0.6 and 0.6 throw and the existing keys are kept.
 		if (fadeIn + fadeOut > 1f)
 		{
@@ -78,9 +78,9 @@ public class AlphaOverLifetimeLinearGradient : ParticleSystemModule<Native.Alpha
 			AlphaOverLifetime.InsertKey(0f, 0f);
 		}
 		AlphaOverLifetime.InsertKey(fadeIn, alpha);
-		if (num < 1f)
+		if (fadeOutStart < 1f)
 		{
-			AlphaOverLifetime.InsertKey(num, alpha);
+			AlphaOverLifetime.InsertKey(fadeOutStart, alpha);
 			AlphaOverLifetime.InsertKey(1f, 0f);
 		}
 	}

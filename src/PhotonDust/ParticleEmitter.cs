@@ -57,15 +57,15 @@ public abstract class ParticleEmitter : Component, IParticleSystemSubsystem, ICo
 			return 0;
 		}
 		double worldTime = Time.WorldTime;
-		double num = worldTime - _lastEmissionTime;
+		double elapsed = worldTime - _lastEmissionTime;
 		_lastEmissionTime = worldTime;
 		// Whole particles are returned and the fraction carries over: at Rate 10 and 0.016 s per
 		// frame, seven frames add up to 1.12, so the seventh returns 1 and keeps 0.12. A negative
 		// rate or time step adds nothing.
-		_emissionAccumulator += MathX.Max(0.0, num * (double)Rate.Value);
-		int num2 = (int)_emissionAccumulator;
-		_emissionAccumulator -= num2;
-		return num2;
+		_emissionAccumulator += MathX.Max(0.0, elapsed * (double)Rate.Value);
+		int particleCount = (int)_emissionAccumulator;
+		_emissionAccumulator -= particleCount;
+		return particleCount;
 	}
 
 	protected override void OnAwake()

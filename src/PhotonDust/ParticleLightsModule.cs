@@ -63,14 +63,14 @@ public class ParticleLightsModule : ParticleSystemRendererModule<global::PhotonD
 		nativeModule.MaxFollowers = Math.Max(0, MaxLights);
 		// Without a template light, color is black and intensity, range and angle are 0.
 		Light target = TemplateLight.Target;
-		float num = target?.Intensity.Value ?? 0f;
-		float num2 = target?.Range.Value ?? 0f;
+		float templateIntensity = target?.Intensity.Value ?? 0f;
+		float templateRange = target?.Range.Value ?? 0f;
 		// Color is handed to the native module in the sRGB profile.
 		nativeModule.BaseColor = (target?.Color.Value ?? colorX.Black).ToProfile(Renderite.Shared.ColorProfile.sRGB);
 		// The template value is scaled by its multiplier. For example, intensity 2 with multiplier
 		// 1.5 gives 3.
-		nativeModule.BaseIntensity = num * IntensityMultiplier;
-		nativeModule.BaseRange = num2 * RangeMultiplier;
+		nativeModule.BaseIntensity = templateIntensity * IntensityMultiplier;
+		nativeModule.BaseRange = templateRange * RangeMultiplier;
 		nativeModule.BaseAngle = target?.SpotAngle.Value ?? 0f;
 		nativeModule.MultiplyColorByParticle = MultiplyColorByParticle;
 		nativeModule.MultiplyIntensityByAlpha = MultiplyIntensityByAlpha;

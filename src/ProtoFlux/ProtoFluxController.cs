@@ -290,7 +290,7 @@ public class ProtoFluxController : IDisposable
 				protoFluxNode.Rebuild(ref builtInGroup);
 			}
 		}
-		int num = 0;
+		int rebuiltCount = 0;
 		// Groups registered while this loop runs are also rebuilt in this call.
 		for (int j = 0; j < _dirtyGroups.Count; j++)
 		{
@@ -298,7 +298,7 @@ public class ProtoFluxController : IDisposable
 			if (!protoFluxNodeGroup.ShouldBeRemoved)
 			{
 				protoFluxNodeGroup.Rebuild();
-				num++;
+				rebuiltCount++;
 			}
 			else
 			{
@@ -309,7 +309,7 @@ public class ProtoFluxController : IDisposable
 		}
 		// These counters accumulate (+=), while the update and event stats below are overwritten.
 		World.LastDirtyNodes += _dirtyNodes.Count;
-		World.LastRebuiltNodeGroups += num;
+		World.LastRebuiltNodeGroups += rebuiltCount;
 		_dirtyGroups.Clear();
 		_dirtyNodes.Clear();
 	}

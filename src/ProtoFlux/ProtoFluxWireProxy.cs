@@ -82,13 +82,13 @@ public abstract class ProtoFluxWireProxy<TTarget, TProxy> : ProtoFluxWireProxy<T
 		{
 			// The list's parent is cast to ProtoFluxNode, so this throws if the list belongs to
 			// anything else.
-			int num = syncList.IndexOfElement((ISyncMember)target);
+			int elementIndex = syncList.IndexOfElement((ISyncMember)target);
 			ProtoFluxNode protoFluxNode3 = (ProtoFluxNode)syncList.Parent;
 			ProtoFluxNodeVisual visual3 = ProtoFluxVisualHelper.EnsureVisual(protoFluxNode3);
-			TProxy dynamicProxy = GetDynamicProxy(visual3, syncList.Name, num);
+			TProxy dynamicProxy = GetDynamicProxy(visual3, syncList.Name, elementIndex);
 			if (dynamicProxy == null)
 			{
-				throw new ArgumentNullException($"Proxy for dynamic element {syncList.Name}[{num}] node on {GetType()} is null. Node:\n{protoFluxNode3}");
+				throw new ArgumentNullException($"Proxy for dynamic element {syncList.Name}[{elementIndex}] node on {GetType()} is null. Node:\n{protoFluxNode3}");
 			}
 			SetupWire(wire, protoFluxNode3, dynamicProxy);
 		}
