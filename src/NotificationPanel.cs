@@ -376,7 +376,7 @@ public class NotificationPanel : Component
         uiBuilder.SetFixedHeight(32f);
         uiBuilder.VerticalHeader(32f, out var profileArea, out var footer);
         uiBuilder.NestInto(footer);
-        uiBuilder.VerticalFooter(48f, out var footer2, out var header);
+        uiBuilder.VerticalFooter(48f, out var messageFooter, out var header);
         uiBuilder.NestInto(header);
         uiBuilder.SplitVertically(0.6f, out var first, out var second);
         uiBuilder.ForceNext = second;
@@ -402,7 +402,7 @@ public class NotificationPanel : Component
         uiBuilder.NestOut();
         if (thumbnail != null)
         {
-            uiBuilder.NestInto(footer2);
+            uiBuilder.NestInto(messageFooter);
             uiBuilder.Mask();
             uiBuilder.Nest();
             uiBuilder.Image(thumbnail);

@@ -67,13 +67,13 @@ public class PhotoMetadata : AssetMetadata, IItemMetadataSource, IComponent, ICo
         }
         else
         {
-            ContextMenuItem contextMenuItem2 = menu.Slot.GetComponentInChildren<ContextMenuItem>((ContextMenuItem i) => i.Slot.Tag == "SAVE_PHOTO");
-            if (contextMenuItem2 == null)
+            ContextMenuItem saveItem = menu.Slot.GetComponentInChildren<ContextMenuItem>((ContextMenuItem i) => i.Slot.Tag == "SAVE_PHOTO");
+            if (saveItem == null)
             {
-                contextMenuItem2 = menu.AddItem("Interaction.SaveAsScreenshot".AsLocaleKey(), OfficialAssets.Graphics.Icons.General.SaveScreenshot);
-                contextMenuItem2.Slot.Tag = "SAVE_PHOTO";
+                saveItem = menu.AddItem("Interaction.SaveAsScreenshot".AsLocaleKey(), OfficialAssets.Graphics.Icons.General.SaveScreenshot);
+                saveItem.Slot.Tag = "SAVE_PHOTO";
             }
-            contextMenuItem2.Button.SetupLocalAction(OnSavePhoto);
+            saveItem.Button.SetupLocalAction(OnSavePhoto);
         }
     }
 

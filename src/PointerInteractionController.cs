@@ -212,21 +212,21 @@ public partial class PointerInteractionController : UserRootComponent, IInputUpd
 	private ITouchable GetTouchable(RelayTouchSource source, out float3 point, out float3 direction, out float3 directPoint, out bool touch)
 	{
 		PointerData pointerData = _pointerData[source];
-		List<RaycastHit> list = Pool.BorrowList<RaycastHit>();
+		List<RaycastHit> rayHits = Pool.BorrowList<RaycastHit>();
 		List<RaycastPortalHit> portalHits = Pool.BorrowList<RaycastPortalHit>();
 		// In userspace, the ray runs 20 units forward from z = -10 through the overlay point. It
 		// only hits colliders under an OverlayLayer, or anything past a portal, and skips slots
 		// whose modifier rejects the hit.
 		if (World == Userspace.UserspaceWorld)
 		{
-			float2 point2 = ComputeOverlayPoint(pointerData.pointer);
-			Physics.PortalRaycastAll(new float3(in point2, -10f), in float3.Forward, 20f, list, portalHits, (ICollider c, int d) => d > 0 || c.Slot.GetComponentInParents<OverlayLayer>() != null, (RaycastHit hit, int depth) => hit.Collider.Slot.GetComponent((ILaserInteractionModifier m) => !m.IsInteractionHit(in hit.Point, -hit.Normal)) == null, 10, true, true);
+			float2 overlayPoint = ComputeOverlayPoint(pointerData.pointer);
+			Physics.PortalRaycastAll(new float3(in overlayPoint, -10f), in float3.Forward, 20f, rayHits, portalHits, (ICollider c, int d) => d > 0 || c.Slot.GetComponentInParents<OverlayLayer>() != null, (RaycastHit hit, int depth) => hit.Collider.Slot.GetComponent((ILaserInteractionModifier m) => !m.IsInteractionHit(in hit.Point, -hit.Normal)) == null, 10, true, true);
 		}
 		else
 		{
-			PointerToRay(pointerData.pointer, out var origin, out var direction2);
+			PointerToRay(pointerData.pointer, out var origin, out var rayDirection);
 			// Other worlds cast with no distance limit.
-			Physics.PortalRaycastAll(in origin, in direction2, float.MaxValue, list, portalHits);
+			Physics.PortalRaycastAll(in origin, in rayDirection, float.MaxValue, rayHits, portalHits);
 		}
 		ITouchable touchable = null;
 		point = float3.Zero;
@@ -234,14 +234,14 @@ public partial class PointerInteractionController : UserRootComponent, IInputUpd
 		directPoint = float3.Zero;
 		touch = false;
 		// The first hit in list order with an accepting touchable wins.
-		foreach (RaycastHit item in list)
+		foreach (RaycastHit item in rayHits)
 		{
-			foreach (ITouchable touchable2 in item.Collider.Slot.GetComponentsInParents<ITouchable>())
+			foreach (ITouchable candidate in item.Collider.Slot.GetComponentsInParents<ITouchable>())
 			{
-				ILaserInteractionModifier laserInteractionModifier = touchable2 as ILaserInteractionModifier;
+				ILaserInteractionModifier laserInteractionModifier = candidate as ILaserInteractionModifier;
 				if (laserInteractionModifier == null || laserInteractionModifier.IsInteractionHit(in item.Point, -item.Normal))
 				{
-					touchable = touchable2;
+					touchable = candidate;
 					point = item.Point;
 					direction = float3.Forward;
 					directPoint = point;
@@ -265,7 +265,7 @@ public partial class PointerInteractionController : UserRootComponent, IInputUpd
 		// Stored for the tip getters. With no hit, both become zero.
 		pointerData.point = directPoint;
 		pointerData.direction = direction;
-		Pool.Return(ref list);
+		Pool.Return(ref rayHits);
 		Pool.Return(ref portalHits);
 		return touchable;
 	}

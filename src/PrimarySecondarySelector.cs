@@ -21,14 +21,14 @@ public class PrimarySecondarySelector<T> : IInputNode<T> where T : struct
         // nodes are set.
         Chirality primaryHand = context.group.InputInterface.PrimaryHand;
         Chirality? side = context.group.Side;
-        Chirality chirality1 = primaryHand;
+        Chirality primarySide = primaryHand;
         // Exact match with the user's primary hand routes to Primary.
-        if (side.GetValueOrDefault() == chirality1 & side.HasValue)
+        if (side.GetValueOrDefault() == primarySide & side.HasValue)
             return Primary?.Evaluate(in context);
         side = context.group.Side;
-        Chirality chirality2 = primaryHand.GetOther();
+        Chirality secondarySide = primaryHand.GetOther();
         // Only the opposite hand of the primary reaches Secondary; any other side yields null.
-        return side.GetValueOrDefault() == chirality2 & side.HasValue ? Secondary?.Evaluate(in context) : new T?();
+        return side.GetValueOrDefault() == secondarySide & side.HasValue ? Secondary?.Evaluate(in context) : new T?();
     }
 
     public void ResetNode()

@@ -47,10 +47,10 @@ public abstract class PriorityEntry : SyncObject
         ISyncList parent = this.FindNearestParent<ISyncList>();
         if (parent != null)
         {
-            Component parent2 = this.FindNearestParent<Component>();
-            if (parent2 != null)
+            Component parentComponent = this.FindNearestParent<Component>();
+            if (parentComponent != null)
             {
-                parent2.RunSynchronously(delegate
+                parentComponent.RunSynchronously(delegate
                 {
                     List<PriorityEntry> list = Pool.BorrowList<PriorityEntry>();
                     foreach (PriorityEntry element in parent.Elements)

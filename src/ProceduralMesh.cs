@@ -210,9 +210,9 @@ public abstract class ProceduralMesh : ProceduralAssetProvider<Mesh>
 
 	protected void DebugDrawTriangle(Triangle triangle, colorX color, float duration = 0f)
 	{
-		float3 point = Slot.LocalPointToGlobal(triangle.Vertex0.Position);
-		float3 point2 = Slot.LocalPointToGlobal(triangle.Vertex1.Position);
-		float3 point3 = Slot.LocalPointToGlobal(triangle.Vertex2.Position);
-		Debug.Triangle(point, point2, point3, in color, duration);
+		float3 vertex0 = Slot.LocalPointToGlobal(triangle.Vertex0.Position);
+		float3 vertex1 = Slot.LocalPointToGlobal(triangle.Vertex1.Position);
+		float3 vertex2 = Slot.LocalPointToGlobal(triangle.Vertex2.Position);
+		Debug.Triangle(vertex0, vertex1, vertex2, in color, duration);
 	}
 }

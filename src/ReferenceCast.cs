@@ -17,7 +17,7 @@ public class ReferenceCast<I, O> : Component where I : class, IWorldElement wher
 		base.OnAwake();
 		Target.SetupReferenceHook(delegate(SyncRef<O> reference, O target)
 		{
-			if (WriteBack.Value && Source.Target != null && !(Source.Target is ConflictingSyncElement conflictingSyncElement2 && conflictingSyncElement2.DirectAccessOnly))
+			if (WriteBack.Value && Source.Target != null && !(Source.Target is ConflictingSyncElement conflictingElement && conflictingElement.DirectAccessOnly))
 			{
 				if (target == null)
 				{

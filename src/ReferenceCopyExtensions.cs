@@ -58,14 +58,14 @@ public static class ReferenceCopyExtensions
 			source.Target = reference.Target as I;
 		}
 		referenceCast.Target.Target = reference;
-		SyncRef<I> source2 = referenceCast.Source;
-		SyncRef<I> source3 = source;
-		bool writeBack2 = false;
-		bool keepOriginalValue2 = false;
-		bool searchForDuplicate2 = true;
+		SyncRef<I> castSource = referenceCast.Source;
+		SyncRef<I> copySource = source;
+		bool innerWriteBack = false;
+		bool innerKeepOriginalValue = false;
+		bool innerSearchForDuplicate = true;
 		// The cast's Source is not assigned directly. It is driven from source by its own
 		// ReferenceCopy, which here never writes back.
-		source2.DriveFrom(source3, writeBack2, keepOriginalValue2, searchForDuplicate2);
+		castSource.DriveFrom(copySource, innerWriteBack, innerKeepOriginalValue, innerSearchForDuplicate);
 		referenceCast.WriteBack.Value = writeBack;
 		return referenceCast;
 	}
@@ -90,13 +90,13 @@ public static class ReferenceCopyExtensions
 			source.Target = reference.Target as T;
 		}
 		referenceCast.Target.Target = reference;
-		SyncRef<T> source2 = referenceCast.Source;
-		SyncRef<T> source3 = source;
-		bool writeBack2 = writeBack;
-		bool keepOriginalValue2 = false;
-		bool searchForDuplicate2 = true;
+		SyncRef<T> castSource = referenceCast.Source;
+		SyncRef<T> copySource = source;
+		bool innerWriteBack = writeBack;
+		bool innerKeepOriginalValue = false;
+		bool innerSearchForDuplicate = true;
 		// Here the inner copy passes writeBack through, unlike CastDriveFrom.
-		source2.DriveFrom(source3, writeBack2, keepOriginalValue2, searchForDuplicate2);
+		castSource.DriveFrom(copySource, innerWriteBack, innerKeepOriginalValue, innerSearchForDuplicate);
 		referenceCast.WriteBack.Value = writeBack;
 		return referenceCast;
 	}
@@ -135,10 +135,10 @@ public static class ReferenceCopyExtensions
 	public static void DriveFromRef(this ISyncRef reference, ISyncRef source, bool writeBack = false, bool keepOriginalValue = false, bool searchForDuplicate = true)
 	{
 		Type targetType = reference.TargetType;
-		Type targetType2 = source.TargetType;
-		if (targetType != targetType2)
+		Type sourceType = source.TargetType;
+		if (targetType != sourceType)
 		{
-			throw new Exception($"Target and source types must match! Source: {targetType2}, Target: {targetType}");
+			throw new Exception($"Target and source types must match! Source: {sourceType}, Target: {targetType}");
 		}
 		Type type = reference.GetType().GetGenericArgumentsFromClass(typeof(SyncRef<>))[0];
 		typeof(ReferenceCopyExtensions).GetGenericMethod("DriveFrom", BindingFlags.Static | BindingFlags.Public, type).Invoke(null, new object[5] { reference, source, writeBack, keepOriginalValue, searchForDuplicate });

@@ -312,9 +312,9 @@ public class ReflectionProbe : ChangeHandlingRenderableComponent, ICustomInspect
 			}
 			return;
 		}
-		foreach (Slot child2 in root.Children)
+		foreach (Slot childSlot in root.Children)
 		{
-			BuildExcludeList(child2, list);
+			BuildExcludeList(childSlot, list);
 		}
 	}
 

@@ -804,8 +804,8 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
 
         try
         {
-            var result2 = del.DynamicInvoke(args);
-            var response = GenerateMethodResponse(result2, returnType);
+            var returnValue = del.DynamicInvoke(args);
+            var response = GenerateMethodResponse(returnValue, returnType);
             SendResponse(callMethod, response, batch);
         }
         catch (Exception ex)

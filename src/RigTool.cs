@@ -54,8 +54,8 @@ public partial class RigTool : Tool
 
         // The new bone becomes the selection, so repeated presses grow a chain one bone deeper
         // each time.
-        RigBoneProxy rigBoneProxy2 = CreateBone(CurrentRig.Target, rigBoneProxy);
-        SelectBone(rigBoneProxy2);
+        RigBoneProxy newBone = CreateBone(CurrentRig.Target, rigBoneProxy);
+        SelectBone(newBone);
         PositionBone();
     }
 
@@ -121,10 +121,10 @@ public partial class RigTool : Tool
 
         if (CurrentRig.Target != null)
         {
-            MeshRenderer heldReference2 = this.GetHeldReference<MeshRenderer>();
-            if (heldReference2 != null)
+            MeshRenderer heldRenderer = this.GetHeldReference<MeshRenderer>();
+            if (heldRenderer != null)
             {
-                heldReference2.AutoRig(CurrentRig.Target);
+                heldRenderer.AutoRig(CurrentRig.Target);
                 return;
             }
         }
@@ -232,11 +232,11 @@ public partial class RigTool : Tool
         Uri icon = OfficialAssets.Graphics.Icons.Tool.InspectorPanel;
         color = default(colorX?);
         menu4.AddItem(in label3, icon, in color, OpenInspector);
-        FABRIK_Chain target = IK_Chain.Target;
-        TrigonometricIK target2 = TrigIK.Target;
+        FABRIK_Chain fabrikChain = IK_Chain.Target;
+        TrigonometricIK trigonometricIK = TrigIK.Target;
         // IK setup is offered only when the rig has no IK yet; trigonometric IK needs exactly
         // three bones.
-        if (target == null && target2 == null)
+        if (fabrikChain == null && trigonometricIK == null)
         {
             ContextMenu menu5 = menu;
             LocaleString label4 = "Tools.Rig.SetupFABRIK".AsLocaleKey();
@@ -250,9 +250,9 @@ public partial class RigTool : Tool
                 menu6.AddItem(in label5, (Uri)null, in color, OnSetupTrigIK);
             }
         }
-        else if (target != null && SelectedBone.Target != null)
+        else if (fabrikChain != null && SelectedBone.Target != null)
         {
-            FABRIK_Chain.ChainBone bone = target.TryGetChainBone(SelectedBone.Target.Slot);
+            FABRIK_Chain.ChainBone bone = fabrikChain.TryGetChainBone(SelectedBone.Target.Slot);
             // A selected bone without a chain entry gets no effector items.
             if (bone != null && bone.Effector.Target == null)
             {

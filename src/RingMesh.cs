@@ -74,8 +74,8 @@ public class RingMesh : ProceduralMesh
 			Sync<floatQ> rotation = Rotation;
 			// The ring is turned to look against the given direction, so its face points back
 			// along it.
-			float3 value2 = -value;
-			rotation.Value = floatQ.LookRotation(ref value2);
+			float3 backward = -value;
+			rotation.Value = floatQ.LookRotation(ref backward);
 		}
 	}
 

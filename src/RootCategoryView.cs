@@ -225,9 +225,9 @@ public class RootCategoryView : DataFeedViewBase, ICustomInspector, IWorker, IWo
 		DataFeedItemMapper.ItemMapping itemMapping = dataFeedItemMapper.Mappings.Add();
 		itemMapping.MatchingType.Value = typeof(DataFeedCategory);
 		itemMapping.Template.Target = feedCategoryInterface;
-		DataFeedItemMapper dataFeedItemMapper2 = Slot.AttachComponent<DataFeedItemMapper>();
-		dataFeedItemMapper2.SetupTemplate();
-		ItemsManager.TemplateMapper.Target = dataFeedItemMapper2;
+		DataFeedItemMapper itemsMapper = Slot.AttachComponent<DataFeedItemMapper>();
+		itemsMapper.SetupTemplate();
+		ItemsManager.TemplateMapper.Target = itemsMapper;
 	}
 
 	// Builds a 64-unit breadcrumb header over two scrolling columns split 1:4, categories on the

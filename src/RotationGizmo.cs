@@ -15,58 +15,58 @@ public class RotationGizmo : Component
 	{
 		// Each axis gets its own child slot, color and axis: X red to Right, Y green to Up, Z blue
 		// to Forward.
-		AxisRotationGizmo axisRotationGizmo = base.Slot.AddSlot("X").AttachComponent<AxisRotationGizmo>();
-		AxisRotationGizmo axisRotationGizmo2 = base.Slot.AddSlot("Y").AttachComponent<AxisRotationGizmo>();
-		AxisRotationGizmo axisRotationGizmo3 = base.Slot.AddSlot("Z").AttachComponent<AxisRotationGizmo>();
-		axisRotationGizmo.SetColor(colorX.Red);
-		axisRotationGizmo2.SetColor(colorX.Green);
-		axisRotationGizmo3.SetColor(colorX.Blue);
-		axisRotationGizmo.Axis.Value = float3.Right;
-		axisRotationGizmo2.Axis.Value = float3.Up;
-		axisRotationGizmo3.Axis.Value = float3.Forward;
-		_xGizmo.Target = axisRotationGizmo;
-		_yGizmo.Target = axisRotationGizmo2;
-		_zGizmo.Target = axisRotationGizmo3;
+		AxisRotationGizmo xGizmo = base.Slot.AddSlot("X").AttachComponent<AxisRotationGizmo>();
+		AxisRotationGizmo yGizmo = base.Slot.AddSlot("Y").AttachComponent<AxisRotationGizmo>();
+		AxisRotationGizmo zGizmo = base.Slot.AddSlot("Z").AttachComponent<AxisRotationGizmo>();
+		xGizmo.SetColor(colorX.Red);
+		yGizmo.SetColor(colorX.Green);
+		zGizmo.SetColor(colorX.Blue);
+		xGizmo.Axis.Value = float3.Right;
+		yGizmo.Axis.Value = float3.Up;
+		zGizmo.Axis.Value = float3.Forward;
+		_xGizmo.Target = xGizmo;
+		_yGizmo.Target = yGizmo;
+		_zGizmo.Target = zGizmo;
 	}
 
 	// Assumes OnAttach has already filled all three gizmo refs.
 	public void SetTarget(IField<floatQ> field, Slot slot, bool useLocalSpace)
 	{
-		AxisRotationGizmo target = _xGizmo.Target;
-		AxisRotationGizmo target2 = _yGizmo.Target;
-		AxisRotationGizmo target3 = _zGizmo.Target;
-		target.TargetRotation.Target = field;
-		target2.TargetRotation.Target = field;
-		target3.TargetRotation.Target = field;
-		target.TargetSlot.Target = slot;
-		target2.TargetSlot.Target = slot;
-		target3.TargetSlot.Target = slot;
+		AxisRotationGizmo xGizmo = _xGizmo.Target;
+		AxisRotationGizmo yGizmo = _yGizmo.Target;
+		AxisRotationGizmo zGizmo = _zGizmo.Target;
+		xGizmo.TargetRotation.Target = field;
+		yGizmo.TargetRotation.Target = field;
+		zGizmo.TargetRotation.Target = field;
+		xGizmo.TargetSlot.Target = slot;
+		yGizmo.TargetSlot.Target = slot;
+		zGizmo.TargetSlot.Target = slot;
 		// Rotation is always measured in the target slot's parent space.
-		target.RotationSpace.LocalSpace.Target = slot;
-		target2.RotationSpace.LocalSpace.Target = slot;
-		target3.RotationSpace.LocalSpace.Target = slot;
-		target.RotationSpace.UseParentSpace.Value = true;
-		target2.RotationSpace.UseParentSpace.Value = true;
-		target3.RotationSpace.UseParentSpace.Value = true;
+		xGizmo.RotationSpace.LocalSpace.Target = slot;
+		yGizmo.RotationSpace.LocalSpace.Target = slot;
+		zGizmo.RotationSpace.LocalSpace.Target = slot;
+		xGizmo.RotationSpace.UseParentSpace.Value = true;
+		yGizmo.RotationSpace.UseParentSpace.Value = true;
+		zGizmo.RotationSpace.UseParentSpace.Value = true;
 		// With local space the axes follow the slot's orientation; with null they use world space.
 		// UseParentSpace is false in both branches.
 		if (useLocalSpace)
 		{
-			target.AxisSpace.LocalSpace.Target = slot;
-			target2.AxisSpace.LocalSpace.Target = slot;
-			target3.AxisSpace.LocalSpace.Target = slot;
-			target.AxisSpace.UseParentSpace.Value = false;
-			target2.AxisSpace.UseParentSpace.Value = false;
-			target3.AxisSpace.UseParentSpace.Value = false;
+			xGizmo.AxisSpace.LocalSpace.Target = slot;
+			yGizmo.AxisSpace.LocalSpace.Target = slot;
+			zGizmo.AxisSpace.LocalSpace.Target = slot;
+			xGizmo.AxisSpace.UseParentSpace.Value = false;
+			yGizmo.AxisSpace.UseParentSpace.Value = false;
+			zGizmo.AxisSpace.UseParentSpace.Value = false;
 		}
 		else
 		{
-			target.AxisSpace.LocalSpace.Target = null;
-			target2.AxisSpace.LocalSpace.Target = null;
-			target3.AxisSpace.LocalSpace.Target = null;
-			target.AxisSpace.UseParentSpace.Value = false;
-			target2.AxisSpace.UseParentSpace.Value = false;
-			target3.AxisSpace.UseParentSpace.Value = false;
+			xGizmo.AxisSpace.LocalSpace.Target = null;
+			yGizmo.AxisSpace.LocalSpace.Target = null;
+			zGizmo.AxisSpace.LocalSpace.Target = null;
+			xGizmo.AxisSpace.UseParentSpace.Value = false;
+			yGizmo.AxisSpace.UseParentSpace.Value = false;
+			zGizmo.AxisSpace.UseParentSpace.Value = false;
 		}
 	}
 }

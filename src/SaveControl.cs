@@ -40,18 +40,18 @@ public class SaveControl
 	{
 		// Index order in typeList matches the indices handed out by SaveType, so this order must
 		// be kept.
-		foreach (TypeData type2 in types)
+		foreach (TypeData typeData in types)
 		{
 			string value;
-			if (type2.type != null)
+			if (typeData.type != null)
 			{
 				// A type that cannot be encoded stops the whole save instead of writing a broken
 				// table.
-				value = World.Types.EncodeType(type2.type) ?? throw new InvalidOperationException($"Failed to encode type: {type2.type}");
+				value = World.Types.EncodeType(typeData.type) ?? throw new InvalidOperationException($"Failed to encode type: {typeData.type}");
 			}
 			else
 			{
-				value = type2.typename;
+				value = typeData.typename;
 			}
 			typeList.Add(new DataTreeValue(value));
 		}

@@ -100,12 +100,12 @@ public class SessionAnnouncer
 		}
 
 		Pool.Return(ref list);
-		foreach (World item2 in hashSet)
+		foreach (World closedWorld in hashSet)
 		{
 			// Worlds still in the set were closed or stopped running. Their announcements are
 			// withdrawn and their data dropped.
-			worldData[item2].Remove();
-			worldData.Remove(item2);
+			worldData[closedWorld].Remove();
+			worldData.Remove(closedWorld);
 		}
 
 		Pool.Return(ref hashSet);

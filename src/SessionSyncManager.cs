@@ -573,13 +573,13 @@ namespace FenrefenEngine
         }
         // The sender is always sent a confirmation, even when there are no conflicts. Each
         // conflicting record is sent back fully encoded as a correction.
-        ConfirmationMessage message1 = new ConfirmationMessage(batch.SenderSyncTick, World.StateVersion, World.SyncTick, (IConnection) null);
-        message1.SetSenderTime(World.Time.WorldTime);
+        ConfirmationMessage confirmationMessage = new ConfirmationMessage(batch.SenderSyncTick, World.StateVersion, World.SyncTick, (IConnection) null);
+        confirmationMessage.SetSenderTime(World.Time.WorldTime);
         TotalCorrections += conflictingRecords.Count;
         foreach (RefID refId in conflictingRecords)
-          World.SyncController.EncodeFull(refId, message1);
-        message1.Targets.Add(batch.Sender);
-        Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) message1, true, false);
+          World.SyncController.EncodeFull(refId, confirmationMessage);
+        confirmationMessage.Targets.Add(batch.Sender);
+        Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) confirmationMessage, true, false);
       }
       Pool.Return(ref conflictingRecords);
     }

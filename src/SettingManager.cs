@@ -206,9 +206,9 @@ public class SettingManager : Component
 				settings[component.GetType()] = component;
 			}
 		}
-		foreach (Slot child2 in root.Children)
+		foreach (Slot childSlot in root.Children)
 		{
-			SettingSwitch settingSwitch = child2.GetComponent<SettingSwitch>();
+			SettingSwitch settingSwitch = childSlot.GetComponent<SettingSwitch>();
 			if (settingSwitch == null)
 			{
 				continue;
@@ -227,7 +227,7 @@ public class SettingManager : Component
 			switches.Add(settingSwitch.SwitchValue);
 			// The override values are passed on, so nested switches are checked against them at
 			// every level.
-			CollectSettingsRecursive(child2, settings, switches, overrideActiveValues);
+			CollectSettingsRecursive(childSlot, settings, switches, overrideActiveValues);
 			// Pops this switch again so sibling branches see only their own path.
 			switches.RemoveAt(switches.Count - 1);
 		}

@@ -34,11 +34,11 @@ public class SettingsFacetPreset : TemplateFacetPreset
     {
       // Either mapper can be missing in the loaded object, which leaves its target null; the log
       // line reports which ones were found.
-      DataFeedItemMapper component1 = template.FindChild("CategoryMapper")?.GetComponent<DataFeedItemMapper>();
-      DataFeedItemMapper component2 = template.FindChild("ItemsMapper")?.GetComponent<DataFeedItemMapper>();
-      UniLog.Log($"Loaded template. Category: {(component1 != null)}, Items: {(component2 != null)}");
-      categoryView.CategoryManager.TemplateMapper.Target = component1;
-      categoryView.ItemsManager.TemplateMapper.Target = component2;
+      DataFeedItemMapper categoryMapper = template.FindChild("CategoryMapper")?.GetComponent<DataFeedItemMapper>();
+      DataFeedItemMapper itemsMapper = template.FindChild("ItemsMapper")?.GetComponent<DataFeedItemMapper>();
+      UniLog.Log($"Loaded template. Category: {(categoryMapper != null)}, Items: {(itemsMapper != null)}");
+      categoryView.CategoryManager.TemplateMapper.Target = categoryMapper;
+      categoryView.ItemsManager.TemplateMapper.Target = itemsMapper;
     }
     else
     {

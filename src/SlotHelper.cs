@@ -113,19 +113,19 @@ public static class SlotHelper
 		}
 
 		Slot root = slot.GetObjectRoot();
-		Slot curSlot2 = slot;
+		Slot nameSlot = slot;
 		do
 		{
-			string name = curSlot2.Name;
+			string name = nameSlot.Name;
 			List<string> tokens = NameHeuristicsHelper.SplitName(name);
 			Chirality? chirality = NameHeuristicsHelper.NameToBoneChirality(name, tokens);
 			if (chirality != null)
 			{
 				return chirality;
 			}
-			curSlot2 = curSlot2.Parent;
+			nameSlot = nameSlot.Parent;
 		}
-		while (curSlot2 != root.Parent);
+		while (nameSlot != root.Parent);
 		return null;
 	}
 }

@@ -127,18 +127,18 @@ public class SnapTarget : Component, IGrabbableReparentBlock, IInteractionBlock,
 		{
 			return;
 		}
-		IGrabbable componentInParents = other.Slot.GetComponentInParents<IGrabbable>();
-		if (componentInParents != null && componentInParents.IsGrabbed)
+		IGrabbable grabbable = other.Slot.GetComponentInParents<IGrabbable>();
+		if (grabbable != null && grabbable.IsGrabbed)
 		{
-			Snapper componentInParents2 = other.Slot.GetComponentInParents<Snapper>();
+			Snapper grabbedSnapper = other.Slot.GetComponentInParents<Snapper>();
 			// Contact already implies nearness, so only the whitelist and filters are checked, not
 			// distance or angle.
-			if (componentInParents2 != null && CanSnap(componentInParents2, ignorePosition: true))
+			if (grabbedSnapper != null && CanSnap(grabbedSnapper, ignorePosition: true))
 			{
 				// The item is released before reparenting so the grabber does not keep holding it
 				// after it moves under this slot.
-				componentInParents.Release(componentInParents.Grabber);
-				Snap(componentInParents2);
+				grabbable.Release(grabbable.Grabber);
+				Snap(grabbedSnapper);
 			}
 		}
 	}

@@ -86,7 +86,7 @@ public class SpatialVariableSpace<T> : SpatialVariableSpace
 
 	protected override void UpdateVariableBounds()
 	{
-		// Taking and resetting the needsRefit here makes a new registration force one refit even with no
+		// Taking and resetting the flag here makes a new registration force one refit even with no
 		// bounds changes pending.
 		bool needsRefit = variablesAdded;
 		variablesAdded = false;

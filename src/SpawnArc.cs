@@ -102,13 +102,13 @@ public partial class SpawnArc : Component, IUserSpawnArea
 				UserRoot.UserNode rotationNode = RotationNode.Value;
 				// Rotation is applied before position because setting the rotation node can move
 				// the position node.
-				floatQ rotation2 = base.Slot.LocalRotationToGlobal(in rotation);
-				userRoot.SetGlobalRotation(rotationNode, in rotation2);
+				floatQ globalRotation = base.Slot.LocalRotationToGlobal(in rotation);
+				userRoot.SetGlobalRotation(rotationNode, in globalRotation);
 			}
 			UserRoot userRoot2 = root;
 			UserRoot.UserNode positionNode = PositionNode.Value;
-			float3 point2 = base.Slot.LocalPointToGlobal(in point);
-			userRoot2.SetGlobalPosition(positionNode, in point2);
+			float3 globalPoint = base.Slot.LocalPointToGlobal(in point);
+			userRoot2.SetGlobalPosition(positionNode, in globalPoint);
 		});
 	}
 }

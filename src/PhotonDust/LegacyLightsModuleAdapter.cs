@@ -18,32 +18,32 @@ public class LegacyLightsModuleAdapter : Component
 	protected override void OnChanges()
 	{
 		base.OnChanges();
-		Light target = LegacyLight.Target;
-		Light target2 = ReferenceLight.Target;
+		Light legacyLight = LegacyLight.Target;
+		Light referenceLight = ReferenceLight.Target;
 		// If either light is missing, the module is switched off.
-		if (target != null && target2 != null)
+		if (legacyLight != null && referenceLight != null)
 		{
 			// Settings are copied only while the legacy light is enabled. A disabled legacy light
 			// leaves the reference light at its last copied values.
-			if (target.Enabled)
+			if (legacyLight.Enabled)
 			{
-				target2.LightType.Value = target.LightType.Value;
-				target2.Intensity.Value = target.Intensity.Value;
-				target2.Range.Value = target.Range.Value;
-				target2.Color.Value = target.Color.Value;
-				target2.SpotAngle.Value = target.SpotAngle.Value;
-				target2.ShadowType.Value = target.ShadowType.Value;
-				target2.ShadowStrength.Value = target.ShadowStrength.Value;
-				target2.ShadowNearPlane.Value = target.ShadowNearPlane.Value;
-				target2.ShadowMapResolution.Value = target.ShadowMapResolution.Value;
-				target2.ShadowBias.Value = target.ShadowBias.Value;
-				target2.ShadowNormalBias.Value = target.ShadowNormalBias.Value;
+				referenceLight.LightType.Value = legacyLight.LightType.Value;
+				referenceLight.Intensity.Value = legacyLight.Intensity.Value;
+				referenceLight.Range.Value = legacyLight.Range.Value;
+				referenceLight.Color.Value = legacyLight.Color.Value;
+				referenceLight.SpotAngle.Value = legacyLight.SpotAngle.Value;
+				referenceLight.ShadowType.Value = legacyLight.ShadowType.Value;
+				referenceLight.ShadowStrength.Value = legacyLight.ShadowStrength.Value;
+				referenceLight.ShadowNearPlane.Value = legacyLight.ShadowNearPlane.Value;
+				referenceLight.ShadowMapResolution.Value = legacyLight.ShadowMapResolution.Value;
+				referenceLight.ShadowBias.Value = legacyLight.ShadowBias.Value;
+				referenceLight.ShadowNormalBias.Value = legacyLight.ShadowNormalBias.Value;
 			}
 			// This check ignores Enabled: the module is on exactly when the legacy light is Point
 			// or Spot.
 			if (LightsModuleEnabled.IsLinkValid)
 			{
-				LightsModuleEnabled.Target.Value = target.LightType.Value == Renderite.Shared.LightType.Point || target.LightType.Value == Renderite.Shared.LightType.Spot;
+				LightsModuleEnabled.Target.Value = legacyLight.LightType.Value == Renderite.Shared.LightType.Point || legacyLight.LightType.Value == Renderite.Shared.LightType.Spot;
 			}
 		}
 		else if (LightsModuleEnabled.IsLinkValid)

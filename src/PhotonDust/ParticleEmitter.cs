@@ -267,10 +267,10 @@ public class SkinnedMeshEmitter : MeshEmitterBase<global::PhotonDust.SkinnedMesh
 			// spans are filled.
 			emitter.BlendshapeWeights = emitter.BlendshapeWeights.EnsureExactSize(meshBlendshapeCount);
 			emitter.BoneTransforms = emitter.BoneTransforms.EnsureExactSize(skinnedMeshRenderer.Bones.Count);
-			Span<float> destination = emitter.BlendshapeWeights.AsSpan();
-			Span<float4x4> destination2 = emitter.BoneTransforms.AsSpan();
-			skinnedMeshRenderer.GetBlendshapeWeights(destination);
-			skinnedMeshRenderer.GetBoneTransforms(destination2);
+			Span<float> blendshapeWeights = emitter.BlendshapeWeights.AsSpan();
+			Span<float4x4> boneTransforms = emitter.BoneTransforms.AsSpan();
+			skinnedMeshRenderer.GetBlendshapeWeights(blendshapeWeights);
+			skinnedMeshRenderer.GetBoneTransforms(boneTransforms);
 		}
 		emitter.Mesh = meshX;
 		UpdateUniformDistribution(emitter, mesh);

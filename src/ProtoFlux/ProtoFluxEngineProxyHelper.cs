@@ -30,7 +30,7 @@ public static class ProtoFluxEngineProxyHelper
 		}
 		else if (createIfNotExists)
 		{
-			// A new proxy is attached to the root slot and copies the path before the pooled enginePath
+			// A new proxy is attached to the root slot and copies the path before the pooled list
 			// is returned.
 			result = rootContainer.Slot.AttachComponent<T>();
 			result.Node.Target = engineProxy;

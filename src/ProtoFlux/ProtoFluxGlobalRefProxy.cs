@@ -34,16 +34,16 @@ public class ProtoFluxGlobalRefProxy : ProtoFluxRefProxy, IUIGrabReceiver
 		IGlobalValueProxy globalValueProxy = EnsureProxy();
 		foreach (IGrabbable item in items)
 		{
-			foreach (IReferenceSource componentsInChild in item.Slot.GetComponentsInChildren<IReferenceSource>())
+			foreach (IReferenceSource referenceSource in item.Slot.GetComponentsInChildren<IReferenceSource>())
 			{
-				if (componentsInChild.UntypedReference != null && globalValueProxy.TrySetValue(componentsInChild.UntypedReference))
+				if (referenceSource.UntypedReference != null && globalValueProxy.TrySetValue(referenceSource.UntypedReference))
 				{
 					return true;
 				}
 			}
-			foreach (IValueSource componentsInChild2 in item.Slot.GetComponentsInChildren<IValueSource>())
+			foreach (IValueSource valueSource in item.Slot.GetComponentsInChildren<IValueSource>())
 			{
-				if (globalValueProxy.TrySetValue(componentsInChild2.BoxedValue))
+				if (globalValueProxy.TrySetValue(valueSource.BoxedValue))
 				{
 					return true;
 				}

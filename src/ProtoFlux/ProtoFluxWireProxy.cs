@@ -68,29 +68,29 @@ public abstract class ProtoFluxWireProxy<TTarget, TProxy> : ProtoFluxWireProxy<T
 			}
 			SetupWire(wire, protoFluxNode, fixedProxy);
 		}
-		else if (target.Parent is ProtoFluxNode protoFluxNode2)
+		else if (target.Parent is ProtoFluxNode parentNode)
 		{
-			ProtoFluxNodeVisual visual2 = ProtoFluxVisualHelper.EnsureVisual(protoFluxNode2);
-			TProxy fixedProxy2 = GetFixedProxy(visual2, target.Name);
-			if (fixedProxy2 == null)
+			ProtoFluxNodeVisual parentVisual = ProtoFluxVisualHelper.EnsureVisual(parentNode);
+			TProxy elementProxy = GetFixedProxy(parentVisual, target.Name);
+			if (elementProxy == null)
 			{
-				throw new ArgumentNullException($"Proxy for element {target.Name} node on {GetType()} is null. Node:\n{protoFluxNode2}");
+				throw new ArgumentNullException($"Proxy for element {target.Name} node on {GetType()} is null. Node:\n{parentNode}");
 			}
-			SetupWire(wire, protoFluxNode2, fixedProxy2);
+			SetupWire(wire, parentNode, elementProxy);
 		}
 		else if (target.Parent is ISyncList syncList)
 		{
 			// The list's parent is cast to ProtoFluxNode, so this throws if the list belongs to
 			// anything else.
 			int elementIndex = syncList.IndexOfElement((ISyncMember)target);
-			ProtoFluxNode protoFluxNode3 = (ProtoFluxNode)syncList.Parent;
-			ProtoFluxNodeVisual visual3 = ProtoFluxVisualHelper.EnsureVisual(protoFluxNode3);
-			TProxy dynamicProxy = GetDynamicProxy(visual3, syncList.Name, elementIndex);
+			ProtoFluxNode listOwner = (ProtoFluxNode)syncList.Parent;
+			ProtoFluxNodeVisual listOwnerVisual = ProtoFluxVisualHelper.EnsureVisual(listOwner);
+			TProxy dynamicProxy = GetDynamicProxy(listOwnerVisual, syncList.Name, elementIndex);
 			if (dynamicProxy == null)
 			{
-				throw new ArgumentNullException($"Proxy for dynamic element {syncList.Name}[{elementIndex}] node on {GetType()} is null. Node:\n{protoFluxNode3}");
+				throw new ArgumentNullException($"Proxy for dynamic element {syncList.Name}[{elementIndex}] node on {GetType()} is null. Node:\n{listOwner}");
 			}
-			SetupWire(wire, protoFluxNode3, dynamicProxy);
+			SetupWire(wire, listOwner, dynamicProxy);
 		}
 	}
 
