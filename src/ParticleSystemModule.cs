@@ -21,8 +21,8 @@ public abstract class ParticleSystemModule<M> : Component, IParticleSystemModule
     // Adds a new native module of type M to the system and binds it to this component.
     public virtual ParticleSubsystemBindingManager AllocateModule(ParticleSystemBindingManager systemManager)
     {
-        M val = systemManager.NativeSystem.AddModule<M>();
-        return new ParticleModuleBindingManager<M>(systemManager, val, this);
+        M nativeModule = systemManager.NativeSystem.AddModule<M>();
+        return new ParticleModuleBindingManager<M>(systemManager, nativeModule, this);
     }
 
     protected override void OnChanges()

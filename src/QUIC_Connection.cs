@@ -250,15 +250,15 @@ public class QUIC_Connection : IConnection, IDisposable
 
 	public void Dispose()
 	{
-		QuicConnection obj = _client;
+		QuicConnection client = _client;
 		_client = null;
-		if (obj != null)
+		if (client != null)
 		{
 			_ = Task.Run(async delegate
 			{
 				try
 				{
-					await obj.DisposeAsync();
+					await client.DisposeAsync();
 				}
 				catch (Exception arg)
 				{

@@ -38,9 +38,9 @@ public partial class RandomObjectSpawner : Component
 		{
 			// The copy is made under the spawn space, then placed at the point in global
 			// coordinates, then activated so it shows even if the template is inactive.
-			Slot obj = randomWithWeight.Template.Target.Duplicate(SpawnSpace.Space);
-			obj.GlobalPosition = point;
-			obj.ActiveSelf = true;
+			Slot spawnedSlot = randomWithWeight.Template.Target.Duplicate(SpawnSpace.Space);
+			spawnedSlot.GlobalPosition = point;
+			spawnedSlot.ActiveSelf = true;
 		}
 	}
 }

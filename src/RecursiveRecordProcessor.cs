@@ -84,8 +84,8 @@ public abstract class RecursiveRecordProcessor
 		{
 			var tempPath = Engine.LocalDB.GetTempFilePath("lz4bson");
 			DataTreeConverter.Save(graph.Root, tempPath, DataTreeConverter.Compression.LZ4);
-			Uri val = await Engine.LocalDB.ImportLocalAssetAsync(tempPath, FenrefenEngine.Store.LocalDB.ImportLocation.Move).ConfigureAwait(false);
-			record.AssetURI = val.ToString();
+			Uri assetUrl = await Engine.LocalDB.ImportLocalAssetAsync(tempPath, FenrefenEngine.Store.LocalDB.ImportLocation.Move).ConfigureAwait(false);
+			record.AssetURI = assetUrl.ToString();
 		}
 		
 		if (SaveProcessedRecords || SaveProcessedGraphs)

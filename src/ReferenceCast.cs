@@ -24,9 +24,9 @@ public class ReferenceCast<I, O> : Component where I : class, IWorldElement wher
 					Source.Target = null;
 					Target.Target.Target = null;
 				}
-				else if (target is I val)
+				else if (target is I castTarget)
 				{
-					Source.Target = val;
+					Source.Target = castTarget;
 					Target.Target.Target = target;
 				}
 			}

@@ -19,12 +19,12 @@ public class ReferenceEqualityDriver<T> : Component where T : class, IWorldEleme
 		{
 			return;
 		}
-		T val = default(T);
+		T currentTarget = default(T);
 		if (TargetReference.Target != null)
 		{
-			val = TargetReference.Target.Target;
+			currentTarget = TargetReference.Target.Target;
 		}
-		bool value = val == Reference.Target;
+		bool value = currentTarget == Reference.Target;
 		Target.Target.Value = (Invert.Value ? (!value) : value);
 	}
 }

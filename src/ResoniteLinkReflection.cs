@@ -411,11 +411,11 @@ public class ResoniteLinkReflection
         if (type.ContainsGenericParameters)
             type = GetGenericInstance(type);
 
-        foreach (var val in EnumsNET.Enums.GetMembers(type, EnumsNET.EnumMemberSelection.All))
+        foreach (var member in EnumsNET.Enums.GetMembers(type, EnumsNET.EnumMemberSelection.All))
         {
             // Every value is widened to long through IConvertible. Reading two members with the
             // same name would throw on Add.
-            def.Values.Add(val.Name, ((IConvertible)val.Value).ToInt64(null));
+            def.Values.Add(member.Name, ((IConvertible)member.Value).ToInt64(null));
         }
 
         def.IsFlags = type.GetCustomAttribute<FlagsAttribute>() != null;

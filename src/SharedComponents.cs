@@ -17,22 +17,22 @@ public static class SharedComponents
         Component component = world.KeyOwner(sharedKey);
         if (component != null)
         {
-            if (component is T val)
+            if (component is T existing)
             {
                 if (version > 0 && world.KeyVersion(sharedKey) < version)
                 {
                     updateExisting = true;
                     // The key is re-requested with the higher version so that later calls with the
                     // same version do not update again.
-                    world.RequestKey(val, sharedKey, version);
+                    world.RequestKey(existing, sharedKey, version);
                 }
 
                 if (updateExisting)
                 {
-                    onCreate(val);
+                    onCreate(existing);
                 }
 
-                return val;
+                return existing;
             }
 
             if (!replaceExisting)

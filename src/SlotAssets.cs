@@ -202,11 +202,11 @@ public static class SlotAssets
         Slot slot = parentUnder ?? world.RootSlot;
         // A local slot exists only for this user; the override below additionally keeps the output
         // disabled for everyone else.
-        Slot obj = (localUserOnly ? slot.AddLocalSlot("OneShotAudio") : slot.AddSlot("OneShotAudio"));
-        obj.GlobalPosition = position;
-        AudioOutput audioOutput = obj.AttachComponent<AudioOutput>();
-        AudioClipPlayer audioClipPlayer = obj.AttachComponent<AudioClipPlayer>();
-        StoppedPlayableCleaner stoppedPlayableCleaner = obj.AttachComponent<StoppedPlayableCleaner>();
+        Slot audioSlot = (localUserOnly ? slot.AddLocalSlot("OneShotAudio") : slot.AddSlot("OneShotAudio"));
+        audioSlot.GlobalPosition = position;
+        AudioOutput audioOutput = audioSlot.AttachComponent<AudioOutput>();
+        AudioClipPlayer audioClipPlayer = audioSlot.AttachComponent<AudioClipPlayer>();
+        StoppedPlayableCleaner stoppedPlayableCleaner = audioSlot.AttachComponent<StoppedPlayableCleaner>();
         if (localUserOnly)
         {
             var valueOverride = ValueUserOverride.OverrideForUser(audioOutput.EnabledField, world.LocalUser, true);

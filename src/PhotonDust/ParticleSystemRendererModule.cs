@@ -33,8 +33,8 @@ public abstract class ParticleSystemRendererModule<M, D> : ParticleRenderer<D>, 
 
 	public virtual ParticleSubsystemBindingManager AllocateModule(ParticleSystemBindingManager systemManager)
 	{
-		M val = systemManager.NativeSystem.AddModule<M>();
-		return new ParticleModuleBindingManager<M>(systemManager, val, this);
+		M nativeModule = systemManager.NativeSystem.AddModule<M>();
+		return new ParticleModuleBindingManager<M>(systemManager, nativeModule, this);
 	}
 
 	protected override void OnChanges()

@@ -9,14 +9,14 @@ public abstract class ProxyActionNode<C, P> : ActionNode<C>, IScopeEventListener
 
 	protected P GetProxy(C context)
 	{
-		P val = _proxy.Read(context);
+		P storedProxy = _proxy.Read(context);
 		// A removed proxy can still sit in the store. It is treated as missing so callers get
 		// null.
-		if (val != null && ((Worker)val).IsRemoved)
+		if (storedProxy != null && ((Worker)storedProxy).IsRemoved)
 		{
-			val = null;
+			storedProxy = null;
 		}
-		return val;
+		return storedProxy;
 	}
 
 	public void AddedToScope(FenrefenEngineContext context)
@@ -29,19 +29,19 @@ public abstract class ProxyActionNode<C, P> : ActionNode<C>, IScopeEventListener
 
 	public void RemovedFromScope(FenrefenEngineContext context)
 	{
-		P val = _proxy.Read(context);
-		if (val != null)
+		P storedProxy = _proxy.Read(context);
+		if (storedProxy != null)
 		{
-			if (!((Worker)val).IsRemoved)
+			if (!((Worker)storedProxy).IsRemoved)
 			{
 				// Another instance with the same node and path may have claimed this proxy since.
-				bool inUseByAnotherInstance = val.AssociatedInstance != this;
-				ProxyRemoved(val, context, inUseByAnotherInstance);
+				bool inUseByAnotherInstance = storedProxy.AssociatedInstance != this;
+				ProxyRemoved(storedProxy, context, inUseByAnotherInstance);
 				if (!inUseByAnotherInstance)
 				{
 					// Destruction is deferred. The controller skips proxies that a new instance
 					// claims in the meantime.
-					context.Controller.RegisterProxyToCleanup(val);
+					context.Controller.RegisterProxyToCleanup(storedProxy);
 				}
 			}
 			// Clears the store whether or not the proxy was still alive.

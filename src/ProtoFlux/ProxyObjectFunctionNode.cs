@@ -9,13 +9,13 @@ public abstract class ProxyObjectFunctionNode<C, P, T> : ObjectFunctionNode<C, T
 
 	protected P GetProxy(C context)
 	{
-		P val = _proxy.Read(context);
+		P storedProxy = _proxy.Read(context);
 		// A removed proxy may remain in the store, so it is hidden as null.
-		if (val != null && ((Worker)val).IsRemoved)
+		if (storedProxy != null && ((Worker)storedProxy).IsRemoved)
 		{
-			val = null;
+			storedProxy = null;
 		}
-		return val;
+		return storedProxy;
 	}
 
 	public void AddedToScope(FenrefenEngineContext context)
@@ -28,20 +28,20 @@ public abstract class ProxyObjectFunctionNode<C, P, T> : ObjectFunctionNode<C, T
 
 	public void RemovedFromScope(FenrefenEngineContext context)
 	{
-		P val = _proxy.Read(context);
-		if (val != null)
+		P storedProxy = _proxy.Read(context);
+		if (storedProxy != null)
 		{
-			if (!((Worker)val).IsRemoved)
+			if (!((Worker)storedProxy).IsRemoved)
 			{
 				// Another instance resolving the same node and path can overwrite
 				// AssociatedInstance.
-				bool inUseByAnotherInstance = val.AssociatedInstance != this;
-				ProxyRemoved(val, context, inUseByAnotherInstance);
+				bool inUseByAnotherInstance = storedProxy.AssociatedInstance != this;
+				ProxyRemoved(storedProxy, context, inUseByAnotherInstance);
 				if (!inUseByAnotherInstance)
 				{
 					// Destroyed later by the controller, and only if it is still unassociated at
 					// that point.
-					context.Controller.RegisterProxyToCleanup(val);
+					context.Controller.RegisterProxyToCleanup(storedProxy);
 				}
 			}
 			// The stored reference is cleared even for an already removed proxy.

@@ -9,13 +9,13 @@ public abstract class ProxyValueFunctionNode<C, P, T> : ValueFunctionNode<C, T>,
 
 	protected P GetProxy(C context)
 	{
-		P val = _proxy.Read(context);
+		P storedProxy = _proxy.Read(context);
 		// If the proxy component is already removed, callers get null instead of the dead proxy.
-		if (val != null && ((Worker)val).IsRemoved)
+		if (storedProxy != null && ((Worker)storedProxy).IsRemoved)
 		{
-			val = null;
+			storedProxy = null;
 		}
-		return val;
+		return storedProxy;
 	}
 
 	public void AddedToScope(FenrefenEngineContext context)
@@ -28,19 +28,19 @@ public abstract class ProxyValueFunctionNode<C, P, T> : ValueFunctionNode<C, T>,
 
 	public void RemovedFromScope(FenrefenEngineContext context)
 	{
-		P val = _proxy.Read(context);
-		if (val != null)
+		P storedProxy = _proxy.Read(context);
+		if (storedProxy != null)
 		{
-			if (!((Worker)val).IsRemoved)
+			if (!((Worker)storedProxy).IsRemoved)
 			{
 				// This is true when another instance took over the proxy after this one wrote it.
-				bool inUseByAnotherInstance = val.AssociatedInstance != this;
-				ProxyRemoved(val, context, inUseByAnotherInstance);
+				bool inUseByAnotherInstance = storedProxy.AssociatedInstance != this;
+				ProxyRemoved(storedProxy, context, inUseByAnotherInstance);
 				if (!inUseByAnotherInstance)
 				{
 					// The proxy is only queued here. The controller destroys it if it has no
 					// associated instance when cleanup runs.
-					context.Controller.RegisterProxyToCleanup(val);
+					context.Controller.RegisterProxyToCleanup(storedProxy);
 				}
 			}
 			// The stored reference is dropped in every case.

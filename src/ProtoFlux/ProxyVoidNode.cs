@@ -9,14 +9,14 @@ public abstract class ProxyVoidNode<C, P> : VoidNode<C>, IScopeEventListener<Fen
 
 	protected P GetProxy(C context)
 	{
-		P val = _proxy.Read(context);
+		P storedProxy = _proxy.Read(context);
 		// A proxy component that was destroyed stays in the store, so it is reported as absent
 		// (null).
-		if (val != null && ((Worker)val).IsRemoved)
+		if (storedProxy != null && ((Worker)storedProxy).IsRemoved)
 		{
-			val = null;
+			storedProxy = null;
 		}
-		return val;
+		return storedProxy;
 	}
 
 	public void AddedToScope(FenrefenEngineContext context)
@@ -29,20 +29,20 @@ public abstract class ProxyVoidNode<C, P> : VoidNode<C>, IScopeEventListener<Fen
 
 	public void RemovedFromScope(FenrefenEngineContext context)
 	{
-		P val = _proxy.Read(context);
-		if (val != null)
+		P storedProxy = _proxy.Read(context);
+		if (storedProxy != null)
 		{
-			if (!((Worker)val).IsRemoved)
+			if (!((Worker)storedProxy).IsRemoved)
 			{
 				// Another node instance can find and claim the same proxy. In that case the proxy
 				// is left for that instance.
-				bool inUseByAnotherInstance = val.AssociatedInstance != this;
-				ProxyRemoved(val, context, inUseByAnotherInstance);
+				bool inUseByAnotherInstance = storedProxy.AssociatedInstance != this;
+				ProxyRemoved(storedProxy, context, inUseByAnotherInstance);
 				if (!inUseByAnotherInstance)
 				{
 					// The controller destroys the proxy later, and only if no instance is
 					// associated with it by then.
-					context.Controller.RegisterProxyToCleanup(val);
+					context.Controller.RegisterProxyToCleanup(storedProxy);
 				}
 			}
 			// The slot is cleared even when the proxy was already removed.
