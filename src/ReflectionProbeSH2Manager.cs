@@ -30,23 +30,23 @@ public class ReflectionProbeSH2Manager : RenderableComponentManager<ReflectionPr
 			// A -1 index marks the end of the written tasks.
 			if (task.renderableIndex < 0) break;
 
-			ReflectionProbeSH2 sh2 = this[task.renderableIndex];
+			ReflectionProbeSH2 probe = this[task.renderableIndex];
 			switch (task.result)
 			{
 				case ComputeResult.Computed:
 				{
-					sh2.UpdateValue(task.resultData);
+					probe.UpdateValue(task.resultData);
 					break;
 				}
 				case ComputeResult.Dropped:
 				{
-					sh2.UpdateValue(default);
+					probe.UpdateValue(default);
 					break;
 				}
 				case ComputeResult.Postpone:
 				{
 					// Postponed tasks are queued again for the next update.
-					ScheduleRender(sh2);
+					ScheduleRender(probe);
 					break;
 				}
 				default: throw new Exception($"Invalid compute result: {task.result}, Task: {i} of {tasks.Length}, scheduled frame index: {_scheduledFrameIndex}");

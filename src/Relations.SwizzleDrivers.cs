@@ -40,8 +40,8 @@ public class Uint2ToUint2SwizzleDriver : Component
 			// X and Y pick which source parts fill the target's first and second parts, so they
 			// may repeat or swap. With source (4, 8), X = 1 and Y = 1 give (8, 8), and X = 1 and Y
 			// = 0 give (8, 4). Each must be a valid part index of the source: 0 or 1 here.
-			uint2 value2 = new uint2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			uint2 swizzled = new uint2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -87,8 +87,8 @@ public class Uint3ToUint2SwizzleDriver : Component
 			uint3 value = Source.Target?.Value ?? default(uint3);
 			// X and Y may each be 0, 1 or 2 here. For example, source (3, 5, 6) with X = 2 and Y =
 			// 0 gives (6, 3).
-			uint2 value2 = new uint2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			uint2 swizzled = new uint2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -131,8 +131,8 @@ public class Uint4ToUint2SwizzleDriver : Component
 			uint4 value = Source.Target?.Value ?? default(uint4);
 			// X and Y may each be 0 to 3 here. For example, source (1, 2, 3, 4) with X = 3 and Y =
 			// 1 gives (4, 2).
-			uint2 value2 = new uint2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			uint2 swizzled = new uint2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -175,8 +175,8 @@ public class Ulong2ToUlong2SwizzleDriver : Component
 			ulong2 value = Source.Target?.Value ?? default(ulong2);
 			// The chosen parts are copied at full width, so the two-part and wider ulong drivers
 			// lose no bits.
-			ulong2 value2 = new ulong2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			ulong2 swizzled = new ulong2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -214,8 +214,8 @@ public class Ulong3ToUlong2SwizzleDriver : Component
 		if (Target.IsLinkValid)
 		{
 			ulong3 value = Source.Target?.Value ?? default(ulong3);
-			ulong2 value2 = new ulong2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			ulong2 swizzled = new ulong2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -255,8 +255,8 @@ public class Ulong4ToUlong2SwizzleDriver : Component
 			ulong4 value = Source.Target?.Value ?? default(ulong4);
 			// A missing four-part source gives the zero vector here as well, so both target parts
 			// become 0.
-			ulong2 value2 = new ulong2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			ulong2 swizzled = new ulong2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -296,8 +296,8 @@ public class Sbyte2ToSbyte2SwizzleDriver : Component
 			sbyte2 value = Source.Target?.Value ?? default(sbyte2);
 			// Parts are copied as they are, with no sign change or widening. A source part of -5
 			// stays -5 in the target.
-			sbyte2 value2 = new sbyte2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			sbyte2 swizzled = new sbyte2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -336,8 +336,8 @@ public class Sbyte3ToSbyte2SwizzleDriver : Component
 		{
 			sbyte3 value = Source.Target?.Value ?? default(sbyte3);
 			// Source parts are sbyte and go into an sbyte2, so no narrowing takes place.
-			sbyte2 value2 = new sbyte2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			sbyte2 swizzled = new sbyte2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -375,8 +375,8 @@ public class Sbyte4ToSbyte2SwizzleDriver : Component
 		if (Target.IsLinkValid)
 		{
 			sbyte4 value = Source.Target?.Value ?? default(sbyte4);
-			sbyte2 value2 = new sbyte2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			sbyte2 swizzled = new sbyte2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -416,8 +416,8 @@ public class Short2ToShort2SwizzleDriver : Component
 			short2 value = Source.Target?.Value ?? default(short2);
 			// The same rules hold as in the other two-part drivers: the indices are 0 or 1, and a
 			// missing source gives (0, 0).
-			short2 value2 = new short2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			short2 swizzled = new short2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -455,8 +455,8 @@ public class Short3ToShort2SwizzleDriver : Component
 		if (Target.IsLinkValid)
 		{
 			short3 value = Source.Target?.Value ?? default(short3);
-			short2 value2 = new short2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			short2 swizzled = new short2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -495,8 +495,8 @@ public class Short4ToShort2SwizzleDriver : Component
 		{
 			short4 value = Source.Target?.Value ?? default(short4);
 			// Source parts are short and go into a short2, so no narrowing takes place.
-			short2 value2 = new short2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			short2 swizzled = new short2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -535,8 +535,8 @@ public class Int2ToInt2SwizzleDriver : Component
 		{
 			int2 value = Source.Target?.Value ?? default(int2);
 			// This is an identity copy when X is 0 and Y is 1, and a swap when X is 1 and Y is 0.
-			int2 value2 = new int2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			int2 swizzled = new int2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }
@@ -576,8 +576,8 @@ public class Int3ToInt2SwizzleDriver : Component
 			int3 value = Source.Target?.Value ?? default(int3);
 			// The index values chosen through DriveFromXYZ land here unchanged. For example, x = 1
 			// and y = 2 on source (0, 10, 20) give (10, 20).
-			int2 value2 = new int2(value[X], value[Y]);
-			Target.Target.Value = value2;
+			int2 swizzled = new int2(value[X], value[Y]);
+			Target.Target.Value = swizzled;
 		}
 	}
 }

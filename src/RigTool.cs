@@ -224,14 +224,14 @@ public partial class RigTool : Tool
         }
 
         ContextMenu menu3 = menu;
-        LocaleString label2 = "Tools.Rig.DeselectRig".AsLocaleKey();
+        LocaleString deselectLabel = "Tools.Rig.DeselectRig".AsLocaleKey();
         color = colorX.Orange;
-        menu3.AddItem(in label2, (Uri)null, in color, OnDeselectRig);
+        menu3.AddItem(in deselectLabel, (Uri)null, in color, OnDeselectRig);
         ContextMenu menu4 = menu;
-        LocaleString label3 = "Tools.Dev.OpenInspector".AsLocaleKey();
+        LocaleString inspectorLabel = "Tools.Dev.OpenInspector".AsLocaleKey();
         Uri icon = OfficialAssets.Graphics.Icons.Tool.InspectorPanel;
         color = default(colorX?);
-        menu4.AddItem(in label3, icon, in color, OpenInspector);
+        menu4.AddItem(in inspectorLabel, icon, in color, OpenInspector);
         FABRIK_Chain fabrikChain = IK_Chain.Target;
         TrigonometricIK trigonometricIK = TrigIK.Target;
         // IK setup is offered only when the rig has no IK yet; trigonometric IK needs exactly
@@ -239,15 +239,15 @@ public partial class RigTool : Tool
         if (fabrikChain == null && trigonometricIK == null)
         {
             ContextMenu menu5 = menu;
-            LocaleString label4 = "Tools.Rig.SetupFABRIK".AsLocaleKey();
+            LocaleString fabrikLabel = "Tools.Rig.SetupFABRIK".AsLocaleKey();
             color = colorX.Purple;
-            menu5.AddItem(in label4, (Uri)null, in color, OnSetupFABRIK);
+            menu5.AddItem(in fabrikLabel, (Uri)null, in color, OnSetupFABRIK);
             if (CurrentRig.Target.Bones.Count == 3)
             {
                 ContextMenu menu6 = menu;
-                LocaleString label5 = "Tools.Rig.SetupTrigIK".AsLocaleKey();
+                LocaleString trigIKLabel = "Tools.Rig.SetupTrigIK".AsLocaleKey();
                 color = colorX.Blue;
-                menu6.AddItem(in label5, (Uri)null, in color, OnSetupTrigIK);
+                menu6.AddItem(in trigIKLabel, (Uri)null, in color, OnSetupTrigIK);
             }
         }
         else if (fabrikChain != null && SelectedBone.Target != null)
@@ -257,25 +257,25 @@ public partial class RigTool : Tool
             if (bone != null && bone.Effector.Target == null)
             {
                 ContextMenu menu7 = menu;
-                LocaleString label6 = "Tools.Rig.AddEffector".AsLocaleKey();
+                LocaleString addEffectorLabel = "Tools.Rig.AddEffector".AsLocaleKey();
                 color = colorX.Green;
-                menu7.AddRefItem(in label6, (Uri)null, in color, OnAddEffector, bone);
+                menu7.AddRefItem(in addEffectorLabel, (Uri)null, in color, OnAddEffector, bone);
             }
             else if (bone != null)
             {
                 ContextMenu menu8 = menu;
-                LocaleString label7 = "Tools.Rig.RemoveEffector".AsLocaleKey();
+                LocaleString removeEffectorLabel = "Tools.Rig.RemoveEffector".AsLocaleKey();
                 color = colorX.Red;
-                menu8.AddRefItem(in label7, (Uri)null, in color, OnRemoveEffector, bone);
+                menu8.AddRefItem(in removeEffectorLabel, (Uri)null, in color, OnRemoveEffector, bone);
             }
         }
 
         if (SelectedBone.Target != null)
         {
             ContextMenu menu9 = menu;
-            LocaleString label8 = "Tools.Rig.DestroyBone".AsLocaleKey();
+            LocaleString destroyBoneLabel = "Tools.Rig.DestroyBone".AsLocaleKey();
             color = colorX.Red;
-            menu9.AddItem(in label8, (Uri)null, in color, OnDestroyBone);
+            menu9.AddItem(in destroyBoneLabel, (Uri)null, in color, OnDestroyBone);
         }
     }
 
