@@ -101,9 +101,9 @@ public abstract class RandomAudioClipPlayerBase : Component
 		// Per-clip value wins; null falls back to the player's value; if both are null the output
 		// keeps its own default.
 		AudioRolloffCurve? value = randomWithWeight.RolloffMode.Value ?? RolloffMode.Value;
-		float? num = randomWithWeight.MinDistance.Value ?? MinDistance.Value;
-		float? num2 = randomWithWeight.MaxDistance.Value ?? MaxDistance.Value;
-		float? num3 = randomWithWeight.DopplerLevel.Value ?? DopplerLevel.Value;
+		float? minDistance = randomWithWeight.MinDistance.Value ?? MinDistance.Value;
+		float? maxDistance = randomWithWeight.MaxDistance.Value ?? MaxDistance.Value;
+		float? dopplerLevel = randomWithWeight.DopplerLevel.Value ?? DopplerLevel.Value;
 		// Volume and speed are drawn uniformly between each clip's min and max.
 		AudioOutput audioOutput = SlotAssets.PlayOneShot(World, point, randomWithWeight.Clip.Target, RandomX.Range(randomWithWeight.MinVolume.Value, randomWithWeight.MaxVolume.Value), randomWithWeight.Spatialize.Value, randomWithWeight.Global.Value, RandomX.Range(randomWithWeight.MinSpeed.Value, randomWithWeight.MaxSpeed.Value), ParentUnder.Target, AudioDistanceSpace.Local, false);
 		audioOutput.SpatialBlend.Value = randomWithWeight.SpatialBlend.Value;
@@ -112,17 +112,17 @@ public abstract class RandomAudioClipPlayerBase : Component
 		{
 			audioOutput.RolloffMode.Value = value.Value;
 		}
-		if (num.HasValue)
+		if (minDistance.HasValue)
 		{
-			audioOutput.MinDistance.Value = num.Value;
+			audioOutput.MinDistance.Value = minDistance.Value;
 		}
-		if (num2.HasValue)
+		if (maxDistance.HasValue)
 		{
-			audioOutput.MaxDistance.Value = num2.Value;
+			audioOutput.MaxDistance.Value = maxDistance.Value;
 		}
-		if (num3.HasValue)
+		if (dopplerLevel.HasValue)
 		{
-			audioOutput.DopplerLevel.Value = num3.Value;
+			audioOutput.DopplerLevel.Value = dopplerLevel.Value;
 		}
 	}
 

@@ -752,8 +752,8 @@ public class ResoniteLinkService(ResoniteLinkHost host, string uniqueSessionId, 
             var arg = callMethod.Arguments[param.Name!];
             switch (arg)
             {
-                case DataValue val:
-                    var engineType = ResoniteLinkTypeMapper.LinkToEngine(val.BoxedValue);
+                case DataValue dataValue:
+                    var engineType = ResoniteLinkTypeMapper.LinkToEngine(dataValue.BoxedValue);
                     args[i] = engineType;
                     break;
                 case Data_Reference reference:
