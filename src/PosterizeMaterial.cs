@@ -62,7 +62,7 @@ public class PosterizeMaterial : SingleShaderUI_StencilMaterial
             writer.SetFloat(_Cull, (float) MaterialHelper.GetCulling(this.Sidedness.Value, this.BlendMode.Value));
         }
         this.UpdateBlendMode(ref writer, this.BlendMode, this.ZWrite, this.RenderQueue);
-        writer.UpdateZTest(_ZTest, (Sync<ZTest>) this.ZTest);
+        writer.UpdateZTest(_ZTest, this.ZTest);
         writer.UpdateFloat(_Levels, Levels);
     }
 }

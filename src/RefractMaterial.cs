@@ -87,7 +87,7 @@ public class RefractMaterial : UI_StencilMaterial
             writer.SetFloat(_Cull, (float) MaterialHelper.GetCulling(this.Sidedness.Value, this.BlendMode.Value));
         }
         this.UpdateBlendMode(ref writer, this.BlendMode, this.ZWrite, this.RenderQueue);
-        writer.UpdateZTest(_ZTest, (Sync<ZTest>) this.ZTest);
+        writer.UpdateZTest(_ZTest, this.ZTest);
         writer.UpdateFloat(_RefractionStrength, this.RefractionStrength);
         writer.UpdateFloat(_DepthBias, this.DepthBias);
         writer.UpdateFloat(_DepthFadeDivisor, this.DepthFadeDivisor);

@@ -160,8 +160,8 @@ namespace FenrefenEngine
       FullBatch fullBatch = World.SyncController.EncodeFullBatch();
       TimeSpan timeSpan = DateTime.UtcNow - utcNow;
       UniLog.Log($"World initial state captured in: {timeSpan}");
-      Connections.GetConnections((IReadOnlyList<User>) newUsersToInitialize, fullBatch.Targets, false);
-      Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) fullBatch, true, true);
+      Connections.GetConnections(newUsersToInitialize, fullBatch.Targets, false);
+      Messages.Outgoing.EnqueueForTransmission(fullBatch, true, true);
       newUsersToInitialize.Clear();
     }
 
@@ -175,7 +175,7 @@ namespace FenrefenEngine
       // then discarded.
       syncThreadInitEvent.WaitOne();
       syncThreadInitEvent.Dispose();
-      syncThreadInitEvent = (AutoResetEvent) null;
+      syncThreadInitEvent = null;
     }
 
     private void SyncLoopRunner()
@@ -293,7 +293,7 @@ namespace FenrefenEngine
     {
       // Takes and clears the pending time in one step. Only the most recently scheduled time is
       // applied, because earlier ones were overwritten.
-      StreamMessage syncWorldTime = Interlocked.Exchange(ref _syncWorldTime, (StreamMessage) null);
+      StreamMessage syncWorldTime = Interlocked.Exchange(ref _syncWorldTime, null);
       if (syncWorldTime == null)
         return;
       World.Time.SyncWorldTime(syncWorldTime.StreamTime, syncWorldTime.SecondsSinceReceived);
@@ -304,7 +304,7 @@ namespace FenrefenEngine
       if (_initialState == null)
         return;
       // If this returns false, _initialState is kept and the load is retried on the next wake-up.
-      if (!ProcessMessage((SyncMessage) _initialState, 0UL))
+      if (!ProcessMessage(_initialState, 0UL))
         return;
       InitialStateLoaded = true;
       World.AssignJoinedLocalUser(Connections.LocalUserID);
@@ -316,10 +316,10 @@ namespace FenrefenEngine
         // Avatar access key setup is deferred to the next world update.
         await default(NextUpdate);
         await CommonAvatarBuilder.SetupAvatarAccessKey(World);
-      }, (IUpdatable) null);
-      _initialState = (FullBatch) null;
+      }, null);
+      _initialState = null;
       _initialStateDecoded.SetResult(true);
-      _initialStateDecoded = (TaskCompletionSource<bool>) null;
+      _initialStateDecoded = null;
 
     }
 
@@ -337,12 +337,12 @@ namespace FenrefenEngine
         CurrentlyProcessingSyncMessage = result;
         if (!ProcessMessage(result, lastDeltaSyncTime))
         {
-          CurrentlyProcessingSyncMessage = (SyncMessage) null;
+          CurrentlyProcessingSyncMessage = null;
           // Pauses processing until the next cycle. The failed message is still queued.
           runMessageProcessing = false;
           return;
         }
-        CurrentlyProcessingSyncMessage = (SyncMessage) null;
+        CurrentlyProcessingSyncMessage = null;
         ++TotalProcessedMessages;
         ++processedCount;
         messagesToProcess.TryDequeue(out SyncMessage dequeued);
@@ -364,8 +364,8 @@ namespace FenrefenEngine
           List<User> targetUsers = Pool.BorrowList<User>();
           // Users awaiting initialization are skipped. They receive a full batch in
           // InitializeNewUsers instead.
-          World.GetOthers((IReadOnlyList<User>) newUsersToInitialize, targetUsers);
-          Connections.GetConnections((IReadOnlyList<User>) targetUsers, deltaBatch.Targets, false);
+          World.GetOthers(newUsersToInitialize, targetUsers);
+          Connections.GetConnections(targetUsers, deltaBatch.Targets, false);
           Pool.Return(ref targetUsers);
         }
         else
@@ -378,7 +378,7 @@ namespace FenrefenEngine
           // tick before confirmation.
           changesToConfirm.Add(World.SyncTick, changesForConfirmation);
         }
-        Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) deltaBatch, true, false);
+        Messages.Outgoing.EnqueueForTransmission(deltaBatch, true, false);
       }
       else
         deltaBatch.Dispose();
@@ -395,10 +395,10 @@ namespace FenrefenEngine
       {
         FullBatch fullBatch = World.SyncController.EncodeFullBatch(releasedDrives, false);
         List<User> targetUsers = Pool.BorrowList<User>();
-        World.GetOthers((IReadOnlyList<User>) newUsersToInitialize, targetUsers);
-        Connections.GetConnections((IReadOnlyList<User>) targetUsers, fullBatch.Targets, false);
+        World.GetOthers(newUsersToInitialize, targetUsers);
+        Connections.GetConnections(targetUsers, fullBatch.Targets, false);
         Pool.Return(ref targetUsers);
-        Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) fullBatch, true, false);
+        Messages.Outgoing.EnqueueForTransmission(fullBatch, true, false);
       }
       Pool.Return<SyncElement>(ref releasedDrives);
     }
@@ -471,7 +471,7 @@ namespace FenrefenEngine
       // Must run before the records are applied. It drops invalid records and collects conflicts
       // to correct.
       ValidateDeltabatchAndRetransmit(deltaBatch);
-      ApplyDataRecords((BinaryMessageBatch) deltaBatch);
+      ApplyDataRecords(deltaBatch);
       if (!World.IsAuthority)
         World.UpdateStateVersion(deltaBatch.SenderStateVersion);
       else
@@ -484,7 +484,7 @@ namespace FenrefenEngine
     {
       if (World.State == World.WorldState.Waiting && !World.IsAuthority)
         World.Time.SyncWorldTime(fullBatch.SenderTime, fullBatch.SecondsSinceReceived);
-      ApplyDataRecords((BinaryMessageBatch) fullBatch);
+      ApplyDataRecords(fullBatch);
       if (!World.IsAuthority)
         World.UpdateStateVersion(fullBatch.SenderStateVersion);
       fullBatch.Dispose();
@@ -529,7 +529,7 @@ namespace FenrefenEngine
       TotalCorrections += confirmBatch.DataRecordCount;
       for (int index = 0; index < confirmBatch.DataRecordCount; ++index)
         World.SyncController.DecodeCorrection(index, confirmBatch);
-      World.UpdateManager.CurrentlyUpdatingUser = (User) null;
+      World.UpdateManager.CurrentlyUpdatingUser = null;
       World.SyncController.ApplyConfirmations(targets, confirmBatch.ConfirmTime);
       Pool.Return(ref targets);
       changesToConfirm.Remove(confirmBatch.ConfirmTime);
@@ -561,25 +561,25 @@ namespace FenrefenEngine
       {
         if (batch.DataRecordCount > 0)
         {
-          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, (IConnection) null, batch);
+          DeltaBatch message = new DeltaBatch(World.StateVersion, World.SyncTick, null, batch);
           message.SetSenderTime(batch.SenderTime);
           List<User> users = Pool.BorrowList<User>();
           users.Add(Connections.GetUser(batch.Sender));
-          users.AddRange((IEnumerable<User>) newUsersToInitialize);
-          World.SwapForOthers((IReadOnlyList<User>) users, null);
-          Connections.GetConnections((IReadOnlyList<User>) users, message.Targets, false);
+          users.AddRange(newUsersToInitialize);
+          World.SwapForOthers(users, null);
+          Connections.GetConnections(users, message.Targets, false);
           Pool.Return(ref users);
-          Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) message, false, false);
+          Messages.Outgoing.EnqueueForTransmission(message, false, false);
         }
         // The sender is always sent a confirmation, even when there are no conflicts. Each
         // conflicting record is sent back fully encoded as a correction.
-        ConfirmationMessage confirmationMessage = new ConfirmationMessage(batch.SenderSyncTick, World.StateVersion, World.SyncTick, (IConnection) null);
+        ConfirmationMessage confirmationMessage = new ConfirmationMessage(batch.SenderSyncTick, World.StateVersion, World.SyncTick, null);
         confirmationMessage.SetSenderTime(World.Time.WorldTime);
         TotalCorrections += conflictingRecords.Count;
         foreach (RefID refId in conflictingRecords)
           World.SyncController.EncodeFull(refId, confirmationMessage);
         confirmationMessage.Targets.Add(batch.Sender);
-        Messages.Outgoing.EnqueueForTransmission((BinaryMessageBatch) confirmationMessage, true, false);
+        Messages.Outgoing.EnqueueForTransmission(confirmationMessage, true, false);
       }
       Pool.Return(ref conflictingRecords);
     }
@@ -621,7 +621,7 @@ namespace FenrefenEngine
       }
       finally
       {
-        World.UpdateManager.CurrentlyUpdatingUser = (User) null;
+        World.UpdateManager.CurrentlyUpdatingUser = null;
       }
     }
 

@@ -74,13 +74,13 @@ namespace FenrefenEngine
     }
 
     // Null or non-convertible values show as 0.
-    private float GetMemberAsFloat() => this.GetMemberValue() is IConvertible memberValue ? memberValue.ToSingle((IFormatProvider) null) : 0.0f;
+    private float GetMemberAsFloat() => this.GetMemberValue() is IConvertible memberValue ? memberValue.ToSingle(null) : 0.0f;
 
     private void SetMemberAsFloat(float value)
     {
       // Converts to the member's actual type. For an int member, 2.6 becomes 3. A value outside
       // that type's range throws.
-      object convertedValue = ((IConvertible) value).ToType(this.Accessor.TargetType, (IFormatProvider) null);
+      object convertedValue = ((IConvertible) value).ToType(this.Accessor.TargetType, null);
       this.SetMemberValue(convertedValue);
     }
   }
