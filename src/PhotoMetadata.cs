@@ -93,12 +93,12 @@ public class PhotoMetadata : AssetMetadata, IItemMetadataSource, IComponent, ICo
         return StartGlobalTask(async delegate
         {
             StaticTexture2D component = Slot.GetComponent<StaticTexture2D>();
-            Uri uRL = component?.URL.Value;
-            if (uRL != null)
+            Uri textureUrl = component?.URL.Value;
+            if (textureUrl != null)
             {
                 // Gathering the asset file can be slow, so it runs off the update thread.
                 await default(ToBackground);
-                string notifyAssetFilePath = await engine.AssetManager.GatherAssetFile(uRL);
+                string notifyAssetFilePath = await engine.AssetManager.GatherAssetFile(textureUrl);
                 if (notifyAssetFilePath != null)
                 {
                     // 360 takes precedence over stereo; a stereo layout of zero counts as mono.

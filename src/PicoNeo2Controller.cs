@@ -139,7 +139,7 @@ public class PicoNeo2Controller : ControllerBase<PicoNeo2ControllerState>, IVibr
 			{
 				if (!(node is LeftRightSelector<bool> leftRightSelector))
 				{
-					if (!(node is LeftRightSelector<float2> leftRightSelector2))
+					if (!(node is LeftRightSelector<float2> axisSelector))
 					{
 						if (node is SumInputs<float> sumInputs && name == "ReleaseStrength")
 						{
@@ -148,7 +148,7 @@ public class PicoNeo2Controller : ControllerBase<PicoNeo2ControllerState>, IVibr
 					}
 					else if (!(name != "AnchorAxis"))
 					{
-						leftRightSelector2.SetNode(Side, InputNode.Analog2D(Side, "Joystick"));
+						axisSelector.SetNode(Side, InputNode.Analog2D(Side, "Joystick"));
 					}
 				}
 				else if (name == "Jump" || name == "Align" || name == "AnchorAction")

@@ -195,9 +195,9 @@ public abstract class ProceduralAssetProvider<A> : AssetProvider<A> where A : As
 			GenerateErrorIndication();
 			return true;
 		}
-		catch (Exception ex2)
+		catch (Exception indicationError)
 		{
-			UniLog.Error($"Exception generating error indication on {this}:\n{ex2}");
+			UniLog.Error($"Exception generating error indication on {this}:\n{indicationError}");
 			return false;
 		}
 	}

@@ -41,17 +41,17 @@ public partial class QuadBrushTool : PointBrushTool
 			// The 0.333 factor slows the sine, so one full swing from min to max rotation and back
 			// takes about 18.9 seconds (2π / 0.333).
 			float t = MathX.Pack(MathX.Sin((float)base.Time.WorldTime * 0.333f));
-			float3 minS = MinRotation;
-			float3 maxS = MaxRotation;
-			float3 inS = MathX.Lerp(in minS, in maxS, t);
-			value = floatQ.Euler(in inS);
+			float3 minEuler = MinRotation;
+			float3 maxEuler = MaxRotation;
+			float3 euler = MathX.Lerp(in minEuler, in maxEuler, t);
+			value = floatQ.Euler(in euler);
 		}
 		else
 		{
-			float3 minS2 = MinRotation;
-			float3 maxS2 = MaxRotation;
-			float3 inS2 = RandomX.Range(in minS2, in maxS2);
-			value = floatQ.Euler(in inS2);
+			float3 minEuler = MinRotation;
+			float3 maxEuler = MaxRotation;
+			float3 euler = RandomX.Range(in minEuler, in maxEuler);
+			value = floatQ.Euler(in euler);
 		}
 		// The Euler limits are read in RotationSpace, which is the tool's own slot unless it is
 		// changed.

@@ -199,10 +199,10 @@ public static class RadiantUI_Constants
 	/// </summary>
 	public static colorX GetTintedButton(colorX tint)
 	{
-		colorX colorX2 = BUTTON_COLOR;
+		colorX baseColor = BUTTON_COLOR;
 		// With BUTTON_COLOR red channel 0x2b (about 0.169) and a tint red of 1.0, the result red
 		// is 0.169 + 0.1 * (1.0 - 0.169), about 0.252.
-		return MathX.LerpUnclamped(ref colorX2, ref tint, 0.1f);
+		return MathX.LerpUnclamped(ref baseColor, ref tint, 0.1f);
 	}
 
 	/// <summary>
@@ -211,8 +211,8 @@ public static class RadiantUI_Constants
 	/// </summary>
 	public static colorX GetTintedText(colorX tint)
 	{
-		colorX colorX2 = TEXT_COLOR;
-		return MathX.LerpUnclamped(ref colorX2, ref tint, 0.1f);
+		colorX baseColor = TEXT_COLOR;
+		return MathX.LerpUnclamped(ref baseColor, ref tint, 0.1f);
 	}
 
 	/// <summary>

@@ -382,11 +382,11 @@ public partial class RigTool : Tool
             // Looked up before any removal, so children can be re-linked to the chain entry of the
             // grandparent.
             FABRIK_Chain.ChainBone parentChainBone = target.Bones.FirstOrDefault((FABRIK_Chain.ChainBone b) => b.Bone.Target == parentBone);
-            foreach (FABRIK_Chain.ChainBone bone2 in target.Bones)
+            foreach (FABRIK_Chain.ChainBone chainBone in target.Bones)
             {
-                if (bone2.ParentBone.Target?.Bone.Target == bone)
+                if (chainBone.ParentBone.Target?.Bone.Target == bone)
                 {
-                    bone2.ParentBone.Target = parentChainBone;
+                    chainBone.ParentBone.Target = parentChainBone;
                 }
             }
 
