@@ -101,12 +101,12 @@ public class RefractMaterial : UI_StencilMaterial
         // This runs once loading completes. For data saved under type version 0, these two values
         // overwrite both the loaded values and the OnAwake defaults. Data at version 1 or later
         // keeps what was stored.
-        control.OnLoaded((Worker) this, (Action) (() =>
+        control.OnLoaded(this, () =>
     {
       if (control.GetTypeVersion(this.GetType()) >= 1)
         return;
       this.DepthFadeDivisor.Value = 1E-06f;
       this.DepthBias.Value = 1f;
-    }));
+    });
     }
 }

@@ -52,7 +52,7 @@ namespace FenrefenEngine
       ui.Style.FlexibleWidth = 100f;
       // The slider starts with a 0 to 1 range until Min and Max are set.
       this._slider.Target = ui.Slider(24f, 0f, 0f, 1f, false);
-      this._sliderValue.Target = (IField<float>) this._slider.Target.Value;
+      this._sliderValue.Target = this._slider.Target.Value;
       ui.Style.FlexibleWidth = -1f;
       ui.Style.MinWidth = 48f;
       // The text field edits the same target and path, so slider and text stay in sync through the
