@@ -18,7 +18,7 @@ public static class ReferenceCopyExtensions
 		ReferenceCopy<T> referenceCopy;
 		if (searchForDuplicate)
 		{
-			referenceCopy = slot.GetComponentOrAttach((Predicate<ReferenceCopy<T>>)((ReferenceCopy<T> c) => c.Target.Target == reference));
+			referenceCopy = slot.GetComponentOrAttach((ReferenceCopy<T> c) => c.Target.Target == reference);
 		}
 		else
 		{
@@ -46,7 +46,7 @@ public static class ReferenceCopyExtensions
 		ReferenceCast<I, O> referenceCast;
 		if (searchForDuplicate)
 		{
-			referenceCast = slot.GetComponentOrAttach((Predicate<ReferenceCast<I, O>>)((ReferenceCast<I, O> c) => c.Target.Target == reference));
+			referenceCast = slot.GetComponentOrAttach((ReferenceCast<I, O> c) => c.Target.Target == reference);
 		}
 		else
 		{
@@ -79,7 +79,7 @@ public static class ReferenceCopyExtensions
 		ReferenceCast<T, IAssetProvider<A>> referenceCast;
 		if (searchForDuplicate)
 		{
-			referenceCast = slot.GetComponentOrAttach((Predicate<ReferenceCast<T, IAssetProvider<A>>>)((ReferenceCast<T, IAssetProvider<A>> c) => c.Target.Target == reference));
+			referenceCast = slot.GetComponentOrAttach((ReferenceCast<T, IAssetProvider<A>> c) => c.Target.Target == reference);
 		}
 		else
 		{
@@ -111,7 +111,7 @@ public static class ReferenceCopyExtensions
 		ReferenceCopy<IAssetProvider<A>> referenceCopy;
 		if (searchForDuplicate)
 		{
-			referenceCopy = slot.GetComponentOrAttach((Predicate<ReferenceCopy<IAssetProvider<A>>>)((ReferenceCopy<IAssetProvider<A>> c) => c.Target.Target == reference));
+			referenceCopy = slot.GetComponentOrAttach((ReferenceCopy<IAssetProvider<A>> c) => c.Target.Target == reference);
 		}
 		else
 		{
