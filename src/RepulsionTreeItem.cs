@@ -80,12 +80,12 @@ namespace FenrefenEngine
                 }
                 this._parent = null;
                 // The search starts at the parent slot, so this item cannot become its own parent.
-                IRepulsionTreeNode componentInParents = this.Slot.Parent.GetComponentInParents<IRepulsionTreeNode>((IRepulsionTreeNode c) => true, true, false);
-                if (componentInParents != null)
+                IRepulsionTreeNode parentNode = this.Slot.Parent.GetComponentInParents<IRepulsionTreeNode>((IRepulsionTreeNode c) => true, true, false);
+                if (parentNode != null)
                 {
-                    componentInParents.RegisterRepulsionChild(this);
+                    parentNode.RegisterRepulsionChild(this);
                 }
-                this._parent = componentInParents;
+                this._parent = parentNode;
             }
         }
         // Only unlinks from the parent. Children keep their link to this item.

@@ -53,10 +53,10 @@ namespace FenrefenEngine
         private void CleanupBoneColliders(IButton button, ButtonEventData eventData)
         {
             button.Enabled = false;
-            foreach (CapsuleCollider componentsInChildren in base.Slot.GetComponentsInChildren<CapsuleCollider>())
+            foreach (CapsuleCollider capsuleCollider in base.Slot.GetComponentsInChildren<CapsuleCollider>())
             {
-                Slot slot = componentsInChildren.Slot;
-                componentsInChildren.Destroy();
+                Slot slot = capsuleCollider.Slot;
+                capsuleCollider.Destroy();
                 // A slot is removed only when the collider was its last content and it is not
                 // listed as a bone, so bones and slots holding other data survive.
                 if (slot.ComponentCount == 0 && slot.ChildrenCount == 0 && !Bones.Contains(slot))
@@ -114,11 +114,11 @@ namespace FenrefenEngine
             if (Bones.All((Slot s) => s == null))
             {
                 this.Bones.Clear();
-                foreach (SkinnedMeshRenderer componentsInChildren in this.Slot.GetComponentsInChildren<SkinnedMeshRenderer>())
+                foreach (SkinnedMeshRenderer renderer in this.Slot.GetComponentsInChildren<SkinnedMeshRenderer>())
                 {
                     // AddRangeUnique keeps a bone shared by several renderers from being listed
                     // twice.
-                    Bones.AddRangeUnique(componentsInChildren.Bones);
+                    Bones.AddRangeUnique(renderer.Bones);
                 }
             }
         }
@@ -139,12 +139,12 @@ namespace FenrefenEngine
     {
         public static Rig GenerateRigFromHierarchy(this Slot slot)
         {
-            Rig component = slot.AttachComponent<Rig>();
-            foreach (SkinnedMeshRenderer componentsInChildren in slot.GetComponentsInChildren<SkinnedMeshRenderer>())
+            Rig rig = slot.AttachComponent<Rig>();
+            foreach (SkinnedMeshRenderer renderer in slot.GetComponentsInChildren<SkinnedMeshRenderer>())
             {
-                component.Bones.AddRangeUnique(componentsInChildren.Bones);
+                rig.Bones.AddRangeUnique(renderer.Bones);
             }
-            return component;
+            return rig;
         }
 
         /// <summary>
@@ -185,15 +185,15 @@ namespace FenrefenEngine
         /// </summary>
         public static Slot GetBone(this Slot slot)
         {
-            Rig componentInParents = slot.GetComponentInParents<Rig>();
-            if (componentInParents == null)
+            Rig rig = slot.GetComponentInParents<Rig>();
+            if (rig == null)
             {
                 return null;
             }
             Slot current = slot;
             while (!current.IsRootSlot)
             {
-                if (componentInParents.IsBone(current))
+                if (rig.IsBone(current))
                 {
                     return current;
                 }

@@ -136,11 +136,11 @@ public partial class RigTool : Tool
             return;
         }
 
-        RigBoneProxy componentInParents = hit.Value.Collider.Slot.GetComponentInParents<RigBoneProxy>();
+        RigBoneProxy boneProxy = hit.Value.Collider.Slot.GetComponentInParents<RigBoneProxy>();
         // Bones belonging to another rig are ignored so the selection never crosses rigs.
-        if (!(componentInParents == null) && !(componentInParents.Rig.Target != CurrentRig.Target))
+        if (!(boneProxy == null) && !(boneProxy.Rig.Target != CurrentRig.Target))
         {
-            SelectBone(componentInParents);
+            SelectBone(boneProxy);
         }
     }
 
@@ -199,10 +199,10 @@ public partial class RigTool : Tool
     // Recursive walk; parent is null at a root, so a root proxy gets no parent bone.
     private void InstrumentBoneHierarchy(Rig targetRig, BoneNode node)
     {
-        RigBoneProxy componentOrAttach = node.bone.GetComponentOrAttach<RigBoneProxy>();
-        componentOrAttach.Rig.Target = targetRig;
-        componentOrAttach.ParentBone.Target = node.parent?.bone;
-        componentOrAttach.VisualColor = colorX.Cyan;
+        RigBoneProxy boneProxy = node.bone.GetComponentOrAttach<RigBoneProxy>();
+        boneProxy.Rig.Target = targetRig;
+        boneProxy.ParentBone.Target = node.parent?.bone;
+        boneProxy.VisualColor = colorX.Cyan;
         if (node.children != null)
         {
             foreach (BoneNode child in node.children)

@@ -92,8 +92,8 @@ public static partial class ProtoFluxVisualHelper
 
 	public static void UnpackNodes(this Slot root)
 	{
-		var componentsInChildren = root.GetComponentsInChildren<ProtoFluxNode>();
-		foreach (ProtoFluxNode node in componentsInChildren)
+		var nodes = root.GetComponentsInChildren<ProtoFluxNode>();
+		foreach (ProtoFluxNode node in nodes)
 		{
 			node.EnsureVisual();
 		}
