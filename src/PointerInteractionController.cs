@@ -136,10 +136,10 @@ public partial class PointerInteractionController : UserRootComponent, IInputUpd
 	// just moved into a slot, has its source returned.
 	private void ProcessPassthroughPointers()
 	{
-		HashSet<Pointer> hashSet = Pool.BorrowHashSet<Pointer>();
+		HashSet<Pointer> undrivenPointers = Pool.BorrowHashSet<Pointer>();
 		foreach (KeyValuePair<Pointer, RelayTouchSource> activeTouchSource in _activeTouchSources)
 		{
-			hashSet.Add(activeTouchSource.Key);
+			undrivenPointers.Add(activeTouchSource.Key);
 		}
 		TryClearPointer(ref _primary);
 		TryClearPointer(ref _secondary);
@@ -156,14 +156,14 @@ public partial class PointerInteractionController : UserRootComponent, IInputUpd
 				continue;
 			}
 			UpdatePointer(passthroughPointer.pointer, passthroughPointer.axisMovement);
-			hashSet.Remove(passthroughPointer.pointer);
+			undrivenPointers.Remove(passthroughPointer.pointer);
 		}
-		foreach (Pointer item in hashSet)
+		foreach (Pointer undrivenPointer in undrivenPointers)
 		{
-			ReturnTouchSource(_activeTouchSources[item]);
-			_activeTouchSources.Remove(item);
+			ReturnTouchSource(_activeTouchSources[undrivenPointer]);
+			_activeTouchSources.Remove(undrivenPointer);
 		}
-		Pool.Return(ref hashSet);
+		Pool.Return(ref undrivenPointers);
 	}
 
 	// A reused source keeps its PointerData entry, so the getters always find a key for it.

@@ -95,11 +95,11 @@ namespace FenrefenEngine
                 {
                     continue;
                 }
-                Dictionary<string, int> dictionary = new Dictionary<string, int>();
+                Dictionary<string, int> sourceIndices = new Dictionary<string, int>();
                 for (int i = 0; i < closestRenderer.BlendShapeWeights.Count; i++)
                 {
                     // Duplicate blend shape names in the source mesh make Add throw.
-                    dictionary.Add(closestRenderer.BlendShapeName(i), i);
+                    sourceIndices.Add(closestRenderer.BlendShapeName(i), i);
                 }
                 // Reorders the target blend-shape weights toward the source order: a slot is
                 // inserted when the source index is further ahead, and a name missing from the
@@ -108,7 +108,7 @@ namespace FenrefenEngine
                 for (int weightIndex = 0, nameIndex = 0; weightIndex < targetRenderer.BlendShapeWeights.Count; weightIndex++, nameIndex++)
                 {
                     string key = targetRenderer.BlendShapeName(nameIndex);
-                    if (dictionary.TryGetValue(key, out var sourceIndex))
+                    if (sourceIndices.TryGetValue(key, out var sourceIndex))
                     {
                         if (sourceIndex > weightIndex)
                         {

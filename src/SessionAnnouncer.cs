@@ -72,35 +72,35 @@ public class SessionAnnouncer
 
 	internal void Update()
 	{
-		List<World> list = Pool.BorrowList<World>();
-		HashSet<World> hashSet = Pool.BorrowHashSet<World>();
+		List<World> worlds = Pool.BorrowList<World>();
+		HashSet<World> closedWorlds = Pool.BorrowHashSet<World>();
 		foreach (KeyValuePair<World, SessionData> datum in worldData)
 		{
-			hashSet.Add(datum.Key);
+			closedWorlds.Add(datum.Key);
 		}
 
-		Engine.WorldManager.GetWorlds(list);
-		foreach (World item in list)
+		Engine.WorldManager.GetWorlds(worlds);
+		foreach (World world in worlds)
 		{
-			// Worlds that are not running are left in hashSet, so they are withdrawn below as if
+			// Worlds that are not running are left in closedWorlds, so they are withdrawn below as if
 			// closed.
-			if (item.IsDestroyed || item.IsDisposed || item.State != World.WorldState.Running)
+			if (world.IsDestroyed || world.IsDisposed || world.State != World.WorldState.Running)
 			{
 				continue;
 			}
 
-			hashSet.Remove(item);
-			if (!worldData.TryGetValue(item, out var value))
+			closedWorlds.Remove(world);
+			if (!worldData.TryGetValue(world, out var sessionData))
 			{
-				value = new SessionData(this, item);
-				worldData.Add(item, value);
+				sessionData = new SessionData(this, world);
+				worldData.Add(world, sessionData);
 			}
 
-			value.Update();
+			sessionData.Update();
 		}
 
-		Pool.Return(ref list);
-		foreach (World closedWorld in hashSet)
+		Pool.Return(ref worlds);
+		foreach (World closedWorld in closedWorlds)
 		{
 			// Worlds still in the set were closed or stopped running. Their announcements are
 			// withdrawn and their data dropped.
@@ -108,7 +108,7 @@ public class SessionAnnouncer
 			worldData.Remove(closedWorld);
 		}
 
-		Pool.Return(ref hashSet);
+		Pool.Return(ref closedWorlds);
 		ProcessPublicAnnoucements();
 	}
 

@@ -77,11 +77,11 @@ public class SettingManager : Component
 	// creates and registers defaults for types that have none.
 	private void RecomputeSettings()
 	{
-		Dictionary<Type, SettingComponent> dictionary = Pool.BorrowDictionary<Type, SettingComponent>();
-		List<SettingSwitchValue> list = Pool.BorrowList<SettingSwitchValue>();
-		CollectSettingsRecursive(base.Slot, dictionary, list);
-		Pool.Return(ref list);
-		foreach (KeyValuePair<Type, SettingComponent> item in dictionary)
+		Dictionary<Type, SettingComponent> settings = Pool.BorrowDictionary<Type, SettingComponent>();
+		List<SettingSwitchValue> switchValues = Pool.BorrowList<SettingSwitchValue>();
+		CollectSettingsRecursive(base.Slot, settings, switchValues);
+		Pool.Return(ref switchValues);
+		foreach (KeyValuePair<Type, SettingComponent> item in settings)
 		{
 			item.Value.RegisterAsActive();
 		}
@@ -89,7 +89,7 @@ public class SettingManager : Component
 		Settings.GetSettingTypes(settingTypes);
 		foreach (Type settingType in settingTypes)
 		{
-			if (!dictionary.ContainsKey(settingType))
+			if (!settings.ContainsKey(settingType))
 			{
 				List<SettingSwitchValue> defaultSwitches = null;
 				// A setting type may supply a public static GetDefaultSettingSwitches(World) so
@@ -103,7 +103,7 @@ public class SettingManager : Component
 				AddSettingComponent(settingType, defaultSwitches).RegisterAsActive();
 			}
 		}
-		Pool.Return(ref dictionary);
+		Pool.Return(ref settings);
 	}
 
 	private Slot GetRoot(List<SettingSwitchValue> switches)
@@ -155,13 +155,13 @@ public class SettingManager : Component
 	// given switches, so the result is never null.
 	public S GetSetting<S>(List<SettingSwitchValue> matchSwitchValues = null) where S : SettingComponent, new()
 	{
-		Dictionary<Type, SettingComponent> dictionary = Pool.BorrowDictionary<Type, SettingComponent>();
+		Dictionary<Type, SettingComponent> settings = Pool.BorrowDictionary<Type, SettingComponent>();
 		try
 		{
-			List<SettingSwitchValue> list = Pool.BorrowList<SettingSwitchValue>();
-			CollectSettingsRecursive(base.Slot, dictionary, list, matchSwitchValues);
-			Pool.Return(ref list);
-			foreach (KeyValuePair<Type, SettingComponent> item in dictionary)
+			List<SettingSwitchValue> switchValues = Pool.BorrowList<SettingSwitchValue>();
+			CollectSettingsRecursive(base.Slot, settings, switchValues, matchSwitchValues);
+			Pool.Return(ref switchValues);
+			foreach (KeyValuePair<Type, SettingComponent> item in settings)
 			{
 				if (item.Value is S result)
 				{
@@ -171,7 +171,7 @@ public class SettingManager : Component
 		}
 		finally
 		{
-			Pool.Return(ref dictionary);
+			Pool.Return(ref settings);
 		}
 		return AddSettingComponent<S>(matchSwitchValues);
 	}

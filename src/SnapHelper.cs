@@ -13,12 +13,12 @@ public static class SnapHelper
 	/// </summary>
 	public static float3? GetBestSnapPoint(World world, float3 globalPoint, float checkRadius, out IPointSnappable snappable, Predicate<IPointSnappable> snappableFilter = null)
 	{
-		List<ICollider> list = Pool.BorrowList<ICollider>();
-		world.Physics.SphereOverlap(in globalPoint, checkRadius, list);
+		List<ICollider> colliders = Pool.BorrowList<ICollider>();
+		world.Physics.SphereOverlap(in globalPoint, checkRadius, colliders);
 		float3? result = null;
 		float bestDistance = float.MaxValue;
 		snappable = null;
-		foreach (ICollider collider in list)
+		foreach (ICollider collider in colliders)
 		{
 			if (!(collider.Slot.GetComponentInParentsOrChildren<IPointSnappable>((IPointSnappable s) => s.Enabled) is IPointSnappable item) || (snappableFilter != null && !snappableFilter(item)))
 			{
@@ -38,7 +38,7 @@ public static class SnapHelper
 				}
 			}
 		}
-		Pool.Return(ref list);
+		Pool.Return(ref colliders);
 		return result;
 	}
 }
