@@ -50,15 +50,15 @@ public class NumericUserOverrideGather<T> : ValueUserOverride<T>
 		T maxValue = Coder<T>.MinValue;
 		T total = Coder<T>.Default;
 		int userCount = 0;
-		foreach (User allUser in World.AllUsers)
+		foreach (User worldUser in World.AllUsers)
 		{
 			// A user is skipped only when ExcludeHeadless is set and the user is both the host and
 			// headless.
-			if (!ExcludeHeadless || !allUser.IsHost || allUser.HeadDevice != HeadOutputDevice.Headless)
+			if (!ExcludeHeadless || !worldUser.IsHost || worldUser.HeadDevice != HeadOutputDevice.Headless)
 			{
 				// cache is false so that gathering over all users does not replace the cached
 				// override of the local user.
-				ValueOverrideBase<T>.Override overrideForUser = GetOverrideForUser(allUser, cache: false);
+				ValueOverrideBase<T>.Override overrideForUser = GetOverrideForUser(worldUser, cache: false);
 				T userValue = ((overrideForUser != null) ? overrideForUser.Value.Value : Default.Value);
 				minValue = Coder<T>.Min(minValue, userValue);
 				maxValue = Coder<T>.Max(maxValue, userValue);

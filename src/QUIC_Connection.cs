@@ -131,9 +131,9 @@ public class QUIC_Connection : IConnection, IDisposable
 
 	private void OnDatagramReceived(QuicConnection sender, ReadOnlySpan<byte> buffer)
 	{
-		byte[] array = NetworkManager.GetArray(buffer.Length);
-		buffer.CopyTo(array);
-		RawInMessage rawMessage = new RawInMessage(this, array, 0, buffer.Length, NetworkManager.ReturnArray, array);
+		byte[] datagram = NetworkManager.GetArray(buffer.Length);
+		buffer.CopyTo(datagram);
+		RawInMessage rawMessage = new RawInMessage(this, datagram, 0, buffer.Length, NetworkManager.ReturnArray, datagram);
 		_receivedDatagrams++;
 		this.NewData(rawMessage);
 	}

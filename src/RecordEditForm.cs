@@ -171,8 +171,8 @@ public class RecordEditForm : Component
             if (!string.IsNullOrWhiteSpace(_tags.Target.TargetString))
             {
                 record.Tags = new HashSet<string>();
-                string[] array = _tags.Target.TargetString.Split(',');
-                foreach (string tag in array)
+                string[] tagParts = _tags.Target.TargetString.Split(',');
+                foreach (string tag in tagParts)
                 {
                     string trimmedTag = tag.Trim();
                     if (trimmedTag.Length > 0)

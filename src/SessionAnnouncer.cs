@@ -74,9 +74,9 @@ public class SessionAnnouncer
 	{
 		List<World> worlds = Pool.BorrowList<World>();
 		HashSet<World> closedWorlds = Pool.BorrowHashSet<World>();
-		foreach (KeyValuePair<World, SessionData> datum in worldData)
+		foreach (KeyValuePair<World, SessionData> entry in worldData)
 		{
-			closedWorlds.Add(datum.Key);
+			closedWorlds.Add(entry.Key);
 		}
 
 		Engine.WorldManager.GetWorlds(worlds);
@@ -150,16 +150,16 @@ public class SessionAnnouncer
 
 	internal async Task Exit()
 	{
-		List<Task> list = new List<Task>();
-		foreach (KeyValuePair<World, SessionData> datum in worldData)
+		List<Task> tasks = new List<Task>();
+		foreach (KeyValuePair<World, SessionData> entry in worldData)
 		{
-			list.Add(datum.Value.Remove());
+			tasks.Add(entry.Value.Remove());
 		}
 
 		// Each Remove queues its public removal before its first await, so this batch already
 		// contains those removals.
-		list.Add(ProcessPublicAnnoucements());
-		await Task.WhenAll(list).ConfigureAwait(continueOnCapturedContext: false);
+		tasks.Add(ProcessPublicAnnoucements());
+		await Task.WhenAll(tasks).ConfigureAwait(continueOnCapturedContext: false);
 	}
 
 	internal void SchedulePublicAnnoucement(SessionInfo info)

@@ -12,9 +12,9 @@ public class SessionCaptureThumbnailSource : CaptureThumbnailSource, ISessionThu
 			// Weight is one over the summed head distances of all users, so heads at 2 and 3 give
 			// 1/5 = 0.2.
 			float totalDistance = 0f;
-			foreach (User allUser in World.AllUsers)
+			foreach (User user in World.AllUsers)
 			{
-				UserRoot root = allUser.Root;
+				UserRoot root = user.Root;
 				if (root != null)
 				{
 					totalDistance += MathX.Distance(Slot.GlobalPosition, root.HeadPosition);
