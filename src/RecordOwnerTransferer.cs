@@ -99,9 +99,9 @@ public class RecordOwnerTransferer : RecursiveRecordProcessor
 		lock (_transferedRecords)
 		{
 			string leftPart = source.GetLeftPart(UriPartial.Path);
-			if (_transferedRecords.TryGetValue(leftPart, out var value))
+			if (_transferedRecords.TryGetValue(leftPart, out var transferredPath))
 			{
-				return new Uri(value + source.Query);
+				return new Uri(transferredPath + source.Query);
 			}
 		}
 
@@ -118,10 +118,10 @@ public class RecordOwnerTransferer : RecursiveRecordProcessor
 		lock (_transferedRecords)
 		{
 			string leftPart = source.GetLeftPart(UriPartial.Path);
-			if (_transferedRecords.TryGetValue(leftPart, out var value))
+			if (_transferedRecords.TryGetValue(leftPart, out var transferredPath))
 			{
 				isAlreadyTransfered = true;
-				return new Uri(value + source.Query);
+				return new Uri(transferredPath + source.Query);
 			}
 			isAlreadyTransfered = false;
 			

@@ -29,9 +29,9 @@ namespace FenrefenEngine
             {
                 lock (_lock)
                 {
-                    if (_assetsById.TryGetValue(assetId, out var value))
+                    if (_assetsById.TryGetValue(assetId, out var asset))
                     {
-                        return value;
+                        return asset;
                     }
                 }
                 throw new System.ArgumentException($"There is no asset of type {typeof(A)} with AssetID {assetId}");
@@ -47,9 +47,9 @@ namespace FenrefenEngine
         {
             lock (_lock)
             {
-                if (_assetsById.TryGetValue(assetId, out var value))
+                if (_assetsById.TryGetValue(assetId, out var asset))
                 {
-                    return value;
+                    return asset;
                 }
             }
             return null;

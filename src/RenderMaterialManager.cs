@@ -52,11 +52,11 @@ public class RenderMaterialManager
 				provider.PropertyInitializationComplete();
 				return;
 			}
-			if (!propertyInitializations.TryGetValue(type, out var value))
+			if (!propertyInitializations.TryGetValue(type, out var initHandler))
 			{
 				int requestId = Interlocked.Increment(ref initRequestId);
 				List<MaterialProperty> materialProperties = provider.GetMaterialProperties();
-				value = new MaterialPropertyInitHandler(type, materialProperties);
+				initHandler = new MaterialPropertyInitHandler(type, materialProperties);
 				MaterialPropertyIdRequest materialPropertyIdRequest = new MaterialPropertyIdRequest
 				{
 					requestId = requestId,
@@ -64,14 +64,14 @@ public class RenderMaterialManager
 				};
 				// The handler must be in both maps before the request goes out, or a fast reply
 				// could find no entry for its requestId.
-				propertyInitializations.Add(type, value);
+				propertyInitializations.Add(type, initHandler);
 				lock (propertyInitByRequestId)
 				{
-					propertyInitByRequestId.Add(requestId, value);
+					propertyInitByRequestId.Add(requestId, initHandler);
 				}
 				RenderSystem.SendMaterialPropertyIdRequest(materialPropertyIdRequest);
 			}
-			value.RegisterRequester(provider);
+			initHandler.RegisterRequester(provider);
 		}
 	}
 

@@ -43,9 +43,9 @@ namespace FenrefenEngine
             {
                 if (item?.Name != null)
                 {
-                    if (newSlots.TryGetValue(item.Name, out var value))
+                    if (newSlots.TryGetValue(item.Name, out var newSlot))
                     {
-                        translatedBones.Add(item, value);
+                        translatedBones.Add(item, newSlot);
                         continue;
                     }
                     slots.Add(item);
@@ -79,12 +79,12 @@ namespace FenrefenEngine
             // translatedBones below never throws for a source rig bone.
             foreach (Slot leftoverBone in slots)
             {
-                Slot value = Transplant(leftoverBone, source.Slot, translatedBones);
-                if (value == null)
+                Slot transplanted = Transplant(leftoverBone, source.Slot, translatedBones);
+                if (transplanted == null)
                 {
                     UniLog.Warning("Could not transplant source bone: " + leftoverBone);
                 }
-                translatedBones.Add(leftoverBone, value);
+                translatedBones.Add(leftoverBone, transplanted);
             }
 
             

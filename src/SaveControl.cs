@@ -97,13 +97,13 @@ public class SaveControl
 			return new DataTreeValue(-1);
 		}
 		// Each distinct Type or name is stored once. For example, saving A, B, A gives 0, 1, 0.
-		if (!typeToIndex.TryGetValue(type, out var value))
+		if (!typeToIndex.TryGetValue(type, out var index))
 		{
-			value = types.Count;
+			index = types.Count;
 			types.Add(new TypeData(type, null));
-			typeToIndex.Add(type, value);
+			typeToIndex.Add(type, index);
 		}
-		return new DataTreeValue(value);
+		return new DataTreeValue(index);
 	}
 
 	public DataTreeValue SaveType(string typename)
@@ -114,13 +114,13 @@ public class SaveControl
 		}
 		// Names are indexed separately from Type objects, so a name and a Type for the same class
 		// can take two slots.
-		if (!typenameToIndex.TryGetValue(typename, out var value))
+		if (!typenameToIndex.TryGetValue(typename, out var index))
 		{
-			value = types.Count;
+			index = types.Count;
 			types.Add(new TypeData(null, typename));
-			typenameToIndex.Add(typename, value);
+			typenameToIndex.Add(typename, index);
 		}
-		return new DataTreeValue(value);
+		return new DataTreeValue(index);
 	}
 
 	public void RegisterTypeVersion(Type type, int version)

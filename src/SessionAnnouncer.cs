@@ -62,9 +62,9 @@ public class SessionAnnouncer
 
 	public SessionInfo GetSessionInfo(World world)
 	{
-		if (worldData.TryGetValue(world, out var value))
+		if (worldData.TryGetValue(world, out var sessionData))
 		{
-			return value.Info;
+			return sessionData.Info;
 		}
 
 		return null;

@@ -30,11 +30,11 @@ public abstract class SettingComponent : Component
 	/// </summary>
 	public bool IsSubcategoryPublic(string subcategory)
 	{
-		if (_collectionData == null || !_collectionData.TryGetValue(subcategory, out var value))
+		if (_collectionData == null || !_collectionData.TryGetValue(subcategory, out var collectionData))
 		{
 			return false;
 		}
-		return value.isPublic;
+		return collectionData.isPublic;
 	}
 
 	/// <summary>

@@ -526,9 +526,9 @@ public class SettingsDataFeed : Component, IDataFeedComponent, IDataFeed
 	{
 		lock (_subcategoryListeners)
 		{
-			if (_subcategoryListeners.TryGetValue(handler, out var value))
+			if (_subcategoryListeners.TryGetValue(handler, out var listener))
 			{
-				Settings.UnregisterSubcategoryChanges((SettingSubcategoryUpdateHandler<T>)value.wrapper, subcategory);
+				Settings.UnregisterSubcategoryChanges((SettingSubcategoryUpdateHandler<T>)listener.wrapper, subcategory);
 				_subcategoryListeners.Remove(handler);
 			}
 		}

@@ -31,13 +31,13 @@ internal class ProtoFluxBuildContext
 			return null;
 		}
 		// Each proxy gets one manager per build, so repeated references share one Global.
-		if (!_mappedGlobals.TryGetValue(proxy, out var value))
+		if (!_mappedGlobals.TryGetValue(proxy, out var globalManager))
 		{
-			value = proxy.SetupProxyManager(group, runtime);
-			_mappedGlobals.Add(proxy, value);
-			_managers.Add(value);
+			globalManager = proxy.SetupProxyManager(group, runtime);
+			_mappedGlobals.Add(proxy, globalManager);
+			_managers.Add(globalManager);
 		}
-		return value.Global;
+		return globalManager.Global;
 	}
 
 	public IGlobalValue[] GetGlobalsMap()
