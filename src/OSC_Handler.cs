@@ -57,9 +57,9 @@ public abstract class OSC_Handler : Component
                 return;
             }
             {
-                foreach (OSC_ValueHandler item in handlers)
+                foreach (OSC_ValueHandler handler in handlers)
                 {
-                    item.SetValue(value);
+                    handler.SetValue(value);
                 }
                 return;
             }

@@ -91,9 +91,9 @@ public class OSC_ReceiverHandler : IDisposable
     {
         if (packet is OscBundle oscBundle)
         {
-            foreach (OscPacket item in oscBundle)
+            foreach (OscPacket bundledPacket in oscBundle)
             {
-                ProcessPacket(item);
+                ProcessPacket(bundledPacket);
             }
             return;
         }

@@ -32,9 +32,9 @@ public class ReferenceDriveReceiver<T> : Component, IUIGrabReceiver, IReferenceD
 		{
 			return false;
 		}
-		foreach (IGrabbable item in items)
+		foreach (IGrabbable grabbable in items)
 		{
-			foreach (IReferenceSource referenceSource in item.Slot.GetComponentsInChildren<IReferenceSource>())
+			foreach (IReferenceSource referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>())
 			{
 				// The first matching source in any grabbed item wins; the rest are not examined.
 				if (referenceSource.UntypedReference is SyncRef<T> sourceRef)

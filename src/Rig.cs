@@ -83,18 +83,18 @@ namespace FenrefenEngine
         public void GenerateDebugSkeleton(IAssetProvider<Material> material = null, float radius = 0.01f)
         {
             this.ClearDebugSkeleton();
-            foreach (BoneNode item in GenerateBoneHierarchies())
+            foreach (BoneNode hierarchy in GenerateBoneHierarchies())
             {
-                GenerateDebugVisual(item, material, radius);
+                GenerateDebugVisual(hierarchy, material, radius);
             }
         }
 
         // Only direct children of each hierarchy root that carry the debug tag are removed.
         public void ClearDebugSkeleton()
         {
-            foreach (BoneNode item in GenerateBoneHierarchies())
+            foreach (BoneNode hierarchy in GenerateBoneHierarchies())
             {
-                ClearDebugSkeleton(item.bone);
+                ClearDebugSkeleton(hierarchy.bone);
             }
         }
 

@@ -21,17 +21,17 @@ namespace FenrefenEngine
             // are only logged.
             Dictionary<string, Slot> newSlots = new Dictionary<string, Slot>();
 
-            foreach (Slot item in target.Bones)
+            foreach (Slot targetBone in target.Bones)
             {
-                if (item?.Name != null)
+                if (targetBone?.Name != null)
                 {
-                    if (!newSlots.ContainsKey(item.Name))
+                    if (!newSlots.ContainsKey(targetBone.Name))
                     {
-                        newSlots.Add(item.Name, item);
+                        newSlots.Add(targetBone.Name, targetBone);
                     }
                     else
                     {
-                        UniLog.Warning("Duplicate bone name on target rig during rig transfer: " + item);
+                        UniLog.Warning("Duplicate bone name on target rig during rig transfer: " + targetBone);
                     }
                 }
             }
@@ -39,16 +39,16 @@ namespace FenrefenEngine
             HashSet<Slot> slots = new HashSet<Slot>();
             // Source bones matched by name map to the target bone; unmatched ones go to slots for
             // later handling.
-            foreach (Slot item in source.Bones)
+            foreach (Slot sourceBone in source.Bones)
             {
-                if (item?.Name != null)
+                if (sourceBone?.Name != null)
                 {
-                    if (newSlots.TryGetValue(item.Name, out var newSlot))
+                    if (newSlots.TryGetValue(sourceBone.Name, out var newSlot))
                     {
-                        translatedBones.Add(item, newSlot);
+                        translatedBones.Add(sourceBone, newSlot);
                         continue;
                     }
-                    slots.Add(item);
+                    slots.Add(sourceBone);
                 }
             }
 

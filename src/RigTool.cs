@@ -150,9 +150,9 @@ public partial class RigTool : Tool
     {
         DeselectRig();
         CurrentRig.Target = targetRig;
-        foreach (BoneNode item in targetRig.GenerateBoneHierarchies())
+        foreach (BoneNode hierarchy in targetRig.GenerateBoneHierarchies())
         {
-            InstrumentBoneHierarchy(targetRig, item);
+            InstrumentBoneHierarchy(targetRig, hierarchy);
         }
 
         IK_Chain.Target = targetRig.Slot.GetComponentInChildren<FABRIK_Chain>((FABRIK_Chain chain) => chain.Bones.Any((FABRIK_Chain.ChainBone b) => targetRig.Bones.Contains(b.Bone.Target)));

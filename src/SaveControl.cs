@@ -169,15 +169,15 @@ public class SaveControl
 	{
 		if (onBeforeSaveStart != null)
 		{
-			foreach (Action item in onBeforeSaveStart)
+			foreach (Action callback in onBeforeSaveStart)
 			{
 				try
 				{
-					item();
+					callback();
 				}
 				catch (Exception ex)
 				{
-					UniLog.Error($"Exception when running OnBeforeSaveStart Action: {item}\n{ex}", false);
+					UniLog.Error($"Exception when running OnBeforeSaveStart Action: {callback}\n{ex}", false);
 				}
 			}
 			Pool.Return(ref onBeforeSaveStart);
@@ -192,9 +192,9 @@ public class SaveControl
 	{
 		if (onSaved != null)
 		{
-			foreach (Action item in onSaved)
+			foreach (Action callback in onSaved)
 			{
-				item();
+				callback();
 			}
 			Pool.Return(ref onSaved);
 		}

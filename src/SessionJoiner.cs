@@ -405,10 +405,10 @@ namespace FenrefenEngine
 			if (assembliesList is null)
 				throw CreateIncompatibilityException("Missing data model assembly manifest.");
 			List<AssemblyTypeRegistry> assemblies = new List<AssemblyTypeRegistry>();
-			foreach (DataTreeDictionary item in assembliesList)
+			foreach (DataTreeDictionary assemblyEntry in assembliesList)
 			{
-				string name = item.ExtractOrThrow<string>("Name");
-				string compatibilityHash = item.ExtractOrThrow<string>("CompatibilityHash");
+				string name = assemblyEntry.ExtractOrThrow<string>("Name");
+				string compatibilityHash = assemblyEntry.ExtractOrThrow<string>("CompatibilityHash");
 				AssemblyTypeRegistry registry = GlobalTypeRegistry.TryGetTypeRegistry(name);
 				if (registry is null)
 					throw CreateIncompatibilityException("Session uses assembly " + name + " which is not available on this end.");

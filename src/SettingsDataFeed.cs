@@ -656,13 +656,13 @@ public class SettingsDataFeed : Component, IDataFeedComponent, IDataFeed
 		}
 		// The first IField<T> interface found decides the item kind; order of checks is indicator,
 		// bool toggle, enum, quantity, ranged slider, then plain value field.
-		foreach (Type item in fieldType.EnumerateInterfacesRecursively())
+		foreach (Type interfaceType in fieldType.EnumerateInterfacesRecursively())
 		{
-			if (!item.IsGenericType || item.GetGenericTypeDefinition() != typeof(IField<>))
+			if (!interfaceType.IsGenericType || interfaceType.GetGenericTypeDefinition() != typeof(IField<>))
 			{
 				continue;
 			}
-			Type type = item.GetGenericArguments()[0];
+			Type type = interfaceType.GetGenericArguments()[0];
 			if (setting is SettingIndicatorProperty indicatorSetting)
 			{
 				return (DataFeedItem)_generateIndicator.MakeGenericMethod(type).Invoke(null, new object[4] { identity, indicatorSetting, path, grouping });

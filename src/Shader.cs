@@ -83,9 +83,9 @@ public class Shader : RendererAsset<Shader, ShaderVariantDescriptor>, IAssetRequ
             {
                 #region Check Android Compat Filter
                 string? sourceFileName = Metadata.SourceFile.FileName;
-                foreach (string item in AndroidBlockedShaders)
+                foreach (string blockedName in AndroidBlockedShaders)
                 {
-                    if (sourceFileName.IndexOf(item, StringComparison.InvariantCultureIgnoreCase) >= 0)
+                    if (sourceFileName.IndexOf(blockedName, StringComparison.InvariantCultureIgnoreCase) >= 0)
                     {
                         skip = true;
                         break;
@@ -222,9 +222,9 @@ public class Shader : RendererAsset<Shader, ShaderVariantDescriptor>, IAssetRequ
                 List<ShaderVariantHandler> list = variantAvailableCallbacks.TryGetList(index);
                 if (list != null)
                 {
-                    foreach (ShaderVariantHandler item in list)
+                    foreach (ShaderVariantHandler handler in list)
                     {
-                        item(this, index, sha);
+                        handler(this, index, sha);
                     }
                 }
                 // Callbacks run once per load, then the list is removed.

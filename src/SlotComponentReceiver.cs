@@ -17,9 +17,9 @@ public class SlotComponentReceiver : Component, IUIGrabReceiver
 		{
 			return false;
 		}
-		foreach (IGrabbable item in items)
+		foreach (IGrabbable grabbable in items)
 		{
-			foreach (ReferenceProxy componentsInChild in item.Slot.GetComponentsInChildren((ReferenceProxy x) => true))
+			foreach (ReferenceProxy componentsInChild in grabbable.Slot.GetComponentsInChildren((ReferenceProxy x) => true))
 			{
 				// Skips proxies that don't point at a component, and components already on the
 				// target slot.

@@ -111,9 +111,9 @@ namespace FenrefenEngine
 			// The nearest target is tried first. The first successful snap ends the search, so at
 			// most one target takes the object.
 			candidateList.Sort((SnapTargetCandidate a, SnapTargetCandidate b) => a.distance.CompareTo(b.distance));
-			foreach (SnapTargetCandidate item in candidateList)
+			foreach (SnapTargetCandidate candidate in candidateList)
 			{
-				if (item.target.TrySnap(this, fromFar: false, item.usePoint ? new float3?(snapCenterPoint) : ((float3?)null)))
+				if (candidate.target.TrySnap(this, fromFar: false, candidate.usePoint ? new float3?(snapCenterPoint) : ((float3?)null)))
 				{
 					break;
 				}

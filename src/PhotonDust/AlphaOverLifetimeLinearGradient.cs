@@ -26,9 +26,9 @@ public class AlphaOverLifetimeLinearGradient : ParticleSystemModule<Native.Alpha
 		// The track is rebuilt from scratch each time, so removed keys never linger. An empty key
 		// list gives an empty track.
 		CurveFloatAnimationTrack gradient = new CurveFloatAnimationTrack();
-		foreach (LinearKey<float> item in AlphaOverLifetime)
+		foreach (LinearKey<float> key in AlphaOverLifetime)
 		{
-			gradient.InsertKeyFrame(item.value, item.time, KeyframeInterpolation.Linear, 0f, 0f);
+			gradient.InsertKeyFrame(key.value, key.time, KeyframeInterpolation.Linear, 0f, 0f);
 		}
 		manager.NativeModule.Gradient = gradient;
 	}

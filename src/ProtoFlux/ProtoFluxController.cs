@@ -260,9 +260,9 @@ public class ProtoFluxController : IDisposable
 		{
 			return;
 		}
-		foreach (ProtoFluxNodeGroup item in _groupsToRebuildTracking)
+		foreach (ProtoFluxNodeGroup group in _groupsToRebuildTracking)
 		{
-			item.RebuildChangeTracking();
+			group.RebuildChangeTracking();
 		}
 		_groupsToRebuildTracking.Clear();
 	}
@@ -273,9 +273,9 @@ public class ProtoFluxController : IDisposable
 		{
 			return;
 		}
-		foreach (ProtoFluxNodeGroup item in _groupsToRebuild)
+		foreach (ProtoFluxNodeGroup group in _groupsToRebuild)
 		{
-			item.MarkNodesForRebuild();
+			group.MarkNodesForRebuild();
 		}
 		_groupsToRebuild.Clear();
 		// Count is re-read on every iteration, so nodes registered during this pass are rebuilt in

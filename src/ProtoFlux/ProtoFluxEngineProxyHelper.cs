@@ -34,9 +34,9 @@ public static class ProtoFluxEngineProxyHelper
 			// is returned.
 			result = rootContainer.Slot.AttachComponent<T>();
 			result.Node.Target = engineProxy;
-			foreach (IProtoFluxNode item in enginePath)
+			foreach (IProtoFluxNode pathNode in enginePath)
 			{
-				result.Path.Add(item);
+				result.Path.Add(pathNode);
 			}
 		}
 		Pool.Return(ref enginePath);

@@ -32,16 +32,16 @@ public class ProtoFluxGlobalRefProxy : ProtoFluxRefProxy, IUIGrabReceiver
 	public bool TryReceive(IEnumerable<IGrabbable> items, Component grabber, InteractionData eventData, in float3 globalPoint)
 	{
 		IGlobalValueProxy globalValueProxy = EnsureProxy();
-		foreach (IGrabbable item in items)
+		foreach (IGrabbable grabbable in items)
 		{
-			foreach (IReferenceSource referenceSource in item.Slot.GetComponentsInChildren<IReferenceSource>())
+			foreach (IReferenceSource referenceSource in grabbable.Slot.GetComponentsInChildren<IReferenceSource>())
 			{
 				if (referenceSource.UntypedReference != null && globalValueProxy.TrySetValue(referenceSource.UntypedReference))
 				{
 					return true;
 				}
 			}
-			foreach (IValueSource valueSource in item.Slot.GetComponentsInChildren<IValueSource>())
+			foreach (IValueSource valueSource in grabbable.Slot.GetComponentsInChildren<IValueSource>())
 			{
 				if (globalValueProxy.TrySetValue(valueSource.BoxedValue))
 				{

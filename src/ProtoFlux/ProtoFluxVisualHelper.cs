@@ -46,15 +46,15 @@ public static partial class ProtoFluxVisualHelper
 	public static void Pack(this ProtoFluxNodeGroup group, Slot root)
 	{
 		var nodes = group.Nodes;
-		foreach (ProtoFluxNode item in nodes)
+		foreach (ProtoFluxNode node in nodes)
 		{
 			// The parent is assigned only when it differs, so nodes already under root are left
 			// where they are.
-			if (item.Slot.Parent != root)
+			if (node.Slot.Parent != root)
 			{
-				item.Slot.Parent = root;
+				node.Slot.Parent = root;
 			}
-			item.RemoveVisual();
+			node.RemoveVisual();
 		}
 	}
 
@@ -84,9 +84,9 @@ public static partial class ProtoFluxVisualHelper
 		// Nodes are packed under the parent that holds the most of them. For example, 3 under A
 		// and 1 under B packs all four into A. If nothing was counted, startNode's parent is used.
 		root = ((keyCounter.KeyCount != 0) ? keyCounter.FindItemWithHighestCount() : startNode.Slot.Parent);
-		foreach (ProtoFluxNodeGroup item in groups)
+		foreach (ProtoFluxNodeGroup group in groups)
 		{
-			item.Pack(root);
+			group.Pack(root);
 		}
 	}
 
