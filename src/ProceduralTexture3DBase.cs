@@ -173,9 +173,9 @@ public abstract partial class ProceduralTexture3DBase : ProceduralAssetProvider<
 	public override void BuildInspectorUI(UIBuilder ui)
 	{
 		base.BuildInspectorUI(ui);
-		UIBuilder uIBuilder = ui;
+		UIBuilder builder = ui;
 		LocaleString label = "Inspector.Texture3D.SpawnVisualizer".AsLocaleKey();
-		uIBuilder.Button(in label, OnSpawnVisualizer);
+		builder.Button(in label, OnSpawnVisualizer);
 	}
 
 	[SyncMethod(typeof(Delegate), null)]

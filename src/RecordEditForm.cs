@@ -58,8 +58,8 @@ public class RecordEditForm : Component
         // Clears the previous UI so that switching between the message and the form never stacks
         // both.
         Slot.DestroyChildren();
-        UIBuilder uIBuilder = new UIBuilder(Slot);
-        uIBuilder.Text(in message).Color.Value = colorX.White;
+        UIBuilder ui = new UIBuilder(Slot);
+        ui.Text(in message).Color.Value = colorX.White;
     }
 
     private void BuildRecordUI()

@@ -73,8 +73,8 @@ public partial class RigTool : Tool
     public override void OnPrimaryRelease()
     {
         base.OnPrimaryRelease();
-        FABRIK_Chain fABRIK_Chain = IK_Chain.Target;
-        if (fABRIK_Chain == null)
+        FABRIK_Chain fabrikChain = IK_Chain.Target;
+        if (fabrikChain == null)
         {
             return;
         }
@@ -85,11 +85,11 @@ public partial class RigTool : Tool
             return;
         }
 
-        FABRIK_Chain.ChainBone chainBone = fABRIK_Chain.Bones.Add();
+        FABRIK_Chain.ChainBone chainBone = fabrikChain.Bones.Add();
         chainBone.Bone.Target = rigBoneProxy.Slot;
         // TryGetChainBone may find no entry for the parent, for example when the parent is a root
         // that never joined the chain.
-        chainBone.ParentBone.Target = fABRIK_Chain.TryGetChainBone(rigBoneProxy.ParentBone.Target);
+        chainBone.ParentBone.Target = fabrikChain.TryGetChainBone(rigBoneProxy.ParentBone.Target);
         // Must run after Bone and ParentBone are set, since setup reads from the bone.
         chainBone.SetupFromBone();
     }
@@ -304,9 +304,9 @@ public partial class RigTool : Tool
     private void OnSetupFABRIK(IButton button, ButtonEventData eventData)
     {
         Rig rig = CurrentRig.Target;
-        FABRIK_Chain fABRIK_Chain = rig.Slot.AttachComponent<FABRIK_Chain>();
-        IK_Chain.Target = fABRIK_Chain;
-        fABRIK_Chain.SetupFrom(rig);
+        FABRIK_Chain fabrikChain = rig.Slot.AttachComponent<FABRIK_Chain>();
+        IK_Chain.Target = fabrikChain;
+        fabrikChain.SetupFrom(rig);
         ActiveHandler?.CloseContextMenu();
     }
 

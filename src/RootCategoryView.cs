@@ -234,31 +234,31 @@ public class RootCategoryView : DataFeedViewBase, ICustomInspector, IWorker, IWo
 	// left and items on the right.
 	public void SetupTemplateLayout()
 	{
-		UIBuilder uIBuilder = new UIBuilder(Slot);
-		RadiantUI_Constants.SetupBaseStyle(uIBuilder);
-		uIBuilder.HorizontalHeader(64f, out var header, out var content);
-		uIBuilder.NestInto(header);
-		BreadcrumbManager breadcrumbManager = uIBuilder.Panel().Slot.AttachComponent<BreadcrumbManager>();
+		UIBuilder ui = new UIBuilder(Slot);
+		RadiantUI_Constants.SetupBaseStyle(ui);
+		ui.HorizontalHeader(64f, out var header, out var content);
+		ui.NestInto(header);
+		BreadcrumbManager breadcrumbManager = ui.Panel().Slot.AttachComponent<BreadcrumbManager>();
 		BreadcrumbInterface breadcrumbInterface = breadcrumbManager.SetupTemplate();
 		breadcrumbManager.Path.Target = Path;
 		breadcrumbInterface.NameConverter.Target = new PathSegmentConverter(PathSegmentName);
-		uIBuilder.NestInto(content);
-		List<RectTransform> columns = uIBuilder.SplitHorizontally(1f, 4f);
-		uIBuilder.NestInto(columns[0]);
-		uIBuilder.ScrollArea();
-		CategoryManager.ContainerRoot.Target = uIBuilder.VerticalLayout(4f, 0f, null, null, false).Slot;
-		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
+		ui.NestInto(content);
+		List<RectTransform> columns = ui.SplitHorizontally(1f, 4f);
+		ui.NestInto(columns[0]);
+		ui.ScrollArea();
+		CategoryManager.ContainerRoot.Target = ui.VerticalLayout(4f, 0f, null, null, false).Slot;
+		ui.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
 		// These NestOut calls climb back to the content level so the second column nests beside
 		// the first, not inside it.
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
-		uIBuilder.NestInto(columns[1]);
-		uIBuilder.ScrollArea();
-		ItemsManager.ContainerRoot.Target = uIBuilder.VerticalLayout(4f, 0f, null, null, false).Slot;
-		uIBuilder.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
-		uIBuilder.NestOut();
-		uIBuilder.NestOut();
+		ui.NestOut();
+		ui.NestOut();
+		ui.NestOut();
+		ui.NestInto(columns[1]);
+		ui.ScrollArea();
+		ItemsManager.ContainerRoot.Target = ui.VerticalLayout(4f, 0f, null, null, false).Slot;
+		ui.FitContent(SizeFit.Disabled, SizeFit.PreferredSize);
+		ui.NestOut();
+		ui.NestOut();
 	}
 
 	public void SetupTemplate()
