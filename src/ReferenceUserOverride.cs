@@ -86,11 +86,11 @@ public class ReferenceUserOverride<T> : Component where T : class, IWorldElement
 		}
 		if (@override == null)
 		{
-			foreach (KeyValuePair<RefID, Override> @override2 in _overrides)
+			foreach (KeyValuePair<RefID, Override> entry in _overrides)
 			{
-				if (@override2.Value.User.Target == user)
+				if (entry.Value.User.Target == user)
 				{
-					@override = @override2.Value;
+					@override = entry.Value;
 					break;
 				}
 			}

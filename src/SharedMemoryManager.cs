@@ -102,9 +102,9 @@ public class SharedMemoryManager
 
             _totalCapacity += alignedCapacity;
 
-            if (newManager.TryClaimBlock<T>(count, owner) is { } block2)
+            if (newManager.TryClaimBlock<T>(count, owner) is { } newBlock)
             {
-                return block2;
+                return newBlock;
             }
             else
             {

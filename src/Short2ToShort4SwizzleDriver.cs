@@ -34,8 +34,8 @@ public class Short2ToShort4SwizzleDriver : Component
         {
             // A missing source reads as all zeros, so the target is still driven.
             short2 value = Source.Target?.Value ?? default(short2);
-            short4 value2 = new short4(value[X], value[Y], value[Z], value[W]);
-            Target.Target.Value = value2;
+            short4 swizzled = new short4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = swizzled;
         }
     }
 }
