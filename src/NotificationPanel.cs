@@ -21,7 +21,7 @@ public class NotificationPanel : Component
     public const float ITEM_PHYSICAL_HEIGHT = 0.05f;
     public const float ITEM_PHYSICAL_WIDTH = 0.36111113f;
     public const float PHYSICAL_HEIGHT = 0.25f;
-    public const float SCREEN_SCALE = 1f / 720f;
+    public const float SCREEN_SCALE = 1f / SCREEN_HEIGHT;
 
     public readonly Sync<float> DisplayDuration;
     public readonly SyncRef<UserspaceRadiantDash> Dash;

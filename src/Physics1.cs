@@ -468,7 +468,7 @@ internal partial struct MainPoseIntegratorCallbacks : IPoseIntegratorCallbacks
     /// </summary>
     private static void ClampVelocity(ref Vector3 velocity)
     {
-        velocity = new Vector3(MathX.Clamp(velocity.X, -1000f, MAX_CHARACTER_VELOCITY), MathX.Clamp(velocity.Y, -1000f, MAX_CHARACTER_VELOCITY), MathX.Clamp(velocity.Z, -1000f, MAX_CHARACTER_VELOCITY));
+        velocity = new Vector3(MathX.Clamp(velocity.X, -MAX_CHARACTER_VELOCITY, MAX_CHARACTER_VELOCITY), MathX.Clamp(velocity.Y, -MAX_CHARACTER_VELOCITY, MAX_CHARACTER_VELOCITY), MathX.Clamp(velocity.Z, -MAX_CHARACTER_VELOCITY, MAX_CHARACTER_VELOCITY));
     }
 
     public MainPoseIntegratorCallbacks(MainPhysicsSimulation simulation, CollidableProperty<CollisionMask> contactMask)

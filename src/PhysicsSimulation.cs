@@ -81,8 +81,8 @@ public abstract class PhysicsSimulation : IDisposable {
     }
 
     internal void Initialize(IThreadDispatcher threadDispatcher) {
-        _staticColliders = new ICollider[128];
-        _bodyColliders = new ICollider[128];
+        _staticColliders = new ICollider[INITIAL_CAPACITY];
+        _bodyColliders = new ICollider[INITIAL_CAPACITY];
         ThreadDispatcher = threadDispatcher;
         // One pool backs the simulation and both mask properties, so it must exist before either
         // is created.

@@ -15,7 +15,7 @@ public class SettingsScreenInitializer
 
 	public static int GetVersion()
 	{
-		return 3;
+		return VERSION;
 	}
 
 	public static void InitializeGridContainer(GridContainer grid, int version)

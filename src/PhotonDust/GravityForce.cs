@@ -19,7 +19,7 @@ public class GravityForce : ParticleSystemModule<global::PhotonDust.LinearForce>
 		base.OnAwake();
 		// Same as EARTH_GRAVITY. Force space defaults to the world root, while LinearForce has no
 		// override by default.
-		Gravity.Value = 9.807f;
+		Gravity.Value = EARTH_GRAVITY;
 		OverrideForceSpace.Default.Value = RootSpace.DefaultSpace.WorldRoot;
 	}
 
