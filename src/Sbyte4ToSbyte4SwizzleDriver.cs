@@ -34,8 +34,8 @@ public class Sbyte4ToSbyte4SwizzleDriver : Component
         {
             // A missing source reads as all zeros, so the target is still driven.
             sbyte4 value = Source.Target?.Value ?? default(sbyte4);
-            sbyte4 value2 = new sbyte4(value[X], value[Y], value[Z], value[W]);
-            Target.Target.Value = value2;
+            sbyte4 swizzled = new sbyte4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = swizzled;
         }
     }
 }

@@ -34,8 +34,8 @@ public class Uint2ToUint4SwizzleDriver : Component
         {
             // A missing source reads as all zeros, so the target is still driven.
             uint2 value = Source.Target?.Value ?? default(uint2);
-            uint4 value2 = new uint4(value[X], value[Y], value[Z], value[W]);
-            Target.Target.Value = value2;
+            uint4 swizzled = new uint4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = swizzled;
         }
     }
 }

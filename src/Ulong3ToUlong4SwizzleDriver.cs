@@ -34,8 +34,8 @@ public class Ulong3ToUlong4SwizzleDriver : Component
         {
             // A missing source reads as all zeros, so the target is still driven.
             ulong3 value = Source.Target?.Value ?? default(ulong3);
-            ulong4 value2 = new ulong4(value[X], value[Y], value[Z], value[W]);
-            Target.Target.Value = value2;
+            ulong4 swizzled = new ulong4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = swizzled;
         }
     }
 }

@@ -34,8 +34,8 @@ public class Ulong4ToUlong4SwizzleDriver : Component
         {
             // A missing source reads as all zeros, so the target is still driven.
             ulong4 value = Source.Target?.Value ?? default(ulong4);
-            ulong4 value2 = new ulong4(value[X], value[Y], value[Z], value[W]);
-            Target.Target.Value = value2;
+            ulong4 swizzled = new ulong4(value[X], value[Y], value[Z], value[W]);
+            Target.Target.Value = swizzled;
         }
     }
 }

@@ -10,14 +10,14 @@ public static class Ulong4ToUlong4SwizzleDriverExtensions
     {
         // The driver goes on the field's nearest parent slot, so it lives beside the target it
         // drives.
-        Ulong4ToUlong4SwizzleDriver obj = field.FindNearestParent<Slot>().AttachComponent<Ulong4ToUlong4SwizzleDriver>();
-        obj.Source.Target = source;
-        obj.Target.Target = field;
+        Ulong4ToUlong4SwizzleDriver component = field.FindNearestParent<Slot>().AttachComponent<Ulong4ToUlong4SwizzleDriver>();
+        component.Source.Target = source;
+        component.Target.Target = field;
         // These indices replace the ones set on awake.
-        obj.X.Value = x;
-        obj.Y.Value = y;
-        obj.Z.Value = z;
-        obj.W.Value = w;
-        return obj;
+        component.X.Value = x;
+        component.Y.Value = y;
+        component.Z.Value = z;
+        component.W.Value = w;
+        return component;
     }
 }

@@ -53,8 +53,8 @@ namespace FenrefenEngine
 			ushort2 value = Source.Target?.Value ?? default(ushort2);
 			// With X=1, Y=1 and source (100,60000), the first two target components are both
 			// 60000.
-			ushort4 value2 = new ushort4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			ushort4 swizzled = new ushort4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

@@ -53,8 +53,8 @@ namespace FenrefenEngine
 			ushort3 value = Source.Target?.Value ?? default(ushort3);
 			// With X=2, Y=0, Z=1 and source (10,20,30), the first three target components become
 			// (30,10,20).
-			ushort4 value2 = new ushort4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			ushort4 swizzled = new ushort4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()

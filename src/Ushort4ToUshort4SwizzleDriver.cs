@@ -52,8 +52,8 @@ namespace FenrefenEngine
 			// other value.
 			ushort4 value = Source.Target?.Value ?? default(ushort4);
 			// With selectors 0,0,0,0 and source (9,8,7,6), all four target components become 9.
-			ushort4 value2 = new ushort4(value[X], value[Y], value[Z], value[W]);
-			Target.Target.Value = value2;
+			ushort4 swizzled = new ushort4(value[X], value[Y], value[Z], value[W]);
+			Target.Target.Value = swizzled;
 		}
 
 		protected override void InitializeSyncMembers()
