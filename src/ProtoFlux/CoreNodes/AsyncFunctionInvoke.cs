@@ -27,17 +27,17 @@ public class AsyncValueFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A faulted or cancelled task rethrows here, so the write below is skipped and the output
 		// is not updated.
-		TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 	public AsyncValueFunctionProxy_0069()
@@ -64,17 +64,17 @@ public class AsyncObjectFunctionProxy_0069<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		T7 value8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The await resumes on whatever context the base runner provides; the write below uses the
 		// context captured at the start of this call.
-		TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 	public AsyncObjectFunctionProxy_0069()

@@ -34,16 +34,16 @@ public class AsyncValueFunctionProxy_0028<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Result is written only after the await finishes, so readers of Result may see the
 		// previous value until the task completes.
-		Result.Write(await method(value, value2, value3, value4, value5, value6, value7), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncValueFunctionProxy_0028()
@@ -76,15 +76,15 @@ public class AsyncObjectFunctionProxy_0028<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context, default(T0));
-		T1 value2 = Arg1.Evaluate(context, default(T1));
-		T2 value3 = Arg2.Evaluate(context, default(T2));
-		T3 value4 = Arg3.Evaluate(context, default(T3));
-		T4 value5 = Arg4.Evaluate(context, default(T4));
-		T5 value6 = Arg5.Evaluate(context, default(T5));
-		T6 value7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// A fault in the task skips the write, and the exception surfaces from Execute.
-		Result.Write(await method(value, value2, value3, value4, value5, value6, value7), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncObjectFunctionProxy_0028()

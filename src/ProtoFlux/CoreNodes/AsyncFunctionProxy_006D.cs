@@ -33,16 +33,16 @@ public class AsyncValueFunctionProxy_006D<T0, T1, T2, T3, T4, T5, T6, TResult> :
     /// </summary>
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
         // The output is written only after the awaited task completes; if the task faults, the
         // exception propagates and Result is left unwritten.
-        var result  = await method(a, b, c, d, e, f, g);
+        var result  = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 
@@ -73,14 +73,14 @@ public class AsyncObjectFunctionProxy_006D<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
-        var result  = await method(a, b, c, d, e, f, g);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var result  = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 

@@ -27,14 +27,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// All five inputs are evaluated in slot order before the call, so any side effects of
 			// upstream evaluation happen before the method runs.
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// The node's Execute finishes only when the returned task does, and an exception from
 			// the method surfaces through this await.
-			await method(arg, arg2, arg3, arg4, arg5);
+			await method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -57,14 +57,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// Result is written only after the task completes; if it faults, the output is not
 			// written.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 
@@ -94,12 +94,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			TResult val = await method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 

@@ -25,14 +25,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// All arguments are captured before the call, so inputs are not re-read after the
 			// await.
-			await method(arg, arg2, arg3, arg4, arg5);
+			await method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -55,13 +55,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// Result.Write runs after the await resumes; a faulted task skips the write.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 
@@ -90,12 +90,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			TResult val = await method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 

@@ -25,13 +25,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// Execution completes when the task does, and any exception from it is rethrown here.
-			await method(arg, arg2, arg3, arg4, arg5);
+			await method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 }

@@ -32,16 +32,16 @@ public class AsyncMethodProxy_002B<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// Reference inputs are evaluated through the base ExecutionContext, while value inputs
 		// take the engine context directly. All eight are read in order before the call.
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The inputs are fixed before the await, so later changes to them do not reach this call.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -78,15 +78,15 @@ public class AsyncValueFunctionProxy_002B<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result is written after the task completes. If the task faults or is cancelled, the
 		// exception propagates and Result is left unchanged.
 		Result.Write<TResult>(val, (ExecutionContext)(object)context);
@@ -124,15 +124,15 @@ public class AsyncObjectFunctionProxy_002B<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// This write happens after the awaited task finishes, possibly in a later continuation,
 		// and only if the task succeeded.
 		Result.Write<TResult>(val, (ExecutionContext)(object)context);

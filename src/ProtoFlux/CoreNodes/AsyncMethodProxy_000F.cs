@@ -28,11 +28,11 @@ public class AsyncMethodProxy_000F<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 	{
 		// Arguments are captured before the call, so they are fixed for the whole await.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// Completion and faults of the task pass straight through to the caller.
-		await method(arg, arg2, arg3, arg4);
+		await method(arg0, arg1, arg2, arg3);
 	}
 }

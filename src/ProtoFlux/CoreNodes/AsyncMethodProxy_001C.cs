@@ -26,14 +26,14 @@ public class AsyncMethodProxy_001C<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 		// Inputs are evaluated in order before the call, so the method sees one consistent
 		// snapshot of all six.
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

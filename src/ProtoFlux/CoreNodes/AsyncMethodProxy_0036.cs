@@ -28,13 +28,13 @@ public class AsyncMethodProxy_0036<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	{
 		// Inputs are evaluated in order before the method starts, so nothing is read after the
 		// await.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The node finishes only when this task completes, and a fault propagates out of Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

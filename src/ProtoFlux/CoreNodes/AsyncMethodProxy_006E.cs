@@ -30,15 +30,15 @@ public class AsyncMethodProxy_006E<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     /// </summary>
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
         // A faulted or canceled task rethrows here and ends Execute.
-        await method(a, b, c, d, e, f, g);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -64,16 +64,16 @@ public class AsyncValueFunctionProxy_006E<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
         // The write happens after resuming, using the same context that was captured for
         // evaluation.
-        var result  = await method(a, b, c, d, e, f, g);
+        var result  = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 
@@ -103,15 +103,15 @@ public class AsyncObjectFunctionProxy_006E<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
         // Result.Write is reached only when the task completes successfully.
-        var result  = await method(a, b, c, d, e, f, g);
+        var result  = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 

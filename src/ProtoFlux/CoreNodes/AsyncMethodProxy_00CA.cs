@@ -70,16 +70,16 @@ public class AsyncMethodProxy_00CA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Value inputs (T0, T2, T4, T5) are read with default(T) as the fallback, so an
 		// unconnected value input passes zero-initialized data. Object inputs are read without a
 		// fallback. All eight are read in index order before the call.
-		T0 v = Arg0.Evaluate(context, default(T0));
-		T1 v2 = Arg1.Evaluate(context);
-		T2 v3 = Arg2.Evaluate(context, default(T2));
-		T3 v4 = Arg3.Evaluate(context);
-		T4 v5 = Arg4.Evaluate(context, default(T4));
-		T5 v6 = Arg5.Evaluate(context, default(T5));
-		T6 v7 = Arg6.Evaluate(context);
-		T7 v8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// All eight arguments are captured before the await, so later changes to the inputs cannot
 		// affect this call. An exception from the method propagates out of Execute.
-		await method(v, v2, v3, v4, v5, v6, v7, v8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }

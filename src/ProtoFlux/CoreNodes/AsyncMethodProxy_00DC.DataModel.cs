@@ -35,17 +35,17 @@ public class AsyncMethodProxy_00DC<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All eight inputs are read before the method is invoked, in argument order, so the call
 		// always sees one snapshot of the inputs taken in this context.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Awaiting keeps Execute from completing before the wrapped task does, and lets any
 		// exception from that task surface through Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -82,17 +82,17 @@ public class AsyncValueFunctionProxy_00DC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Result is written only after the await finishes. If the task faults, the write is
 		// skipped and the output keeps whatever it held before.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }
@@ -124,15 +124,15 @@ public class AsyncObjectFunctionProxy_00DC<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		T7 arg8 = Arg7.Evaluate(context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }

@@ -19,15 +19,15 @@ public class AsyncMethodProxy_0013<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Every input is evaluated up front, even when the bound method ignores some of them. An
 		// unconnected or unresolved input falls back to default(T): null for reference types and a
 		// zeroed value for unmanaged ones.
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -48,17 +48,17 @@ public class AsyncValueFunctionProxy_0013<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 		// All eight inputs are read before the call, in argument order. On the async path they are
 		// read before the first await, so the values come from the context as it was when the node
 		// started, not when the task finishes.
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is written only after the awaited task completes. If the task faults or is
 		// cancelled, the exception leaves before this line and Result keeps whatever it last held.
-		TResult i = await method(a, b, c, d, e, f, g, h);
+		TResult i = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 
@@ -84,15 +84,15 @@ public class AsyncObjectFunctionProxy_0013<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult i = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult i = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 
@@ -118,15 +118,15 @@ public class SyncMethodProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [NodeName("Function Proxy")]
@@ -144,17 +144,17 @@ public class SyncValueFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	public readonly ValueOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The call runs synchronously on the evaluating context. Any exception it throws
 		// propagates before Result is written, so the output is not updated on failure.
-		TResult i = method(a, b, c, d, e, f, g, h);
+		TResult i = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 
@@ -178,15 +178,15 @@ public class SyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly ObjectOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult i = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult i = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 
@@ -208,17 +208,17 @@ public class AsyncMethodProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	public ValueInput<T7> Arg7;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The node completes only once the returned task does. A null task would throw when
 		// awaited.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -236,15 +236,15 @@ public class AsyncValueFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly ValueOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult i = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult i = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 
@@ -268,15 +268,15 @@ public class AsyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context, default(T0));
-		T1 b = Arg1.Evaluate(context, default(T1));
-		T2 c = Arg2.Evaluate(context, default(T2));
-		T3 d = Arg3.Evaluate(context, default(T3));
-		T4 e = Arg4.Evaluate(context, default(T4));
-		T5 f = Arg5.Evaluate(context, default(T5));
-		T6 g = Arg6.Evaluate(context, default(T6));
-		T7 h = Arg7.Evaluate(context, default(T7));
-		TResult i = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult i = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(i, context);
 	}
 

@@ -26,12 +26,12 @@ public class AsyncObjectArgMethodProxy<T0, T1, T2, T3, T4> : DataModelAsyncMetho
 	{
 		// Inputs are read before the call in order Arg0 to Arg4; unconnected ones give default or
 		// null.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// A faulted task rethrows at this await.
-		await method(arg, arg2, arg3, arg4, arg5);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

@@ -33,12 +33,12 @@ public class AsyncObjectArgValueFunctionProxy<T0, T1, T2, T3, T4, TResult> : Dat
 	{
 		// All five inputs are evaluated before the method starts, so later changes to them do not
 		// reach this call.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 		// Written only after the task completes successfully; a fault leaves the output unwritten.
 		Result.Write(value, context);
 	}

@@ -26,11 +26,11 @@ public class AsyncObjectFunctionProxy_000C<T0, T1, T2, T3, TResult> : DataModelA
 	{
 		// Inputs are captured before the await, with default used for any input that is not
 		// connected.
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-		TResult value = await method(arg, arg2, arg3, arg4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		// This write runs only after the task succeeds, so a faulted or cancelled task writes
 		// nothing.
 		Result.Write(value, (ExecutionContext)(object)context);

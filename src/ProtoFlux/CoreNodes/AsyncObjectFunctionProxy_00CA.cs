@@ -76,17 +76,17 @@ public class AsyncObjectFunctionProxy_00CA<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 		// Inputs are read in index order before the call. The value inputs T0, T2, T4 and T5 fall
 		// back to default(T) when unconnected. Object inputs pass whatever Evaluate returns, with
 		// no fallback.
-		T0 v = Arg0.Evaluate(context, default(T0));
-		T1 v2 = Arg1.Evaluate(context);
-		T2 v3 = Arg2.Evaluate(context, default(T2));
-		T3 v4 = Arg3.Evaluate(context);
-		T4 v5 = Arg4.Evaluate(context, default(T4));
-		T5 v6 = Arg5.Evaluate(context, default(T5));
-		T6 v7 = Arg6.Evaluate(context);
-		T7 v8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The arguments are captured before the await, so input changes while waiting have no
 		// effect. A faulted task throws here and skips the write below.
-		TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Result is written only after completion. TResult has no unmanaged constraint, so it goes
 		// through an object output and may carry a null returned by the method.
 		Result.Write(value, context);

@@ -75,17 +75,17 @@ public class AsyncObjectFunctionProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	{
 		// Only T2, T4 and T5 are value inputs with a default(T) fallback. The object inputs have
 		// none. All eight are captured in index order before the await.
-		T0 v = Arg0.Evaluate(context);
-		T1 v2 = Arg1.Evaluate(context);
-		T2 v3 = Arg2.Evaluate(context, default(T2));
-		T3 v4 = Arg3.Evaluate(context);
-		T4 v5 = Arg4.Evaluate(context, default(T4));
-		T5 v6 = Arg5.Evaluate(context, default(T5));
-		T6 v7 = Arg6.Evaluate(context);
-		T7 v8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A faulted or cancelled task throws here and skips the write. Input changes during the
 		// wait are not seen.
-		TResult value = await method(v, v2, v3, v4, v5, v6, v7, v8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// TResult is unconstrained and goes through an object output. A null result from the
 		// method is written as is, after the task completes.
 		Result.Write(value, context);

@@ -35,16 +35,16 @@ public class AsyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Result is written only after the task completes; if the task faults or is cancelled the
 		// exception propagates from the await and the output is not written.
-		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	/// <summary>
@@ -81,14 +81,14 @@ public class AsyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncObjectFunctionProxy_0009()
@@ -123,14 +123,14 @@ public class SyncMethodProxy_000A<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -157,16 +157,16 @@ public class SyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The write happens in the same call as the method, so the output is set before Execute
 		// returns.
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncValueFunctionProxy_000A()
@@ -198,14 +198,14 @@ public class SyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncObjectFunctionProxy_000A()
@@ -236,16 +236,16 @@ public class AsyncMethodProxy_000A<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The returned Task is awaited, not discarded, so the node stays in progress until the
 		// bound method finishes.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -272,14 +272,14 @@ public class AsyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncValueFunctionProxy_000A()
@@ -311,14 +311,14 @@ public class AsyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncObjectFunctionProxy_000A()
@@ -349,14 +349,14 @@ public class SyncMethodProxy_000B<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -384,14 +384,14 @@ public class SyncValueFunctionProxy_000B<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncValueFunctionProxy_000B()

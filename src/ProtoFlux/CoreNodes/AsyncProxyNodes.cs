@@ -33,7 +33,7 @@ public class AsyncValueFunctionProxy_002C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 		// Value inputs (T0, T1, T4, T6) fall back to default(T) when unset, so an unconnected
 		// numeric input arrives as zero; object inputs use Evaluate without a fallback.
 		T0 arg0 = Arg0.Evaluate(context, default(T0));
-		T1 arg = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context, default(T4));
@@ -41,7 +41,7 @@ public class AsyncValueFunctionProxy_002C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The method runs only after all seven inputs are read, so every argument reflects the
 		// inputs at the moment Execute starts, not after the await resumes.
-		Result.Write(await method(arg0, arg, arg2, arg3, arg4, arg5, arg6), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncValueFunctionProxy_002C()
@@ -77,13 +77,13 @@ public class AsyncObjectFunctionProxy_002C<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context, default(T0));
-		T1 arg = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
-		Result.Write(await method(arg0, arg, arg2, arg3, arg4, arg5, arg6), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncObjectFunctionProxy_002C()
@@ -116,15 +116,15 @@ public class SyncMethodProxy_002D<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// T0 is read through an ObjectInput, so no default is passed; only the value inputs supply
 		// default(T).
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Nothing is written after the call, since an Action returns no result.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -151,16 +151,16 @@ public class SyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Result is written only if the method returns; an exception thrown by the method leaves
 		// the output unwritten.
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncValueFunctionProxy_002D()
@@ -192,14 +192,14 @@ public class SyncObjectFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncObjectFunctionProxy_002D()
@@ -231,14 +231,14 @@ public class AsyncMethodProxy_002D<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Awaiting propagates a faulted Task out of Execute instead of dropping it.
-		await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -266,13 +266,13 @@ public class AsyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
-		Result.Write(await method(arg0, arg, arg2, arg3, arg4, arg5, arg6), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncValueFunctionProxy_002D()
@@ -305,13 +305,13 @@ public class AsyncObjectFunctionProxy_002D<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context, default(T6));
-		Result.Write(await method(arg0, arg, arg2, arg3, arg4, arg5, arg6), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public AsyncObjectFunctionProxy_002D()
@@ -343,14 +343,14 @@ public class SyncMethodProxy_002E<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
 		// default(T0) applies when Arg0 is unset, because T0 is unmanaged in this layout.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -377,14 +377,14 @@ public class SyncValueFunctionProxy_002E<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 	}
 
 	public SyncValueFunctionProxy_002E()

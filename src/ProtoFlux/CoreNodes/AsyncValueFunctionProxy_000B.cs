@@ -26,11 +26,11 @@ public class AsyncValueFunctionProxy_000B<T0, T1, T2, T3, TResult> : DataModelAs
 	{
 		// The inputs are read before the first await, while the context is still in its
 		// synchronous part.
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-		TResult value = await method(arg, arg2, arg3, arg4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		// Result is only written once the task completes, so if the method throws or is cancelled,
 		// no value is written.
 		Result.Write(value, (ExecutionContext)(object)context);

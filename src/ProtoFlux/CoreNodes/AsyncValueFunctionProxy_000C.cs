@@ -25,11 +25,11 @@ public class AsyncValueFunctionProxy_000C<T0, T1, T2, T3, TResult> : DataModelAs
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// The inputs are evaluated before the await, and an unconnected input gives default(T).
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-		TResult value = await method(arg, arg2, arg3, arg4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		// The write happens only after a successful await, so if the method faults, any earlier
 		// value is left as it was.
 		Result.Write(value, (ExecutionContext)(object)context);

@@ -29,14 +29,14 @@ public class AsyncValueFunctionProxy_001D<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// All inputs are read before the call and not read again after the await.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// The write comes after completion; a faulted Task skips it.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 

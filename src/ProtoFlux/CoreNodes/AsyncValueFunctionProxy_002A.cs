@@ -32,14 +32,14 @@ public class AsyncValueFunctionProxy_002A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// All inputs are evaluated synchronously before the await, so later graph changes do not
 		// affect this call.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Written only after the task completes successfully; a fault or cancellation leaves the
 		// output untouched.
 		Result.Write(val, context);

@@ -33,16 +33,16 @@ public class AsyncValueFunctionProxy_0064<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// Inputs are read once and in order before the await; an unconnected input passes its
 		// type's default.
-		T0 a = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 b = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 c = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 d = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 e = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 f = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 g = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Result is written only after the task completes successfully; a faulted task leaves it
 		// unwritten.
-		TResult val = await method(a, b, c, d, e, f, g);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 
