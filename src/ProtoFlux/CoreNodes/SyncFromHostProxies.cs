@@ -33,15 +33,15 @@ public class SyncMethodProxy_006C<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		// Inputs are evaluated in order from Arg0 to Arg6, each before the call. An input that
 		// yields nothing gives default(T), so value arguments arrive as zero and object arguments
 		// as null; the host method must accept those.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Any exception from the host method propagates out of Execute unchanged.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -70,16 +70,16 @@ public class SyncValueFunctionProxy_006C<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The result is written only after the call returns; if the call throws, Result is not
 		// written.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 
@@ -117,14 +117,14 @@ public class SyncObjectFunctionProxy_006C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// A null result is passed to the output as is.
 		Result.Write(val, (ExecutionContext)context);
 	}
@@ -160,15 +160,15 @@ public class AsyncMethodProxy_006C<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	{
 		// All seven arguments are read before the call, so the values are fixed before the first
 		// await. Later changes to the inputs do not reach the running call.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// A faulted or cancelled Task rethrows here, inside the async Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -196,16 +196,16 @@ public class AsyncValueFunctionProxy_006C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The result is written after the await, so it may land well after the node started. If
 		// the Task faults or is cancelled, Result is not written.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 
@@ -240,15 +240,15 @@ public class AsyncObjectFunctionProxy_006C<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Result is written only if the awaited Task completes successfully.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 

@@ -31,15 +31,15 @@ public class SyncMethodProxy_006D<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// An input that yields nothing gives default(T). For Arg0 that is null when T0 is a
 		// reference type, and the host method receives it as is.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Exceptions from the host method are not caught here.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -68,15 +68,15 @@ public class SyncValueFunctionProxy_006D<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Result is written only when the call returns normally.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 
@@ -113,14 +113,14 @@ public class SyncObjectFunctionProxy_006D<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// A null result is written to the object output unchanged.
 		Result.Write(val, (ExecutionContext)context);
 	}
@@ -156,13 +156,13 @@ public class AsyncMethodProxy_006D<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	{
 		// Every argument is read before the call, so the awaited call keeps the values from before
 		// the await.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }

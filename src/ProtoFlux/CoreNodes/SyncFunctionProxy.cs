@@ -33,15 +33,15 @@ public class SyncValueFunctionProxy_0072<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     {
         // Unconnected inputs fall back to default, so the function must accept zero and null
         // arguments.
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context, default(T1));
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context, default(T5));
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context, default(T7));
-        TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The result is written to the output only after the call returns; if the function throws,
         // the output is never written for this run.
         Result.Write(val, context);
@@ -76,15 +76,15 @@ public class SyncObjectFunctionProxy_0072<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context, default(T1));
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context, default(T5));
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context, default(T7));
-        TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(val, context);
     }
 }

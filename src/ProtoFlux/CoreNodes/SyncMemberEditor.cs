@@ -29,17 +29,17 @@ public class AsyncMethodProxy_0050<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Every input is evaluated before the call, so the target sees one consistent snapshot of
         // the graph inputs taken at the start of execution, not values read after it starts
         // awaiting.
-        await method(value, value2, value3, value4, value5, value6, value7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -70,17 +70,17 @@ public class AsyncValueFunctionProxy_0050<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Result is written only after the awaited task completes, in the same context; if the
         // task faults or is cancelled, the exception leaves Execute and Result keeps whatever it
         // held before.
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -114,14 +114,14 @@ public class AsyncObjectFunctionProxy_0050<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -156,14 +156,14 @@ public class SyncMethodProxy_0050<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -189,15 +189,15 @@ public class SyncValueFunctionProxy_0050<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // If the method throws, the exception propagates and Result is not written.
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -228,14 +228,14 @@ public class SyncObjectFunctionProxy_0050<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -266,14 +266,14 @@ public class AsyncValueFunctionProxy_004F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -301,14 +301,14 @@ public class AsyncObjectFunctionProxy_004F<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -338,14 +338,14 @@ public class SyncMethodProxy_0051<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -371,14 +371,14 @@ public class SyncValueFunctionProxy_0051<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         // The write uses the current context, so the value is visible only to evaluations that
         // share that context.
         Result.Write(value8, context);

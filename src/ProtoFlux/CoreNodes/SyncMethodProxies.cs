@@ -25,16 +25,16 @@ public class SyncMethodProxy_0067<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		// Inputs are evaluated in order Arg0 to Arg6, each passing default(T) as the second
 		// argument. Keep this order if evaluation has side effects, since the call receives the
 		// values in the same order.
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
 		// Any exception from the method propagates out of Execute unchanged. Nothing here catches
 		// it.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 
 	/// <summary>
@@ -77,16 +77,16 @@ public class SyncValueFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
 		// Result.Write runs only after the method returns normally. If the method throws, the
 		// output is not written.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -121,14 +121,14 @@ public class SyncObjectFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -162,15 +162,15 @@ public class AsyncMethodProxy_0067<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
 		// Awaiting lets a faulted or cancelled task surface from Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 
 	public ObjectInput<T0> Arg0;
@@ -201,16 +201,16 @@ public class AsyncValueFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
 		// The write happens after the await. Readers of Result see nothing new until the task
 		// finishes successfully.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -244,14 +244,14 @@ public class AsyncObjectFunctionProxy_0067<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -281,14 +281,14 @@ public class SyncMethodProxy_0068<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 {
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 
 	/// <summary>
@@ -327,14 +327,14 @@ public class SyncValueFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -368,14 +368,14 @@ public class SyncObjectFunctionProxy_0068<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, context);
 	}
 
@@ -405,14 +405,14 @@ public class AsyncMethodProxy_0068<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 {
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default);
-		T1 arg2 = Arg1.Evaluate(context, default);
-		T2 arg3 = Arg2.Evaluate(context, default);
-		T3 arg4 = Arg3.Evaluate(context, default);
-		T4 arg5 = Arg4.Evaluate(context, default);
-		T5 arg6 = Arg5.Evaluate(context, default);
-		T6 arg7 = Arg6.Evaluate(context, default);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default);
+		T1 arg1 = Arg1.Evaluate(context, default);
+		T2 arg2 = Arg2.Evaluate(context, default);
+		T3 arg3 = Arg3.Evaluate(context, default);
+		T4 arg4 = Arg4.Evaluate(context, default);
+		T5 arg5 = Arg5.Evaluate(context, default);
+		T6 arg6 = Arg6.Evaluate(context, default);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 
 	public ValueInput<T0> Arg0;

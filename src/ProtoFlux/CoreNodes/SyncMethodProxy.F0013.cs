@@ -28,12 +28,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -56,13 +56,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
 			// The write happens only if the method returns normally.
-			TResult val = method(arg, arg2, arg3, arg4, arg5);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 
@@ -91,12 +91,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context);
-			T1 arg2 = Arg1.Evaluate(context);
-			T2 arg3 = Arg2.Evaluate(context);
-			T3 arg4 = Arg3.Evaluate(context);
-			T4 arg5 = Arg4.Evaluate(context);
-			TResult val = method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(val, context);
 		}
 

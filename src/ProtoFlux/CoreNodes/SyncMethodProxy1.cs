@@ -41,17 +41,17 @@ public class SyncMethodProxy_0061<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     {
         // Evaluation order stays 0 to 7 even though argument 0 is now an object input, so upstream
         // side effects keep the same sequence as in the other variants.
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Exceptions from the bound method are not handled here and propagate to the caller of
         // Execute.
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -93,17 +93,17 @@ public class SyncValueFunctionProxy_0061<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     /// <inheritdoc />
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Arguments are passed in declared order with no conversion, so the delegate's parameter
         // types must match T0 to T7 exactly.
-        TResult arg9 = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult arg9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // Written only when the method returns normally.
         Result.Write(arg9, context);
     }
@@ -152,16 +152,16 @@ public class SyncObjectFunctionProxy_0061<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// <inheritdoc />
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result may be null because TResult is unconstrained.
-        TResult arg9 = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult arg9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(arg9, context);
     }
 

@@ -35,15 +35,15 @@ public class SyncMethodProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// All eight inputs are read in argument order before the method is called. An input that
 		// has nothing connected yields the default of its type: null for object inputs, zero for
 		// value inputs.
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
-		method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -80,17 +80,17 @@ public class SyncValueFunctionProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The function's return value is written to Result only after the call returns; if the
 		// method throws, Result keeps whatever an earlier run wrote there.
-		TResult val = method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 }
@@ -126,15 +126,15 @@ public class SyncObjectFunctionProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
-		TResult value = method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }
@@ -166,17 +166,17 @@ public class AsyncMethodProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Arguments are evaluated before the first await. Every input is therefore read once
 		// against the current context, and a change to an input while the call is pending does not
 		// reach this call.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Awaiting here means this block's execution finishes only when the bound method's task
 		// completes, not when it is started.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -211,18 +211,18 @@ public class AsyncValueFunctionProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Result is written only after the awaited task completes. Blocks reading Result while the
 		// task is still pending see the value from an earlier run, or the output's default if no
 		// run has finished.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 }
@@ -258,16 +258,16 @@ public class AsyncObjectFunctionProxy_0099<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// If the task faults or is cancelled, the await rethrows and Result is left unchanged.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }
@@ -298,15 +298,15 @@ public class SyncMethodProxy_009A<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Each slot has to be read through the input kind its constraint allows. Argument 0 here
 		// is a value input, so an unwired slot passes zero, never null.
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
-		method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -340,15 +340,15 @@ public class SyncValueFunctionProxy_009A<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
-		TResult val = method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 }
@@ -383,15 +383,15 @@ public class SyncObjectFunctionProxy_009A<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 uarg = Arg0.Evaluate(context, default(T0));
-		T1 uarg2 = Arg1.Evaluate(context, default(T1));
-		T2 uarg3 = Arg2.Evaluate(context, default(T2));
-		T3 uarg4 = Arg3.Evaluate(context, default(T3));
-		T4 uarg5 = Arg4.Evaluate(context, default(T4));
-		T5 uarg6 = Arg5.Evaluate(context, default(T5));
-		T6 uarg7 = Arg6.Evaluate(context, default(T6));
-		T7 uarg8 = Arg7.Evaluate(context, default(T7));
-		TResult value = method(uarg, uarg2, uarg3, uarg4, uarg5, uarg6, uarg7, uarg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }

@@ -13,7 +13,7 @@ public class SyncMethodProxy_0000<T0> : DataModelMethodProxy<Action<T0>> where T
 	protected override void Execute(Action<T0> method, FenrefenEngineContext context)
 	{
 		// The argument is evaluated once per execution, before the call.
-		T0 p = Arg0.Evaluate(context);
-		method(p);
+		T0 arg0 = Arg0.Evaluate(context);
+		method(arg0);
 	}
 }

@@ -15,7 +15,7 @@ public class SyncMethodProxy_0001<T0> : DataModelMethodProxy<Action<T0>>
 
 	protected override void Execute(Action<T0> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		method(arg);
+		T0 arg0 = Arg0.Evaluate(context);
+		method(arg0);
 	}
 }

@@ -20,8 +20,8 @@ public class SyncMethodProxy_0003<T0, T1> : DataModelMethodProxy<Action<T0, T1>>
 	/// Arg0 is read, then Arg1, then the action is called once.
 	/// </summary>
 	protected override void Execute(Action<T0, T1> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		method(arg0, arg1);
 	}
 }

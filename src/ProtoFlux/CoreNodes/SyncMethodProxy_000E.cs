@@ -29,11 +29,11 @@ public class SyncMethodProxy_000E<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 	{
 		// Arguments are evaluated left to right before the call, so side effects in upstream nodes
 		// happen in that order.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// No output is written; any exception from the method propagates to the caller of Execute.
-		method(arg, arg2, arg3, arg4);
+		method(arg0, arg1, arg2, arg3);
 	}
 }

@@ -28,10 +28,10 @@ public class SyncMethodProxy_000F<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 	protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
 	{
 		// Arguments are evaluated in order before the call; nothing is written afterward.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		method(arg, arg2, arg3, arg4);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		method(arg0, arg1, arg2, arg3);
 	}
 }

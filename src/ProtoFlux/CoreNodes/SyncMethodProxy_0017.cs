@@ -24,11 +24,11 @@ public class SyncMethodProxy_0017<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
 		// All five are read in order before the call, each defaulting when unconnected.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

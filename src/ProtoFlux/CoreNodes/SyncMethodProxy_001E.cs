@@ -25,13 +25,13 @@ public class SyncMethodProxy_001E<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
 		// Value inputs pass default(T) as the fallback; object inputs do not.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// Runs inline; exceptions propagate to the caller of Execute.
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

@@ -36,13 +36,13 @@ public class SyncMethodProxy_0028<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	{
 		// Inputs are read in order Arg0 to Arg5, all before the call, so the method sees one
 		// consistent set of values.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// No return value, so the node has no output.
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

@@ -17,13 +17,13 @@ public class SyncMethodProxy_0030<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context) {
-        var __var_Arg0_0 = Arg0.Evaluate(context);
-        var __var_Arg1_0 = Arg1.Evaluate(context);
-        var __var_Arg2_0 = Arg2.Evaluate(context);
-        var __var_Arg3_0 = Arg3.Evaluate(context);
-        var __var_Arg4_0 = Arg4.Evaluate(context);
-        var __var_Arg5_0 = Arg5.Evaluate(context);
-        var __var_Arg6_0 = Arg6.Evaluate(context);
-        method(__var_Arg0_0, __var_Arg1_0, __var_Arg2_0, __var_Arg3_0, __var_Arg4_0, __var_Arg5_0, __var_Arg6_0);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }

@@ -29,13 +29,13 @@ public class SyncMethodProxy_0033<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
 		// Every input is read in order before the action runs.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// There is no return value, so no output is written.
-		method(val, val2, val3, val4, val5, val6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

@@ -22,15 +22,15 @@ public class SyncMethodProxy_0033<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
         // Every input is evaluated, in order Arg0 to Arg6, before the action is invoked.
-        T0 argValue0 = Arg0.Evaluate(context);
-        T1 argValue1 = Arg1.Evaluate(context);
-        T2 argValue2 = Arg2.Evaluate(context);
-        T3 argValue3 = Arg3.Evaluate(context);
-        T4 argValue4 = Arg4.Evaluate(context);
-        T5 argValue5 = Arg5.Evaluate(context);
-        T6 argValue6 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
 
         // Exceptions thrown by the action propagate out of Execute.
-        method(argValue0, argValue1, argValue2, argValue3, argValue4, argValue5, argValue6);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }

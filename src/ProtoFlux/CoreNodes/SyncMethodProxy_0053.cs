@@ -42,16 +42,16 @@ public class SyncMethodProxy_0053<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		// Arguments are read in order from Arg0 to Arg6 before the call. An input that yields
 		// nothing falls back to default(T), so an object argument can reach the method as null and
 		// a value argument as zero.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// An exception thrown by the wrapped method is not caught here, so it propagates to the
 		// caller of Execute.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -88,16 +88,16 @@ public class SyncValueFunctionProxy_0053<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The result is written only after the call returns. If the call throws, Result is not
 		// written in this run.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 }
@@ -131,14 +131,14 @@ public class SyncObjectFunctionProxy_0053<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 }
@@ -169,15 +169,15 @@ public class AsyncMethodProxy_0053<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// A null Task returned by the method makes the await throw a NullReferenceException.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -210,16 +210,16 @@ public class AsyncValueFunctionProxy_0053<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The write happens after the await, possibly on a continuation rather than in the same
 		// step as the input reads.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 }
@@ -253,14 +253,14 @@ public class AsyncObjectFunctionProxy_0053<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 }

@@ -40,14 +40,14 @@ public class SyncMethodProxy_0054<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// Evaluation order follows argument order. Unconnected inputs supply default(T), which is
 		// zero for values and null for objects.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -82,14 +82,14 @@ public class SyncValueFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Result is written only when the method returns normally.
 		Result.Write(val, (ExecutionContext)context);
 	}
@@ -123,14 +123,14 @@ public class SyncObjectFunctionProxy_0054<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 }
@@ -159,13 +159,13 @@ public class AsyncMethodProxy_0054<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	{
 		// Inputs are captured before awaiting, so later changes to the inputs do not affect this
 		// call.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }

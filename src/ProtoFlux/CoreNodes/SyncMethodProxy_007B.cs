@@ -30,14 +30,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Inputs are evaluated in argument order before the call, so any input with side
 			// effects runs in slot order and always before the method does.
-			T0 value = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 value2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 value3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 value4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 value5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 value6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 value7 = Arg6.Evaluate((ExecutionContext)(object)context);
-			method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -65,16 +65,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// The result is written only after the method returns; if it throws, the output is
 			// never written for this run.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 
@@ -112,14 +112,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 
@@ -152,16 +152,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Every argument is read before the method starts, so these values are fixed even if
 			// the inputs change while the task is pending.
-			T0 val = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 val2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 value = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 val3 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 val4 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 val5 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 val6 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// A faulted task rethrows here, so a failure reaches the caller of Execute rather than
 			// being dropped.
-			await method(val, val2, value, val3, val4, val5, val6);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -189,16 +189,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// The output is written only after the await; until then it keeps whatever it held
 			// before, and a faulted or cancelled task never writes it.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 
@@ -232,15 +232,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// The result is written with the context passed in, after the await has resumed.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 

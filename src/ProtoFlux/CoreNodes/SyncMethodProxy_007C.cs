@@ -30,14 +30,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
 			// Arguments are evaluated in slot order and all of them before the call.
-			T0 value = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 value2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 value3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 value4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 value5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 value6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 value7 = Arg6.Evaluate((ExecutionContext)(object)context);
-			method(value, value2, value3, value4, value5, value6, value7);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -64,15 +64,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// The output is written only if the method returns normally.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 
@@ -109,14 +109,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)(object)context);
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(val, (ExecutionContext)(object)context);
 		}
 
@@ -150,15 +150,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// All inputs are captured before the task starts, so later changes to them do not
 			// affect this call.
-			T0 value = Arg0.Evaluate((ExecutionContext)(object)context);
-			T1 value2 = Arg1.Evaluate((ExecutionContext)(object)context);
-			T2 val = Arg2.Evaluate((ExecutionContext)(object)context);
-			T3 val2 = Arg3.Evaluate((ExecutionContext)(object)context);
-			T4 val3 = Arg4.Evaluate((ExecutionContext)(object)context);
-			T5 val4 = Arg5.Evaluate((ExecutionContext)(object)context);
-			T6 val5 = Arg6.Evaluate((ExecutionContext)(object)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
 			// Awaiting here makes faults from the task surface to the caller of Execute.
-			await method(value, value2, val, val2, val3, val4, val5);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

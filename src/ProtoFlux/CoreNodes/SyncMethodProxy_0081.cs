@@ -37,17 +37,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Inputs are evaluated in order 0 to 7 before the call, and an input with no value
 			// gives default, so a reference argument arrives as null.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// The wrapped method runs only after all eight arguments exist, so an exception from
 			// it leaves no partial call.
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 }

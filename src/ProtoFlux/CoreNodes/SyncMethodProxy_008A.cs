@@ -33,17 +33,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are read in slot order, Arg0 to Arg7, and all eight are read before the
 			// method runs. Value inputs pass default(T) as the fallback, so for a numeric type an
 			// input with no value gives 0. Object inputs take no fallback.
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// If the bound method throws, the exception leaves Execute, because nothing here
 			// catches it.
-			method(value, value2, value3, value4, value5, value6, value7, value8);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -74,17 +74,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after the function returns. If it throws, Result.Write is
 			// skipped and the output keeps its earlier value.
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -123,15 +123,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// Result is written only after a normal return. An exception from the method skips the
 			// write.
 			Result.Write(val, context);
@@ -169,17 +169,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// The node's Execute finishes only when the method's task completes, and a faulted
 			// task rethrows here.
-			await method(value, value2, value3, value4, value5, value6, value7, value8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -210,17 +210,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after the task completes. If the task faults or is cancelled,
 			// the await throws and Result.Write does not run.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -257,17 +257,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context, default(T0));
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after the awaited task completes, so graph code reading
 			// Result sooner sees the value from the last run.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -305,15 +305,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Arg0 is an object input here, so no default(T0) fallback is passed, unlike the _008A
 			// nodes.
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
-			method(value, value2, value3, value4, value5, value6, value7, value8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -344,17 +344,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after a normal return. An exception from the method skips the
 			// write.
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -392,17 +392,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context, default(T2));
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context, default(T4));
-			T5 value6 = Arg5.Evaluate(context, default(T5));
-			T6 value7 = Arg6.Evaluate(context, default(T6));
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after a normal return. An exception from the method skips the
 			// write.
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 

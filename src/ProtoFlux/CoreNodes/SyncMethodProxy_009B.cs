@@ -54,15 +54,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
-            T0 resArg0 = Arg0.Evaluate(context, default(T0));
-            T1 resArg1 = Arg1.Evaluate(context, default(T1));
-            T2 resArg2 = Arg2.Evaluate(context, default(T2));
-            T3 resArg3 = Arg3.Evaluate(context, default(T3));
-            T4 resArg4 = Arg4.Evaluate(context, default(T4));
-            T5 resArg5 = Arg5.Evaluate(context, default(T5));
-            T6 resArg6 = Arg6.Evaluate(context, default(T6));
-            T7 resArg7 = Arg7.Evaluate(context, default(T7));
-            method.Invoke(resArg0, resArg1, resArg2, resArg3, resArg4, resArg5, resArg6, resArg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -86,17 +86,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
-            T0 resArg0 = Arg0.Evaluate(context, default(T0));
-            T1 resArg1 = Arg1.Evaluate(context, default(T1));
-            T2 resArg2 = Arg2.Evaluate(context, default(T2));
-            T3 resArg3 = Arg3.Evaluate(context, default(T3));
-            T4 resArg4 = Arg4.Evaluate(context, default(T4));
-            T5 resArg5 = Arg5.Evaluate(context, default(T5));
-            T6 resArg6 = Arg6.Evaluate(context, default(T6));
-            T7 resArg7 = Arg7.Evaluate(context, default(T7));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
             // If the wrapped function throws, the exception leaves Execute before the write, so
             // Result keeps its previous value.
-            TResult resResult = method.Invoke(resArg0, resArg1, resArg2, resArg3, resArg4, resArg5, resArg6, resArg7);
+            TResult resResult = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(resResult, context);
         }
 
@@ -129,15 +129,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
         {
-            T0 resArg0 = Arg0.Evaluate(context, default(T0));
-            T1 resArg1 = Arg1.Evaluate(context, default(T1));
-            T2 resArg2 = Arg2.Evaluate(context, default(T2));
-            T3 resArg3 = Arg3.Evaluate(context, default(T3));
-            T4 resArg4 = Arg4.Evaluate(context, default(T4));
-            T5 resArg5 = Arg5.Evaluate(context, default(T5));
-            T6 resArg6 = Arg6.Evaluate(context, default(T6));
-            T7 resArg7 = Arg7.Evaluate(context, default(T7));
-            TResult resResult = method.Invoke(resArg0, resArg1, resArg2, resArg3, resArg4, resArg5, resArg6, resArg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            T7 arg7 = Arg7.Evaluate(context, default(T7));
+            TResult resResult = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(resResult, context);
         }
 

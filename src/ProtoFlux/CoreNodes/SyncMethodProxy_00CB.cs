@@ -69,16 +69,16 @@ public class SyncMethodProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// In this family T0 is an object input, unlike the 00CA nodes. Only T2, T4 and T5 are
 		// value inputs, with a default(T) fallback. All eight are read in index order, before the
 		// method runs.
-		T0 obj = Arg0.Evaluate(context);
-		T1 obj2 = Arg1.Evaluate(context);
-		T2 arg = Arg2.Evaluate(context, default(T2));
-		T3 obj3 = Arg3.Evaluate(context);
-		T4 arg2 = Arg4.Evaluate(context, default(T4));
-		T5 arg3 = Arg5.Evaluate(context, default(T5));
-		T6 obj4 = Arg6.Evaluate(context);
-		T7 obj5 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// This call runs synchronously on the evaluating thread. Any exception from the method
 		// propagates out of Execute.
-		method(obj, obj2, arg, obj3, arg2, arg3, obj4, obj5);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }

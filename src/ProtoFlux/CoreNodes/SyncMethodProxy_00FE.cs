@@ -38,15 +38,15 @@ public class SyncMethodProxy_00FE<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Arguments are evaluated in declaration order before the call, so side effects of input
 		// evaluation happen before the method runs.
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The call is direct and blocking. Any exception propagates out of Execute unchanged.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }

@@ -35,15 +35,15 @@ public class SyncMethodProxy_0088<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Arguments are evaluated in order 0 to 7 before the call; reordering these reads would
 		// change when upstream side effects run.
-		T0 a = Arg0.Evaluate(context);
-		T1 a2 = Arg1.Evaluate(context);
-		T2 a3 = Arg2.Evaluate(context);
-		T3 a4 = Arg3.Evaluate(context);
-		T4 a5 = Arg4.Evaluate(context);
-		T5 a6 = Arg5.Evaluate(context);
-		T6 a7 = Arg6.Evaluate(context);
-		T7 a8 = Arg7.Evaluate(context);
-		method(a, a2, a3, a4, a5, a6, a7, a8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -72,15 +72,15 @@ public class SyncValueFunctionProxy_0088<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 a2 = Arg1.Evaluate(context);
-		T2 a3 = Arg2.Evaluate(context);
-		T3 a4 = Arg3.Evaluate(context);
-		T4 a5 = Arg4.Evaluate(context);
-		T5 a6 = Arg5.Evaluate(context);
-		T6 a7 = Arg6.Evaluate(context);
-		T7 a8 = Arg7.Evaluate(context);
-		TResult val = method(a, a2, a3, a4, a5, a6, a7, a8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written after the call returns, so an exception in the method leaves Result unchanged.
 		Result.Write(val, context);
 	}
@@ -116,15 +116,15 @@ public class SyncObjectFunctionProxy_0088<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 a2 = Arg1.Evaluate(context);
-		T2 a3 = Arg2.Evaluate(context);
-		T3 a4 = Arg3.Evaluate(context);
-		T4 a5 = Arg4.Evaluate(context);
-		T5 a6 = Arg5.Evaluate(context);
-		T6 a7 = Arg6.Evaluate(context);
-		T7 a8 = Arg7.Evaluate(context);
-		TResult val = method(a, a2, a3, a4, a5, a6, a7, a8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val, context);
 	}
 

@@ -23,17 +23,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // any side effects of upstream nodes happen in that order and the method sees values
             // captured at one point in time. An unconnected input yields default: null for the
             // object references Arg0 to Arg3, zero for the value arguments.
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
             // Nothing is written back, so this node has no output to update; any exception from
             // the method propagates out of Execute unhandled.
-            method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -60,17 +60,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
             // Result is written only after the method returns, so if the method throws, the output
             // keeps whatever value it held before.
-            TResult value = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            TResult value = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }
@@ -95,15 +95,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
-            TResult value = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
+            TResult value = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }
@@ -124,17 +124,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // All eight inputs are read before the first await, so they reflect the graph state at
             // the moment execution starts, not when the task completes.
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
             // Awaiting makes the node's execution complete only when the returned task does; a
             // faulted task rethrows its exception here.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -158,17 +158,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
             // The result is written after the await resumes, so the output changes only once the
             // task has finished, and never if it faults or is cancelled.
-            TResult value = await method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            TResult value = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }
@@ -193,15 +193,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
-            TResult value = await method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
+            TResult value = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }
@@ -220,17 +220,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
             // Arg4 is the one object input, so an unconnected source gives null here while the
             // other arguments default to zero.
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
-            method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -254,15 +254,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
-            TResult value = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
+            TResult value = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }
@@ -287,15 +287,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default);
-            T1 arg2 = Arg1.Evaluate(context, default);
-            T2 arg3 = Arg2.Evaluate(context, default);
-            T3 arg4 = Arg3.Evaluate(context, default);
-            T4 arg5 = Arg4.Evaluate(context, default);
-            T5 arg6 = Arg5.Evaluate(context, default);
-            T6 arg7 = Arg6.Evaluate(context, default);
-            T7 arg8 = Arg7.Evaluate(context, default);
-            TResult value = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context, default);
+            T1 arg1 = Arg1.Evaluate(context, default);
+            T2 arg2 = Arg2.Evaluate(context, default);
+            T3 arg3 = Arg3.Evaluate(context, default);
+            T4 arg4 = Arg4.Evaluate(context, default);
+            T5 arg5 = Arg5.Evaluate(context, default);
+            T6 arg6 = Arg6.Evaluate(context, default);
+            T7 arg7 = Arg7.Evaluate(context, default);
+            TResult value = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(value, context);
         }
     }

@@ -31,15 +31,15 @@ public class SyncMethodProxy_0026<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// All seven inputs are evaluated in argument order before the call. The method therefore
 		// sees one consistent set of values, and any side effects of evaluation run first.
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
 		// Any exception thrown by the bound method propagates out of Execute unchanged.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -62,14 +62,14 @@ public class SyncValueFunctionProxy_0026<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	public readonly ValueOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Result is written only after the call returns. If the method throws, the previous output
 		// value is left as it was.
 		Result.Write(value, context);
@@ -96,14 +96,14 @@ public class SyncObjectFunctionProxy_0026<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public readonly ObjectOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 	public SyncObjectFunctionProxy_0026()
@@ -131,14 +131,14 @@ public class AsyncMethodProxy_0026<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -158,14 +158,14 @@ public class AsyncValueFunctionProxy_0026<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public readonly ValueOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// This runs after the await, so other graph activity may have happened in between. A
 		// faulted or cancelled Task skips this write.
 		Result.Write(value, context);
@@ -191,14 +191,14 @@ public class AsyncObjectFunctionProxy_0026<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 	public AsyncObjectFunctionProxy_0026()

@@ -30,14 +30,14 @@ public class SyncMethodProxy_0027<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// Evaluation order follows argument order. All inputs are read before the method is
 		// invoked.
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -57,14 +57,14 @@ public class SyncValueFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	public readonly ValueOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// The write happens only if the call returns normally.
 		Result.Write(value, context);
 	}
@@ -89,14 +89,14 @@ public class SyncObjectFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	public readonly ObjectOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 	public SyncObjectFunctionProxy_0027()
@@ -120,14 +120,14 @@ public class AsyncMethodProxy_0027<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	public ValueInput<T6> Arg6;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		var arg2 = Arg1.Evaluate(context);
-		var arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		var arg7 = Arg6.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
 		// Any fault in the Task surfaces through the awaited Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }

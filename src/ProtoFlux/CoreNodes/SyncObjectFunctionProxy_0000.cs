@@ -15,8 +15,8 @@ public class SyncObjectFunctionProxy_0000<T0, TResult> : DataModelMethodProxy<Fu
 	protected override void Execute(Func<T0, TResult> method, FenrefenEngineContext context)
 	{
 		// Arg0 is evaluated once; a throwing call leaves Result unwritten.
-		T0 p = Arg0.Evaluate(context);
-		TResult value = method(p);
+		T0 arg0 = Arg0.Evaluate(context);
+		TResult value = method(arg0);
 		Result.Write(value, context);
 	}
 

@@ -15,8 +15,8 @@ public class SyncObjectFunctionProxy_0001<T0, TResult> : DataModelMethodProxy<Fu
 	protected override void Execute(Func<T0, TResult> method, FenrefenEngineContext context)
 	{
 		// Arg0 is evaluated once, then the returned reference is written to Result.
-		T0 arg = Arg0.Evaluate(context);
-		TResult value = method(arg);
+		T0 arg0 = Arg0.Evaluate(context);
+		TResult value = method(arg0);
 		Result.Write(value, context);
 	}
 

@@ -25,9 +25,9 @@ public class SyncObjectFunctionProxy_0003<T0, T1, TResult> : DataModelMethodProx
 	/// Arg0, then Arg1, then the call; the write is skipped on an exception.
 	/// </summary>
 	protected override void Execute(Func<T0, T1, TResult> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = method(arg0, arg1);
 		Result.Write(value, context);
 	}
 

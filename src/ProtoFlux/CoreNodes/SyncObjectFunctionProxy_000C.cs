@@ -25,11 +25,11 @@ public class SyncObjectFunctionProxy_000C<T0, T1, T2, T3, TResult> : DataModelMe
 	{
 		// Inputs are read in order, and unconnected inputs give default values, so null reaches
 		// the method for references.
-		T0 arg = Arg0.Evaluate((ExecutionContext)(object)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)(object)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)(object)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)(object)context, default(T3));
-		TResult value = method(arg, arg2, arg3, arg4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, (ExecutionContext)(object)context);
 	}
 

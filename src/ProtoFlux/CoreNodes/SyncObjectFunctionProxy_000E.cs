@@ -30,12 +30,12 @@ public class SyncObjectFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelMe
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
 		// Inputs are read in argument order before the method runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// If the method throws, the object output keeps whatever it held before.
-		TResult value = method(arg, arg2, arg3, arg4);
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 

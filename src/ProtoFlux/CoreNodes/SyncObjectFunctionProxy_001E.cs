@@ -27,14 +27,14 @@ public class SyncObjectFunctionProxy_001E<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
 		// Only positions 0 and 5 take default(T) fallbacks.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// The returned value, including null, goes straight to Result.
-		Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5), context);
 	}
 
 	public SyncObjectFunctionProxy_001E()

@@ -18,14 +18,14 @@ public class SyncObjectFunctionProxy_0031<T0, T1, T2, T3, T4, T5, T6, TResult> :
     public readonly ObjectOutput<TResult> Result;
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context) {
-        var __var_Arg0_0 = Arg0.Evaluate(context);
-        var __var_Arg1_0 = Arg1.Evaluate(context);
-        var __var_Arg2_0 = Arg2.Evaluate(context);
-        var __var_Arg3_0 = Arg3.Evaluate(context);
-        var __var_Arg4_0 = Arg4.Evaluate(context);
-        var __var_Arg5_0 = Arg5.Evaluate(context);
-        var __var_Arg6_0 = Arg6.Evaluate(context);
-        var result = method(__var_Arg0_0, __var_Arg1_0, __var_Arg2_0, __var_Arg3_0, __var_Arg4_0, __var_Arg5_0, __var_Arg6_0);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 

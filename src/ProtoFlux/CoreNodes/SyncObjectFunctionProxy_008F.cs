@@ -24,16 +24,16 @@ public class SyncObjectFunctionProxy_008F<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
         // Object inputs have no fallback. Value inputs 4 to 6 use default(T).
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context, default(T5));
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
         // The returned value is passed on unchanged to Result.
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 

@@ -59,16 +59,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// All eight inputs are evaluated in argument order before the method runs, so upstream
 			// side effects complete first.
-			T0 arg = Arg0.Evaluate((ExecutionContext)context);
-			T1 arg2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 arg3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 arg4 = Arg3.Evaluate((ExecutionContext)context);
-			T4 arg5 = Arg4.Evaluate((ExecutionContext)context);
-			T5 arg6 = Arg5.Evaluate((ExecutionContext)context);
-			T6 arg7 = Arg6.Evaluate((ExecutionContext)context);
-			T7 arg8 = Arg7.Evaluate((ExecutionContext)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// If the method throws, the output is not written and keeps its earlier value.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// A null result is written as returned, with no check here.
 			Result.Write(val, context);
 		}

@@ -35,15 +35,15 @@ where T1 : unmanaged where T3 : unmanaged where T4 : unmanaged where T5 : unmana
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
 		// The eight inputs are read in order before the delegate is invoked.
-		T0 result = Arg0.Evaluate(context);
-		T1 result2 = Arg1.Evaluate(context);
-		T2 result3 = Arg2.Evaluate(context);
-		T3 result4 = Arg3.Evaluate(context);
-		T4 result5 = Arg4.Evaluate(context);
-		T5 result6 = Arg5.Evaluate(context);
-		T6 result7 = Arg6.Evaluate(context);
-		T7 result8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write happens only after the delegate returns, and an exception skips it.
-		Result.Write(method(result, result2, result3, result4, result5, result6, result7, result8), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }

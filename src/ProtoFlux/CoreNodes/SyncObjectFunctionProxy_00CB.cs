@@ -74,17 +74,17 @@ public class SyncObjectFunctionProxy_00CB<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	{
 		// Only T2, T4 and T5 are value inputs with a default(T) fallback. The other five arguments
 		// are object inputs read without one. Reads happen in index order before the call.
-		T0 obj = Arg0.Evaluate(context);
-		T1 obj2 = Arg1.Evaluate(context);
-		T2 arg = Arg2.Evaluate(context, default(T2));
-		T3 obj3 = Arg3.Evaluate(context);
-		T4 arg2 = Arg4.Evaluate(context, default(T4));
-		T5 arg3 = Arg5.Evaluate(context, default(T5));
-		T6 obj4 = Arg6.Evaluate(context);
-		T7 obj5 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The method runs synchronously. If it throws, the write below is skipped and Result keeps
 		// its earlier value.
-		TResult value = method(obj, obj2, arg, obj3, arg2, arg3, obj4, obj5);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// TResult is unconstrained, so it goes through an object output, and a null returned by
 		// the method is written as is.
 		Result.Write(value, context);

@@ -30,14 +30,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-            TResult val = method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            TResult val = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // The result is written only after the call returns; if the method throws, the output
             // keeps whatever it held before.
             Result.Write(val, (ExecutionContext)context);
@@ -74,14 +74,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-            await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -105,16 +105,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The write happens only after the awaited task completes, so downstream reads during
             // the wait see the previous value. A faulted task throws here and skips the write.
-            TResult result = await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            TResult result = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
         public AsyncValueFunctionProxy_0033()
@@ -142,16 +142,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The context used for the write is the one passed in at the start, captured across
             // the await.
-            TResult result = await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            TResult result = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
         public AsyncObjectFunctionProxy_0033()

@@ -30,14 +30,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-            method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -62,16 +62,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The write follows the call, so an exception from the method leaves Result unchanged
             // for this execution.
-            TResult val = method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            TResult val = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, (ExecutionContext)context);
         }
         /// <summary>
@@ -104,14 +104,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-            TResult val = method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            TResult val = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val, (ExecutionContext)context);
         }
         public SyncObjectFunctionProxy_0034()
@@ -143,14 +143,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-            await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -174,16 +174,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ValueOutput<TResult> Result;
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Only a successfully completed task reaches the write; a faulted or cancelled task
             // propagates its exception and the output keeps its earlier value.
-            TResult result = await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            TResult result = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
         /// <summary>
@@ -216,16 +216,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly ObjectOutput<TResult> Result;
         protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 p0 = Arg0.Evaluate((ExecutionContext)context, default(T0));
-            T1 p1 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-            T2 p2 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-            T3 p3 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-            T4 p4 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-            T5 p5 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-            T6 p6 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Downstream nodes reading Result before this await completes see the value left by
             // the previous run, or default if none.
-            TResult result = await method.Invoke(p0, p1, p2, p3, p4, p5, p6);
+            TResult result = await method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
         /// <summary>

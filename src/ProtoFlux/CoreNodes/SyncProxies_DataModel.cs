@@ -31,14 +31,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 
@@ -67,14 +67,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			var value8 = method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			var value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// The result is written only after the call returns. If the method throws, the output
 			// keeps whatever it held before.
 			Result.Write(value8, context);
@@ -104,14 +104,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			var value8 = method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			var value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value8, context);
 		}
 	}
@@ -137,16 +137,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
 			// A faulted or cancelled task rethrows here, into whatever awaits Execute in the base
 			// class.
-			await method(value, value2, value3, value4, value5, value6, value7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 
@@ -173,16 +173,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
 			// The output is written only after the task finishes successfully. A fault skips the
 			// write, so Result is not updated on failure.
-			var value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			var value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value8, context);
 		}
 	}
@@ -209,14 +209,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			var value8 = await method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			var value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// This write runs after the await. Any graph state it depends on may have changed
 			// since the inputs were read.
 			Result.Write(value8, context);
@@ -244,14 +244,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 
@@ -277,14 +277,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			var value8 = method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			var value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			// This line is reached only if the method returns normally.
 			Result.Write(value8, context);
 		}
@@ -312,14 +312,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			var value8 = method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			var value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 			Result.Write(value8, context);
 		}
 	}
@@ -341,14 +341,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 		{
-			var value = Arg0.Evaluate(context, default(T0));
-			var value2 = Arg1.Evaluate(context, default(T1));
-			var value3 = Arg2.Evaluate(context, default(T2));
-			var value4 = Arg3.Evaluate(context, default(T3));
-			var value5 = Arg4.Evaluate(context, default(T4));
-			var value6 = Arg5.Evaluate(context, default(T5));
-			var value7 = Arg6.Evaluate(context, default(T6));
-			await method(value, value2, value3, value4, value5, value6, value7);
+			var arg0 = Arg0.Evaluate(context, default(T0));
+			var arg1 = Arg1.Evaluate(context, default(T1));
+			var arg2 = Arg2.Evaluate(context, default(T2));
+			var arg3 = Arg3.Evaluate(context, default(T3));
+			var arg4 = Arg4.Evaluate(context, default(T4));
+			var arg5 = Arg5.Evaluate(context, default(T5));
+			var arg6 = Arg6.Evaluate(context, default(T6));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

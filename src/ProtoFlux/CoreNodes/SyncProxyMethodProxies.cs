@@ -34,17 +34,17 @@ public class AsyncMethodProxy_0043<T0, T1, T2, T3, T4, T5, T6, T7>
         // All eight inputs are evaluated in index order before the method is called. An input
         // whose evaluation has side effects therefore runs before the call, and the call always
         // receives a consistent snapshot of the arguments.
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
         // The returned task is awaited here, so this node's execution does not finish until the
         // bound method's task completes. Any exception from that task surfaces from this await.
-        await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -80,15 +80,15 @@ public class AsyncValueFunctionProxy_0043<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
-        var result = await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        var result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The result is written only after the awaited task completes, using the same context that
         // was passed in before the await. If the task faults or is cancelled, the exception
         // propagates from the await and Result keeps whatever it held before.
@@ -123,15 +123,15 @@ public class AsyncObjectFunctionProxy_0043<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
-        var result = await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        var result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(result, context);
     }
 }
@@ -157,17 +157,17 @@ public class SyncMethodProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7>
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
         // The call is synchronous and its return is discarded, so nothing is written to any
         // output.
-        method(a0, a1, a2, a3, a4, a5, a6, a7);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -200,17 +200,17 @@ public class SyncValueFunctionProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
         // If the method throws, the exception leaves Execute before Result.Write runs, and the
         // output keeps its previous value.
-        var result = method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(result, context);
     }
 }
@@ -243,15 +243,15 @@ public class SyncObjectFunctionProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
-        var result = method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        var result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(result, context);
     }
 }
@@ -277,15 +277,15 @@ public class AsyncMethodProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7>
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
-        await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -314,17 +314,17 @@ public class AsyncValueFunctionProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
         // The context captured before the await is reused for the write, even though execution
         // resumes after the task finishes.
-        var result = await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(result, context);
     }
 }
@@ -353,15 +353,15 @@ public class AsyncObjectFunctionProxy_0044<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        var a0 = Arg0.Evaluate(context);
-        var a1 = Arg1.Evaluate(context);
-        var a2 = Arg2.Evaluate(context);
-        var a3 = Arg3.Evaluate(context);
-        var a4 = Arg4.Evaluate(context);
-        var a5 = Arg5.Evaluate(context);
-        var a6 = Arg6.Evaluate(context);
-        var a7 = Arg7.Evaluate(context);
-        var result = await method(a0, a1, a2, a3, a4, a5, a6, a7);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var arg7 = Arg7.Evaluate(context);
+        var result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(result, context);
     }
 }

@@ -16,8 +16,8 @@ public class SyncValueFunctionProxy_0000<T0, TResult> : DataModelMethodProxy<Fun
 	{
 		// Arg0 is evaluated once, then the return value is written; if the call throws, Result is
 		// left unwritten.
-		T0 p = Arg0.Evaluate(context);
-		TResult value = method(p);
+		T0 arg0 = Arg0.Evaluate(context);
+		TResult value = method(arg0);
 		Result.Write(value, context);
 	}
 

@@ -16,8 +16,8 @@ public class SyncValueFunctionProxy_0001<T0, TResult> : DataModelMethodProxy<Fun
 	{
 		// The object argument is evaluated once, and the value result is written after the call
 		// returns.
-		T0 arg = Arg0.Evaluate(context);
-		TResult value = method(arg);
+		T0 arg0 = Arg0.Evaluate(context);
+		TResult value = method(arg0);
 		Result.Write(value, context);
 	}
 

@@ -25,9 +25,9 @@ public class SyncValueFunctionProxy_0003<T0, T1, TResult> : DataModelMethodProxy
 	/// Inputs are read in order, and a throw skips the write.
 	/// </summary>
 	protected override void Execute(Func<T0, T1, TResult> method, FenrefenEngineContext context) {
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		TResult value = method(arg, arg2);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		TResult value = method(arg0, arg1);
 		Result.Write(value, context);
 	}
 

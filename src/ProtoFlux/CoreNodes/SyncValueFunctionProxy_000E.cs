@@ -30,12 +30,12 @@ public class SyncValueFunctionProxy_000E<T0, T1, T2, T3, TResult> : DataModelMet
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
 		// Every input is read before the call so the method sees one consistent set of arguments.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// The result is written right after the call; if the method throws, the write is skipped.
-		TResult value = method(arg, arg2, arg3, arg4);
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 

@@ -27,12 +27,12 @@ public class SyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, TResult> : DataMode
 	{
 		// Inputs are read in argument order, each defaulting when unconnected, before the function
 		// runs.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		// Later nodes see the result only after this write; an exception in the function skips it.
 		Result.Write(val, context);
 	}

@@ -39,14 +39,14 @@ public class SyncValueFunctionProxy_0018<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	{
 		// All seven arguments are evaluated in order before the call, and each unset input falls
 		// back to the type's default value.
-		T0 val = Arg0.Evaluate((context), (T0)(default(T0)));
-		T1 val2 = Arg1.Evaluate((context), (T1)(default(T1)));
-		T2 val3 = Arg2.Evaluate((context), (T2)(default(T2)));
-		T3 val4 = Arg3.Evaluate((context), (T3)(default(T3)));
-		T4 val5 = Arg4.Evaluate((context), (T4)(default(T4)));
-		T5 val6 = Arg5.Evaluate((context), (T5)(default(T5)));
-		T6 val7 = Arg6.Evaluate((context), (T6)(default(T6)));
-		TResult value = method(val, val2, val3, val4, val5, val6, val7);
+		T0 arg0 = Arg0.Evaluate((context), (T0)(default(T0)));
+		T1 arg1 = Arg1.Evaluate((context), (T1)(default(T1)));
+		T2 arg2 = Arg2.Evaluate((context), (T2)(default(T2)));
+		T3 arg3 = Arg3.Evaluate((context), (T3)(default(T3)));
+		T4 arg4 = Arg4.Evaluate((context), (T4)(default(T4)));
+		T5 arg5 = Arg5.Evaluate((context), (T5)(default(T5)));
+		T6 arg6 = Arg6.Evaluate((context), (T6)(default(T6)));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// The result is written only after a normal return, so an exception thrown by the method
 		// leaves the output untouched.
 		Result.Write(value, (context));

@@ -31,13 +31,13 @@ public class SyncValueFunctionProxy_0032<T0, T1, T2, T3, T4, T5, TResult> : Data
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
 		// Inputs are read in order, Arg0 to Arg5, before the call.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult val7 = method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The returned value is written to the output in this same context.
 		Result.Write(val7, context);
 	}

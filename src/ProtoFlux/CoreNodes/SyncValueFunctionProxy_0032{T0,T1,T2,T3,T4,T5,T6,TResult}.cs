@@ -23,16 +23,16 @@ public class SyncValueFunctionProxy_0032<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
         // All seven inputs are evaluated first, in declared order, then passed in one call.
-        T0 argValue0 = Arg0.Evaluate(context);
-        T1 argValue1 = Arg1.Evaluate(context);
-        T2 argValue2 = Arg2.Evaluate(context);
-        T3 argValue3 = Arg3.Evaluate(context);
-        T4 argValue4 = Arg4.Evaluate(context);
-        T5 argValue5 = Arg5.Evaluate(context);
-        T6 argValue6 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The result is written in the same step, with no await. An exception from the method
         // skips the write.
-        TResult val = method(argValue0, argValue1, argValue2, argValue3, argValue4, argValue5, argValue6);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 

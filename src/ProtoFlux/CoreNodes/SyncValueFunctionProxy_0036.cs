@@ -28,13 +28,13 @@ public class SyncValueFunctionProxy_0036<T0, T1, T2, T3, T4, T5, TResult> : Data
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
 		// All arguments are evaluated before invoking the method.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// If the method throws, this write never happens and the output keeps whatever it held
 		// before.
 		Result.Write(val, context);

@@ -32,16 +32,16 @@ public class SyncValueFunctionProxy_0064<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	{
 		// Inputs are read once each and in order, before the call; unconnected inputs pass the
 		// default of their type.
-		T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 arg6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 arg7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The output is written only if the call returns; if it throws, Result keeps its previous
 		// state.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (ExecutionContext)context);
 	}
 
