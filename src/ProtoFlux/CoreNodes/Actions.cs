@@ -34,17 +34,17 @@ public class AsyncMethodProxy_005E<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Inputs are evaluated in order Arg0 to Arg7 before the method runs, so the method sees
 		// one consistent snapshot and any side effects of evaluation happen in that order; keep
 		// the order when editing.
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Evaluation happens before the await, so every input is read against the context as it
 		// stands when the node fires, not after the awaited work resumes.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -84,15 +84,15 @@ public class AsyncValueFunctionProxy_005E<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Writing happens only after the awaited task completes; if the method throws or the task
 		// faults, the exception propagates and Result is left unwritten.
 		Result.Write(val9, (ExecutionContext)context);
@@ -131,15 +131,15 @@ public class AsyncObjectFunctionProxy_005E<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 }
@@ -169,17 +169,17 @@ public class SyncMethodProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The call runs inline on the current execution; nothing is written back, so any result of
 		// the method is dropped.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -215,15 +215,15 @@ public class SyncValueFunctionProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result is written to the output immediately after the call in the same context, so
 		// downstream reads in this execution see it.
 		Result.Write(val9, (ExecutionContext)context);
@@ -262,15 +262,15 @@ public class SyncObjectFunctionProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 }
@@ -300,15 +300,15 @@ public class AsyncMethodProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -344,15 +344,15 @@ public class AsyncValueFunctionProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result is written in the same context that was passed in, after the await has
 		// resumed.
 		Result.Write(val9, (ExecutionContext)context);
@@ -390,15 +390,15 @@ public class AsyncObjectFunctionProxy_005F<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context);
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context);
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context);
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context);
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context);
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context);
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context);
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 }

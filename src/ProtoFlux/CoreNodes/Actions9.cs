@@ -29,15 +29,15 @@ public class SyncMethodProxy_00A0<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
 		// Inputs are evaluated in declaration order before the single call to the method.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -76,15 +76,15 @@ public class SyncValueFunctionProxy_00A0<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written only when the call returns without throwing.
 		Result.Write(item, context);
 	}
@@ -120,15 +120,15 @@ public class SyncObjectFunctionProxy_00A0<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		T7 arg8 = Arg7.Evaluate(context, default(T7));
-		TResult item = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult item = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// An exception from the method skips this write.
 		Result.Write(item, context);
 	}

@@ -29,19 +29,19 @@ public class SyncMethodProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
         // All eight inputs are evaluated in argument order before the call, so the method sees one
         // consistent snapshot. A value input with nothing connected yields default, which is zero
         // for numeric types.
-        T0 value = Arg0.Evaluate(context, default(T0));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
         // Object inputs are evaluated without an explicit fallback, so the wrapped method can
         // receive null here and must cope with it.
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
         // No result is produced. An exception thrown by the method is not caught here and
         // propagates to whatever runs this node.
-        method(value, value2, value3, value4, value5, value6, value7, value8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -75,15 +75,15 @@ public class SyncValueFunctionProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The output is written only after the method returns normally. If it throws, Result keeps
         // whatever it held before.
         Result.Write(value9, context);
@@ -117,15 +117,15 @@ public class SyncObjectFunctionProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -151,17 +151,17 @@ public class AsyncMethodProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     {
         // Inputs are read before the first await, so they reflect the graph state at the moment
         // execution starts, not after the task finishes.
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
         // A faulted or cancelled task rethrows here, and the exception surfaces through the Task
         // that Execute returns.
-        await method(value, value2, value3, value4, value5, value6, value7, value8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -192,15 +192,15 @@ public class AsyncValueFunctionProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method,
         FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The context captured at the start of Execute is used for this write, so the result lands
         // in the same execution context the inputs were read from.
         Result.Write(value9, context);
@@ -234,15 +234,15 @@ public class AsyncObjectFunctionProxy_00A2<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method,
         FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context, default(T0));
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = await method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }
@@ -269,15 +269,15 @@ public class SyncMethodProxy_00A3<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     {
         // Unlike the 00A2 layout, the first argument is read as an object with no default, so it
         // can be null.
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -307,15 +307,15 @@ public class SyncValueFunctionProxy_00A3<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // As in the other function proxies, Result is updated only when the call succeeds.
         Result.Write(value9, context);
     }
@@ -348,15 +348,15 @@ public class SyncObjectFunctionProxy_00A3<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context, default(T2));
-        T3 value4 = Arg3.Evaluate(context, default(T3));
-        T4 value5 = Arg4.Evaluate(context, default(T4));
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context, default(T6));
-        T7 value8 = Arg7.Evaluate(context);
-        TResult value9 = method(value, value2, value3, value4, value5, value6, value7, value8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value9, context);
     }
 }

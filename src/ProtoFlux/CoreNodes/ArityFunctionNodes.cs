@@ -43,16 +43,16 @@ public class SyncObjectFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// Inputs are evaluated strictly in parameter order before the call. Reordering these lines
 		// changes the order in which upstream nodes run.
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// If the bound method throws, Result.Write is skipped and the output keeps its previous
 		// value.
-		TResult tResult = method(a, b, c, d, e, f, g);
+		TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }
@@ -79,8 +79,8 @@ public class AsyncMethodProxy_004C<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -88,7 +88,7 @@ public class AsyncMethodProxy_004C<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 		T6 arg6 = Arg6.Evaluate(context);
 		// No output is written. The node only completes after the returned task does, so any
 		// exception from it surfaces here.
-		await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -122,8 +122,8 @@ public class AsyncValueFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -131,7 +131,7 @@ public class AsyncValueFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, TResult> :
 		T6 arg6 = Arg6.Evaluate(context);
 		// Inputs are all read before the await, so the arguments reflect the context at the moment
 		// the node started, not whatever it holds once the task completes.
-		TResult tResult = await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Written only after the awaited task finishes successfully. If the task faults or is
 		// cancelled, the exception propagates and Result keeps its previous value.
 		Result.Write(tResult, context);
@@ -168,14 +168,14 @@ public class AsyncObjectFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		TResult tResult = await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }
@@ -206,14 +206,14 @@ public class SyncMethodProxy_004D<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -251,15 +251,15 @@ public class SyncValueFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The result is copied as an unmanaged value into the ValueOutput.
-		TResult tResult = method(a, b, c, d, e, f, g);
+		TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }
@@ -290,15 +290,15 @@ public class SyncObjectFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// The result may be null for reference types, and it is written unchanged.
-		TResult tResult = method(a, b, c, d, e, f, g);
+		TResult tResult = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }
@@ -325,14 +325,14 @@ public class AsyncMethodProxy_004D<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -362,15 +362,15 @@ public class AsyncValueFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
 		// The write happens only once the awaited task completes.
-		TResult tResult = await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }
@@ -401,15 +401,15 @@ public class AsyncObjectFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
 		// As with the other async function nodes, a faulted task skips this write.
-		TResult tResult = await method(val, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult tResult = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(tResult, context);
 	}
 }

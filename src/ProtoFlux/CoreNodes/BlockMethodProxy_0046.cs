@@ -27,17 +27,17 @@ public class SyncMethodProxy_0046<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Inputs are evaluated in argument order before the call. The implicitly typed locals
 		// resolve to the same generic parameters as their inputs.
-		var arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
 
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		var arg8 = Arg7.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -70,17 +70,17 @@ public class SyncValueFunctionProxy_0046<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
 
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		var arg8 = Arg7.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 
-		var value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		var value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }
@@ -110,17 +110,17 @@ public class SyncObjectFunctionProxy_0046<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		var arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		var arg4 = Arg3.Evaluate(context);
-		var arg5 = Arg4.Evaluate(context);
-		var arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		var arg8 = Arg7.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 
 		// The output is written only when the method returns normally.
-		var value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		var value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 }

@@ -24,16 +24,16 @@ public class AsyncMethodProxy_000F<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // The awaited call runs only after all six inputs have been read, so every argument
         // reflects the context as it was before the call started; later input changes do not reach
         // this call.
-        await method(val, val2, val3, val4, val5, val6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 
@@ -63,13 +63,13 @@ public class AsyncValueFunctionProxy_000F<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = await method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // The result is written only after the awaited task completes; if the task faults or is
         // cancelled, the await rethrows and Result is never written.
         Result.Write(val7, context);
@@ -98,13 +98,13 @@ public class AsyncObjectFunctionProxy_000F<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = await method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Written only on successful completion of the awaited task; a thrown exception leaves the
         // output unchanged.
         Result.Write(val7, context);
@@ -130,13 +130,13 @@ public class SyncMethodProxy_0010<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 
@@ -161,13 +161,13 @@ public class SyncValueFunctionProxy_0010<T0, T1, T2, T3, T4, T5, TResult> : Data
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Runs only if the method returns normally, so an exception leaves the previous output
         // value in place.
         Result.Write(val7, context);
@@ -195,13 +195,13 @@ public class SyncObjectFunctionProxy_0010<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(val7, context);
     }
 }
@@ -220,13 +220,13 @@ public class AsyncMethodProxy_0010<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     public ValueInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        await method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 
@@ -251,13 +251,13 @@ public class AsyncValueFunctionProxy_0010<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = await method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(val7, context);
     }
 }
@@ -283,13 +283,13 @@ public class AsyncObjectFunctionProxy_0010<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = await method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Written after the await resumes, so the write happens only once the task has produced a
         // value.
         Result.Write(val7, context);
@@ -310,13 +310,13 @@ public class SyncMethodProxy_0011<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     public ValueInput<T5> Arg5;
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 
@@ -341,13 +341,13 @@ public class SyncValueFunctionProxy_0011<T0, T1, T2, T3, T4, T5, TResult> : Data
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 val4 = Arg3.Evaluate(context);
-        T4 val5 = Arg4.Evaluate(context);
-        T5 val6 = Arg5.Evaluate(context);
-        TResult val7 = method(val, val2, val3, val4, val5, val6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Reached only when the method returns without throwing.
         Result.Write(val7, context);
     }

@@ -23,15 +23,15 @@ public class SyncMethodProxy_0026<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
         // Inputs are evaluated in argument order, 0 to 5, before the call. An unconnected input
         // yields default(T): zero for value types and null for object types. The method therefore
         // receives nulls rather than the call being skipped.
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // The method runs synchronously within this execution. Any exception it throws passes up
         // to the caller, and nothing here catches it.
-        method(local, local2, local3, local4, local5, local6);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -50,15 +50,15 @@ public class SyncValueFunctionProxy_0026<T0, T1, T2, T3, T4, T5, TResult> : Data
     public ObjectInput<T5> Arg5;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // The result is written only after the call returns. If the method throws, Result keeps
         // whatever value it held before.
-        TResult value = method(local, local2, local3, local4, local5, local6);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public SyncValueFunctionProxy_0026()
@@ -84,13 +84,13 @@ public class SyncObjectFunctionProxy_0026<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public ObjectInput<T5> Arg5;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        TResult value = method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public SyncObjectFunctionProxy_0026()
@@ -116,14 +116,14 @@ public class AsyncMethodProxy_0026<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
         // All six inputs are read before the first await, while the context is still current for
         // this execution. Reading them after the await could observe values that changed during
         // the wait.
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // If the method returns a null Task, the await throws a NullReferenceException.
-        await method(local, local2, local3, local4, local5, local6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -141,15 +141,15 @@ public class AsyncValueFunctionProxy_0026<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // The value is written after the await resumes, so the output stays unchanged while the
         // task is pending. Other nodes reading Result during that time see the previous value.
-        TResult value = await method(local, local2, local3, local4, local5, local6);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_0026()
@@ -172,13 +172,13 @@ public class AsyncObjectFunctionProxy_0026<T0, T1, T2, T3, T4, T5, TResult> : Da
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        TResult value = await method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public AsyncObjectFunctionProxy_0026()
@@ -204,13 +204,13 @@ public class SyncMethodProxy_0027<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     {
         // Same rule as the other proxies: evaluation runs in order 0 to 5, and a missing input
         // becomes default, which is null for object inputs.
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -228,14 +228,14 @@ public class SyncValueFunctionProxy_0027<T0, T1, T2, T3, T4, T5, TResult> : Data
     public ObjectInput<T5> Arg5;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // The call is synchronous, and the result is written only after it returns successfully.
-        TResult value = method(local, local2, local3, local4, local5, local6);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public SyncValueFunctionProxy_0027()
@@ -258,13 +258,13 @@ public class SyncObjectFunctionProxy_0027<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public ObjectInput<T5> Arg5;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        TResult value = method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public SyncObjectFunctionProxy_0027()
@@ -288,13 +288,13 @@ public class AsyncMethodProxy_0027<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     {
         // Inputs are captured before the await so that the method sees values from the moment of
         // the call.
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        await method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -312,15 +312,15 @@ public class AsyncValueFunctionProxy_0027<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
         // Result is written only after the task completes successfully. A faulted or cancelled
         // task rethrows here, and the output stays unwritten.
-        TResult value = await method(local, local2, local3, local4, local5, local6);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_0027()
@@ -343,13 +343,13 @@ public class AsyncObjectFunctionProxy_0027<T0, T1, T2, T3, T4, T5, TResult> : Da
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 local = Arg0.Evaluate(context, default(T0));
-        T1 local2 = Arg1.Evaluate(context, default(T1));
-        T2 local3 = Arg2.Evaluate(context, default(T2));
-        T3 local4 = Arg3.Evaluate(context, default(T3));
-        T4 local5 = Arg4.Evaluate(context, default(T4));
-        T5 local6 = Arg5.Evaluate(context, default(T5));
-        TResult value = await method(local, local2, local3, local4, local5, local6);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
     public AsyncObjectFunctionProxy_0027()

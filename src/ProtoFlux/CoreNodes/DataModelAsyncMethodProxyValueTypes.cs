@@ -35,17 +35,17 @@ public class AsyncMethodProxy_00AC<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// Inputs are read in argument order before the call, so every input is evaluated even if
 		// the method ignores it.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// An unconnected value input yields default, e.g. zero for an int, rather than failing.
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// The method receives exactly the evaluated values; nothing is read again after the await.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -74,17 +74,17 @@ public class AsyncValueFunctionProxy_00AC<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// Result is written only after the task completes; if the task faults, the await rethrows
 		// and nothing is written.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -121,15 +121,15 @@ public class AsyncObjectFunctionProxy_00AC<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written after the await, so downstream nodes read it only once the task has completed.
 		Result.Write(val9, context);
 	}

@@ -22,13 +22,13 @@ public class SyncValueFunctionProxy_0003<T0, T1, T2, TResult> : DataModelMethodP
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
         // The inputs are read into locals in Arg0, Arg1, Arg2 order before the call, so any
         // evaluation side effects happen in that order and always before the wrapped function
         // runs.
-        TResult val4 = method(val, val2, val3);
+        TResult val4 = method(arg0, arg1, arg2);
         // Result is written only after the function returns; if it throws, the output keeps
         // whatever it held before and nothing is written.
         Result.Write(in val4, context);
@@ -60,10 +60,10 @@ public class SyncObjectFunctionProxy_0003<T0, T1, T2, TResult> : DataModelMethod
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 
@@ -167,11 +167,11 @@ public class SyncMethodProxy_0004<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 
     protected override void Execute(Action<T0, T1, T2> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
         // Return-less call; its only effects are the ones the wrapped method itself makes.
-        method(val, val2, val3);
+        method(arg0, arg1, arg2);
     }
 
     public SyncMethodProxy_0004()
@@ -194,10 +194,10 @@ public class SyncValueFunctionProxy_0004<T0, T1, T2, TResult> : DataModelMethodP
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 
@@ -222,10 +222,10 @@ public class SyncObjectFunctionProxy_0004<T0, T1, T2, TResult> : DataModelMethod
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 
@@ -320,10 +320,10 @@ public class SyncMethodProxy_0005<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 
     protected override void Execute(Action<T0, T1, T2> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        method(arg0, arg1, arg2);
     }
 
     public SyncMethodProxy_0005()
@@ -347,10 +347,10 @@ public class SyncValueFunctionProxy_0005<T0, T1, T2, TResult> : DataModelMethodP
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 
@@ -375,10 +375,10 @@ public class SyncObjectFunctionProxy_0005<T0, T1, T2, TResult> : DataModelMethod
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 
@@ -472,10 +472,10 @@ public class SyncMethodProxy_0006<T0, T1, T2> : DataModelMethodProxy<Action<T0, 
 
     protected override void Execute(Action<T0, T1, T2> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        method(arg0, arg1, arg2);
     }
 
     public SyncMethodProxy_0006()
@@ -498,10 +498,10 @@ public class SyncValueFunctionProxy_0006<T0, T1, T2, TResult> : DataModelMethodP
 
     protected override void Execute(Func<T0, T1, T2, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        TResult val4 = method(val, val2, val3);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2);
         Result.Write(in val4, context);
     }
 

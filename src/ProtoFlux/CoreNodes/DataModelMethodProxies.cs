@@ -27,12 +27,12 @@ public class SyncMethodProxy_0018<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -65,14 +65,14 @@ public class SyncValueFunctionProxy_0018<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 		// If the method throws, Result.Write is never reached and the output keeps whatever it
 		// last held.
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -102,12 +102,12 @@ public class SyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -130,12 +130,12 @@ public class AsyncMethodProxy_0018<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -160,14 +160,14 @@ public class AsyncValueFunctionProxy_0018<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 		// The write happens only after the awaited task completes successfully. A faulted task
 		// skips the write, and other code may run between the input reads and the write.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -193,14 +193,14 @@ public class AsyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 		// The inputs were read before the await, so the method works with their values from that
 		// moment, not from when the task finishes.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -225,12 +225,12 @@ public class SyncMethodProxy_0019<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 	{
 		// Arg0 is an ObjectInput in this family, unlike the 0018 nodes, though the order of
 		// evaluation is unchanged.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -259,12 +259,12 @@ public class SyncValueFunctionProxy_0019<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -290,12 +290,12 @@ public class SyncObjectFunctionProxy_0019<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -318,12 +318,12 @@ public class AsyncMethodProxy_0019<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 /// <summary>
@@ -352,12 +352,12 @@ public class AsyncValueFunctionProxy_0019<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -387,12 +387,12 @@ public class AsyncObjectFunctionProxy_0019<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 }
@@ -415,11 +415,11 @@ public class SyncMethodProxy_001A<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }

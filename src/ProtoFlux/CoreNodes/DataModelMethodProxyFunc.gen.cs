@@ -30,17 +30,17 @@ public class AsyncMethodProxy_00F4<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Awaiting means an exception thrown by the method, or a fault in its task, propagates out
         // of Execute to the base class. Nothing here catches it.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -68,17 +68,17 @@ public class AsyncValueFunctionProxy_00F4<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result is written only after the task completes. If the task faults or is cancelled,
         // the await throws and Result keeps its previous value.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_00F4()
@@ -107,15 +107,15 @@ public class AsyncObjectFunctionProxy_00F4<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The write uses the same context the inputs were evaluated with, even though the write
         // happens after the await resumes.
         Result.Write(value, context);
@@ -148,17 +148,17 @@ public class SyncMethodProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // Arguments are passed in slot order. Reordering the evaluations above is harmless, but
         // reordering these arguments would misroute values whose types happen to coincide.
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -181,17 +181,17 @@ public class SyncValueFunctionProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // If the method throws, Result.Write is skipped and the output keeps whatever it last
         // held.
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public SyncValueFunctionProxy_00F5()
@@ -218,16 +218,16 @@ public class SyncObjectFunctionProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // A null return is passed straight to Result.Write; this node does not check for it.
-        TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public SyncObjectFunctionProxy_00F5()
@@ -253,15 +253,15 @@ public class AsyncMethodProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     public ObjectInput<T7> Arg7;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -284,17 +284,17 @@ public class AsyncValueFunctionProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The await is the only suspension point. The inputs were already captured, so changes to
         // them during the wait do not affect this call.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_00F5()
@@ -321,15 +321,15 @@ public class AsyncObjectFunctionProxy_00F5<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The result is written only after successful completion; a faulted or cancelled task
         // leaves Result unchanged.
         Result.Write(value, context);

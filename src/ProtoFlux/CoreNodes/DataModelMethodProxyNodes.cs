@@ -34,17 +34,17 @@ public class SyncMethodProxy_0030<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// If the method throws, the exception leaves Execute as it is, since nothing here catches
 		// it.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -77,17 +77,17 @@ public class SyncValueFunctionProxy_0030<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The output is written only after the call returns. If the method throws, Result keeps
 		// whatever it held before.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -126,15 +126,15 @@ public class SyncObjectFunctionProxy_0030<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -212,17 +212,17 @@ public class AsyncValueFunctionProxy_0030<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The context is used again after the await. Writing the output therefore depends on the
 		// same context still being usable once the task finishes.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -257,15 +257,15 @@ public class AsyncObjectFunctionProxy_0030<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -299,15 +299,15 @@ public class SyncMethodProxy_0031<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -340,15 +340,15 @@ public class SyncValueFunctionProxy_0031<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -386,15 +386,15 @@ public class SyncObjectFunctionProxy_0031<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 

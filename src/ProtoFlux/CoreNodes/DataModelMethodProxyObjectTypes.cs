@@ -34,17 +34,17 @@ public class AsyncMethodProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
 		// Every input is evaluated once, in argument order, before the method starts.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
 		// Unconnected value inputs fall back to default, e.g. zero.
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// Awaiting propagates a faulted or cancelled task out of Execute.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -73,15 +73,15 @@ public class AsyncValueFunctionProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Result is written after the task completes; a faulted task leaves the output unwritten.
 		Result.Write(val9, context);
 	}
@@ -118,15 +118,15 @@ public class AsyncObjectFunctionProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Writing happens after the await, so it sees the finished result only.
 		Result.Write(val9, context);
 	}

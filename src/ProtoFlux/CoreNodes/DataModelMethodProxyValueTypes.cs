@@ -34,16 +34,16 @@ public class SyncMethodProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Object inputs take no fallback, while value inputs below pass default explicitly for
 		// when they are unconnected.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// The call runs inline; any exception from the method propagates out of Execute.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -72,15 +72,15 @@ public class SyncValueFunctionProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written only if the method returns normally.
 		Result.Write(val9, context);
 	}
@@ -117,15 +117,15 @@ public class SyncObjectFunctionProxy_00AD<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result reaches the output only after the method returns without throwing.
 		Result.Write(val9, context);
 	}

@@ -25,13 +25,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Arguments are evaluated in order Arg0 to Arg3, and all four are read before the
 			// call. Any side effects of upstream evaluation therefore happen before the bound
 			// function runs.
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
 			// If the function throws, Result.Write is never reached and the output is left
 			// unchanged for this run.
-			TResult value = method(t, t2, t3, t4);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -56,11 +56,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult value = method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -80,14 +80,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
 			// Inputs are all read before the first await, so the call uses their values at the
 			// moment the node starts, not values they may take while the task is pending. If the
 			// returned task faults, the await rethrows and the node ends with that exception.
-			await method(t, t2, t3, t4);
+			await method(arg0, arg1, arg2, arg3);
 		}
 	}
 
@@ -103,13 +103,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
 			// Result is written only after the task completes. If the task faults, the await
 			// rethrows, Result.Write is skipped and the output keeps whatever it held before.
-			TResult val = await method(t, t2, t3, t4);
+			TResult val = await method(arg0, arg1, arg2, arg3);
 			Result.Write(val, (ExecutionContext)context);
 		}
 
@@ -131,13 +131,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
 			// The await must finish before the write, so downstream reads of Result see the
 			// completed value only after this node has finished.
-			TResult val = await method(t, t2, t3, t4);
+			TResult val = await method(arg0, arg1, arg2, arg3);
 			Result.Write(val, (ExecutionContext)context);
 		}
 
@@ -160,11 +160,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			method(arg0, arg1, arg2, arg3);
 		}
 
 	}
@@ -182,11 +182,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult value = method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -209,11 +209,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult value = method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -232,11 +232,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T3> Arg3;
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			await method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3);
 		}
 	}
 
@@ -252,11 +252,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult val = await method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult val = await method(arg0, arg1, arg2, arg3);
 			Result.Write(val, (ExecutionContext)context);
 		}
 
@@ -278,11 +278,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult val = await method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult val = await method(arg0, arg1, arg2, arg3);
 			Result.Write(val, (ExecutionContext)context);
 		}
 
@@ -301,11 +301,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T3> Arg3;
 		protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			method(arg0, arg1, arg2, arg3);
 		}
 
 	}
@@ -323,11 +323,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult value = method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -350,11 +350,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			TResult value = method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			TResult value = method(arg0, arg1, arg2, arg3);
 			Result.Write(value, (ExecutionContext)context);
 		}
 
@@ -373,11 +373,11 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T3> Arg3;
 		protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 		{
-			T0 t = Arg0.Evaluate((ExecutionContext)context);
-			T1 t2 = Arg1.Evaluate((ExecutionContext)context);
-			T2 t3 = Arg2.Evaluate((ExecutionContext)context);
-			T3 t4 = Arg3.Evaluate((ExecutionContext)context);
-			await method(t, t2, t3, t4);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3);
 		}
 	}
 }

@@ -32,16 +32,16 @@ public class AsyncValueFunctionProxy_000B<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	{
 		// An input with nothing connected evaluates to default(T), so an unwired object slot
 		// passes null to the method and an unwired value slot passes zero.
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// The output is written only after the await resumes, so anything reading Result before
 		// the task completes sees whatever the output held before. If the method throws or the
 		// task faults, the exception propagates and Result is left unchanged.
-		TResult result = await method(a0, a1, a2, a3, a4, a5);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(result, context);
 	}
 
@@ -73,13 +73,13 @@ public class AsyncObjectFunctionProxy_000B<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult result = await method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(result, context);
 	}
 
@@ -114,15 +114,15 @@ public class SyncMethodProxy_000C<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// There is no return value and no output to write, so any effect lives only in what the
 		// method itself changes.
-		method(a0, a1, a2, a3, a4, a5);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -148,13 +148,13 @@ public class SyncValueFunctionProxy_000C<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult value = method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// If the method throws, this write is skipped and the output keeps its prior value.
 		Result.Write(value, context);
 	}
@@ -190,13 +190,13 @@ public class SyncObjectFunctionProxy_000C<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult value = method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -226,15 +226,15 @@ public class AsyncMethodProxy_000C<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 		// Awaiting, rather than dropping the task, lets a fault in the method surface through
 		// Execute.
-		await method(a0, a1, a2, a3, a4, a5);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -259,13 +259,13 @@ public class AsyncValueFunctionProxy_000C<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult result = await method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(result, context);
 	}
 
@@ -296,13 +296,13 @@ public class AsyncObjectFunctionProxy_000C<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult result = await method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(result, context);
 	}
 
@@ -332,13 +332,13 @@ public class SyncMethodProxy_000D<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -364,13 +364,13 @@ public class SyncValueFunctionProxy_000D<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult value = method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -402,13 +402,13 @@ public class SyncObjectFunctionProxy_000D<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a0 = Arg0.Evaluate(context, default(T0));
-		T1 a1 = Arg1.Evaluate(context, default(T1));
-		T2 a2 = Arg2.Evaluate(context, default(T2));
-		T3 a3 = Arg3.Evaluate(context, default(T3));
-		T4 a4 = Arg4.Evaluate(context, default(T4));
-		T5 a5 = Arg5.Evaluate(context, default(T5));
-		TResult value = method(a0, a1, a2, a3, a4, a5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 

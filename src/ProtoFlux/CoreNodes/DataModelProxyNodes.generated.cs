@@ -43,15 +43,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -83,17 +83,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The result is written only after the call returns. If the method throws, nothing is
 			// written to Result during that run.
-			TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+			TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}
@@ -122,15 +122,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}
@@ -157,17 +157,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The node's Task completes only when the bound method's Task completes. A fault or
 			// cancellation from the method reaches the caller through this await.
-			await method(val, val2, val3, val4, val5, val6, val7, val8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -195,17 +195,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The write happens after the await, so Result keeps its earlier value until the
 			// method's Task completes. A faulted Task leaves Result unwritten.
-			TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+			TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}
@@ -234,15 +234,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}
@@ -268,15 +268,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -306,15 +306,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}
@@ -342,15 +342,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 val = Arg0.Evaluate(context);
-			T1 val2 = Arg1.Evaluate(context);
-			T2 val3 = Arg2.Evaluate(context);
-			T3 val4 = Arg3.Evaluate(context);
-			T4 val5 = Arg4.Evaluate(context);
-			T5 val6 = Arg5.Evaluate(context);
-			T6 val7 = Arg6.Evaluate(context);
-			T7 val8 = Arg7.Evaluate(context);
-			TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val9, context);
 		}
 	}

@@ -57,14 +57,14 @@ public class SyncObjectFunctionProxy_007E<T0, T1, T2, T3, T4, T5, T6, TResult> :
 		// Arguments are read in order 0 to 6 before the call, so any input evaluation side effects
 		// happen in that order and all finish before the method runs; an unconnected input yields
 		// default(T).
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 
@@ -125,16 +125,16 @@ public class AsyncMethodProxy_007E<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 		// All seven arguments are evaluated before the method is called and before the first
 		// await, so they reflect script state at the moment the node runs, not when the task
 		// completes.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Nothing is written after the await: this node has no result output, and a faulted task
 		// surfaces as an exception from Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -187,17 +187,17 @@ public class AsyncValueFunctionProxy_007E<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	{
 		// Arg0 is a ValueInput because T0 is constrained to unmanaged; the other six stay object
 		// inputs for any type.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The await may resume after other script activity, so the result is written to this
 		// context only once the task completes; if the task faults, the exception propagates and
 		// Result is never written.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 
@@ -260,16 +260,16 @@ public class AsyncObjectFunctionProxy_007E<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The awaited result is written only after completion; if the task is canceled or faults,
 		// Result keeps whatever it held before.
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 
@@ -326,15 +326,15 @@ public class SyncMethodProxy_007F<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	{
 		// Unlike the _007E variants, every argument here is an ObjectInput, because T0 carries no
 		// unmanaged constraint.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// The method's return value, if any, is not captured; this node has no Result output.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -389,14 +389,14 @@ public class SyncValueFunctionProxy_007F<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// Writing happens after the call returns, so an exception thrown by the method leaves
 		// Result unwritten.
 		Result.Write(value, context);
@@ -462,14 +462,14 @@ public class SyncObjectFunctionProxy_007F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 
@@ -526,16 +526,16 @@ public class AsyncMethodProxy_007F<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	{
 		// Arguments are captured before the call so the task works on a snapshot rather than on
 		// live inputs.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 		// Awaiting makes Execute complete only when the method's task does; exceptions from the
 		// task propagate from here.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -587,14 +587,14 @@ public class AsyncValueFunctionProxy_007F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// All seven inputs are read before the call and before any await, in index order.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// The write happens only after the await succeeds, on the same context passed into
 		// Execute.
 		Result.Write(value, context);
@@ -658,14 +658,14 @@ public class AsyncObjectFunctionProxy_007F<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	{
 		// Arguments are evaluated once, before the call, in index order; default(T) stands in for
 		// any unconnected input.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		T5 arg6 = Arg5.Evaluate(context, default(T5));
-		T6 arg7 = Arg6.Evaluate(context, default(T6));
-		TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// If the task faults or is canceled, the exception propagates and this write is skipped.
 		Result.Write(value, context);
 	}

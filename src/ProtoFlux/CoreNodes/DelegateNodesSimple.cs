@@ -70,20 +70,20 @@ public class AsyncMethodProxy_00F7<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// same context. Each input is read exactly once per execution, so the delegate sees one
 		// consistent snapshot even if the sources change while it runs. Reordering these lines
 		// changes the order of any side effects in upstream evaluation.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
 		// Arg3 is the only ValueInput in this class because T3 is the only parameter constrained
 		// to unmanaged. The other seven are ObjectInputs and may carry reference types.
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 		// Awaiting here keeps Execute from completing until the delegate's task completes. A fault
 		// or cancellation in that task is rethrown to whoever awaits Execute, instead of being
 		// left unobserved on a task nobody holds.
-		await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -154,15 +154,15 @@ public class AsyncValueFunctionProxy_00F7<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 		// Arguments are evaluated in slot order before the call starts. Nothing is re-read after
 		// the await, so later changes to an input during the asynchronous wait do not reach this
 		// invocation.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The output is written only after the awaited task completes, so a faulted or cancelled
 		// task leaves Result untouched and the exception passes up to the caller of Execute. Code
 		// downstream that reads Result after a failure sees whatever was last written there, not a
@@ -244,15 +244,15 @@ public class AsyncObjectFunctionProxy_00F7<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	{
 		// The inputs follow the same layout as the value variant: Arg3 is a ValueInput, and every
 		// other slot is an ObjectInput. Only the kind of output differs.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Runs after the awaited result is available. If the task throws, this write is skipped
 		// and the previous contents of Result remain.
 		Result.Write(returnValue, context);
@@ -330,17 +330,17 @@ public class SyncMethodProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// In the 00F8 layout, slots 0 to 2 are ValueInputs, matching the unmanaged constraints on
 		// T0 to T2. Slots 3 to 7 are ObjectInputs. All eight are still read in slot order before
 		// the call.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 		// The call is synchronous, so Execute returns only after the delegate does. Any exception
 		// it throws propagates directly out of Execute.
-		method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -412,15 +412,15 @@ public class SyncValueFunctionProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	{
 		// Every input is evaluated before the delegate runs, so an exception while evaluating any
 		// argument stops the call from happening and nothing is written to Result.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Reached only when the delegate returns normally. A throw from the delegate leaves Result
 		// with its earlier value.
 		Result.Write(returnValue, context);
@@ -501,15 +501,15 @@ public class SyncObjectFunctionProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	{
 		// Slot order and input kinds are the same as in the other 00F8 nodes. Only the result kind
 		// changes.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written only after a normal return. A null reference from the delegate is written as is.
 		Result.Write(returnValue, context);
 	}
@@ -585,17 +585,17 @@ public class AsyncMethodProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// Evaluation happens once, before the await. The delegate receives these values for the
 		// whole of its asynchronous run.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
 		// Awaited so that completion, faults and cancellation of the delegate's task flow through
 		// the Task returned by Execute.
-		await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -666,15 +666,15 @@ public class AsyncValueFunctionProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// Inputs are read once, before the call, in slot order from 0 to 7.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Skipped if the awaited task faults or is cancelled, so Result keeps its prior value.
 		Result.Write(returnValue, context);
 	}
@@ -754,15 +754,15 @@ public class AsyncObjectFunctionProxy_00F8<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	{
 		// Arguments are captured before the await, so upstream changes made during the wait are
 		// not seen by this call.
-		var evaluatedArg0 = Arg0.Evaluate(context);
-		var evaluatedArg1 = Arg1.Evaluate(context);
-		var evaluatedArg2 = Arg2.Evaluate(context);
-		var evaluatedArg3 = Arg3.Evaluate(context);
-		var evaluatedArg4 = Arg4.Evaluate(context);
-		var evaluatedArg5 = Arg5.Evaluate(context);
-		var evaluatedArg6 = Arg6.Evaluate(context);
-		var evaluatedArg7 = Arg7.Evaluate(context);
-		var returnValue = await method(evaluatedArg0, evaluatedArg1, evaluatedArg2, evaluatedArg3, evaluatedArg4, evaluatedArg5, evaluatedArg6, evaluatedArg7);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context);
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context);
+		var arg6 = Arg6.Evaluate(context);
+		var arg7 = Arg7.Evaluate(context);
+		var returnValue = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written only after the task completes successfully. The object variant allows a null
 		// result to be written.
 		Result.Write(returnValue, context);

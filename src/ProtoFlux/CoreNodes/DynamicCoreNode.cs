@@ -42,26 +42,26 @@ public class SyncMethodProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Value inputs pass default(T0) as the fallback, so an unconnected value input gives the
 		// type's default, such as 0 or false.
-		T0 val = Arg0.Evaluate(context, default(T0));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
 
-		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 
 		// Object inputs are evaluated without an explicit fallback, unlike the value inputs around
 		// them.
-		T4 val5 = Arg4.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 
-		T5 val6 = Arg5.Evaluate(context, default(T5));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 
-		T6 val7 = Arg6.Evaluate(context, default(T6));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 
-		T7 val8 = Arg7.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The action's return is not observed here. An exception it throws goes straight back to
 		// the caller of Execute.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -94,17 +94,17 @@ public class SyncValueFunctionProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written only after the method returns, so a throwing method leaves Result
 		// unwritten for this context.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -139,15 +139,15 @@ public class SyncObjectFunctionProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -181,24 +181,24 @@ public class AsyncMethodProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
 
-		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 
-		T4 val5 = Arg4.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 
-		T5 val6 = Arg5.Evaluate(context, default(T5));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 
-		T6 val7 = Arg6.Evaluate(context, default(T6));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 
-		T7 val8 = Arg7.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Execute completes only when the returned task does, and a faulted task surfaces through
 		// this await.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -227,17 +227,17 @@ public class AsyncValueFunctionProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// Result is written only after the task completes successfully. If the task faults or is
 		// cancelled, nothing is written.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -272,17 +272,17 @@ public class AsyncObjectFunctionProxy_0090<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// Same ordering as the value variant: await first, then write. A faulted task skips the
 		// write.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -318,22 +318,22 @@ public class SyncMethodProxy_0091<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
 		// Argument 0 is an object input here, so it is read without a default fallback.
-		T0 val = Arg0.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
 
-		T1 val2 = Arg1.Evaluate(context, default(T1));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
 
-		T2 val3 = Arg2.Evaluate(context, default(T2));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 
-		T4 val5 = Arg4.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
 
-		T5 val6 = Arg5.Evaluate(context, default(T5));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
 
-		T6 val7 = Arg6.Evaluate(context, default(T6));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
 
-		T7 val8 = Arg7.Evaluate(context);
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T7 arg7 = Arg7.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -362,16 +362,16 @@ public class SyncValueFunctionProxy_0091<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write follows the call, so an exception from the method skips it.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 
@@ -406,15 +406,15 @@ public class SyncObjectFunctionProxy_0091<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 

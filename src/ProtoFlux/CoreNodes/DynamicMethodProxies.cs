@@ -31,16 +31,16 @@ public class AsyncObjectFunctionProxy_0008<T0, T1, T2, T3, T4, TResult> : DataMo
     {
         // An unconnected input yields default(T): zero for the unmanaged slots and null for
         // reference-typed object slots, so the wrapped method must accept those.
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
         // Arg3 is the only object slot in this variant; T3 has no unmanaged constraint, so it may
         // be a reference type and arrive as null.
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
         // The result is written only after the awaited task finishes; if the task throws or is
         // cancelled, Result is never written and keeps whatever it held before.
-        TResult result = await method(arg, arg2, arg3, arg4, arg5);
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4);
         // The write goes through the same context that was captured before the await, so a
         // continuation on another thread still targets this execution's output.
         Result.Write(result, (ExecutionContext)context);
@@ -74,14 +74,14 @@ public class SyncMethodProxy_0009<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
         // The call blocks the execution; any exception from the method propagates out of Execute
         // without further handling here.
-        method(arg, arg2, arg3, arg4, arg5);
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -102,14 +102,14 @@ public class SyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, TResult> : DataMode
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
         // The result is written only if the method returns normally; an exception leaves Result
         // unchanged.
-        TResult result = method(arg, arg2, arg3, arg4, arg5);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -136,12 +136,12 @@ public class SyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, TResult> : DataMod
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -169,14 +169,14 @@ public class AsyncMethodProxy_0009<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
         // Awaiting instead of discarding the Task lets an exception or cancellation from the
         // method surface through this Execute.
-        await method(arg, arg2, arg3, arg4, arg5);
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -197,12 +197,12 @@ public class AsyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, TResult> : DataMod
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -228,12 +228,12 @@ public class AsyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, TResult> : DataMo
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -261,14 +261,14 @@ public class SyncMethodProxy_000A<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
         // Arg1 is an object slot in this family, so its default when unconnected is null for
         // reference types.
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        method(arg, arg2, arg3, arg4, arg5);
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -288,12 +288,12 @@ public class SyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, TResult> : DataMode
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -319,12 +319,12 @@ public class SyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, TResult> : DataMod
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -352,12 +352,12 @@ public class AsyncMethodProxy_000A<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 }
 
@@ -379,12 +379,12 @@ public class AsyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, TResult> : DataMod
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 
@@ -411,12 +411,12 @@ public class AsyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, TResult> : DataMo
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate((ExecutionContext)context, default(T0));
-        T1 arg2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-        T2 arg3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-        T3 arg4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-        T4 arg5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-        TResult result = await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(result, (ExecutionContext)context);
     }
 

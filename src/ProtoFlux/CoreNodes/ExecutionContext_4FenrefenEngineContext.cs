@@ -39,15 +39,15 @@ public class SyncMethodProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// default(T) is the fallback handed to Evaluate for each input. For object slots that is
 		// null, so the target method must accept null arguments.
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -77,17 +77,17 @@ public class SyncValueFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// If the delegate throws, Result.Write is skipped and the output keeps whatever it held
 		// before.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 
@@ -127,15 +127,15 @@ public class SyncObjectFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 
@@ -169,17 +169,17 @@ public class AsyncMethodProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Awaiting means a faulted or cancelled Task propagates out of Execute rather than being
 		// dropped.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -208,15 +208,15 @@ public class AsyncValueFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The write runs only once the Task has completed successfully, using the same context
 		// that was captured for evaluation.
 		Result.Write(val9, (ExecutionContext)context);
@@ -254,15 +254,15 @@ public class AsyncObjectFunctionProxy_0027<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 

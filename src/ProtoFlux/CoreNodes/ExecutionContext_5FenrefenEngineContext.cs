@@ -35,17 +35,17 @@ public class SyncMethodProxy_0028<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// Arg3 and Arg5 fall back to default, which is null for reference types. The other slots
 		// fall back to zeroed values.
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -75,16 +75,16 @@ public class SyncValueFunctionProxy_0028<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// An exception from the delegate leaves Result unwritten.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 
@@ -119,15 +119,15 @@ public class SyncObjectFunctionProxy_0028<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate((ExecutionContext)context, default(T0));
-		T1 val2 = Arg1.Evaluate((ExecutionContext)context, default(T1));
-		T2 val3 = Arg2.Evaluate((ExecutionContext)context, default(T2));
-		T3 val4 = Arg3.Evaluate((ExecutionContext)context, default(T3));
-		T4 val5 = Arg4.Evaluate((ExecutionContext)context, default(T4));
-		T5 val6 = Arg5.Evaluate((ExecutionContext)context, default(T5));
-		T6 val7 = Arg6.Evaluate((ExecutionContext)context, default(T6));
-		T7 val8 = Arg7.Evaluate((ExecutionContext)context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, (ExecutionContext)context);
 	}
 

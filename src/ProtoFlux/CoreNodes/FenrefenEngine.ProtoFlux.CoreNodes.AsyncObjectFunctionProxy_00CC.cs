@@ -41,15 +41,15 @@ public class AsyncObjectFunctionProxy_00CC<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	{
 		// Arguments are captured before the method starts, so later input changes do not affect
 		// this call.
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		T6 val7 = Arg6.Evaluate(context);
-		T7 val8 = Arg7.Evaluate(context);
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written only when the task completes successfully; a null result is written as null.
 		Result.Write(val9, context);
 	}

@@ -43,16 +43,16 @@ public class AsyncValueFunctionProxy_000E<T0, T1, T2, T3, T4, T5, T6, TResult> :
     /// </summary>
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Result is written only after the task completes. If the task faults or is cancelled, the
         // exception leaves this method and Result keeps whatever value it held before.
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -90,14 +90,14 @@ public class AsyncObjectFunctionProxy_000E<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -134,14 +134,14 @@ public class SyncMethodProxy_000F<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     /// </summary>
     protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -173,14 +173,14 @@ public class SyncValueFunctionProxy_000F<T0, T1, T2, T3, T4, T5, T6, TResult> : 
     /// </summary>
     protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -210,14 +210,14 @@ public class SyncObjectFunctionProxy_000F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -253,14 +253,14 @@ public class AsyncMethodProxy_000F<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     /// </summary>
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -288,14 +288,14 @@ public class AsyncValueFunctionProxy_000F<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -325,14 +325,14 @@ public class AsyncObjectFunctionProxy_000F<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
     protected override async Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = await method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 
@@ -369,14 +369,14 @@ public class SyncMethodProxy_0010<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 
     protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 /// <summary>
@@ -404,14 +404,14 @@ public class SyncValueFunctionProxy_0010<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        T6 value7 = Arg6.Evaluate(context);
-        TResult value8 = method(value, value2, value3, value4, value5, value6, value7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult value8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value8, context);
     }
 

@@ -29,18 +29,18 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // Each input falls back to default(T) when nothing supplies it, so an unconnected
             // value input passes zero and an unconnected object input passes null.
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
             // Arg3 to Arg5 are object inputs with no constraint, so an unconnected one reaches the
             // method as null for reference types.
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The delegate is invoked only after all seven inputs are evaluated, so every input is
             // read once per execution in Arg0..Arg6 order even if the method ignores some of them.
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // The output is written only when the method returns; if it throws, Result keeps
             // whatever value it held before this execution.
             Result.Write(value, context);
@@ -66,17 +66,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Awaiting here means the returned task of Execute completes only when the engine
             // method's task completes, and a faulted task surfaces its exception to the caller of
             // Execute.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
@@ -93,16 +93,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Execution resumes here after the task completes, so Result is written on the
             // continuation rather than at the moment the node was triggered.
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // If the awaited task faults or is cancelled, the exception propagates from the await
             // and this write never happens.
             Result.Write(value, context);
@@ -129,16 +129,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // All seven inputs were captured before the call, so values changed on the inputs
             // while the task is pending do not affect this invocation.
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // Written only after a successful await; a faulted or cancelled task leaves Result
             // unchanged.
             Result.Write(value, context);
@@ -164,16 +164,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // T0 comes from an ObjectInput in this family, so an unconnected first input passes
             // default(T0), which is null for reference types.
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // No result is produced, so nothing is written after the call; any effect is whatever
             // the method itself does.
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
@@ -190,16 +190,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Synchronous call: the result is available immediately and written in the same
             // execution step.
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(value, context);
         }
 
@@ -222,14 +222,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
-            TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
+            TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(value, context);
         }
 
@@ -251,16 +251,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // The awaited task is the node's completion; a null task returned by the method would
             // throw here at the await.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
@@ -277,16 +277,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // Resumes after the task completes; inputs were read beforehand, so this uses the
             // values from when execution started.
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(value, context);
         }
 
@@ -309,15 +309,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async global::System.Threading.Tasks.Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context, default(T0));
-            T1 arg2 = Arg1.Evaluate(context, default(T1));
-            T2 arg3 = Arg2.Evaluate(context, default(T2));
-            T3 arg4 = Arg3.Evaluate(context, default(T3));
-            T4 arg5 = Arg4.Evaluate(context, default(T4));
-            T5 arg6 = Arg5.Evaluate(context, default(T5));
-            T6 arg7 = Arg6.Evaluate(context, default(T6));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            T6 arg6 = Arg6.Evaluate(context, default(T6));
             // A faulted task rethrows here, skipping the output write below.
-            TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(value, context);
         }
 

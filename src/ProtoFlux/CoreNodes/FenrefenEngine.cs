@@ -32,17 +32,17 @@ public class AsyncMethodProxy_004C<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All eight inputs are read in order Arg0..Arg7 before the call, so any side effects of
 		// evaluating them happen first and in that order.
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Awaiting here keeps Execute pending until the bound method's task completes, so a fault
 		// in that task surfaces through this node's task.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -81,17 +81,17 @@ public class AsyncValueFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written to the output only after the task completes, so the output value
 		// changes once the await finishes and never on a faulted or cancelled task.
-		Result.Write(await method(a, b, c, d, e, f, g, h), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }
 /// <summary>
@@ -126,16 +126,16 @@ public class AsyncObjectFunctionProxy_004C<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The awaited result may be null for reference types; it is written as is.
-		Result.Write(await method(a, b, c, d, e, f, g, h), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }
 /// <summary>
@@ -163,16 +163,16 @@ public class SyncMethodProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Runs inline on the caller; no result is produced, so the node has no output.
-		method(a, b, c, d, e, f, g, h);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -207,17 +207,17 @@ public class SyncValueFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The return value is written straight to the output in the same context the inputs were
 		// evaluated in.
-		Result.Write(method(a, b, c, d, e, f, g, h), context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }
 /// <summary>
@@ -251,15 +251,15 @@ public class SyncObjectFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		Result.Write(method(a, b, c, d, e, f, g, h), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }
 /// <summary>
@@ -287,17 +287,17 @@ public class AsyncMethodProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Inputs are captured before the await, so values that change while the task runs are not
 		// picked up.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -331,15 +331,15 @@ public class AsyncValueFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		Result.Write(await method(a, b, c, d, e, f, g, h), context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }
 /// <summary>
@@ -373,15 +373,15 @@ public class AsyncObjectFunctionProxy_004D<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Writes only after completion; if the task throws, Result is left unchanged.
-		Result.Write(await method(a, b, c, d, e, f, g, h), context);
+		Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 }

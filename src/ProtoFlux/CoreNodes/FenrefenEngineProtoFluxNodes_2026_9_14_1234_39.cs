@@ -38,15 +38,15 @@ public class SyncValueFunctionProxy_0013<T0, T1, T2, T3, T4, T5, TResult> : Data
     {
         // Inputs are evaluated in order from Arg0 to Arg5 before the call. Any side effects of
         // evaluation happen in that order, and never after the method has run.
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // The wrapped method runs synchronously on the caller. An exception from it skips the
         // write below.
-        TResult value7 = method(value, value2, value3, value4, value5, value6);
+        TResult value7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -80,13 +80,13 @@ public class SyncObjectFunctionProxy_0013<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        TResult value7 = method(value, value2, value3, value4, value5, value6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -116,15 +116,15 @@ public class AsyncMethodProxy_0013<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // All six inputs are read before this await, so the method receives values from the moment
         // the node started. Nothing on this path writes an output after the task finishes.
-        await method(value, value2, value3, value4, value5, value6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -149,16 +149,16 @@ public class AsyncValueFunctionProxy_0013<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // Result.Write runs only after the awaited task completes, using the same context that was
         // passed in. If the task faults, the exception leaves Execute before the write and the
         // output is not updated.
-        TResult value7 = await method(value, value2, value3, value4, value5, value6);
+        TResult value7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -189,15 +189,15 @@ public class AsyncObjectFunctionProxy_0013<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // As in the value variant, the write waits for the task. A faulted task leaves Result
         // unwritten.
-        TResult value7 = await method(value, value2, value3, value4, value5, value6);
+        TResult value7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -227,15 +227,15 @@ public class SyncMethodProxy_0014<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // The method returns nothing, so this node has no output. Its only effect is the method's
         // own.
-        method(value, value2, value3, value4, value5, value6);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -261,13 +261,13 @@ public class SyncValueFunctionProxy_0014<T0, T1, T2, T3, T4, T5, TResult> : Data
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        TResult value7 = method(value, value2, value3, value4, value5, value6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -299,15 +299,15 @@ public class SyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // The call is synchronous. If it throws, the write is skipped and Result keeps its
         // previous state.
-        TResult value7 = method(value, value2, value3, value4, value5, value6);
+        TResult value7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -336,15 +336,15 @@ public class AsyncMethodProxy_0014<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // Inputs are evaluated in full before the await, so changes made during the wait do not
         // reach this call.
-        await method(value, value2, value3, value4, value5, value6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -369,14 +369,14 @@ public class AsyncValueFunctionProxy_0014<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // The write follows the awaited result, so a faulted task leaves the output untouched.
-        TResult value7 = await method(value, value2, value3, value4, value5, value6);
+        TResult value7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 
@@ -408,13 +408,13 @@ public class AsyncObjectFunctionProxy_0014<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value = Arg0.Evaluate(context);
-        T1 value2 = Arg1.Evaluate(context);
-        T2 value3 = Arg2.Evaluate(context);
-        T3 value4 = Arg3.Evaluate(context);
-        T4 value5 = Arg4.Evaluate(context);
-        T5 value6 = Arg5.Evaluate(context);
-        TResult value7 = await method(value, value2, value3, value4, value5, value6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value7, context);
     }
 

@@ -23,15 +23,15 @@ public class SyncMethodProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// The second argument to Evaluate is the fallback passed in; each input supplies
 		// default(T), so a value type gets its zero value and an object type gets null. Targets
 		// taking reference arguments may therefore receive null.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
@@ -52,17 +52,17 @@ public class SyncValueFunctionProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The call runs synchronously on the evaluating thread, and the result is written
 		// immediately after it returns. An exception thrown by the method skips the write.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public SyncValueFunctionProxy_0078()
@@ -86,15 +86,15 @@ public class SyncObjectFunctionProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public SyncObjectFunctionProxy_0078()
@@ -119,17 +119,17 @@ public class AsyncMethodProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	{
 		// All eight inputs are read before the call starts, so the call sees one snapshot of them.
 		// A change to a connected input during the await does not reach this call.
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The node's own task ends only when the target's task does, so a fault or cancellation in
 		// the target surfaces through Execute rather than being dropped.
-		await method(val, val2, val3, val4, val5, val6, val7, val8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [global::ProtoFlux.Core.NodeNameAttribute("Async Function Proxy", false)]
@@ -146,19 +146,19 @@ public class AsyncValueFunctionProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// Result is written only after the awaited task completes, so downstream nodes never see a
 		// value before the call finishes. If the task faults or is cancelled, the exception
 		// propagates from the await and Write is skipped, leaving the output unwritten for this
 		// run.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public AsyncValueFunctionProxy_0078()
@@ -182,17 +182,17 @@ public class AsyncObjectFunctionProxy_0078<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// As in the value variant, the write waits for the awaited task; a faulted or cancelled
 		// task skips it, so the output is not updated on failure.
-		TResult val9 = await method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public AsyncObjectFunctionProxy_0078()
@@ -213,17 +213,17 @@ public class SyncMethodProxy_0079<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	public global::ProtoFlux.Core.ValueInput<T7> Arg7;
 	protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
 		// The method is invoked only after every input has been evaluated. An exception thrown by
 		// any Evaluate call prevents the call from happening at all.
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 [global::ProtoFlux.Core.NodeNameAttribute("Function Proxy", false)]
@@ -240,15 +240,15 @@ public class SyncValueFunctionProxy_0079<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public SyncValueFunctionProxy_0079()
@@ -270,15 +270,15 @@ public class SyncObjectFunctionProxy_0079<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		T4 val5 = Arg4.Evaluate(context, default(T4));
-		T5 val6 = Arg5.Evaluate(context, default(T5));
-		T6 val7 = Arg6.Evaluate(context, default(T6));
-		T7 val8 = Arg7.Evaluate(context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		T5 arg5 = Arg5.Evaluate(context, default(T5));
+		T6 arg6 = Arg6.Evaluate(context, default(T6));
+		T7 arg7 = Arg7.Evaluate(context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(val9, context);
 	}
 	public SyncObjectFunctionProxy_0079()

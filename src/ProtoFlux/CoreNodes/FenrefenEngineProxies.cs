@@ -31,14 +31,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are read in order Arg0 to Arg4, all before the call. An unconnected input
 			// supplies default(T), so a missing wire passes zero or an all-zero struct rather than
 			// failing.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
 			// The method is invoked exactly once per execution, and its return value goes straight
 			// to the output without any conversion.
-			TResult value = method(arg, arg2, arg3, arg4, arg5);
+			TResult value = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -72,12 +72,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -104,14 +104,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
 			// The method has no result, so the node finishes once the awaited task finishes. A
 			// fault in the task surfaces through the returned Task.
-			await method(arg, arg2, arg3, arg4, arg5);
+			await method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -135,15 +135,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
 			// The result is written only after the awaited task completes. If the task faults or
 			// is cancelled, the exception propagates from the await and the output keeps whatever
 			// it held before.
-			TResult value = await method(arg, arg2, arg3, arg4, arg5);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -172,14 +172,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
 			// The output is written only after the awaited call completes, so a faulted task
 			// leaves the previous output value in place.
-			TResult value = await method(arg, arg2, arg3, arg4, arg5);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -209,12 +209,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Arg0 is an object input here, so an unconnected Arg0 passes default(T0), which is
 			// null when T0 is a reference type. The called method must accept that.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -238,12 +238,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -272,12 +272,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -305,12 +305,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			await method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			await method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -334,12 +334,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = await method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -369,12 +369,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = await method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 
@@ -404,12 +404,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Only Arg1 is an object input in this variant, so only it may arrive as null when
 			// left unconnected. The other inputs default to zeroed values.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			method(arg0, arg1, arg2, arg3, arg4);
 		}
 	}
 	/// <summary>
@@ -432,12 +432,12 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			TResult value = method(arg, arg2, arg3, arg4, arg5);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4);
 			Result.Write(value, context);
 		}
 

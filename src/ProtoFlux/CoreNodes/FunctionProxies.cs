@@ -30,13 +30,13 @@ public class SyncValueFunctionProxy_0006<T0, T1, T2, T3, TResult> : DataModelMet
 		// Inputs are evaluated in argument order, 0 to 3, before the call; an unconnected input
 		// yields default(T), so value inputs pass zero-initialized structs and object inputs pass
 		// null.
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 obj2 = Arg3.Evaluate(context, default(T3));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 		// The bound method receives those defaults unchanged; nothing here checks for null
 		// reference arguments, so the method must tolerate them or throw.
-		TResult value = method(obj, val, val2, obj2);
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -69,11 +69,11 @@ public class SyncObjectFunctionProxy_0006<T0, T1, T2, T3, TResult> : DataModelMe
 
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 obj2 = Arg3.Evaluate(context, default(T3));
-		TResult value = method(obj, val, val2, obj2);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -100,13 +100,13 @@ public class AsyncMethodProxy_0006<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 		// Awaiting here keeps this node's task pending until the bound method's task finishes, so
 		// the base proxy sees completion or failure of the call itself.
-		await method(val, val2, val3, val4);
+		await method(arg0, arg1, arg2, arg3);
 	}
 }
 
@@ -129,13 +129,13 @@ public class AsyncValueFunctionProxy_0006<T0, T1, T2, T3, TResult> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 		// The awaited result is written only after the task completes; if it faults, the exception
 		// propagates from the await and Result is never written.
-		TResult value = await method(val, val2, val3, val4);
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -164,12 +164,12 @@ public class AsyncObjectFunctionProxy_0006<T0, T1, T2, T3, TResult> : DataModelA
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
 		// A null task returned by the bound method would throw on await, before Result is written.
-		TResult value = await method(val, val2, val3, val4);
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -196,11 +196,11 @@ public class SyncMethodProxy_0007<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 
 	protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 obj2 = Arg3.Evaluate(context, default(T3));
-		method(obj, val, val2, obj2);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		method(arg0, arg1, arg2, arg3);
 	}
 }
 
@@ -223,11 +223,11 @@ public class SyncValueFunctionProxy_0007<T0, T1, T2, T3, TResult> : DataModelMet
 
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 obj2 = Arg3.Evaluate(context, default(T3));
-		TResult value = method(obj, val, val2, obj2);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -255,11 +255,11 @@ public class SyncObjectFunctionProxy_0007<T0, T1, T2, T3, TResult> : DataModelMe
 
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 obj2 = Arg3.Evaluate(context, default(T3));
-		TResult value = method(obj, val, val2, obj2);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -286,11 +286,11 @@ public class AsyncMethodProxy_0007<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		await method(val, val2, val3, val4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		await method(arg0, arg1, arg2, arg3);
 	}
 }
 
@@ -312,11 +312,11 @@ public class AsyncValueFunctionProxy_0007<T0, T1, T2, T3, TResult> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		TResult value = await method(val, val2, val3, val4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -344,11 +344,11 @@ public class AsyncObjectFunctionProxy_0007<T0, T1, T2, T3, TResult> : DataModelA
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		TResult value = await method(val, val2, val3, val4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = await method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -375,11 +375,11 @@ public class SyncMethodProxy_0008<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 
 	protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 val3 = Arg3.Evaluate(context, default(T3));
-		method(obj, val, val2, val3);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		method(arg0, arg1, arg2, arg3);
 	}
 }
 
@@ -401,11 +401,11 @@ public class SyncValueFunctionProxy_0008<T0, T1, T2, T3, TResult> : DataModelMet
 
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 val3 = Arg3.Evaluate(context, default(T3));
-		TResult value = method(obj, val, val2, val3);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -433,11 +433,11 @@ public class SyncObjectFunctionProxy_0008<T0, T1, T2, T3, TResult> : DataModelMe
 
 	protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
 	{
-		T0 obj = Arg0.Evaluate(context, default(T0));
-		T1 val = Arg1.Evaluate(context, default(T1));
-		T2 val2 = Arg2.Evaluate(context, default(T2));
-		T3 val3 = Arg3.Evaluate(context, default(T3));
-		TResult value = method(obj, val, val2, val3);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		TResult value = method(arg0, arg1, arg2, arg3);
 		Result.Write(value, context);
 	}
 
@@ -464,10 +464,10 @@ public class AsyncMethodProxy_0008<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context, default(T0));
-		T1 val2 = Arg1.Evaluate(context, default(T1));
-		T2 val3 = Arg2.Evaluate(context, default(T2));
-		T3 val4 = Arg3.Evaluate(context, default(T3));
-		await method(val, val2, val3, val4);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		await method(arg0, arg1, arg2, arg3);
 	}
 }

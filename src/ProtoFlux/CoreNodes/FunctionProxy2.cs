@@ -35,15 +35,15 @@ public class SyncMethodProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -80,17 +80,17 @@ public class SyncValueFunctionProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7, TResult
     }
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The result is written only if the method returns normally. If it throws, the output
         // keeps its previous value.
-        TResult arg9 = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult arg9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(in arg9, context);
     }
 }
@@ -123,15 +123,15 @@ public class SyncObjectFunctionProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     }
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult arg9 = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult arg9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(in arg9, context);
     }
 }
@@ -163,17 +163,17 @@ public class AsyncMethodProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // If the task faults or is cancelled, the exception propagates out of Execute through the
         // awaited task.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -209,15 +209,15 @@ public class AsyncValueFunctionProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // This write runs after the await, possibly later than the evaluation that started it. A
         // faulted task skips it and leaves the output unchanged.
         Result.Write(in val, context);
@@ -252,17 +252,17 @@ public class AsyncObjectFunctionProxy_00B3<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     }
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
         // The write happens only after successful completion. A faulted or cancelled task skips
         // it.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(in val, context);
     }
 }
@@ -294,15 +294,15 @@ public class AsyncMethodProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 /// <summary>
@@ -338,15 +338,15 @@ public class AsyncValueFunctionProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7, TResul
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(in val, context);
     }
 }
@@ -382,15 +382,15 @@ public class AsyncObjectFunctionProxy_00B2<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        T7 arg8 = Arg7.Evaluate(context);
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        T7 arg7 = Arg7.Evaluate(context);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(in val, context);
     }
 }

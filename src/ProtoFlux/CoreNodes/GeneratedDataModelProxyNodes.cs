@@ -33,16 +33,16 @@ public class AsyncMethodProxy_001C<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// All eight inputs are evaluated in argument order before the call, so every one is read
 		// even if the target ignores it. Reordering these lines changes the order in which
 		// upstream inputs are evaluated.
-		var num = Arg0.Evaluate(context, default(T0));
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
+		var arg0 = Arg0.Evaluate(context, default(T0));
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
 		// Awaiting here keeps the node's execution pending until the target's task finishes.
-		await method(num, num2, num3, num4, num5, num6, num7, num8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -68,18 +68,18 @@ public class AsyncValueFunctionProxy_001C<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly ValueOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context, default(T0));
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
+		var arg0 = Arg0.Evaluate(context, default(T0));
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
 		// The Result output is written only after the awaited task completes. If the task faults,
 		// the exception leaves this method before the write, so the output keeps whatever value it
 		// held before.
-		var value = await method(num, num2, num3, num4, num5, num6, num7, num8);
+		var value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -110,15 +110,15 @@ public class AsyncObjectFunctionProxy_001C<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context, default(T0));
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
-		var value = await method(num, num2, num3, num4, num5, num6, num7, num8);
+		var arg0 = Arg0.Evaluate(context, default(T0));
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
+		var value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The write happens only after the await completes, so a faulted or never-finishing task
 		// leaves Result unwritten.
 		Result.Write(value, context);
@@ -149,17 +149,17 @@ public class SyncMethodProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 	{
 		// Object inputs are evaluated without a fallback argument, while value inputs below pass
 		// default(T) as theirs.
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
 		// The call runs inline, so any exception from the target propagates straight out of
 		// Execute.
-		method(num, num2, num3, num4, num5, num6, num7, num8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -181,16 +181,16 @@ public class SyncValueFunctionProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 	public readonly ValueOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is written only if the call returns normally.
-		var value = method(num, num2, num3, num4, num5, num6, num7, num8);
+		var value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -218,16 +218,16 @@ public class SyncObjectFunctionProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly ObjectOutput<TResult> Result;
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
 		// The result is written only if the call returns normally.
-		var value = method(num, num2, num3, num4, num5, num6, num7, num8);
+		var value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -253,15 +253,15 @@ public class AsyncMethodProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 	public ValueInput<T7> Arg7;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
-		await method(num, num2, num3, num4, num5, num6, num7, num8);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -282,15 +282,15 @@ public class AsyncValueFunctionProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	public readonly ValueOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
-		var value = await method(num, num2, num3, num4, num5, num6, num7, num8);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
+		var value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The write happens only after the await completes, so a faulted or never-finishing task
 		// leaves Result unwritten.
 		Result.Write(value, context);
@@ -319,15 +319,15 @@ public class AsyncObjectFunctionProxy_001D<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 	public readonly ObjectOutput<TResult> Result;
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		var num = Arg0.Evaluate(context);
-		var num2 = Arg1.Evaluate(context, default(T1));
-		var num3 = Arg2.Evaluate(context);
-		var num4 = Arg3.Evaluate(context);
-		var num5 = Arg4.Evaluate(context);
-		var num6 = Arg5.Evaluate(context, default(T5));
-		var num7 = Arg6.Evaluate(context, default(T6));
-		var num8 = Arg7.Evaluate(context, default(T7));
-		var value = await method(num, num2, num3, num4, num5, num6, num7, num8);
+		var arg0 = Arg0.Evaluate(context);
+		var arg1 = Arg1.Evaluate(context, default(T1));
+		var arg2 = Arg2.Evaluate(context);
+		var arg3 = Arg3.Evaluate(context);
+		var arg4 = Arg4.Evaluate(context);
+		var arg5 = Arg5.Evaluate(context, default(T5));
+		var arg6 = Arg6.Evaluate(context, default(T6));
+		var arg7 = Arg7.Evaluate(context, default(T7));
+		var value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The write happens only after the await completes, so a faulted or never-finishing task
 		// leaves Result unwritten.
 		Result.Write(value, context);

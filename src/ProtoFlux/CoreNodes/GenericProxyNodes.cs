@@ -26,15 +26,15 @@ public class SyncMethodProxy_004E<T0, T1, T2, T3, T4, T5, T6>: DataModelMethodPr
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // If the bound method throws, the exception leaves Execute unhandled.
-        method(val, val2, val3, val4, val5, val6, val7);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -56,16 +56,16 @@ public class SyncValueFunctionProxy_004E<T0, T1, T2, T3, T4, T5, T6, TResult>: D
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // Result is written only after the call returns, so a throwing function leaves the output
         // with whatever it held before.
-        TResult val8 = method(val, val2, val3, val4, val5, val6, val7);
+        TResult val8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     /// <summary>
@@ -95,14 +95,14 @@ public class SyncObjectFunctionProxy_004E<T0, T1, T2, T3, T4, T5, T6, TResult>: 
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
-        TResult val8 = method(val, val2, val3, val4, val5, val6, val7);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
+        TResult val8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     public SyncObjectFunctionProxy_004E()
@@ -130,15 +130,15 @@ public class AsyncMethodProxy_004E<T0, T1, T2, T3, T4, T5, T6>: DataModelAsyncMe
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // A faulted or cancelled task rethrows here and propagates out of Execute.
-        await method(val, val2, val3, val4, val5, val6, val7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -159,16 +159,16 @@ public class AsyncValueFunctionProxy_004E<T0, T1, T2, T3, T4, T5, T6, TResult>: 
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // The write happens after the await. A faulted task skips it and rethrows, so readers of
         // Result keep the previous value.
-        TResult val8 = await method(val, val2, val3, val4, val5, val6, val7);
+        TResult val8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     public AsyncValueFunctionProxy_004E()
@@ -194,15 +194,15 @@ public class AsyncObjectFunctionProxy_004E<T0, T1, T2, T3, T4, T5, T6, TResult>:
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // The write comes after the await, so nothing reaches Result if the task faults.
-        TResult val8 = await method(val, val2, val3, val4, val5, val6, val7);
+        TResult val8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     public AsyncObjectFunctionProxy_004E()
@@ -231,14 +231,14 @@ public class SyncMethodProxy_004F<T0, T1, T2, T3, T4, T5, T6>: DataModelMethodPr
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
-        method(val, val2, val3, val4, val5, val6, val7);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -258,15 +258,15 @@ public class SyncValueFunctionProxy_004F<T0, T1, T2, T3, T4, T5, T6, TResult>: D
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // If the function throws, the following write is skipped.
-        TResult val8 = method(val, val2, val3, val4, val5, val6, val7);
+        TResult val8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     /// <summary>
@@ -295,14 +295,14 @@ public class SyncObjectFunctionProxy_004F<T0, T1, T2, T3, T4, T5, T6, TResult>: 
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
-        TResult val8 = method(val, val2, val3, val4, val5, val6, val7);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
+        TResult val8 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val8, (ExecutionContext)context);
     }
     /// <summary>
@@ -334,14 +334,14 @@ public class AsyncMethodProxy_004F<T0, T1, T2, T3, T4, T5, T6>: DataModelAsyncMe
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 val = Arg0.Evaluate((ExecutionContext)context, default);
-        T1 val2 = Arg1.Evaluate((ExecutionContext)context, default);
-        T2 val3 = Arg2.Evaluate((ExecutionContext)context, default);
-        T3 val4 = Arg3.Evaluate((ExecutionContext)context, default);
-        T4 val5 = Arg4.Evaluate((ExecutionContext)context, default);
-        T5 val6 = Arg5.Evaluate((ExecutionContext)context, default);
-        T6 val7 = Arg6.Evaluate((ExecutionContext)context, default);
+        T0 arg0 = Arg0.Evaluate(context, default);
+        T1 arg1 = Arg1.Evaluate(context, default);
+        T2 arg2 = Arg2.Evaluate(context, default);
+        T3 arg3 = Arg3.Evaluate(context, default);
+        T4 arg4 = Arg4.Evaluate(context, default);
+        T5 arg5 = Arg5.Evaluate(context, default);
+        T6 arg6 = Arg6.Evaluate(context, default);
         // An exception from the task propagates from this await.
-        await method(val, val2, val3, val4, val5, val6, val7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }

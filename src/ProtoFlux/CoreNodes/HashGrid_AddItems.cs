@@ -33,15 +33,15 @@ public class AsyncValueFunctionProxy_003D<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The result is written only after the awaited task finishes; a faulted task throws here
 		// and the output is left unwritten.
-		TResult value = await method(val, val2, val3, val4, val5, val6);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -73,13 +73,13 @@ public class AsyncObjectFunctionProxy_003D<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = await method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 

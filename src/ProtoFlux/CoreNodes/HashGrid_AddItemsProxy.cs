@@ -31,14 +31,14 @@ public class SyncMethodProxy_003E<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// This variant has no output, so any effect of the call exists only outside the node.
-		method(val, val2, val3, val4, val5, val6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -68,13 +68,13 @@ public class SyncValueFunctionProxy_003E<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The write happens after the call returns; if the delegate throws, the output keeps
 		// whatever it held before.
 		Result.Write(value, context);
@@ -108,13 +108,13 @@ public class SyncObjectFunctionProxy_003E<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -148,13 +148,13 @@ public class AsyncMethodProxy_003E<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		await method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -180,15 +180,15 @@ public class AsyncValueFunctionProxy_003E<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The write follows the await, so the output changes only after the task completes
 		// successfully.
-		TResult value = await method(val, val2, val3, val4, val5, val6);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -219,13 +219,13 @@ public class AsyncObjectFunctionProxy_003E<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = await method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -254,13 +254,13 @@ public class SyncMethodProxy_003F<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -286,13 +286,13 @@ public class SyncValueFunctionProxy_003F<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -323,13 +323,13 @@ public class SyncObjectFunctionProxy_003F<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
-		TResult value = method(val, val2, val3, val4, val5, val6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(value, context);
 	}
 
@@ -359,13 +359,13 @@ public class AsyncMethodProxy_003F<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 val = Arg0.Evaluate(context);
-		T1 val2 = Arg1.Evaluate(context);
-		T2 val3 = Arg2.Evaluate(context);
-		T3 val4 = Arg3.Evaluate(context);
-		T4 val5 = Arg4.Evaluate(context);
-		T5 val6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// An exception from the delegate or its task propagates out of Execute.
-		await method(val, val2, val3, val4, val5, val6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

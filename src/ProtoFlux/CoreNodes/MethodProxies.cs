@@ -33,16 +33,16 @@ public class SyncObjectFunctionProxy_001A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// If the bound method throws, Result.Write is skipped and the output keeps whatever it
 		// held before.
-		TResult result = method.Invoke(value, value2, value3, value4, value5, value6, value7);
+		TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 
@@ -70,16 +70,16 @@ public class AsyncMethodProxy_001A<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// If the bound method returns null instead of a task, awaiting it throws a
 		// NullReferenceException.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -101,14 +101,14 @@ public class AsyncValueFunctionProxy_001A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 
@@ -141,16 +141,16 @@ public class AsyncObjectFunctionProxy_001A<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
 		// Result is written only after the task completes. If the task faults or is cancelled, the
 		// exception comes out of the await and Result keeps its previous value.
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		// This write happens after the await, so it may run in a later continuation than the one
 		// that read the inputs. It reuses the same context captured at entry.
 		Result.Write(result, context);
@@ -182,14 +182,14 @@ public class SyncMethodProxy_001B<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -211,14 +211,14 @@ public class SyncValueFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		TResult result = method.Invoke(value, value2, value3, value4, value5, value6, value7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 
@@ -242,14 +242,14 @@ public class SyncObjectFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 value = Arg0.Evaluate(context);
-		T1 value2 = Arg1.Evaluate(context);
-		T2 value3 = Arg2.Evaluate(context);
-		T3 value4 = Arg3.Evaluate(context);
-		T4 value5 = Arg4.Evaluate(context);
-		T5 value6 = Arg5.Evaluate(context);
-		T6 value7 = Arg6.Evaluate(context);
-		TResult result = method.Invoke(value, value2, value3, value4, value5, value6, value7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 
@@ -271,14 +271,14 @@ public class AsyncMethodProxy_001B<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -296,14 +296,14 @@ public class AsyncValueFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 
@@ -327,14 +327,14 @@ public class AsyncObjectFunctionProxy_001B<T0, T1, T2, T3, T4, T5, T6, TResult> 
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(result, context);
 	}
 

@@ -32,7 +32,7 @@ public class SyncMethodProxy_0008<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		// Inputs are evaluated in declaration order before the call, so every upstream node runs
 		// even if the method then throws.
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -40,7 +40,7 @@ public class SyncMethodProxy_0008<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		T6 arg6 = Arg6.Evaluate(context);
 		// An exception from the method propagates out of Execute unchanged; nothing is caught
 		// here.
-		method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -78,7 +78,7 @@ public class SyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -86,7 +86,7 @@ public class SyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 		T6 arg6 = Arg6.Evaluate(context);
 		// The result is written only after the call returns; if the method throws, Result keeps
 		// whatever it held before.
-		TResult value = method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }
@@ -121,13 +121,13 @@ public class SyncObjectFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		TResult value = method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }
@@ -159,13 +159,13 @@ public class AsyncMethodProxy_0008<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -198,7 +198,7 @@ public class AsyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -206,7 +206,7 @@ public class AsyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> :
 		T6 arg6 = Arg6.Evaluate(context);
 		// The write happens after the await, possibly on a later continuation, but it uses the
 		// same context captured at entry.
-		TResult value = await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }
@@ -241,13 +241,13 @@ public class AsyncObjectFunctionProxy_0008<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		TResult value = await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }

@@ -31,13 +31,13 @@ public class SyncMethodProxy_0009<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
 		// Both object inputs can evaluate to null and are passed straight to the method without
 		// checks.
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>
@@ -71,7 +71,7 @@ public class SyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
@@ -79,7 +79,7 @@ public class SyncValueFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 		T6 arg6 = Arg6.Evaluate(context);
 		// Evaluation order is fixed from Arg0 to Arg6 and matches the parameter order of the
 		// delegate.
-		TResult value = method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }
@@ -114,13 +114,13 @@ public class SyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
-		TResult value = method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(value, context);
 	}
 }
@@ -148,13 +148,13 @@ public class AsyncMethodProxy_0009<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
 	{
 		T0 arg0 = Arg0.Evaluate(context);
-		T1 arg = Arg1.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
 		T2 arg2 = Arg2.Evaluate(context);
 		T3 arg3 = Arg3.Evaluate(context);
 		T4 arg4 = Arg4.Evaluate(context);
 		T5 arg5 = Arg5.Evaluate(context);
 		T6 arg6 = Arg6.Evaluate(context);
 		// If the delegate returns a null task, awaiting it throws.
-		await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }

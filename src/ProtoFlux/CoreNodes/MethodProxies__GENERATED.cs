@@ -24,18 +24,18 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // The eight inputs are all evaluated before the call, in order Arg0 to Arg7, so the
             // method sees one consistent snapshot of its arguments and any side effects of
             // evaluation happen before it runs.
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -62,15 +62,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Written only after the call returns; if the method throws, the output keeps its
             // previous value.
             Result.Write(val, context);
@@ -102,15 +102,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
 
@@ -142,16 +142,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
             // A faulted or cancelled task rethrows its exception here and ends this execution.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -175,15 +175,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // This write happens after the await, possibly some time later than the evaluation of
             // the inputs above.
             Result.Write(val, context);
@@ -215,15 +215,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Not reached if the awaited task faults, so the output is left unchanged in that
             // case.
             Result.Write(val, context);
@@ -253,15 +253,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -284,15 +284,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Written only after a successful call, as in the other function proxies.
             Result.Write(val, context);
         }
@@ -323,15 +323,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate(context);
-            T1 arg2 = Arg1.Evaluate(context);
-            T2 arg3 = Arg2.Evaluate(context);
-            T3 arg4 = Arg3.Evaluate(context);
-            T4 arg5 = Arg4.Evaluate(context);
-            T5 arg6 = Arg5.Evaluate(context);
-            T6 arg7 = Arg6.Evaluate(context);
-            T7 arg8 = Arg7.Evaluate(context);
-            TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+            T0 arg0 = Arg0.Evaluate(context);
+            T1 arg1 = Arg1.Evaluate(context);
+            T2 arg2 = Arg2.Evaluate(context);
+            T3 arg3 = Arg3.Evaluate(context);
+            T4 arg4 = Arg4.Evaluate(context);
+            T5 arg5 = Arg5.Evaluate(context);
+            T6 arg6 = Arg6.Evaluate(context);
+            T7 arg7 = Arg7.Evaluate(context);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
 

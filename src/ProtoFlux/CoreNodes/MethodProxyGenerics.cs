@@ -26,17 +26,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are evaluated in slot order, Arg0 to Arg5, before the method is called, so
 			// any upstream evaluation side effects also run in that order. The default(T) passed
 			// to each Evaluate call is the fallback value for that argument.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
 			// T3 has no constraint, so its default(T3) fallback is null when T3 is a reference
 			// type. The bound method must accept that value.
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
 			// The method's return is void, so this node publishes nothing and only the call's side
 			// effects remain.
-			method(arg, arg2, arg3, arg4, arg5, arg6);
+			method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 
@@ -58,13 +58,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 			// Write happens after the call returns, so an exception thrown by the method leaves
 			// Result unchanged.
 			Result.Write(value, context);
@@ -96,13 +96,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 			// If the method throws, this write is skipped and no new object value is published.
 			Result.Write(value, context);
 		}
@@ -130,15 +130,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
 			// Awaiting the returned task lets a fault surface from Execute instead of being lost.
 			// This variant has no output, so completion is its only effect.
-			await method(arg, arg2, arg3, arg4, arg5, arg6);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 
@@ -160,16 +160,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
 			// Result is written only after the awaited task completes. If the task faults or is
 			// canceled, the exception propagates out of Execute and Result is not written for this
 			// run.
-			TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 			Result.Write(value, context);
 		}
 
@@ -199,15 +199,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
 			// Result is written only after the await returns. A faulted task skips the write and
 			// leaves the previous output value in place.
-			TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6);
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 			Result.Write(value, context);
 		}
 
@@ -233,13 +233,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 
@@ -257,13 +257,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 			// Written only after a normal return, in the same way as the _0008 value variant.
 			Result.Write(value, context);
 		}
@@ -288,13 +288,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
 			Result.Write(value, context);
 		}
 
@@ -316,13 +316,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			await method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		}
 	}
 
@@ -340,13 +340,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 			// Written after the await completes, so a fault leaves the value output unchanged.
 			Result.Write(value, context);
 		}

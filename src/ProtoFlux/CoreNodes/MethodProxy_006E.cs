@@ -29,14 +29,14 @@ public class SyncMethodProxy_006E<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     /// </summary>
     protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
-        method(a, b, c, d, e, f, g);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 
@@ -62,15 +62,15 @@ public class SyncValueFunctionProxy_006E<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 
     protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
         // If the method throws, the write below never happens and Result is left as it was.
-        var result = method(a, b, c, d, e, f, g);
+        var result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 
@@ -101,14 +101,14 @@ public class SyncObjectFunctionProxy_006E<T0, T1, T2, T3, T4, T5, T6, TResult> :
 
     protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        var a = Arg0.Evaluate(context);
-        var b = Arg1.Evaluate(context);
-        var c = Arg2.Evaluate(context);
-        var d = Arg3.Evaluate(context);
-        var e = Arg4.Evaluate(context);
-        var f = Arg5.Evaluate(context);
-        var g = Arg6.Evaluate(context);
-        var result = method(a, b, c, d, e, f, g);
+        var arg0 = Arg0.Evaluate(context);
+        var arg1 = Arg1.Evaluate(context);
+        var arg2 = Arg2.Evaluate(context);
+        var arg3 = Arg3.Evaluate(context);
+        var arg4 = Arg4.Evaluate(context);
+        var arg5 = Arg5.Evaluate(context);
+        var arg6 = Arg6.Evaluate(context);
+        var result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
 

@@ -34,19 +34,19 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// The eight inputs are evaluated in order from Arg0 to Arg7. If evaluating an input
 			// has side effects, moving these lines changes the order in which those effects
 			// happen.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
 			// For a reference type T3, default(T3) is null, so the method must be able to take a
 			// null argument here.
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// Every input is read before the method starts, so the method sees a snapshot taken at
 			// call time. Changes to the inputs during the await are not seen by this call.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -76,17 +76,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// Result is written only after the task completes. If the task faults, the await
 			// throws and Result is not written on this run.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -126,15 +126,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -170,17 +170,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 		{
 			// T0 is unconstrained, so the default here can be null when Arg0 gives nothing.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// The call is synchronous. Any exception from the method propagates out of Execute,
 			// and nothing in this method catches it.
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -209,15 +209,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// The result is passed by in-reference. The write happens after the call returns,
 			// within the same Execute.
 			Result.Write(in value, context);
@@ -255,15 +255,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult value = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(in value, context);
 		}
 
@@ -297,15 +297,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -334,15 +334,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 
@@ -378,15 +378,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 

@@ -40,15 +40,15 @@ public class SyncValueFunctionProxy_0006<T0, T1, T2, T3, T4, T5, TResult> : Data
         // Inputs are evaluated in argument order, from 0 to 5, before the call. Any evaluation
         // side effects therefore happen in that order, and all of them happen before the bound
         // method runs.
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // If the method throws, the exception leaves Execute and Result is not written on this
         // run.
-        TResult value = method(p, p2, p3, p4, p5, p6);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 
@@ -82,13 +82,13 @@ public class SyncObjectFunctionProxy_0006<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        TResult value = method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 
@@ -118,15 +118,15 @@ public class AsyncMethodProxy_0006<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // Awaiting propagates any fault or cancellation of the method's task to the caller of
         // Execute.
-        await method(p, p2, p3, p4, p5, p6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -152,15 +152,15 @@ public class AsyncValueFunctionProxy_0006<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // All arguments are read before the first await, so they reflect input state at call time.
         // Later changes to the inputs do not affect this invocation.
-        TResult value = await method(p, p2, p3, p4, p5, p6);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Runs after the await. Depending on the task and the synchronization context, this write
         // may happen on a later turn than the start of Execute.
         Result.Write(value, context);
@@ -194,13 +194,13 @@ public class AsyncObjectFunctionProxy_0006<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        TResult value = await method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 

@@ -32,13 +32,13 @@ public class SyncMethodProxy_0007<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     {
         // Arguments are evaluated left to right, and all of them are evaluated before the call.
         // Nothing is skipped when an earlier input yields null or default.
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -64,14 +64,14 @@ public class SyncValueFunctionProxy_0007<T0, T1, T2, T3, T4, T5, TResult> : Data
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
         // A throwing method skips the write below, so the output is not updated on that run.
-        TResult value = method(p, p2, p3, p4, p5, p6);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 
@@ -103,13 +103,13 @@ public class SyncObjectFunctionProxy_0007<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        TResult value = method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 
@@ -143,13 +143,13 @@ public class AsyncMethodProxy_0007<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        await method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -177,13 +177,13 @@ public class AsyncValueFunctionProxy_0007<T0, T1, T2, T3, T4, T5, TResult> : Dat
     {
         // Inputs are sampled once, before awaiting, so the call sees a consistent set of
         // arguments.
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        TResult value = await method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(value, context);
     }
 
@@ -215,13 +215,13 @@ public class AsyncObjectFunctionProxy_0007<T0, T1, T2, T3, T4, T5, TResult> : Da
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 p = Arg0.Evaluate(context);
-        T1 p2 = Arg1.Evaluate(context);
-        T2 p3 = Arg2.Evaluate(context);
-        T3 p4 = Arg3.Evaluate(context);
-        T4 p5 = Arg4.Evaluate(context);
-        T5 p6 = Arg5.Evaluate(context);
-        TResult value = await method(p, p2, p3, p4, p5, p6);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Skipped if the awaited task faults or is cancelled, so the previous output value
         // remains.
         Result.Write(value, context);

@@ -36,15 +36,15 @@ public class AsyncObjectFunctionProxy_0009<T0, T1, T2, T3, T4, T5, TResult> : Da
 		// All six inputs are evaluated in order, before the method is called, so the method sees
 		// one consistent snapshot of its arguments and input evaluation never interleaves with the
 		// call.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The result is written only after the returned task completes. If the task faults or is
 		// cancelled, the await rethrows and Result is left unwritten for this run.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -77,13 +77,13 @@ public class SyncMethodProxy_000A<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -109,15 +109,15 @@ public class SyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The return value is written only if the call returns normally. If the method throws,
 		// Result keeps whatever it held before.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -149,13 +149,13 @@ public class SyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -185,13 +185,13 @@ public class AsyncMethodProxy_000A<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -216,13 +216,13 @@ public class AsyncValueFunctionProxy_000A<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -254,13 +254,13 @@ public class AsyncObjectFunctionProxy_000A<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -290,13 +290,13 @@ public class SyncMethodProxy_000B<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -321,13 +321,13 @@ public class SyncValueFunctionProxy_000B<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -359,13 +359,13 @@ public class SyncObjectFunctionProxy_000B<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -395,12 +395,12 @@ public class AsyncMethodProxy_000B<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

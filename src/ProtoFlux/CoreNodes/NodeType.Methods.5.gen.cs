@@ -28,13 +28,13 @@ public class SyncMethodProxy_OOOOVO<T0, T1, T2, T3, T4, T5> : DataModelMethodPro
 	{
 		// The inputs are evaluated left to right before the call, so any side effects upstream
 		// happen in parameter order.
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
-		method(p0, p1, p2, p3, p4, p5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>This node invokes a member but outputs a value rather than async task.</summary>
@@ -55,15 +55,15 @@ public class SyncValueFunctionProxy_OOOOVO<T0, T1, T2, T3, T4, T5, TResult> : Da
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The result is written only when the method returns normally. An exception leaves Result
 		// untouched.
-		TResult p7 = method(p0, p1, p2, p3, p4, p5);
+		TResult p7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(p7, context);
 	}
 
@@ -92,13 +92,13 @@ public class SyncObjectFunctionProxy_OOOOVO<T0, T1, T2, T3, T4, T5, TResult> : D
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
-		TResult p7 = method(p0, p1, p2, p3, p4, p5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult p7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(p7, context);
 	}
 
@@ -124,15 +124,15 @@ public class AsyncMethodProxy_OOOOVO<T0, T1, T2, T3, T4, T5> : DataModelAsyncMet
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The node completes only when the returned Task completes. A faulted Task propagates out
 		// of Execute.
-		await method(p0, p1, p2, p3, p4, p5);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>This node invokes a member asynchronously, but outputs a value rather than an async task.</summary>
@@ -152,15 +152,15 @@ public class AsyncValueFunctionProxy_OOOOVO<T0, T1, T2, T3, T4, T5, TResult> : D
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The output write happens after the await. It never happens if the task faults or is
 		// cancelled.
-		TResult p7 = await method(p0, p1, p2, p3, p4, p5);
+		TResult p7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(p7, context);
 	}
 
@@ -187,13 +187,13 @@ public class AsyncObjectFunctionProxy_OOOOVO<T0, T1, T2, T3, T4, T5, TResult> : 
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
-		TResult p7 = await method(p0, p1, p2, p3, p4, p5);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		TResult p7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(p7, context);
 	}
 

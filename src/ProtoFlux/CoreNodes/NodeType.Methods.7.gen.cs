@@ -25,15 +25,15 @@ public class AsyncObjectFunctionProxy_OVOOVO<T0, T1, T2, T3, T4, T5, TResult> : 
 	{
 		// All six inputs are read before the call starts, from Arg0 through Arg5. The method
 		// therefore sees one snapshot of them, even though it runs asynchronously.
-		T0 p0 = Arg0.Evaluate(context);
-		T1 p1 = Arg1.Evaluate(context);
-		T2 p2 = Arg2.Evaluate(context);
-		T3 p3 = Arg3.Evaluate(context);
-		T4 p4 = Arg4.Evaluate(context);
-		T5 p5 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The output is written only after the awaited task completes. If the task faults, Result
 		// is never written.
-		TResult p7 = await method(p0, p1, p2, p3, p4, p5);
+		TResult p7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(p7, context);
 	}
 

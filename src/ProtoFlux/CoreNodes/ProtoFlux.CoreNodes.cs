@@ -266,16 +266,16 @@ public class AsyncMethodProxy_0015<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	{
 		// All six inputs are read in order, before the bound method is started. The values are
 		// fixed at this point and are not reread while the task runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The returned task is awaited rather than handed back, so this node's Execute completes
 		// only when the bound method's task completes. A faulted or cancelled task rethrows here
 		// and propagates to whatever awaits Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -335,15 +335,15 @@ public class AsyncValueFunctionProxy_0015<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	{
 		// All six inputs are read in order, before the bound function is started. The values are
 		// fixed at this point and are not reread while the task runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// Result is written only after the awaited task completes successfully. If the task faults
 		// or is cancelled, the await throws and Result is never written on this run.
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The write uses the same context the inputs were read from, even though it happens after
 		// the await.
 		Result.Write(result, context);
@@ -412,15 +412,15 @@ public class AsyncObjectFunctionProxy_0015<T0, T1, T2, T3, T4, T5, TResult> : Da
 	{
 		// All six inputs are read in order, before the bound function is started. The values are
 		// fixed at this point and are not reread while the task runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// Result is written only after the awaited task completes successfully. If the task faults
 		// or is cancelled, the await throws and Result is never written on this run.
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The write uses the same context the inputs were read from, even though it happens after
 		// the await.
 		Result.Write(result, context);
@@ -483,13 +483,13 @@ public class SyncMethodProxy_0016<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	{
 		// Arg0 is a value input here, because T0 is constrained to unmanaged, while Arg1 and Arg2
 		// are object inputs. All six inputs are read in order before the call.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -684,15 +684,15 @@ public class AsyncMethodProxy_0016<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	{
 		// All six inputs are read in order before the bound method is started. The values are
 		// fixed at this point and are not reread while the task runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// The returned task is awaited, so Execute completes only when the bound method's task
 		// completes. A faulted task rethrows here.
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -752,15 +752,15 @@ public class AsyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	{
 		// All six inputs are read in order before the bound function is started. The values are
 		// fixed at this point and are not reread while the task runs.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// Result is written only after the awaited task completes successfully. If the task faults
 		// or is cancelled, the await throws and Result is never written on this run.
-		TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The write uses the same context the inputs were read from, even though it happens after
 		// the await.
 		Result.Write(result, context);

@@ -32,14 +32,14 @@ public class SyncObjectFunctionProxy_001C<T0, T1, T2, T3, T4, TResult> : DataMod
     /// </summary>
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // TResult is not constrained to unmanaged here, so the result goes out through
         // ObjectOutput instead of ValueOutput.
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -68,14 +68,14 @@ public class AsyncMethodProxy_001C<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
     /// </summary>
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // Awaiting the task passes a fault or cancellation from the method on to the caller of
         // Execute.
-        await method(arg, arg2, arg3, arg4, arg5);
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 
     public AsyncMethodProxy_001C()
@@ -98,14 +98,14 @@ public class AsyncValueFunctionProxy_001C<T0, T1, T2, T3, T4, TResult> : DataMod
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // The write happens only after the awaited task completes successfully. A faulted task
         // never reaches Result.Write.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -131,14 +131,14 @@ public class AsyncObjectFunctionProxy_001C<T0, T1, T2, T3, T4, TResult> : DataMo
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // The result is written only after the await completes, so it is never written partway
         // through.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -162,14 +162,14 @@ public class SyncMethodProxy_001D<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
     public ObjectInput<T4> Arg4;
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // This is the synchronous form, so the node finishes when the call returns. There is no
         // result to write.
-        method(arg, arg2, arg3, arg4, arg5);
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 
     public SyncMethodProxy_001D()
@@ -192,12 +192,12 @@ public class SyncValueFunctionProxy_001D<T0, T1, T2, T3, T4, TResult> : DataMode
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         // This runs only if the call returned without throwing.
         Result.Write(val, context);
     }
@@ -219,12 +219,12 @@ public class SyncObjectFunctionProxy_001D<T0, T1, T2, T3, T4, TResult> : DataMod
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -248,12 +248,12 @@ public class AsyncMethodProxy_001D<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
     public ObjectInput<T4> Arg4;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4);
     }
 
     public AsyncMethodProxy_001D()
@@ -272,14 +272,14 @@ public class AsyncValueFunctionProxy_001D<T0, T1, T2, T3, T4, TResult> : DataMod
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
         // The inputs were all captured before this await, so changes to them while the task runs
         // do not affect this call.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -300,12 +300,12 @@ public class AsyncObjectFunctionProxy_001D<T0, T1, T2, T3, T4, TResult> : DataMo
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = await method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -328,12 +328,12 @@ public class SyncMethodProxy_001E<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
     public ObjectInput<T4> Arg4;
     protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        method(arg0, arg1, arg2, arg3, arg4);
     }
 
     public SyncMethodProxy_001E()
@@ -355,12 +355,12 @@ public class SyncValueFunctionProxy_001E<T0, T1, T2, T3, T4, TResult> : DataMode
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 
@@ -384,12 +384,12 @@ public class SyncObjectFunctionProxy_001E<T0, T1, T2, T3, T4, TResult> : DataMod
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        TResult val = method(arg, arg2, arg3, arg4, arg5);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        TResult val = method(arg0, arg1, arg2, arg3, arg4);
         Result.Write(val, context);
     }
 

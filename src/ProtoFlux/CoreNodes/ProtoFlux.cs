@@ -40,17 +40,17 @@ public class AsyncMethodProxy_00C7<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// All eight inputs are evaluated before the call, in order 0 to 7, within the same
 		// context. The method never triggers input evaluation itself, and it sees one consistent
 		// set of arguments.
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The task is awaited rather than returned, so Execute completes only when the method
 		// does. A failure in the method surfaces from Execute.
-		await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -81,18 +81,18 @@ public class AsyncValueFunctionProxy_00C7<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The await comes before the write, so Result is only set once the task completes. If the
 		// task faults or is cancelled, the exception propagates and Result keeps whatever value it
 		// held before.
-		TResult value = await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -133,16 +133,16 @@ public class AsyncObjectFunctionProxy_00C7<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A null result from a completed Task is written to the output unchanged.
-		TResult value = await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -178,17 +178,17 @@ public class SyncMethodProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// There is no return value and no output, so this node's only effect is whatever the
 		// method itself does.
-		method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -215,17 +215,17 @@ public class SyncValueFunctionProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The call is synchronous, so the write follows immediately. If the method throws, the
 		// write is skipped and the exception leaves Execute.
-		TResult value = method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -261,16 +261,16 @@ public class SyncObjectFunctionProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// Any value the method returns is passed to Write as is, including a null reference.
-		TResult value = method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		TResult value = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -308,15 +308,15 @@ public class AsyncMethodProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
-		await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -343,16 +343,16 @@ public class AsyncValueFunctionProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The write happens only after the awaited task completes successfully.
-		TResult value = await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 
@@ -385,15 +385,15 @@ public class AsyncObjectFunctionProxy_00C8<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg0_value = Arg0.Evaluate(context);
-		T1 arg1_value = Arg1.Evaluate(context);
-		T2 arg2_value = Arg2.Evaluate(context);
-		T3 arg3_value = Arg3.Evaluate(context);
-		T4 arg4_value = Arg4.Evaluate(context);
-		T5 arg5_value = Arg5.Evaluate(context);
-		T6 arg6_value = Arg6.Evaluate(context);
-		T7 arg7_value = Arg7.Evaluate(context);
-		TResult value = await method(arg0_value, arg1_value, arg2_value, arg3_value, arg4_value, arg5_value, arg6_value, arg7_value);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(value, context);
 	}
 

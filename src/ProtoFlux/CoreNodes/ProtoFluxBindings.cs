@@ -48,16 +48,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
             // The output is written only after the task completes. If the awaited task faults or
             // is cancelled, the exception leaves Execute before Write, and Result is not updated
             // on that run.
-            TResult val7 = await method(val, val2, val3, val4, val5, val6);
+            TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -83,13 +83,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            TResult val7 = await method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -114,15 +114,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
             // The method returns nothing, so this node has no output. Any exception from the call
             // propagates out of Execute.
-            method(val, val2, val3, val4, val5, val6);
+            method(arg0, arg1, arg2, arg3, arg4, arg5);
         }
     }
     /// <summary>
@@ -148,14 +148,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
             // Result is written only if the call returns normally.
-            TResult val7 = method(val, val2, val3, val4, val5, val6);
+            TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -181,13 +181,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            TResult val7 = method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -206,15 +206,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
             // Awaiting here keeps Execute's returned task pending until the wrapped method
             // finishes. A fault in that method surfaces through this task.
-            await method(val, val2, val3, val4, val5, val6);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5);
         }
     }
     /// <summary>
@@ -239,15 +239,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
             // Arguments are captured before this await. The write below happens only after
             // successful completion.
-            TResult val7 = await method(val, val2, val3, val4, val5, val6);
+            TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -273,13 +273,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            TResult val7 = await method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            TResult val7 = await method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -299,13 +299,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            method(arg0, arg1, arg2, arg3, arg4, arg5);
         }
     }
     /// <summary>
@@ -330,13 +330,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            TResult val7 = method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -362,13 +362,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            TResult val7 = method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            TResult val7 = method(arg0, arg1, arg2, arg3, arg4, arg5);
             Result.Write(val7, context);
         }
     }
@@ -392,13 +392,13 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate(context, default(T0));
-            T1 val2 = Arg1.Evaluate(context, default(T1));
-            T2 val3 = Arg2.Evaluate(context, default(T2));
-            T3 val4 = Arg3.Evaluate(context, default(T3));
-            T4 val5 = Arg4.Evaluate(context, default(T4));
-            T5 val6 = Arg5.Evaluate(context, default(T5));
-            await method(val, val2, val3, val4, val5, val6);
+            T0 arg0 = Arg0.Evaluate(context, default(T0));
+            T1 arg1 = Arg1.Evaluate(context, default(T1));
+            T2 arg2 = Arg2.Evaluate(context, default(T2));
+            T3 arg3 = Arg3.Evaluate(context, default(T3));
+            T4 arg4 = Arg4.Evaluate(context, default(T4));
+            T5 arg5 = Arg5.Evaluate(context, default(T5));
+            await method(arg0, arg1, arg2, arg3, arg4, arg5);
         }
     }
 }

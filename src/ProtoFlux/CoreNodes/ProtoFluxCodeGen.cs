@@ -28,16 +28,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are evaluated in argument order, Arg0 through Arg6, before the call. Any side
 			// effects of upstream evaluation therefore happen in that order. An input that yields
 			// nothing falls back to default: zero for value inputs and null for object inputs.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The method is called only after all seven inputs are evaluated, so it never sees a
 			// partly gathered argument set.
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -65,16 +65,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0,T1,T2,T3,T4,T5,T6,TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The write happens only after the call returns normally. If the method throws, Result
 			// keeps whatever was last written in this context.
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -100,14 +100,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0,T1,T2,T3,T4,T5,T6,TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -129,16 +129,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// All inputs are read before the first await. This ties them to the context as it
 			// stood when the node fired, not as it stands after the call resumes.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// If the bound delegate returns a null Task, awaiting it throws
 			// NullReferenceException. A faulted task rethrows its exception here.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	[NodeName("Async Function Proxy", false)]
@@ -160,16 +160,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0,T1,T2,T3,T4,T5,T6,Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
 			// The result is written only after the task completes successfully. A faulted or
 			// cancelled task skips the write and rethrows.
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -195,14 +195,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0,T1,T2,T3,T4,T5,T6,Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			Result.Write(await method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			Result.Write(await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -223,14 +223,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Action<T0,T1,T2,T3,T4,T5,T6> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 	/// <summary>
@@ -256,14 +256,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0,T1,T2,T3,T4,T5,T6,TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -289,14 +289,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override void Execute(Func<T0,T1,T2,T3,T4,T5,T6,TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			Result.Write(method(arg, arg2, arg3, arg4, arg5, arg6, arg7), context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			Result.Write(method(arg0, arg1, arg2, arg3, arg4, arg5, arg6), context);
 		}
 	}
 	/// <summary>
@@ -316,14 +316,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
 		protected override async Task Execute(Func<T0,T1,T2,T3,T4,T5,T6,Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		}
 	}
 }

@@ -27,15 +27,15 @@ public class AsyncObjectFunctionProxy_002B<T0, T1, T2, T3, T4, T5, TResult> : Da
         // the method is called, so the method always gets one snapshot of the inputs. An
         // unconnected input yields the fallback passed here, which is the type's default and so
         // null for object-typed inputs.
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // The output is written only after the task finishes. If the task faults or is cancelled,
         // the await rethrows and Result keeps whatever it held before.
-        TResult result = await method(value0, value1, value2, value3, value4, value5);
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public AsyncObjectFunctionProxy_002B()
@@ -61,15 +61,15 @@ public class SyncMethodProxy_002C<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     public ObjectInput<T5> Arg5;
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // Nothing is written after the call because an Action has no output. If the call throws,
         // the exception passes to the caller unchanged.
-        method(value0, value1, value2, value3, value4, value5);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -88,15 +88,15 @@ public class SyncValueFunctionProxy_002C<T0, T1, T2, T3, T4, T5, TResult> : Data
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // The write happens only if the call returns. If the method throws, the output keeps its
         // previous value.
-        TResult fResult = method(value0, value1, value2, value3, value4, value5);
+        TResult fResult = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(fResult, context);
     }
     public SyncValueFunctionProxy_002C()
@@ -120,13 +120,13 @@ public class SyncObjectFunctionProxy_002C<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        TResult result = method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public SyncObjectFunctionProxy_002C()
@@ -149,14 +149,14 @@ public class AsyncMethodProxy_002C<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // A fault or cancellation in the task comes back out of Execute through this await.
-        await method(value0, value1, value2, value3, value4, value5);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -175,15 +175,15 @@ public class AsyncValueFunctionProxy_002C<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // Between this await and the write below, other work can run. The inputs are not read
         // again after the await, so the method always gets the values taken before it was called.
-        TResult result = await method(value0, value1, value2, value3, value4, value5);
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public AsyncValueFunctionProxy_002C()
@@ -207,13 +207,13 @@ public class AsyncObjectFunctionProxy_002C<T0, T1, T2, T3, T4, T5, TResult> : Da
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        TResult result = await method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public AsyncObjectFunctionProxy_002C()
@@ -236,13 +236,13 @@ public class SyncMethodProxy_002D<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
     public ObjectInput<T5> Arg5;
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -261,13 +261,13 @@ public class SyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, TResult> : Data
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        TResult fResult = method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        TResult fResult = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(fResult, context);
     }
     public SyncValueFunctionProxy_002D()
@@ -290,13 +290,13 @@ public class SyncObjectFunctionProxy_002D<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        TResult result = method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public SyncObjectFunctionProxy_002D()
@@ -319,13 +319,13 @@ public class AsyncMethodProxy_002D<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     public ObjectInput<T5> Arg5;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
-        await method(value0, value1, value2, value3, value4, value5);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }
 /// <summary>
@@ -344,15 +344,15 @@ public class AsyncValueFunctionProxy_002D<T0, T1, T2, T3, T4, T5, TResult> : Dat
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 value0 = Arg0.Evaluate(context, default!);
-        T1 value1 = Arg1.Evaluate(context, default!);
-        T2 value2 = Arg2.Evaluate(context, default!);
-        T3 value3 = Arg3.Evaluate(context, default!);
-        T4 value4 = Arg4.Evaluate(context, default!);
-        T5 value5 = Arg5.Evaluate(context, default!);
+        T0 arg0 = Arg0.Evaluate(context, default!);
+        T1 arg1 = Arg1.Evaluate(context, default!);
+        T2 arg2 = Arg2.Evaluate(context, default!);
+        T3 arg3 = Arg3.Evaluate(context, default!);
+        T4 arg4 = Arg4.Evaluate(context, default!);
+        T5 arg5 = Arg5.Evaluate(context, default!);
         // The result is written only after the task completes successfully. If the task faults,
         // the exception propagates and the write is skipped.
-        TResult result = await method(value0, value1, value2, value3, value4, value5);
+        TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         Result.Write(result, context);
     }
     public AsyncValueFunctionProxy_002D()

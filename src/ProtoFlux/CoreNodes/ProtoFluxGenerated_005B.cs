@@ -37,14 +37,14 @@ public class AsyncMethodProxy_005A<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefe
 	/// </summary>
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -77,14 +77,14 @@ public class AsyncValueFunctionProxy_005A<T0, T1, T2, T3, T4, T5, T6, TResult> :
 	/// </summary>
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
 	}
 
@@ -125,14 +125,14 @@ public class AsyncObjectFunctionProxy_005A<T0, T1, T2, T3, T4, T5, T6, TResult> 
 	/// </summary>
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
 	}
 
@@ -168,14 +168,14 @@ public class SyncMethodProxy_005B<T0, T1, T2, T3, T4, T5, T6> : global::Fenrefen
 	/// </summary>
 	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 
@@ -208,14 +208,14 @@ public class SyncValueFunctionProxy_005B<T0, T1, T2, T3, T4, T5, T6, TResult> : 
 	/// </summary>
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T1 arg2 = Arg1.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T2 arg3 = Arg2.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T3 arg4 = Arg3.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T4 arg5 = Arg4.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T5 arg6 = Arg5.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		T6 arg7 = Arg6.Evaluate((global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 		Result.Write(val, (global::ProtoFlux.Runtimes.Execution.ExecutionContext)context);
 	}
 

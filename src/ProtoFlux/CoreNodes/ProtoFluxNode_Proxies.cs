@@ -28,17 +28,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// All eight inputs are evaluated in parameter order, 0 through 7, before the call, so
 			// any side effects of upstream nodes happen in that order and always before the method
 			// runs.
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The method is called directly; an exception from it is not caught here and passes up
 			// to the caller of Execute.
-			method(value, value2, value3, value4, value5, value6, value7, value8);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 
@@ -64,17 +64,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly ValueOutput<TResult> Result;
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The result is computed first and then written, so a throwing function leaves Result
 			// unwritten.
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public SyncValueFunctionProxy_0002()
@@ -103,15 +103,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly ObjectOutput<TResult> Result;
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
-			TResult val = method(value, value2, value3, value4, value5, value6, value7, value8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public SyncObjectFunctionProxy_0002()
@@ -142,17 +142,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Only this ObjectInput is read with an explicit fallback, default(T0), so an
 			// unconnected object input here passes null (or the type's default) to the method
 			// instead of whatever the parameterless Evaluate would return.
-			T0 value = Arg0.Evaluate(context, default(T0)!);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0)!);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The node's Task completes only after the target's Task does, so any exception the
 			// target throws surfaces through this await to the async base class.
-			await method(value, value2, value3, value4, value5, value6, value7, value8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 
@@ -173,15 +173,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T7> Arg7;
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
-			await method(value, value2, value3, value4, value5, value6, value7, value8);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 
@@ -205,17 +205,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Same explicit default(T0) fallback as the async method proxy: when Arg0 is
 			// unconnected, the target function receives default(T0).
-			T0 value = Arg0.Evaluate(context, default(T0)!);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0)!);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// Result is written only after the awaited Task completes; if it faults or is
 			// cancelled, the exception propagates and Result keeps its earlier value.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public AsyncValueFunctionProxy_0001()
@@ -244,17 +244,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// Arg0 falls back to default(T0) when unconnected; only the _0001 async variants use
 			// this overload, while the _0002 variants read their object input without a fallback.
-			T0 value = Arg0.Evaluate(context, default(T0)!);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context, default(T0)!);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// Writing after the await means downstream readers see the new value only once the
 			// asynchronous call has finished.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public AsyncObjectFunctionProxy_0001()
@@ -280,17 +280,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly ValueOutput<TResult> Result;
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// If the target throws, the Write below is skipped, so Result is never left holding a
 			// partial value.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public AsyncValueFunctionProxy_0002()
@@ -316,16 +316,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly ObjectOutput<TResult> Result;
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 value = Arg0.Evaluate(context);
-			T1 value2 = Arg1.Evaluate(context);
-			T2 value3 = Arg2.Evaluate(context);
-			T3 value4 = Arg3.Evaluate(context);
-			T4 value5 = Arg4.Evaluate(context);
-			T5 value6 = Arg5.Evaluate(context);
-			T6 value7 = Arg6.Evaluate(context);
-			T7 value8 = Arg7.Evaluate(context);
+			T0 arg0 = Arg0.Evaluate(context);
+			T1 arg1 = Arg1.Evaluate(context);
+			T2 arg2 = Arg2.Evaluate(context);
+			T3 arg3 = Arg3.Evaluate(context);
+			T4 arg4 = Arg4.Evaluate(context);
+			T5 arg5 = Arg5.Evaluate(context);
+			T6 arg6 = Arg6.Evaluate(context);
+			T7 arg7 = Arg7.Evaluate(context);
 			// The awaited result is written to the output only on successful completion.
-			TResult val = await method(value, value2, value3, value4, value5, value6, value7, value8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 		public AsyncObjectFunctionProxy_0002()

@@ -24,17 +24,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// Inputs are evaluated strictly in order Arg0 through Arg7 before the call, so any
 			// side effects of upstream evaluation happen in that order and before the method runs;
 			// an unconnected input yields default(T), which is null for object inputs.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// The node's Task completes only after the stored method's Task does; an exception
 			// from the method propagates out of Execute instead of being swallowed.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 
 		public AsyncMethodProxy_0082()
@@ -62,17 +62,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// All eight arguments are read before awaiting, so values are captured from the
 			// context as it stands now, not after the asynchronous work resumes.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// Result is written only after the await completes; if the method throws or is
 			// cancelled, the output keeps its previous value.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// Value outputs take the result by in reference, which is why TResult is constrained
 			// to unmanaged here but not in the object variant.
 			Result.Write(in val, context);
@@ -104,15 +104,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// Written by value, unlike the in-reference write used for value outputs.
 			Result.Write(val, context);
 		}
@@ -146,15 +146,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		{
 			// A null object input passes straight to the method; nothing here checks arguments, so
 			// the stored method must accept defaults.
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	// FenrefenEngine.ProtoFlux.CoreNodes.SyncValueFunctionProxy_0083<T0, T1, T2, T3, T4, T5, T6, T7, TResult>
@@ -172,17 +172,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// The method's return is written immediately on the same evaluation, so downstream
 			// reads in this pass see the new value.
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(in val, context);
 		}
 
@@ -208,15 +208,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 		protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
-			TResult val = method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
+			TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// Writes null through to the output if the method returns null.
 			Result.Write(val, context);
 		}
@@ -244,17 +244,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		/// </summary>
 		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// Awaiting keeps the proxy pending until the stored method finishes, so sequencing
 			// after this node waits on it.
-			await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 
 		public AsyncMethodProxy_0083()
@@ -276,16 +276,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
 		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// Await before Write: the output reflects only a completed call, never a partial one.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(in val, context);
 		}
 
@@ -310,16 +310,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
 		protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, T6, T7, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 		{
-			T0 arg = Arg0.Evaluate(context, default(T0));
-			T1 arg2 = Arg1.Evaluate(context, default(T1));
-			T2 arg3 = Arg2.Evaluate(context, default(T2));
-			T3 arg4 = Arg3.Evaluate(context, default(T3));
-			T4 arg5 = Arg4.Evaluate(context, default(T4));
-			T5 arg6 = Arg5.Evaluate(context, default(T5));
-			T6 arg7 = Arg6.Evaluate(context, default(T6));
-			T7 arg8 = Arg7.Evaluate(context, default(T7));
+			T0 arg0 = Arg0.Evaluate(context, default(T0));
+			T1 arg1 = Arg1.Evaluate(context, default(T1));
+			T2 arg2 = Arg2.Evaluate(context, default(T2));
+			T3 arg3 = Arg3.Evaluate(context, default(T3));
+			T4 arg4 = Arg4.Evaluate(context, default(T4));
+			T5 arg5 = Arg5.Evaluate(context, default(T5));
+			T6 arg6 = Arg6.Evaluate(context, default(T6));
+			T7 arg7 = Arg7.Evaluate(context, default(T7));
 			// The reference result is written unchanged after the awaited call finishes.
-			TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+			TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(val, context);
 		}
 

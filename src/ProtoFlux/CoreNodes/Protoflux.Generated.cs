@@ -26,15 +26,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 			// All eight inputs are evaluated in order Arg0 to Arg7 before the bound method runs,
 			// so the method sees one snapshot of the inputs and can't observe graph changes from a
 			// partly built argument list.
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -65,17 +65,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
 			// The result is written only after the awaited task completes, so a faulted or
 			// cancelled task leaves Result unwritten and the exception propagates out of Execute.
-			var data = await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var data = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(data, context);
 		}
 	}
@@ -103,15 +103,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			var data = await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			var data = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(data, context);
 		}
 	}
@@ -133,17 +133,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T7> Arg7;
 		protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
 			// Runs synchronously on the caller's context, and any exception from the method
 			// propagates out of Execute unchanged.
-			method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -170,15 +170,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			var data = method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			var data = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			// The result is written with the same context the inputs were evaluated in, so readers
 			// downstream in that context see it.
 			Result.Write(data, context);
@@ -208,15 +208,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			var data = method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			var data = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(data, context);
 		}
 	}
@@ -237,15 +237,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		public ValueInput<T7> Arg7;
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		}
 	}
 	/// <summary>
@@ -272,15 +272,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			var data = await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			var data = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(data, context);
 		}
 	}
@@ -307,15 +307,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 		}
 		protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 		{
-			var evaluate = Arg0.Evaluate(context);
-			var evaluate2 = Arg1.Evaluate(context);
-			var evaluate3 = Arg2.Evaluate(context);
-			var evaluate4 = Arg3.Evaluate(context);
-			var evaluate5 = Arg4.Evaluate(context);
-			var evaluate6 = Arg5.Evaluate(context);
-			var evaluate7 = Arg6.Evaluate(context);
-			var evaluate8 = Arg7.Evaluate(context);
-			var data = await method(evaluate, evaluate2, evaluate3, evaluate4, evaluate5, evaluate6, evaluate7, evaluate8);
+			var arg0 = Arg0.Evaluate(context);
+			var arg1 = Arg1.Evaluate(context);
+			var arg2 = Arg2.Evaluate(context);
+			var arg3 = Arg3.Evaluate(context);
+			var arg4 = Arg4.Evaluate(context);
+			var arg5 = Arg5.Evaluate(context);
+			var arg6 = Arg6.Evaluate(context);
+			var arg7 = Arg7.Evaluate(context);
+			var data = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 			Result.Write(data, context);
 		}
 	}

@@ -20,14 +20,14 @@ public class AsyncValueFunctionProxy_0006<T0, T1, T2, T3, T4, TResult> : DataMod
 		// All five arguments are evaluated in order Arg0 to Arg4 before the delegate runs. An
 		// input with nothing connected yields default(T), which is null for reference types in
 		// Arg1 and Arg2.
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The result is written only after the awaited task completes. If the task faults or is
 		// cancelled, the exception propagates and Result keeps its previous value.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -50,14 +50,14 @@ public class AsyncObjectFunctionProxy_0006<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Result is written only after the task completes. A faulted task throws here and leaves
 		// Result unwritten.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -77,14 +77,14 @@ public class SyncMethodProxy_0007<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Nothing is written after the call, so an action has no output to update. Exceptions from
 		// the delegate propagate to the caller of Execute.
-		method(arg, arg2, arg3, arg4, arg5);
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 [NodeName("Function Proxy")]
@@ -99,14 +99,14 @@ public class SyncValueFunctionProxy_0007<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The call is synchronous, and the result is written on the same evaluation context that
 		// read the arguments.
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -127,12 +127,12 @@ public class SyncObjectFunctionProxy_0007<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -152,12 +152,12 @@ public class AsyncMethodProxy_0007<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -172,14 +172,14 @@ public class AsyncValueFunctionProxy_0007<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Result is written only after the awaited call succeeds, using the context passed to
 		// Execute.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -200,12 +200,12 @@ public class AsyncObjectFunctionProxy_0007<T0, T1, T2, T3, T4, TResult> : DataMo
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -225,14 +225,14 @@ public class SyncMethodProxy_0008<T0, T1, T2, T3, T4> : DataModelMethodProxy<Act
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
 		// T3 has no unmanaged constraint, so an unconnected Arg3 gives default(T3), which is null
 		// when T3 is a reference type.
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		method(arg, arg2, arg3, arg4, arg5);
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 [NodeName("Function Proxy")]
@@ -247,12 +247,12 @@ public class SyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, TResult> : DataMode
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		// Result is written only if the delegate returns normally. If it throws, the output keeps
 		// its last value.
 		Result.Write(val, context);
@@ -275,12 +275,12 @@ public class SyncObjectFunctionProxy_0008<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
-		TResult val = method(arg, arg2, arg3, arg4, arg5);
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 
@@ -300,14 +300,14 @@ public class AsyncMethodProxy_0008<T0, T1, T2, T3, T4> : DataModelAsyncMethodPro
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// Awaiting here keeps the node's execution open until the wrapped task finishes, and a
 		// fault is rethrown from Execute.
-		await method(arg, arg2, arg3, arg4, arg5);
+		await method(arg0, arg1, arg2, arg3, arg4);
 	}
 }
 [NodeName("Async Function Proxy")]
@@ -322,13 +322,13 @@ public class AsyncValueFunctionProxy_0008<T0, T1, T2, T3, T4, TResult> : DataMod
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = Arg0.Evaluate(context, default(T0));
-		T1 arg2 = Arg1.Evaluate(context, default(T1));
-		T2 arg3 = Arg2.Evaluate(context, default(T2));
-		T3 arg4 = Arg3.Evaluate(context, default(T3));
-		T4 arg5 = Arg4.Evaluate(context, default(T4));
+		T0 arg0 = Arg0.Evaluate(context, default(T0));
+		T1 arg1 = Arg1.Evaluate(context, default(T1));
+		T2 arg2 = Arg2.Evaluate(context, default(T2));
+		T3 arg3 = Arg3.Evaluate(context, default(T3));
+		T4 arg4 = Arg4.Evaluate(context, default(T4));
 		// The output is updated only after the task completes successfully.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4);
 		Result.Write(val, context);
 	}
 

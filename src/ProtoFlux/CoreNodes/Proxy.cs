@@ -28,14 +28,14 @@ public class AsyncValueFunctionProxy_0008<T0, T1, T2, T3, TResult> : DataModelAs
         // All four inputs are evaluated in argument order and before the call. The method
         // therefore sees one snapshot of the inputs, and any side effects of evaluation happen in
         // that order.
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
         // The await means Result is written only after the task completes. If the method throws or
         // the task faults, the exception propagates out of Execute and Write is never reached, so
         // the output keeps whatever value it held before.
-        TResult result = await method(val, val2, val3, arg);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 
@@ -62,11 +62,11 @@ public class AsyncObjectFunctionProxy_0008<T0, T1, T2, T3, TResult> : DataModelA
     public readonly ObjectOutput<TResult> Result;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult result = await method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 
@@ -92,11 +92,11 @@ public class SyncMethodProxy_0009<T0, T1, T2, T3> : DataModelMethodProxy<Action<
     /// This is the synchronous form. It returns after the call and has no output to write.
     /// </summary>
     protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 arg = Arg1.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
         T2 arg2 = Arg2.Evaluate(context);
         T3 arg3 = Arg3.Evaluate(context);
-        method(val, arg, arg2, arg3);
+        method(arg0, arg1, arg2, arg3);
     }
 }
 [NodeName("Function Proxy")]
@@ -112,13 +112,13 @@ public class SyncValueFunctionProxy_0009<T0, T1, T2, T3, TResult> : DataModelMet
     public readonly ValueOutput<TResult> Result;
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
         // The call runs inline, so Write happens immediately afterwards in the same Execute. An
         // exception from the method skips the write.
-        TResult val4 = method(val, val2, val3, arg);
+        TResult val4 = method(arg0, arg1, arg2, arg3);
         Result.Write(val4, context);
     }
 
@@ -143,11 +143,11 @@ public class SyncObjectFunctionProxy_0009<T0, T1, T2, T3, TResult> : DataModelMe
     public readonly ObjectOutput<TResult> Result;
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult val4 = method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2, arg3);
         Result.Write(val4, context);
     }
 
@@ -170,12 +170,12 @@ public class AsyncMethodProxy_0009<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
     public ObjectInput<T3> Arg3;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 arg = Arg1.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
         T2 arg2 = Arg2.Evaluate(context);
         T3 arg3 = Arg3.Evaluate(context);
         // The await ensures this node's Execute does not finish until the method's task completes.
-        await method(val, arg, arg2, arg3);
+        await method(arg0, arg1, arg2, arg3);
     }
 }
 [NodeName("Async Function Proxy")]
@@ -191,11 +191,11 @@ public class AsyncValueFunctionProxy_0009<T0, T1, T2, T3, TResult> : DataModelAs
     public readonly ValueOutput<TResult> Result;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult result = await method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         // The write happens after the continuation resumes, using the same context that was used
         // to read the inputs.
         Result.Write(result, context);
@@ -218,11 +218,11 @@ public class AsyncObjectFunctionProxy_0009<T0, T1, T2, T3, TResult> : DataModelA
     public readonly ObjectOutput<TResult> Result;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult result = await method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 
@@ -244,11 +244,11 @@ public class SyncMethodProxy_000A<T0, T1, T2, T3> : DataModelMethodProxy<Action<
     public ObjectInput<T3> Arg3;
 
     protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 arg = Arg2.Evaluate(context);
-        T3 arg2 = Arg3.Evaluate(context);
-        method(val, val2, arg, arg2);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        method(arg0, arg1, arg2, arg3);
     }
 }
 [NodeName("Function Proxy")]
@@ -264,11 +264,11 @@ public class SyncValueFunctionProxy_000A<T0, T1, T2, T3, TResult> : DataModelMet
     public readonly ValueOutput<TResult> Result;
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult val4 = method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2, arg3);
         Result.Write(val4, context);
     }
 
@@ -289,11 +289,11 @@ public class SyncObjectFunctionProxy_000A<T0, T1, T2, T3, TResult> : DataModelMe
     public readonly ObjectOutput<TResult> Result;
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult val4 = method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult val4 = method(arg0, arg1, arg2, arg3);
         Result.Write(val4, context);
     }
 
@@ -312,11 +312,11 @@ public class AsyncMethodProxy_000A<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
     public ObjectInput<T3> Arg3;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 arg = Arg2.Evaluate(context);
-        T3 arg2 = Arg3.Evaluate(context);
-        await method(val, val2, arg, arg2);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3);
     }
 }
 [NodeName("Async Function Proxy")]
@@ -332,11 +332,11 @@ public class AsyncValueFunctionProxy_000A<T0, T1, T2, T3, TResult> : DataModelAs
     public readonly ValueOutput<TResult> Result;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult result = await method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 
@@ -357,11 +357,11 @@ public class AsyncObjectFunctionProxy_000A<T0, T1, T2, T3, TResult> : DataModelA
     public readonly ObjectOutput<TResult> Result;
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 val3 = Arg2.Evaluate(context);
-        T3 arg = Arg3.Evaluate(context);
-        TResult result = await method(val, val2, val3, arg);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 
@@ -384,10 +384,10 @@ public class SyncMethodProxy_000B<T0, T1, T2, T3> : DataModelMethodProxy<Action<
     public ObjectInput<T3> Arg3;
 
     protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context) {
-        T0 val = Arg0.Evaluate(context);
-        T1 val2 = Arg1.Evaluate(context);
-        T2 arg = Arg2.Evaluate(context);
-        T3 arg2 = Arg3.Evaluate(context);
-        method(val, val2, arg, arg2);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        method(arg0, arg1, arg2, arg3);
     }
 }

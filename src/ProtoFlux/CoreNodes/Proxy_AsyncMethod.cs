@@ -33,17 +33,17 @@ public class AsyncMethodProxy_00FA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
     {
         // All eight inputs are evaluated before the call, so their values are fixed at the moment
         // of invocation and later input changes do not reach the running task.
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // Awaiting the task means this Execute finishes only when the bound method's task does,
         // and a faulted task rethrows here.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 
@@ -71,14 +71,14 @@ public class AsyncMethodProxy_00FB<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }

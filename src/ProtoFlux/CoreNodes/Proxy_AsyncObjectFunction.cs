@@ -40,15 +40,15 @@ public class AsyncObjectFunctionProxy_00FA<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     {
         // Every argument is read before the call starts, so the task works from a snapshot of the
         // inputs.
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // Runs only after the awaited task succeeds; an exception at the await leaves the output
         // unchanged.
         Result.Write(in val, context);
@@ -89,15 +89,15 @@ public class AsyncObjectFunctionProxy_00FB<T0, T1, T2, T3, T4, T5, T6, T7, TResu
     {
         // Object inputs with no connection give default(T), which is null for reference types, and
         // that is passed on unchecked.
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // The write happens after the await, so a slow task delays the output update until it
         // completes.
         Result.Write(in val, context);

@@ -41,14 +41,14 @@ public class AsyncValueFunctionProxy_0003<T0, T1, T2, T3, TResult> : DataModelAs
         // called. Every argument is read in the same context before the await suspends this
         // method, so the call works on values taken at one point. Moving an Evaluate after the
         // await would read it later than the others.
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
         // The result is written only after the awaited task completes. If the task faults or is
         // cancelled, the exception leaves Execute before the write, so Result is not updated on
         // that run.
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         // ValueOutput takes the result with 'in', so the unmanaged struct is passed by reference
         // instead of copied. The ObjectOutput variants pass it by value.
         Result.Write(in result, context);
@@ -79,11 +79,11 @@ public class AsyncObjectFunctionProxy_0003<T0, T1, T2, T3, TResult> : DataModelA
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         // TResult has no unmanaged constraint in this class, so the result goes to an
         // ObjectOutput. A null result from the task is written as it is.
         Result.Write(result, context);
@@ -108,13 +108,13 @@ public class SyncMethodProxy_0004<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 
     protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
         // The action runs synchronously within Execute, and any exception it throws goes straight
         // to the caller.
-        method(evaluate, evaluate2, evaluate3, evaluate4);
+        method(arg0, arg1, arg2, arg3);
     }
 }
 
@@ -142,13 +142,13 @@ public class SyncValueFunctionProxy_0004<T0, T1, T2, T3, TResult> : DataModelMet
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
         // The result is written in the same call as the evaluation, so a downstream read after
         // Execute sees this run's value.
-        TResult result = method(evaluate, evaluate2, evaluate3, evaluate4);
+        TResult result = method(arg0, arg1, arg2, arg3);
         Result.Write(in result, context);
     }
 }
@@ -177,11 +177,11 @@ public class SyncObjectFunctionProxy_0004<T0, T1, T2, T3, TResult> : DataModelMe
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 }
@@ -203,12 +203,12 @@ public class AsyncMethodProxy_0004<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
         // The task is awaited but produces no value, so nothing is written afterwards.
-        await method(evaluate, evaluate2, evaluate3, evaluate4);
+        await method(arg0, arg1, arg2, arg3);
     }
 }
 
@@ -236,11 +236,11 @@ public class AsyncValueFunctionProxy_0004<T0, T1, T2, T3, TResult> : DataModelAs
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(in result, context);
     }
 }
@@ -268,11 +268,11 @@ public class AsyncObjectFunctionProxy_0004<T0, T1, T2, T3, TResult> : DataModelA
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 }
@@ -294,11 +294,11 @@ public class SyncMethodProxy_0005<T0, T1, T2, T3> : DataModelMethodProxy<Action<
 
     protected override void Execute(Action<T0, T1, T2, T3> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        method(arg0, arg1, arg2, arg3);
     }
 }
 
@@ -325,11 +325,11 @@ public class SyncValueFunctionProxy_0005<T0, T1, T2, T3, TResult> : DataModelMet
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = method(arg0, arg1, arg2, arg3);
         Result.Write(in result, context);
     }
 }
@@ -357,11 +357,11 @@ public class SyncObjectFunctionProxy_0005<T0, T1, T2, T3, TResult> : DataModelMe
 
     protected override void Execute(Func<T0, T1, T2, T3, TResult> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 }
@@ -382,11 +382,11 @@ public class AsyncMethodProxy_0005<T0, T1, T2, T3> : DataModelAsyncMethodProxy<F
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        await method(arg0, arg1, arg2, arg3);
     }
 }
 
@@ -413,11 +413,11 @@ public class AsyncValueFunctionProxy_0005<T0, T1, T2, T3, TResult> : DataModelAs
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(in result, context);
     }
 }
@@ -445,11 +445,11 @@ public class AsyncObjectFunctionProxy_0005<T0, T1, T2, T3, TResult> : DataModelA
 
     protected override async Task Execute(Func<T0, T1, T2, T3, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        TResult result = await method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        TResult result = await method(arg0, arg1, arg2, arg3);
         Result.Write(result, context);
     }
 }
@@ -473,10 +473,10 @@ public class SyncMethodProxy_0006<T0, T1, T2, T3> : DataModelMethodProxy<Action<
     {
         // Inputs are read left to right before the action runs. Each falls back to default of its
         // type, which for the unmanaged Arg0 and Arg3 is the zeroed value.
-        T0 evaluate = Arg0.Evaluate(context, (T0)default);
-        T1 evaluate2 = Arg1.Evaluate(context, (T1)default);
-        T2 evaluate3 = Arg2.Evaluate(context, (T2)default);
-        T3 evaluate4 = Arg3.Evaluate(context, (T3)default);
-        method(evaluate, evaluate2, evaluate3, evaluate4);
+        T0 arg0 = Arg0.Evaluate(context, (T0)default);
+        T1 arg1 = Arg1.Evaluate(context, (T1)default);
+        T2 arg2 = Arg2.Evaluate(context, (T2)default);
+        T3 arg3 = Arg3.Evaluate(context, (T3)default);
+        method(arg0, arg1, arg2, arg3);
     }
 }

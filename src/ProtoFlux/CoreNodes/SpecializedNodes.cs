@@ -31,16 +31,16 @@ public class SyncObjectFunctionProxy_0024<T0, T1, T2, T3, T4, T5, T6, TResult> :
         // All seven inputs are evaluated in argument order before the call, so any side effects of
         // evaluating connected inputs happen first, left to right, and never after the method
         // runs.
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // If the method throws, Result.Write is skipped and the output keeps whatever it held
         // before.
-        TResult result = method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
     public SyncObjectFunctionProxy_0024()
@@ -65,16 +65,16 @@ public class AsyncMethodProxy_0024<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     public ValueInput<T6> Arg6;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Inputs are all read before the await, so they reflect the graph state at call time, not
         // at completion.
-        await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 [NodeName("Async Function Proxy")]
@@ -90,16 +90,16 @@ public class AsyncValueFunctionProxy_0024<T0, T1, T2, T3, T4, T5, T6, TResult> :
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The result is written only after the task completes; a faulted or cancelled task throws
         // here and nothing is written.
-        TResult value = await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_0024()
@@ -120,16 +120,16 @@ public class AsyncObjectFunctionProxy_0024<T0, T1, T2, T3, T4, T5, T6, TResult> 
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Inputs are captured before the await; changes to connected inputs while the task runs do
         // not reach this call.
-        TResult value = await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value, context);
     }
     public AsyncObjectFunctionProxy_0024()
@@ -153,15 +153,15 @@ public class SyncMethodProxy_0025<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodP
     public ValueInput<T6> Arg6;
     protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // The method's side effects are the node's only effect; nothing is written afterwards.
-        method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 [NodeName("Function Proxy")]
@@ -177,14 +177,14 @@ public class SyncValueFunctionProxy_0025<T0, T1, T2, T3, T4, T5, T6, TResult> : 
     public readonly ValueOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        TResult result = method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         // Written synchronously in the same context the inputs were evaluated in.
         Result.Write(result, context);
     }
@@ -206,14 +206,14 @@ public class SyncObjectFunctionProxy_0025<T0, T1, T2, T3, T4, T5, T6, TResult> :
     public readonly ObjectOutput<TResult> Result;
     protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        TResult result = method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(result, context);
     }
     public SyncObjectFunctionProxy_0025()
@@ -233,14 +233,14 @@ public class AsyncMethodProxy_0025<T0, T1, T2, T3, T4, T5, T6> : DataModelAsyncM
     public ValueInput<T6> Arg6;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
-        await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
     }
 }
 [NodeName("Async Function Proxy")]
@@ -256,15 +256,15 @@ public class AsyncValueFunctionProxy_0025<T0, T1, T2, T3, T4, T5, T6, TResult> :
     public readonly ValueOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // A faulted task rethrows at this await and skips the write.
-        TResult value = await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value, context);
     }
     public AsyncValueFunctionProxy_0025()
@@ -285,15 +285,15 @@ public class AsyncObjectFunctionProxy_0025<T0, T1, T2, T3, T4, T5, T6, TResult> 
     public readonly ObjectOutput<TResult> Result;
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg1 = Arg0.Evaluate(context);
-        T1 arg2 = Arg1.Evaluate(context);
-        T2 arg3 = Arg2.Evaluate(context);
-        T3 arg4 = Arg3.Evaluate(context);
-        T4 arg5 = Arg4.Evaluate(context);
-        T5 arg6 = Arg5.Evaluate(context);
-        T6 arg7 = Arg6.Evaluate(context);
+        T0 arg0 = Arg0.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
+        T2 arg2 = Arg2.Evaluate(context);
+        T3 arg3 = Arg3.Evaluate(context);
+        T4 arg4 = Arg4.Evaluate(context);
+        T5 arg5 = Arg5.Evaluate(context);
+        T6 arg6 = Arg6.Evaluate(context);
         // Inputs were read before this await, so they are not re-evaluated when the task finishes.
-        TResult value = await method(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(value, context);
     }
     public AsyncObjectFunctionProxy_0025()

@@ -35,17 +35,17 @@ public class SyncMethodProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// Inputs are evaluated in argument order, one at a time, before the call. Reordering these
 		// lines changes which input evaluation runs first, which matters if evaluation has side
 		// effects.
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The method runs only after all eight inputs have been read, so it never sees a partly
 		// evaluated argument list.
-		method(a, b, c, d, e, f, g, h);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -86,15 +86,15 @@ public class SyncValueFunctionProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult val = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// The result is written only after the call returns normally. If the method throws, the
 		// output is not written.
 		Result.Write(in val, context);
@@ -133,15 +133,15 @@ public class SyncObjectFunctionProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult val = method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in val, context);
 	}
 }
@@ -174,16 +174,16 @@ public class AsyncMethodProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// All eight inputs are evaluated synchronously against the context before the first await.
 		// Their values are captured before the method starts, so later changes to the inputs do
 		// not reach an in-flight call.
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// A faulted task rethrows here, out of Execute.
-		await method(a, b, c, d, e, f, g, h);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -220,17 +220,17 @@ public class AsyncValueFunctionProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
 		// The result is written only after the awaited task completes successfully. A faulted or
 		// cancelled task skips the write and propagates its exception.
-		TResult val = await method(a, b, c, d, e, f, g, h);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// This write runs after an await, so it uses the same context object that was captured at
 		// entry.
 		Result.Write(in val, context);
@@ -269,15 +269,15 @@ public class AsyncObjectFunctionProxy_00EF<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult val = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in val, context);
 	}
 }
@@ -308,15 +308,15 @@ public class AsyncMethodProxy_00EE<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -354,15 +354,15 @@ public class AsyncValueFunctionProxy_00EE<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult val = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in val, context);
 	}
 }
@@ -400,15 +400,15 @@ public class AsyncObjectFunctionProxy_00EE<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 a = Arg0.Evaluate(context);
-		T1 b = Arg1.Evaluate(context);
-		T2 c = Arg2.Evaluate(context);
-		T3 d = Arg3.Evaluate(context);
-		T4 e = Arg4.Evaluate(context);
-		T5 f = Arg5.Evaluate(context);
-		T6 g = Arg6.Evaluate(context);
-		T7 h = Arg7.Evaluate(context);
-		TResult val = await method(a, b, c, d, e, f, g, h);
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		T7 arg7 = Arg7.Evaluate(context);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		Result.Write(in val, context);
 	}
 }

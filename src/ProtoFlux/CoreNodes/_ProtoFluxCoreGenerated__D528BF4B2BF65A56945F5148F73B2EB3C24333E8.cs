@@ -175,18 +175,18 @@ public class AsyncValueFunctionProxy_00D5<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // The inputs are read before the await, so they reflect the context at call time and not
         // at completion. The result is written with the same context object after the awaited task
         // finishes.
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         // No write happens if the awaited task faults. Downstream nodes then see whatever the
         // output held before.
         Result.Write(value, context);
@@ -216,15 +216,15 @@ public class AsyncObjectFunctionProxy_00D5<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
     {
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
-        TResult value = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
+        TResult value = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         Result.Write(value, context);
     }
 
