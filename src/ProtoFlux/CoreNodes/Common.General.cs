@@ -31,17 +31,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // Inputs are read in argument order, Arg0 through Arg7, before the call; an
             // unconnected input falls back to default(T), so an unmanaged value arrives as zero
             // and an object argument as null.
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // Awaiting here means the node's async execution completes only after the wrapped task
             // does; an exception from the task surfaces from this await rather than being dropped.
-            await method(num, num2, num3, num4, num5, num6, num7, num8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     
@@ -65,17 +65,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
         protected override async Task Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // Result is written only after the task finishes; if the task faults, the await throws
             // and Result is never written for this run.
-            TResult val = await method(num, num2, num3, num4, num5, num6, num7, num8);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
         public AsyncValueFunctionProxy_0058()
@@ -106,15 +106,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
         protected override async Task Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
-            TResult val = await method(num, num2, num3, num4, num5, num6, num7, num8);
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // The write happens on the context passed into this execution, after the await, so it
             // targets the same run that evaluated the inputs.
             Result.Write(val, context);
@@ -148,17 +148,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // An unconnected object input yields default(T0), which is null for reference types,
             // so the wrapped method must accept null here.
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // The call runs inline on the executing thread; any exception propagates straight out
             // of Execute.
-            method(num, num2, num3, num4, num5, num6, num7, num8);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 
@@ -182,17 +182,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
         protected override void Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,TResult> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // Result is written only if the call returns normally; a throw leaves the output
             // unwritten for this run.
-            TResult val = method(num, num2, num3, num4, num5, num6, num7, num8);
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
         public SyncValueFunctionProxy_0059()
@@ -220,15 +220,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
         protected override void Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,TResult> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
-            TResult val = method(num, num2, num3, num4, num5, num6, num7, num8);
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
+            TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
         public SyncObjectFunctionProxy_0059()
@@ -258,16 +258,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // All eight inputs are evaluated before the method is invoked, so the values the
             // method sees are fixed at call time even if the graph changes while the task runs.
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // Awaited so completion and faults of the wrapped task flow back through Execute.
-            await method(num, num2, num3, num4, num5, num6, num7, num8);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
     
@@ -290,17 +290,17 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ValueOutput<TResult> Result;
         protected override async Task Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
             // Awaiting before the write guarantees Result holds the completed value, never a
             // partial one.
-            TResult val = await method(num, num2, num3, num4, num5, num6, num7, num8);
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             Result.Write(val, context);
         }
         public AsyncValueFunctionProxy_0059()
@@ -329,15 +329,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         public readonly global::ProtoFlux.Core.ObjectOutput<TResult> Result;
         protected override async Task Execute(global::System.Func<T0,T1,T2,T3,T4,T5,T6,T7,global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 num = Arg0.Evaluate<T0>(context, default(T0));
-            T1 num2 = Arg1.Evaluate<T1>(context, default(T1));
-            T2 num3 = Arg2.Evaluate<T2>(context, default(T2));
-            T3 num4 = Arg3.Evaluate<T3>(context, default(T3));
-            T4 num5 = Arg4.Evaluate<T4>(context, default(T4));
-            T5 num6 = Arg5.Evaluate<T5>(context, default(T5));
-            T6 num7 = Arg6.Evaluate<T6>(context, default(T6));
-            T7 num8 = Arg7.Evaluate<T7>(context, default(T7));
-            TResult val = await method(num, num2, num3, num4, num5, num6, num7, num8);
+            T0 arg0 = Arg0.Evaluate<T0>(context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>(context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>(context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>(context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>(context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>(context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>(context, default(T6));
+            T7 arg7 = Arg7.Evaluate<T7>(context, default(T7));
+            TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
             // Skipped when the awaited task faults, because the exception leaves Execute before
             // this line.
             Result.Write(val, context);

@@ -27,16 +27,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // Each input falls back to default when it yields nothing, so the wrapped method can
             // receive null for object arguments and zero for value arguments. It has to accept
             // these.
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
             // The inputs are all read first, in argument order, before the call. Any input
             // evaluation that has side effects therefore finishes before the method runs.
-            method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -67,16 +67,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
             // If the method throws, Write is never reached and the output keeps whatever it held
             // before.
-            TResult result = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
     }
@@ -104,14 +104,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
-            TResult result = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
     }
@@ -133,15 +133,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // The arguments are read synchronously before the first await. Their values are fixed
             // at call time, and changes to the inputs during the await are not seen.
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
             // A faulted or cancelled Task rethrows here and propagates to the caller of Execute.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -168,16 +168,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 val2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 val3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 val4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 val5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 val6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 val7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
             // The result is written only after the Task completes, so the output is not updated
             // until then. A fault skips the write.
-            TResult val8 = await method(val, val2, val3, val4, val5, val6, val7);
+            TResult val8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // The write runs after an await, on whatever continuation the Task resumes on, and
             // uses the same context that was passed to Execute.
             Result.Write(val8, (ExecutionContext)context);
@@ -207,14 +207,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 val2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 val3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 val4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 val5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 val6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 val7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
-            TResult val8 = await method(val, val2, val3, val4, val5, val6, val7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            TResult val8 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(val8, (ExecutionContext)context);
         }
     }
@@ -238,14 +238,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         {
             // Argument 0 is a value here, so when its input is empty it falls back to zero rather
             // than null.
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
-            method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -271,16 +271,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
             // The result is written right after the synchronous call, so downstream reads in the
             // same execution see the new value.
-            TResult result = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
     }
@@ -307,14 +307,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
-            TResult result = method.Invoke(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            TResult result = method.Invoke(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write(result, (ExecutionContext)context);
         }
     }
@@ -335,14 +335,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
         {
-            T0 val = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
-            T1 val2 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
-            T2 val3 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
-            T3 val4 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
-            T4 val5 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
-            T5 val6 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
-            T6 val7 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
-            await method(val, val2, val3, val4, val5, val6, val7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context, default(T0));
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context, default(T1));
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context, default(T2));
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context, default(T3));
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context, default(T4));
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context, default(T5));
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context, default(T6));
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
 }

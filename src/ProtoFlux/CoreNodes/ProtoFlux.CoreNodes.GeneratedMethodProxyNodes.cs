@@ -38,16 +38,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
             // The seven inputs are read in order Arg0 to Arg6 before the call, so any input with
             // side effects is evaluated in that fixed order and all of them finish before the
             // method runs.
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // A throw from the method leaves the body before Result.Write, so the output keeps
             // whatever it held before this run.
-            TResult result = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write<TResult>(result, (ExecutionContext)context);
         }
         public SyncObjectFunctionProxy_0001()
@@ -84,16 +84,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // The awaited Task finishes before Execute's own Task does. A fault in it comes back
             // through the await instead of being dropped.
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -122,16 +122,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // Result.Write runs only after the await finishes without a fault. A faulted or
             // canceled Task leaves the output as it was.
-            TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // The write happens after the await, so the context passed here is the same object
             // that was captured when Execute began.
             Result.Write<TResult>(result, (ExecutionContext)context);
@@ -166,15 +166,15 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // If the returned Task is null, the await throws and nothing is written to Result.
-            TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write<TResult>(result, (ExecutionContext)context);
         }
         public AsyncObjectFunctionProxy_0001()
@@ -210,14 +210,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
         /// </summary>
         protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
-            method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -245,14 +245,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
-            TResult result = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             // The write happens only after the method returns normally. An exception leaves the
             // output unchanged.
             Result.Write<TResult>(result, (ExecutionContext)context);
@@ -287,14 +287,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, TResult> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
-            TResult result = method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write<TResult>(result, (ExecutionContext)context);
         }
         public SyncObjectFunctionProxy_0002()
@@ -325,14 +325,14 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
-            await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
     /// <summary>
@@ -360,16 +360,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // The result is taken only after the Task completes, so a fault or cancellation stops
             // the method before the write.
-            TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write<TResult>(result, (ExecutionContext)context);
         }
         public AsyncValueFunctionProxy_0002()
@@ -402,16 +402,16 @@ namespace FenrefenEngine.ProtoFlux.CoreNodes
 
         protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
         {
-            T0 arg = Arg0.Evaluate<T0>((ExecutionContext)context);
-            T1 arg2 = Arg1.Evaluate<T1>((ExecutionContext)context);
-            T2 arg3 = Arg2.Evaluate<T2>((ExecutionContext)context);
-            T3 arg4 = Arg3.Evaluate<T3>((ExecutionContext)context);
-            T4 arg5 = Arg4.Evaluate<T4>((ExecutionContext)context);
-            T5 arg6 = Arg5.Evaluate<T5>((ExecutionContext)context);
-            T6 arg7 = Arg6.Evaluate<T6>((ExecutionContext)context);
+            T0 arg0 = Arg0.Evaluate<T0>((ExecutionContext)context);
+            T1 arg1 = Arg1.Evaluate<T1>((ExecutionContext)context);
+            T2 arg2 = Arg2.Evaluate<T2>((ExecutionContext)context);
+            T3 arg3 = Arg3.Evaluate<T3>((ExecutionContext)context);
+            T4 arg4 = Arg4.Evaluate<T4>((ExecutionContext)context);
+            T5 arg5 = Arg5.Evaluate<T5>((ExecutionContext)context);
+            T6 arg6 = Arg6.Evaluate<T6>((ExecutionContext)context);
             // If the returned Task is null, the await throws and the Result.Write below never
             // runs.
-            TResult result = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+            TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
             Result.Write<TResult>(result, (ExecutionContext)context);
         }
         public AsyncObjectFunctionProxy_0002()
