@@ -27,13 +27,13 @@ public class AsyncMethodProxy_0030<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
     {
         // All inputs are read before the task is started, and default replaces any that yield
         // nothing.
-        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
         // Awaiting lets failures of the task surface through Execute rather than being lost.
-        await method(arg, arg2, arg3, arg4, arg5, arg6);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5);
     }
 }

@@ -29,15 +29,15 @@ public class AsyncObjectFunctionProxy_0030<T0, T1, T2, T3, T4, T5, TResult> : Da
     {
         // Every argument is evaluated before the method is invoked, so the call sees one snapshot
         // of the inputs, with default standing in for each one that yields nothing.
-        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
         // The output is written after the awaited task finishes, never before, and a faulted task
         // skips the write.
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         ExecutionContextExtensions.Write(Result, val, context);
     }
 

@@ -40,14 +40,13 @@ public class AsyncValueFunctionProxy_0004<T0, T1, T2, T3, T4, T5, T6, TResult> :
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, Task<TResult>> method, FenrefenEngineContext context)
     {
         T0 arg0 = Arg0.Evaluate(context);
-        T1 arg = Arg1.Evaluate(context);
+        T1 arg1 = Arg1.Evaluate(context);
         T2 arg2 = Arg2.Evaluate(context);
         T3 arg3 = Arg3.Evaluate(context);
         T4 arg4 = Arg4.Evaluate(context);
         T5 arg5 = Arg5.Evaluate(context);
         T6 arg6 = Arg6.Evaluate(context);
-        // Arg1 is read into a local named arg; it still goes in the second position, matching T1.
-        TResult val = await method(arg0, arg, arg2, arg3, arg4, arg5, arg6);
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
         Result.Write(val, context);
     }
 

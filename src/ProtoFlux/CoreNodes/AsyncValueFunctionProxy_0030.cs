@@ -29,13 +29,13 @@ public class AsyncValueFunctionProxy_0030<T0, T1, T2, T3, T4, T5, TResult> : Dat
     {
         // Evaluation happens before the call and in argument order, with default used for missing
         // inputs.
-        T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-        T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-        T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-        T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-        T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-        T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-        TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+        T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+        T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+        T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+        T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+        T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+        T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+        TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
         // Runs after the await, so the output only changes once the task succeeds, and a failure
         // leaves it unwritten.
         ExecutionContextExtensions.Write(Result, val, context);

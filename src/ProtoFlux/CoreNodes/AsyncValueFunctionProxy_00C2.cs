@@ -34,15 +34,15 @@ public class AsyncValueFunctionProxy_00C2<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
 		// Each input is read once, in order, with default(T) used when it yields nothing.
-		T0 t = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)(context), default(T0));
-		T1 t2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)(context), default(T1));
-		T2 t3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)(context), default(T2));
-		T3 t4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)(context), default(T3));
-		T4 t5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)(context), default(T4));
-		T5 t6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)(context), default(T5));
-		T6 t7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)(context), default(T6));
-		T7 t8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)(context), default(T7));
-		TResult t9 = await method(t, t2, t3, t4, t5, t6, t7, t8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)(context), default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)(context), default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)(context), default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)(context), default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)(context), default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)(context), default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)(context), default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)(context), default(T7));
+		TResult t9 = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		// Written after the await, only on success; a faulted task leaves Result unchanged.
 		ExecutionContextExtensions.Write<TResult>(Result, t9, (ExecutionContext)(context));
 	}

@@ -198,16 +198,15 @@ public class SyncMethodProxyAlt<T0, T1, T2, T3, T4, T5, T6> : DataModelMethodPro
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6> method, FenrefenEngineContext context)
 	{
-		// Argument order matches the delegate's parameter order exactly; the local names are
-		// shifted by one, so arg2 holds Arg1 and so on.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		T6 arg7 = Arg6.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7);
+		// Argument order matches the delegate's parameter order exactly.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		T6 arg6 = Arg6.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6);
 	}
 }
 /// <summary>

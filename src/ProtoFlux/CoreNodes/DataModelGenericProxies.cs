@@ -40,17 +40,17 @@ public class SyncValueFunctionProxyA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : 
 	{
 		// Each Evaluate passes default(T) as the fallback. Changing it changes what the wrapped
 		// method sees whenever an input is left unwired.
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
 		// If the method throws, the Write below never runs and Result keeps whatever it held
 		// before.
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val9, (ExecutionContext)context);
 	}
 
@@ -88,15 +88,15 @@ public class SyncMethodProxyA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodP
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -126,15 +126,15 @@ public class SyncObjectFunctionProxyA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> :
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val9, (ExecutionContext)context);
 	}
 
@@ -174,17 +174,17 @@ public class AsyncValueFunctionProxyA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> :
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
 		// Result is written only after the awaited task completes successfully. A faulted or
 		// cancelled task propagates out of Execute and leaves Result unwritten.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val, (ExecutionContext)context);
 	}
 
@@ -218,17 +218,17 @@ public class AsyncMethodProxyA<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAsyncM
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
 		// Awaiting here means Execute finishes only when the wrapped task does, and any exception
 		// from that task surfaces to the caller of Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -261,15 +261,15 @@ public class AsyncObjectFunctionProxyA<T0, T1, T2, T3, T4, T5, T6, T7, TResult> 
 	/// </summary>
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val, (ExecutionContext)context);
 	}
 
@@ -308,15 +308,15 @@ public class SyncValueFunctionProxyB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> : 
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val9, (ExecutionContext)context);
 	}
 
@@ -349,15 +349,15 @@ public class SyncMethodProxyB<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMethodP
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5, T6, T7> method, FenrefenEngineContext context)
 	{
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 /// <summary>
@@ -389,15 +389,15 @@ public class SyncObjectFunctionProxyB<T0, T1, T2, T3, T4, T5, T6, T7, TResult> :
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 val = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
-		T1 val2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
-		T2 val3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
-		T3 val4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
-		T4 val5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
-		T5 val6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
-		T6 val7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
-		T7 val8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
-		TResult val9 = method(val, val2, val3, val4, val5, val6, val7, val8);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, (ExecutionContext)context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, (ExecutionContext)context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, (ExecutionContext)context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, (ExecutionContext)context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, (ExecutionContext)context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, (ExecutionContext)context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, (ExecutionContext)context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, (ExecutionContext)context, default(T7));
+		TResult val9 = method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 		ExecutionContextExtensions.Write<TResult>(Result, val9, (ExecutionContext)context);
 	}
 

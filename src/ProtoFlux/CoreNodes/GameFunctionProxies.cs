@@ -37,15 +37,15 @@ public class AsyncValueFunctionProxy_0018<T0, T1, T2, T3, T4, T5, TResult> : Dat
 		// The third argument is the fallback that Evaluate receives, always default(T). A value
 		// slot therefore falls back to zero-like values and an object slot to null, and the
 		// wrapped method must accept either.
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// The await means anything in the context read after this point may have changed while the
 		// task ran. Only the write below depends on it.
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -81,13 +81,13 @@ public class AsyncObjectFunctionProxy_0018<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -120,13 +120,13 @@ public class SyncMethodProxy_0019<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	/// </summary>
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 
 	/// <summary>
@@ -164,13 +164,13 @@ public class SyncValueFunctionProxy_0019<T0, T1, T2, T3, T4, T5, TResult> : Data
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -202,13 +202,13 @@ public class SyncObjectFunctionProxy_0019<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -238,13 +238,13 @@ public class AsyncMethodProxy_0019<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 
 	public AsyncMethodProxy_0019()
@@ -273,13 +273,13 @@ public class AsyncValueFunctionProxy_0019<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -311,13 +311,13 @@ public class AsyncObjectFunctionProxy_0019<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = await method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -347,13 +347,13 @@ public class SyncMethodProxy_001A<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 
 	protected override void Execute(Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 
 	public SyncMethodProxy_001A()
@@ -387,13 +387,13 @@ public class SyncValueFunctionProxy_001A<T0, T1, T2, T3, T4, T5, TResult> : Data
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 
@@ -428,13 +428,13 @@ public class SyncObjectFunctionProxy_001A<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	/// </summary>
 	protected override void Execute(Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		T0 arg0 = ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		ExecutionContextExtensions.Write(Result, val, context);
 	}
 

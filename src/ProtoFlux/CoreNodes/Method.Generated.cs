@@ -31,16 +31,16 @@ public class AsyncValueFunctionProxy_V2<T0, T1, T2, T3, T4, T5, TResult> : globa
 		// method never sees a value that changed partway through the call. Each falls back to
 		// default(T) when Evaluate yields no value, for example 0 for an int or null for a
 		// reference type.
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// The write below happens only after this await completes, so Result keeps its earlier
 		// value while the task is pending, and is never written if the task faults or is
 		// cancelled.
-		TResult result = await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -69,15 +69,15 @@ public class AsyncObjectFunctionProxy_V2<T0, T1, T2, T3, T4, T5, TResult> : glob
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// If the awaited task faults, the exception leaves Execute before Write, and Result stays
 		// as it was.
-		TResult result = await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -105,15 +105,15 @@ public class SyncMethodProxy_V01<T0, T1, T2, T3, T4, T5> : global::FenrefenEngin
 	{
 		// The inputs are evaluated in declared order, each falling back to default(T) when
 		// Evaluate yields no value. The method then gets all six values at once.
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// This node writes nothing, so any side effect comes only from the wrapped method. An
 		// exception from it propagates out of Execute.
-		method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -134,15 +134,15 @@ public class SyncValueFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : globa
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// The call runs inline, so Result is written in the same Execute step that read the
 		// inputs.
-		TResult result = method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -169,13 +169,13 @@ public class SyncObjectFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glob
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult result = method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -201,14 +201,14 @@ public class AsyncMethodProxy_V01<T0, T1, T2, T3, T4, T5> : global::FenrefenEngi
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// Awaiting here passes any fault from the task out of Execute.
-		await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -229,14 +229,14 @@ public class AsyncValueFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glob
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// Result is written only after the await completes successfully.
-		TResult result = await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -263,13 +263,13 @@ public class AsyncObjectFunctionProxy_V01<T0, T1, T2, T3, T4, T5, TResult> : glo
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult result = await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult result = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -295,13 +295,13 @@ public class SyncMethodProxy_V1<T0, T1, T2, T3, T4, T5> : global::FenrefenEngine
 
 	protected override void Execute(global::System.Action<T0, T1, T2, T3, T4, T5> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -322,13 +322,13 @@ public class SyncValueFunctionProxy_V1<T0, T1, T2, T3, T4, T5, TResult> : global
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult result = method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -355,13 +355,13 @@ public class SyncObjectFunctionProxy_V1<T0, T1, T2, T3, T4, T5, TResult> : globa
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
-		TResult result = method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		TResult result = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, result, context);
 	}
 
@@ -387,14 +387,14 @@ public class AsyncMethodProxy_V1<T0, T1, T2, T3, T4, T5> : global::FenrefenEngin
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task> method, global::FenrefenEngine.ProtoFlux.FenrefenEngineContext context)
 	{
-		T0 evalArg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
-		T1 evalArg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
-		T2 evalArg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
-		T3 evalArg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
-		T4 evalArg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
-		T5 evalArg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context, default(T0));
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context, default(T1));
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context, default(T2));
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context, default(T3));
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context, default(T4));
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context, default(T5));
 		// A faulted or cancelled task surfaces from Execute here. No output exists, so there is no
 		// partial state to leave behind.
-		await method(evalArg0, evalArg1, evalArg2, evalArg3, evalArg4, evalArg5);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }

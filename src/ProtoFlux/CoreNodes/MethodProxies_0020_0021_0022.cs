@@ -25,15 +25,15 @@ public class AsyncMethodProxy_0020<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 		// All six inputs are evaluated in order, before the method is called and before the first
 		// await. Each argument is therefore taken from the context as it is when Execute starts,
 		// not when the task resumes.
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// If the returned task faults or is cancelled, the exception comes out of this await and
 		// goes to the caller of Execute.
-		await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -63,15 +63,15 @@ public class AsyncValueFunctionProxy_0020<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// The result is written only after the task completes successfully. On a fault, the await
 		// throws, and Result is not written by this call.
-		TResult ResultValue = await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		TResult ResultValue = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
 	}
 
@@ -107,13 +107,13 @@ public class AsyncObjectFunctionProxy_0020<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
-		TResult ResultValue = await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		TResult ResultValue = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// Runs only after the await returns. The write uses the same context the arguments were
 		// read from.
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
@@ -147,14 +147,14 @@ public class SyncMethodProxy_0021<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	{
 		// Arguments are evaluated left to right before the call. If one evaluation throws, the
 		// method is not called.
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// Any return value is discarded because the delegate type is Action.
-		method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -180,15 +180,15 @@ public class SyncValueFunctionProxy_0021<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// Called synchronously on the current execution path. The write below happens only if this
 		// returns without throwing.
-		TResult ResultValue = method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		TResult ResultValue = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
 	}
 
@@ -224,13 +224,13 @@ public class SyncObjectFunctionProxy_0021<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
-		TResult ResultValue = method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		TResult ResultValue = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		// The result is written as returned, including null, since no check is made on
 		// ResultValue.
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
@@ -264,13 +264,13 @@ public class SyncMethodProxy_0022<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	{
 		// Evaluation order follows parameter order. If the inputs share state in the context,
 		// changing this order can change the values passed.
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
-		method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -296,15 +296,15 @@ public class SyncValueFunctionProxy_0022<T0, T1, T2, T3, T4, T5, TResult> : Data
 
 	protected override void Execute(global::System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// The method runs before anything is written, so a throwing method leaves Result unwritten
 		// for this call.
-		TResult ResultValue = method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		TResult ResultValue = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
 	}
 
@@ -336,13 +336,13 @@ public class AsyncMethodProxy_0021<T0, T1, T2, T3, T4, T5> : DataModelAsyncMetho
 	{
 		// Inputs are captured before awaiting, so later changes to the context during the wait do
 		// not affect the arguments already passed.
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
-		await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 /// <summary>
@@ -367,14 +367,14 @@ public class AsyncValueFunctionProxy_0021<T0, T1, T2, T3, T4, T5, TResult> : Dat
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// Execution pauses here until the task finishes. Only then is the result written back.
-		TResult ResultValue = await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		TResult ResultValue = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
 	}
 
@@ -410,14 +410,14 @@ public class AsyncObjectFunctionProxy_0021<T0, T1, T2, T3, T4, T5, TResult> : Da
 
 	protected override async global::System.Threading.Tasks.Task Execute(global::System.Func<T0, T1, T2, T3, T4, T5, global::System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 Arg0Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
-		T1 Arg1Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
-		T2 Arg2Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
-		T3 Arg3Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
-		T4 Arg4Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
-		T5 Arg5Value = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
+		T0 arg0 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg0, context);
+		T1 arg1 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg1, context);
+		T2 arg2 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg2, context);
+		T3 arg3 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg3, context);
+		T4 arg4 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg4, context);
+		T5 arg5 = global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Evaluate(Arg5, context);
 		// A faulted or cancelled task throws here, and the write below is skipped.
-		TResult ResultValue = await method(Arg0Value, Arg1Value, Arg2Value, Arg3Value, Arg4Value, Arg5Value);
+		TResult ResultValue = await method(arg0, arg1, arg2, arg3, arg4, arg5);
 		global::ProtoFlux.Runtimes.Execution.ExecutionContextExtensions.Write(Result, ResultValue, context);
 	}
 

@@ -54,15 +54,14 @@ public class SyncMethodProxy_0015<T0, T1, T2, T3, T4, T5> : DataModelMethodProxy
 	protected override void Execute(System.Action<T0, T1, T2, T3, T4, T5> method, FenrefenEngineContext context)
 	{
 		// All six inputs are read in order, Arg0 to Arg5, before the call. Any input evaluation
-		// with side effects therefore runs first, and an exception from one stops the call. The
-		// locals are offset by one from the input names, so arg2 holds Arg1 and arg6 holds Arg5.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
-		method(arg, arg2, arg3, arg4, arg5, arg6);
+		// with side effects therefore runs first, and an exception from one stops the call.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
+		method(arg0, arg1, arg2, arg3, arg4, arg5);
 	}
 }
 
@@ -120,17 +119,16 @@ public class SyncValueFunctionProxy_0015<T0, T1, T2, T3, T4, T5, TResult> : Data
 	/// </summary>
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		// All six inputs are read in order, Arg0 to Arg5, before the call. The locals are offset
-		// by one from the input names: arg holds Arg0 and arg6 holds Arg5.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		// All six inputs are read in order, Arg0 to Arg5, before the call.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// If the bound function throws, the exception leaves Execute before the write below.
 		// Result then keeps whatever value it held before this run.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -195,17 +193,16 @@ public class SyncObjectFunctionProxy_0015<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	/// </summary>
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
-		// All six inputs are read in order, Arg0 to Arg5, before the call. The locals are offset
-		// by one from the input names: arg holds Arg0 and arg6 holds Arg5.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		// All six inputs are read in order, Arg0 to Arg5, before the call.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// If the bound function throws, the exception leaves Execute before the write below.
 		// Result then keeps whatever value it held before this run.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -544,16 +541,16 @@ public class SyncValueFunctionProxy_0016<T0, T1, T2, T3, T4, T5, TResult> : Data
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
 		// Arg0 is a value input here, because T0 is constrained to unmanaged. All six inputs are
-		// read in order before the call, and the locals are offset by one from the input names.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		// read in order before the call.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// If the bound function throws, the exception leaves Execute before the write below.
 		// Result then keeps whatever value it held before this run.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 
@@ -615,16 +612,16 @@ public class SyncObjectFunctionProxy_0016<T0, T1, T2, T3, T4, T5, TResult> : Dat
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, TResult> method, FenrefenEngineContext context)
 	{
 		// Arg0 is a value input here, because T0 is constrained to unmanaged. All six inputs are
-		// read in order before the call, and the locals are offset by one from the input names.
-		T0 arg = Arg0.Evaluate(context);
-		T1 arg2 = Arg1.Evaluate(context);
-		T2 arg3 = Arg2.Evaluate(context);
-		T3 arg4 = Arg3.Evaluate(context);
-		T4 arg5 = Arg4.Evaluate(context);
-		T5 arg6 = Arg5.Evaluate(context);
+		// read in order before the call.
+		T0 arg0 = Arg0.Evaluate(context);
+		T1 arg1 = Arg1.Evaluate(context);
+		T2 arg2 = Arg2.Evaluate(context);
+		T3 arg3 = Arg3.Evaluate(context);
+		T4 arg4 = Arg4.Evaluate(context);
+		T5 arg5 = Arg5.Evaluate(context);
 		// If the bound function throws, the exception leaves Execute before the write below.
 		// Result then keeps whatever value it held before this run.
-		TResult val = method(arg, arg2, arg3, arg4, arg5, arg6);
+		TResult val = method(arg0, arg1, arg2, arg3, arg4, arg5);
 		Result.Write(val, context);
 	}
 

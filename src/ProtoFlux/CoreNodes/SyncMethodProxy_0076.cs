@@ -39,17 +39,17 @@ public class AsyncMethodProxy_0076<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 		// Inputs are evaluated in declaration order, Arg0 to Arg7, before the call. An input with
 		// no value gives default(T), which is zero for the unmanaged types and null for object
 		// types.
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The returned task is awaited, so this node finishes only when the task completes. A
 		// fault from the task propagates out of Execute.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -80,17 +80,17 @@ public class AsyncValueFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// Result is written only after the awaited task completes. If the task faults or is
 		// cancelled, the output is not written.
-		ExecutionContextExtensions.Write<TResult>(Result, await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		ExecutionContextExtensions.Write<TResult>(Result, await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncValueFunctionProxy_0076()
@@ -127,15 +127,15 @@ public class AsyncObjectFunctionProxy_0076<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		ExecutionContextExtensions.Write<TResult>(Result, await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		ExecutionContextExtensions.Write<TResult>(Result, await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncObjectFunctionProxy_0076()

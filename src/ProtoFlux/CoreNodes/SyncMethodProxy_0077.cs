@@ -40,16 +40,16 @@ public class SyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelMet
 		// All eight inputs are evaluated in order before the call, so any side effects of
 		// evaluation happen before the method runs. Unconnected inputs pass default(T), so
 		// reference parameters can receive null.
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The call is synchronous. An exception from the method propagates out of Execute.
-		method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -80,17 +80,17 @@ public class SyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7, TResult
 
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The return value is written to Result in the same context that supplied the inputs. If
 		// the method throws, Result keeps whatever it held before.
-		ExecutionContextExtensions.Write<TResult>(Result, method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		ExecutionContextExtensions.Write<TResult>(Result, method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public SyncValueFunctionProxy_0077()
@@ -127,15 +127,15 @@ public class SyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override void Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, TResult> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
-		ExecutionContextExtensions.Write<TResult>(Result, method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		ExecutionContextExtensions.Write<TResult>(Result, method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public SyncObjectFunctionProxy_0077()
@@ -169,17 +169,17 @@ public class AsyncMethodProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
 	protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// Completion of this node waits on the returned task. Awaiting means a faulted task
 		// rethrows here.
-		await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+		await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
 	}
 }
 
@@ -209,17 +209,17 @@ public class AsyncValueFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7, TResul
 
 	protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The write happens after the await, so Result changes only on successful completion. A
 		// faulted or cancelled task leaves it unwritten.
-		ExecutionContextExtensions.Write<TResult>(Result, await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		ExecutionContextExtensions.Write<TResult>(Result, await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncValueFunctionProxy_0077()
@@ -255,16 +255,16 @@ public class AsyncObjectFunctionProxy_0077<T0, T1, T2, T3, T4, T5, T6, T7, TResu
 
 	protected override async System.Threading.Tasks.Task Execute(System.Func<T0, T1, T2, T3, T4, T5, T6, T7, System.Threading.Tasks.Task<TResult>> method, FenrefenEngineContext context)
 	{
-		T0 arg = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
-		T1 arg2 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
-		T2 arg3 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
-		T3 arg4 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
-		T4 arg5 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
-		T5 arg6 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
-		T6 arg7 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
-		T7 arg8 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
+		T0 arg0 = ExecutionContextExtensions.Evaluate<T0>(Arg0, context, default(T0));
+		T1 arg1 = ExecutionContextExtensions.Evaluate<T1>(Arg1, context, default(T1));
+		T2 arg2 = ExecutionContextExtensions.Evaluate<T2>(Arg2, context, default(T2));
+		T3 arg3 = ExecutionContextExtensions.Evaluate<T3>(Arg3, context, default(T3));
+		T4 arg4 = ExecutionContextExtensions.Evaluate<T4>(Arg4, context, default(T4));
+		T5 arg5 = ExecutionContextExtensions.Evaluate<T5>(Arg5, context, default(T5));
+		T6 arg6 = ExecutionContextExtensions.Evaluate<T6>(Arg6, context, default(T6));
+		T7 arg7 = ExecutionContextExtensions.Evaluate<T7>(Arg7, context, default(T7));
 		// The awaited value may be null for reference types, and it is written to Result as is.
-		ExecutionContextExtensions.Write<TResult>(Result, await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8), context);
+		ExecutionContextExtensions.Write<TResult>(Result, await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7), context);
 	}
 
 	public AsyncObjectFunctionProxy_0077()

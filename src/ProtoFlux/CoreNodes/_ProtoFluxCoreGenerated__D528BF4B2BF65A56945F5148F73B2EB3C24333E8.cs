@@ -144,20 +144,18 @@ public class AsyncMethodProxy_00D5<T0, T1, T2, T3, T4, T5, T6, T7> : DataModelAs
 
     protected override async Task Execute(Func<T0, T1, T2, T3, T4, T5, T6, T7, Task> method, FenrefenEngineContext context)
     {
-        // In the async bodies the local names are shifted by one (arg holds Arg0, arg2 holds Arg1,
-        // and so on), but the positional order passed to the method still matches Arg0 through
-        // Arg7.
-        T0 arg = Arg0.Evaluate(context, default(T0));
-        T1 arg2 = Arg1.Evaluate(context, default(T1));
-        T2 arg3 = Arg2.Evaluate(context, default(T2));
-        T3 arg4 = Arg3.Evaluate(context, default(T3));
-        T4 arg5 = Arg4.Evaluate(context, default(T4));
-        T5 arg6 = Arg5.Evaluate(context, default(T5));
-        T6 arg7 = Arg6.Evaluate(context, default(T6));
-        T7 arg8 = Arg7.Evaluate(context, default(T7));
+        // The positional order passed to the method matches Arg0 through Arg7.
+        T0 arg0 = Arg0.Evaluate(context, default(T0));
+        T1 arg1 = Arg1.Evaluate(context, default(T1));
+        T2 arg2 = Arg2.Evaluate(context, default(T2));
+        T3 arg3 = Arg3.Evaluate(context, default(T3));
+        T4 arg4 = Arg4.Evaluate(context, default(T4));
+        T5 arg5 = Arg5.Evaluate(context, default(T5));
+        T6 arg6 = Arg6.Evaluate(context, default(T6));
+        T7 arg7 = Arg7.Evaluate(context, default(T7));
         // Awaiting the task means a faulted or cancelled task rethrows from Execute, instead of
         // being dropped.
-        await method(arg, arg2, arg3, arg4, arg5, arg6, arg7, arg8);
+        await method(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7);
     }
 }
 [NodeName("Async Function Proxy")]
