@@ -26,6 +26,12 @@ public class NetworkManager : INetworkManagerManager
 
 
 	/// <summary>
+	/// The largest message a peer may announce by its length prefix; a larger one fails the
+	/// connection instead of allocating its buffer.
+	/// </summary>
+	public const int MAX_MESSAGE_SIZE = 128 * 1024 * 1024;
+
+	/// <summary>
 	/// Gets a buffer from the pool
 	/// </summary>
 	public static byte[] GetArray(int size)

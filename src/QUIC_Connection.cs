@@ -301,6 +301,10 @@ public class QUIC_Connection : IConnection, IDisposable
 					throw new Exception("Failed to read size of the next message from QUIC stream");
 				}
 				int messageSize = ToInt32(sizeBuffer);
+				if (messageSize < 0 || messageSize > NetworkManager.MAX_MESSAGE_SIZE)
+				{
+					throw new Exception($"Invalid message size {messageSize} read from QUIC stream");
+				}
 				byte[] rawData = NetworkManager.GetArray(messageSize);
 				if (!(await ReadData(stream, rawData, messageSize).ConfigureAwait(continueOnCapturedContext: false)))
 				{

@@ -342,7 +342,7 @@ public partial class SteamNetworkManager : INetworkManager, IDisposable {
                     if (state.buffer != null || message.m_cbSize == SIZE_PREFIX_LENGTH) { // if we are reassembling a large packet, or this is the packet that indicates an upcoming large packet
                         if (state.buffer == null) { // if this is the first part of a large packet
                             var lengthData = (int*)message.m_pData;
-                            if (*lengthData < 0) { // invalid length prefix
+                            if (*lengthData < 0 || *lengthData > NetworkManager.MAX_MESSAGE_SIZE) { // invalid length prefix
                                 connectionFailureCallback(message.m_conn);
                                 failedConnections = failedConnections ?? new HashSet<HSteamNetConnection>();
                                 failedConnections.Add(message.m_conn);

@@ -215,7 +215,7 @@ public class TCP_Connection : IConnection
 				    throw new Exception("Failed to read size of the next message from TCP stream");
 
 			    var messageSize = ToInt32(sizeBuffer);
-			    if (messageSize < 0)
+			    if (messageSize < 0 || messageSize > NetworkManager.MAX_MESSAGE_SIZE)
 				    throw new Exception($"Invalid message size {messageSize} read from TCP stream");
 
 			    var rawData = NetworkManager.GetArray(messageSize);
