@@ -168,8 +168,8 @@ public class CylinderCollider : PrimitiveShapeCollider<global::BepuPhysics.Colli
 	}
 
 	// Fits an upright cylinder around the exact bounded points under the slot, skipping exclude so
-	// the collider's own shape does not feed the fit. With no points it returns the default
-	// bounds, which are all zero.
+	// the collider's own shape does not feed the fit. With no points it returns a negative
+	// radius, which callers treat as no result.
 	public static async Task<CylinderBounds> ComputeExactCylinder(Slot slot, IBounded exclude)
 	{
 		List<float3> points = new List<float3>();
@@ -186,7 +186,10 @@ public class CylinderCollider : PrimitiveShapeCollider<global::BepuPhysics.Colli
 		}, filter: (IBounded b) => b != exclude).ConfigureAwait(continueOnCapturedContext: false);
 		if (points.Count == 0)
 		{
-			return default(CylinderBounds);
+			return new CylinderBounds
+			{
+				radius = -1f
+			};
 		}
 		QuickHull quickHull = new QuickHull();
 		// Builds the hull of the flattened points.

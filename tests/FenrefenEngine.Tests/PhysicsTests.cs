@@ -94,6 +94,19 @@ public class PhysicsTests
 	}
 
 	[Fact]
+	public void CylinderCollider_FitWithNothingElseToBound_KeepsItsShape()
+	{
+		World world = NewWorld();
+		CylinderCollider cylinder = world.AddSlot("Cylinder").AttachComponent<CylinderCollider>();
+		cylinder.Radius.Value = 0.7f;
+		cylinder.Height.Value = 2.5f;
+		cylinder.SetFromPreciseBounds();
+		Run(world, 1f);
+		Assert.Equal(0.7f, cylinder.Radius.Value);
+		Assert.Equal(2.5f, cylinder.Height.Value);
+	}
+
+	[Fact]
 	public void SphereSweep_StopsAtFirstContact()
 	{
 		World world = NewWorld();
