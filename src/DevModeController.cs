@@ -83,10 +83,8 @@ public class DevModeController : Component
 			return;
 		}
 		IDevModeReceiver devModeReceiver = component as IDevModeReceiver;
-		devModeReceiver?.OnDevModeEnabled();
 		bool spawnGizmo = component.GizmoType != null && GizmoHelper.ShouldSpawnOnDevModeEnabled(component.GizmoType);
-		// The receiver is notified once now and once again in the synchronous run, where the gizmo
-		// is also created.
+		// The receiver is notified once, in the synchronous run, where the gizmo is also created.
 		if (spawnGizmo || devModeReceiver != null)
 		{
 			RunSynchronously(delegate
