@@ -23,10 +23,8 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        // When the parse fails, the parser's out value is returned anyway, so bad
-                        // text sets the type's default rather than leaving the field unchanged.
-                        PrimitiveTryParsers.BooleanParser(value, out var result);
-                        return result;
+                        // A failed parse returns null, which leaves the field unchanged.
+                        return PrimitiveTryParsers.BooleanParser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(bool)));
                 break;
@@ -36,8 +34,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.SByteParser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.SByteParser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(sbyte)));
                 break;        
@@ -47,8 +44,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.Int16Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.Int16Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(short)));
                 break;  
@@ -58,8 +54,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.Int32Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.Int32Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(int)));
                 break;  
@@ -69,8 +64,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.Int64Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.Int64Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(long)));
                 break;  
@@ -80,8 +74,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.ByteParser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.ByteParser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(byte)));
                 break;  
@@ -91,8 +84,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.UInt16Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.UInt16Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(ushort)));
                 break;  
@@ -102,8 +94,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.UInt32Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.UInt32Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(uint)));
                 break;  
@@ -113,8 +104,7 @@ public static class FieldExtractor
                     target => target.ToString(),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.UInt64Parser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.UInt64Parser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(ulong)));
                 break;  
@@ -124,8 +114,7 @@ public static class FieldExtractor
                     target => ((float)target).ToString(CultureInfo.InvariantCulture),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.SingleParser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.SingleParser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(float)));
                 break;  
@@ -135,8 +124,7 @@ public static class FieldExtractor
                     target => ((double)target).ToString(CultureInfo.InvariantCulture),
                     (value, _) =>
                     {
-                        PrimitiveTryParsers.DoubleParser(value, out var result);
-                        return result;
+                        return PrimitiveTryParsers.DoubleParser(value, out var result) ? result : null;
                     },
                     fieldType: typeof(double)));
                 break;
@@ -185,10 +173,11 @@ public static class FieldExtractor
                 break;
             
             case nameof(Type):
-                // The typed text is returned as a string, not as a Type.
+                // The typed name is looked up as a Type; one that isn't found leaves the field
+                // unchanged.
                 list.Add(new StringFieldAccessor(
                     target => target?.ToString(),
-                    (value, _) => value,
+                    (value, _) => Type.GetType(value, throwOnError: false),
                     fieldType: typeof(Type), continuous: false));
                 break;
             

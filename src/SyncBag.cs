@@ -51,10 +51,10 @@ public class SyncBag<T> : SyncRefIDBagBase<T> where T : class, ISyncMember, new(
     /// <param name="element"></param>
     protected override void ElementRemoved(RefID key, T element)
     {
-        // The element is disposed before removal listeners run, so handlers receive an element
-        // that is already disposed.
-        element.Dispose();
+        // Removal listeners run before the element is disposed, so handlers still receive a
+        // live element.
         base.ElementRemoved(key, element);
+        element.Dispose();
     }
 
     /// <summary>

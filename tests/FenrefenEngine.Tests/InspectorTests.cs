@@ -115,6 +115,31 @@ public class InspectorTests
 	}
 
 	[Fact]
+	public async Task FieldEditorJob_TextThatDoesNotParseLeavesTheField_ATypedTypeNameSetsTheType()
+	{
+		World world = await NewWorld();
+		ValueField<int> number = world.AddSlot("Number").AttachComponent<ValueField<int>>();
+		number.Value.Value = 5;
+		TypeSpatialVariableDriver typed = world.AddSlot("Typed").AttachComponent<TypeSpatialVariableDriver>();
+		Slot inspector = world.AddSlot("Inspector");
+		new UIBuilder(inspector, 400f, 400f, 1f);
+		void Edit(IField field, string text)
+		{
+			FieldEditor fieldEditor = inspector.AddSlot("Editor").AttachComponent<FieldEditor>();
+			fieldEditor.Setup(field);
+			TextEditor editor = fieldEditor.Slot.GetComponentInChildren<TextEditor>();
+			editor.Focus(world.LocalUser);
+			editor.SelectAll();
+			editor.Type(text);
+			editor.Defocus(world.LocalUser);
+		}
+		Edit(number.Value, "x");
+		Assert.Equal(5, number.Value.Value);
+		Edit(typed.DefaultType, typeof(Slot).ToString());
+		Assert.Equal(typeof(Slot), typed.DefaultType.Value);
+	}
+
+	[Fact]
 	public async Task VariableResetJob_DuplicateAndPasteResetTheirOwnVariableAsFlagged()
 	{
 		World world = await NewWorld();
@@ -194,7 +219,11 @@ public class InspectorTests
 		world.Update();
 		Assert.Equal(c, holder.Target.Target);
 		Assert.Equal(a, userOverride.Default.Target);
+		// The bag's removal handlers get the override before it is disposed.
+		bool removedLive = false;
+		((ISyncBag)userOverride.GetSyncMember("_overrides")).ElementRemoved += (ISyncBag bag, object key, IWorldElement element) => removedLive = !element.IsRemoved;
 		userOverride.RemoveOverride(world.LocalUser);
+		Assert.True(removedLive);
 		world.Update();
 		Assert.Equal(a, holder.Target.Target);
 		// Removed, it leaves everyone the default.
