@@ -56,6 +56,7 @@ namespace FenrefenEngine
 		{
 			if (_hapticPoint != null)
 			{
+				UnregisterSources();
 				_hapticPoint = null;
 				_lastIndex = -1;
 			}

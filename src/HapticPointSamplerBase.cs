@@ -60,7 +60,11 @@ public abstract class HapticPointSamplerBase : Component
 
         foreach (var source in _sources)
         {
-            hapticPoint.UnregisterSource(source.Value.volume, World);
+            // Colliders without a HapticVolume hold a default entry with nothing registered.
+            if (source.Value.sampler != null)
+            {
+                hapticPoint.UnregisterSource(source.Value.volume, World);
+            }
         }
     }
 

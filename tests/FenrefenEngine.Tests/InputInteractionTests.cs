@@ -453,6 +453,13 @@ public class InputInteractionTests
 		Run();
 		Assert.Equal(0.6f, point.Vibration, 4);
 		Assert.Equal(0f, point.Force);
+		// Sampling no point any more, the sampler leaves the old one no source.
+		sampler.HapticPointIndex.Value = -1;
+		Run();
+		Assert.Equal(0f, point.Vibration);
+		sampler.HapticPointIndex.Value = input.HapticPointCount - 1;
+		Run();
+		Assert.Equal(0.6f, point.Vibration, 4);
 		sampler.Slot.LocalPosition = new float3(3f, 0f, 0f);
 		Run();
 		Assert.Equal(0f, point.Vibration);
