@@ -188,7 +188,7 @@ public static class ImageImporter
 	public static async Task<Result> ImportLUT(ImportItem item, Slot targetSlot)
 	{
 		item.WaitForFile();
-		string path = (await targetSlot.World.Engine.LocalDB.ImportLocalAssetAsync(item.filePath, FenrefenEngine.Store.LocalDB.ImportLocation.Move, null).ConfigureAwait(false)).LocalPath;
+		string path = (await targetSlot.World.Engine.LocalDB.ImportLocalAssetAsync(item.filePath, FenrefenEngine.Store.LocalDB.ImportLocation.Copy, null).ConfigureAwait(false)).LocalPath;
 		// The slot must be touched on the world thread, after the background import has finished.
 		await default(ToWorld);
 		targetSlot.Name = item.itemName;
@@ -246,16 +246,16 @@ public static class ImageImporter
 			{
 				await default(ToBackground);
 				LocalDB localDB = targetSlot.World.Engine.LocalDB;
-				// Move takes the user's file into the store. A temp file produced by stripping or
-				// converting is copied instead.
-				FenrefenEngine.Store.LocalDB.ImportLocation location = FenrefenEngine.Store.LocalDB.ImportLocation.Move;
+				// Copy leaves the user's file where it is. A temp file produced by stripping or
+				// converting is moved in instead.
+				FenrefenEngine.Store.LocalDB.ImportLocation location = FenrefenEngine.Store.LocalDB.ImportLocation.Copy;
 				string sourcePath = item.filePath;
 				if (stripMetadata)
 				{
 					string path = localDB.GetTempFilePath(item.extension);
 					if (TextureEncoder.ClearMetadata(sourcePath, path))
 					{
-						location = FenrefenEngine.Store.LocalDB.ImportLocation.Copy;
+						location = FenrefenEngine.Store.LocalDB.ImportLocation.Move;
 						sourcePath = path;
 					}
 					else
@@ -273,7 +273,7 @@ public static class ImageImporter
 					if (path != sourcePath)
 					{
 						sourcePath = path;
-						location = FenrefenEngine.Store.LocalDB.ImportLocation.Copy;
+						location = FenrefenEngine.Store.LocalDB.ImportLocation.Move;
 					}
 				}
 				uri = await localDB.ImportLocalAssetAsync(sourcePath, location).ConfigureAwait(false);

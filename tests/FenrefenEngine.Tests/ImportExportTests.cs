@@ -63,7 +63,10 @@ public class ImportExportTests
 	public async Task ImportImage_SpawnsTexturedQuadWithImageAspect_EvenWithoutImageExtension()
 	{
 		(Engine engine, World world, string folder) = await StartAsync();
-		Slot slot = await ImportAsync(world, WritePng(folder, "pixels.png"));
+		string png = WritePng(folder, "pixels.png");
+		Slot slot = await ImportAsync(world, png);
+		// The store takes a copy: the user's file stays where it was.
+		Assert.True(File.Exists(png));
 		QuadMesh quad = slot.GetComponent<QuadMesh>();
 		Assert.Equal(new int2(8, 4), slot.GetComponent<StaticTexture2D>().Asset.Size);
 		Assert.Same(slot.GetComponent<StaticTexture2D>(), slot.GetComponent<UnlitMaterial>().Texture.Target);
