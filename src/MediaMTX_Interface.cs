@@ -168,77 +168,91 @@ public class MediaMTX_Interface : IDisposable
 		{
 			return await _clientInit.Task.ConfigureAwait(continueOnCapturedContext: false);
 		}
-		UniLog.Log("Starting MediaMTX server");
-		// Both paths are made absolute, so the start does not depend on the current directory.
-		string path = System.IO.Path.GetFullPath(Executable);
-		ProcessStartInfo info = new ProcessStartInfo(path);
-		info.WorkingDirectory = System.IO.Path.GetFullPath(Folder);
-		info.UseShellExecute = false;
-		bool showWindow = Settings.GetActiveSetting<DebugSettings>()?.ShowMediaMTXWindow.Value ?? false;
-		bool useProton = Settings.GetActiveSetting<DebugSettings>()?.UseProtonForMediaMTX.Value ?? false;
-		if (!showWindow)
+		try
 		{
-			info.CreateNoWindow = true;
-			info.RedirectStandardOutput = true;
-			info.RedirectStandardError = true;
-		}
-		// The binary may lack the user execute bit, so that bit is added. Other mode bits are
-		// kept. A failure is only logged, and the start is still attempted.
-		if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
-		{
-			try
+			UniLog.Log("Starting MediaMTX server");
+			// Both paths are made absolute, so the start does not depend on the current directory.
+			string path = System.IO.Path.GetFullPath(Executable);
+			ProcessStartInfo info = new ProcessStartInfo(path);
+			info.WorkingDirectory = System.IO.Path.GetFullPath(Folder);
+			info.UseShellExecute = false;
+			bool showWindow = Settings.GetActiveSetting<DebugSettings>()?.ShowMediaMTXWindow.Value ?? false;
+			bool useProton = Settings.GetActiveSetting<DebugSettings>()?.UseProtonForMediaMTX.Value ?? false;
+			if (!showWindow)
 			{
-				UnixFileMode unixFileMode = System.IO.File.GetUnixFileMode(path);
-				bool isExecutable = unixFileMode.HasAnyFlags(UnixFileMode.UserExecute);
-				if (!isExecutable)
+				info.CreateNoWindow = true;
+				info.RedirectStandardOutput = true;
+				info.RedirectStandardError = true;
+			}
+			// The binary may lack the user execute bit, so that bit is added. Other mode bits are
+			// kept. A failure is only logged, and the start is still attempted.
+			if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
+			{
+				try
 				{
-					UniLog.Log("Marking " + path + " as executable");
-					unixFileMode |= UnixFileMode.UserExecute;
-					System.IO.File.SetUnixFileMode(path, unixFileMode);
+					UnixFileMode unixFileMode = System.IO.File.GetUnixFileMode(path);
+					bool isExecutable = unixFileMode.HasAnyFlags(UnixFileMode.UserExecute);
+					if (!isExecutable)
+					{
+						UniLog.Log("Marking " + path + " as executable");
+						unixFileMode |= UnixFileMode.UserExecute;
+						System.IO.File.SetUnixFileMode(path, unixFileMode);
+					}
+				}
+				catch (Exception ex)
+				{
+					UniLog.Error($"Exception ensuring MediaMTX is executable on Linux:\n{ex}");
 				}
 			}
-			catch (Exception ex)
+			// Proton on Linux launches through the bootstrapper. A direct launch is registered with
+			// the bootstrapper, when one exists, to be killed on exit.
+			if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && useProton)
 			{
-				UniLog.Error($"Exception ensuring MediaMTX is executable on Linux:\n{ex}");
+				_process = await Engine.BootstrapperManager.StartProcess(info, true);
 			}
-		}
-		// Proton on Linux launches through the bootstrapper. A direct launch is registered with
-		// the bootstrapper, when one exists, to be killed on exit.
-		if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && useProton)
-		{
-			_process = await Engine.BootstrapperManager.StartProcess(info, true);
-		}
-		else
-		{
-			_process = Process.Start(info);
-			if (_process == null)
+			else
 			{
-				throw new Exception("Failed to start MediaMTX");
+				_process = Process.Start(info);
+				if (_process == null)
+				{
+					throw new Exception("Failed to start MediaMTX");
+				}
+				Engine.BootstrapperManager?.KillProcessOnExit(_process.Id);
 			}
-			Engine.BootstrapperManager?.KillProcessOnExit(_process.Id);
-		}
-		_process.EnableRaisingEvents = true;
-		_process.OutputDataReceived += OnOutputReceived;
-		_process.ErrorDataReceived += OnErrorReceived;
-		UniLog.Log("Connecting to MediaMTX");
-		// _client is set before the log-level update. From this point other callers get the client
-		// without waiting for that update.
-		MediaMTX_Client client = (_client = new MediaMTX_Client(API_PORT));
-		// A visible window gets debug-level logging to stdout. If the update fails, it only warns.
-		if (showWindow)
-		{
-			GlobalConf globalConfig = ((IOk<GlobalConf>)(await _client.Configuration.ConfigGlobalGetAsync())).Ok();
-			globalConfig.LogLevel = LogLevel.Debug;
-			globalConfig.LogDestinations.Add(LogDestination.Stdout);
-			IConfigGlobalSetApiResponse logLevelResp = await _client.Configuration.ConfigGlobalSetAsync(globalConfig);
-			if (!logLevelResp.IsOk)
+			_process.EnableRaisingEvents = true;
+			_process.OutputDataReceived += OnOutputReceived;
+			_process.ErrorDataReceived += OnErrorReceived;
+			UniLog.Log("Connecting to MediaMTX");
+			// _client is set before the log-level update. From this point other callers get the client
+			// without waiting for that update.
+			MediaMTX_Client client = (_client = new MediaMTX_Client(API_PORT));
+			// A visible window gets debug-level logging to stdout. If the update fails, it only warns.
+			if (showWindow)
 			{
-				UniLog.Warning("Failed to update MediaMTX config: " + logLevelResp, stackTrace: false);
+				GlobalConf globalConfig = ((IOk<GlobalConf>)(await _client.Configuration.ConfigGlobalGetAsync())).Ok();
+				globalConfig.LogLevel = LogLevel.Debug;
+				globalConfig.LogDestinations.Add(LogDestination.Stdout);
+				IConfigGlobalSetApiResponse logLevelResp = await _client.Configuration.ConfigGlobalSetAsync(globalConfig);
+				if (!logLevelResp.IsOk)
+				{
+					UniLog.Warning("Failed to update MediaMTX config: " + logLevelResp, stackTrace: false);
+				}
 			}
+			// Releases callers waiting on _clientInit.
+			_clientInit.SetResult(_client);
+			return client;
 		}
-		// Releases callers waiting on _clientInit.
-		_clientInit.SetResult(_client);
-		return client;
+		catch (Exception ex)
+		{
+			// A failed start fails the callers waiting on _clientInit, and a later call starts again.
+			TaskCompletionSource<MediaMTX_Client> failedInit = _clientInit;
+			lock (_initLock)
+			{
+				_clientInit = null;
+			}
+			failedInit.TrySetException(ex);
+			throw;
+		}
 	}
 
 	private void OnErrorReceived(object sender, DataReceivedEventArgs e)

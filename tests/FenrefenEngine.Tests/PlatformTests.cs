@@ -310,6 +310,19 @@ public class PlatformTests
 	}
 
 	[Fact]
+	public async Task MediaMTX_WithNoServerToStart_EachCallFailsRatherThanWaiting()
+	{
+		Engine engine = TestEngine.Start();
+		MediaMTX_Interface mediaMTX = engine.MultimediaServices.MediaMTX;
+		// The relay's server isn't shipped, so its start fails; a later call tries again.
+		await Assert.ThrowsAnyAsync<Exception>(() => mediaMTX.IsPathOnline("Stream"));
+		Task<bool> again = mediaMTX.IsPathOnline("Stream");
+		Assert.Same(again, await Task.WhenAny(again, Task.Delay(5000)));
+		Assert.True(again.IsFaulted);
+		await engine.Shutdown();
+	}
+
+	[Fact]
 	public async Task PhotoJob_ShiftP_TakesAPhotoOfTheUsersView_InFrontOfThem_SavedToPictures()
 	{
 		if (!OperatingSystem.IsLinux())
