@@ -60,11 +60,11 @@ public static class ReferenceCopyExtensions
 		referenceCast.Target.Target = reference;
 		SyncRef<I> castSource = referenceCast.Source;
 		SyncRef<I> copySource = source;
-		bool innerWriteBack = false;
+		bool innerWriteBack = writeBack;
 		bool innerKeepOriginalValue = false;
 		bool innerSearchForDuplicate = true;
 		// The cast's Source is not assigned directly. It is driven from source by its own
-		// ReferenceCopy, which here never writes back.
+		// ReferenceCopy, which passes writeBack through.
 		castSource.DriveFrom(copySource, innerWriteBack, innerKeepOriginalValue, innerSearchForDuplicate);
 		referenceCast.WriteBack.Value = writeBack;
 		return referenceCast;
@@ -95,7 +95,7 @@ public static class ReferenceCopyExtensions
 		bool innerWriteBack = writeBack;
 		bool innerKeepOriginalValue = false;
 		bool innerSearchForDuplicate = true;
-		// Here the inner copy passes writeBack through, unlike CastDriveFrom.
+		// Here too the inner copy passes writeBack through.
 		castSource.DriveFrom(copySource, innerWriteBack, innerKeepOriginalValue, innerSearchForDuplicate);
 		referenceCast.WriteBack.Value = writeBack;
 		return referenceCast;

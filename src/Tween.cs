@@ -159,13 +159,13 @@ public class Tween<T> : Component
 
 	private void FinishTween()
 	{
-		// Callbacks run before Destroy, then are cleared, so OnDestroy and OnDispose do not run
+		// Callbacks run and are cleared before Destroy, so OnDestroy and OnDispose do not run
 		// them a second time.
 		OnDone.Target?.Invoke();
 		OnDoneLocal?.Invoke();
-		Destroy();
 		OnDoneLocal = null;
 		OnDone.Target = null;
+		Destroy();
 	}
 
 	protected override void OnCommonUpdate()

@@ -230,6 +230,7 @@ public class DriverTests
 		List<string> done = new List<string>();
 		slot.AttachComponent<TestComponent>().Value.TweenToCallbackValue(1f, 0.05f, CurvePreset.Sine, (int n) => done.Add("value " + n), 3);
 		slot.AttachComponent<TestComponent>().Value.TweenToCallbackRef(1f, 0.05f, CurvePreset.Sine, (Slot s) => done.Add("ref " + s.Name), slot);
+		slot.AttachComponent<TestComponent>().Value.TweenTo(1f, 0.05f, onDoneLocal: () => done.Add("local"));
 		for (int i = 0; i < 10; i++)
 		{
 			Thread.Sleep(30);
@@ -237,6 +238,8 @@ public class DriverTests
 		}
 		Assert.Contains("value 3", done);
 		Assert.Contains("ref Timed", done);
+		// Each callback runs once, though the tween's destruction writes its value once more.
+		Assert.Equal(3, done.Count);
 	}
 
 	[Fact]
@@ -426,5 +429,17 @@ public class DriverTests
 		Assert.Equal(8f, source.Value.Value);
 		world.Update();
 		Assert.Equal(8f, target.Value.Value);
+
+		// Through a cast, a write to the driven reference goes to the source as well.
+		ReferenceField<IWorldElement> cast = slot.AttachComponent<ReferenceField<IWorldElement>>();
+		source.Target.Target = world.AddSlot("A");
+		cast.Reference.CastDriveFrom(source.Target, writeBack: true);
+		world.Update();
+		Assert.Same(source.Target.Target, cast.Reference.Target);
+		Slot b = world.AddSlot("B");
+		cast.Reference.Target = b;
+		world.Update();
+		Assert.Same(b, source.Target.Target);
+		Assert.Same(b, cast.Reference.Target);
 	}
 }
