@@ -41,8 +41,6 @@ public class SessionAnnouncer
 			{
 				UniLog.Log($"Sending info matching broadcast key {broadcastKey} to {connectionId}");
 				item.Value.SendInfoToConnectionId(connectionId);
-				// Only the first world whose key matches is sent to the new listener.
-				break;
 			}
 		}
 	}
