@@ -206,31 +206,41 @@ public partial class GraphicsChunk
 
     private void ComputeGraphicsTask()
     {
-        // The mask write mesh is built first in its own pass. Mask data is only ever used with 0
-        // preceding children, because it must draw before all of the chunk's content.
-        if (IsMask)
+        try
         {
-            MaskRenderData.PrepareCompute(0);
-            _currentRenderData = MaskRenderData;
-            Root.ComputeGraphics(this, 0, computingMask: true);
+            // The mask write mesh is built first in its own pass. Mask data is only ever used with 0
+            // preceding children, because it must draw before all of the chunk's content.
+            if (IsMask)
+            {
+                MaskRenderData.PrepareCompute(0);
+                _currentRenderData = MaskRenderData;
+                Root.ComputeGraphics(this, 0, computingMask: true);
+            }
+
+            // These are reset after the mask pass so that content numbering starts fresh on each
+            // compute.
+            _currentRenderData = null;
+            _usedContentRenderDataCount = 0;
+            _currentChildrenChunkCount = 0;
+
+            if (IsDebug)
+                Root.ComputeDebugGraphics(this, float2.Zero);
+            else
+                Root.ComputeGraphics(this, 0, computingMask: false);
+
+            // The field is cleared before SetResult, so continuations that run inline can start a new
+            // compute without throwing.
+            TaskCompletionSource<bool> completionSource = _graphicsComputationTask;
+            _graphicsComputationTask = null;
+            completionSource.SetResult(true);
         }
-
-        // These are reset after the mask pass so that content numbering starts fresh on each
-        // compute.
-        _currentRenderData = null;
-        _usedContentRenderDataCount = 0;
-        _currentChildrenChunkCount = 0;
-
-        if (IsDebug)
-            Root.ComputeDebugGraphics(this, float2.Zero);
-        else
-            Root.ComputeGraphics(this, 0, computingMask: false);
-
-        // The field is cleared before SetResult, so continuations that run inline can start a new
-        // compute without throwing.
-        TaskCompletionSource<bool> completionSource = _graphicsComputationTask;
-        _graphicsComputationTask = null;
-        completionSource.SetResult(true);
+        catch (Exception ex)
+        {
+            // A failed compute is handed to the waiting canvas, and the chunk can compute again.
+            TaskCompletionSource<bool> failedSource = _graphicsComputationTask;
+            _graphicsComputationTask = null;
+            failedSource?.TrySetException(ex);
+        }
     }
 
     public void UploadMesh(bool highPriority)
