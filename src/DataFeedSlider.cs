@@ -3,7 +3,7 @@ using System;
 namespace FenrefenEngine;
 
 /// <summary>
-/// Clamped slider. InitSlider does not set HasReferenceValue, so the flag stays false.
+/// Clamped slider. InitSlider with a reference value setup sets HasReferenceValue.
 /// </summary>
 public class DataFeedSlider<T> : DataFeedClampedValueField<T>
 {
@@ -14,5 +14,6 @@ public class DataFeedSlider<T> : DataFeedClampedValueField<T>
 	public void InitSlider(Action<IField<T>> setupReferenceValue)
 	{
 		SetupReferenceValue = setupReferenceValue;
+		HasReferenceValue = setupReferenceValue != null;
 	}
 }

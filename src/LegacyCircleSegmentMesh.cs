@@ -103,11 +103,8 @@ namespace FenrefenEngine
         [OldName("LogoRadiusStart")]
         public readonly Sync<float> RadiusStart;
 
-        /// <summary>
-        /// This old name is the same one RadiusStart uses.
-        /// </summary>
         [DefaultValue(0.14f)]
-        [OldName("LogoRadiusStart")]
+        [OldName("LogoThickness")]
         public readonly Sync<float> Thickness;
 
         [DefaultValue(90f)]

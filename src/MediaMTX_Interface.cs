@@ -204,9 +204,9 @@ public class MediaMTX_Interface : IDisposable
 					UniLog.Error($"Exception ensuring MediaMTX is executable on Linux:\n{ex}");
 				}
 			}
-			// Proton on Linux launches through the bootstrapper. A direct launch is registered with
-			// the bootstrapper, when one exists, to be killed on exit.
-			if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && useProton)
+			// Proton on Linux launches through the bootstrapper, when one exists. A direct launch is
+			// registered with the bootstrapper, when one exists, to be killed on exit.
+			if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux) && useProton && Engine.BootstrapperManager != null)
 			{
 				_process = await Engine.BootstrapperManager.StartProcess(info, true);
 			}
@@ -222,20 +222,34 @@ public class MediaMTX_Interface : IDisposable
 			_process.EnableRaisingEvents = true;
 			_process.OutputDataReceived += OnOutputReceived;
 			_process.ErrorDataReceived += OnErrorReceived;
+			if (!showWindow)
+			{
+				_process.BeginOutputReadLine();
+				_process.BeginErrorReadLine();
+			}
 			UniLog.Log("Connecting to MediaMTX");
 			// _client is set before the log-level update. From this point other callers get the client
 			// without waiting for that update.
 			MediaMTX_Client client = (_client = new MediaMTX_Client(API_PORT));
-			// A visible window gets debug-level logging to stdout. If the update fails, it only warns.
+			// A visible window gets debug-level logging to stdout. If the read or the update fails, it
+			// only warns.
 			if (showWindow)
 			{
-				GlobalConf globalConfig = ((IOk<GlobalConf>)(await _client.Configuration.ConfigGlobalGetAsync())).Ok();
-				globalConfig.LogLevel = LogLevel.Debug;
-				globalConfig.LogDestinations.Add(LogDestination.Stdout);
-				IConfigGlobalSetApiResponse logLevelResp = await _client.Configuration.ConfigGlobalSetAsync(globalConfig);
-				if (!logLevelResp.IsOk)
+				IConfigGlobalGetApiResponse globalConfigResp = await _client.Configuration.ConfigGlobalGetAsync();
+				if (!globalConfigResp.IsOk)
 				{
-					UniLog.Warning("Failed to update MediaMTX config: " + logLevelResp, stackTrace: false);
+					UniLog.Warning("Failed to read MediaMTX config: " + globalConfigResp, stackTrace: false);
+				}
+				else
+				{
+					GlobalConf globalConfig = ((IOk<GlobalConf>)globalConfigResp).Ok();
+					globalConfig.LogLevel = LogLevel.Debug;
+					globalConfig.LogDestinations.Add(LogDestination.Stdout);
+					IConfigGlobalSetApiResponse logLevelResp = await _client.Configuration.ConfigGlobalSetAsync(globalConfig);
+					if (!logLevelResp.IsOk)
+					{
+						UniLog.Warning("Failed to update MediaMTX config: " + logLevelResp, stackTrace: false);
+					}
 				}
 			}
 			// Releases callers waiting on _clientInit.

@@ -203,15 +203,24 @@ public class OSC_Sender : OSC_Handler
                 return;
             }
 
-            if (SendMode.Value == OSC_SendMode.SendIndividually)
+            // A failed send drops this batch alone, so later batches and the stop signal still
+            // run.
+            try
             {
-                foreach (var message in messages)
-                    sender.Send(message);
+                if (SendMode.Value == OSC_SendMode.SendIndividually)
+                {
+                    foreach (var message in messages)
+                        sender.Send(message);
+                }
+                else if (SendMode.Value == OSC_SendMode.SendAsBundles)
+                {
+                    OscPacket[] packets = messages.ToArray();
+                    sender.Send(new OscBundle(DateTime.UtcNow, packets));
+                }
             }
-            else if (SendMode.Value == OSC_SendMode.SendAsBundles)
+            catch (Exception ex)
             {
-                OscPacket[] packets = messages.ToArray();
-                sender.Send(new OscBundle(DateTime.UtcNow, packets));
+                UniLog.Warning("Exception sending OSC data:\n" + ex);
             }
 
             Pool.Return(ref messages);

@@ -33,6 +33,9 @@ namespace FenrefenEngine
             if (!keepVariantData)
             {
                 UnregisterLoadingData();
+                // Cleared even when no asset was assigned yet, so a new URL fetches its own.
+                _variantDescriptor = null;
+                _metadata = null;
             }
 
             if (_asset != null)
@@ -41,11 +44,6 @@ namespace FenrefenEngine
                 // _asset is cleared before the callbacks run, so Asset and IsAssetAvailable
                 // already report nothing while they execute.
                 _asset = null;
-                if (!keepVariantData)
-                {
-                    _variantDescriptor = null;
-                    _metadata = null;
-                }
                 prevAsset.RemoveRequest(this);
                 AssetRemoved();
                 OnAssetUnloaded();
@@ -169,6 +167,12 @@ namespace FenrefenEngine
                         {
                             engine.AssetManager.RequestAsset<A>(assetURL, _variantDescriptor, this, _metadata);
                         }
+                    }
+                    // The kept asset is handed to the registration just opened, as a requested one
+                    // would be, so it is reported loaded rather than left pending.
+                    else if (_loadingData != null && !_loadingData.RegisterAsset(this, _asset))
+                    {
+                        UnregisterLoadingData();
                     }
                 }
             }

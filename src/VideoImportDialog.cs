@@ -329,10 +329,10 @@ public partial class VideoImportDialog : ImportDialog
                         break;
                     case DepthPreset.Holofix:
                         material.FieldOfView.Value = new float2(60f, 45f);
-                        // Holofix uses colour scale (0, 0.5) with offset (0, 0) and depth scale
+                        // Holofix uses colour scale (0.5, 0.5) with offset (0, 0) and depth scale
                         // (0.25, 1) with offset (-0.5, 0). Depth is decoded as an RGB spectrum
                         // over 0 to 15.
-                        material.ColorTextureScale.Value = new float2(0f, 0.5f);
+                        material.ColorTextureScale.Value = new float2(0.5f, 0.5f);
                         material.ColorTextureOffset.Value = new float2(0f, 0f);
                         material.DepthTextureScale.Value = new float2(0.25f, 1f);
                         material.DepthTextureOffset.Value = new float2(-0.5f, 0f);

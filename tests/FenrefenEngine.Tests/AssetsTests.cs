@@ -94,6 +94,11 @@ public class AssetsTests
 		material.Texture.Target = texture;
 		await UpdateUntil(world, () => texture.IsAssetAvailable);
 		Assert.Equal(new int2(8, 4), texture.Asset.Size);
+		// An update that keeps the URL and the variant counts the texture it keeps as loaded.
+		int loaded = world.AssetManager.GetAssetsLoaded(EngineAssetClass.Texture2D);
+		texture.PowerOfTwoAlignThreshold.Value = 0.1f;
+		await UpdateUntil(world, () => world.AssetManager.GetAssetsLoaded(EngineAssetClass.Texture2D) > loaded);
+		Assert.Equal(world.AssetManager.GetAssetsToLoad(EngineAssetClass.Texture2D), world.AssetManager.GetAssetsLoaded(EngineAssetClass.Texture2D));
 
 		StaticTexture2D missing = slot.AttachComponent<StaticTexture2D>();
 		missing.URL.Value = new Uri(Path.Combine(engine.LocalDB.TemporaryPath, "missing.png"));

@@ -48,6 +48,28 @@ public class LegacyTests
 	}
 
 	[Fact]
+	public void CircleMesh_DataSavedUnderTheOldFieldNamesLoadsIntoTheRenamedFields()
+	{
+		World world = TestEngine.NewWorld();
+		LegacyCircleSegmentMesh mesh = world.AddSlot("Mesh").AttachComponent<LegacyCircleSegmentMesh>();
+		mesh.RadiusStart.Value = 0.5f;
+		mesh.Thickness.Value = 0.3f;
+		DataTreeDictionary saved = mesh.Slot.SaveObject(DependencyHandling.BreakAll).Root;
+		DataTreeDictionary fields = ParticleTests.FindWith(saved, "InnerCircle");
+		foreach (string name in new[] { "RadiusStart", "Thickness" })
+		{
+			DataTreeNode field = fields[name];
+			fields.Remove(name);
+			fields.Add("Logo" + name, field);
+		}
+		Slot loaded = world.AddSlot("Loaded");
+		loaded.LoadObject(saved);
+		LegacyCircleSegmentMesh old = loaded.GetComponent<LegacyCircleSegmentMesh>();
+		Assert.Equal(0.5f, old.RadiusStart.Value);
+		Assert.Equal(0.3f, old.Thickness.Value);
+	}
+
+	[Fact]
 	public async Task CircleMenu_RingItemsTakeTheSlotsTheExpandedMeshGivesThem()
 	{
 		World world = TestEngine.NewWorld();

@@ -137,7 +137,7 @@ public class ParticleTests
 	}
 
 	/// <summary>The first dictionary in the tree that has the key.</summary>
-	private static DataTreeDictionary FindWith(DataTreeNode node, string key)
+	internal static DataTreeDictionary FindWith(DataTreeNode node, string key)
 	{
 		if (node is DataTreeDictionary dict)
 		{

@@ -164,6 +164,22 @@ public class PlatformTests
 			await Updates(engine, 1);
 		}
 		Assert.Equal(8, ((OscMessage)OscPacket.Read(receive.Result.Buffer))[0]);
+
+		// Sends refused while nothing listens on the port are dropped; sending goes on.
+		listener.Dispose();
+		for (int i = 0; i < 10; i++)
+		{
+			count.Value.Value++;
+			await Updates(engine, 2);
+		}
+		using UdpClient again = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+		receive = again.ReceiveAsync();
+		for (int i = 0; i < 300 && !receive.IsCompleted; i++)
+		{
+			count.Value.Value++;
+			await Updates(engine, 1);
+		}
+		Assert.True(receive.IsCompleted);
 		await engine.Shutdown();
 	}
 
@@ -310,15 +326,43 @@ public class PlatformTests
 	}
 
 	[Fact]
-	public async Task MediaMTX_WithNoServerToStart_EachCallFailsRatherThanWaiting()
+	public async Task MediaMTX_WithNoServerToStart_EachCallFailsRatherThanWaiting_AStartedServerRunsOn()
 	{
-		Engine engine = TestEngine.Start();
+		// Started off the test's thread, so that no engine context holds the awaits below.
+		(Engine engine, World _) = await Task.Run(() => StartAsync());
 		MediaMTX_Interface mediaMTX = engine.MultimediaServices.MediaMTX;
 		// The relay's server isn't shipped, so its start fails; a later call tries again.
 		await Assert.ThrowsAnyAsync<Exception>(() => mediaMTX.IsPathOnline("Stream"));
 		Task<bool> again = mediaMTX.IsPathOnline("Stream");
 		Assert.Same(again, await Task.WhenAny(again, Task.Delay(5000)));
 		Assert.True(again.IsFaulted);
+		if (OperatingSystem.IsLinux())
+		{
+			// A server that logs more than its output pipe holds runs on, as its output is read.
+			Directory.CreateDirectory(mediaMTX.Folder);
+			File.WriteAllText(mediaMTX.Executable, "#!/bin/sh\nyes log | head -n 40000\ntouch ready\nexec sleep 60\n");
+			Assert.False(await mediaMTX.IsPathOnline("Stream"));
+			string ready = Path.Combine(mediaMTX.Folder, "ready");
+			for (int i = 0; i < 500 && !File.Exists(ready); i++)
+			{
+				await Task.Delay(10);
+			}
+			Assert.True(File.Exists(ready));
+			// With its window shown, through Proton: no bootstrapper runs this program, so it starts
+			// directly, and the config read that the stand-in leaves unanswered only warns.
+			File.WriteAllText(mediaMTX.Executable, "#!/bin/sh\nexec sleep 60\n");
+			Task update = Settings.UpdateActiveSettingAsync<DebugSettings>(s =>
+			{
+				s.ShowMediaMTXWindow.Value = true;
+				s.UseProtonForMediaMTX.Value = true;
+			});
+			for (int i = 0; i < 300 && !update.IsCompleted; i++)
+			{
+				await Updates(engine, 1);
+			}
+			using MediaMTX_Interface shown = new MediaMTX_Interface(engine.MultimediaServices);
+			Assert.False(await shown.IsPathOnline("Stream"));
+		}
 		await engine.Shutdown();
 	}
 

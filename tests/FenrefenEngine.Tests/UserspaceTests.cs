@@ -242,6 +242,22 @@ public class UserspaceTests
 		await engine.Shutdown();
 	}
 
+	[Fact]
+	public void DataFeedSlider_ItsReferenceValueSetupFillsTheInterfacesReferenceField()
+	{
+		World world = TestEngine.NewWorld();
+		Slot slot = world.AddSlot("Slider");
+		FeedSliderInterface<float> slider = slot.AttachComponent<FeedSliderInterface<float>>();
+		ValueField<float> reference = slot.AttachComponent<ValueField<float>>();
+		slider.ReferenceValue.Target = reference.Value;
+		slider.ReferenceValueCleanupRoot.Target = slot.AddSlot("Reference");
+		DataFeedSlider<float> item = new DataFeedSlider<float>();
+		item.InitSlider(f => f.Value = 0.25f);
+		slider.Set(null, item);
+		Assert.Equal(0.25f, reference.Value.Value);
+		Assert.NotNull(slot.FindChild("Reference"));
+	}
+
 	private static async Task<List<DataFeedItem>> Items(IDataFeed feed, string search, object viewData = null)
 	{
 		List<DataFeedItem> items = new List<DataFeedItem>();
